@@ -1,0 +1,31 @@
+using ZALVETIA.Common.Managers;
+
+using System.Threading.Tasks;
+
+using Monosyne.Platform;
+
+using Android.Content;
+using Android.Webkit;
+
+using Slots.Common.Utils.Http;
+
+namespace BrivaRix.Android.Common
+{
+    public class AndroidUserAgentProvider : UserAgentProvider
+    {
+        private readonly Context _context;
+
+        public AndroidUserAgentProvider(Context context, IPlatform platform) : base(platform)
+        {
+            _context = context;
+        }
+
+        protected override Task<string> GetUserAgentInternalAsync()
+        {
+            using (var webView = new WebView(_context))
+            {
+                return Task.FromResult(webView.Settings.UserAgentString);
+            }
+        }
+    }
+}

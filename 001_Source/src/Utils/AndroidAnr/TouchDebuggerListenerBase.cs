@@ -1,0 +1,74 @@
+using Slots.Common.FeatureChecker;
+using System;
+
+namespace ZALVETIA.Android.Common.ANRs.Utils
+{
+    public abstract class TouchDebuggerListenerBase : IDisposable
+    {
+        public bool IsSubscribed { get; private set; }
+
+        private readonly IFeaturesChecker _featuresChecker;
+
+        public TouchDebuggerListenerBase(IFeaturesChecker featuresChecker)
+        {
+            _featuresChecker = featuresChecker;
+        }
+
+        protected abstract void DoSubscribe();
+        protected abstract void DoUnsubscribe();
+
+        protected void Initialize()
+        {
+            _featuresChecker.OnFeatureStatusChanged += OnFeatureStatusChanged;
+
+            if (_featuresChecker.IsEnabled(FeatureType.EsTouchDataCollectionFeature))
+            {
+                Subscribe();
+            }
+        }
+
+        private void OnFeatureStatusChanged(FeatureType featureType, FeatureStatus oldStatus, FeatureStatus newStatus)
+        {
+            if (featureType != FeatureType.EsTouchDataCollectionFeature)
+            {
+                return;
+            }
+
+            if (oldStatus == FeatureStatus.Unlocked && newStatus == FeatureStatus.Enabled)
+            {
+                Subscribe();
+            }
+            else if (oldStatus == FeatureStatus.Enabled && newStatus == FeatureStatus.Unlocked)
+            {
+                Unsubscribe();
+            }
+        }
+
+        private void Subscribe()
+        {
+            if (IsSubscribed)
+            {
+                return;
+            }
+
+            DoSubscribe();
+            IsSubscribed = true;
+        }
+
+        private void Unsubscribe()
+        {
+            if (!IsSubscribed)
+            {
+                return;
+            }
+
+            DoUnsubscribe();
+            IsSubscribed = false;
+        }
+
+        public virtual void Dispose()
+        {
+            Unsubscribe();
+        }
+    }
+}

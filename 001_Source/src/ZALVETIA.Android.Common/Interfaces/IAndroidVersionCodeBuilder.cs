@@ -1,0 +1,7 @@
+namespace BrivaRix.Android.Common
+{
+    public interface IAndroidVersionCodeBuilder
+    {
+        string GetVersionCode(int packageVersionCode, string appVersion);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.API.Model.MonsterMiniGame.Messaging
+{
+	public class MonsterMiniGameAvailableEventModel
+	{
+		public string StartGameMode {
+			get;
+			set;
+		}
+	}
+}

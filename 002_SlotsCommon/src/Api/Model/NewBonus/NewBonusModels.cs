@@ -1,0 +1,41 @@
+namespace Slots.Common.API.Model.NewBonus
+{
+    public enum NewUserBonusType
+    {
+        SpecialBonus = 8,
+        MegaBonus = 9,
+        FacebookBonus = 17,
+        Compensation = 30,
+        DailyStoreBonus = 43,
+        WelcomeBonus = 51,
+        Boost = 91,
+        RecoveryBonus = 95,
+        OneConnectBonus = 113,
+        ConvertedTickets = 126,
+        CashbackLoseSpins = 138,
+        CashbackMaxWin = 139,
+        CashbackXLWins = 147,
+        CashbackLeprechaun = 158,
+        ProgressReducer = 163,
+        StampCard = 173,
+        RegularWheel = 236,
+        GoldenWheel = 241,
+        MultipliedHourlyBonus = 242,
+        PalaceTimeBonus = 252,
+        Tournaments = 260,
+        PetWashMe = 274,
+        PalaceScapesBox = 280,
+        PalaceTrophyItem = 287,
+        SnapsItemReward = 298,
+        SnapsSetReward = 299,
+        SnapsAlbumReward = 300,
+        SnapsPrizeOnTrail = 316,
+        CollectiblesRecompletionChest = 326,
+        CollectiblesStarShopBonus = 328,
+        Vault2Break = 342,
+        LegionsBonus = 352,
+        LegionsFinalBonus = 354,
+        SharableSku = 363,
+        LegionsRaceBonus = 379
+    }
+}

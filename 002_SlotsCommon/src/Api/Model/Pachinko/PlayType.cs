@@ -1,0 +1,12 @@
+using Monosyne.Ext;
+
+namespace Slots.Common.API.Model.Pachinko
+{
+
+	public enum PlayType
+	{
+		[Value("FREE")] Free = 0,
+
+		[Value("RE_DROP")] RE_DROP = 1
+	}
+}

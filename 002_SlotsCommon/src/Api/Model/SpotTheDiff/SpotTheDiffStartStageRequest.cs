@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.SpotTheDiff
+{
+    public class SpotTheDiffStartStageRequest
+    {
+        public int stageId;
+    }
+}

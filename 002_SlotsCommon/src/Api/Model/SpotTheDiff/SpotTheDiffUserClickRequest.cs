@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.SpotTheDiff
+{
+    public class SpotTheDiffUserClickRequest
+    {
+        public int coordinateX;
+        public int coordinateY;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.StampCard
+{
+    public class StampCardInfoRequest
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Tournaments
+{
+    public class TournamentsRewardsRequest
+    {
+        public string runId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Tournaments
+{
+    public class TournamentsRunActiveContestRequest
+    {
+        public string runId;
+    }
+}

@@ -1,0 +1,10 @@
+using FluorineFx.Mapping;
+using Slots.Common.Network.ApiRequests;
+
+namespace Slots.Common.Authentication.Model
+{
+    [RpcObject("com.telrania.clientapi.services.usmodule.contract.requests.LoginRequest")]
+    public class LoginApiRequest : AuthenticationApiRequest
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Events
+{
+    public enum WelcomeBonusCollectSource
+    {
+        None, Error, Messaging, Preloader, Manual
+    }
+}

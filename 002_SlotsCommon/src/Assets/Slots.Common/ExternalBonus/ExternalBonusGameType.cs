@@ -1,0 +1,42 @@
+using Monosyne.Ext;
+
+namespace Slots.Common.ExternalBonus
+{
+    public enum ExternalBonusGameType
+    {
+        [Value("undefined")] Undefined = 0,
+        [Value("DealOrNoDeal")] TreasureOfTheGenie = 1,
+        [Value("DealOrNoDeal_mfe")] TreasureOfTheGenieMfe = 2,
+        [Value(@"ZentebexTheMagnificent_jackpot")] ZentebexTheMagnificent_jackpot = 3,
+        [Value(@"ZentebexTheMagnificent_freeSpins")] ZentebexTheMagnificent_freeSpins = 4,
+        [Value(@"ZentebexTheMagnificent_superbonus")] ZentebexTheMagnificent_superbonus = 5,
+        [Value(@"VellaTix_jackpot")] VellaTix_jackpot = 6,
+        [Value(@"VellaTix_freeSpins")] VellaTix_freeSpins = 7,
+        [Value(@"VellaTix_superbonus")] VellaTix_superbonus = 8,
+        [Value(@"DealOrNoDealChristmas")] ChristmasBank = 9,
+        [Value(@"Firewalker")] Firewalker = 10,
+        [Value(@"DiamondExpressBonus")] DiamondExpressBonus = 11,
+        [Value(@"BackyardBuddiesBonus")] BackyardBuddiesBonus = 12,
+        [Value(@"GingerbreadMenBonus")] GingerbreadMenBonus = 13,
+        [Value(@"PinkPanterJackpot")] PinkPanterJackpot = 14,
+        [Value(@"ElDorado_Pick")] ElDorado_Pick = 15,
+        [Value(@"CauldronOfRiches")] CauldronOfRiches = 16,
+        [Value(@"AnubisPickBonus")] AnubisPickBonus = 17,
+        [Value(@"UnicornFortunePickBonus")] UnicornFortunePickBonus = 18,
+        [Value(@"DealOrNoDeal_Mountain1")] DealOrNoDeal_Mountain1 = 19,
+        [Value(@"DealOrNoDeal_Mountain2")] DealOrNoDeal_Mountain2 = 20,
+        [Value(@"DealOrNoDeal_Mountain3")] DealOrNoDeal_Mountain3 = 21,
+        [Value(@"DealOrNoDeal_Mountain1_mfe")] DealOrNoDeal_Mountain1Mfe = 22,
+        [Value(@"DealOrNoDeal_Mountain2_mfe")] DealOrNoDeal_Mountain2Mfe = 23,
+        [Value(@"DealOrNoDeal_Mountain3_mfe")] DealOrNoDeal_Mountain3Mfe = 24,
+        [Value(@"LongJohnWheelBonus")] LongJohnWheelBonus = 25,
+        [Value(@"LongJohnPickBonus")] LongJohnPickBonus = 26,
+        [Value(@"AnubisWheelBonus")] AnubisWheelBonus = 27,
+        [Value(@"BackAlleyHeistWheelBonus")] BackAlleyHeistWheelBonus = 28,
+        [Value(@"BuzzBuzzBuzzBonus")] BuzzBuzzBuzzBonus = 29,
+        [Value(@"UnicornFortuneWheelBonus")] UnicornFortuneWheelBonus = 30,
+        [Value(@"BurstingInAirBonus")] BurstingInAirBonus = 31,
+        [Value(@"ElephantFeverBonus")] ElephantFeverBonus = 32,
+        [Value(@"MerryGiftMas")] MerryGiftMas = 33
+    }
+}

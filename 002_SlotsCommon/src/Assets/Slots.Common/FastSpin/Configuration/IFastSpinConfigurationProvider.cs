@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.FastSpin.Configuration
+{
+	public interface IFastSpinConfigurationProvider
+	{
+		void SetConfiguration(IDictionary<int, FastSpinConfiguration> configuration);
+
+		FastSpinConfiguration GetFastSpinConfig(int slotId);
+	}
+}

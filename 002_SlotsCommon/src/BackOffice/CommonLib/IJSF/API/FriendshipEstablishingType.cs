@@ -1,0 +1,8 @@
+namespace Slots.Common.API
+{
+    public enum FriendshipEstablishingType
+    {
+        ViaSocialNetwork,
+        ViaInternalSocialService
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common
+{
+    public class EmptyFacebookMessengerController : IFacebookMessengerController
+    {
+        public void OpenMessenger()
+        {
+        }
+    }
+}

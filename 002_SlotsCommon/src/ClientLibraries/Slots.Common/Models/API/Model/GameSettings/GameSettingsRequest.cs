@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.GameSettings
+{
+    public class GameSettingsRequest
+    {
+        public string setting;
+    }
+}

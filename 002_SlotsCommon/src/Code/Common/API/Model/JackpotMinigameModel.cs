@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.Jackpot
+{
+	public class JackpotGetMinigameRequest : AuthenticatedRequestOld
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.TelraniaSocialNetwork
+{
+	public class ConfirmDeclineFriendRequest : AuthenticatedRequest
+	{
+		public long targetUserId;
+		public int source;
+	}
+}

@@ -1,0 +1,9 @@
+#pragma warning disable
+
+namespace Slots.Common.API.Model.Coupons
+{
+    public enum CouponsGroupType
+    {
+        UserToUserCoupons = 1
+    }
+}

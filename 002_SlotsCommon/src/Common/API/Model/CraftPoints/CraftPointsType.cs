@@ -1,0 +1,10 @@
+using Monosyne.Ext;
+
+namespace Slots.Common.API.Model.CraftPoints
+{
+    public enum CraftPointsType
+	{
+        [Value("crafting")]                                     Crafting,
+        [Value("palace")]                                       Palace,
+    }
+}

@@ -1,0 +1,84 @@
+using Monosyne.Ext;
+using System.ComponentModel;
+
+namespace Slots.Common.API.Model.Crafting
+{
+    public enum CraftingTriggerType
+    {
+        [Value("UNKNOWN")]
+        [Description("")]
+        Unknown,
+        [Value("PAYMENT")]
+        [Description("PURCHASE")]
+        PAYMENT,
+        [Value("CHALLENGE_COMPLETE")]
+        [Description("CHALLENGE")]
+        CHALLENGE_COMPLETE,
+        [Value("VIDEO_ADS_REWARD")]
+        [Description("VIDEO ADS")]
+        VIDEO_ADS_REWARD,
+        [Value("CASHBACK_REWARD")]
+        [Description("PADDY'S TREASURE")]
+        CASHBACK_REWARD,
+        [Value("TREASURE_HUNT")]
+        [Description("TREASURE_HUNT")]
+        TREASURE_HUNT_REWARD,
+        [Value("CONTEST")]
+        [Description("CONTEST")]
+        CONTEST,
+        [Value("SPIN")]
+        [Description("SPIN")]
+        SPIN,
+        [Value("LEVEL_UP")]
+        [Description("LEVEL UP")]
+        LEVEL_UP,
+        [Value("WALKTHROUGH")]
+        [Description("WALKTHROUGH")]
+        WALKTHROUGH,
+        [Value("BLASTS")]
+        [Description("BLASTS")]
+        BLASTS,
+        [Value("PET")]
+        [Description("PET")]
+        PET,
+        [Value("WHEEL_REWARD")]
+        [Description("WHEEL REWARD")]
+        WHEEL_REWARD,
+        [Value("BOARD_REWARD")]
+        [Description("BOARD_REWARD")]
+        BOARD_REWARD,
+        [Value("BOARD_GAME_REWARD")]
+        [Description("BOARD_GAME_REWARD")]
+        BOARD_GAME_REWARD,
+        [Value("MONEY_TREE")]
+        [Description("MONEY_TREE")]
+        MONEY_TREE,
+        [Value("DAILY_CHALLENGE")]
+        [Description("DAILY_CHALLENGE")]
+        DAILY_CHALLENGE,
+        [Value("EXPLORER_CHALLENGE")]
+        [Description("EXPLORER_CHALLENGE")]
+        EXPLORER_CHALLENGE,
+        [Value("POWER_CHALLENGE")]
+        [Description("POWER_CHALLENGE")]
+        POWER_CHALLENGE,
+        [Value("MASTER_CHALLENGE")]
+        [Description("MASTER_CHALLENGE")]
+        MASTER_CHALLENGE,
+        [Value("PACHINKO")]
+        [Description("PACHINKO")]
+        PACHINKO,
+        [Value("DAILY_QUEST")]
+        [Description("DAILY_QUEST")]
+        DAILY_QUEST,
+        [Value("SPECIAL_QUEST_REWARD")]
+        [Description("SPECIAL_QUEST_REWARD")]
+        SPECIAL_QUEST,
+        [Value("PALACE")]
+        [Description("PALACE")]
+        PALACE,
+        [Value("REEL_TRAVELERS")]
+        [Description("REEL_TRAVELERS")]
+        REEL_TRAVELERS,
+    }
+}

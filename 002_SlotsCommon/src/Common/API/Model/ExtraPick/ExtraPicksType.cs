@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.ExtraPick
+{
+    public enum ExtraPicksType
+    {
+        FREE,
+        PURCHASED,
+        ACCUMULATED
+    }
+}

@@ -1,0 +1,11 @@
+namespace Slots.Common.API.Model.Legions.Enums
+{
+    public enum Legions2WalkthroughStep
+    {
+        RaceStartStep,
+        HowToStep,
+        MainScreenStep,
+        ChestPopupStep,
+        TimerStep
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.API.Model.Legions.Enums
+{
+    public enum LegionsUserCycleStatus
+    {
+        Uncertain,
+        Joined,
+        Available,
+        Pending
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Events.Challenges
+{
+    public class UserBoughtSkipCard
+    {
+        public int SkipCardCount { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Slots.Common.Events.ExternalBonusGame
+{
+    public class ExternalBonusGameGiftEvent
+    {
+        public int BonusId { get; }
+
+        public ExternalBonusGameGiftEvent(int bonusId)
+        {
+            BonusId = bonusId;
+        }
+    }
+}

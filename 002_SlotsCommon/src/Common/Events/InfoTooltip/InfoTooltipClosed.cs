@@ -1,0 +1,6 @@
+namespace Slots.Common.Events.InfoTooltip
+{
+    public class InfoTooltipClosed
+    {
+    }
+}

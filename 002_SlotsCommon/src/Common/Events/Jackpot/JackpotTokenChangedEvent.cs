@@ -1,0 +1,7 @@
+namespace Slots.Common.Events.Jackpot
+{
+	public class JackpotTokenChangedEvent
+	{
+		public bool IsTokenValid { get; set; }
+	}
+}

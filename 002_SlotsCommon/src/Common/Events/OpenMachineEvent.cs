@@ -1,0 +1,12 @@
+namespace Slots.Common.Events
+{
+    public class OpenMachineEvent
+    {
+        public int GameSubTypeId { get; }
+
+        public OpenMachineEvent(int gameSubTypeId)
+        {
+            GameSubTypeId = gameSubTypeId;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.Events.Payments
+{
+    public class DoubleCoinsGiftEvent
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Slots.Common.Events
+{
+	public class TestEvent
+	{
+		public string Data { get; private set; }
+
+		public TestEvent(string data)
+		{
+			Data = data;
+		}
+	}
+}

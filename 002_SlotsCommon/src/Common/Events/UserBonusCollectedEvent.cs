@@ -1,0 +1,19 @@
+using Slots.Common.API.Model.NewBonus;
+using Slots.Common.RemoteResource.Bonus.Model;
+
+namespace Slots.Common.Events
+{
+    public class UserBonusCollectedEvent
+    {
+        public NewUserBonusType BonusType { get; set; }
+        public long TimeToNextBonus { get; set; }
+        public long BonusValue { get; set; }
+
+        public UserBonusCollectedEvent(NewUserBonusType type, long timeToNextBonus, long value)
+        {
+            BonusType = type;
+            TimeToNextBonus = timeToNextBonus;
+            BonusValue = value;
+        }
+    }
+}

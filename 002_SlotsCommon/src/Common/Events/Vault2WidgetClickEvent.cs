@@ -1,0 +1,6 @@
+namespace Slots.Common.Events.Vault2
+{
+    public class Vault2WidgetClickEvent
+    {
+    }
+}

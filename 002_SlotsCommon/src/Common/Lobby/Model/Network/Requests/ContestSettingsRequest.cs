@@ -1,0 +1,10 @@
+namespace Slots.Common.Network.ApiRequests
+{
+    partial class RequestFactory
+    {
+        public ApiRequest GetContestSettings()
+        {
+            return new ApiRequest();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.ScratchService.DTO
+{
+    public class ScratchCollectResponse
+    {
+        public string Status { get; set; }
+    }
+}

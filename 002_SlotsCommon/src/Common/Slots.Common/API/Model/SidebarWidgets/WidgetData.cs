@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.SidebarWidgets
+{
+    public class WidgetData
+    {
+        public int Priority { get; set; }
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+namespace Slots.Common.API.Model.SkuBox
+{
+    public class SkuBoxesDto
+    {
+        public IList<SkuBoxDto> Boxes { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class DurationInMinsSkuData
+    {
+        public int DurationInMins { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class PalaceRoomItemSkuData
+    {
+        public int ItemId { get; set; }
+    }
+}

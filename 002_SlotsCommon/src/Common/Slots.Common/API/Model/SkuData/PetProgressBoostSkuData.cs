@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class PetProgressBoostSkuData : IDurationSkuData
+    {
+        public double Value { get; set; }
+
+        public long Duration { get; set; }
+    }
+}

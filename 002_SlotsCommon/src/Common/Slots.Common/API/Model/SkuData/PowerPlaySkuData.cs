@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class PowerPlaySkuData
+    {
+        public int MachineId { get; set; }
+    }
+}

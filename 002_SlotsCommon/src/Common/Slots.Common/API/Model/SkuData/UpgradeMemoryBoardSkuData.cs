@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class UpgradeMemoryBoardSkuData
+    {
+        public MultiplierReward Multiplier_reward { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class VirtualCurrencyRewardResult
+    {
+        public double NewBalance { get; set; }
+
+        public double Delta { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.Analytics.EventStreaming.Enums
+{
+    public enum ApplicationTechnologyType
+    {
+        CS,
+        TS
+    }
+}

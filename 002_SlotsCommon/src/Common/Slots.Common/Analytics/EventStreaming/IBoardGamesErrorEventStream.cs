@@ -1,0 +1,7 @@
+namespace Slots.Common.Analytics.EventStreaming
+{
+    public interface IBoardGamesErrorEventStream
+    {
+        void SlotBoardsGamesConfigError(string error);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.Analytics.EventStreaming
+{
+    public interface IDailyBonusErrorsEventStream
+    {
+        void DailyBonusCollectFailed();
+        void DailyBonusFriendsCalcFailed();
+    }
+}

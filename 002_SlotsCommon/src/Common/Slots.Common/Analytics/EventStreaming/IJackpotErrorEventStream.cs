@@ -1,0 +1,7 @@
+namespace Slots.Common.Analytics.EventStreaming
+{
+    public interface IJackpotErrorEventStream
+    {
+        void JackpotUpdateInvalidOperation(string error);
+    }
+}

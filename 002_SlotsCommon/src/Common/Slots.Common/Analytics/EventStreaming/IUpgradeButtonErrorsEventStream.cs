@@ -1,0 +1,7 @@
+namespace Slots.Common.Analytics.EventStreaming
+{
+    public interface IUpgradeButtonErrorsEventStream
+    {
+        void UpgradeButtonUiInitializingFailed(string error, string exceptionMessage);
+    }
+}

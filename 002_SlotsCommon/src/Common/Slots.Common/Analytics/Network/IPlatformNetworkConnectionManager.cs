@@ -1,0 +1,7 @@
+namespace Slots.Common.Analytics.Network
+{
+    public interface IPlatformNetworkConnectionManager
+    {
+        string GetNetworkType();
+    }
+}

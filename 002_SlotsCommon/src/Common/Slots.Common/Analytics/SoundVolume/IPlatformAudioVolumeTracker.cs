@@ -1,0 +1,7 @@
+namespace Slots.Common.Analytics.SoundVolume
+{
+    public interface IPlatformAudioVolumeTracker
+    {
+        float GetCurrentVolumeLevel();
+    }
+}

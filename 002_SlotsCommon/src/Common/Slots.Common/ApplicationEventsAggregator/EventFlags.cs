@@ -1,0 +1,11 @@
+using System;
+
+namespace Slots.Common.ApplicationEventsAggregator
+{
+    [Flags]
+    public enum EventResultFlags
+    {
+        None = 0,
+        PersonalOfferDisplayed = 1
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Slots.Common.ApplicationEventsAggregator
+{
+    public interface IApplicationEventsAggregator
+    {
+        Task<EventResultFlags> RaiseEvent(ApplicationEventType applicationEventType);
+    }
+}

@@ -1,0 +1,38 @@
+using FluorineFx.Mapping;
+
+namespace Slots.Common.Lobby.Model.Contests.Response
+{
+	[RpcObject("com.telrania.clientapi.services.contests.dto.ClientContestInfoDto")]
+	public class ClientContestInfoDto
+	{
+		public enum ClientContestType
+		{
+			Contest = 0,
+			Tournament = 1
+		}
+
+		public int subContestId { get; set; }
+
+		public int rangeFrom { get; set; }
+
+		public int rangeTo { get; set; }
+
+		public long ttf { get; set; }
+
+		public long duration { get; set; }
+
+		public long jackpot { get; set; }
+
+		public long eligibilityTh { get; set; }
+
+		public long sortTh { get; set; }
+
+		public long totalPlayersCount { get; set; }
+		
+		public string name { get; set; }
+
+		public long passedEligibilityThreshold { get; set; }
+
+		public ClientContestType contestType { get; set; }
+	}
+}

@@ -1,0 +1,17 @@
+using FluorineFx.Mapping;
+
+using Slots.Common.Lobby.Model.Requests2.Base;
+using Slots.Common.Network;
+
+namespace Slots.Common.Lobby.Model.Contests.Response
+{
+	[RpcObject("com.telrania.clientapi.services.contests.dto.ContestsSettingsResponse")]
+	public class ContestsSettingsResponse : BaseResponse
+	{
+		public int[] availableClientTypes { get; set; }
+
+		public bool availableInSa { get; set; }
+
+		public int contestsAvailableFromLevel { get; set; }
+	}
+}

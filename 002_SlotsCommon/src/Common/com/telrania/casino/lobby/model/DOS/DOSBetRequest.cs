@@ -1,0 +1,12 @@
+using FluorineFx.Mapping;
+using Slots.Common.Network.ApiRequests;
+using Slots.Common.Lobby.Model.Requests2.Base;
+
+namespace Slots.Common.Lobby.Model.DOS
+{
+	[RpcObject("com.telrania.casino.messages.request.doubleorsomething.DosBetRequest")]
+	public class DOSBetRequest : ApiRequest
+	{
+		public string colorType { get; set; }
+	}
+}

@@ -1,0 +1,12 @@
+using FluorineFx.Mapping;
+using Slots.Common.Network;
+using Slots.Common.Lobby.Model.Requests2.Base;
+
+namespace Slots.Common.Lobby.Model.DOS
+{
+	[RpcObject("com.telrania.casino.messages.response.doubleorsomething.DosResultMessage")]
+	public class DOSCollectResponse : BaseResponse
+	{
+		public DosLevelUpInfo dosLevelUpInfo { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+using FluorineFx.Mapping;
+using Slots.Common.Network.ApiRequests;
+using Slots.Common.Lobby.Model.Requests2.Base;
+
+namespace Slots.Common.Lobby.Model.DOS
+{
+	[RpcObject("com.telrania.casino.common.messages.requests.ClientRequest")]
+	public class DOSStartRequest : ApiRequest
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using FluorineFx.Mapping;
+using Slots.Common.Network;
+using Slots.Common.Plugin.Model;
+using Slots.Common.Lobby.Model.Requests2.Base;
+
+namespace Slots.Common.Lobby.Model.DOS
+{
+	[RpcObject("com.telrania.casino.messages.response.doubleorsomething.DosBetMessage")]
+	public class DosBetResponse : BaseResponse
+	{
+		public string chosenCard { get; set; }
+
+		public bool userWin { get; set; }
+
+		public LoseOption loseOption { get; set; }
+
+		public DosLevelUpInfo dosLevelUpInfo { get; set; }
+		
+	}
+}

@@ -1,0 +1,13 @@
+using FluorineFx.Mapping;
+using Slots.Common.Plugin.Model;
+using Slots.Common.Lobby.Model.UserInfo;
+
+namespace Slots.Common.Lobby.Model.DOS
+{
+	[RpcObject("com.telrania.casino.messages.response.doubleorsomething.DosLevelUpInfo")]
+	public class DosLevelUpInfo
+	{
+		public LevelRewards levelRewards { get; set; }
+		public UserStatus userStatus { get; set; }
+	}
+}

@@ -1,0 +1,16 @@
+using FluorineFx.Mapping;
+using Slots.Common.Network;
+using Slots.Common.Lobby.Model.Requests2.Base;
+
+namespace Slots.Common.Lobby.Model.DOS
+{
+	[RpcObject("com.telrania.casino.features.implementation.doubleorsomething.DosLoseOption")]
+	public class LoseOption : BaseResponse
+	{
+		public string loseType { get; set; }
+
+		public string rewardValue { get; set; }
+
+		public double coinsReward { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+using FluorineFx.Mapping;
+
+namespace Slots.Common.Lobby.Model.Games
+{
+	[RpcObject("com.telrania.casino.videoslots.messages.Line")]
+	public class Line : GameFeature
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.CloudUserSettings
+{
+    public class GetUserSettingsInfoRequest
+    {
+        public string[] settingName;
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Slots.Common.API.Model.DynamicAssets;
+using Slots.Common.DeviceInfo;
+
+namespace Slots.Common.API.Abstract
+{
+    public interface IDynamicAssetsApiWithThrottler
+    {
+        Task<DynamicAssetPack[]> GetAssets(IEnumerable<string> assetIds, int resolution,
+                                           float aspectRatio, PlatformType platform,
+                                           string applicationVersion);
+
+        Task<DynamicAssetMetaPack[]> GetAssetsMeta(IEnumerable<string> assetIds, int resolution,
+                                                   float aspectRatio, PlatformType platform,
+                                                   string applicationVersion);
+    }
+}

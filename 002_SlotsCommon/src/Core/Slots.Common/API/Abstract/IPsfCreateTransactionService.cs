@@ -1,0 +1,19 @@
+using System.Threading.Tasks;
+using Slots.Common.API.Model.Payments;
+using Slots.Common.Payments;
+using Slots.Common.Payments.Model;
+
+namespace Slots.Common.API.Abstract
+{
+    public interface IPsfCreateTransactionService : ITransactionService
+    {
+        Task<TransactionStatusWithTicketResponse> CreateTransaction(long paymentPageId,
+                                                                    long paymentOptionId,
+                                                                    long pageAttributeId,
+                                                                    TransactionSource
+                                                                        transactionSource,
+                                                                    BillingPaymentMethod
+                                                                        billingPaymentMethod =
+                                                                        BillingPaymentMethod.Default);
+    }
+}

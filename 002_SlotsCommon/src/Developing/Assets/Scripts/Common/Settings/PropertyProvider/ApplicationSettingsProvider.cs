@@ -1,0 +1,12 @@
+using Core.Settings;
+
+namespace Slots.Common.Settings
+{
+    public class ApplicationSettingsProvider : PropertyProvider
+    {
+        public ApplicationSettingsProvider(IKeyValueStorage storage)
+            : base(storage)
+        {
+        }
+    }
+}

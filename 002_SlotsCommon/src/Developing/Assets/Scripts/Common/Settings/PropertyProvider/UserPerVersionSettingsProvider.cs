@@ -1,0 +1,12 @@
+using Core.Settings;
+
+namespace Slots.Common.Settings
+{
+    public class UserPerVersionSettingsProvider : PropertyProvider
+    {
+        public UserPerVersionSettingsProvider(IKeyValueStorage storage)
+            : base(storage)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Core.Settings;
+
+namespace Slots.Common.Settings
+{
+    public class UserSettingsProvider : PropertyProvider
+    {
+        public UserSettingsProvider(IKeyValueStorage storage)
+            : base(storage)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Scene.Resources.Slot
+{
+    public class SlotResourceAttribute : SceneResourceAttribute
+    {
+        public SlotResourceAttribute(string resourcePath) : base(resourcePath, AsyncStates.No)
+        {
+        }
+    }
+}

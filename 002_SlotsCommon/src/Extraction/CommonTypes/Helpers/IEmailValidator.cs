@@ -1,0 +1,7 @@
+namespace Slots.Common.Helpers
+{
+    public interface IEmailValidator
+    {
+        bool IsValid(string email);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Helpers
+{
+    public interface INameValidator
+    {
+        bool IsValid(string name);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Helpers
+{
+    public interface ITextValidator
+    {
+        string InvalidateText(string input);
+    }
+}

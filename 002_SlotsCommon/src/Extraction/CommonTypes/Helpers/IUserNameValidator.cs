@@ -1,0 +1,14 @@
+namespace Slots.Common.Helpers
+{
+    public interface IUserNameValidator
+    {
+        UserNameValidationResult Validate(string name);
+    }
+
+    public enum UserNameValidationResult
+    {
+        Successful,
+        NullOrWhiteSpace,
+        InvalidCharacter
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Inbox
+{
+    public interface IInboxItemInvalidator
+    {
+        void InvalidateInboxItemsList();
+    }
+}

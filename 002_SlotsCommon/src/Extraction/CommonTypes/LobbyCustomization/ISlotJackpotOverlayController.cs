@@ -1,0 +1,5 @@
+namespace Slots.Common.LobbyCustomization {
+    public interface ISlotJackpotOverlayController : ISlotOverlayController {
+        void SetJackpotPrizePool(double amount);
+    }
+}

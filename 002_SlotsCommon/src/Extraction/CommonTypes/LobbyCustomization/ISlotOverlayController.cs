@@ -1,0 +1,5 @@
+namespace Slots.Common.LobbyCustomization {
+	public interface ISlotOverlayController : IOverlayControllerBase {
+		int SlotId { get; set; }
+	}
+}

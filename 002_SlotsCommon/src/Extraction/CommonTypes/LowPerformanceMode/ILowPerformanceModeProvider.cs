@@ -1,0 +1,7 @@
+namespace Slots.Common.LowPerformanceMode
+{
+	public interface ILowPerformanceModeProvider
+	{
+		bool isLowPerformanceMode();
+	}
+}

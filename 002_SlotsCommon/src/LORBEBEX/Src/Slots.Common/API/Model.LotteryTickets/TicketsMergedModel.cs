@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.LotteryTickets
+{
+    public class TicketsMergedModel
+    {
+        public long UserId { get; set; }
+    }
+}

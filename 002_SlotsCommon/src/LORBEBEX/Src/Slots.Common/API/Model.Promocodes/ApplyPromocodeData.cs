@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Promocodes
+{
+    public class ApplyPromocodeData
+    {
+        public Promocode promocode;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Slots.Common.Analytics.Firebase
+{
+    public class LantavexCampaignMetricsStub : ILantavexCampaignMetrics
+    {
+        public void LogLevelUp(int level)
+        {
+        }
+
+        public void FacebookConnect()
+        {
+        }
+    }
+}

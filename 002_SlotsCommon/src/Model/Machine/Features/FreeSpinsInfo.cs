@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine.Features
+{
+    public class FreeSpinsInfo
+    {
+        public double value { get; set; }
+    }
+}

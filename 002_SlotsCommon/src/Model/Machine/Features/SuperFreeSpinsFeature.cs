@@ -1,0 +1,15 @@
+#pragma warning disable 1591
+using System;
+using SimpleJSON;
+using Slots.Common.Network.ApiRequests;
+using Slots.Common.Network.ApiRequests.Builders;
+
+namespace Slots.Common.API.Model.Machine.Features
+{
+    [Serializable]
+    public class SuperFreeSpins
+    {
+        public bool superFreeSpinsAppear { get; set; }
+    }
+}
+#pragma warning restore 1591

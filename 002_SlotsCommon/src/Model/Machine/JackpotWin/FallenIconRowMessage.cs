@@ -1,0 +1,10 @@
+using System;
+
+namespace Slots.Common.API.Model.Machine.JackpotWin
+{
+    [Serializable]
+    public class FallenIconRowMessage
+    {
+        public int RowId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Machine.TileMapMovement
+{
+    public class MoveDto
+    {
+        public string Direction { get; set; }
+    }
+}

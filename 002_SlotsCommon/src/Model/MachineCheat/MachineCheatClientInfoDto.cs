@@ -1,0 +1,13 @@
+#pragma warning disable 1591
+using System.Collections.Generic;
+using Playtika.Serialization.Attributes;
+using Slots.Common.API.Serializers;
+
+namespace Slots.Common.API.Model.MachineCheat
+{
+    public class MachineCheatClientInfoDto
+    {
+        public List<CheatStepItemDto> CheatSteps { get; set; } = new List<CheatStepItemDto>();
+    }
+}
+#pragma warning restore

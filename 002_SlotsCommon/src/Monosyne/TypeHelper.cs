@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace Slots.Common
+{
+	internal static class TypeHelper
+	{
+		internal static IEnumerable<Type> GetBaseInterfaceType(Type type)
+		{
+			bool flag = type == null;
+			IEnumerable<Type> result;
+			if (flag)
+			{
+				result = new Type[0];
+			}
+			else
+			{
+				List<Type> list = type.GetTypeInfo().ImplementedInterfaces.ToList<Type>();
+				foreach (Type type2 in list.ToArray())
+				{
+					list.AddRange(TypeHelper.GetBaseInterfaceType(type2));
+				}
+				bool isInterface = type.GetTypeInfo().IsInterface;
+				if (isInterface)
+				{
+					list.Add(type);
+				}
+				result = list.Distinct<Type>();
+			}
+			return result;
+		}
+
+		internal static bool DirectlyClosesGeneric(Type type, Type openType)
+		{
+			bool flag = type == null;
+			bool result;
+			if (flag)
+			{
+				result = false;
+			}
+			else
+			{
+				bool isGenericType = type.GetTypeInfo().IsGenericType;
+				if (isGenericType)
+				{
+					bool flag2 = type.GetGenericTypeDefinition() == openType;
+					if (flag2)
+					{
+						result = true;
+						return result;
+					}
+				}
+				result = false;
+			}
+			return result;
+		}
+
+		internal static Type GetFirstGenericType<T>() where T : class
+		{
+			return TypeHelper.GetFirstGenericType(typeof(T));
+		}
+
+		internal static Type GetFirstGenericType(Type type)
+		{
+			return type.GetTypeInfo().GenericTypeArguments.First<Type>();
+		}
+
+		internal static MethodInfo GetMethod(Type type, string methodName)
+		{
+			return type.GetTypeInfo().GetDeclaredMethod(methodName);
+		}
+
+		internal static bool IsAssignableFrom(this Type type, Type specifiedType)
+		{
+			return type.GetTypeInfo().IsAssignableFrom(specifiedType.GetTypeInfo());
+		}
+	}
+}

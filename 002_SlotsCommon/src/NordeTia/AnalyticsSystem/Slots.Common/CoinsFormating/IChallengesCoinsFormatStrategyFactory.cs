@@ -1,0 +1,7 @@
+namespace Slots.Common.CoinsFormating
+{
+    public interface IChallengesCoinsFormatStrategyFactory
+    {
+        ICoinsFormatStrategy CreateCoinsFormatStrategy(int digitsFloor);
+    }
+}

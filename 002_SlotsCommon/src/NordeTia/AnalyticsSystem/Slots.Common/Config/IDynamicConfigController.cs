@@ -1,0 +1,8 @@
+namespace Slots.Common.Config
+{
+    public interface IDynamicConfigController
+    {
+        DynamicConfigSource ConfigSource { get; }
+
+    }
+}

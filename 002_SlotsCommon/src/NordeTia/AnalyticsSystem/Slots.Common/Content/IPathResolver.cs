@@ -1,0 +1,7 @@
+namespace Slots.Common.Content
+{
+    public interface IPathResolver
+    {
+        string Resolve(string name);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.Crafting.Enums
+{
+    public enum CraftItemCompletionStates
+    {
+        CanNotBeCrafted,
+        CanBeCraftedWithBuying,
+        CanBeCraftedWithoutBuying,
+        Ordered,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.DeepLinks
+{
+    public enum LinkType
+    {
+        DeepLink,
+        DeferredDeepLink
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Slots.Common.API.Model.DepositBox
+{
+    [Serializable]
+    public class MaxedOutModel
+    {
+    }
+}

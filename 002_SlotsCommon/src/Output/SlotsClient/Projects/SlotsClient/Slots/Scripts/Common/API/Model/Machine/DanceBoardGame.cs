@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.API.Model.Machine
+{
+    public class DanceBoardGame
+    {
+        public IList<BetDanceBoardGameItem> BetDanceBoardGameMessages { get; set; }
+    }
+}

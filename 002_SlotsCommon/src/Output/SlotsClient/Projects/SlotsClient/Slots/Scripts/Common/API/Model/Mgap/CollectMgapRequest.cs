@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Mgap
+{
+    public class CollectMgapRequest
+    {
+        public long transactionId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Missions.Campaigns
+{
+    public class StartCampaignDto
+    {
+        public CampaignInfoDto campaign;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.Missions.Common
+{
+    public class ServerErrorInfo
+    {
+        public short code;
+        public string message;
+        public string incidentId;
+    }
+}

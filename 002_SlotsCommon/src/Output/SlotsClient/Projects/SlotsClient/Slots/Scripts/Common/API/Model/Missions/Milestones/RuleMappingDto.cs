@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Missions.Milestones
+{
+    public class RuleMappingDto
+    {
+        public string ruleId;
+        public string laneId;
+    }
+}

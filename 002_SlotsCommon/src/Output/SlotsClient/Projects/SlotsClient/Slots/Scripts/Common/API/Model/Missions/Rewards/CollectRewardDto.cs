@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Missions.Rewards
+{
+    public class CollectRewardDto
+    {
+        public RewardDto reward;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.API.Model.Reward
+{
+    public class ColumbusRewardResult
+    {
+        public IEnumerable<int> DestroyedTargetIds { get; set; }
+
+        public int EliminatePercent { get; set; }
+    }
+}

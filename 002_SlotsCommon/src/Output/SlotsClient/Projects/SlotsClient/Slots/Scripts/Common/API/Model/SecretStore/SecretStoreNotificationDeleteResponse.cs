@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.SecretStore
+{
+    public class SecretStoreNotificationDeleteResponse
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.SkuData
+{
+    public class SkipMissionCardSkuData
+    {
+        public string GameType { get; set; }
+        
+        public int SkipAmount { get; set; }
+    }
+}

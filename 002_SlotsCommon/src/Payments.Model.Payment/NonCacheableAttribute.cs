@@ -1,0 +1,8 @@
+namespace Slots.Common.Payments.Model.Payment
+{
+    using System;
+
+    public class NonCacheableAttribute : Attribute
+    {
+    }
+}

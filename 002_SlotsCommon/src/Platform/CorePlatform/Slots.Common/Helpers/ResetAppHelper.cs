@@ -1,0 +1,21 @@
+using System;
+
+namespace Slots.Common
+{
+    public static class ResetAppHelper
+    {
+        public static Action ResetAppAction
+        {
+            get;
+            set;
+        }
+
+        public static void ResetApp()
+        {
+			if (ResetAppAction != null)
+            {
+                ResetAppAction();
+            }
+        }
+    }
+}

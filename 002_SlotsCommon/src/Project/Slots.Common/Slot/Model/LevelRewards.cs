@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Slots.Common.Slot.Model
+{
+    public class LevelRewards
+    {
+        [JsonProperty("rewardCointAmount")]
+        public long rewardCointAmount { get; set; }
+    }
+}

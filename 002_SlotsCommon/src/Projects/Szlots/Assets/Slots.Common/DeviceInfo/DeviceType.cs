@@ -1,0 +1,9 @@
+namespace Slots.Common.DeviceInfo
+{
+    public enum DeviceType
+    {
+        Mobile,
+        Tablet,
+        Desktop
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.DeviceInfo
+{
+    public interface IJackpotSettings
+    {
+        bool JackpotTickerEnabledNew { get; set; }
+    }
+}

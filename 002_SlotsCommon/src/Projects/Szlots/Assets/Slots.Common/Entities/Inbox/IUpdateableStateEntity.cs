@@ -1,0 +1,9 @@
+using System;
+
+namespace Slots.Common.Entities.Inbox
+{
+    public interface IUpdateableStateEntity
+    {
+        event Action<InboxItemState> UpdateState;
+    }
+}

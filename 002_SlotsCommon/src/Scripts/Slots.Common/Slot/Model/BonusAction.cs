@@ -1,0 +1,20 @@
+namespace Slots.Common.Slot.Model
+{
+    using Monosyne.Ext;
+
+    /// <summary>
+    /// This class describes bonus actions.
+    /// </summary>
+    public enum BonusAction
+    {
+        [Value("START_BONUS_GAME")] BonusGameStart,
+
+        [Value("BONUS_ACTION_PROCESS")] BonusGameChoose,
+
+        [Value("GET_SPIN_MINI_GAME_WIN")] MiniGameWin,
+
+        [Value("BONUS_GAME_RESTORE_IGNORED")] CancelBonusRestore,
+
+        [Value("REPLAY_BONUS_GAME")] ReplayBonusGame
+    }
+}

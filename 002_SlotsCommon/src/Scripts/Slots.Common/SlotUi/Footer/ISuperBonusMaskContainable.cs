@@ -1,0 +1,7 @@
+namespace Slots.Common.SlotUi.Footer
+{
+    public interface ISuperBonusMaskContainable
+    {
+        void ShowMask();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.SlotUi.Footer
+{
+    public enum WheelSpinningState
+    {
+        NoSpin,
+        SpinOnce,
+        SpinAlways
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.StagesBase
+{
+    public interface IBackgroundSound
+    {
+        void PlayMusic();
+
+        void StopMusic();
+    }
+}

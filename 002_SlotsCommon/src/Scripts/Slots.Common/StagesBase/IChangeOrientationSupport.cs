@@ -1,0 +1,7 @@
+namespace Slots.Common.StagesBase
+{
+    public interface IChangeOrientationSupport
+    {
+        OrientationInPortrait OrientationInPortrait { get; }
+    }
+}

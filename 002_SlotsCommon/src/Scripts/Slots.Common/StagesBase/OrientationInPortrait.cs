@@ -1,0 +1,9 @@
+namespace Slots.Common.StagesBase
+{
+    public enum OrientationInPortrait
+    {
+        Landscape,
+
+        Portrait
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.StatesApplierSystem
+{
+    public interface IStatesApplierRegistration
+    {
+        void RegisterToStatesApplier(IStatesApplierService statesApplierService);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Timer
+{
+    using System;
+
+    public interface IPulsePerSecond
+    {
+        event Action Pulsate;
+    }
+}

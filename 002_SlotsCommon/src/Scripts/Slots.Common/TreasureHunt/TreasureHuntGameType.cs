@@ -1,0 +1,9 @@
+namespace Slots.Common.TreasureHunt
+{
+    public enum TreasureHuntGameType
+    {
+        None,
+        Boss,
+        Jumping
+    }
+}

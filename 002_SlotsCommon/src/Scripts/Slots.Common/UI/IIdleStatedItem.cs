@@ -1,0 +1,9 @@
+namespace Slots.Common.UI
+{
+    public interface IIdleStatedItem
+    {
+        void StartIdleState();
+
+        void StopIdleState();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.UI.Slider
+{
+    internal enum AnimationDirection
+    {
+        Left,
+        Right,
+        Up,
+        Down
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.UpgradeButton
+{
+    public interface IUpgradeButtonFeaturesChecker
+    {
+        bool IsCollectiblesButtonEnabled { get; }
+
+        bool IsCraftingButtonEnabled { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.Utils
+{
+    public enum DebugDisplayMode
+    {
+        FullInfo,
+        ShortInfo,
+        Help,
+        NoInfo
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Utils.Http
+{
+    public interface IUserAgentCache
+    {
+        string UserAgent { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Utils
+{
+    using Monosyne.Actions;
+
+    public interface IActionActivatorFactory
+    {
+        ActionActivator Create();
+    }
+}

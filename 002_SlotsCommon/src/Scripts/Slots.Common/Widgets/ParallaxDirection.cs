@@ -1,0 +1,10 @@
+namespace Slots.Common.Widgets
+{
+    public enum ParallaxDirection
+    {
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.Widgets
+{
+    public enum ParallaxMovement
+    {
+        Vertical,
+        Horizontal
+    }
+}

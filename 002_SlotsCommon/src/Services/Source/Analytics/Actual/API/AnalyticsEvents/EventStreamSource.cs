@@ -1,0 +1,10 @@
+namespace Slots.Common.Analytics.EventStreaming
+{
+    public enum EventStreamSource
+    {
+        None,
+        Server,
+        IncludedInBuild,
+        IncludedInBuildAsUserChoice,
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Slots.Common.Analytics
+{
+    public interface IEventHandler<in T> : IDisposable
+    {
+        void Initialize(T eventProvider, string tranFunnelId);
+    }
+}

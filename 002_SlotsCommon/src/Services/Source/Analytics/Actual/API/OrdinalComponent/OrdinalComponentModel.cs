@@ -1,0 +1,14 @@
+using Monosyne.Ext;
+using Monosyne.Ext.Data.Serialization;
+using Monosyne.Scene.Common;
+using Monosyne.Utils.ContentCollections;
+using Slots.Common.API.Analytics.OrdinalComponent;
+
+namespace Slots.Common.Analytics
+{
+    public interface IBrowserInfoAwarener
+    {
+        string BrowserType { get; }
+        string BrowserVersion { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.API.RequestConveyor
+{
+    public enum RequestAnalyticsKeys
+    {
+        TypeInfo,
+        RpcAddress,
+        AdditionalData,
+        ErrorCode
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.PlaytikaSocialNetwork
+{
+    public enum FriendSource
+    {
+        Contest,
+        Recommended,
+        FaceBook
+    }
+}

@@ -1,0 +1,15 @@
+using Monosyne.Ext;
+using Slots.Common.API.State;
+
+namespace Slots.Common.API.Model.SkuData
+{
+    public enum CashbackCategoryTypes
+    {
+        [Value("lose-spin")] LoseSpin,
+        [Value("max-win")] MaxWin,
+        [Value("xl-wins")] XlWins,
+        [Value("leprechaun")] Leprechaun,
+        [Value("pet-wash-me")] PetWashMe,
+        [Value("lulu")] Lulu,
+    }
+}

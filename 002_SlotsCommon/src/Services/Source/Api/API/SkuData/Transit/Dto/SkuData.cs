@@ -1,0 +1,9 @@
+using Slots.Common.API.State;
+
+namespace Slots.Common.API.Model.SkuData
+{
+    public interface IAmountSkuData
+    {
+        long SkuAmount { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Monosyne.Ext;
+using Slots.Common.API.State;
+
+namespace Slots.Common.API.Model.SkuData
+{
+    public enum TreatRewardType
+    {
+        [Value("default")] Default = 0,
+        [Value("percent")] Percent = 1
+    }
+}

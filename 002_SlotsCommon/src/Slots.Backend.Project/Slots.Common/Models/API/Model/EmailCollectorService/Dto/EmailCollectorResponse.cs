@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.EmailCollectorService.Dto
+{
+	public class EmailCollectorResponse
+	{
+		public string AssetKey { get; set; }
+	}
+}

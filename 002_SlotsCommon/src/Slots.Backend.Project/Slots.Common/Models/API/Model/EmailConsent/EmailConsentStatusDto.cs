@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.EmailConsent
+{
+	public class EmailConsentStatusDto
+	{
+		public bool ConsentAccepted;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.GoddessWheel
+{
+    public class WheelStatusResponse
+    {
+        public bool Available { get; set; }
+        public long Timer { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Slots.Common.API
+{
+    public interface IDynamicPaymentPageApi
+    {
+        Task RefreshPageAsync(string featureName);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Slots.Common.API
+{
+    public interface ITimeToNextGiftsSending
+    {
+        TimeSpan GetTimeToFinish();
+        bool FinishedUp();
+    }
+}

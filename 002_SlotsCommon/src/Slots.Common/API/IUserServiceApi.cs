@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+using Autofac.Features.AttributeFilters;
+
+namespace Slots.Common.API
+{
+    public interface IUserServiceApi
+    {
+        Task<SessionTokenResponse> GetSessionToken();
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Slots.Common.API.Model.Advertising.Bonus
+{
+    public class RewardedVideoTransactionResponse
+    {
+        [JsonProperty("AvailableViewsCount")]
+        public int AvailableViewsCount { get; set; }
+    }
+}

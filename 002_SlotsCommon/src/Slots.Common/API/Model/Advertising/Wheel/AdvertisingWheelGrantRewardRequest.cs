@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Advertising.Wheel
+{
+    public class AdvertisingWheelGrantRewardRequest
+    {
+        public string tranKey { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Album
+{
+    public class FinishReward
+    {
+        public long Coins { get; set; }
+    }
+}

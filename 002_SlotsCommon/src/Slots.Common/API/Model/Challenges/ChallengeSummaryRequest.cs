@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Challenges
+{
+    internal class ChallengeSummaryRequest : AuthenticatedApiWithUnderlineRequest
+    {
+        public string type;
+    }
+}

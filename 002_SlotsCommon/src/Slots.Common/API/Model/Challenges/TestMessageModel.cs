@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Challenges
+{
+    public class TestMessageModel
+    {
+        public string text;
+    }
+}

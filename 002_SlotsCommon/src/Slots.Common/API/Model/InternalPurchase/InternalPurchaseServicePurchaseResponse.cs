@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.InternalPurchase
+{
+    public class InternalPurchaseServicePurchaseResponse
+    {
+        public long CurrencyId { get; set; }
+        public long Balance { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.InternalPurchase
+{
+    public class InternalPurchaseServiceUpdateRequest
+    {
+        public string transactionTicket;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Jackpot
+{
+    public class JackpotPlayMinigameRequest
+    {
+        public string version;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.Jackpot
+{
+    public class JackpotPoolDto
+    {
+        public long pool_id;
+        public double prize;
+        public double end_prize;
+    }
+}

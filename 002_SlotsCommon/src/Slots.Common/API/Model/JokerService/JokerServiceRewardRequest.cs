@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.JokerService
+{
+    public class JokerServiceRewardRequest
+    {
+        public int pickedItemId;
+        public string jokerId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.LegacyPoint
+{
+    public class LegacyPointsRequest
+    {
+        public long requestedUserId;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.Legions.Messages
+{
+    public class LegionsMilestoneStateMessageResponse : LegionsMilestoneInfoResponse
+    {
+    }
+}

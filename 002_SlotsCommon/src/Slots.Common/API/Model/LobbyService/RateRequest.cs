@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.LobbyService
+{
+    public class RateRequest
+    {
+        public string ratesActionType;
+    }
+}

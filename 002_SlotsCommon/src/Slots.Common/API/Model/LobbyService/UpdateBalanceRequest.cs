@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.LobbyService
+{
+    public class UpdateBalanceRequest
+    {
+        public long delta;
+        public string userId;
+    }
+}

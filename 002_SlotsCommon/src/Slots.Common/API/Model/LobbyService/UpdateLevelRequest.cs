@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.LobbyService
+{
+    public class UpdateLevelRequest
+    {
+        public int delta;
+        public string userId;
+    }
+}

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using Slots.Common.API.Model.Reward;
+
+namespace Slots.Common.API.Model.MonsterMiniGame
+{
+	public class MonsterMiniGameSpinResponse
+	{
+		public int MonsterId {
+			get;
+			set;
+		}
+
+		public int WedgeNumber {
+			get;
+			set;
+		}
+
+		public int ShotNumber {
+			get;
+			set;
+		}
+
+		public int Damage {
+			get;
+			set;
+		}
+
+		public int TotalDamage {
+			get;
+			set;
+		}
+
+		public int Health {
+			get;
+			set;
+		}
+
+		public int SpinNumber {
+			get;
+			set;
+		}
+
+		public IList<BenefitInfo> RewardInfoList {
+			get;
+			set;
+		}
+	}
+
+	public class MonsterMiniGameStateResponse
+	{
+		public int SpinNumber {
+			get;
+			set;
+		}
+
+		public bool GameCreated {
+			get;
+			set;
+		}
+
+		public bool GameFinished {
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Payments
+{
+    public class AdditionalInfo
+    {
+        public bool MgapAvailable { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.Payments
+{
+    public class GameData 
+    {
+        public int GameId { get; set; }
+
+        public int GameSubId { get; set; }
+    }
+}

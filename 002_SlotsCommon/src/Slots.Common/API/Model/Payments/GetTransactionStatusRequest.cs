@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Payments
+{
+    public class GetTransactionStatusRequest : AuthenticatedRequestWithApiVersion
+    {
+        public string transactionTicket;
+    }
+}

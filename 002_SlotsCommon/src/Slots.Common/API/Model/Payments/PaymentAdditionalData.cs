@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Payments
+{
+    public class PaymentAdditionalData
+    {
+        public bool Rus { get; set; }
+        public long BoostMultiplier { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Tutorial
+{
+    public class TutorialRequest
+    {
+        public string type;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.UserProfile
+{
+    public class ConfirmEmailRequest
+    {
+        public string confirmationToken;
+    }
+}

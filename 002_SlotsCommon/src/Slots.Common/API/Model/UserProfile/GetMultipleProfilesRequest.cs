@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.UserProfile
+{
+    public class GetMultipleProfilesRequest
+    {
+        public string ids;
+    }
+}

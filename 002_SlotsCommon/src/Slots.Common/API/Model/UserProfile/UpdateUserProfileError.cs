@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.UserProfile
+{
+    public class UpdateUserProfileError
+    {
+        public string Field { get; set; }
+        public string ValidationMessage { get; set; }
+    }
+}

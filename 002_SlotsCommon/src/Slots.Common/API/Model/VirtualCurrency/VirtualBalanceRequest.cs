@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.VirtualCurrency
+{
+    public class VirtualBalanceRequest
+    {
+        public string currencyIds;
+    }
+}

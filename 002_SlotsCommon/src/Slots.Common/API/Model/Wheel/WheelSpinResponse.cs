@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Wheel
+{
+    public class WheelSpinResponse
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Wheel
+{
+    public class WheelsBatchRequest
+    {
+        public string wheelIds;
+    }
+}

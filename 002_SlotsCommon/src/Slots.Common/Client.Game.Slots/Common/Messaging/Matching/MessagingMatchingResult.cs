@@ -1,0 +1,12 @@
+namespace Messaging.Matching
+{
+    public enum MessagingMatchingApiError
+    {
+        RequestFailed,
+        NonSuccessStatusCode,
+        ReadResponseFailed,
+        DeserializeFailed,
+        NonSuccessResponse,
+        InvalidResponse,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Palace
+{
+    public enum PalaceRoomsPreloadingDirection
+    {
+        After,
+        Before
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.DeviceInfo
+{
+    public class DefaultInstallSourceAware : IInstallSourceAware
+    {
+        public string GetInstallSource()
+        {
+            return "not applicable";
+        }
+    }
+}

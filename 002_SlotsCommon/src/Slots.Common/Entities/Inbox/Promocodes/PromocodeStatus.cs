@@ -1,0 +1,8 @@
+namespace Slots.Common.Entities.Inbox.Promocodes
+{
+    public enum PromocodeStatus
+    {
+        Aplied,
+        Expired
+    }
+}

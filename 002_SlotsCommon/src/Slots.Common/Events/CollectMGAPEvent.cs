@@ -1,0 +1,4 @@
+namespace Slots.Common.Events
+{
+    public class CollectMGAPEvent{}
+}

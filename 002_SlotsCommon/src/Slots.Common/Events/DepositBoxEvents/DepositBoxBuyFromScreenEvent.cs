@@ -1,0 +1,6 @@
+namespace Slots.Common.Events.DepositBoxEvents
+{
+    public class DepositBoxBuyFromScreenEvent
+    {
+    }
+}

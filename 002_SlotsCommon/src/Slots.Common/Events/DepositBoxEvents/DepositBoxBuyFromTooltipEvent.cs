@@ -1,0 +1,7 @@
+namespace Slots.Common.Events.DepositBoxEvents
+{
+    public class DepositBoxBuyFromTooltipEvent
+    {
+        public bool MaxedOut { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Slots.Common.Controllers;
+using Slots.Common.Lobby.Model.Payments;
+
+namespace Slots.Common.Events.DepositBoxEvents
+{
+    public class DepositBoxOnTheWayEvent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Slots.Common.Controllers;
+using Slots.Common.Lobby.Model.Payments;
+
+namespace Slots.Common.Events.DepositBoxEvents
+{
+    public class DepositBoxPaymentPageReadyEvent 
+    {
+		public DepositBoxCurrencyInfo CurrencyInfo { get; set; }
+    }
+}

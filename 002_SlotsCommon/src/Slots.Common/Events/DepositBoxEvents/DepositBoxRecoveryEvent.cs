@@ -1,0 +1,8 @@
+using Slots.Common.Controllers;
+
+namespace Slots.Common.Events.DepositBoxEvents
+{
+    public class DepositBoxRecoveryEvent
+    {
+    }
+}

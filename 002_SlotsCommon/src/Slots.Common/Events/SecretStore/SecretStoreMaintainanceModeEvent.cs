@@ -1,0 +1,9 @@
+using Slots.Common.Controllers;
+
+namespace Slots.Common.Events.SecretStore
+{
+	public class SecretStoreMaintainanceModeEvent : IEvent
+	{
+
+	}
+}

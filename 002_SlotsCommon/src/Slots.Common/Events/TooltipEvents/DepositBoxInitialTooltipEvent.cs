@@ -1,0 +1,7 @@
+namespace Slots.Common.Events.TooltipEvents
+{
+    public class DepositBoxInitialTooltipEvent
+    {
+        public double Coins { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Events.TooltipEvents
+{
+    public class DepositBoxMaxedOutTooltipEvent
+    {
+        public double Coins { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.Events.TooltipEvents
+{
+    public class DoubleXpOnMaxBetTooltipEvent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Events.TooltipEvents
+{
+    public class MedalInfoInitialTooltipEvent
+    {
+        public double LegacyPoint { get; set; }
+    }
+}

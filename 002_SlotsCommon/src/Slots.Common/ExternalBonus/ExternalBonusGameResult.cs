@@ -1,0 +1,10 @@
+namespace Slots.Common.ExternalBonus
+{
+    public enum ExternalBonusGameResult
+    {
+        Failed,
+        ResourcesNotReady,
+        Canceled,
+        Finished
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.FeatureChecker
+{
+    public enum FeatureStatus
+    {
+        Disable,
+        Enable
+    }
+}

@@ -1,0 +1,4 @@
+namespace Slots.Common {
+    public abstract class DeepLinkItem {
+    }
+}

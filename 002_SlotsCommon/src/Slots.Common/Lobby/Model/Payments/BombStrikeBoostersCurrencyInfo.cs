@@ -1,0 +1,11 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class BombStrikeBoostersCurrencyInfo : BombStrikeBoosterCurrencyInfoBase
+    {
+        public long AmountOfMegabombs { get; set; }
+
+        public long AmountOfTimerFreeze { get; set; }
+
+        public long AmountOfDoubleBombs { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class PachinkoReplayCurrencyInfo : CurrencyInfoBase
+    {
+        public int TreatPoints { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class PersonalOfferCurrencyInfo : CurrencyInfoBase
+    {
+        public long Quantity { get; set; }
+    }
+}

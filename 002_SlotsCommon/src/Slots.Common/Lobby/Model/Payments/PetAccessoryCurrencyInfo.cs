@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class PetAccessoryCurrencyInfo : CoinsCurrencyInfo
+    {
+        public string BackgroundUrl { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class PetRespinWheelCurrencyInfo : CoinsCurrencyInfo
+    {
+        public long Coins { get; set; }
+    }
+}

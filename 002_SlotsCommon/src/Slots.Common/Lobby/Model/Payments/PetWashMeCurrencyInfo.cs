@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class PetWashMeCurrencyInfo : CoinsCurrencyInfo
+    {
+        public string BackgroundUrl { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Lobby.Model.Payments
+{
+    public class TtbCurrencyInfo : CoinsCurrencyInfo
+    {
+        public long craftingPackageId { get; set; }
+    }
+}

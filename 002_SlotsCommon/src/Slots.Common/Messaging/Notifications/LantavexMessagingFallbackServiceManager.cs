@@ -1,0 +1,10 @@
+using System;
+
+namespace Slots.Common.Messaging.Fallback
+{
+    public interface ILantavexMessagingFallbackService : IDisposable
+    {
+        void Start();
+        void Resume();
+    }
+}

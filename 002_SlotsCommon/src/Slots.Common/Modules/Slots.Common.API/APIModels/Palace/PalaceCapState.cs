@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Palace
+{
+    public class PalaceCapState
+    {
+        public PalaceReachedStarsAmountType type;
+    }
+}

@@ -1,0 +1,11 @@
+using Slots.Common.Settings.Currency;
+
+namespace Slots.Common.API.Model.Palace
+{
+    public class PalaceCapGoal
+    {
+        public int currencyId;
+        public double cap;
+
+    }
+}

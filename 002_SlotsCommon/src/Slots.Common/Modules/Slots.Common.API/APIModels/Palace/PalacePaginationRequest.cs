@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Palace
+{
+    public class PalacePaginationRequest
+    {
+        public int[] ids;
+    }
+}

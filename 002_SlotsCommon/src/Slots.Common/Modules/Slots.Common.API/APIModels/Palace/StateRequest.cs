@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Palace
+{
+    public class BuildItemsRequest
+    { 
+        public int[] itemId;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.PersonalOffer
+{
+    public class HandleTriggeredEventRequest
+    {
+        public int trigger_type;
+        public string offer_ids;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.PersonalOffer
+{
+    public class PurchaseOfferResponse
+    {
+        public long tran_id;
+    }
+}

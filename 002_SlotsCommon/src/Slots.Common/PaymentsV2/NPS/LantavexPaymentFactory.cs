@@ -1,0 +1,14 @@
+using InAppPurchases;
+
+namespace Slots.Common.PaymentsV2.NPS
+{
+    public class LantavexPaymentFactory<TPurchase> : IPaymentFactory<TPurchase, PaymentExtra>
+        where TPurchase : Purchase
+    {
+        public Payment<TPurchase, PaymentExtra> Create(string productName, PaymentExtra extra)
+            => new Payment<TPurchase, PaymentExtra>(productName, extra);
+
+        public Payment<TPurchase, PaymentExtra> Create(string productName, TPurchase purchase)
+            => new Payment<TPurchase, PaymentExtra>(productName, new PaymentExtra()) { Purchase = purchase };
+    }
+}

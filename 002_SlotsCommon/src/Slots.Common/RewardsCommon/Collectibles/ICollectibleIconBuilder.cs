@@ -1,0 +1,8 @@
+namespace Slots.Common.RewardsCommon.Collectibles
+{
+    public interface ICollectibleIconBuilder
+    {
+        void WithBadges();
+        void WithoutBadges();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.RewardsCommon.FormulaBuilder
+{
+    public enum FormulaPlusColor
+    {
+        Black,
+        White,
+        ExtraWhite,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.RewardsCommon
+{
+    public interface IDescriptionTypeConfig
+    {
+        void SetDescriptionTypeConfig(IDescribedTypeTemplateConfig descriptionTypeConfig);
+    }
+}

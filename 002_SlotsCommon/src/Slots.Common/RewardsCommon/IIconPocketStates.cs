@@ -1,0 +1,8 @@
+namespace Slots.Common.RewardsCommon
+{
+    public interface IIconPocketStates
+    {
+        void SetPocketState();
+        void SetRegularState();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Slots.Common.RewardsCommon
+{
+    public interface IItemIconWithDuration : IItemIconWithLargeText
+    {
+        Func<TimeSpan, string> DurationTextFormatter { set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.RewardsCommon
+{
+    public interface IItemIconWithLargeText
+    {
+        bool IsLargeText { set; }
+    }
+}

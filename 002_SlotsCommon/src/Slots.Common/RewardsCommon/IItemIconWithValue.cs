@@ -1,0 +1,9 @@
+using System;
+
+namespace Slots.Common.RewardsCommon
+{
+    public interface IItemIconWithValue : IItemIconWithLargeText
+    {
+        Func<double, string> ValueTextFormatter { set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.RewardsCommon
+{
+    public interface INumberDisplayOption
+    {
+        void SetNumberDisplayOptions(NumberDisplayOptions options);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.RewardsCommon
+{
+    public interface IPrizePursuitRewardIconFactory : ISkuIconsFactory, ISkuCompatibleType, IDynamicDescriptionTypeMapConsumer
+    {
+        void SetWidgetMode();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.RewardsCommon
+{
+    public interface IQuestCenterRewardIconFactory : ISkuIconsFactory, ISkuCompatibleType, IDynamicDescriptionTypeMapConsumer
+    {
+        void SetCompact();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.RewardsCommon
+{
+    public interface ISkuDuration
+    {
+        void SetDuration(int hoursToBeDisplayedInMinutesThreshold);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.RewardsCommon.SkuModel
+{
+    public class NullSkuData     
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.RewardsCommon.SkuModel
+{
+    public enum SkuType
+    {
+        Duration,
+        Amount,
+        Instance
+    }
+}

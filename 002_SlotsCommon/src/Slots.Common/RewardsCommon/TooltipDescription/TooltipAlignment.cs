@@ -1,0 +1,8 @@
+namespace Slots.Common.RewardsCommon.TooltipDescription
+{
+    public enum TooltipAlignment
+    {
+        Top = 0,
+        Bottom
+    }
+}

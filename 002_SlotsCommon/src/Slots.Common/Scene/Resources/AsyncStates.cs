@@ -1,0 +1,8 @@
+namespace Slots.Common.Scene.Resources
+{
+    public enum AsyncStates
+    {
+        No,
+        Yes
+    }
+}

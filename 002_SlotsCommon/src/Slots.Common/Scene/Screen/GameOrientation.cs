@@ -1,0 +1,11 @@
+namespace Slots.Common.Screen
+{
+    public enum GameOrientation
+    {
+        Landscape,
+
+        LandscapeLac,
+
+        Portrait
+    }
+}

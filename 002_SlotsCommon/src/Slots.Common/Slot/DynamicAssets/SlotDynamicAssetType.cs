@@ -1,0 +1,82 @@
+namespace Slots.Common.Slot.DynamicAssets
+{
+    using Monosyne.Ext;
+
+    public enum SlotDynamicAssetType
+    {
+        [Value("Art_Loading")]
+        Preloader,
+
+        [Value("Sound_SlotPreloaderBgSound")]
+        SlotPreloaderBgSound,
+
+        [Value("Art_InfoTooltip")]
+        InfoTooltip,
+
+        [Value("Font_InfoTooltipAverageBet")]
+        InfoTooltipAverageBetText,
+
+        [Value("Art_StartSlot")]
+        StartSlot,
+
+        [Value("Art_Paytable")]
+        Paytable,
+
+        [Value("Sound_PaytableCloseButtonClick")]
+        PaytableCloseButtonClick,
+
+        [Value("Sound_PaytableOpenButtonClick")]
+        PaytableOpenButtonClick,
+
+        [Value("Art_FreeSpinsEndPopup")]
+        EndFreeSpinsPopup,
+
+        [Value("Font_FreeSpinsEndPopupText")]
+        FreeSpinsEndPopupText,
+
+        [Value("Sound_FreeSpinsEndPopupBgSound")]
+        FreeSpinsEndPopupBgSound,
+
+        [Value("Sound_FreeSpinsPopupEndButtonClick")]
+        FreeSpinsPopupEndButtonClick,
+
+        [Value("Art_FreeSpinsStartPopup")]
+        StartFreeSpinsPopup,
+
+        [Value("Font_FreeSpinsStartPopupText")]
+        FreeSpinsStartPopupText,
+
+        [Value("Sound_FreeSpinsStartPopupBgSound")]
+        FreeSpinsStartPopupBgSound,
+
+        [Value("Sound_FreeSpinsPopupWelcomeButtonClick")]
+        FreeSpinsPopupWelcomeButtonClick,
+
+        [Value("Sound_AutoSpinsMenuButtonClick")]
+        AutoSpinMenuButtonClick,
+
+        [Value("Sound_BetDecreaseButtonClick")]
+        BetDecreaseButtonClick,
+
+        [Value("Sound_BetIncreaseButtonClick")]
+        BetIncreaseButtonClick,
+
+        [Value("Sound_SpinButtonClick")]
+        SpinButtonClick,
+
+        [Value("Sound_SpinStopButtonClick")]
+        SpinStopButtonClick,
+
+        [Value("Config_SlotIds")]
+        SlotIds,
+
+        [Value("Config_BonusGames")]
+        BonusGames,
+
+        [Value("Config_FastSpinConfigs")]
+        FastSpinConfigs,
+
+        [Value("Config_ContentTemplates")]
+        ContentTemplates,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Analytics.EventStreaming.Loading
+{
+    public enum LoginType
+    {
+        NewInstall,
+        NewVersion,
+        Regular,
+    }
+}

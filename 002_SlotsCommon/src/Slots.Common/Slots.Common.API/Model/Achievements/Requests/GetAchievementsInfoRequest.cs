@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Achievements
+{
+    public class GetAchievementsInfoRequest
+    {
+        public long[] achievementIds;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.ActivityChallenge
+{
+    public class ActivityChallengeTypeRequest
+    {
+        public string gameId;
+    }
+}

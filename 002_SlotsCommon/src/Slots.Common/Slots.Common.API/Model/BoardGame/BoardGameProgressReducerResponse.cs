@@ -1,0 +1,10 @@
+using Slots.Common.API.Model.InfinityChallenge;
+namespace Slots.Common.API.Model.BoardGame
+{
+    public class BoardGameProgressReducerResponse
+    {
+        public int HitPointId { get; set; }
+        public int RemainingPoints { get; set; }
+        public FinishInfo CompleteProgressInfo { get; set; }
+    }
+}

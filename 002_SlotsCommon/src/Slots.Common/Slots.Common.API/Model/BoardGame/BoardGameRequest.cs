@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.BoardGame
+{
+    public class BoardGameRequest
+    {
+        public int boardId;
+    }
+}

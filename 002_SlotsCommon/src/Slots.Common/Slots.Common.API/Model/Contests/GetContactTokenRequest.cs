@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Contests
+{
+    public class GetContactTokenRequest
+    {
+        public long contactId;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.BlockingAction
+{
+    public enum BlockingActionPriorityType
+    {
+        Low,
+        Normal,
+        High,
+        Highest
+    }
+}

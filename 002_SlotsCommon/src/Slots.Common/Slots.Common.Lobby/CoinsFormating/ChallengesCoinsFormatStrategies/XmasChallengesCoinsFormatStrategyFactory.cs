@@ -1,0 +1,11 @@
+namespace Slots.Common.CoinsFormating
+{
+    public class XmasChallengesCoinsFormatStrategyFactory : IChallengesCoinsFormatStrategyFactory
+    {
+        public ICoinsFormatStrategy CreateCoinsFormatStrategy(int digitsFloor)
+        {
+
+            return new XmasChallengesCoinsFormatStrategy(digitsFloor);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Entities.Inbox.Advertising
+{
+    public class AdvertisingBonusInboxEntity : AdvertisingInboxEntity
+    {
+        public AdvertisingBonusInboxEntity()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Slots.Common.Slot
+{
+    public class SlotFeatures
+    {
+        public bool IsMegaWinEnabled { get; set; }
+        public bool IsBigWinEnabled { get; set; }
+        public bool IsAutoSpinEnabled { get; set; }
+        public bool IsFeatureBlastEnabled { get; set; }
+        public bool IsRemoteRateUsEnabled { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Slots.Common.Authentication.SocialNetwork
+{
+    public class SocialNetworkAppRemovedException : SocialNetworkException
+    {
+        public SocialNetworkAppRemovedException(string message, Exception inner) : base(message, inner)
+        {
+        }
+    }
+}

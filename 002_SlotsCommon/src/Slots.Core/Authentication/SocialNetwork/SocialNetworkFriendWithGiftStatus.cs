@@ -1,0 +1,9 @@
+namespace Slots.Common.Authentication.SocialNetwork
+{
+    public class SocialNetworkFriendWithGiftStatus
+    {
+        public SocialNetworkFriend Friend { get; set; }
+        public bool HasReceivedGift { get; set; }
+        public int Level { get; set; }
+    }
+}

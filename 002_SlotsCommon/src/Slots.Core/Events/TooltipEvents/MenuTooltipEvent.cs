@@ -1,0 +1,7 @@
+namespace Slots.Common.Events.TooltipEvents
+{
+    public class MenuTooltipEvent
+    {
+        public bool IsInboxEnabled { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common
+{
+	public interface ITimerProvider
+	{
+        ITimer CreateTimer(double delay);
+	}
+}

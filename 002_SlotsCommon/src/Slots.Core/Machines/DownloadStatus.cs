@@ -1,0 +1,10 @@
+namespace Slots.Common.Machines
+{
+	public enum DownloadStatus
+	{
+		NotLoaded,
+		Done,
+		Error,
+		Update
+	}
+}

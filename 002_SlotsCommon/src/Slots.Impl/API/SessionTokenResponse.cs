@@ -1,0 +1,7 @@
+namespace Slots.Common.API
+{
+	public class SessionTokenResponse
+	{
+		public string authToken;
+	}	
+}

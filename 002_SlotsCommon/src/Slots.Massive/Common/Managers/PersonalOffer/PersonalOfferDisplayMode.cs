@@ -1,0 +1,8 @@
+namespace Slots.Common.Managers.PersonalOffer
+{
+	public enum PersonalOfferDisplayMode
+	{
+		None,
+		Newsfeed
+	}
+}

@@ -1,0 +1,13 @@
+namespace Slots.Common.Managers.TotalRewardSocial
+{
+	public enum TrsStatusType
+	{
+		Bronze = 1,
+		Silver,
+		Gold,
+		Platinum,
+		Diamond,
+		RoyalDiamond,
+		BlackDiamond
+	}
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.MemoryLeaksSupport
+{
+	public interface IDynamicallyMarkedData
+	{
+		string Tag { get; }
+	}
+}

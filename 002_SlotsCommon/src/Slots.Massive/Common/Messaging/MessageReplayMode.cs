@@ -1,0 +1,9 @@
+namespace Slots.Common.Messaging
+{
+	public enum MessageReplayMode
+	{
+		ReplayAll,
+		ReplayLast,
+		NoReplay
+	}
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Notifications.Local
+{
+	public interface ILocalNotificationInfo
+	{
+		LocalMessageType MessageType { get; }
+		string Title { get; }
+		string[] Messages { get; }
+	}
+}

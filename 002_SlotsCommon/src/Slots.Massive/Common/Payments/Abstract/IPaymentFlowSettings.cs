@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Slots.Common.Payments.Abstract
+{
+	public interface IPaymentFlowSettings
+	{
+		Task OpenSettingsAsync();
+	}
+}

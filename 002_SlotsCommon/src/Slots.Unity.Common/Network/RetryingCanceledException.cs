@@ -1,0 +1,8 @@
+using System;
+
+namespace Slots.Common.Network
+{
+    public class RetryingCanceledException : OperationCanceledException
+    {
+    }
+}

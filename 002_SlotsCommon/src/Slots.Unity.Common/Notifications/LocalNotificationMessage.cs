@@ -1,0 +1,8 @@
+namespace Slots.Common.Notifications
+{
+    public class LocalNotificationMessage
+    {
+        public string Title { get; set; }
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne;
+
+namespace Slots.Common.Utils
+{
+    public static class TaskUtils
+    {
+        public static readonly Task<Unit> CompletedTask = Task.FromResult(Unit.Nothing);
+
+        public static Task FromEvent(Action<Action> subscribe, Action<Action> unSubscribe, CancellationToken cancellationToken = default(CancellationToken))
+        {
+            var taskSource = new TaskCompletionSource<object>();
+            Action action = null;
+            action = () =>
+            {
+                unSubscribe(action);
+                taskSource.TrySetResult(null);
+            };
+            subscribe(action);
+
+            cancellationToken.Register(() =>
+            {
+                if (taskSource.TrySetCanceled())
+                {
+                    unSubscribe(action);
+                }
+            });
+
+            return taskSource.Task;
+        }
+
+        public static Task<T> FromEvent<T>(Action<Action<T>> subscribe, Action<Action<T>> unSubscribe, CancellationToken cancellationToken = default(CancellationToken))
+        {
+            var taskSource = new TaskCompletionSource<T>();
+            Action<T> action = null;
+            action = (T result) =>
+            {
+                unSubscribe(action);
+                taskSource.TrySetResult(result);
+            };
+            subscribe(action);
+
+            cancellationToken.Register(() =>
+            {
+                if (taskSource.TrySetCanceled())
+                {
+                    unSubscribe(action);
+                }
+            });
+
+            return taskSource.Task;
+        }
+    }
+}

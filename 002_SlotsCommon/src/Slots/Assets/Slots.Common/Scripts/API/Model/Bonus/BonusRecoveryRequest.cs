@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Bonus
+{
+    public class BonusRecoveryRequest
+    {
+        public string bonusType;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Bonus
+{
+    public class CollectBonusStatusConstants
+    {
+        public const string Successful = "SUCCESSFUL";
+    }
+}

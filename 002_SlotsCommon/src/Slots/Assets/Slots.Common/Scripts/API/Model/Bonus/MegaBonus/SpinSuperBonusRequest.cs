@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Bonus
+{
+    public class SpinSuperBonusRequest
+    {
+        public string bonusType;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.BoostMode
+{
+    public class BoostersResponseDto
+    {
+        public int multiplier;
+    }
+}

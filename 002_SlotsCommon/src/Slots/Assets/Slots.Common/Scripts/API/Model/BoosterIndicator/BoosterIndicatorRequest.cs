@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.BoosterIndicator
+{
+    public class BoosterIndicatorRequest
+    {
+        public string[] featureIds;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Slots.Common.API.Model.Challenges2
+{
+    public class QuestItemRequest
+    {
+        public int questId;
+    }
+
+    public class SkipQuestRequest
+    {
+        public long ruleId;
+    }
+}

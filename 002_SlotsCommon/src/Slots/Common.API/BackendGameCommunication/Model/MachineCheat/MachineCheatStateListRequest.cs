@@ -1,0 +1,10 @@
+#pragma warning disable 1591
+
+namespace Slots.Common.API.Model.MachineCheat
+{
+    public class MachineCheatStateListRequest
+    {
+        public int machineId;
+    }
+}
+#pragma warning restore 1591

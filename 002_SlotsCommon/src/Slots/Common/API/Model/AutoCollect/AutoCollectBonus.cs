@@ -1,0 +1,5 @@
+namespace Slots.Common.API.Model.AutoCollect {
+  public enum AutoCollectBonusType {
+    Special_Bonus,
+  }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.BoardGameTrigger {
+  public enum BoardGameProgressStatus {
+    Unknown,
+    Started,
+    Completed
+  }
+}

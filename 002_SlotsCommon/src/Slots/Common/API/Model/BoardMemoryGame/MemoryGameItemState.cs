@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.BoardMemoryGame {
+  public enum MemoryGameItemState {
+    CLOSED,
+    EXPOSED,
+    MATCHED
+  }
+}

@@ -1,0 +1,33 @@
+using Monosyne.Ext;
+
+namespace Slots.Common.API.Model.Bonus {
+  public enum SuperBonusTutorialType {
+    None = 0,
+    SuperBonusSlotsCountingTutorial = 1,
+    SuperBonusSlotsReadyTutorial = 2,
+    SuperBonusSlotsCooldownTutorial = 3,
+    SuperBonusDiceTutorial = 4
+  }
+
+  public enum SuperBonusLobbyTutorialSteps {
+    Step1 = 1,
+    Step2 = 2
+  }
+
+  public enum SuperBonusWheelType {
+    [Value("REGULAR")] Regular,
+    [Value("WHITE")] White,
+    [Value("GOLD")] Gold
+  }
+
+  public enum DiceStatus {
+    [Value("FIRST_ROLL")]
+    FirstRoll,
+
+    [Value("IN_PROGRESS")]
+    InProgress,
+
+    [Value("PREV_CYCLE_EXPIRED")]
+    PrevCycleExpired
+  }
+}

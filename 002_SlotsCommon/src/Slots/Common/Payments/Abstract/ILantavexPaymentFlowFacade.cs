@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+using Slots.Common.Lobby.Model.Payments;
+using Slots.Common.PaymentsV2;
+using Slots.Common.Payments;
+
+namespace Slots.Common.Payments.Abstract
+{
+	public interface ILantavexPaymentFlowFacade
+	{
+		Task<PaymentInfo> Buy(CurrencyInfoBase currencyInfo, ProductType productType, TransactionSource transactionSource, long userDbId, string tranFunnelId);
+	}
+}

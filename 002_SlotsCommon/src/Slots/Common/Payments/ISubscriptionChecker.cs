@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace Slots.Common.Payments
+{
+	public interface ISubscriptionChecker
+	{
+		bool IsEnabled { get; }
+		Task<bool> HasSubscriptionForCancellationAsync();
+	}
+}

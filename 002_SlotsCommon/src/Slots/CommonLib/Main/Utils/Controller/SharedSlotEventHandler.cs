@@ -1,0 +1,4 @@
+namespace Slots.Common
+{
+    public delegate void SharedSlotEventHandler(string jsonString);
+}

@@ -1,0 +1,18 @@
+using Monosyne.Renderers;
+
+namespace Slots.Common.Models
+{
+	public interface IWebImageControl
+	{
+		string Url
+		{
+			get;
+			set;
+		}
+
+		AbstractSpriteRenderer ImageSpriteRenderer
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model
+{
+	public abstract class RequestBase
+	{
+	}
+}

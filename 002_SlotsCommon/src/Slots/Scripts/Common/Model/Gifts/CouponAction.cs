@@ -1,0 +1,14 @@
+namespace Slots.Common.Lobby.Model.Gifts
+{
+	public enum CouponAction
+	{
+		None,
+		GetFriends,
+		GetCoupons,
+		CreateCoupon,
+		Send,
+		Collect,
+		SendAndCollect,
+		Delete
+	}
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Collectibles
+{
+    public class AlwaysWinMachineInfoRequest
+    {
+        public string albumId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Coupons
+{
+    public class CreateSharedCouponResponse
+    {
+        public string token;
+    }
+}

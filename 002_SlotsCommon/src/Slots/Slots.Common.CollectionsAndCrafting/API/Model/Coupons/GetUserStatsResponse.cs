@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Coupons
+{
+    public class GetUserStatsResponse
+    {
+        public int millisToReset;
+        public CouponsGroup[] dailyStats;
+    }
+}

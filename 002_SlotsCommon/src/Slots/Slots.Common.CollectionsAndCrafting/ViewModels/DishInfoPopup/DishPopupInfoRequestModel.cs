@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Crafting
+{
+    public class CraftItemRequest
+    {
+        public int craftId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.XBlast.Messaging
+{
+    public class UserGoal
+    {
+        public double Target { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Authentication.Flow
+{
+    public class GoogleUserInfo
+    {
+        public string Token { get; set; }
+    }
+}

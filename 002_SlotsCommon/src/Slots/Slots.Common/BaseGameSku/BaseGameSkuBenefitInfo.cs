@@ -1,0 +1,8 @@
+namespace Slots.Common.BaseGameSku
+{
+    public class BaseGameSkuBenefitInfo : BaseGameSkuBenefitInfoBase
+    {
+        public int SpinAmount { get; set; }
+        public string PurchaseSuccessfulTitle { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.LootLift
+{
+    public class LootLiftPickRequest
+    {
+        public int floorLevel;
+        public int position;
+    }
+}

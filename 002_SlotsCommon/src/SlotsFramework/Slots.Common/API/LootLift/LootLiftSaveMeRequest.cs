@@ -1,0 +1,7 @@
+namespace Slots.Common.API.LootLift
+{
+    public class LootLiftSaveMeRequest
+    {
+        public double cost;
+    }
+}

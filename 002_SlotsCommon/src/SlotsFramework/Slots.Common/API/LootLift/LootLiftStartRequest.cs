@@ -1,0 +1,7 @@
+namespace Slots.Common.API.LootLift
+{
+    public class LootLiftStartRequest
+    {
+        public double? entranceCost;
+    }
+}

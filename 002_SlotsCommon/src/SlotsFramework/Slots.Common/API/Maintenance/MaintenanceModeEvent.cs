@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Maintenance
+{
+    public class MaintenanceModeEvent
+    {
+        public MaintenanceModeEvent()
+        {
+        }
+    }
+}

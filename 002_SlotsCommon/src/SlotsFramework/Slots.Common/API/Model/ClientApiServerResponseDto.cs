@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model
+{
+    public class ClientApiServerResponseDto<T>
+    {
+        public T result;
+        public long code;
+        public long resultCode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model
+{
+    public class MilestoneFeatureNameRequest
+    {
+        public string featureName;
+    }
+}

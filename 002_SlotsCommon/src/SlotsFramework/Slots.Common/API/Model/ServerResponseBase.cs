@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model
+{
+    public class ServerResponseBase
+    {
+        public ServiceMessage service;
+    }
+}

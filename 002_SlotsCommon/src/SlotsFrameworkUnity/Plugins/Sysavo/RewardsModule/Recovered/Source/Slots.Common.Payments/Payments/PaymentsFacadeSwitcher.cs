@@ -1,0 +1,55 @@
+using Slots.Common.FeatureChecker;
+using Slots.Common.PaymentsV2;
+using System;
+
+namespace Slots.Common.Payments
+{
+    public class PaymentsFacadeSwitcher
+    {
+        private readonly IFeaturesChecker _featuresChecker;
+        private readonly Func<PsfLantavexPaymentService> _psfPaymentServiceFunc;
+        private readonly Func<ILantavexPaymentService> _capiPaymentServiceFunc;
+        private ILantavexPaymentService _activePaymentService;
+
+        public PaymentsFacadeSwitcher(IFeaturesChecker featuresChecker,
+            Func<PsfLantavexPaymentService> psfPaymentServiceFunc,
+            Func<ILantavexPaymentService> capiPaymentServiceFunc)
+        {
+            _featuresChecker = featuresChecker;
+            _psfPaymentServiceFunc = psfPaymentServiceFunc;
+            _capiPaymentServiceFunc = capiPaymentServiceFunc;
+            _featuresChecker.OnFeatureStatusChanged += OnFeatureStatusChanged;
+        }
+
+        public ILantavexPaymentService GetActiveService()
+        {
+            if (_activePaymentService == null)
+            {
+                InitializeActiveService(_featuresChecker.IsInitialized && _featuresChecker.IsEnabled(FeatureType.RewardsModulePaymentsUsePSFServices));
+            }
+
+            return _activePaymentService;
+        }
+
+
+        private void OnFeatureStatusChanged(FeatureType featureType, FeatureStatus oldStatus, FeatureStatus newStatus)
+        {
+            if (featureType == FeatureType.RewardsModulePaymentsUsePSFServices)
+            {
+                InitializeActiveService(newStatus == FeatureStatus.Enable);
+            }
+        }
+
+        private void InitializeActiveService(bool isEnabled)
+        {
+            if (isEnabled)
+            {
+                _activePaymentService = _psfPaymentServiceFunc();
+            }
+            else
+            {
+                _activePaymentService = _capiPaymentServiceFunc();
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Jackpot
+{
+    public class LevelsEligibilityRequest : AuthenticatedRequestBase
+    {
+        public double[] totalBets;
+    }
+}

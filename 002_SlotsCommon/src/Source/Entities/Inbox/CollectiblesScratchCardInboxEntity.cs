@@ -1,0 +1,58 @@
+using JetBrains.Annotations;
+using Monosyne;
+using Slots.Common.API.Model.Bonus.NewBonusDto;
+
+namespace Slots.Common.Entities.Inbox
+{
+    public class CollectiblesScratchCardInboxEntity : IInboxEntity
+    {
+        private readonly CollectiblesScratchCardInboxBonusDto _inboxBonus;
+
+        public long InboxId => _inboxBonus.BonusId;
+        public int BonusTypeId => _inboxBonus.BonusTypeId;
+
+        public string SenderId => null;
+
+        public string Name { get; private set; }
+
+        public string SenderName => _inboxBonus.SenderName;
+
+        public InboxItemState State { get; set; }
+
+        public double Value { get; }
+
+        public bool IsAppliedByUser => State == InboxItemState.None;
+
+        public string Text => _inboxBonus.MessageTemplate;
+
+        public string ImageUrl => _inboxBonus.ImageUrl;
+
+        public int BonusId => _inboxBonus.BonusId;
+
+        public int CurrentAlbumId { get; }
+
+        public bool IsClaimed { get; set; }
+
+        public CollectiblesScratchCardInboxEntity([NotNull] CollectiblesScratchCardInboxBonusDto inboxBonus, int currentAlbumId)
+        {
+            _inboxBonus = inboxBonus;
+            CurrentAlbumId = currentAlbumId;
+            State = InboxItemState.None;
+        }
+
+        public bool Equals(IInboxEntity other)
+        {
+            return InboxId == other.InboxId && State == other.State;
+        }
+
+        public int CompareTo(IInboxEntity other)
+        {
+            return (int)(InboxId - other.InboxId);
+        }
+
+        public string GetAvatarUri(Size size)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API
+{
+  public enum MergeDirection
+  {
+    SocialToOne,
+    OneToSocial,
+    Other
+  }
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.BoardMemoryGame
+{
+  public enum MemoryGameItemStatus
+  {
+    Closed,
+    Exposed,
+    Matched
+  }
+}

@@ -1,0 +1,11 @@
+namespace Slots.Common.API.Model.LobbyService.InApp
+{
+  public enum MessageActionData
+  {
+    Unknown,
+    Buy,
+    Tr,
+    TrSignup,
+    Invite
+  }
+}

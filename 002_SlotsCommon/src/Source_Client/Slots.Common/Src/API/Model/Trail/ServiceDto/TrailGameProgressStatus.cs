@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.Trail.ServiceDto
+{
+  public enum TrailGameProgressStatus
+  {
+    Unknown,
+    Started,
+    Completed
+  }
+}

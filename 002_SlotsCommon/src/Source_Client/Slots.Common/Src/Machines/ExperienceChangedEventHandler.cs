@@ -1,0 +1,4 @@
+namespace Slots.Common.Machines
+{
+  public delegate void ExperienceChangedEventHandler(double count);
+}

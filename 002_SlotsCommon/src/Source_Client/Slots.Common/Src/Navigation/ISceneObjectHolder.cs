@@ -1,0 +1,9 @@
+using Monosyne.Scene.V2;
+
+namespace Slots.Common.Navigation
+{
+  public interface ISceneObjectHolder
+  {
+    SceneObject SceneObject { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Network
+{
+    public class BaseResponse
+    {
+        public long errorCode { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.VipCenter
+{
+    public class VipCenterCurrentItemChangedEvent
+    {
+    }
+}

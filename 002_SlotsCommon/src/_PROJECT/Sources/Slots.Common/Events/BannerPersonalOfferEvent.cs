@@ -1,0 +1,7 @@
+namespace Slots.Common.Events
+{
+	public class BannerPersonalOfferEvent
+	{
+	    
+	}
+}

@@ -1,0 +1,10 @@
+namespace Slots.Common.Events
+{
+	public class CollectSBRRespinEvent
+	{
+        public CollectSBRRespinEvent()
+        {
+            
+        }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Slots.Common.Events
+{
+    public class CompensationBonusReceivedEvent
+    {
+        public CompensationBonusReceivedEvent()
+        {
+        }
+    }
+}

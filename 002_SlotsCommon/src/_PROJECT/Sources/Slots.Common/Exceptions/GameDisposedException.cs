@@ -1,0 +1,11 @@
+using System;
+
+namespace Slots.Common.Exceptions
+{
+    public class GameDisposedException : OperationCanceledException
+    {
+        public GameDisposedException()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Core;
+
+namespace Slots.Common.Exceptions
+{
+    public class ResourceException : AppException
+    {
+        public ResourceException(string message, System.Exception inner = null) : base(message, inner)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.Palace.InternalMessages
+{
+	public class RunPalaceConditionedForceOpenMessage
+	{
+	}
+}

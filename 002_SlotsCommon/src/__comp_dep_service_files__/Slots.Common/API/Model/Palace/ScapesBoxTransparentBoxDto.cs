@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Slots.Common.API.Model.Palace
+{
+	public class ScapesBoxTransparentBoxDto
+	{
+		public List<TransparentBoxInfoDto> TransparentBoxInfos { get; set; }
+	}
+}

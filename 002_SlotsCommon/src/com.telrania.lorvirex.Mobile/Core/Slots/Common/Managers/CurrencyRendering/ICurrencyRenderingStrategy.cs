@@ -1,0 +1,7 @@
+namespace Slots.Common.Managers.CurrencyRendering
+{
+	public interface ICurrencyRenderingStrategy
+	{
+		string RenderPrice(double usdPrice);
+	}
+}

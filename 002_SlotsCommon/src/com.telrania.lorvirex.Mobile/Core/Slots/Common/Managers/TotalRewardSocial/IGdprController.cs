@@ -1,0 +1,7 @@
+namespace Slots.Common.Managers.TotalRewardSocial
+{
+	public interface IGdprController
+	{
+		void Initialize();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.Notifications.Remote
+{
+	public interface IPushNotificationAnalytics
+	{
+		void SendDeviceToken(string deviceToken);
+	}
+}

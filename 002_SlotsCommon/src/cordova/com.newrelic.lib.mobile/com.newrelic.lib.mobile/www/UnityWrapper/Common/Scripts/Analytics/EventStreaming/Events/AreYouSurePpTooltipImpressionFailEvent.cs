@@ -1,0 +1,17 @@
+using System;
+using System.Globalization;
+using EventStreaming;
+
+namespace Slots.Common.Analytics.EventStreaming.Events
+{
+    public class AreYouSurePpTooltipImpressionFailEvent : ESEventBase
+    {
+        public string tran_funnel_id;
+
+        public AreYouSurePpTooltipImpressionFailEvent(object tranFunnelId)
+            : base("are_you_sure_pp_tooltip_impression_fail")
+        {
+            this.tran_funnel_id = (tranFunnelId == null ? null : Convert.ToString(tranFunnelId, CultureInfo.InvariantCulture));
+        }
+    }
+}

@@ -1,0 +1,264 @@
+using System.Collections.Generic;
+using System;
+using EventStream;
+
+namespace Slots.Common.Analytics.EventStreaming.Events
+{
+    public class AmbientContext : IAmbientContext
+    {
+        private readonly Dictionary<string, object> _dynamicValues = new Dictionary<string, object>(8);
+
+        private readonly Dictionary<string, Func<object>> _evaluatedValues = new Dictionary<string, Func<object>>(15);
+
+        // dynamic properties
+        public int UserSeed { get; set; }
+
+        public object GetValue(string key)
+        {
+            if (_dynamicValues.TryGetValue(key, out var dynamicValue))
+            {
+                return dynamicValue;
+            }
+
+            if (_evaluatedValues.TryGetValue(key, out var evaluatedPropertyFunc))
+            {
+                return evaluatedPropertyFunc.Invoke();
+            }
+
+            return null;
+        }
+
+        public void SetAppVersion(string appVersion)
+        {
+            _dynamicValues["app_version"] = appVersion;
+        }
+
+        public void ClearAppVersion()
+        {
+            _dynamicValues.Remove("app_version");
+        }
+
+        public void SetDeviceName(string deviceName)
+        {
+            _dynamicValues["device_name"] = deviceName;
+        }
+
+        public void ClearDeviceName()
+        {
+            _dynamicValues.Remove("device_name");
+        }
+
+        public void SetOsName(string osName)
+        {
+            _dynamicValues["os_name"] = osName;
+        }
+
+        public void ClearOsName()
+        {
+            _dynamicValues.Remove("os_name");
+        }
+
+        public void SetOsVersion(string osVersion)
+        {
+            _dynamicValues["os_version"] = osVersion;
+        }
+
+        public void ClearOsVersion()
+        {
+            _dynamicValues.Remove("os_version");
+        }
+
+        public void SetPlatformType(string platformType)
+        {
+            _dynamicValues["platform_type"] = platformType;
+        }
+
+        public void ClearPlatformType()
+        {
+            _dynamicValues.Remove("platform_type");
+        }
+
+        public void SetStartType(string startType)
+        {
+            _dynamicValues["start_type"] = startType;
+        }
+
+        public void ClearStartType()
+        {
+            _dynamicValues.Remove("start_type");
+        }
+
+        public void SetTechName(string techName)
+        {
+            _dynamicValues["tech_name"] = techName;
+        }
+
+        public void ClearTechName()
+        {
+            _dynamicValues.Remove("tech_name");
+        }
+
+        public void SetTotalRamMb(int totalRamMb)
+        {
+            _dynamicValues["total_ram_mb"] = totalRamMb;
+        }
+
+        public void ClearTotalRamMb()
+        {
+            _dynamicValues.Remove("total_ram_mb");
+        }
+
+
+        // evaluated properties
+        public void SetClientRuntimeGuidFunc(Func<string> clientRuntimeGuid)
+        {
+            _evaluatedValues["client_runtime_guid"] = () => clientRuntimeGuid();
+        }
+
+        public void ClearClientRuntimeGuidFunc()
+        {
+            _evaluatedValues.Remove("client_runtime_guid");
+        }
+
+        public void SetClientTimestampFunc(Func<string> clientTimestamp)
+        {
+            _evaluatedValues["client_timestamp"] = () => clientTimestamp();
+        }
+
+        public void ClearClientTimestampFunc()
+        {
+            _evaluatedValues.Remove("client_timestamp");
+        }
+
+        public void SetClientTypeFunc(Func<int> clientType)
+        {
+            _evaluatedValues["client_type"] = () => clientType();
+        }
+
+        public void ClearClientTypeFunc()
+        {
+            _evaluatedValues.Remove("client_type");
+        }
+
+        public void SetEnvironmentFunc(Func<string> environment)
+        {
+            _evaluatedValues["environment"] = () => environment();
+        }
+
+        public void ClearEnvironmentFunc()
+        {
+            _evaluatedValues.Remove("environment");
+        }
+
+        public void SetLoginModeFunc(Func<string> loginMode)
+        {
+            _evaluatedValues["login_mode"] = () => loginMode();
+        }
+
+        public void ClearLoginModeFunc()
+        {
+            _evaluatedValues.Remove("login_mode");
+        }
+
+        public void SetSessionIdFunc(Func<string> sessionId)
+        {
+            _evaluatedValues["session_id"] = () => sessionId();
+        }
+
+        public void ClearSessionIdFunc()
+        {
+            _evaluatedValues.Remove("session_id");
+        }
+
+        public void SetUserBalanceFunc(Func<long> userBalance)
+        {
+            _evaluatedValues["user_balance"] = () => userBalance();
+        }
+
+        public void ClearUserBalanceFunc()
+        {
+            _evaluatedValues.Remove("user_balance");
+        }
+
+        public void SetUserIdFunc(Func<string> userId)
+        {
+            _evaluatedValues["user_id"] = () => userId();
+        }
+
+        public void ClearUserIdFunc()
+        {
+            _evaluatedValues.Remove("user_id");
+        }
+
+        public void SetUserLevelFunc(Func<string> userLevel)
+        {
+            _evaluatedValues["user_level"] = () => userLevel();
+        }
+
+        public void ClearUserLevelFunc()
+        {
+            _evaluatedValues.Remove("user_level");
+        }
+
+        public void SetUserTierFunc(Func<int> userTier)
+        {
+            _evaluatedValues["user_tier"] = () => userTier();
+        }
+
+        public void ClearUserTierFunc()
+        {
+            _evaluatedValues.Remove("user_tier");
+        }
+
+        public void SetUserXpFunc(Func<long> userXp)
+        {
+            _evaluatedValues["user_xp"] = () => userXp();
+        }
+
+        public void ClearUserXpFunc()
+        {
+            _evaluatedValues.Remove("user_xp");
+        }
+
+        public void SetUserLevelGroupFunc(Func<int> userLevelGroup)
+        {
+            _evaluatedValues["user_level_group"] = () => userLevelGroup();
+        }
+
+        public void ClearUserLevelGroupFunc()
+        {
+            _evaluatedValues.Remove("user_level_group");
+        }
+
+        public void SetLobbyVersionFunc(Func<string> lobbyVersion)
+        {
+            _evaluatedValues["lobby_version"] = () => lobbyVersion();
+        }
+
+        public void ClearLobbyVersionFunc()
+        {
+            _evaluatedValues.Remove("lobby_version");
+        }
+
+        public void SetBrowserTypeFunc(Func<string> browserType)
+        {
+            _evaluatedValues["browser_type"] = () => browserType();
+        }
+
+        public void ClearBrowserTypeFunc()
+        {
+            _evaluatedValues.Remove("browser_type");
+        }
+
+        public void SetBrowserVersionFunc(Func<string> browserVersion)
+        {
+            _evaluatedValues["browser_version"] = () => browserVersion();
+        }
+
+        public void ClearBrowserVersionFunc()
+        {
+            _evaluatedValues.Remove("browser_version");
+        }
+
+    }
+}

@@ -1,0 +1,48 @@
+using Monosyne.Ext;
+using Slots.Common;
+using Slots.Common.Helpers;
+
+
+namespace Slots.Common.Network.ApiRequests
+{
+    public class ApiRequest
+    {
+        public ApiRequest()
+        {
+        }
+
+        public enum Cheat
+        {
+            [Value("NO_CHEAT"   )] NoCheat           = 0,
+            [Value("CHEAT_BONUS")] BonusGame         = 1,
+            [Value("CHEAT_FREE_SPINS")] FreeSpin     = 2,
+            [Value("DECREASE_FREE_SPINS_COUNT")] SkipFreeSpins = 3,
+            [Value("FINISH_RESPINS")] SkipReSpins    = 4,
+            [Value("CHEAT_RANDOM_FREE_SPINS")] FreeSpinRandom = 5,
+            [Value("CHEAT_WIN_DON")] WinDON          = 6,
+            [Value("CHEAT_BONUS_INIT")] BonusInit    = 7,
+            [Value("CHEAT_WIN_BONUS_ROUND")] WinBonusRound = 8,
+
+            [Value("CHEAT_CONFIG")]
+            [CheatInfo(
+                "{11,3,7,10,9,};{3,13,14,15,12,};{4,16,17,18,4,};{9,7,7,8,8,};",
+                false
+            )]
+            CheatConfig      = 9,
+            [Value("CHEAT_CONFIG")] CheatConfigFromDevice = 10,
+            [Value("WIN_JACKPOT")] WinJackpot        = 11,
+            [Value("SURPRISE_BONUS")] SurpriseBonus  = 12,
+            [Value("FINISH_FRENZY_MODE")] FinishFrenzy = 13,
+            [Value("REPLICATION_CHEAT")] ReplicationCheat = 14
+        }
+
+        public enum MaasCheat
+        {
+            [Value("cheat_FreeSpins")] FreeSpin,
+            [Value("cheat_BonusGame")] BonusGame,
+            [Value("CUSTOM_REELS")] CustomReels,
+            [Value("cheat_EndFreeSpins")] EndFreeSpins,
+            [Value("cheat_EndReSpins")] EndReSpins
+        }
+    }
+}

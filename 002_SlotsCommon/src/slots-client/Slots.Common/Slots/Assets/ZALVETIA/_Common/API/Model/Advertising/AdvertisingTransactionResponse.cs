@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Advertising
+{
+	public class AdvertisingTransactionResponse
+	{
+		public int AvailableViewsCount { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Advertising.Common
+{
+    public class AdvertisingTransactionConfirmRequest
+    {
+        public string custom_tranKey;
+        public string custom_userId;
+    }
+}

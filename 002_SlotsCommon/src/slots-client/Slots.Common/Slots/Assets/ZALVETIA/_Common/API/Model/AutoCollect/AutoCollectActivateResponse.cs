@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.AutoCollect
+{
+    public class AutoCollectActivateResponse
+    {
+        public bool Activated { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.Bar
+{
+    public class CreateBarRequest
+    {
+        public string type;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.BingoBoard
+{
+    public class BingoBoardCollectResponse
+    {
+    }
+}

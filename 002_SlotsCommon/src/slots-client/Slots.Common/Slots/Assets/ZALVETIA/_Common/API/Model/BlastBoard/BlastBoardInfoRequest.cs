@@ -1,0 +1,7 @@
+namespace Slots.Common.API.Model.BlastBoard
+{
+    public class BlastBoardInfoRequest
+    {
+        public long blastGameId;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.BlastBoard
+{
+    public class BlastBoardPickRequest
+    {
+        public long blastGameId;
+        public int itemPosition;
+    }
+}

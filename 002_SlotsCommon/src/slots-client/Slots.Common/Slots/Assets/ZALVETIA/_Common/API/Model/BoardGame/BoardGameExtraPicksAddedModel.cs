@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.BoardGame
+{
+    public class BoardGameExtraPicksAddedModel
+    {
+        public int CurrentAmount { get; set; }
+        public string GameType { get; set; }        
+    }
+}

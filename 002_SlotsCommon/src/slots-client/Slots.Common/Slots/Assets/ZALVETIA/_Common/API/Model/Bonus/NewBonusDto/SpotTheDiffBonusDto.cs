@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.Bonus.NewBonusDto
+{
+	public class SpotTheDiffBonusDto: InboxBonusDto
+	{
+	}
+}

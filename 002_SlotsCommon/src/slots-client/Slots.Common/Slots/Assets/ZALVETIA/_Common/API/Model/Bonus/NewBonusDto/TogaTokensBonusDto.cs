@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Bonus.NewBonusDto
+{
+	public class TogaTokensBonusDto : InboxBonusDto
+	{
+		public long Amount { get; set; }
+	}
+
+}

@@ -1,0 +1,8 @@
+namespace Slots.Common.API.Model.Bonus
+{
+	public class ValidateSnConnectRewardRequest
+	{
+		public string deviceId;
+		public string clientTypeId;
+	}
+}

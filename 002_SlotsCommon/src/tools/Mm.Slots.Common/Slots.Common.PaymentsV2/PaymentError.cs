@@ -1,0 +1,36 @@
+namespace Slots.Common.PaymentsV2
+{
+    public enum PaymentError
+    {
+        None,
+        CurrencyInfoIsNull,
+        CurrencyInfoProductNameMissing,
+        CreateTransactionError,
+        InvalidTransactionId,
+        GetTransactionStatusError,
+        InvalidTransactionState,
+        InvalidTransactionProduct,
+        PrevPurchaseNotConsumed,
+        ConfirmFailed,
+        ConfirmFailedWithException,
+        PurchaseFailedWithException,
+        RewardFailed,
+        GooglePlayStoreOutdated,
+        GooglePlayStoreError,
+        AppStoreError,
+        AppStoreUnknownError,
+        AppStoreTermsAndConditionsError,
+        AmazonStoreError,
+        W10StoreError,
+        PaymentFlowException,
+        PurchasingUnavailable,
+        TransactionNotCreated,
+        TransactionCreationFailed,
+        TransactionIncomplete,
+        PaymentTransactionFailedNonRecoverable,
+        PaymentTransactionFailedRecoverable,
+        PurchaseFailed,
+        PurchaseForbidden,
+        OtherException
+    }
+}

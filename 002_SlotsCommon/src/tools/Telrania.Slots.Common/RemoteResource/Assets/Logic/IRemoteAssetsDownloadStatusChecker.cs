@@ -1,0 +1,7 @@
+namespace Slots.Common.RemoteResource.Assets.Logic
+{
+    public interface IRemoteAssetsDownloadStatusChecker
+    {
+        bool IsDownloadCycleFinished();
+    }
+}

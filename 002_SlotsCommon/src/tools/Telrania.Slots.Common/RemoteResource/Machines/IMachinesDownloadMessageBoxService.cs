@@ -1,0 +1,14 @@
+using System.Threading.Tasks;
+using Slots.Common.Screen.Overlays.Loading;
+
+namespace Slots.Common.RemoteResource.Machines
+{
+    public interface IMachinesDownloadMessageBoxService
+    { 
+        Task<bool> CanDownloadOnMeteredConnection(int gameId);
+        Task<bool> MachineHardUpdate(int gameId);
+        void ShowItsOnTheWay();
+        void ShowNoInternetConnection();
+        void ShowDynamicAssetsOnTheWay();
+    }
+}

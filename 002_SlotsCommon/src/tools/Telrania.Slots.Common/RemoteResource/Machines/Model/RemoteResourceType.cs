@@ -1,0 +1,8 @@
+namespace Slots.Common.RemoteResource.Machines.Model
+{
+    public enum RemoteResourceType
+    {
+        Baseline,
+        Patch
+    }
+}

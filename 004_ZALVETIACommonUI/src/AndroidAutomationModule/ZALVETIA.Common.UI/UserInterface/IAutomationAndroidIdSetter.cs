@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UserInterface
+{
+    public interface IAutomationAndroidIdSetter
+    {
+        void SetAndroidId(string androidId);
+    }
+}

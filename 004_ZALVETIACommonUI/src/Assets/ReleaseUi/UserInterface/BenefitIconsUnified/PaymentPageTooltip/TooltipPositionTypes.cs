@@ -1,0 +1,6 @@
+namespace ZALVETIA.Common.UI.UserInterface.BenefitIconsUnified.PaymentPageTooltip
+{
+	public class TooltipPositionTypes
+	{
+	}
+}

@@ -1,0 +1,129 @@
+using ZALVETIA.Common.UI.Model.Inbox;
+using Slots.Common.Scene.Resources;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using System;
+
+namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls
+{
+    [NotUniquePerMoment(3)]
+    [DynamicSceneResource("{UserInbox}/TabContentPane/spinSkin.object")]
+    public class SkinSpinInboxUiControl : Slots.Common.Scene.ScrollItemUiControl, ISkinSpinUiControl
+    {
+        #region FSM STATES
+
+        public static class States
+        {
+            public const string SkinSpin = "skinSpin";
+            public const string Hammer = "hammer";
+            public const string Up = "up";
+            public const string Dis = "dis";
+        }
+
+
+        #endregion
+
+        #region CONTROLS
+
+        protected ControlNode _root;
+        protected ControlNode _text;
+        protected ControlNode _title;
+        protected ButtonNode _collectButton;
+        protected ControlNode _skinIconHolder;
+
+        protected override void InitializeComponents()
+        {
+            _root = _sceneObject.FindById<ControlNode>("root");
+            _text = _root.FindById<ControlNode>("text");
+            _title = _root.FindById<ControlNode>("title");
+            _collectButton = _root.FindById<ButtonNode>("collectButton");
+            _skinIconHolder = _root.FindById<ControlNode>("skinIconHolder");
+            
+            base.InitializeComponents();
+        }
+
+        #endregion
+
+        #region PROPERTIES
+        
+        public IInboxItemHandlingStrategy Strategy { get; set; }
+
+        #endregion
+
+        #region EVENT HANDLERS
+        
+        public event Action<IInboxItemHandlingStrategy> OnClaimClicked;
+
+        #endregion
+
+        #region CONSTRUCTORS
+
+        public SkinSpinInboxUiControl(ContainerNode root) : base(root)
+        {
+        }
+
+        #endregion
+
+        #region METHODS
+
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+
+            _collectButton.Clicked += OnClaimedClicked;
+        }
+
+        #region EVENTS HANDLING
+
+        private void OnClaimedClicked()
+        {
+            OnClaimClicked?.Invoke(Strategy);
+        }
+
+        #endregion
+
+        public void SetIcon(SpriteNode sprite)
+        {
+            _skinIconHolder.AddChild(sprite);
+        }
+
+        public void SetCollectedState()
+        {
+            CollectButton_Dis();
+        }
+        #endregion
+        
+        #region FSM BINDINGS
+        
+		public void Text_SkinSpin()
+		{
+			_text.StateMachine.SendEvent("skinSpin");
+		}
+
+		public void Text_Hammer()
+		{
+			_text.StateMachine.SendEvent("hammer");
+		}
+
+		public void Title_SkinSpin()
+		{
+			_title.StateMachine.SendEvent("skinSpin");
+		}
+
+		public void Title_Hammer()
+		{
+			_title.StateMachine.SendEvent("hammer");
+		}
+
+		public void CollectButton_Up()
+		{
+			_collectButton.StateMachine.SendEvent("up");
+		}
+
+		public void CollectButton_Dis()
+		{
+			_collectButton.StateMachine.SendEvent("dis");
+		}
+		#endregion
+    }
+}

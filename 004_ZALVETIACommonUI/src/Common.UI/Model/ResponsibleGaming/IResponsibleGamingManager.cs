@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UI.Model.ResponsibleGaming
+{
+    public interface IResponsibleGamingManager
+    {
+        void OpenResponsibleGaming();
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.Model.Reward
+{
+    public enum RewardIconSizeTypes
+    {
+        Normal,
+        Mini
+    }
+}

@@ -1,0 +1,30 @@
+namespace ZALVETIA.Common.UI.Model.UserCenter
+{
+    public enum UserCenterTabButtonType
+    {
+        None,
+        MiniAlbum,
+        Album,
+        Crafting,
+        Pet,
+        Rush,
+        Maze,
+        ReelTravelers,
+        TreasureHunt,
+        MemoryBoardGame,
+        HotShots,
+        Gifts,
+        TelraniaRewards,
+        HighLimitRoom,
+        QuestCenter,
+        Snaps,
+        UserProfile,
+        Palace,
+        Legions,
+        GameRoom,
+        CoinDozer,
+        SlotFactory,
+        LootLift,
+        HatchingGifts
+    }
+}

@@ -1,0 +1,9 @@
+using Monosyne.Scene.V3;
+
+namespace ZALVETIA.Common.UI.UserInterface.AnimationActionPopup
+{
+    public interface IAnimationHolderUI
+    {
+        ContainerNode AnimationHolder { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.BenefitIcons.Factory
+{
+    public enum BenefitIconUiControlSize
+    {
+        Default,
+        Large,
+        XLarge
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.BenefitIconsUnified.PaymentPageTooltip
+{
+    public enum ArrowDirection
+    {
+        Vertical,
+        Horizontal
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.BenefitIconsUnified.PaymentPageTooltip
+{
+    public enum HPosition
+    {
+        Center,
+        Left,
+        Right
+    }
+}

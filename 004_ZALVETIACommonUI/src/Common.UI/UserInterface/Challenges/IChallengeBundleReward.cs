@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UI.UserInterface.Challenges
+{
+    public interface IChallengeBundleReward
+    {
+        T GetReward<T>();
+    }
+}

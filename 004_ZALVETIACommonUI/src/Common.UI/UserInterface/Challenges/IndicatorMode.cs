@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.Challenges
+{
+    public enum IndicatorMode
+    {
+        Machine,
+        Lobby
+    }
+}

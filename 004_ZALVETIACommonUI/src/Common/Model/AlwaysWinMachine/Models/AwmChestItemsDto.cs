@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ZALVETIA.Common.Model.AlwaysWinMachine.Models
+{
+	public class AwmChestItemsDto
+	{
+		public IList<int> ItemsIds { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace ZALVETIA.Common.Model.Challenges.Event.Custom
+{
+	public class OpenCustomChallengeInfoEvent
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UI.UserInterface.Pet
+{
+    public enum PetAssetName
+    {
+        Pet = 0
+    }
+}

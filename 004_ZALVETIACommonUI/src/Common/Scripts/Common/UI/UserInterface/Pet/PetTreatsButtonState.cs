@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.Pet
+{
+    public enum PetTreatsButtonState
+    {
+        Up,
+        MaxedOut,
+        Disabled
+    }
+}

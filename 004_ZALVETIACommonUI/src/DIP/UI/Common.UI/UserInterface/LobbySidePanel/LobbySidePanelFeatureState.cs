@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.LobbySidePanel
+{
+	public enum LobbySidePanelFeatureState
+	{
+		Off,
+		Locked,
+		Opened
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.MonsterMiniGame
+{
+	public enum MonsterStatus
+	{
+		Lock,
+		Completed,		
+		Active
+	}
+}

@@ -1,0 +1,9 @@
+using Monosyne.Scene.V3;
+
+namespace ZALVETIA.Common.UI.UserInterface.Panels.Mca
+{
+	public interface IFaceliftMcaUiControl
+	{
+		bool ShowTitles { get; set; }
+	}
+}

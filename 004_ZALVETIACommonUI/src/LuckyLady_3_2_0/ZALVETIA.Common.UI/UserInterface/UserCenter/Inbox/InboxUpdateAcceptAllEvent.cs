@@ -1,0 +1,6 @@
+namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox
+{
+    public class InboxUpdateAcceptAllEvent
+    {
+    }
+}

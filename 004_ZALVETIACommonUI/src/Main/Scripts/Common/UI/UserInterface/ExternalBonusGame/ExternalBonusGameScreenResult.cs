@@ -1,0 +1,6 @@
+namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame
+{
+    public class ExternalBonusGameScreenResult
+    {
+    }
+}

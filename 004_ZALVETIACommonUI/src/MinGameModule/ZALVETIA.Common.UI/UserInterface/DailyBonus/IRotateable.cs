@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UserInterface.DailyBonus
+{
+    public interface IRotateable
+    {
+        float Angle { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UserInterface.Popups.Merge
+{
+    public enum MergePopupResult
+    {
+        LoginWithoutMerge,
+        Merge
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UserInterface.Popups.RateUsPopups
+{
+    public enum RateUsPopupResult
+    {
+        Later,
+        RateNow,
+        No
+    }
+}

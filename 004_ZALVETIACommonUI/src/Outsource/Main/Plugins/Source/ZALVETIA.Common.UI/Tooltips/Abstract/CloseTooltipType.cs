@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UserInterface.Tooltips.Abstract
+{
+    public enum CloseTooltipType
+    {
+        DoNotClose,
+        CloseAndHandleClick,
+        CloseAndPropagateClick
+    }
+}

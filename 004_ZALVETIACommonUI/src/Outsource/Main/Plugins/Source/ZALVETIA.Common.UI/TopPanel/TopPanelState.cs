@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UserInterface.TopPanel
+{
+    public enum TopPanelState
+    {
+        Lobby,
+        Plugin,
+        LobbyGoldenRoom
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UserInterface.UserCenter
+{
+    public enum FlipDirection
+    {
+        None,
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UserInterface.UserCenter
+{
+    public enum FriendType
+    {
+        Lantavex,
+        Facebook,
+        All
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.Pet
+{
+    public enum BallsMilestoneType
+    {
+        None,
+        OneBall,
+        TwoBalls,
+        ThreeBalls
+    }
+}

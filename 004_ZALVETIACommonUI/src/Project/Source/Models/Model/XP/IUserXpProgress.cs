@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.Model.XP
+{
+    public interface IUserXpProgress
+    {
+        float Progress { get; }
+        
+        int ProgressInPercent { get; }
+    }
+}

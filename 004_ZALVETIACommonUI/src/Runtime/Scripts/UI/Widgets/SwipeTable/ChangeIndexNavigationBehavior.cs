@@ -1,0 +1,27 @@
+using System;
+
+namespace ZALVETIA.Common.UserInterface.Widgets.SwipeTable {
+    public class ChangeIndexNavigationBehavior : IScrollControlsBehavior {
+        public event Action<NavigationWayType> IncreaseClicked;
+        public event Action<NavigationWayType> DecreaseClicked;
+        public event Action<int> ChangeIndexClicked;
+        public event Action<int> CurrentPageIndexChanged;
+
+        public bool IsPaused { get; set; }
+
+        public ChangeIndexNavigationBehavior(IChangeIndexNavigationControl navigationControl) {
+            navigationControl.PageIndexClicked += index => {
+                if (!IsPaused) {
+                    ChangeIndexClicked?.Invoke(index);
+                }
+            };
+        }
+
+        public void Update(int index) {
+            CurrentPageIndexChanged?.Invoke(index);
+        }
+
+        public void Dispose() {
+        }
+    }
+}

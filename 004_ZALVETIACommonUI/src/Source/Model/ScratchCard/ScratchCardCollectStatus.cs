@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.ScratchCard.Models
+{
+    public enum ScratchCardCollectStatus
+    {
+        ERROR,
+        RECOVERED,
+        REWARDED
+    }
+}

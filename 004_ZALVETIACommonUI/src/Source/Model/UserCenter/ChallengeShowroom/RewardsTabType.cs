@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.Model.UserCenter.ChallengeShowroom
+{
+    public enum RewardsTabType
+    {
+        Medals,
+        Badges
+    }
+}

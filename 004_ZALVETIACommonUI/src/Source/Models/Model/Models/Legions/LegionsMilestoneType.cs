@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.Model.Legions.Enums
+{
+    public enum LegionsMilestoneType
+    {
+        Normal,
+        Final
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.Model.Legions.Enums
+{
+    public enum LegionsMissionEndsType
+    {
+        User,
+        Legion,
+        Successful
+    }
+}

@@ -1,0 +1,12 @@
+namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
+{
+    public class VideoPlayerSettingsDto
+    {
+        public int HlsVideoDefaultInitDelaySeconds { get; }
+
+        public VideoPlayerSettingsDto(int hlsVideoDefaultInitDelaySeconds)
+        {
+            HlsVideoDefaultInitDelaySeconds = hlsVideoDefaultInitDelaySeconds;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.UserInterface.GameIconFactory
+{
+    public enum GameIconLocation
+    {
+        Page,
+        Contest,
+        Featured,
+        Other
+    }
+}

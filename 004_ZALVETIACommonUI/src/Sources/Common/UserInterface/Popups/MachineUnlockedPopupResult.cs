@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UserInterface.Popups
+{
+    public enum MachineUnlockedPopupResult
+    {
+        Closed,
+        PlayNow,
+        Later
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.Stages.Slot.Enums
+{
+    public enum SlotClickSource
+    {
+        Default,
+        LastPlayed,
+        Recommended,
+        ReelTravelersRecovery
+    }
+}

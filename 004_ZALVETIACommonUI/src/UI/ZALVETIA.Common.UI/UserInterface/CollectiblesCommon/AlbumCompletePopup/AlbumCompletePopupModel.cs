@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.AlbumCompletePopup
+{
+    public enum AlbumCompleteAction
+    {
+        Collect,
+        CollectAndSpin,
+        CollectAndRecomplete,
+    }
+}

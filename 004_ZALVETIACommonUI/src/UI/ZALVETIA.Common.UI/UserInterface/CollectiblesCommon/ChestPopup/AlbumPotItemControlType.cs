@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.ChestPopup
+{
+    public enum AlbumPotItemControlType
+    {
+        CommonItem,
+        SpecialItem
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.StarStore
+{
+    public enum StarStoreButtonState
+    {
+        Available,
+        Unavailable,
+        StarBooster,
+        Closed
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.Walkthrough
+{
+    public interface IAlbumWalkthroughScreen
+    {
+        void SetReward(long reward);
+    }
+}

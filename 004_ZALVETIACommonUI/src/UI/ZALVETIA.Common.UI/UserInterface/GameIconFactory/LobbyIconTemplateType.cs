@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.UI.UserInterface.GameIconFactory
+{
+    public enum LobbyIconTemplateType
+    {
+        Default,
+        Big,
+        Inline,
+        Tall
+    }
+}

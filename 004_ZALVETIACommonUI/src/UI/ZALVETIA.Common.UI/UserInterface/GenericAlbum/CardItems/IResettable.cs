@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.CardItems
+{
+    public interface IResettable
+    {
+        void Reset();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.GenericPaymentPage
+{
+    public enum CounterType
+    {
+        Default,
+        Timer,
+        Multiplier,
+    }
+}

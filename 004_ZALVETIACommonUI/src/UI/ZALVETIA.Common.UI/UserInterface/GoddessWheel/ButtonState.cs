@@ -1,0 +1,15 @@
+namespace ZALVETIA.Common.UI.UserInterface.GoddessWheel
+{
+    public enum ButtonState
+    {
+        Loading,
+
+        Active,
+
+        Timer,
+
+        Maintenance,
+
+        Disabled
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.HatchingGifts
+{
+    public enum HatchingGiftsToasterSlotState
+    {
+        Empty,
+        Hatched,
+        Timer
+    }
+}

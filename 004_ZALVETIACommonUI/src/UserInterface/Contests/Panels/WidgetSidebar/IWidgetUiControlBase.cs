@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
+{
+    public interface IWidgetUiControlBase
+    {
+        int WidgetHeight { get; }
+    }
+}

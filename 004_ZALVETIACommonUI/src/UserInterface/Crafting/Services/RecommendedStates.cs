@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.Crafting.Services
+{
+    public enum RecommendedStates
+    {
+        Shown,
+        Hidden
+    }
+}

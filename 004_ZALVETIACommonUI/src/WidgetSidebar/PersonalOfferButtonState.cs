@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.Model.WidgetSidebar
+{
+    public enum PersonalOfferButtonState
+    {
+        Get,
+        Timer,
+        Price
+    }
+}

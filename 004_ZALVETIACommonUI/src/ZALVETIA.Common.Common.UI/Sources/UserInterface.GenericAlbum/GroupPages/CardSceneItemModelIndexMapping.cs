@@ -1,0 +1,18 @@
+namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.GroupPages
+{
+    class CardSceneItemModelIndexMapping
+    {
+        public int LastItemIndex { get; }
+
+        public int FirstAceIndex { get;  }
+
+        public int SecondAceIndex { get; }
+
+        public CardSceneItemModelIndexMapping(int lastItemIndex, int firstAceIndex, int secondAceIndex)
+        {
+            LastItemIndex = lastItemIndex;
+            FirstAceIndex = firstAceIndex;
+            SecondAceIndex = secondAceIndex;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.Model.BoostMode.Model
+{
+    public enum BoostType
+    {
+        None,
+        Boost,
+        BoostHighlight
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.Model.BoostMode.TopPanel
+{
+    public enum BoostTooltipState
+    {
+        Lock,
+        Maintenance
+    }
+}

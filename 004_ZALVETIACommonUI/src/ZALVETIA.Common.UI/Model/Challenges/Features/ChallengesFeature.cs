@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.Model.Challenges.Features
+{
+    public enum ChallengesFeature
+    {
+        ChallengeCompletePopup,
+        MissionCompletePopup
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.Model.Collectibles.Enums
+{
+    public enum CollectiblesTopPanelState
+    {
+        Hidden,
+        Enabled,
+        Disabled,
+        Timer
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.Model.BenefitIcons.IconStateModels
+{
+    public interface IBenefitIconState
+    {
+        void Accept(IBenefitIconsStateVisitor visitor);
+    }
+}

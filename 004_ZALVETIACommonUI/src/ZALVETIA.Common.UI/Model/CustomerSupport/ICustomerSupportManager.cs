@@ -1,0 +1,7 @@
+namespace ZALVETIA.Common.Model.CustomerSupport
+{
+    public interface ICustomerSupportManager
+    {
+        void OpenCustomerSupport(string supportToken = "");
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZALVETIA.Common.Model.TelraniaSocialNetwork
+{
+    public enum UserChoiseState
+    {
+        None,
+        Accept,
+        AcceptWithSendAble,
+        Decline,
+        Deleted
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZALVETIA.Common.UI.Model.VipCenter
+{
+    public class AutoScrollingTimerFinishedEvent
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace ZALVETIA.Common.UserInterface.AutoCollect
+{
+    public interface IAutoCollectIndicator : IDisposable
+    {
+        event Action Clicked;
+
+        void Show();
+
+        void Hide();
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.GameRoom.Popups
+{
+    public enum GameRoomClosingPopupState
+    {
+        NoTokens,
+        ConvertedTokens,
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.UserInterface
+{
+    public enum LoginScreenMode
+    {
+        Login,
+        AppleLogin,
+        FacebookLogin,
+        OneConnectLogin
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.RollingOfferPP
+{
+    public enum RollingOfferStates
+    {
+        Before, After, Lock
+
+    }
+}

@@ -1,0 +1,11 @@
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Layout;
+
+namespace ZALVETIA.Common.UI.UserInterface.RomanRiddle.BigView
+{
+    public interface IDynamicItemBigView
+    {
+        ContainerNode PopupBackgroundHolder { get; }
+        ContainerNode ItemBackgroundHolder { get; }
+    }
+}

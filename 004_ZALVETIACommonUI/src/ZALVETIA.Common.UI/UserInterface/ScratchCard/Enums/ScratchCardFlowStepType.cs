@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.ScratchCard.Enums
+{
+    public enum ScratchCardFlowStepType
+    {
+        InitialFlow,
+        NextStepFlow
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.ScratchCard
+{
+    public enum ScratchCardRewardTitleType
+    {
+        Jackpot,
+        Amazing
+    }
+}

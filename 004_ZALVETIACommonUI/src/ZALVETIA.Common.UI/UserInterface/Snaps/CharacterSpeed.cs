@@ -1,0 +1,17 @@
+using Monosyne.Ext;
+
+namespace ZALVETIA.Common.UI.UserInterface.Snaps
+{
+    public enum CharacterSpeed
+    {
+        Sprint = -1,
+
+        Idle,
+
+        Speed1,
+
+        Speed2,
+
+        Speed3
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.Snaps
+{
+    public enum FootprintOrientation
+    {
+        Left,
+        Right
+    }
+}

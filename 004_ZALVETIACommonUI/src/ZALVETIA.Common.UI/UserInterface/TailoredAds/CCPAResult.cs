@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.TailoredAds
+{
+    public enum CCPAResult
+    {
+        Unknown,
+        Accepted,
+        Rejected
+    }
+}

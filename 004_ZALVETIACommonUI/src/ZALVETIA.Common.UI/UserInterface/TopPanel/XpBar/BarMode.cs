@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
+{
+    public enum BarMode
+    {
+        Long,
+        Short,
+    }
+}

@@ -1,0 +1,16 @@
+using ZALVETIA.Common.Model.Tournaments;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Layout;
+
+namespace ZALVETIA.Common.UI.UserInterface.Tournaments
+{
+    public interface ITournamentsHowToScorePoints
+    {
+        ContainerNode FeatureIconHolder { get; }
+
+        LinearLayoutGroupNode TriggersHolder { get; }
+
+
+        void ShowIntroAnimation();
+    }
+}

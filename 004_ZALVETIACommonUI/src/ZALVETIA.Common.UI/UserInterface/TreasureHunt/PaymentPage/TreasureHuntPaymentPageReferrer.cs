@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.UI.UserInterface.TreasureHunt.PaymentPage
+{
+    public enum TreasureHuntPaymentPageReferrer
+    {
+        ProgressPanelInMachine,
+        Board,
+        OutOfWheelsPopup,
+        Trigger
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.UserCenter.CenterCarousel
+{
+    public enum CarouselTransitionDirection
+    {
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,59 @@
+using Monosyne.Scene.V3;
+using Slots.Common.Scene.Resources;
+using Slots.Common.Screen;
+using static Monosyne.Fsm.BaseStateExtension;
+
+namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
+{
+	[SceneResource("Popups/General/ItemPurchaseCoupon.object")]
+	public class PurchaseCouponBenefit : UiControl, IPurchaseBenefit
+	{
+		protected ControlNode _sizeStatesContainer;
+		protected ContainerNode _containerSize;		
+		protected BitmapTextNode _promoCodePercent;
+		
+		public PurchaseCouponBenefit(AbstractNode node) : base(node)
+        {
+        }
+
+        public void PostInitialize(double percent)
+        {
+	        _promoCodePercent.TextRenderer.Text = percent.ToString();
+        }
+        
+        public ContainerNode ExtractContainer()
+        {
+	        _sizeStatesContainer.RemoveChild(_containerSize, Monosyne.Components.ComponentRemoveMode.Release);
+	        return _containerSize;
+        }
+        
+        /// <summary>
+		///   <para>Использовать содержимое "bigIcon".</para>
+		///   <para>Способ 1: </para>
+		///   <para>[Object].SizeStatesContainer_BigIcon();</para>
+		///   <para> </para>
+		///   <para>Способ 2: </para>
+		///   <para>[NodeSelector]::sizeStatesContainer.SendEvent("bigIcon") </para>
+		/// </summary>
+		public static class States
+		{
+			public const string BigIcon = "bigIcon";
+			public const string SmallIcon  = "smallIcon";
+		}
+		public void SizeStatesContainer_BigIcon()
+		{
+			_sizeStatesContainer.StateMachine.SendEvent("bigIcon");
+		}
+		public void SizeStatesContainer_SmallIcon()
+		{
+			_sizeStatesContainer.StateMachine.SendEvent("smallIcon");
+		}
+		protected override void InitializeComponents()
+		{			
+			_sizeStatesContainer = _sceneObject					.FindById<ControlNode  >("sizeStatesContainer"	);
+			_containerSize       = _sizeStatesContainer         .FindById<ContainerNode>("ContainerSize"      	);			
+			_promoCodePercent    = _containerSize               .FindById<BitmapTextNode>("PromoCodePercent"   	);
+			base.InitializeComponents();
+		}		
+	}
+}

@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.UI.UserInterface.Popups.RateUsPopups
+{
+    public enum LoyalRatingResult
+    {
+        LoyalRating,
+        IgnoredRating,
+        NotLoyalRating,
+        Undefined
+    }
+}

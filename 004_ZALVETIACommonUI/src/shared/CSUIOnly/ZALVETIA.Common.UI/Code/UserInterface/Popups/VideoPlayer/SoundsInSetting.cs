@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
+{
+    internal enum SoundsInSetting
+    {
+        Unknown,
+        Enabled,
+        Disabled
+    }
+}

@@ -1,0 +1,12 @@
+namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
+{
+    public enum VideoPlayerInitResult
+    {
+        Successful,
+        Canceled,
+        NotSupported,
+        Failed,
+        Overtime,
+        StreamEmpty
+    }
+}

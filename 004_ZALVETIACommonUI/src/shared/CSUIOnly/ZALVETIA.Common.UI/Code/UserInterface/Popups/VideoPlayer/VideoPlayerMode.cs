@@ -1,0 +1,10 @@
+namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
+{
+    public enum VideoPlayerMode
+    {
+        Default,
+        UserAction,
+        Autoloop,
+        HideReplayBtn
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.DailyPage
+{
+    public enum QuestCenterDailyPageCardType
+    {
+        Daily,
+        Separator,
+        Bonus
+    }
+}

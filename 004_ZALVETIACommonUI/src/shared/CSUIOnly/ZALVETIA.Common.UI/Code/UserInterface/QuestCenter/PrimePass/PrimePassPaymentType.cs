@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.PrimePass
+{
+    public enum PrimePassPaymentType
+    {
+        Monthly,
+        Weekly
+    }
+}

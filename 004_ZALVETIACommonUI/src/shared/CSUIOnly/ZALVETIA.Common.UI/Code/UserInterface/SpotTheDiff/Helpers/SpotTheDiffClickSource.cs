@@ -1,0 +1,8 @@
+namespace ZALVETIA.Common.UI.UserInterface.SpotTheDiff.Helpers
+{
+    public enum SpotTheDiffClickSource
+    {
+        Left,
+        Right,
+    }
+}

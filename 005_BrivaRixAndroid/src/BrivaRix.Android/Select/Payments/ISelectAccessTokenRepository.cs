@@ -1,0 +1,7 @@
+namespace ZALVETIA.Android.Select.Payments
+{
+    public interface ISelectAccessTokenRepository
+    {
+        void SetAccessToken(string token);
+    }
+}

@@ -1,0 +1,29 @@
+using System.Threading.Tasks;
+
+using InAppPurchases.Pras;
+
+using Psf.PaymentFlow;
+
+using Slots.Common.Payments.Abstract;
+
+namespace ZALVETIA.Android.Select.Payments
+{
+    public class SelectPaymentSettings : IPaymentFlowSettings
+    {
+        private readonly PrasPurchaseService _prasPurchaseService;
+        private readonly IPurchaseServiceFacade<PrasPurchase> _purchaseServiceFacade;
+
+        public SelectPaymentSettings(PrasPurchaseService prasPurchaseService, IPurchaseServiceFacade<PrasPurchase> purchaseServiceFacade)
+        {
+            _prasPurchaseService = prasPurchaseService;
+            _purchaseServiceFacade = purchaseServiceFacade;
+        }
+
+        public async Task OpenSettingsAsync()
+        {
+            await _purchaseServiceFacade.EnsureInitialized();
+
+            await _prasPurchaseService.OpenPaymentSettings();
+        }
+    }
+}

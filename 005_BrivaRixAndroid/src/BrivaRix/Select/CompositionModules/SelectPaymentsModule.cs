@@ -1,0 +1,116 @@
+using Autofac;
+
+using BrivaRix.Android.Select.Payments;
+
+using ZALVETIA.Android.Select;
+using ZALVETIA.Android.Select.Payments;
+
+using ZALVETIA.Common.Bootstrapper;
+
+using InAppPurchases.Pras;
+
+using Pras;
+
+using Slots.Android.Google.Payments;
+using Slots.Android.Select.Payments;
+using Slots.Common.Payments.Abstract;
+using Slots.Common.PaymentsV2;
+using Slots.Common.PaymentsV2.NPS;
+
+using Slots.Common.Network;
+
+using Playtika.Http;
+using Playtika.Serialization;
+
+using Psf.PaymentFlow;
+using Psf.PaymentFlow.EPayments;
+using Psf.Payments.EPayments;
+
+using UserService.Authorization;
+
+namespace BrivaRix.Android.Select.CompositionModules
+{
+    public class SelectPaymentsModule : PaymentModuleBase<PrasPurchase>
+    {
+        private readonly SelectEarlyBootstrapper _earlyBootstrapper;
+
+        public SelectPaymentsModule(EarlyBootstrapper earlyBootstrapper)
+            : base(earlyBootstrapper)
+        {
+            _earlyBootstrapper = (SelectEarlyBootstrapper) earlyBootstrapper;
+        }
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            base.Load(builder);
+
+            builder.RegisterType<SelectPaymentExtraPreparer>()
+                .As<IPaymentExtraPreparer>()
+                .SingleInstance();
+
+            builder.RegisterType<SelectExtraProvider>()
+                .As<InAppPurchases.Pras.IPrasExtraProvider>()
+                .As<ISelectAccessTokenRepository>()
+                .SingleInstance();
+
+            builder.RegisterType<PrasPurchaseService>()
+                .As<InAppPurchases.EPayments.IEPaymentsPurchaseService<PrasPurchase>>()
+                .AsSelf()
+                .SingleInstance();
+
+            builder.RegisterType<SelectPurchaseServiceDecorator>()
+                .As<InAppPurchases.IPurchaseService<PrasPurchase>>()
+                .SingleInstance();
+
+            builder.RegisterType<InAppPurchases.PaymentService<PrasPurchase, PaymentExtra>>()
+                .As<InAppPurchases.IPaymentService<PaymentExtra>>()
+                .As<InAppPurchases.IPaymentService>()
+                .SingleInstance();
+
+            builder.RegisterInstance(_earlyBootstrapper.PrasConfig);
+
+            builder.RegisterType<GoogleUpdateTransactionRequestProvider>()
+                .As<IUpdateTransactionRequestProvider>()
+                .SingleInstance();
+
+            builder.RegisterType<SelectPaymentSettings>()
+                .As<IPaymentFlowSettings>();
+
+            builder.RegisterType<EPaymentsPaymentFlowService<PrasPurchase>>()
+                .As<IPaymentFlowService>()
+                .SingleInstance();
+
+            builder.Register(c =>
+            {
+                var context = c.Resolve<IComponentContext>();
+
+                return new EPaymentsPurchaseServiceFacade<PrasPurchase>
+                (
+                    c.Resolve<InAppPurchases.EPayments.IEPaymentsPurchaseService<PrasPurchase>>(),
+                    () => context.Resolve<IAuthorizationFacade>().GetSessionTokenAsync(),
+                    c.Resolve<IEPaymentsApiService>()
+                );
+
+            }).As<IPurchaseServiceFacade<PrasPurchase>>()
+            .SingleInstance();
+
+            builder.Register(c => new EPaymentsTransactionsFacade
+            (
+                c.Resolve<IUriResolver>().BasePath,
+                c.ResolveNamed<IHttpService>("Authorized"),
+                c.Resolve<IDtoFormatter>())
+            )
+            .As<ITransactionsFacade<InAppPurchases.EPayments.EPaymentsPurchase>>()
+            .SingleInstance();
+
+            builder.Register(c => new EPaymentsApiService
+            (
+                c.Resolve<IUriResolver>().BasePath,
+                c.ResolveNamed<IHttpService>("Authorized"),
+                c.Resolve<IDtoFormatter>())
+            )
+            .As<IEPaymentsApiService>()
+            .SingleInstance();
+        }
+    }
+}

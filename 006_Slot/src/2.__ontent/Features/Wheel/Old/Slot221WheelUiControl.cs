@@ -1,0 +1,18 @@
+using TelmeRia.Shared.Slot.Wheel;
+using TelmeRia.Slot.Wheel.ConcreteWheel;
+using Monosyne.Scene.V3;
+using Slots.Common.Codegen;
+using Slots.Common.Scene.Resources.Slot;
+using Slots.Common.WheelEngine;
+
+namespace TelmeRia.Slot.Slot.Slot221.Wheel
+{
+  [SlotResource("slot/popups/wheel/scene.object")]
+  public class Slot221WheelUiControl : WheelUiControlBase
+  {
+    public Slot221WheelUiControl(AbstractNode rootNode)
+    : base(rootNode)
+    {
+    }
+  }
+}

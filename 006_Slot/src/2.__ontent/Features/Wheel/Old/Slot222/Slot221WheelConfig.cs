@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using TelmeRia.Shared.Slot.Wheel;
+using TelmeRia.Slot.Wheel.CustomConfig;
+using Slots.Common.WheelEngine;
+
+namespace TelmeRia.Slot.Slot.Slot221.Wheel
+{
+	public class Slot221WheelConfig : WheelConfig
+	{
+		public IList<WheelCellSectorItemInfoBase> SectorConfig { get; set; }
+	}
+}

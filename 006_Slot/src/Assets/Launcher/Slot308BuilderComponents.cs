@@ -1,0 +1,76 @@
+using TelmeRia.Shared.History;
+using TelmeRia.Shared.Meters;
+using TelmeRia.Shared.MultiEngine;
+using TelmeRia.Shared.OutOfcoins;
+using TelmeRia.Shared.Popups.Paytable;
+using TelmeRia.Shared.Popups.StartSlot;
+using TelmeRia.Shared.Slot.Components.BetMultiplier;
+using TelmeRia.Shared.Slot.Components.InfoTooltip;
+using TelmeRia.Shared.Slot.Events.Slot;
+using TelmeRia.Shared.Slot.Events.Spin;
+using TelmeRia.Shared.Slot.Events.StartSpin;
+using TelmeRia.Shared.Slot.Events.StartSpinProcess;
+using TelmeRia.Shared.Slot.Generator.Icon;
+using TelmeRia.Shared.Slot.Rng.Components;
+using TelmeRia.Shared.Slot.SoundsComponents;
+using TelmeRia.Shared.Slot.TotalWin.Components;
+using TelmeRia.Shared.Utils;
+using TelmeRia.Slot.BootstrapperModules;
+using TelmeRia.Slot.Actions.Lines.FreeSpins;
+using TelmeRia.Slot.ActionsEvents;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Slot.Slot159;
+using TelmeRia.Slot.Slot.Slot159.Presenter;
+using TelmeRia.Slot.Slot.Slot205.Common;
+using TelmeRia.Slot.Slot.Slot205.FreeSpin;
+using TelmeRia.Slot.Slot.Slot205.FreeSpin.Request.Item;
+using TelmeRia.Slot.Slot.Slot205.FreeSpin.Response.Item;
+using TelmeRia.Slot.Slot.Slot287.FreeSpins;
+using TelmeRia.Slot.Slot.Slot308.Background;
+using TelmeRia.Slot.Slot.Slot308.Bet;
+using TelmeRia.Slot.Slot.Slot308.Jackpot;
+using TelmeRia.Slot.Slot.Slot308.Rng;
+using TelmeRia.Slot.Slot.Slot308.StartSlot;
+using TelmeRia.Slot.Slot.Slot308.Waiter;
+using TelmeRia.Slot.CheatArea.Component;
+using TelmeRia.Slot.ComplexSpin.Behaviours;
+using TelmeRia.Slot.ComplexSpin.Requests;
+using TelmeRia.Slot.Controllers.Totals;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.Services.RequestGuardian;
+
+namespace TelmeRia.Slot.Factory.Components
+{
+    public class Slot308Builder : DynamicGameStateMachineIocBuilder<Slot308BuilderModule>
+    {
+        public Slot308Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
+        {
+        }
+
+        protected override void AddComponentsInternal()
+        {
+            base.AddComponentsInternal();
+            Bootstrapper
+                .RemoveComponent<CommonWildActivatorComponent>()
+                .RemoveComponent<PopupEventSenderComponent>()
+                ;
+
+            Bootstrapper.MoveBefore<FooterComponent, FooterSoundComponent>();
+
+            Bootstrapper
+                .AddComponent<Slot205FreeSpinsUpdatedBalanceComponent>()
+                .AddComponent<Slot287FreeSpinsPanelComponent>()
+                .AddComponent<Slot308BackgroundSoundComponent>()
+                .AddComponent<Slot308AverageBetComponent>()
+                .AddComponent<Slot308JackpotComponent>()
+                .AddComponent<StartSlotComponent>()
+                .AddComponent<RandomSlotSoundsComponent>()
+                .AddComponent<PaytablePopupComponent>()
+                .AddComponent<OutOfCoinsComponent>()
+                ;
+            Bootstrapper.InsertAfter<InfoTooltipComponent, ReelsTouchAreaComponent>();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelmeRia.Slot.Slot.Slot253.Jackpot
+{
+    using System.Collections.Generic;
+
+    public class JackpotMask
+    {
+        public int JackpotId;
+        public IList<bool> ReelList;
+    }
+}

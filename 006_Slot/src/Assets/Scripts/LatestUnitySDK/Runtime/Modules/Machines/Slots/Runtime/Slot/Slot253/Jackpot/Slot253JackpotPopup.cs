@@ -1,0 +1,28 @@
+namespace TelmeRia.Slot.Slot.Slot253.Jackpot
+{
+    using ZALVETIA.Common.UI.UserInterface.Popups;
+    using Monosyne;
+    using Monosyne.Scene.V3;
+    using Monosyne.Ext;
+    using Slots.Common.Scene.Resources.Slot;
+
+    [SlotResource("slot/popups/jackpot/scene.object")]
+    internal class Slot253JackpotPopup : PopupV3Layout<Unit>
+    {
+        private AbstractTextRendererNode? _totalWinText;
+
+        public Slot253JackpotPopup(ContainerNode node) : base(node)
+        {
+        }
+
+        protected override void InitializeComponents()
+        {
+            _totalWinText = _sceneObject.FindById<AbstractTextRendererNode>("totalWin_text");
+        }
+           
+        public void SetWinAmount(double winAmount)
+        {
+            _totalWinText.TextRenderer.Text = winAmount.ToCommaSeparatedString();
+        }
+    }
+}

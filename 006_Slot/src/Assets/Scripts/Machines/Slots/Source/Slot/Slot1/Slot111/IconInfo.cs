@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot111
+{
+    internal class IconInfo
+    {
+        public int ReelIndex;
+        public int LineIndex;
+        public int Id;
+    }
+}

@@ -1,0 +1,14 @@
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Config.Tapes;
+
+namespace TelmeRia.Slot.Slot.Slot148
+{
+	public class Slot148Helper
+	{
+		public static bool IsMultipliersFreeSpins(int freeSpinModeId)
+		{
+			return 2 == freeSpinModeId;
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using TelmeRia.Core.BaseGame.GameStateMachine.States;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Slot.Slot129;
+
+namespace TelmeRia.Slot.Slot.Slot148.Sticky
+{
+	internal class Slot148StickyWildComponent : Slot129StickyWildComponent
+	{
+		public Slot148StickyWildComponent(BaseStickyWildHelper helper)
+			: base(helper)
+		{
+		}
+
+		public override void Subscribe()
+		{
+			((IState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered += MakeRequestOnParamedEntering;
+			((IState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered += FreeSpinRecoveryParamedEntered;
+			((IState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited += EndFreeSpin;
+		}
+
+		public override void Unsubscribe()
+		{
+			if (base.GameStateMachine != null)
+			{
+				((IState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered -= MakeRequestOnParamedEntering;
+				((IState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered -= FreeSpinRecoveryParamedEntered;
+				((IState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited -= EndFreeSpin;
+			}
+		}
+
+		protected override bool IsStickingActive(SpinResponse current, SpinResponse previous)
+		{
+			return _helper.IsActive(current) && previous != null;
+		}
+	}
+}

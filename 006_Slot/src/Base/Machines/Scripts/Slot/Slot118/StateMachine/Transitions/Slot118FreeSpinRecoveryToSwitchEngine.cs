@@ -1,0 +1,22 @@
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.GameZone;
+using Monosyne.Events;
+using Monosyne.Fsm;
+
+namespace TelmeRia.Slot.Slot.Slot118.Transitions
+{
+    internal class Slot118FreeSpinRecoveryToSwitchEngine<TResponse> : Slot118ResponseTransition<TResponse> where TResponse : SpinResponse
+    {
+        public Slot118FreeSpinRecoveryToSwitchEngine(AbstractState targetState, ResponseHolder<TResponse> responseHolder, Slot118GameZoneManager gameZoneManager) : base(targetState, responseHolder, gameZoneManager)
+        {
+        }
+
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
+        {
+            return _gameZoneManager.IsAdditionalEngineActive && re.Response.FreeSpins.Count > 0;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using TelmeRia.Slot.Slot.Slot358.Switcher;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+    public class Slot358BuilderModule : Slot309BuilderModule
+    {
+        protected override int MachineId => 358;
+    }
+}

@@ -1,0 +1,38 @@
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Footer.SpinButtons.AutoSpin;
+using TelmeRia.Slot.Slot.Slot367.Conditions;
+using Monosyne.Scene.V3.Widgets;
+using Slots.Common;
+
+namespace TelmeRia.Slot.Slot.Slot367.Footer
+{
+    public class Slot367AutoSpinButtonView : AutoSpinButtonView
+    {
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly ICondition<SpinResponse, SpinResponse> _reSpinCondition;
+        
+        public Slot367AutoSpinButtonView(ButtonNode button, IEventAggregator eventAggregator,
+            IConditionProvider conditionProvider,
+            IResponseProvider<SpinResponse> responseProvider) : base(button, eventAggregator)
+        {
+            _responseProvider = responseProvider;
+            _reSpinCondition =
+                conditionProvider
+                    .GetCondition<ICondition<SpinResponse, SpinResponse>>(
+                        Slot367ConditionConstants.IsRespinStartOrRespin);
+        }
+        
+        public override void ToDisabledStop()
+        {
+            if (!_isInAutoSpin || _isInFreeSpin || _reSpinCondition.IsSatisfied(_responseProvider.Current, _responseProvider.Previous))
+            {
+                ProcessButton(false, StateIds.DiabledSpin);
+            }
+            else
+            {
+                ToEnabledStop();
+            }
+        }
+    }
+}

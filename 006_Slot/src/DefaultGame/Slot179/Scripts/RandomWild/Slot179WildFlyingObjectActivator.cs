@@ -1,0 +1,44 @@
+using System.Collections.ObjectModel;
+using Monosyne;
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
+using TelmeRia.Core;
+using TelmeRia.Slot.Slot.Slot125;
+using Slots.Common.Machines.Resources;
+
+namespace TelmeRia.Slot.Slot.Slot179.RandomWild
+{
+	internal class Slot179WildFlyingObjectActivator : Slot125FlyingObjectActivatorBase
+	{
+		public Slot179WildFlyingObjectActivator(
+			AbstractNode scene,
+			Game game,
+			IResourceFactory resourceFactory,
+			ReadOnlyCollection<ReelEngine> reelEngines,
+			string flyObjectName,
+			string flyHolderName,
+			string flyTargetName) : base(scene, game, resourceFactory, reelEngines, flyObjectName, flyHolderName, flyTargetName)
+		{
+		}
+
+		public AbstractIntervalAction GetFlyAnimation()
+		{
+			var flyObject = GetFlyObject();
+			var flyAction = GetFlyAction(flyObject, 0, 0, 0);
+
+			flyAction.Done += () => ReturnFlyObject(flyObject);
+
+			return flyAction;
+		}
+
+		protected override Vector2D GetPosition(ControlNode flyObject, int engineIndex, int reelIndex, int lineIndex)
+		{
+			return Vector2D.Zero;
+		}
+
+		protected override float GetRotation(ControlNode flyObject, int engineIndex, int reelIndex, int lineIndex)
+		{
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Slot.Slot384.Bonus.Events
+{
+    public class Slot384BonusGameFinishedEvent
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Autofac;
+using TelmeRia.Slot.Factory.Components;
+using Slots.Common.Screen;
+
+namespace TelmeRia.Slot.Slot.Slot393
+{
+    public class Slot393MaasBuilderFactory
+    {
+        public GameOrientation InitialOrientation => GameOrientation.Default;
+
+        public ICommonComponentsBuilder Create(ILifetimeScope scope)
+        {
+            return new Slot367Builder(new SlotBootstrapper(scope));
+        }
+    }
+}

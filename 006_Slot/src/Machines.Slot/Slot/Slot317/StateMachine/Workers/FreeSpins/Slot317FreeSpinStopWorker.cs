@@ -1,0 +1,26 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Actions;
+using Monosyne;
+using Monosyne.Ext;
+
+namespace TelmeRia.Slot.Slot.Slot317.StateMachine.Workers.FreeSpins
+{
+    internal class Slot317FreeSpinStopWorker : IWorker
+    {
+        private readonly IFramePulse _framePulse;
+        private readonly ISlotActionProvider _actionProvider;
+
+        public Slot317FreeSpinStopWorker(IFramePulse framePulse, ISlotActionProvider actionProvider)
+        {
+            _framePulse = framePulse;
+            _actionProvider = actionProvider;
+        }
+        
+        public Task DoWorkAsync(CancellationToken token)
+        {
+            return _framePulse.StartActionSafeAsync(_actionProvider.GetAction(), token);
+        }
+    }
+}

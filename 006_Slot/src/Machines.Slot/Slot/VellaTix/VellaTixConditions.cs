@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Slot.VellaTix
+{
+    public class VellaTixConditions
+    {
+        public const string UpdateMaxBetCondition = "UpdateMaxBetCondition";
+        public const string IsSuperFreeSpinsGame = "IsSuperFreeSpinsGame";
+    }
+}

@@ -1,0 +1,50 @@
+using TelmeRia.Core;
+using TelmeRia.Shared.Slot.Anticipation;
+using TelmeRia.Shared.Slot.Anticipation.Calculator;
+using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Slot.Slot290.Anticipation;
+using ReelsEngine;
+using Slots.Common.Machines.Resources;
+using Slots.Common.Utils;
+using TelmeRia.Core.Sounds;
+
+namespace TelmeRia.Slot.Slot.Slot290.Modules
+{
+    public class Slot290AnticipationModule : Autofac.Module
+    {
+        protected override void Load(Autofac.ContainerBuilder builder)
+        {
+            builder.RegisterType<AnticipationComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<AnticipationProvider>()
+                .As<IAnticipationProvider>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<OnePerReelCalculator>()
+                .As<IAnticipatorCalculator>()
+                .InstancePerLifetimeScope();
+
+            builder.Register<AnticipationController>(c => new AnticipationController(
+                    scatterIconIndices: c.Resolve<IGraphicsSlotParams>().ScatterIcons.ToConvertedList(i => i.IconIndex),
+                    calculator:         c.Resolve<IAnticipatorCalculator>(),
+                    provider:           c.Resolve<IAnticipationProvider>()
+                )
+            )
+                .As<IAnticipationController>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot290AnticipatorFactory(
+                uiFactory: c.Resolve<ISlotUiControlFactory>(),
+                reelEngine: c.Resolve<IReelEngine>(),
+                gameSceneProvider: c.Resolve<ISlotSceneProvider>(),
+                iconAnimations: c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.CHARACTER],
+                anticipationSoundModel: c.ResolveNamed<IReelSoundModel>("RegularSounds")))
+            .As<IReelAnticipatorFactory>()
+            .InstancePerLifetimeScope();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Linq;
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Slot.Slot.Slot276.FreeSpins
+{
+    public class Slot276EndFreeSpinsDataProvider
+    {
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+
+        public Slot276EndFreeSpinsDataProvider(IResponseProvider<SpinResponse> responseProvider)
+        {
+            _responseProvider = responseProvider;
+        }
+
+        public int GetFreeSpinsCount()
+        {
+            return _responseProvider.Current.ProgressiveStates.First().currentProgress;
+        }
+    }
+}

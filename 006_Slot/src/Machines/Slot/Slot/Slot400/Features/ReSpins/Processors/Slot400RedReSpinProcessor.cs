@@ -1,0 +1,105 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Slot.Slot320.Response;
+using TelmeRia.Slot.Slot.Slot336.Configs;
+using TelmeRia.Slot.Slot.Slot336.Model.Spin;
+using TelmeRia.Slot.Slot.Slot336.Model.StartGame;
+using TelmeRia.Slot.Slot.Slot336.ReSpin.Counter;
+using TelmeRia.Slot.Slot.Slot336.ReSpin.GameField;
+using TelmeRia.Slot.Slot.Slot336.ReSpin.Processors;
+using TelmeRia.Slot.Slot.Slot336.Sticky;
+using Monosyne;
+using Monosyne.Ext;
+
+
+namespace TelmeRia.Slot.Slot.Slot400.Features.ReSpins.Processors
+{
+    public class Slot400RedReSpinProcessor : ISlot336ReSpinProcessor
+    {
+        private readonly Slot320MovedPositionViewReelsSwitcher _viewReelsSwitcher;
+        private readonly ISlot336StickyIconProcessor _stickyIconProcessor;
+        private readonly IResponseProvider<Slot336MaasStartGameModel> _startGameResponseProvider;
+        private readonly IResponseProvider<Slot336MaasSpinModel> _spinResponseProvider;
+        private readonly Slot336ReSpinCounterController _reSpinCounterController;
+        private readonly Slot336GameFieldController _gameFieldController;
+        private readonly Slot336ReSpinConfig _reSpinConfig;
+
+        public string ReSpinType { get; }
+
+        public Slot400RedReSpinProcessor(string reSpinType,
+            Slot320MovedPositionViewReelsSwitcher viewReelsSwitcher,
+            ISlot336StickyIconProcessor stickyIconProcessor,
+            IResponseProvider<Slot336MaasStartGameModel> startGameResponseProvider,
+            IResponseProvider<Slot336MaasSpinModel> spinResponseProvider,
+            Slot336ReSpinCounterController reSpinCounterController,
+            Slot336GameFieldController gameFieldController,
+            Slot336ReSpinConfig reSpinConfig)
+        {
+            ReSpinType = reSpinType;
+            _viewReelsSwitcher = viewReelsSwitcher;
+            _stickyIconProcessor = stickyIconProcessor;
+            _startGameResponseProvider = startGameResponseProvider;
+            _spinResponseProvider = spinResponseProvider;
+            _reSpinCounterController = reSpinCounterController;
+            _gameFieldController = gameFieldController;
+            _reSpinConfig = reSpinConfig;
+        }
+
+        public async Task ProcessAsync(CancellationToken token, bool isRecovery)
+        {
+            var counters = isRecovery
+                ? _startGameResponseProvider.Current.ReSpinCounters
+                : _spinResponseProvider.Current.ReSpinCounters;
+
+            var socialJps = isRecovery
+                ? _startGameResponseProvider.Current.SocialJackpots
+                : _spinResponseProvider.Current.SocialJackpots;
+
+            await _stickyIconProcessor.ProcessStickyIconsAsync(true, isRecovery, token);
+
+            _viewReelsSwitcher.Switch();
+
+            if (socialJps.IsNullOrEmpty())
+            {
+                if (_reSpinCounterController.IsAnyCounterDisabled(counters))
+                {
+                    _reSpinCounterController.DisableCounters(counters);
+                }
+            }
+
+            if (_reSpinCounterController.IsAnyReSpinCounterUpdated(counters))
+            {
+                _reSpinCounterController.UpdateAnimation(counters);
+            }
+
+            _reSpinCounterController.SetCounter(counters);
+
+            await GameTimer.Wait(1000, cancellationToken: token);
+
+            if (!socialJps.IsNullOrEmpty())
+            {
+                if (socialJps.Any(x => x.Awarded))
+                {
+                    var gameFieldId = socialJps.FirstOrDefault(x => x.Awarded)?.GameFieldId ?? 0;
+
+                    if (_spinResponseProvider.Current?.IsReSpinFromFreeSpin ??
+                        _startGameResponseProvider.Current.IsReSpinFromFreeSpin)
+                    {
+                        _gameFieldController.ShowBigMeowJackpotWon(_reSpinConfig.GameFieldMap[gameFieldId]);
+                    }
+                    else
+                    {
+                        _gameFieldController.ShowMegaJackpotWon(_reSpinConfig.GameFieldMap[gameFieldId]);
+                    }
+
+                    _reSpinCounterController.SetCounter(counters.Counters.FirstOrDefault(x => x.Id == gameFieldId));
+                }
+            }
+        }
+
+        public void RemoveIcons() => _stickyIconProcessor.RemoveIcons();
+    }
+}

@@ -1,0 +1,48 @@
+using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Actions.Lines;
+using TelmeRia.Core;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Core.Sounds;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Slot.SlotCommon;
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.Slot.Slot268.WinLines
+{
+    public class Slot268RegularWinLineActionProvider : ISlotActionProvider<WinLineActionType>
+    {
+        private readonly IReelEngine _reelEngine;
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly ILineModelProvider _lineModelProvider;
+        private readonly IReelsLinesObject _lineRenderer;
+        private readonly IGameConfig _gameConfig;
+        private readonly IReelSoundModel _soundModel;
+
+        public WinLineActionType ActionType => WinLineActionType.Standard;
+
+        public Slot268RegularWinLineActionProvider(IReelEngine reelEngine, IResponseProvider<SpinResponse> responseProvider, ILineModelProvider lineModelProvider, IReelsLinesObject lineRenderer, IGameConfig gameConfig, IReelSoundModel soundModel)
+        {
+            _reelEngine = reelEngine;
+            _responseProvider = responseProvider;
+            _lineModelProvider = lineModelProvider;
+            _lineRenderer = lineRenderer;
+            _gameConfig = gameConfig;
+            _soundModel = soundModel;
+        }
+
+        public AbstractIntervalAction GetAction()
+        {
+            var response = _responseProvider.Current;
+            return new FreeSpinLineAction(
+                _reelEngine,
+                response.WinLines,
+                _lineModelProvider.LineModel,
+                _lineRenderer,
+                _gameConfig.FreeSpinConfig,
+                _soundModel.GetWinSound());
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Slot.Slot370.Features.Precog;
+using Core.Utils;
+using Monosyne;
+using Monosyne.Ext;
+using Slots.Common.StagesBase;
+
+namespace TelmeRia.Slot.Slot.Slot404.Workers
+{
+    public class Slot404SlotStopWorker : IWorker
+    {
+        private readonly ICondition _isFastSpinEnabled;
+        private readonly IFramePulse _framePulse;
+        private readonly ISlotActionProvider _slotActionProvider;
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly IList<ILandingAnimator> _landingAnimators;
+        private readonly Slot370PrecogController _precogController;
+        private readonly IStageHolder _stageHolder;
+        private readonly ICondition _isBaseGameCondition;
+
+        public Slot404SlotStopWorker(
+            IFramePulse framePulse,
+            ISlotActionProvider slotActionProvider,
+            IResponseProvider<SpinResponse> responseProvider,
+            IList<ILandingAnimator> landingAnimators,
+            Slot370PrecogController precogController,
+            IStageHolder stageHolder,
+            IConditionProvider conditionProvider)
+        {
+            _framePulse = framePulse;
+            _slotActionProvider = slotActionProvider;
+            _responseProvider = responseProvider;
+            _landingAnimators = landingAnimators;
+            _precogController = precogController;
+            _stageHolder = stageHolder;
+            _isBaseGameCondition = conditionProvider.GetCondition<ICondition>("IsRegularSpins");
+            _isFastSpinEnabled = conditionProvider.GetCondition<ICondition>("IsFastSpinEnabled");
+        }
+
+        public async Task DoWorkAsync(CancellationToken token)
+        {
+            if (_isBaseGameCondition.IsSatisfied())
+            {
+                await _precogController.PlayPrecogAnimationAsync(_stageHolder.CurrentStage.StageCancellationToken);
+            }
+
+            if (!_isFastSpinEnabled.IsSatisfied())
+            {
+                BaseLandingAnimator.ProcessResponse(_responseProvider.Current, _responseProvider.Previous, _landingAnimators);
+            }
+
+            await _framePulse.StartActionSafeAsync(_slotActionProvider.GetAction(), token).WithCancellation(token);
+        }
+    }
+}

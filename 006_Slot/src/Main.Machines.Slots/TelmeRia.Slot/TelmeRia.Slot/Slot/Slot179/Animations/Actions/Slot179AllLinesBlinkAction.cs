@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using TelmeRia.Core;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Lines;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Slot.Actions.Lines;
+using Monosyne.Actions.Interval;
+
+
+namespace TelmeRia.Slot.Slot.Slot179.Animations.Actions
+{
+    internal class Slot179AllLinesBlinkAction : AllLinesBlinkAction
+    {
+        public Slot179AllLinesBlinkAction(IReelEngine engine, IEnumerable<ColoringLine> lines,
+            IReelsLinesObject lineRenderer, ISpinConfig config) : base(engine, lines, lineRenderer, config)
+        {
+        }
+
+        protected override AbstractIntervalAction CreateLineBlinkAction() =>
+            new Slot179LineBlinkAction(LineRenderer, Config.BlinkDuration, 1);
+    }
+}

@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Slot.Slot269.Events
+{
+    class ReSpinEndAnimationCompleted
+    {
+    }
+}

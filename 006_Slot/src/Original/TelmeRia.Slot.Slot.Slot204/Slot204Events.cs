@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot204
+{
+	public class Slot204Events
+	{
+		public class BaseRespinStarted { }
+	}
+}

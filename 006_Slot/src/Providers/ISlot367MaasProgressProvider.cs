@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+using TelmeRia.Shared.Maas.Model.Progress;
+
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot.Slot.Slot367.Providers
+{
+    public interface ISlot367MaasProgressProvider
+    {
+        List<ProgressiveState> CreateProgressiveState(MaasProgressStateModel model);
+
+        List<ProgressiveState> UpdateProgressiveState(MaasProgressUpdateModel model);
+    }
+}

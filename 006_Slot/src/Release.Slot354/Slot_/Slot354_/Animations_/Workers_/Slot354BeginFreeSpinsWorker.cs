@@ -1,0 +1,25 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Slot.Slot286.FreeSpins;
+
+namespace TelmeRia.Slot.Slot.Slot354.Animations.Workers
+{
+    public class Slot354BeginFreeSpinsWorker : IWorker
+    {
+        protected readonly Slot286FreeSpinsCounterController _counterController;
+
+        public Slot354BeginFreeSpinsWorker(Slot286FreeSpinsCounterController counterController)
+        {
+            _counterController = counterController;
+        }
+        
+        public Task DoWorkAsync(CancellationToken token)
+        {
+            _counterController.SetStartFreeSpins();
+            _counterController.SetShowState();
+            
+            return Task.CompletedTask;
+        }
+    }
+}

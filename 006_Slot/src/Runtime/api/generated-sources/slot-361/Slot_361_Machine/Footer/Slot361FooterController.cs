@@ -1,0 +1,47 @@
+using System;
+using System.Threading.Tasks;
+using Slots.Common.Helpers;
+using System.Threading;
+using TelmeRia.Shared.Slot.Footer.WinAmount;
+
+namespace TelmeRia.Slot.Slot.Slot361.Footer
+{
+    public class Slot361FooterController
+    {
+        private readonly IFooterWinAmountCalculatorController _footerWinCalculatorController;
+        private readonly IFooterWinAmountController _footerWinAmountController;
+
+        public Slot361FooterController(IFooterWinAmountCalculatorController footerWinCalculatorController,
+            IFooterWinAmountController footerWinAmountController)
+        {
+            _footerWinCalculatorController = footerWinCalculatorController;
+            _footerWinAmountController = footerWinAmountController;
+        }
+
+        public Task AwardPrizeAsync(long prize, bool addToAmount, CancellationToken token)
+        {
+            if (prize <= 0)
+            {
+                return Task.CompletedTask;
+            }
+
+            try
+            {
+                token.ThrowIfCancellationRequested();
+
+                if (addToAmount)
+                {
+                    return _footerWinCalculatorController.AddAmountAsync(prize, amountPerSecond: 500, token).WithCancellation(token);
+                }
+                
+                return _footerWinAmountController.SetAmountAsync(prize, amountPerSecond: 500, token).WithCancellation(token);
+            }
+            catch (OperationCanceledException)
+            {
+                _footerWinAmountController.SetAmount(prize);
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot366.StateMachine
+{
+    public class Slot366StateMachineStates
+    {
+        public const string ScatIconCollectAll = nameof(ScatIconCollectAll);
+    }
+}

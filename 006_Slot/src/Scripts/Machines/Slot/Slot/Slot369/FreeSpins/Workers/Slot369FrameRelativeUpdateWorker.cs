@@ -1,0 +1,22 @@
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Slot.Slot369.FreeSpins.Frames.Controller;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.Workers
+{
+    public class Slot369FrameRelativeUpdateWorker : IWorker
+    {
+        private ISlot369FrameController _frameController;
+
+        public Slot369FrameRelativeUpdateWorker(ISlot369FrameController frameController)
+        {
+            _frameController = frameController;
+        }
+
+        public Task DoWorkAsync(CancellationToken token)
+        {
+            return _frameController.RelativeUpdateStateAsync(token);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
+using TelmeRia.Slot.Slot.Slot237.Progress.Data;
+using TelmeRia.Slot.Slot.Slot311.Progressive.Indicator;
+
+namespace TelmeRia.Slot.Slot.Slot311.Progressive.Progress
+{
+    public class Slot311WinPuzzleStateUpdateProgress : IProgress<Slot237ProgressData>
+    {
+        private readonly Slot311ProgressiveIndicatorCounter _indicatorCounter;
+        private readonly Slot311ProgressiveCalculatorWrapper _calculatorWrapper;
+        private readonly Slot311ProgressiveProvider _progressiveProvider;
+
+        public Slot311WinPuzzleStateUpdateProgress(
+            Slot311ProgressiveIndicatorCounter indicatorCounter,
+            Slot311ProgressiveCalculatorWrapper calculatorWrapper,
+            Slot311ProgressiveProvider progressiveProvider
+        )
+        {
+            _indicatorCounter = indicatorCounter;
+            _calculatorWrapper = calculatorWrapper;
+            _progressiveProvider = progressiveProvider;
+        }
+
+        public void SetProgress(Slot237ProgressData data)
+        {
+            //Get progress
+            var currentProgress = _progressiveProvider.Current.currentProgress;
+            var currentPoint = _calculatorWrapper.GetCurrentPoint(currentProgress);
+            
+            var prevProgress = _progressiveProvider.Previous.currentProgress;
+            var prevPoint = _calculatorWrapper.GetCurrentPoint(prevProgress);
+            
+            if (currentPoint > prevPoint)
+            {
+                var prevSize = _calculatorWrapper.GetCurrentProgressiveSize(prevProgress);
+
+                _indicatorCounter.SetMaximum(prevSize);
+                _indicatorCounter.SetCurrent(prevSize);
+            }
+        }
+
+        public System.Threading.Tasks.Task SetProgressAsync(Slot237ProgressData data, CancellationToken token)
+        {
+            SetProgress(data);
+            
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.Footer;
+using TelmeRia.Slot.Footer.SpinButtons.Regular;
+using Monosyne.Scene.V3.Widgets;
+using Slots.Common;
+using Slots.Common.Scene.Resources;
+
+namespace TelmeRia.Slot.Slot.Slot367.Footer
+{
+    public class Slot367Footer : FooterWithFsModeConfiguration
+    {
+        private readonly IConditionProvider _conditionProvider;
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+
+        public Slot367Footer(bool autoSpinEnabled,
+            IEventAggregator eventAggregator,
+            IFaceliftFeatureChecker faceliftFeatureChecker,
+            IConditionProvider conditionProvider,
+            IResponseProvider<SpinResponse> responseProvider) : base(autoSpinEnabled, eventAggregator, faceliftFeatureChecker)
+        {
+            _conditionProvider = conditionProvider;
+            _responseProvider = responseProvider;
+        }
+
+        protected override SpinButtonView CreateAutoSpinButtonView(ButtonNode button) =>
+            new Slot367AutoSpinButtonView(button, _eventAggregator, _conditionProvider, _responseProvider);
+    }
+}

@@ -1,0 +1,49 @@
+using Autofac;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.BaseGame.StateMachine.StartGameMultistepTransition;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.BootstrapperModules;
+using TelmeRia.Shared.Managers;
+using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.SlotCommon.GameState;
+using TelmeRia.Shared.Slot.SlotCommon.Slot57;
+using TelmeRia.Shared.Slot.SlotCommon.Slot57.Condition;
+using TelmeRia.Shared.Slot.SlotCommon.Slot57.ExplodeModule;
+using TelmeRia.Shared.Slot.SlotCommon.Slot57.StateMachine;
+using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.Slot.Slot57;
+using TelmeRia.Slot.SlotCommon;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+    public class Slot57BuilderModule : CommonGameStateMachineBuilderModule
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            base.Load(builder);
+            builder.RegisterModule<Slot57ExplodeModule>();
+            builder.RegisterType<DefaultGraphicsSlotParams>().As<IGraphicsSlotParams>().InstancePerLifetimeScope();
+            builder.RegisterType<StaticLinesBetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallFooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<ReelEngineComponent<FreeFallReelsEngine>>().As<ReelEngineComponentBase>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallActionPlanBuilderComponent>().As<BaseActionPlanBuilderComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallGameStateMachineComponent>().As<BaseGameLogicComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallStateMachineBehaviour<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallAutoSpinGameLogicComponentListener>().As<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallIconModelComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<SimpleMultiplierComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<RespinRecoveryPopupComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<StartGameRequestorComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallFooterEventSender>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<FreeFallPopupEventSenderComponent>().As<PopupEventSenderComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<SlotCenteringComponentLayout>().As<SlotCenteringComponent>().InstancePerLifetimeScope();
+        }
+    }
+}

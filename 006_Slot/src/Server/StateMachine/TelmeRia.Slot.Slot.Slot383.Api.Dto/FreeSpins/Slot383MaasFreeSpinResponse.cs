@@ -1,0 +1,33 @@
+using TelmeRia.Shared.Maas.Api.Dto;
+using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
+using TelmeRia.Shared.Maas.Api.Dto.UserStatus;
+using TelmeRia.Shared.Maas.Features.FsSku;
+using TelmeRia.Shared.Maas.Features.SkuReward;
+using TelmeRia.Slot.Slot.VellaTix.Api.Dto;
+using TelmeRia.Slot.Slot.Slot383.Api.Dto.Spin;
+using TelmeRia.Slot.Slot.Slot383.Api.Dto.Spin.Wheel;
+using Newtonsoft.Json;
+
+namespace TelmeRia.Slot.Slot.Slot383.Api.Dto.FreeSpins;
+
+public class Slot383MaasFreeSpinResponse : IFreeSpinsSkuDataResponse, IFreeSpinInfoContainableResponse
+{
+    public GameField GameField { get; set; }
+    public MaasUserStatus UserBalance { get; set; }
+    public WinInfo WinInfo { get; set; }
+    public FreeSpinsDto FreeSpins { get; set; }
+    public VellaTixFreeSpinWon FreeSpinWon { get; set; }
+    public NextRouteModel Route { get; set; }
+    public Combinations Combinations { get; set; }
+    public WinTypeModel WinType { get; set; }
+    public VellaTixFreeSpinAccumulatedWin AccumulatedWin { get; set; }
+    public SkuRewardData NextSkuReward { get; set; }
+    public SkuRewardData FinishedSkuReward { get; set; }
+    
+    public Slot383ScatterDto ScatterIcons { get; set; }
+    public Slot383WheelDto InitializedWheel { get; set; }
+    public long AccumulatedCoinsRepeatPrize { get; set; }
+    public Slot383BetMultiplier BetMultiplier { get; set; }
+    public Slot383MaxBet MaxBet { get; set; }
+    
+}

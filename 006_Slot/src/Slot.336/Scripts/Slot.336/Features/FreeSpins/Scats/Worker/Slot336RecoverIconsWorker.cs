@@ -1,0 +1,24 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Scats.Processor;
+
+namespace TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Scats.Worker
+{
+    public class Slot336RecoverIconsWorker : IWorker
+    {
+        private readonly ISlot336ScatIconsProcessor _processor;
+
+        public Slot336RecoverIconsWorker(ISlot336ScatIconsProcessor processor)
+        {
+            _processor = processor;
+        }
+
+        public Task DoWorkAsync(CancellationToken token)
+        {
+            _processor.RecoverIcons();
+
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Scatter;
+
+namespace TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.JackpotsProgression.Fly
+{
+    public interface ISlot376JackpotFlyProgressProcessor
+    {
+        Task MoveProgressToAsync(int jackpotId, Slot376ScatterUiControl scatterIcon, CancellationToken token);
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot383.FakeReels
+{
+    public interface ISlot383FakeReelsController
+    {
+        public void UpdateFakeReelsBeforeSpin();
+    }
+}

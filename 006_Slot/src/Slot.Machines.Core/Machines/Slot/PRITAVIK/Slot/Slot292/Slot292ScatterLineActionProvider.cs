@@ -1,0 +1,54 @@
+using System.Linq;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Core.Sounds;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Actions.Lines;
+using TelmeRia.Slot.Common.Infra;
+using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.Slot.Slot292
+{
+    public class Slot292ScatterLineActionProvider : ISlotActionProvider<WinLineActionType>
+    {
+        private readonly IMultiEngineReelsLinesObject _reelsLinesObject;
+        private readonly IMultiEngineResponseHolder _responseHolder;
+        private readonly ISlotStateProvider _slotStateProvider;
+        private readonly IMultiEngineSlotParams _slotParams;
+        private readonly IMultiReelEngine _reelEngines;
+        private readonly IMultiGameConfig _gameConfigs;
+        private readonly IReelSoundModel _reelSoundModel;
+
+        public WinLineActionType ActionType => WinLineActionType.Scatter;
+
+        public Slot292ScatterLineActionProvider(IMultiEngineReelsLinesObject reelsLinesObject, IMultiEngineResponseHolder responseHolder, ISlotStateProvider slotStateProvider, IMultiEngineSlotParams slotParams, IMultiReelEngine reelEngines, IMultiGameConfig gameConfigs, IReelSoundModel reelSoundModel)
+        {
+            _reelsLinesObject = reelsLinesObject;
+            _responseHolder = responseHolder;
+            _slotStateProvider = slotStateProvider;
+            _slotParams = slotParams;
+            _reelEngines = reelEngines;
+            _gameConfigs = gameConfigs;
+            _reelSoundModel = reelSoundModel;
+        }
+
+        public AbstractIntervalAction GetAction()
+        {
+            return _reelEngines.ReelEngines.CreateAllEnginesParallelAction(
+                i => new Slot137ScatterLineAction(
+                    _reelEngines.ReelEngines[i],
+                    _responseHolder.SubViewReels[i],
+                    _responseHolder.SubWinLines[i],
+                    _slotParams.MultiLineModels[i],
+                    _reelsLinesObject.MultiLinesRenderObjects[i],
+                    _slotStateProvider.GetSpinConfig(_gameConfigs.GameConfigs[i]),
+                    "repeated",
+                    _reelSoundModel.GetWinSound(),
+                    _reelSoundModel.GetStartSpinSound(),
+                    _slotParams.Params[i].ScatterIcons.Select(icon => icon.IconIndex)));
+        }
+    }
+}

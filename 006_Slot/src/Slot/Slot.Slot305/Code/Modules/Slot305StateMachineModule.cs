@@ -1,0 +1,26 @@
+using Autofac;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.RespinsSlot;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
+using TelmeRia.Slot.Slot.Slot305.StateMachine;
+using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
+
+namespace TelmeRia.Slot.Slot.Slot305.Modules
+{
+    internal class Slot305StateMachineModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<ReSpinGameStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
+            builder.RegisterType<ReSpinExtraWinStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
+            builder.RegisterType<NewGameStateMachineComponent>().As<BaseGameLogicComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().AsSelf().As<IRespinsStateMachine<SpinResponse>>().As<IGameStateMachine<SpinResponse>>().InstancePerLifetimeScope();
+            builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot305StateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using TelmeRia.Core;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Lines;
+using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Slot.Actions.NoWinLines.Actions;
+using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
+using Monosyne.Scene.V3;
+
+namespace TelmeRia.Slot.Slot.Slot155.Animations.Actions
+{
+    internal class Slot155FreeSpinLineAction : FreeSpinNoWinLineAction
+    {
+        public Slot155FreeSpinLineAction(ReelEngine engine,
+                                         List<List<int>> viewReels,
+                                         IEnumerable<Line> winLines,
+                                         ILineModel lineModel,
+                                         IReelsLinesObject lineRenderer,
+                                         ISpinConfig config,
+                                         SoundPlayerNode winSound,
+                                         SoundPlayerNode fsSound)
+            : base(engine, viewReels, winLines, lineModel, lineRenderer, config, winSound, fsSound)
+        {
+        }
+
+        protected override Monosyne.Actions.Interval.AbstractIntervalAction AllLineBlinkAction(IEnumerable<ColoringLine> lines)
+            => new Slot137AllLinesBlinkAction(Engine, GetColoringLines(), LineRenderer, Config);
+    }
+}

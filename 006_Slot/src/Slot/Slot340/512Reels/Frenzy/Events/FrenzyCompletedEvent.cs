@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Events
+{
+    public class FrenzyCompletedEvent
+    {
+    }
+}

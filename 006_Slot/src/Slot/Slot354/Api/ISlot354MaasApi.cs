@@ -1,0 +1,20 @@
+using System.Threading.Tasks;
+
+using TelmeRia.Slot.Slot.Slot354.Api.Dto.FreeSpins;
+using TelmeRia.Slot.Slot.Slot354.Api.Dto.Spin;
+using TelmeRia.Slot.Slot.Slot354.Api.Dto.StartGame;
+using TelmeRia.Slot.Slot.Slot354.Model.ReSpin;
+
+namespace TelmeRia.Slot.Slot.Slot354.Api
+{
+    public interface ISlot354MaasApi
+    {
+        Task<Slot354MaasStartGameResponse> GetStartGameAsync();
+
+        Task<Slot354MaasSpinResponse> SpinAsync(string betToken, string requestGuid);
+
+        Task<Slot354MaasFreeSpinResponse> FreeSpinAsync(string requestGuid);
+
+        Task<Slot354MaasReSpinResponse> ReSpinAsync(string requestGuid);
+    }
+}

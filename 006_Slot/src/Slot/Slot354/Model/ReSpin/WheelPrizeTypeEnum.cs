@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Slot.Slot354.Model.ReSpin
+{
+    public enum WheelPrizeTypeEnum
+    {
+        Jackpot,
+        Coins
+    }
+}

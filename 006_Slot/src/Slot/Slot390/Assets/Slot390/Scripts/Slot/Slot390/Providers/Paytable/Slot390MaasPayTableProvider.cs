@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot.Slot.Slot390.Providers.Paytable
+{
+    public class Slot390MaasPayTableProvider : ISlot390MaasPayTableProvider
+    {
+        private const string ScatTemplate = "SCAT_{0}";
+        
+        public List<PaytableItem> GetPayTableItems(Slot336MaasPayTable payTableModel)
+        {
+            var items = new List<PaytableItem>();
+
+            foreach (var scatIcon in payTableModel.ScatIcons)
+            {
+                items.Add(new PaytableItem
+                {
+                    id = scatIcon.IconId,
+                    name = string.Format(ScatTemplate, scatIcon.IconId),
+                    prizes = new List<int>
+                    {
+                        scatIcon.Value
+                    }
+                });
+            }
+
+            return items;
+        }
+    }
+}

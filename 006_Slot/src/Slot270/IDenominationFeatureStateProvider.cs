@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot270
+{
+    public interface IDenominationFeatureStateProvider
+    {
+        bool IsDenominationFeatureActive();
+    }
+}

@@ -1,0 +1,10 @@
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
+using Monosyne.Scene.V3;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+    public class Slot284BuilderModule : Slot203BuilderModule
+    {
+        protected override int SubGameId => 284;
+    }
+}

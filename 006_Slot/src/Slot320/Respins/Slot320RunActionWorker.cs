@@ -1,0 +1,26 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Actions;
+using Monosyne;
+using Monosyne.Ext;
+
+namespace TelmeRia.Slot.Slot.Slot320.Respins
+{
+  public class Slot320RunActionWorker : IWorker
+  {
+    private readonly ISlotActionProvider _actionProvider;
+    private readonly IFramePulse _framePulse;
+
+    public Slot320RunActionWorker(ISlotActionProvider actionProvider, IFramePulse framePulse)
+    {
+      _actionProvider = actionProvider;
+      _framePulse = framePulse;
+    }
+
+    public Task DoWorkAsync(CancellationToken token)
+    {
+      return _framePulse.StartActionAsync(_actionProvider.GetAction(), token);
+    }
+  }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot.Slot.Slot336.Providers.PayTable;
+
+public interface ISlot336MaasPayTableProvider
+{
+    List<PaytableItem> GetPayTableItems(Slot336MaasPayTable payTableModel);
+}

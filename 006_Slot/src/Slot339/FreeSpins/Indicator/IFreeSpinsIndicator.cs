@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Slot.Slot339.FreeSpins.Indicator;
+
+public interface IFreeSpinsIndicator
+{
+    void UpdateIndicators();
+    void ShowPanel();
+    void HidePanel();
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace TelmeRia.Slot.Slot.Slot340.Frenzy.PlayMode.Countdown.Formatter;
+
+public interface IFrenzyCountdownFormatter
+{
+    string GetFormattedDuration(TimeSpan timeSpan);
+}

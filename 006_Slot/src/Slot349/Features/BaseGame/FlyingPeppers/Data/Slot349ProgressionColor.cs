@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers;
+
+public enum Slot349ProgressionColor
+{
+    Red,
+    Green
+}

@@ -1,0 +1,16 @@
+using TelmeRia.Shared.Slot.Components.Jackpot;
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Slot.Slot367.Configs
+{
+    public class Slot367JackpotConfig
+    {
+        public Dictionary<NamedJackpot, int> TypeToIdMapping = new Dictionary<NamedJackpot, int>()
+        {
+            { NamedJackpot.Grand, 0 },
+            { NamedJackpot.Major, 1 },
+            { NamedJackpot.Minor, 2 },
+            { NamedJackpot.Progressive_6, 3 },
+        };
+    }
+}

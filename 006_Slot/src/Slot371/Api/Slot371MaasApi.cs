@@ -1,0 +1,87 @@
+using TelmeRia.Shared.Maas.Api.Dto;
+using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.SharedServices;
+using TelmeRia.Slot.Slot.Slot336.Api;
+using TelmeRia.Slot.Slot.Slot336.Api.Dto.FreeSpin;
+using TelmeRia.Slot.Slot.Slot336.Api.Dto.ReSpin;
+using TelmeRia.Slot.Slot.Slot336.Api.Dto.Spin;
+using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
+using Slots.Common.API.Abstract;
+using Slots.Common.API.Infra.Communicators;
+using Slots.Common.API.RequestConveyor;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using ApiCommunication.Network;
+using System.Collections.Generic;
+using Slots.Common.Network;
+
+namespace TelmeRia.Slot.Slot.Slot371.Api
+{
+    public class Slot371MaasApi :  ApiBaseWithSessionCheck, ISlot336MaasApi
+    {
+	    public Slot371MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage, ISlotSharedDataStorage sharedDataStorage)
+		    : base(requestConveyor, new EmptyServerCommunicator(ServerType.AppEngine01437))
+	    {
+			_slotIdStorage = slotIdStorage;
+			_sharedDataStorage = sharedDataStorage;
+
+			_startGame = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/startGame");
+			_spin = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/spin");
+			_freeSpin = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/freeSpin");
+			_reSpin = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/reSpin");
+		}
+
+		public async Task<Slot336MaasStartGameResponse> GetStartGameAsync ()
+		{
+			return await RequestConveyor.MakeRequestAsync<Slot336MaasStartGameResponse>(_startGame, () => new object(), null, "application/x-www-form-urlencoded");
+		}
+
+		public Task<Slot336MaasSpinResponse> SpinAsync(string betToken, string requestGuid, string requestTime)
+		{
+			var isFastSpin = _sharedDataStorage.ContainsTag("IsFastSpinFeatureEnabled") && _sharedDataStorage.Get<bool>("IsFastSpinFeatureEnabled");
+
+			if (!isFastSpin)
+			{
+				return RequestConveyor.MakeRequestAsync<Slot336MaasSpinResponse>(_spin, () => new DefaultMaasSpinRequest
+				{
+					betToken = betToken,
+					requestGUID = requestGuid,
+				}, JsonConvert.SerializeObject, "application/json");
+			}
+
+			return RequestConveyor.MakeRequestAsync<Slot336MaasSpinResponse>(_spin, () => new TrackableMaasSpinRequest
+			{
+				betToken = betToken,
+				requestGUID = requestGuid,
+				trackingData = new Dictionary<TrackingDataType, object>()
+				{
+					{ TrackingDataType.FastSpin, true },
+				}
+			}, JsonConvert.SerializeObject, "application/json");
+		}
+
+		public Task<Slot336MaasFreeSpinResponse> FreeSpinAsync(string requestGuid, string requestTime)
+		{
+			return RequestConveyor.MakeRequestAsync<Slot336MaasFreeSpinResponse>(_freeSpin, () => new DefaultMaasSpinRequestBase
+			{
+				requestGUID = requestGuid
+			}, JsonConvert.SerializeObject, "application/json");
+		}
+
+		public Task<Slot336MaasReSpinResponse> ReSpinAsync(string requestGuid, string requestTime)
+		{		
+			return RequestConveyor.MakeRequestAsync<Slot336MaasReSpinResponse>(_reSpin, () => new DefaultMaasSpinRequest
+			{
+				requestGUID = requestGuid
+			}, JsonConvert.SerializeObject, "application/json");
+		}
+
+		private readonly ICurrentSlotIdStorage _slotIdStorage;
+		private readonly ISlotSharedDataStorage _sharedDataStorage;
+
+		private readonly RpcAddress _startGame;
+		private readonly RpcAddress _spin;
+		private readonly RpcAddress _freeSpin;
+		private readonly RpcAddress _reSpin;
+	}
+}

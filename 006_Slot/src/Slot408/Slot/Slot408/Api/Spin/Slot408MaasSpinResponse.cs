@@ -1,0 +1,30 @@
+using TelmeRia.Shared.Maas.Api.Dto;
+using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
+using TelmeRia.Shared.Maas.Api.Dto.UserStatus;
+using TelmeRia.Slot.Slot.VellaTix.Api.Dto;
+using TelmeRia.Slot.Slot.Slot390.Api.Dto.Spin;
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Slot.Slot408.Api.Dto.Spin
+{
+    public class Slot408MaasSpinResponse
+    {
+        public WinInfo WinInfo { get; set; }
+        public GameField GameField { get; set; }
+        public VellaTixFreeSpinWon FreeSpinWon { get; set; }
+        public Combinations Combinations { get; set; }
+        public WinTypeModel WinType { get; set; }
+        public NextRouteModel Route { get; set; }
+        public long Bet { get; set; }
+        public long AverageBet { get; set; }
+        public MaasUserStatus UserBalance { get; set; }
+        public FreeSpinsDto FreeSpins { get; set; }
+        public Dictionary<string, Slot390MilestoneBowlProgressionModel> Milestones { get; set; }
+    }
+
+    public class Slot408SpinRequestDto : IGuidRequestDto
+    {
+        public long SpinBet { get; set; }
+        public string RequestGuid { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot409.Icons
+{
+    public interface ISlot409IconsReplacer
+    {
+        void SetBaseGameIcons();
+    }
+}

@@ -1,0 +1,21 @@
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
+using TelmeRia.Core.ReelNetAPI;
+using Monosyne.Fsm;
+
+namespace TelmeRia.Slot.Slot.Slot83.Respin.Transitions;
+
+internal class Slot83RespinToIdle<TResponse> : ResponseTransition<TResponse>
+    where TResponse : SpinResponse
+{
+    public Slot83RespinToIdle(AbstractState targetState,
+        ResponseHolder<TResponse> responseHolder) : base(targetState, responseHolder)
+    {
+    }
+
+    protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
+    {
+        return re.Response.FreeSpins.Count == 0;
+    }
+}

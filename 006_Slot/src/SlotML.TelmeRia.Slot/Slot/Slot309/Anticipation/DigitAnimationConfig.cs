@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Slot.Slot309;
+
+public class DigitAnimationConfig
+{
+	public int DigitAnimationDuration { get; set; }
+}

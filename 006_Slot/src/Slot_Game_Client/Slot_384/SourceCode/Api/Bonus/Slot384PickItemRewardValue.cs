@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot384.Api.Dto.Bonus
+{
+    public class Slot384PickItemRewardValue
+    {
+        public double Amount { get; set; }
+
+        public int AdditionalMultiplier { get; set; }
+    }
+}

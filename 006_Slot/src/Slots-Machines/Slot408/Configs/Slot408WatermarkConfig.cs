@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using TelmeRia.Slot.Slot.Slot270.Configs;
+
+namespace TelmeRia.Slot.Slot.Slot408.Configs
+{
+    public class Slot408WatermarkConfig : IWatermarkIconsConfig
+    {
+        public IList<int> WatermarkIcons { get; set; } = new List<int>
+        {
+            22, 23, 24, 25
+        };
+
+        public int MaxWatermarkOnIconAmount { get; set; }
+        public int BeforeFlyDelayDuration { get; set; }
+        public int TotalWatermarkFeatureLimit { get; set; }
+        public bool IsShowWatermarksOnSlotStart { get; }
+        public IList<int> FlyingWatermarkIcons { get; set; }
+        public IList<int> SequentalAnimatedIcons { get; set; }
+        public IList<int> ParallelAnimatedIcons { get; set; }
+        public Dictionary<int, List<int>> WatermarkIconsMapDictionary { get; set; }
+    }
+}

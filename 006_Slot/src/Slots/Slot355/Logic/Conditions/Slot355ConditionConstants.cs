@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Slot.Slot355.Conditions
+{
+    public class Slot355ConditionConstants
+    {
+        public const string StandardTransitionToFreeSpins = "StandardTransitionToFreeSpins";
+        public const string HasExplosions = "HasExplosions";
+    }
+}

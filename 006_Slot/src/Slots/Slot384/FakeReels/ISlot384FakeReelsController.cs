@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot384.FakeReels
+{
+	public interface ISlot384FakeReelsController
+	{
+		void UpdateFakeReelsBeforeSpin();
+	}
+}

@@ -1,0 +1,9 @@
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.Slot.Slot390.ActionProviders
+{
+    public interface ISlot390WinLineCustomProvider
+    {
+        AbstractIntervalAction GetFastWinLineAction();
+    }
+}

@@ -1,0 +1,18 @@
+using System.Threading.Tasks;
+using TelmeRia.Slot.Slot.Slot390.Api.Dto.FreeSpin;
+using TelmeRia.Slot.Slot.Slot390.Api.Dto.MiniGame;
+using TelmeRia.Slot.Slot.Slot390.Api.Dto.ReSpins;
+using TelmeRia.Slot.Slot.Slot390.Api.Dto.Spin;
+using TelmeRia.Slot.Slot.Slot390.Api.Dto.StartGame;
+
+namespace TelmeRia.Slot.Slot.Slot390.Api
+{
+    public interface ISlot390MaasApi
+    {
+        Task<Slot390MaasStartGameResponse> GetStartGameAsync();
+        Task<Slot390MaasSpinResponse> SpinAsync(string betToken, string requestGuid);
+        Task<Slot390MaasFreeSpinResponse> FreeSpinAsync(string requestGuid);
+        Task<Slot390MaasReSpinResponse> ReSpinAsync(string requestGuid);
+        Task<Slot390MaasMiniGameResponse> SelectMiniGameAsync(string requestGuid, string choice);
+    }
+}

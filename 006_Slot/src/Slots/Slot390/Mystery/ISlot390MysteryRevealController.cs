@@ -1,0 +1,11 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace TelmeRia.Slot.Slot.Slot390.Mystery
+{
+    public interface ISlot390MysteryRevealController
+    {
+        Task RevealMysteryAsync(CancellationToken token);
+        void StopAnimations();
+    }
+}

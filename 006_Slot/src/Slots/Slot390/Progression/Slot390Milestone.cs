@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot390.Progression
+{
+	public enum BowlColors
+	{
+		RedBowl,
+		GreenBowl,
+		BlueBowl,
+	}
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot390.Providers
+{
+    public interface ISlot390WinLinesPlayedProvider
+    {
+        bool WinLineActionCompleted { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using TelmeRia.Shared.Popups.Jackpot.Mapping;
+using TelmeRia.Shared.Slot.Components.Jackpot;
+
+namespace TelmeRia.Slot.Slot.Slot408.Configs
+{
+    public class Slot408JackpotConfig : IJackpotPopupTypeMapping
+    {
+        public string GetType(int jackpotId)
+        {
+            return _jackpotTypeMapping[jackpotId];
+        }
+
+        public Dictionary<NamedJackpot, int> TypeToIdMapping = new Dictionary<NamedJackpot, int>
+        {
+            {NamedJackpot.JackpotPot1, 25},
+            {NamedJackpot.JackpotPot2, 24},
+            {NamedJackpot.JackpotPot5, 23}
+        };
+
+        private readonly IDictionary<int, string> _jackpotTypeMapping = new Dictionary<int, string>
+        {
+            {23, "mega"},
+            {24, "major"},
+            {25, "minor"}
+        };
+    }
+}

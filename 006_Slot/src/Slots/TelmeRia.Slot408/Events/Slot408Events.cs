@@ -1,0 +1,14 @@
+namespace TelmeRia.Slot.Slot.Slot408.Events
+{
+    public class Slot408Events
+    {
+        public class BeginFreeSpins
+        {
+        }
+
+        public class StopFreeSpinsBackgroundSound
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Monosyne;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Actions.Lines;
+using TelmeRia.Slot.Components.LandingAnimator;
+using Monosyne.Ext;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace TelmeRia.Slot.Slot.Slot355.Animations.Workers
+{
+    public class Slot355SlotStopWorker : IWorker
+    {
+        private readonly IFramePulse _framePulse;
+        private readonly ISlotActionProvider _slotActionProvider;
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly IList<ILandingAnimator> _landingAnimators;
+
+        public Slot355SlotStopWorker(IFramePulse framePulse,
+                                     ISlotActionProvider slotActionProvider,
+                                     IResponseProvider<SpinResponse> responseProvider,
+                                     IList<ILandingAnimator> landingAnimators)
+        {
+            _framePulse = framePulse;
+            _slotActionProvider = slotActionProvider;
+            _responseProvider = responseProvider;
+            _landingAnimators = landingAnimators;
+        }
+
+        public Task DoWorkAsync(CancellationToken token)
+        {
+            BaseLandingAnimator.ProcessResponse(_responseProvider.Current, _responseProvider.Previous, _landingAnimators);
+            return _framePulse.StartActionSafeAsync(_slotActionProvider.GetAction(), token);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Slot.Slot283
+{
+    public class Slot283BonusScreenLoadedEvent
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot349.Events
+{
+    public class Slot349Events
+    {
+        public class ChangeBackgroundEvent
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelmeRia.Slot.Slot.Slot280.Events
+{
+    internal class Slot280Events
+    {
+        public class GameModeChanged
+        {
+            
+        }
+    }
+}

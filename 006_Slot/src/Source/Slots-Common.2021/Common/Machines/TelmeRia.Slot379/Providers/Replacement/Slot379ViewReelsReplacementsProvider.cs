@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot379.Providers.Replacement
+{
+    public class Slot379ViewReelsReplacementsProvider
+    {
+        
+    }
+}

@@ -1,0 +1,25 @@
+using TelmeRia.Shared.Maas.Api.Dto;
+using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
+using TelmeRia.Shared.Maas.Api.Dto.UserStatus;
+using TelmeRia.Slot.Slot.VellaTix.Api.Dto;
+using TelmeRia.Slot.Slot.Slot369.Api.Dto.FreeSpins;
+
+namespace TelmeRia.Slot.Slot.Slot369.Api.Dto.Spin
+{
+    public class Slot369MaasSpinResponse
+    {
+#nullable disable
+        public WinInfo WinInfo { get; set; }
+        public GameField GameField { get; set; }
+        public VellaTixFreeSpinWon FreeSpinWon { get; set; }
+        public Combinations Combinations { get; set; }
+        public WinTypeModel WinType { get; set; }
+        public NextRouteModel Route { get; set; }
+        public long Bet { get; set; }
+        public long AverageBet { get; set; }
+        public MaasUserStatus UserBalance { get; set; }
+        public FreeSpinsDto FreeSpins { get; set; }
+        public Slot369FrameDto Frames { get; set; }
+#nullable restore
+    }
+}

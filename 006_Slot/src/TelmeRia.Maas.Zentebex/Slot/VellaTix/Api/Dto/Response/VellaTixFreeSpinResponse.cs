@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.VellaTix.Api.Dto
+{
+	public class VellaTixMultiplierInfo
+	{
+		public int Multiplier { get; set; }
+	}
+}

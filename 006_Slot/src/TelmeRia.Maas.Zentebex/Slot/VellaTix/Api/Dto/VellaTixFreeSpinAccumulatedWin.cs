@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.VellaTix.Api.Dto
+{
+	public class VellaTixFreeSpinAccumulatedWin
+	{
+		public long Value { get; set; }
+	}
+}

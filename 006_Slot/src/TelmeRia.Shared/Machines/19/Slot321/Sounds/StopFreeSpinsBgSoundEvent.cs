@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Slot.Slot321.Sounds
+{
+    public class StopFreeSpinsBgSoundEvent
+    {
+    }
+}

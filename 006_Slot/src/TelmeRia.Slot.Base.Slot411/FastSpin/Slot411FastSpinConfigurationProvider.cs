@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using Slots.Common.FastSpin.Configuration;
+
+namespace TelmeRia.Slot.Slot.Slot411.FastSpin
+{
+    public class Slot411FastSpinConfigurationProvider : IFastSpinConfigurationProvider
+    {
+        private IDictionary<int, FastSpinConfiguration> _configuration = new Dictionary<int, FastSpinConfiguration>();
+        public void SetConfiguration(IDictionary<int, FastSpinConfiguration> configuration)
+        {
+            _configuration = configuration;
+        }
+
+        public FastSpinConfiguration GetFastSpinConfig(int slotId)
+        {
+            if (!_configuration.TryGetValue(slotId, out var config))
+            {
+                return new FastSpinConfiguration()
+                {
+                    SpinSpeedMultiplier = 10,
+                    WinBoxDisplayDuration = 150,
+                    IdleAnimationInterval = 3000
+                };
+            }
+
+            return config;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Slot.Slot263.Jackpot
+{
+    interface ISlot263JackpotConfig
+    {
+        IList<int> JackpotProgressiveIds { get; }
+    }
+}

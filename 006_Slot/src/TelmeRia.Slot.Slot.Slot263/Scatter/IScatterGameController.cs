@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace TelmeRia.Slot.Slot.Slot263.Scatter
+{
+    public interface IScatterGameController
+    {
+        Task<WheelOfFortuneResult> PlayAsync();
+    }
+}

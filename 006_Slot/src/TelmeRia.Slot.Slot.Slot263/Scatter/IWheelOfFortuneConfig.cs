@@ -1,0 +1,9 @@
+using TelmeRia.Slot.Slot.Slot263.Wheel;
+
+namespace TelmeRia.Slot.Slot.Slot263.Scatter
+{
+    public interface IWheelOfFortuneConfig
+    {
+        Slot263WheelConfig WheelOfFortuneConfig { get; }
+    }
+}

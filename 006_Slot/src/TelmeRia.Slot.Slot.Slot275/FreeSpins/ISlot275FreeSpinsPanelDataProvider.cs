@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Slot.Slot275.FreeSpins
+{
+    public interface ISlot275FreeSpinsPanelDataProvider
+    {
+        double GetCurrentFreeSpinIconValue();
+        double GetNewFreeSpinIconValue();
+        IList<double> GetNewFreeSpinValues();
+    }
+}

@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Slot.Slot275.Jackpot
+{
+    internal interface ISlot275JackpotIconsController
+    {
+        void StartAnimations();
+        void StopAnimations();
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
+using TelmeRia.Shared.Maas.Model;
+using TelmeRia.Shared.Maas.Model.Bet;
+using TelmeRia.Shared.Maas.Model.Progress;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Logic.Model;
+using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
+using TelmeRia.Slot.Slot.Slot367.Api.Dto.ReSpin;
+using TelmeRia.Slot.Slot.Slot367.Features.Enums;
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot.Slot.Slot367.Model
+{
+    public class Slot367MaasStartGameModel : IRouteResponse, IUserBalanceResponse, IViewReelsResponse, ICommunalJackpotBonusProvider
+    {
+        public string NextRoute { get; set; }
+        public long BalanceInCoins { get; set; }
+        public double AverageBet { get; set; }
+        public bool IsAnyFreeSpins { get; set; }
+        public IList<long> Bets { get; set; }
+        public DynamicMaxBetModel DynamicMaxBet { get; set; }
+        public long LastBet { get; set; }
+        public IList<long> EligibleBets { get; set; }
+        public List<List<int>> ViewReels { get; set; }
+        public long AccumulatedWin { get; set; }
+        public List<PaytableItem> PayTable { get; set; }
+        public int TotalFreeSpinAmount { get; set; }
+        public FreeSpinsDto FreeSpins { get; set; }
+        public Slot336MaasJackpots Jackpots { get; set; }
+        public MaasProgressStateModel ProgressState { get; set; }
+        public Slot367ReSpins ReSpins { get; set; }
+        public Slot367ScatValues ScatValues { get; set; }
+        public Slot367RespinMode RespinMode { get; set; }
+        public int ReSpinCount { get; set; }
+        public CommunalJackpotsBonusModel CommunalJackpotsBonusModel { get; set; }
+        public TypedBetDto TypedBet { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+#nullable disable
+namespace TelmeRia.Slot.Slot.Slot369.Api.Dto.MiniGame
+{
+    public class Slot369FreeSpinsModeIdDto
+    {
+        public int modeId;
+    }
+}
+#nullable restore

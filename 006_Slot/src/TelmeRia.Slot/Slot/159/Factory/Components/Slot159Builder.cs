@@ -1,0 +1,44 @@
+using TelmeRia.Shared.Slot.Actions;
+using TelmeRia.Shared.Slot.Animations;
+using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.Factory.Components;
+using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.UfoController.Components;
+using TelmeRia.Slot.BootstrapperModules;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.Slot.Slot159.Collect;
+using TelmeRia.Slot.Slot.Slot159.ExtraWin;
+using TelmeRia.Slot.Slot.Slot159.Towers;
+using DynamicGameStateMachine;
+
+namespace TelmeRia.Slot.Factory.Components
+{
+    public class Slot159Builder : DynamicGameStateMachineIocBuilder<Slot159BuilderModule>
+    {
+        public Slot159Builder(SlotBootstrapper bootstrapper) : base(bootstrapper) { }
+
+        protected override void AddComponentsInternal()
+        {
+            base.AddComponentsInternal();
+
+            Bootstrapper
+                .RemoveComponent<CommonWildActivatorComponent>();
+
+            Bootstrapper
+                .MoveBefore<FooterComponent, FooterSoundComponent>();
+            Bootstrapper
+                .InsertAfter<LandedIconComponent, Slot.ScaleComponent>()
+                .InsertAfter<CompositeLandingAnimatorComponent, LandedIconComponent>()
+                .InsertAfter<Slot.SlotCommon.StartSlotPopupComponent, TelmeRia.Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
+                .InsertAfter<Machines.Slot.Slot.Slot159.Collect.Slot159CollectComponent, CheatArea.Component.ReelsTouchAreaComponent>()
+                .InsertAfter<Machines.Slot.Slot.Slot159.Towers.Slot159TowersComponent, Machines.Slot.Slot.Slot159.Collect.Slot159CollectComponent>()
+                ;
+
+            Bootstrapper
+                .AddComponent<Slot.Slot.Slot159.ExtraWin.Slot159ExtraWinShowPopupListenerComponent>();
+        }
+    }
+}

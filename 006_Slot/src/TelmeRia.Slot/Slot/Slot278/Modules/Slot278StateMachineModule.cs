@@ -1,0 +1,57 @@
+using Autofac;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.ExternalBonusGame;
+using TelmeRia.Shared.Slot.RespinsSlot;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
+using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
+
+namespace TelmeRia.Slot.Slot.Slot278.Modules
+{
+    public class Slot278StateMachineModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<ReSpinGameStateMachineBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<RespinFreeSpinEndOverlapBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<ReSpinExtraWinStateMachineBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<NewGameStateMachineComponent>()
+                .As<BaseGameLogicComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
+                .AsSelf()
+                .As<IRespinsStateMachine<SpinResponse>>()
+                .As<IGameStateMachine<SpinResponse>>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot278StateMachineBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<ExternalBonusGameAfterExtraWinStateMachineBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot278StateMachineProgressBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+        }
+    }
+}

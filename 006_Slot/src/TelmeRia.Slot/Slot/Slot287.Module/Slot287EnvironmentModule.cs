@@ -1,0 +1,252 @@
+using Autofac;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared;
+using TelmeRia.Shared.OutOfcoins;
+using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
+using TelmeRia.Shared.Popups.Paytable;
+using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
+using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
+using TelmeRia.Shared.Slot.EnvironmentComponents.ReelEngineInfo;
+using TelmeRia.Shared.Slot.MultiEngine.Animations.HE;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.MultiEngine.Wins;
+using TelmeRia.Shared.Slot.ReponseModifiers;
+using TelmeRia.Shared.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.SlotCommon.Animations;
+using TelmeRia.Shared.Slot.SlotCommon.Game;
+using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.Spine.Animations;
+using TelmeRia.Slot.Actions.FreeSpins.AnimationComponents;
+using TelmeRia.Slot.Actions.FreeSpins.SingleFreeSpin;
+using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.Actions.Lines.Config;
+using TelmeRia.Slot.Actions.Lines.Events;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Components.DragTouch;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Components.ReelStop;
+using TelmeRia.Slot.Slot.IconViewIndicator.Configs;
+using TelmeRia.Slot.Slot.NoPaid.Components;
+using TelmeRia.Slot.Slot.Slot110.Jackpot;
+using TelmeRia.Slot.Slot.Slot137;
+using TelmeRia.Slot.Slot.Slot155.IconEnumerator;
+using TelmeRia.Slot.Slot.Slot159.FeatureWin;
+using TelmeRia.Slot.Slot.Slot202.Configs;
+using TelmeRia.Slot.Slot.Slot202.Game;
+using TelmeRia.Slot.Slot.Slot202.Handlers;
+using TelmeRia.Slot.Slot.Slot202.ReelEngine;
+using TelmeRia.Slot.Slot.Slot206.Configs;
+using TelmeRia.Slot.Slot.Slot206.SoundComponents;
+using TelmeRia.Slot.Slot.Slot22.DiamondRespin;
+using TelmeRia.Slot.Slot.Slot22.ReelEngine;
+using TelmeRia.Slot.Slot.Slot22.ResponseModifier;
+using TelmeRia.Slot.Slot.Slot253.Icons;
+using TelmeRia.Slot.Slot.Slot287.Animations;
+using TelmeRia.Slot.Slot.Slot287.Jackpot;
+using TelmeRia.Slot.Slot.Slot34.Game;
+using TelmeRia.Slot.Slot.Slot48.AllAreaCheat;
+using TelmeRia.Slot.Slot.Slot54.Viewers;
+using TelmeRia.Slot.Slot.Slot60.JPWinOutcomeView;
+using TelmeRia.Slot.Slot.Slot60.JPWinOutcomeView.TextStickyProvider;
+using TelmeRia.Slot.Slot.Slot67.Game;
+using TelmeRia.Slot.Slot.Slot67.Providers;
+using TelmeRia.Slot.Slot.Slot9.CommonEvents.ScatterWin;
+using TelmeRia.Slot.Slot.Slot94.OutcomePopup;
+using TelmeRia.Utils.Service.Configs;
+using TelmeRia.Slot.Slot.Slot287.FreeSpins;
+
+using System.Collections.Generic;
+using System.Linq;
+using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
+using TelmeRia.Slot.Common.Denomination;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.Interfaces;
+using TelmeRia.Slot.Middleware.Paylines.Components;
+using TelmeRia.Slot.Middleware.Paylines.Model;
+using TelmeRia.Slot.Model;
+using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.PaylinesComponents;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.ExtraBgPanel;
+using TelmeRia.Slot.SlotCommon.Slot125.Config;
+using TelmeRia.Slot.Slot.Slot137.ReelsEngine;
+using TelmeRia.Slot.Slot.Slot97.PurchasePopup;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.Game;
+using TelmeRia.Slot.SlotCommon.Jackpot.InnerJackpot;
+using TelmeRia.Slot.SlotCommon.Slot125;
+using Slots.Common;
+using Slots.Common.API.Model.Machine;
+using Slots.Common.Utils;
+using Monosyne.Scene.V3;
+using Monosyne.Ext;
+using TelmeRia.Slot.Slot.Slot137.Animations;
+using TelmeRia.Slot.Slot.Slot137.DrawOrder;
+using TelmeRia.Slot.Slot.Slot137.Footer;
+using TelmeRia.Slot.Slot.Slot137.IconEnumerator;
+using TelmeRia.Slot.Slot.Slot137.Jackpot;
+using TelmeRia.Slot.Slot.Slot137.Respins;
+
+namespace TelmeRia.Slot.Slot.Slot287.Module
+{
+    public class Slot137EnvironmentModule : Autofac.Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterModule<PaytableModule>();
+
+            builder.RegisterType<OutOfCoinsComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<InnerJackpotPopupController<InnerJackpotPopupWithSkipV3>>()
+                .ExternallyOwned();
+
+            builder.Register(c => PostConstructionFactory.Create(() => new Slot137SlotParams()))
+                .As<IGraphicsSlotParams>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => c.Resolve<ISlotConfigManager>()
+                    .LoadCustomConfig<Slot137Config>(c.Resolve<ICurrentSlotIdStorage>().CurrentSlotId))
+                .AsSelf()
+                .As<ISlot137Config>()
+                .As<IJackpotConfig>()
+                .As<ISlotSwitcherConfig>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<MultiEngineRightIconModelWithoutRecreationComponent>()
+                .As<DefaultIconModelComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>()
+                .As<LineRendererComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.Register<Slot137ReelEngineComponent>(c => new Slot137ReelEngineComponent(4))
+                .As<ReelEngineComponentBase>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new MultiEngineGameStateMachineComponent(c.Resolve<IGameStateMachine<SpinResponse>>(), 4))
+                .As<BaseGameLogicComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<RespinsAutoSpinAnimationComponent>()
+                .As<SpinGameLogicComponentListener>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot137FooterComponent>()
+                .As<FooterComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot253MultiEngineIconEnumeratorComponent>()
+                .As<IconEnumeratorComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot137RespinHelper>()
+                .As<IRespinHelper>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137IconEnumeratorComponent(c.Resolve<IRespinHelper>(), 26))
+                .As<IconEnumeratorComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Game137NetApiProviderFactory(
+                    new Slot137ResponseReelsModifier(Slot137Constants.MoonStickyIconsIds
+                        .Concat(Slot137Constants.JackpotStickyIconsIds).ToList(), 26),
+                    new NullResponseModifier()))
+                .As<IProviderFactory>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new LandedIconComponent(new List<int> { 1 }, "anim", new[] { "anticipation" }))
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(
+                    0.GetArray(), false, 3, new[] { 0, 1, 1, 1, 0 }, new[] { 1 }))
+                .As<ILandingAnimator>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<CompositeLandingAnimatorComponent>()
+                .InstancePerLifetimeScope();
+            
+            builder.RegisterType<Slot137FooterEventSenderComponent>()
+                .As<FooterEventSenderComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137RegularSpinAnimationComponent(c.Resolve<AnimMultiReelEngineComponent>(), c.Resolve<ILandingAnimator[]>()))
+                .As<RegularSpinAnimationComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c =>  new Slot137FreeSpinsAnimationComponent(
+                    c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>(), c.Resolve<AnimMultiReelEngineComponent>(), 
+                    c.Resolve<ILandingAnimator[]>(), c.Resolve<ISlot137Config>(), 
+                    c.Resolve<IRespinHelper>(), c.Resolve<ISlot137RespinCounterPanel>(), 
+                    c.Resolve<Slot137RespinSoundsComponent>(), 4, 0))
+                .As<FreeSpinAnimationComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137ScatterAnimationComponent(c.Resolve<AnimMultiReelEngineComponent>(), c.Resolve<ILandingAnimator[]>()))
+                .As<ScatterAnimationComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<SlotCenteringComponentLayout>()
+                .As<SlotCenteringComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<TotalWinAnimationComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137RespinCounterPanelComponent(new Slot137RespinCounterNameConvention(), c.Resolve<ISlot137Config>().RespinCounterUpdateDelay))
+                .As<Slot137RespinCounterPanelComponent>()
+                .As<ISlot137RespinCounterPanel>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot137JackpotComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137JackpotTooltipComponent(c.Resolve<ITouchAreaProvider>(), c.Resolve<IDenominationHelper>()))
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot137RespinSoundsComponent>()
+                .As<ISlot137RespinSoundsProvider>()
+                .AsSelf()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot137RespinHelper>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<AutoSpinsFreeSpinsSoundComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot137DenominationHelper>()
+                .As<IDenominationHelper>()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new AnimMultiReelEngineComponent(4, 0))
+                .As<IAnimMultiReelEngine>()
+                .AsSelf()
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new AfterStopDelayComponent(c.Resolve<ILandingAnimator[]>()))
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137StickyIconsDrawOrderComponent(new List<int>(), Slot137Constants.MoonStickyIconsIds.Concat(Slot137Constants.JackpotStickyIconsIds).ToArray()))
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137StickyIconComponent(Slot137Constants.MoonStickyIconsIds.Concat(Slot137Constants.JackpotStickyIconsIds).ToList(), 42, 43, 0, new[] { 0, 4 }))
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot137IconsCashComponent(new Slot137IconsValueProvider(), Slot137Constants.MoonStickyIconsIds, new[] { 0, 4 }))
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot137FreeSpinBackgroundComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<MultiEngineDefaultReelEngineComponent>().InstancePerLifetimeScope()
+                .WithParameter(TypedParameter.From(4));
+        }
+    }
+}

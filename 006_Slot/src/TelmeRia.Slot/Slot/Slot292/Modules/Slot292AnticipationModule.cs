@@ -1,0 +1,30 @@
+using Slots.Common.Utils;
+
+namespace TelmeRia.Slot.Slot.Slot292.Modules;
+
+public class Slot292AnticipationModule : Module
+{
+    private const string ScatterCalculator = nameof(ScatterCalculator);
+
+    protected override void Load(ContainerBuilder builder)
+    {
+        builder.RegisterModule<AnticipationModule>();
+
+        builder.RegisterType<ContinuousCalculator>()
+            .As<IAnticipatorCalculator>()
+            .Named<IAnticipatorCalculator>(ScatterCalculator)
+            .InstancePerLifetimeScope();
+
+        builder.RegisterType<Slot261AnticipatorFactory>()
+            .As<IReelAnticipatorFactory>()
+            .WithParameter(ResolvedParameter.ForKeyed<IReelSoundModel>("RegularSounds"))
+            .InstancePerLifetimeScope();
+
+        builder.Register(c => new AnticipationController(
+                c.Resolve<IGraphicsSlotParams>().ScatterIcons.ToConvertedList(i => i.IconIndex),
+                c.ResolveKeyed<IAnticipatorCalculator>(ScatterCalculator),
+                c.Resolve<IAnticipationProvider>()))
+            .As<IAnticipationController>()
+            .InstancePerLifetimeScope();
+    }
+}

@@ -1,0 +1,52 @@
+using Autofac;
+using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
+using TelmeRia.Shared.Popups.ReSpins;
+using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
+using TelmeRia.Slot.Slot.Slot367.Counter;
+using TelmeRia.Slot.Slot.Slot367.FreeSpins;
+using TelmeRia.Slot.Slot.Slot367.FreeSpins.Retrigger;
+using TelmeRia.Slot.Slot.Slot367.FreeSpins.StartFreeSpins;
+
+namespace TelmeRia.Slot.Slot.Slot367.Module
+{
+    public class Slot367FreeSpinsModule : Autofac.Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterModule<FreeSpinPopupsCommonModule>();
+
+            builder.RegisterModule(
+                new FreeSpinSeparatePopupsStartModule(PopupClosingStructureType.ActionIndependent));
+
+            builder.RegisterModule(
+                new FreeSpinSeparatePopupsReTriggerModule(PopupClosingStructureType.ThemeAutoClose));
+
+            builder.RegisterModule(
+                new FreeSpinSeparatePopupsEndWinModule(PopupClosingStructureType.ActionIndependent));
+
+            builder.RegisterModule(
+                new FreeSpinSeparatePopupsEndNoWinModule(PopupClosingStructureType.ActionIndependent));
+
+            builder.RegisterModule(new CustomFreeSpinsIndicatorModule());
+
+            builder.RegisterType<Slot367FreeSpinsStartAutoCloseWithButtonController>()
+                   .As<IFreeSpinStartPopupController>()
+                   .InstancePerLifetimeScope();
+            builder.RegisterType<Slot367SeparatePopupsFreeSpinsStartPopupAutoCloseWithButtonController>()
+                   .ExternallyOwned();
+            builder.RegisterType<Slot367FreeSpinsReTriggerAutoCloseController>()
+                   .As<IFreeSpinReTriggerPopupController>()
+                   .InstancePerLifetimeScope();
+            builder.RegisterType<Slot367FreeSpinsReTriggerAutoClosePopupController>()
+                   .ExternallyOwned();
+            builder.RegisterType<Slot367FreeSpinsCounterConfig>()
+                   .As<ICustomFreeSpinsIndicatorConfig>()
+                   .InstancePerLifetimeScope();
+            builder.RegisterType<Slot357FreeSpinsMultiplierProvider>()
+                   .InstancePerLifetimeScope();
+        }
+    }
+}

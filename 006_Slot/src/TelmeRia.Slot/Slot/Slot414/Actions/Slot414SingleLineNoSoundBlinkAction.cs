@@ -1,0 +1,42 @@
+using TelmeRia.Core;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Lines;
+using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Slot.Actions.Lines;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Slots.Common.Utils;
+using System;
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Slot.Slot414.Actions {
+	internal class Slot414SingleLineNoSoundBlinkAction : SingleLineBlinkAction {
+		public Slot414SingleLineNoSoundBlinkAction(IReelEngine engine, IEnumerable<Line> winLines, ILineModel lineModel, IReelsLinesObject lineRenderer, ISpinConfig config, String animation, AnimationLinesDataItem animationData, String singleAnimName = null) : base(engine, winLines, lineModel, lineRenderer, config, animation, animationData, singleAnimName) {
+		}
+
+		protected override AbstractIntervalAction CreateLineAnimation() {
+			var animations = new List<AbstractIntervalAction>();
+			var stopAnimations = new List<AbstractIntervalAction>();
+			var durationInMilliseconds = 0f;
+			AbstractIntervalAction blinkLineRenderer = new LineBlinkAction(LineRenderer, Config.BlinkDuration, Config.BlinkIterations);
+
+			foreach (var icon in _animationData.IconsBatch) {
+				if (!icon.IsAnimated) {
+					continue;
+				}
+
+				durationInMilliseconds = Engine.IconModel.Icon(icon.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds;
+				animations.Add(StartAnimationOnIcon(icon.Reel, icon.Line));
+				stopAnimations.Add(StopAnimationOnIcon(icon.Reel, icon.Line));
+			}
+
+			animations.Add(durationInMilliseconds > 0 ? new TimedIntervalAction(blinkLineRenderer, durationInMilliseconds) : blinkLineRenderer);
+			animations.AddRange(stopAnimations);
+			animations.Add(new ClearLinesAction(LineRenderer));
+
+			return new SeriesAction(animations);
+		}
+	}
+}

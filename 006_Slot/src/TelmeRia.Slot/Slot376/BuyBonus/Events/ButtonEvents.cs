@@ -1,0 +1,12 @@
+namespace TelmeRia.Slot.Slot.Slot376.BuyBonus.Events;
+
+public class Slot376BuyBonusButtonEvents
+{
+    public class Lock
+    {
+    }
+
+    public class Unlock
+    {
+    }
+}

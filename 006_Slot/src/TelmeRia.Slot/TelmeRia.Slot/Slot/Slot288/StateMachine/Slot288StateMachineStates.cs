@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot288.StateMachine
+{
+    public static class Slot288StateMachineStates
+    {
+        public const string ExpandIcons = nameof(ExpandIcons);
+    }
+}

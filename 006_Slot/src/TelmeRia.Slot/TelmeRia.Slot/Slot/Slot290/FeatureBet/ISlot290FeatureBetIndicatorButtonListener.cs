@@ -1,0 +1,12 @@
+using System;
+
+namespace TelmeRia.Slot.Slot.Slot290.FeatureBet
+{
+    public interface ISlot290FeatureBetIndicatorButtonListener
+    {
+        event Action Pressed;
+
+        void ListenButton();
+        void StopListenButton();
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot290.Utils.Sound
+{
+    public interface ISlot290SoundPlayer
+    {
+        void PlaySound();
+    }
+}

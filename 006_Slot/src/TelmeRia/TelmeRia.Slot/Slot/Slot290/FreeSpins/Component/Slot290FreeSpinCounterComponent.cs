@@ -1,0 +1,27 @@
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Components;
+using Monosyne.Events;
+
+namespace TelmeRia.Slot.Slot.Slot290.FreeSpins.Component
+{
+    public class Slot290FreeSpinCounterComponent : SlotComponent
+    {
+        private readonly IGameStateMachine<SpinResponse> _stateMachine;
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly Counter.Slot290CounterController _counterController;
+
+        public Slot290FreeSpinCounterComponent(IGameStateMachine<SpinResponse> stateMachine,
+            IResponseProvider<SpinResponse> responseProvider, Counter.Slot290CounterController counterController)
+        {
+            _stateMachine = stateMachine;
+            _responseProvider = responseProvider;
+            _counterController = counterController;
+        }
+        
+        private void OnMakeRequest(Event obj)
+        {
+            _counterController.UpdateCurrentSpins(_responseProvider.Current.TotalFreeSpins - _responseProvider.Current.CurrentFreeSpins + 1);
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.Components.StickyIcons.View;
+using TelmeRia.Slot.Slot.Slot320.Response;
+using TelmeRia.Slot.Slot.Slot336.Configs;
+using TelmeRia.Slot.Slot.Slot336.Model.ReSpin;
+using TelmeRia.Slot.Slot.Slot336.Model.Spin;
+using TelmeRia.Slot.Slot.Slot336.Model.StartGame;
+using TelmeRia.Slot.Slot.Slot336.ReSpin.Counter;
+using TelmeRia.Slot.Slot.Slot336.ReSpin.GameField;
+using TelmeRia.Slot.Slot.Slot336.ReSpin.ScatterUpgrade;
+using TelmeRia.Slot.Slot.Slot336.Sticky;
+using Monosyne;
+
+namespace TelmeRia.Slot.Slot.Slot336.ReSpin.Processors
+{
+    public class Slot336GreenRedReSpinProcessor : ISlot336ReSpinProcessor
+    {
+        public string ReSpinType { get; }
+        
+        private readonly Slot320MovedPositionViewReelsSwitcher _viewReelsSwitcher;
+        private readonly ISlot336StickyIconProcessor _stickyIconProcessor;
+        private readonly IResponseProvider<Slot336MaasStartGameModel> _startGameResponseProvider;
+        private readonly IResponseProvider<Slot336MaasSpinModel> _spinResponseProvider;
+        private readonly Slot336ReSpinCounterController _reSpinCounterController;
+        private readonly ISlot336ScatterUpgradeController _scatterUpgradeController;
+        private readonly Slot336GameFieldController _gameFieldController;
+        private readonly Slot336ReSpinConfig _reSpinConfig;
+
+        private readonly ICondition _isBeginReSpinsOrRecovery;
+
+        private readonly System.Collections.Generic.Dictionary<string, ISlot336ScatterUpgradeProcessor> _scatterUpgradeProcessorDictionary;
+
+        public Slot336GreenRedReSpinProcessor(
+            string reSpinType,
+            Slot320MovedPositionViewReelsSwitcher viewReelsSwitcher,
+            ISlot336StickyIconProcessor stickyIconProcessor,
+            IResponseProvider<Slot336MaasStartGameModel> startGameResponseProvider,
+            IResponseProvider<Slot336MaasSpinModel> spinResponseProvider,
+            Slot336ReSpinCounterController reSpinCounterController,
+            ISlot336ScatterUpgradeController scatterUpgradeController,
+            System.Collections.Generic.IList<ISlot336ScatterUpgradeProcessor> scatterUpgradeProcessors,
+            IConditionProvider conditionProvider,
+            Slot336GameFieldController gameFieldController,
+            Slot336ReSpinConfig reSpinConfig)
+        {
+            ReSpinType = reSpinType;
+            _viewReelsSwitcher = viewReelsSwitcher;
+            _stickyIconProcessor = stickyIconProcessor;
+            _startGameResponseProvider = startGameResponseProvider;
+            _spinResponseProvider = spinResponseProvider;
+            _reSpinCounterController = reSpinCounterController;
+            _scatterUpgradeController = scatterUpgradeController;
+            _gameFieldController = gameFieldController;
+            _reSpinConfig = reSpinConfig;
+            
+            _scatterUpgradeProcessorDictionary = scatterUpgradeProcessors.ToDictionary(x => x.Type, x => x);
+            _isBeginReSpinsOrRecovery = conditionProvider.GetCondition<ICondition>("IsBeginReSpinOrRecovery");
+        }
+        
+        public async Task ProcessAsync(CancellationToken token, bool isRecovery)
+        {
+            var counters = isRecovery
+                ? _startGameResponseProvider.Current.ReSpinCounters
+                : _spinResponseProvider.Current.ReSpinCounters;
+
+            var socialJp = isRecovery
+                ? _startGameResponseProvider.Current.SocialJackpot
+                : _spinResponseProvider.Current.SocialJackpot;
+            
+            await _stickyIconProcessor.ProcessStickyIconsAsync(true, isRecovery, token);
+            
+            _viewReelsSwitcher.Switch();
+            if (!(_isBeginReSpinsOrRecovery.IsSatisfied()) && _scatterUpgradeController.IsAnyScatterUpgraded())
+            {
+                await _scatterUpgradeProcessorDictionary["red"].ProcessScatterUpgradesAsync(token);
+            }
+
+            if (socialJp == null && _reSpinCounterController.IsAnyCounterDisabled(counters))
+            {
+                _reSpinCounterController.DisableCounters(counters);   
+            }
+
+            if (_reSpinCounterController.IsAnyReSpinCounterUpdated(counters))
+            {
+                _reSpinCounterController.UpdateAnimation(counters);
+                counters.Counters.ForEach(_ =>  _reSpinCounterController.SetCounter(counters));
+                await GameTimer.Wait(1000, null, token);
+            }
+
+            if (socialJp != null && socialJp.Awarded)
+            {
+                _gameFieldController.ShowMegaJackpotWon(_reSpinConfig.GameFieldMap[socialJp.GameFieldId]);
+                _reSpinCounterController.SetCounter(counters.Counters.FirstOrDefault(x => x.Id == socialJp.GameFieldId));
+            }
+        }
+        
+        public void RemoveIcons()
+        {
+            _stickyIconProcessor.RemoveIcons();
+        }
+    }
+}

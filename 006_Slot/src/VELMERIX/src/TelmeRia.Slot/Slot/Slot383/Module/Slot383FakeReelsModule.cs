@@ -1,0 +1,36 @@
+using Autofac;
+using TelmeRia.Shared.Slot.FakeReels;
+using TelmeRia.Shared.Slot.FakeReels.Respins;
+using TelmeRia.Slot.Slot.Slot311.FakeReels;
+using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
+using TelmeRia.Slot.Slot.Slot355.Features.FakeReels;
+using TelmeRia.Slot.Slot.Slot383.FakeReels;
+using TelmeRia.Slot.SlotCommon;
+
+namespace TelmeRia.Slot.Slot.Slot383.Module
+{
+    public class Slot383FakeReelsModule : Autofac.Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<Slot311FakeReelsInitGameUpdateComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot311FreeSpinsRecoveryFakeReelsUpdateComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<DefaultRespinsFakeReelsProvider>().As<IFakeReelsProvider>().InstancePerLifetimeScope();
+            builder.RegisterDecorator<Slot311FakeReelsProviderTransposeDecorator, IFakeReelsProvider>();
+            builder.RegisterType<DefaultConfigReelsPreparer>().As<IConfigReelsPreparer>().InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot383FakeReelsController>()
+                .As<ISlot383FakeReelsController>()
+                .As<IFakeReelsController>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot383FakeReelsProvider>()
+                .As<ISlot383FakeReelsProvider>()
+                .As<IFakeReelsProvider>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot355MysteryIconUpdateAfterSpinComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot383MysteryIconUpdateBeforeSpinComponent>().InstancePerLifetimeScope();
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Autofac;
+using TelmeRia.Shared.Slot.FakeReels;
+using TelmeRia.Slot.Slot.Slot311.FakeReels;
+using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
+using TelmeRia.Slot.Slot.Slot384.FakeReels;
+using TelmeRia.Slot.SlotCommon;
+
+namespace TelmeRia.Slot.Slot.Slot384.Module
+{
+    public class Slot384FakeReelsModule : Autofac.Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder
+                .RegisterType<Slot311FakeReelsInitGameUpdateComponent>()
+                .InstancePerLifetimeScope();
+
+            builder
+                .RegisterType<Slot311FreeSpinsRecoveryFakeReelsUpdateComponent>()
+                .InstancePerLifetimeScope();
+
+            builder
+                .RegisterType<Slot384UpdateFakeReelsBeforeSpinComponent>()
+                .InstancePerLifetimeScope();
+
+            builder
+                .RegisterType<Slot384FakeReelsProvider>()
+                .As<IFakeReelsProvider>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterDecorator<Slot311FakeReelsProviderTransposeDecorator, IFakeReelsProvider>();
+
+            builder
+                .RegisterType<DefaultConfigReelsPreparer>()
+                .As<IConfigReelsPreparer>()
+                .InstancePerLifetimeScope();
+
+            builder
+                .RegisterType<Slot384FakeReelsController>()
+                .As<IFakeReelsController>()
+                .As<ISlot384FakeReelsController>()
+                .InstancePerLifetimeScope();
+        }
+    }
+}

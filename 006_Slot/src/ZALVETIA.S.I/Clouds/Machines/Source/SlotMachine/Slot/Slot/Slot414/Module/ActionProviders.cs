@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot414.Module
+{
+    class ActionProviders
+    {
+        public const string RegularStopActionProvider = "RegularStopActionProvider";
+        public const string StartRegularSpin = "StartRegularSpin";
+        public const string StartFreeSpin = "StartFreeSpin";
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
+{
+    internal interface ISlot262ReelMultiplierMonitor
+    {
+        bool IsMultiplierIconsExist { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination
+{
+    public interface IDenominationDataProvider
+    {
+        int GetDenominationBetId();
+        long GetDenominationBetValue();
+    }
+}

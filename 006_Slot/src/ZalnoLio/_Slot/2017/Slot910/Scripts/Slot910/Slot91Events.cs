@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Slot.Slot91
+{
+    internal class Slot91Events
+    {
+        public class SkipButtonPressed
+        {
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using ZALVETIA.Common.UI.Popup;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Factory.Bootstrappers.Parameters;
+using TelmeRia.Shared.OutOfcoins;
+using TelmeRia.Shared.Popups.Paytable;
+using TelmeRia.Shared.Restrictions;
+using TelmeRia.Slot.ActivationCondition;
+using TelmeRia.Slot.Configuration;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Reels.Controller;
+using TelmeRia.Slot.Reels.Creator;
+using TelmeRia.Slot.Slot.Slot14;
+using TelmeRia.Slot.Slot.Slot14.Extentions;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Visitors.Configuration;
+using Monosyne;
+using Monosyne.Components;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Iso;
+using Monosyne.Utils;
+
+namespace TelmeRia.Slot.Factory.Components
+{
+    public class Slot14Builder : DynamicGameStateMachineIocBuilder<BootstrapperModules.Slot14BuilderModule>
+    {
+        public Slot14Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
+        {
+        }
+
+        protected override void AddComponentsInternal()
+        {
+            base.AddComponentsInternal();
+
+            Bootstrapper.RemoveComponent<TelmeRia.Shared.Slot.SlotEventSenders.PopupEventSenderComponent>();
+
+            Bootstrapper.AddComponent<SlotCommon.AlternativeCustomFreeSpinsBgSoundComponent>()
+                .AddComponent<PaytablePopupComponent>()
+                .AddComponent<OutOfCoinsComponent>();
+        }
+    }
+}

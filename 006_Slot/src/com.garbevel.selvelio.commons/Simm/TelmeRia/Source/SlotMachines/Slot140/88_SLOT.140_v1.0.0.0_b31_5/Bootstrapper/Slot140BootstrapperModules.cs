@@ -1,0 +1,52 @@
+using TelmeRia.Core.GameEngine.Models.Console;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Components.Unity;
+using TelmeRia.Shared.Slot.Factory.Components;
+using TelmeRia.Slot.ActivationCondition;
+using TelmeRia.Slot.Audio.Presenter;
+using TelmeRia.Slot.Booster;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Creator;
+using TelmeRia.Slot.Descriptions;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Reels.Controller;
+using TelmeRia.Slot.Reels.Creator;
+using TelmeRia.Slot.Velo;
+using TelmeRia.Slot.Velo.Component;
+using TelmeRia.Slot.Velo.Controller;
+using TelmeRia.Slot.Velo.Managers;
+using TelmeRia.Slot.Visitors;
+using Monosyne;
+using Monosyne.Components;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Iso;
+using Monosyne.Utils;
+using Monosyne.Ext;
+
+namespace TelmeRia.Slot.Factory.Components
+{
+    public class Slot140Builder : DynamicGameStateMachineIocBuilder<BootstrapperModules.Slot140BuilderModule>
+    {
+        public Slot140Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
+        {
+        }
+
+        protected override void AddComponentsInternal()
+        {
+            base.AddComponentsInternal();
+            Bootstrapper.RemoveComponent<CommonWildActivatorComponent>().RemoveComponent<SlotCommon.AnticipatorsActivatorComponent>();
+
+            Bootstrapper.MoveBefore<Footer.FooterComponent, Footer.FooterSoundComponent>();
+
+            Bootstrapper.InsertAfter<LandedIconComponent, ScaleComponent>()
+                .InsertAfter<CompositeLandingAnimatorComponent, LandedIconComponent>()
+                .InsertAfter<SlotCommon.TotalWinAnimationComponent, CheatArea.Component.ReelsTouchAreaComponent>()
+                .InsertAfter<SlotCommon.StickyIconsDrawOrderComponent, SlotCommon.TotalWinAnimationComponent>()
+                .InsertAfter<Slot.Slot129.Slot129StickyWildComponent, SlotCommon.StickyIconsDrawOrderComponent>()
+                .InsertAfter<Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent, Slot.Slot129.Slot129StickyWildComponent>()
+                .InsertAfter<SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot129.ProgressPanel.Slot129ProgressPanelComponent>()
+                .InsertAfter<SlotCommon.RandomSlotSoundsComponent, SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
+                .InsertAfter<SlotCommon.WelcomeSoundComponent, SlotCommon.RandomSlotSoundsComponent>();
+        }
+    }
+}

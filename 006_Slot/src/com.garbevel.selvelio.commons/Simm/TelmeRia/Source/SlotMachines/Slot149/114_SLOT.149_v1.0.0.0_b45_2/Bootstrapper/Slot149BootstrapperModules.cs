@@ -1,0 +1,32 @@
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.Components.Sounds;
+using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.Booster;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Descriptions;
+using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.Slot.Slot133;
+using TelmeRia.Slot.Slot.Slot137;
+using TelmeRia.Slot.Slot.Slot149.Animations;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Visitors;
+using Monosyne;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Iso;
+
+namespace TelmeRia.Slot.Factory.Components
+{
+    public class Slot149Builder : Slot137Builder<BootstrapperModules.Slot149BuilderModule>
+    {
+        public Slot149Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
+        {
+        }
+
+        protected override void AddComponentsInternal()
+        {
+            base.AddComponentsInternal();
+            Bootstrapper.AddComponent<Slot149AdditionalFreeSpinsBgComponent>();
+        }
+    }
+}

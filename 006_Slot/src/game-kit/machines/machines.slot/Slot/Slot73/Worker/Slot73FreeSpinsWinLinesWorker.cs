@@ -1,0 +1,31 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Actions.Lines;
+using Monosyne;
+using Monosyne.Ext;
+
+namespace TelmeRia.Slot.Slot.Slot73.Worker
+{
+    public class Slot73FreeSpinsWinLinesWorker : IWorker
+    {
+        private readonly WinLineActionFactory _actionFactory;
+        private readonly IFramePulse _framePulse;
+        private readonly IReelsLinesObject _lineRenderer;
+
+        public Slot73FreeSpinsWinLinesWorker(WinLineActionFactory actionFactory, IFramePulse framePulse, IReelsLinesObject lineRenderer)
+        {
+            _actionFactory = actionFactory;
+            _framePulse = framePulse;
+            _lineRenderer = lineRenderer;
+        }
+
+        public async Task DoWorkAsync(CancellationToken token)
+        {
+            var action = _actionFactory.Create(WinLineActionType.FreeSpins);
+            await _framePulse.StartActionSafeAsync(action, token);
+            _lineRenderer.DrawableLines.Clear();
+        }
+    }
+}

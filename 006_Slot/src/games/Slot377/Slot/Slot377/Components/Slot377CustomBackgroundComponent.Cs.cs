@@ -1,0 +1,35 @@
+using TelmeRia.Slot.Components;
+using Monosyne.Ext;
+using Monosyne.Scene.V3;
+
+namespace TelmeRia.Slot.Slot.Slot377.Components
+{
+    public class Slot377CustomBackgroundComponent : CustomBackgroundComponent
+    {
+        private readonly string _regularBg;
+
+        public Slot377CustomBackgroundComponent(
+            string backgroundId = "background",
+            string regularBackground = "default",
+            string freeSpinBackground = "fs",
+            string respinBackground = "respin")
+            : base(backgroundId, regularBackground, freeSpinBackground, respinBackground)
+        {
+            _regularBg = regularBackground;
+        }
+
+        public void ShowFreeSpinBackground()
+        {
+            base.ShowFreeSpinBackground();
+        }
+
+        public void ShowRegularBg()
+        {
+            _background.PostStateMachineEvent(_regularBg);
+        }
+
+        protected override void ShowRegularBackground()
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using TelmeRia.Shared.Maas.Api.Dto;
+using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
+using TelmeRia.Shared.Maas.Api.Dto.UserStatus;
+using TelmeRia.Shared.Maas.Features.FsSku;
+using TelmeRia.Shared.Maas.Features.SkuReward;
+using TelmeRia.Slot.Slot.VellaTix.Api.Dto;
+
+namespace TelmeRia.Slot.Slot.Slot377.Api.Dto.PickBonus
+{
+    public class Slot377MaasPickBonusResponse : IFreeSpinInfoContainableResponse, IFreeSpinsSkuDataResponse
+    {
+        public GameField GameField { get; set; }
+        public MaasUserStatus UserBalance { get; set; }
+        public WinInfo WinInfo { get; set; }
+        public FreeSpinsDto FreeSpins { get; set; }
+        public VellaTixFreeSpinWon FreeSpinWon { get; set; }
+        public NextRouteModel Route { get; set; }
+        public WinTypeModel WinType { get; set; }
+        public VellaTixFreeSpinAccumulatedWin AccumulatedWin { get; set; }
+        public Slot377PickBonusGameDto PickBonusGame { get; set; }
+        public Slot377SocialJackpotDto SocialJackpot { get; set; }
+        public SkuRewardData NextSkuReward { get; set; }
+        public SkuRewardData FinishedSkuReward { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot354.Api.Dto.ReSpin
+{
+    public class Slot354ReSpinWinSum
+    {
+        public long WinAmount;
+    }
+}

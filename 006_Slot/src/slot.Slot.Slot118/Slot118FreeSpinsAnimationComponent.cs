@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.Sounds;
+using TelmeRia.Slot.AnimationCompleteActions.Slot118;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Slot.Slot118.Events;
+using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.Actions.Lines;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.Slot.Slot118
+{
+    internal class Slot118FreeSpinsAnimationComponent : MultiEngineFreeSpinAnimationComponent
+    {
+        private readonly IGameStateMachine<SpinResponse> _stateMachine;
+
+        private readonly Slot118Config _customGameConfig;
+
+        private readonly Slot118MiniSlotAnimator _miniSlotWinAnimator;
+
+        private readonly Slot118MiniSlotWinManager _miniSlotWinManager;
+
+        private readonly Slot118GameZoneManager _gameZoneManager;
+
+        private readonly IList<ILandingAnimator> _landingAnimators;
+
+        public Slot118FreeSpinsAnimationComponent(IGameStateMachine<SpinResponse> stateMachine, Slot118Config customGameConfig, Slot118MiniSlotAnimator miniSlotWinAnimator, Slot118MiniSlotWinManager miniSlotWinManager, Slot118GameZoneManager gameZoneManager, IList<ILandingAnimator> landingAnimators)
+        {
+            _stateMachine = stateMachine;
+
+            _customGameConfig = customGameConfig;
+
+            _miniSlotWinAnimator = miniSlotWinAnimator;
+
+            _miniSlotWinManager = miniSlotWinManager;
+
+            _gameZoneManager = gameZoneManager;
+
+            _landingAnimators = landingAnimators;
+        }
+
+        protected override AbstractIntervalAction BuildFreeSpinLineAction(SpinResponse response, ISpinConfig spinConfig)
+        {
+            var index = _reelEngines.IndexOf(_reelEngines.FirstOrDefault(x => x.Active));
+
+            if (index == -1)
+            {
+                return new EmptyIntervalAction();
+            }
+
+            var activeGameZone = _gameZoneManager.ActiveGameZone;
+
+            if (_gameZoneManager.IsMainEngineActiveForCurrentAndNextSpin)
+            {
+                return base.BuildFreeSpinLineAction(response, spinConfig);
+            }
+
+            var actions = new List<AbstractIntervalAction>();
+
+            if (activeGameZone > 0)
+            {
+                var winType = _miniSlotWinManager.GetWinType(activeGameZone, response, _responseHolder.SubViewReels[activeGameZone]);
+
+                var winAmount = winType == MiniSlotWinType.Jackpot ? _miniSlotWinManager.GetJackpotValue(activeGameZone - 1) : response.WinAmount;
+
+                actions.Add(_miniSlotWinAnimator.GetMiniSlotWinningAction(activeGameZone, base.BuildFreeSpinLineAction(response, spinConfig), activeGameZone, winAmount, winType));
+
+                actions.Add(new FuncIntervalAction
+                (
+                    () =>
+                    {
+                        if (winType == MiniSlotWinType.Jackpot)
+                        {
+                            actions.Add(new FuncIntervalAction(() => _miniSlotWinManager.WinJackpot(activeGameZone)));
+                        }
+                    }
+                ));
+            }
+
+            actions.Add(new EmptyIntervalAction(1000));
+
+            actions.Add(new FuncIntervalAction(() => { MachineEnvironment.EventAggregator.SendMessage(new Slot118Events.SwitchEngineAllowedEvent()); }));
+
+            return new SeriesAction(actions);
+        }
+
+        protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response, ISpinConfig spinConfig, IReelSoundModel soundModel)
+        {
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
+            return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(
+                _reelEngines,
+                _gameConfigs,
+                i => new Slot118SlotStopAction
+                (
+                    i,
+                    _reelEngines[i],
+                    _responseHolder.SubViewReels[i],
+                    _gameConfigs[i].FreeSpinConfig,
+                    _gameConfigs[i].AnticipationConfig,
+                    soundModel,
+                    MachineEnvironment.AnticipatorActivator[i],
+                    _landingAnimators,
+                    new Slot118AnticipationHelper(_reelEngines[i].ReelConfig.ReelCount, _customGameConfig)
+                )
+            );
+        }
+    }
+}

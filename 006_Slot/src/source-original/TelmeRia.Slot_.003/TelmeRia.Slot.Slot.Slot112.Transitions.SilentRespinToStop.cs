@@ -1,0 +1,24 @@
+namespace TelmeRia.Slot.Slot.Slot112.Transitions;
+
+using Core.BaseGame.GameStateMachine.GameData;
+using Core.ReelNetAPI;
+using Core.BaseGame.GameStateMachine.Events;
+using Core.BaseGame.GameStateMachine;
+using Core.BaseGame.GameStateMachine.Transitions.Infra;
+using Monosyne.Fsm;
+
+/// <summary>
+/// Transitions from the SilentRespin to the Stop state. 
+/// </summary>
+internal class SilentRespinToStop<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+{
+    public SilentRespinToStop(AbstractState targetState, ResponseHolder<TResponse> responseHolder) 
+        : base(targetState, responseHolder)
+    {
+    }
+
+    protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
+    {
+        return !re.Response.ProceedEvaluation;
+    }
+}

@@ -1,0 +1,28 @@
+namespace TelmeRia.Slot.Factory.Components
+{
+    using Shared.Slot.Factory.Components;
+    using TelmeRia.Slot.BootstrapperModules;
+    using TelmeRia.Slot.EnvironmentComponents;
+    using TelmeRia.Slot.Slot.Slot91;
+    using Machines.Slot.Components.StartSlot;
+    using Machines.Slot.SlotCommon;
+
+    public class Slot91Builder : CommonGameStateMachineBuilderNew<Slot91BuilderModule>
+    {
+        public Slot91Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
+        {
+        }
+
+        protected override void AddComponentsInternal()
+        {
+            base.AddComponentsInternal();
+            Bootstrapper
+                .AddComponent<Slot91ExtraWildComponent>()
+                .AddComponent<StartSlotAnimationV3Component>()
+                .AddComponent<DefaultIconsDrawOrderComponent>()
+                .AddComponent<Slot91ActionPlanBuilderComponent>()
+            ;
+            Bootstrapper.RemoveComponent<CommonWildActivatorComponent>();
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using Slots.Common;
+using TelmeRia.Shared.Slot.Events.SlotEvents;
+using TelmeRia.Slot.SlotCommon;
+
+namespace TelmeRia.Slot.Slot.Slot3
+{
+    internal class AlternativeBgSoundComponentWithScatter : AlternativeCustomFreeSpinsBgSoundComponent,
+    IListener<ScatterIsStarted>,
+    IListener<ScatterIsFinished>
+    {
+        public AlternativeBgSoundComponentWithScatter(
+            SlotStateListenerComponent stateListener,
+            string playSoundState,
+            string stopSoundState,
+            params string[] freeSpinSoundNames) :
+            base(
+                stateListener,
+                playSoundState,
+                stopSoundState,
+                freeSpinSoundNames)
+        {
+
+        }
+
+        public void Handle(ScatterIsStarted message)
+        {
+            if (_stateListener.IsFreeSpins)
+            {
+                StopFreeSpinsBgSound();
+            }
+
+            if (_stateListener.IsAutoSpins)
+            {
+                StopAutoSpinSound();
+            }
+        }
+
+        public void Handle(ScatterIsFinished message)
+        {
+            if (_stateListener.IsFreeSpins)
+            {
+                PlayFreeSpinsBgSound();
+            }
+            else if (_stateListener.IsAutoSpins)
+            {
+                PlayAutoSpinSound();
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Pras
+{
+    public class AuthenticationInfo
+    {
+        public string UserId;
+        public string SessionId;
+        public string AppUserToken;
+        public int ClientType = -1;
+    }
+}

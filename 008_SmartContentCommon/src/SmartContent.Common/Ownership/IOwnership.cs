@@ -1,0 +1,11 @@
+namespace SmartContent.Common.Ownership
+{
+    public interface IOwnership
+    {
+        #region Public Methods
+
+        void AddOwnershipToken(OwnershipToken ownershipToken);
+
+        #endregion
+    }
+}

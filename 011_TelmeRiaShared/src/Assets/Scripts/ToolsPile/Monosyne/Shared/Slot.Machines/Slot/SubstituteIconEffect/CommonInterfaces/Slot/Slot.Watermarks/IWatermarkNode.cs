@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using TelmeRia.Slot.Watermarks;
+
+namespace TelmeRia.Shared.Slot.Watermarks
+{
+    public interface IWatermarkNode<T> : IWatermarkNode where T : class
+    {
+        List<WatermarkInfo<T>> DrawableWatermarks { get; }
+    }
+}

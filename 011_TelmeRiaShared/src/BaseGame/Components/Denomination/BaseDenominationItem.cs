@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Common.Denomination
+{
+    public class BaseDenominationItem
+    {
+        public bool IsActive { get; set; }
+        public double Bet { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TelmeRia.Shared.Managers
+{
+    public enum BetUpdateSource
+    {
+        LevelUp = 0,
+        Other = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Popups.Jackpot.Data
+{
+    public interface IJackpotPopupDataProvider
+    {
+        JackpotPopupDto GetPopupData();
+    }
+}

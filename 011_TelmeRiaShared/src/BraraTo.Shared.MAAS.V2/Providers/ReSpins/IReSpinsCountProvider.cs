@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Providers.ReSpins
+{
+    public interface IReSpinsCountProvider
+    {
+        int ReSpinsCount { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace TelmeRia.Shared.Maas.Request
+{
+    public interface ILastRequestGuidProvider
+    {
+        Guid GetLast();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace TelmeRia.Shared.Maas.Services
+{
+    public interface IMaasPersonalJackpotRestoreBonusService
+    {
+        Task RestoreBonusesAsync();
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Maas.Request
+{
+    public interface IMaasRequestDtoProvider
+    {
+        object GetDto(string route);
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Managers
+{
+    public interface IBetManagerProvider
+    {
+        GameFeatureManager BetManager { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Popups.FreeSpins.Data.Calculator
+{
+    public interface IFreeSpinQuantityCalculator
+    {
+        int GetFreeSpinsQuantity();
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Popups
+{
+    public enum PopupClosingStructureType
+    {
+        AutoClose,
+        ButtonClose,
+        AutoCloseWithButton
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Popups.ExtraWin.DataProviders
+{
+    public interface IExtraWinDataReset
+    {
+        void ResetWinType();
+    }
+}

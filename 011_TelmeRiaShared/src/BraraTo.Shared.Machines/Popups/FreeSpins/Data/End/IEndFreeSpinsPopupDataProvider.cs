@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Popups.FreeSpins.Data.End
+{
+    public interface IEndFreeSpinsPopupDataProvider
+    {
+        EndFreeSpinsPopupDto GetPopupData();
+    }
+}

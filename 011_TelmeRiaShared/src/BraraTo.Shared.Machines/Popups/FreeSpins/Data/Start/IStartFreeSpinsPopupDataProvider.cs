@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Popups.FreeSpins.Data.Start
+{
+    public interface IStartFreeSpinsPopupDataProvider
+    {
+        StartFreeSpinsPopupDto GetPopupData();
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Popups.ReSpins.Data.End
+{
+    public interface IEndReSpinsPopupDataProvider
+    {
+        EndReSpinPopupDto GetPopupData();
+    }
+}

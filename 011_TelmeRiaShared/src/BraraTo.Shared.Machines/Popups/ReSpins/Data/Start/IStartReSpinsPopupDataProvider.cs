@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Popups.ReSpins.Data.Start
+{
+    public interface IStartReSpinsPopupDataProvider
+    {
+        StartReSpinPopupDto GetPopupData();
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Data
+{
+    public enum StartSlotClosingStructureType
+    {
+        AutoClose,
+        ButtonClose,
+        ScreenPress,
+        ButtonCloseNoStart
+    }
+}

@@ -1,0 +1,12 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Shared.Maas.Api.Model;
+using LevelInfo = TelmeRia.Shared.Maas.Api.Model.LevelInfoModel;
+
+namespace TelmeRia.Shared.Services.Level
+{
+    public interface ISlotLevelService
+    {
+        Task<TelmeRia.Shared.Maas.Api.Model.LevelUpdateModel> GetLevelInfoAsync(CancellationToken token);
+    }
+}

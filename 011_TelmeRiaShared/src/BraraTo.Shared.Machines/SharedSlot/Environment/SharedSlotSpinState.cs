@@ -1,0 +1,11 @@
+namespace TelmeRia.Shared.SharedSlot.Environment
+{
+    public enum SharedSlotSpinState
+    {
+        SpinReady,
+        SpinStarted,
+        SpinRequestFinished,
+        SpinReelsStopped,
+        StopPressed
+    }
+}

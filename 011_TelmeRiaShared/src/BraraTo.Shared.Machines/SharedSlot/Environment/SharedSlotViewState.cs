@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.SharedSlot.Environment
+{
+    public enum SharedSlotViewState
+    {
+        BlockedByExternalPopup,
+        BlockedByMachinePopup,
+        Clear
+    }
+}

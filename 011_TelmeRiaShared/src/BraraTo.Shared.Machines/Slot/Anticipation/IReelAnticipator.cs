@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Slot.Anticipation
+{
+    public interface IReelAnticipator
+    {
+        void StartAnticipation();
+
+        void EndAnticipation();
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Slot.AverageBet
+{
+    public interface IAverageBetController
+    {
+        void SetAverageBet();
+
+        void SetLastBet();
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.AverageBet
+{
+    public interface IAverageBetDataProvider
+    {
+        double GetAverageBet();
+    }
+}

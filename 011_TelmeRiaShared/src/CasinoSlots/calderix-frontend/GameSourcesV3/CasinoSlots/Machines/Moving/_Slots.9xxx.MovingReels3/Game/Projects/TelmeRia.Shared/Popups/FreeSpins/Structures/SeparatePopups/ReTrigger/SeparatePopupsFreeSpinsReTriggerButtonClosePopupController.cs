@@ -1,0 +1,49 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.ReTrigger;
+using ZALVETIA.Common.UserInterface.Popups;
+using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
+using Slots.Common.Machines.Resources;
+using Slots.Common.StagesBase;
+
+namespace TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.ReTrigger
+{
+    public class
+        SeparatePopupsFreeSpinsReTriggerButtonClosePopupController : SeparatePopupsFreeSpinsTriggerPopupControllerBase<
+            ReTriggerFreeSpinsPopup>
+    {
+        public SeparatePopupsFreeSpinsReTriggerButtonClosePopupController(ISlotUiControlFactory controlFactory,
+            IStageHolder stageHolder, StartFreeSpinsPopupDto startFreeSpinDto) : base(controlFactory, stageHolder,
+            startFreeSpinDto)
+        {
+        }
+
+        protected override async Task PopupOpenedAsync(CancellationToken token)
+        {
+            try
+            {
+                await Popup.ShowAsync(token);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+        }
+
+        protected override async Task StartButtonPressedAsync(CancellationToken token)
+        {
+            try
+            {
+                await Popup.HideAsync(token);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            finally
+            {
+                Popup.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using TelmeRia.Core;
+using TelmeRia.Core.AnimationActivators;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Actions;
+using TelmeRia.Slot.Actions.Anticipators;
+using TelmeRia.Slot.Actions.Sounds;
+using TelmeRia.Slot.Actions.Spin;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
+
+namespace TelmeRia.Slot.Actions.Scale
+{
+    internal class StartSpinAction : BaseAction
+    {
+        protected readonly IReelEngine _engine;
+        protected readonly IReelAnimationActivator _anticipatorActivator;
+        protected readonly IAnticipationConfig _config;
+        protected readonly SoundPlayerNode _sound;
+        protected readonly ISpinConfig _spinConfig;
+
+        public StartSpinAction(IReelEngine engine, IReelAnimationActivator anticipatorActivator, IAnticipationConfig config,
+            SoundPlayerNode sound, ISpinConfig spinConfig)
+        {
+            _engine = engine;
+            _anticipatorActivator = anticipatorActivator;
+            _config = config;
+            _sound = sound;
+            _spinConfig = spinConfig;
+        }
+
+        protected override AbstractIntervalAction Build()
+        {
+            return new SequenceInterval(
+                   new StopAnticipationAction(_engine, _anticipatorActivator, _config),
+                   new PlaySoundLoopedAction(_sound),
+                   new SpinAction(_engine, _spinConfig));
+        }
+    }
+}

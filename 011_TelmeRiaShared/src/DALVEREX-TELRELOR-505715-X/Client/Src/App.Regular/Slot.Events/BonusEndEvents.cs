@@ -1,0 +1,25 @@
+namespace TelmeRia.Slot.Events
+{
+    class BonusEndEvents
+    {
+        public class BonusJackpotWin
+        {
+            
+        }
+
+        public class CommonJackpotWin:BonusJackpotWin
+        {
+
+        }
+        
+        public class FreeSpinWin
+        {
+            public int FreeSpinCount { get; }
+
+            public FreeSpinWin(int freeSpinCount)
+            {
+                FreeSpinCount = freeSpinCount;
+            }
+        }
+    }
+}

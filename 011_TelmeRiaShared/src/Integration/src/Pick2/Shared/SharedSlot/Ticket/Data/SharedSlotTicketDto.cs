@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.SharedSlot.Ticket.Data
+{
+    public class SharedSlotTicketDto
+    {
+        public string TicketId { get; set; }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.EndNoWin;
+using TelmeRia.Shared.Popups.FreeSpins.Data.End;
+using TelmeRia.Shared.Popups.FreeSpins.Events;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
+using Slots.Common;
+using Slots.Common.Machines.Resources;
+using Slots.Common.StagesBase;
+
+namespace TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.EndNoWin
+{
+    public class SeparatePopupsFreeSpinsEndNoWinPopupButtonCloseController
+        : SeparatePopupsFreeSpinsEndPopupControllerBase<NoWinEndFreeSpinsPopup>
+    {
+        private readonly IEventAggregator _eventAggregator;
+
+        public SeparatePopupsFreeSpinsEndNoWinPopupButtonCloseController(
+            IEventAggregator eventAggregator,
+            ISlotUiControlFactory slotUiControlFactory,
+            IStageHolder stageHolder,
+            EndFreeSpinsPopupDto freeSpinDto
+        ) : base(slotUiControlFactory, stageHolder, freeSpinDto)
+        {
+            _eventAggregator = eventAggregator;
+        }
+
+        protected override async Task PopupOpenedAsync(CancellationToken token)
+        {
+            try
+            {
+                _eventAggregator.SendMessage<EndFreeSpinsPopupEvents.Opened>();
+                await Popup.ShowAsync(token);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+        }
+
+        protected override void OnStop()
+        {
+            base.OnStop();
+            _eventAggregator.SendMessage<EndFreeSpinsPopupEvents.Closed>();
+        }
+
+        protected override async Task CloseButtonPressedAsync(CancellationToken token)
+        {
+            try
+            {
+                await Popup.HideAsync(token);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            finally
+            {
+                Popup.Close();
+            }
+        }
+    }
+}

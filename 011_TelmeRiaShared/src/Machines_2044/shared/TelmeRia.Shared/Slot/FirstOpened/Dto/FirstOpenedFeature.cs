@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.FirstOpen.Dto
+{
+    public class FirstOpenFeature
+    {
+        public bool FirstOpen { get; set; }
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using Autofac;
+using System.Collections.Generic;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Counting;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data.Item;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Win;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Counting.Fake;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Item.Controller;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Item.Data;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Item.Factory;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Win;
+
+namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
+{
+    public class JackpotPanelItemModule: Autofac.Module
+    {
+        private readonly NamedJackpot                               _jackpotType;
+        private readonly JackpotItemStructureType                   _structureType;
+        private readonly JackpotDataSource                          _dataSource;
+        private readonly JackpotUpdateBehavior                      _updateBehaviorType;
+
+        private readonly IDictionary<JackpotItemStructureType, Action<ContainerBuilder>>    _structureRegistration;
+        private readonly IDictionary<JackpotDataSource, Action<ContainerBuilder>>           _dataSourceRegistration;
+        private readonly IDictionary<JackpotUpdateBehavior, Action<ContainerBuilder>>       _updateDataBehaviorRegistrations;
+
+        public JackpotPanelItemModule(
+            NamedJackpot                jackpotType, 
+            JackpotDataSource           dataSource, 
+            JackpotItemStructureType    structureType,
+            JackpotUpdateBehavior       updateBehaviorType              = JackpotUpdateBehavior.RegularUpdate)
+        {
+            _jackpotType                    = jackpotType;
+            _dataSource                     = dataSource;
+            _structureType                  = structureType;
+            _updateBehaviorType             = updateBehaviorType;  
+
+            _updateDataBehaviorRegistrations = new Dictionary<JackpotUpdateBehavior, Action<ContainerBuilder>>
+            {
+                { JackpotUpdateBehavior.RegularUpdate,      RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.FakeCounting,       FakeCountingUpdateBehaviorInfra         },
+                { JackpotUpdateBehavior.Custom,             CustomUpdateBehaviorInfra               },
+            };
+            _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
+            {
+                { JackpotItemStructureType.Counting,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Static,          RegisterTextStructureInfra              },
+                { JackpotItemStructureType.Custom,          RegisterCustomStructureInfra            },
+            };
+            _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
+            {
+                { JackpotDataSource.ProgressiveWithPrizePools,         RegisterProgressiveWithPrizePoolsSourceInfra },
+                { JackpotDataSource.FeatureMessage,                    RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.PaytableIcons,                     RegisterPaytableIconsSourceInfra        },
+                { JackpotDataSource.Custom,                            RegisterCustomSourceInfra               },      
+            };
+        }
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            RegisterElementBehavior         (builder, _updateBehaviorType);
+            RegisterElementStructure        (builder, _structureType);
+            RegisterElementDataSource       (builder, _dataSource);
+        }
+
+        #region SOURCE
+        private void RegisterElementStructure(ContainerBuilder builder, JackpotItemStructureType type)
+        {
+            if (!_structureRegistration.ContainsKey(type))
+            {
+                throw new ArgumentException($"{type} structure type is not supported by common module. Please ensure that particular structure type should be supported by this common module.");
+            }
+
+            _structureRegistration[type]            .Invoke(builder);
+        }
+        private void RegisterElementDataSource(ContainerBuilder builder, JackpotDataSource type)
+        {
+            if (!_dataSourceRegistration.ContainsKey(type))
+            {
+                throw new ArgumentException($"{type} data source is not supported by common module. Please ensure that particular data source type should be supported by this common module.");
+            }
+
+            _dataSourceRegistration[type]           .Invoke(builder);
+        }
+        private void RegisterElementBehavior(ContainerBuilder builder, JackpotUpdateBehavior type)
+        {
+            if (!_updateDataBehaviorRegistrations.ContainsKey(type))
+            {
+                throw new ArgumentException($"{type} behavior is not supported by common module. Please ensure that particular data source type should be supported by this common module.");
+            }
+
+            _updateDataBehaviorRegistrations[type]  .Invoke(builder);
+        }
+
+        private void RegularUpdateBehaviorInfra(ContainerBuilder builder)
+        {
+            builder.RegisterType<RegularJackpotItemController>()
+                .WithParameter(TypedParameter.From(_jackpotType))
+                .InstancePerLifetimeScope().As<IJackpotItemController>();
+        }
+        private void FakeCountingUpdateBehaviorInfra(ContainerBuilder builder)
+        {
+            builder.RegisterType<FakeCountingController>()
+                .InstancePerLifetimeScope()
+                .As<IFakeCountingController>()
+                .As<IFakeCountingObserver>();
+
+            builder.RegisterType<FakeCountingJackpotItemController>()
+                .WithParameter(TypedParameter.From(_jackpotType))
+                .InstancePerLifetimeScope().As<IJackpotItemController>();
+        }
+        private void CustomUpdateBehaviorInfra(ContainerBuilder builder)
+        {
+
+        }
+
+        private void RegisterTextStructureInfra(ContainerBuilder builder)
+        {
+            builder.RegisterType<TextJackpotControlFactory>()
+                .WithParameter(TypedParameter.From(_jackpotType))
+                .As<IJackpotControlFactory>()
+                .InstancePerLifetimeScope();
+        }
+        private void RegisterCountingStructureInfra(ContainerBuilder builder)
+        {
+            builder.RegisterType<CountingJackpotControlFactory>()
+                .WithParameter(TypedParameter.From(_jackpotType))
+                .As<IJackpotControlFactory>()
+                .InstancePerLifetimeScope();
+        }
+        private void RegisterCustomStructureInfra(ContainerBuilder builder)
+        {
+
+        }
+
+        private void RegisterProgressiveWithPrizePoolsSourceInfra(ContainerBuilder builder)
+        {
+            builder.RegisterType<BetProgressiveJackpotElementDataCalculator>()
+                .WithParameter(TypedParameter.From(_jackpotType))
+                .As<IJackpotElementDataCalculator>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<ProgressiveStatesJackpotWinItemsProvider>()
+                .As<IJackpotWinItemsProvider>()
+                .InstancePerLifetimeScope();
+        }
+        private void RegisterFeatureMessageSourceInfra(ContainerBuilder builder)
+        {
+            builder.RegisterType<FeatureMessageJackpotElementDataCalculator>()
+                .WithParameter(TypedParameter.From(_jackpotType))
+                .As<IJackpotElementDataCalculator>()
+                .InstancePerLifetimeScope();
+        }
+        private void RegisterPaytableIconsSourceInfra(ContainerBuilder builder)
+        {
+            builder.RegisterType<PaytableIconsJackpotElementDataCalculator>()
+                .WithParameter(TypedParameter.From(_jackpotType))
+                .As<IJackpotElementDataCalculator>()
+                .InstancePerLifetimeScope();
+        }
+        private void RegisterCustomSourceInfra(ContainerBuilder builder)
+        {
+
+        }
+        #endregion SOURCE
+    }
+}

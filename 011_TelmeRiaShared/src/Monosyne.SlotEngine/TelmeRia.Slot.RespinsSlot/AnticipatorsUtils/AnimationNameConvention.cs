@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.ReferenceAnticipators
+{
+    public class AnimationNameConvention
+    {
+        public virtual string GetStartStateName() => "show";
+        public virtual string GetStopStateName() => "default";
+    }
+}

@@ -1,0 +1,21 @@
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
+using TelmeRia.Core.ReelNetAPI;
+using Monosyne.Fsm;
+
+namespace TelmeRia.Slot.RespinsSlot.Transitions
+{
+    public class FreeSpinRecoveryToRespinsRecovery<TResponse> : ResponseTransition<TResponse>
+        where TResponse : SpinResponse
+    {
+        public FreeSpinRecoveryToRespinsRecovery(AbstractState targetState, ResponseHolder<TResponse> responseHolder) : base(targetState, responseHolder)
+        {
+        }
+
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
+        {
+            return re.Response.ReSpinCount > 0;
+        }
+    }
+}

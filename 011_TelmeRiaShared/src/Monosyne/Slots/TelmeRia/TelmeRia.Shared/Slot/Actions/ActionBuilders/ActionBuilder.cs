@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.Actions
+{
+    public abstract class ActionBuilder<T> where T : ActionBuilder<T>
+    {
+        private readonly BuildType _buildType;
+
+        protected List<AbstractIntervalAction> Actions = new List<AbstractIntervalAction>();
+
+        public ActionBuilder(BuildType buildType = BuildType.Standalone)
+        {
+            _buildType = buildType;
+        }
+
+        public T AddSequence(Action<T> buildAction)
+        {
+            var innerBuilder = GetInnerBuilder(BuildType.Sequential);
+            buildAction(innerBuilder);
+            Actions.Add(innerBuilder.Build());
+
+            return (T)this;
+        }
+        
+        public T AddParallel(Action<T> buildAction)
+        {
+            var innerBuilder = GetInnerBuilder(BuildType.Parallel);
+            buildAction(innerBuilder);
+            Actions.Add(innerBuilder.Build());
+
+            return (T)this;
+        }
+
+        public T AddSeries(Action<T> buildAction)
+        {
+            var innerBuilder = GetInnerBuilder(BuildType.Series);
+            buildAction(innerBuilder);
+            Actions.Add(innerBuilder.Build());
+
+            return (T)this;
+        }
+
+        public T AddCustom(AbstractIntervalAction customAction)
+        {
+            Actions.Add(customAction);
+            return (T)this;
+        }
+
+        public T AddCustomIf(AbstractIntervalAction customAction, Func<bool> condition)
+        {
+            if (condition())
+            {
+                Actions.Add(customAction);
+            }
+            return (T)this;
+        }
+
+        public T AddConditional(AbstractIntervalAction trueAction, AbstractIntervalAction falseAction, Func<bool> condition)
+        {
+            Actions.Add(condition() ? trueAction : falseAction);
+            return (T)this;
+        }
+
+        public T AddDelay(int durationInMilliseconds)
+        {
+            AddCustom(new DelayAction(durationInMilliseconds));
+            return (T)this;
+        }
+
+        public T AddDelayIf(int delay, Func<bool> condition)
+        {
+            AddCustomIf(new DelayAction(delay), condition);
+
+            return (T)this;
+        }
+
+        protected void BuildInnerAction(Action<T> buildAction, BuildType type)
+        {
+            var innerBuilder = GetInnerBuilder(type);
+            buildAction(innerBuilder);
+            Actions.Add(innerBuilder.Build());
+        }
+
+        protected abstract T GetInnerBuilder(BuildType type);
+
+        public AbstractIntervalAction Build()
+        {
+            return Build(Actions, _buildType);
+        }
+
+        protected AbstractIntervalAction Build(List<AbstractIntervalAction> actions, BuildType type)
+        {
+            if (actions.Count == 0)
+            {
+                return new EmptyIntervalAction(0);
+            }
+
+            switch (type)
+            {
+                case BuildType.Standalone:
+                    return actions[0];
+                case BuildType.Sequential:
+                    return new SequenceInterval(actions);
+                case BuildType.Parallel:
+                    return new ParallelInterval(actions);
+                case BuildType.Series:
+                    return new SeriesAction(actions);
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+    }
+}

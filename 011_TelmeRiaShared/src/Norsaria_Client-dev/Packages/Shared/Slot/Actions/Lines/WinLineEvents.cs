@@ -1,0 +1,10 @@
+namespace TelmeRia.Shared.Slot.Actions.Lines
+{
+    public class WinLineEvents
+    {
+        public class Start
+        {
+
+        }
+    }
+}

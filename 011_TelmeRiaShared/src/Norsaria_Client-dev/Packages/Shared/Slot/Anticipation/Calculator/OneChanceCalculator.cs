@@ -1,0 +1,65 @@
+using Slots.Common.Data;
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Slot;
+
+namespace TelmeRia.Shared.Slot.Anticipation.Calculator
+{
+    public class OneChanceCalculator : IAnticipatorCalculator
+    {
+        private readonly AnticipationCalculatorConfig _config;
+
+        public OneChanceCalculator(AnticipationCalculatorConfig config)
+        {
+            _config = config;
+        }
+
+        public IList<IReelAnticipationResult> Calculate(IList<int> anticipatedIcons, List<List<int>> viewReels)
+        {
+            var totalReels = viewReels.Count;
+            var anticipationList = new List<IReelAnticipationResult>();
+            var foundIcons = viewReels.Find(anticipatedIcons);
+
+            var anticipatedState = Enumerable.Range(0, totalReels)
+                                        .ToDictionary(i => i, i => foundIcons.Any(idx => idx.Reel == i));
+
+            var anticipationCounter = new AnticipationCounter(_config.IconCountLimit);
+            var oneChanceUsed = false;
+
+            var isPreviousStateCompleted = true;
+            for (var reelIndex = _config.ReelIndexLimit.Min; reelIndex <= _config.ReelIndexLimit.Max; reelIndex++)
+            {
+                if (!isPreviousStateCompleted)
+                {
+                    break;
+                }
+
+                var isPreviousReelCompleted = anticipatedState[reelIndex];
+                anticipatedState[reelIndex] = anticipationCounter.IsAnticipationEnabled;
+
+                if (anticipatedState[reelIndex])
+                {
+                    var result = new ReelAnticipationResult(reelIndex, anticipatedIcons,
+                        foundIcons.Where(i => i.Reel == reelIndex).ToList());
+
+                    anticipationList.Add(result);
+                }
+
+                if (isPreviousReelCompleted)
+                {
+                    anticipationCounter.Increment();
+                }
+
+                if (anticipationCounter.IsAnticipationEnabled && !oneChanceUsed)
+                {
+                    oneChanceUsed = true;
+                }
+
+                isPreviousStateCompleted = !oneChanceUsed || isPreviousReelCompleted;
+            }
+
+            return anticipationList;
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Slots.Common.Data;
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Slot;
+
+namespace TelmeRia.Shared.Slot.Anticipation.Calculator
+{
+    public class OnePerReelCalculator : IAnticipatorCalculator
+    {
+        private readonly AnticipationCalculatorConfig _config;
+
+        public OnePerReelCalculator(AnticipationCalculatorConfig config)
+        {
+            _config = config;
+        }
+
+        public IList<IReelAnticipationResult> Calculate(IList<int> anticipatedIcons, List<List<int>> viewReels)
+        {
+            var totalReels = viewReels.Count;
+            var anticipationList = new List<IReelAnticipationResult>();
+            
+            var foundIcons = viewReels.Find(anticipatedIcons);
+            
+            var anticipatedState = Enumerable.Range(0, totalReels)
+                                            .ToDictionary(i => i, i => foundIcons.Any(idx => idx.Reel == i));
+
+            var anticipationCounter = new AnticipationCounter(_config.IconCountLimit);
+
+            for (var reelIndex = _config.ReelIndexLimit.Min; reelIndex <= _config.ReelIndexLimit.Max; reelIndex++)
+            {
+                var isPreviousReelCompleted = anticipatedState[reelIndex];
+                anticipatedState[reelIndex] = anticipationCounter.IsAnticipationEnabled;
+
+                if (anticipationCounter.IsAnticipationEnabled)
+                {
+                    var result = new ReelAnticipationResult(reelIndex, anticipatedIcons,
+                            foundIcons.Where(i => i.Reel == reelIndex).ToList());
+
+                    anticipationList.Add(result);
+                }
+
+                if (isPreviousReelCompleted)
+                {
+                    anticipationCounter.Increment();
+                }
+            }
+
+            return anticipationList;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.ReTrigger;
+using Monosyne;
+using Slots.Common.BlockingAction;
+
+namespace TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups
+{
+    public class SeparatePopupsFreeSpinsReTriggerAutoCloseWithButtonController : IFreeSpinReTriggerPopupController
+    {
+        private readonly IStartFreeSpinsPopupDataProvider _dataProvider;
+        private readonly IMachineOpenPopupManager _popupManager;
+
+        public SeparatePopupsFreeSpinsReTriggerAutoCloseWithButtonController(IStartFreeSpinsPopupDataProvider dataProvider,
+            IMachineOpenPopupManager popupManager)
+        {
+            _dataProvider = dataProvider;
+            _popupManager = popupManager;
+        }
+
+        public Task ShowPopupAsync(CancellationToken token)
+        {
+            return _popupManager.OpenPopupAsync<SeparatePopupsFreeSpinsReTriggerAutoCloseWithButtonPopupController, StartFreeSpinsPopupDto, Unit>(
+                _dataProvider.GetPopupData(),
+                token,
+                BlockingActionCommandType.OpenPopup, type: BlockingActionSource.ReelsNetPopup);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Slot.Common.SuperStack
+{
+    public interface ISuperStackProvider
+    {
+        SuperStackDescription GetSuperStack(SpinResponse response);
+    }
+}

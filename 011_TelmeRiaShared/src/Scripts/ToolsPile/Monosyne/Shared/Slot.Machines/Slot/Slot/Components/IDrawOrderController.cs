@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Components
+{
+    public interface IDrawOrderController
+    {
+        void BringToFront();
+        void ReturnToBack();
+    }
+}

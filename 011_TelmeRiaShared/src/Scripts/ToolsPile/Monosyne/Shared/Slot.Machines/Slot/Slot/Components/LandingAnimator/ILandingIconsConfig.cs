@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Components.LandingAnimator
+{
+    /// <summary>
+    /// Type of landing icon.
+    /// </summary>
+    public enum LandingIconType
+    {
+        Scatter,
+        Wild,
+        Bonus,
+        Jackpot,
+        CashIcons,
+        TallIcons,
+        MultiplierIcons,
+        SubstituteIcons,
+        ReSpinTrigger,
+        Wheel,
+    }
+
+    /// <summary>
+    /// The main goal of this interface is to provide the landing icon type and icon id.
+    /// </summary>
+    public interface ILandingIconsConfig
+    {
+        IDictionary<LandingIconType, IList<int>> LandingIcons { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
+{
+    public enum OutOfBoundsType
+    {
+        None,
+        Death,
+        Saved
+    }
+}

@@ -1,0 +1,81 @@
+using System.Threading.Tasks;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Maas.Request;
+using TelmeRia.Shared.Managers;
+using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators.AbstractProviderDecorator;
+using TelmeRia.Shared.Slot.ReponseModifiers;
+using TelmeRia.Shared.Slot.ResponseUpdater;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
+using Monosyne.Ext;
+using Slots.Common.CommunicationCommon.FeatureStorage;
+using Slots.Common.Network.ApiRequests;
+using Slots.Common.StagesBase;
+
+namespace TelmeRia.Shared.Slot.SpinRequestor.Spin
+{
+    internal class ExtendedSpinRequestor : ISpinRequestor<SpinResponse>
+    {
+        private readonly IRequestGuidManager _requestGuidManager;
+        private readonly ISpinFacadeProvider _spinFacadeProvider;
+        private readonly ITouchAreaProvider _touchAreaProvider;
+        private readonly IMultiplierDataProvider _multiplierDataProvider;
+        private readonly IBetManagerProvider _betManagerProvider;
+        private readonly IResponseModifier<SpinResponse> _responseModifier;
+        private readonly IResponseProvider<SpinResponse> _responseProvider;
+        private readonly IResponseUpdater<SpinResponse> _responseUpdater;
+        private readonly IStageHolder _stageHolder;
+        private readonly ICurrentSlotIdStorage _machineIdProvider;
+        private readonly IExtendedSpinDataProvider _dataProvider;
+
+        public ExtendedSpinRequestor(
+            ISpinFacadeProvider spinFacadeProvider,
+            ITouchAreaProvider touchAreaProvider,
+            IMultiplierDataProvider multiplierDataProvider,
+            IBetManagerProvider betManagerProvider,
+            IResponseModifier<SpinResponse> responseModifier,
+            IResponseProvider<SpinResponse> responseProvider,
+            IStageHolder stageHolder,
+            ICurrentSlotIdStorage machineIdProvider,
+            IRequestGuidManager requestGuidManager,
+            IExtendedSpinDataProvider dataProvider,
+            IResponseUpdater<SpinResponse> responseUpdater)
+
+        {
+            _spinFacadeProvider = spinFacadeProvider;
+            _touchAreaProvider = touchAreaProvider;
+            _multiplierDataProvider = multiplierDataProvider;
+            _betManagerProvider = betManagerProvider;
+            _responseModifier = responseModifier;
+            _responseProvider = responseProvider;
+            _stageHolder = stageHolder;
+            _machineIdProvider = machineIdProvider;
+            _requestGuidManager = requestGuidManager;
+            _dataProvider = dataProvider;
+            _responseUpdater = responseUpdater;
+        }
+
+        public async Task<SpinResponse> DoRequest()
+        {
+            var response = await _spinFacadeProvider.SpinFacade.ExtendedSpinAsync(
+                _betManagerProvider.BetManager,
+                _machineIdProvider.CurrentSlotId,
+                _requestGuidManager.GetOrCreate("spin").ToString(),
+                _touchAreaProvider.TouchArea,
+                _multiplierDataProvider.GetMultiplier(),
+                _dataProvider.GetData(),
+                _stageHolder.CurrentStage.StageCancellationToken);
+            _touchAreaProvider.TouchArea.LastCheat = ApiRequest.Cheat.Value();
+
+            if (response != null)
+            {
+                _responseModifier.Modify(response, _responseProvider.Current);
+                _responseUpdater.UpdateOnResponseReceived(response);
+            }
+            
+            return response;
+        }
+    }
+}

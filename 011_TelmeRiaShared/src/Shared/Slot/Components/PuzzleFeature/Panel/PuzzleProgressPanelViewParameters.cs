@@ -1,0 +1,20 @@
+namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
+{
+    using TelmeRia.Shared.Slot.EnvironmentComponents;
+
+    using ProgressPanelViewParameters = Machines.Slot.Components.ProgressPanel.ProgressPanelViewParameters;
+
+    class PuzzleProgressPanelViewParameters : ProgressPanelViewParameters
+    {
+        public PuzzleProgressFeatureTimer Timer { get; }
+
+        public int FeaturedEngineIndex { get; set; }
+
+        public PuzzleProgressPanelViewParameters(MachineEnvironment machineEnvironment,
+                                                 PuzzleProgressFeatureTimer timer, int featuredEngineIndex) : base(machineEnvironment)
+        {
+            Timer = timer;
+            FeaturedEngineIndex = featuredEngineIndex;
+        }
+    }
+}

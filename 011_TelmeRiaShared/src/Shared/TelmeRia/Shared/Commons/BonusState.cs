@@ -1,0 +1,9 @@
+namespace TelmeRia
+{
+    public enum BonusState
+    {
+        Open,
+        Closed,
+        Restored,
+    }
+}

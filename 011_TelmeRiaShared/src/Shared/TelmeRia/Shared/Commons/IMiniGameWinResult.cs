@@ -1,0 +1,8 @@
+namespace TelmeRia.Minigame
+{
+    public interface IMiniGameWinResult
+    {
+        int Id { get; }
+        string Name { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TelmeRia
+{
+    public enum SpinsState
+    {
+        None,
+        Ordinary,
+        FreeSpins,
+        ReSpins,
+        StartFreeSpins,
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Maas.Api.Dto.UserStatus
+{
+    public interface IMaasUserStatus
+    {
+        MaasUserStatus UserBalance { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Maas.Common
+{
+    public interface ITrackableRequestDto
+    {
+        string RequestTime { get; set; }
+    }
+}

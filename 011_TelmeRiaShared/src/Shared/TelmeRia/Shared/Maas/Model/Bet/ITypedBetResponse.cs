@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Maas.Model.Bet
+{
+    public interface ITypedBetResponse
+    {
+        TypedBetDto Bet { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Shared.Maas.Model
+{
+    public interface IExtraWinResponse
+    {
+        ExtraWinType WinType { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Maas.Model
+{
+    public interface IRouteResponse
+    {
+        string NextRoute { get; }
+    }
+}

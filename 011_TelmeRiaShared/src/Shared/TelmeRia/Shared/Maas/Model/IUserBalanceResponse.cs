@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Maas.Model
+{
+    public interface IUserBalanceResponse
+    {
+        long BalanceInCoins { get; }
+    }
+}

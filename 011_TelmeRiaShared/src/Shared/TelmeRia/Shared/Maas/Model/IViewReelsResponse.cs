@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Shared.Maas.Model
+{
+    public interface IViewReelsResponse
+    {
+        List<List<int>> ViewReels { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Maas.Model
+{
+    public interface IWinAmountResponse
+    {
+        long WinAmount { get; }
+    }
+}

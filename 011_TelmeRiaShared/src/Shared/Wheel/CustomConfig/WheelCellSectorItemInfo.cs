@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Wheel.CustomConfig
+{
+    public class WheelCellSectorItemInfo
+    {
+        public int SectorIndex { get; set; }
+        public float CellCount { get; set; }
+    }
+}

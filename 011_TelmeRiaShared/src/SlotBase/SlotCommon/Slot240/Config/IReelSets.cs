@@ -1,0 +1,8 @@
+namespace TelmeRia.Shared.Slot.SlotCommon.Slot240
+{
+    public interface IReelSets
+    {
+        ReelSet[] Sets { get; }
+    }
+    
+}

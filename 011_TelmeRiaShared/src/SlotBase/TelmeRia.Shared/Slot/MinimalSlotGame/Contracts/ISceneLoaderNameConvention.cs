@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Slot.MinimalSlotGame.Contracts
+{
+    public interface ISceneLoaderNameConvention
+    {
+        string MainSceneName { get; }
+        string IconsSceneName { get; }
+        string SoundsSceneName { get; }
+    }
+}

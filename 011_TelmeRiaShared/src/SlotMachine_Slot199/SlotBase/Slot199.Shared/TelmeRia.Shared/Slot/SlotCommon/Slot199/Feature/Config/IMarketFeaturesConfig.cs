@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Shared.Slot.SlotCommon.Slot199
+{
+    public interface IMarketFeaturesConfig
+    {
+        IReadOnlyDictionary<string, int> FeaturesMapping { get; }
+        IReadOnlyDictionary<int, string> FeaturesCardMapping { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Shared.Slot.SpinRequestor.Start
+{
+    public interface ISlotStartGameRequestor
+    {
+        Task<StartGameResponse> DoStart();
+    }
+}

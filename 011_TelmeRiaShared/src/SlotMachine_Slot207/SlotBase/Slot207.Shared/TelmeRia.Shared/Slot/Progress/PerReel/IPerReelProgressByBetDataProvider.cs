@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.Progress.PerReel
+{
+    public interface IPerReelProgressByBetDataProvider
+    {
+        PerReelProgressByBetModel GetData();
+    }
+}

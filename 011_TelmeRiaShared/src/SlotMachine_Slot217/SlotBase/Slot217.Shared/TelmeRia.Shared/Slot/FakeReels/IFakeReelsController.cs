@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.FakeReels
+{
+    public interface IFakeReelsController
+    {
+        void UpdateFakeReels();
+    }
+}

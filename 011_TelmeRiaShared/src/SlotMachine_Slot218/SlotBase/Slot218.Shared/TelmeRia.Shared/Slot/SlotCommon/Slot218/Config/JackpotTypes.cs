@@ -1,0 +1,10 @@
+namespace TelmeRia.Shared.Slot.SlotCommon.Slot218
+{
+    public enum JackpotTypes
+    {
+        Mini,
+        Minor,
+        Major,
+        Mega
+    }
+}

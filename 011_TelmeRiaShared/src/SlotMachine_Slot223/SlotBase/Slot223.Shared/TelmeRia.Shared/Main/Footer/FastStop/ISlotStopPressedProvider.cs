@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.Footer.FastStop
+{
+    public interface ISlotStopPressedProvider
+    {
+        bool HasStopPressed { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper
+{
+    public interface IJackpotHelper : IBaseJackpotHelper
+    {
+        int JackpotIconId { get; }
+    }
+}

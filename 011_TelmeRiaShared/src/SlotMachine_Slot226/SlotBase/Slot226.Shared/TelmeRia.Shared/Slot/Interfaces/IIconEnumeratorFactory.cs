@@ -1,0 +1,9 @@
+using ReelsEngine;
+
+namespace TelmeRia.Shared.Slot.Interfaces
+{
+    public interface IIconEnumeratorFactory
+    {
+        IIconEnumerator CreateIconEnumerator();
+    }
+}

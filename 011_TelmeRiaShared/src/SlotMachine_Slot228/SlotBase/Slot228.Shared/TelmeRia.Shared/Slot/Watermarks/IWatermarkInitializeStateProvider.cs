@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.Watermarks
+{
+    public interface IWatermarkInitializeStateProvider
+    {
+        bool GetInitialWatermarksState();
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.FastSpin
+{
+    public interface ISlotFastSpinConditionProvider
+    {
+        bool IsFastSpinEnabled();
+    }
+}

@@ -1,0 +1,8 @@
+namespace TelmeRia.Shared.Slot.TotalBetMultiplier
+{
+    public interface ITotalBetMultiplierService
+    {
+        TotalBetMultiplierModel GetMultiplier();
+        TotalBetMultiplierModel GetPreviousMultiplier();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace TelmeRia.Shared.Slot.OutOfCoin
+{
+    public interface ISlotOutOfCoinController
+    {
+        Task RaiseOutOfCoinsAsync();
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.StickyIcons
+{
+    public interface IStickyIconsByBetDataProvider
+    {
+        StickyIconsByBetModel GetData();
+    }
+}

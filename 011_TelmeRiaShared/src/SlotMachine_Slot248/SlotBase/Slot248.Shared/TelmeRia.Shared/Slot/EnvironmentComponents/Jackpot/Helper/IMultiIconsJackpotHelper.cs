@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper
+{
+    public interface IMultiIconsJackpotHelper : IBaseJackpotHelper
+    {
+        IList<int> JackpotIconIds { get; }
+    }
+}

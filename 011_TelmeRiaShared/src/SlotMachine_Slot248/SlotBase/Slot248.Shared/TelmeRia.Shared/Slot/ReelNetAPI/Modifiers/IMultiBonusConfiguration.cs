@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.ReelNetAPI.Modifiers
+{
+    public interface IMultiBonusConfiguration
+    {
+        int BonusProgressId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.Progress
+{
+    public interface IProgressByBetDataProvider
+    {
+        ProgressByBetModel GetData();
+    }
+}

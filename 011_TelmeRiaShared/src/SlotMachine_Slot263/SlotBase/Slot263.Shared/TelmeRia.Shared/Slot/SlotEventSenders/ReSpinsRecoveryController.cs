@@ -1,0 +1,8 @@
+namespace TelmeRia.Shared.Slot.SlotEventSenders
+{
+    [System.Obsolete("Don't use this this controller, use TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups modules with controllers there and workers")]
+    public interface IReSpinsRecoveryController
+    {
+        void ProcessRecovery();
+    }
+}

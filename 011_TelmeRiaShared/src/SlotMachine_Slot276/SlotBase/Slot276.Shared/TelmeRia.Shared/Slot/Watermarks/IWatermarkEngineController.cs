@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.Watermarks
+{
+    public interface IWatermarkEngineController
+    {
+        void Initialize(bool setInitialWatermarks);
+    }
+}

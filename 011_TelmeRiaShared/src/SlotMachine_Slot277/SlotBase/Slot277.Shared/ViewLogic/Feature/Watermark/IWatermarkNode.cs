@@ -1,0 +1,9 @@
+using Monosyne.Components;
+
+namespace TelmeRia.Shared.Slot.Watermarks
+{
+    public interface IWatermarkNode
+    {
+        GameComponent GameComponent { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.CheatArea.Conventions
+{
+    public interface IReelCheatNameConventions
+    {
+        string GetCheatForReel(int reelIndex);
+    }
+}

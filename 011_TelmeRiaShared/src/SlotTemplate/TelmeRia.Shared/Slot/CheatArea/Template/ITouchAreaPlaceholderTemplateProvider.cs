@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.CheatArea.Template
+{
+    public interface ITouchAreaPlaceholderTemplateProvider
+    {
+        string GetTemplate();
+    }
+}

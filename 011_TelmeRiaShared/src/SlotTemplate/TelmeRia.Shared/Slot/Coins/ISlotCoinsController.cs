@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Slot.Coins
+{
+    public interface ISlotCoinsController
+    {
+        void UpdateTotalWin(double totalWin);
+
+        void UpdateBalance(double coins);
+    }
+}

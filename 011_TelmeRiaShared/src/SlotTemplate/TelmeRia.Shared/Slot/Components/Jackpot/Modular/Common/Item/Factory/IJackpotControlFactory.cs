@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory
+{
+    public interface IJackpotControlFactory
+    {
+        IJackpotControl CreateControl();
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Static
+{
+    public interface IJackpotPanelNodesStaticTextStructureConfig
+    {
+        string JackpotAmountText { get; }
+    }
+}

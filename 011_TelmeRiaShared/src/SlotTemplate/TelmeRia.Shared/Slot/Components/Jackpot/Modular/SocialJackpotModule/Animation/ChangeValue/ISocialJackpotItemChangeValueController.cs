@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.ChangeValue
+{
+    public interface ISocialJackpotItemChangeValueController
+    {
+        void Increase();
+
+        void Decrease();
+    }
+}

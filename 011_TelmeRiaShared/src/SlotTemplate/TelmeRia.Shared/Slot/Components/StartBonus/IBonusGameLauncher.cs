@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Slot.Components.StartBonus
+{
+    using System.Threading.Tasks;
+
+    public interface IBonusGameLauncher
+    {
+        Task StartBonusAsync();
+    }
+}

@@ -1,0 +1,23 @@
+namespace TelmeRia.Shared.Slot.Config.NRE
+{
+    /// <summary>
+    /// Defines the spin types. Is used as multiple values for some game settings.
+    /// </summary>
+    public enum SpinType
+    {
+        /// <summary>
+        /// Regular base-game spin.
+        /// </summary>
+        Regular,
+
+        /// <summary>
+        /// Free spin. Triggered by a scatter and etc.
+        /// </summary>
+        FreeSpin,
+
+        /// <summary>
+        /// Re-spin. Indicates that during the base-game spin some winnings were received, and the base-game spin continues.
+        /// </summary>
+        ReSpin,
+    }
+}

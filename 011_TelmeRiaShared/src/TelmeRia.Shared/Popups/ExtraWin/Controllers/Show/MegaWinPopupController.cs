@@ -1,0 +1,48 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Popups.ExtraWin.Controllers.Popup;
+using ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin.MegaWin;
+using Monosyne;
+using Slots.Common;
+using Slots.Common.BlockingAction;
+using Slots.Common.FeatureChecker;
+
+namespace TelmeRia.Shared.Popups.ExtraWin.Controllers.Show
+{
+
+    public class MegaWinPopupController : IExtraWinPopupController
+    {
+        protected readonly IMachineOpenPopupManager PopupManager;
+
+        private readonly IFeaturesChecker _featuresChecker;
+        
+        public ExtraWinType WinType { get; }
+
+        public MegaWinPopupController(ExtraWinType winType, IMachineOpenPopupManager popupManager, IFeaturesChecker featuresChecker)
+        {
+            WinType = winType;
+            PopupManager = popupManager;
+
+            _featuresChecker = featuresChecker;
+        }
+        
+        public Task OpenPopupAsync(CancellationToken token)
+        {
+            if (_featuresChecker.IsEnabled(FeatureType.PopupExtraWin_ExtraWinMegaWin))
+                return ShowPopupAsync(token);
+            return Task.CompletedTask;
+        }
+
+        protected virtual Task ShowPopupAsync(CancellationToken token)
+        {
+            if (_featuresChecker.IsEnabled(FeatureType.PopupExtraWin_ExtraWinCounter))
+            {
+                return PopupManager.OpenPopupAsync<ShowExtraWinPopupController<MegaWinWithCounterPopup>, Unit, Unit>(Unit.Nothing, token, BlockingActionCommandType.ShowWinAnimation, source: BlockingActionSource.Animation);
+            }
+            
+            return PopupManager.OpenPopupAsync<ShowExtraWinPopupController<MegaWinPopup>, Unit, Unit>(Unit.Nothing, token, BlockingActionCommandType.ShowWinAnimation, source: BlockingActionSource.Animation);
+        }
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelmeRia.Shared.TileMapInfra.Storage
+{
+    public class TileMapNodeEvents
+    {
+        public class Built
+        {
+            
+        }
+    }
+}

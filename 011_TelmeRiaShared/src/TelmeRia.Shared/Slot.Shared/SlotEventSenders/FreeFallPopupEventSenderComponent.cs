@@ -1,0 +1,15 @@
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Shared.Slot.SlotEventSenders
+{
+    internal class FreeFallPopupEventSenderComponent : PopupEventSenderComponent
+    {
+        protected override int CalculateFreeSpinsQuantity(SpinResponse current, SpinResponse previous)
+        {
+            int prevFreeSpinsCount = previous?.FreeSpins.Count ?? 0;
+            int fsCount = current.FreeSpins.Count - prevFreeSpinsCount;
+            fsCount = fsCount > 1 ? fsCount : 0;
+            return fsCount;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller
+{
+    public enum JackpotUpdateBehavior
+    {
+        RegularUpdate,
+
+        FakeCounting,
+
+        Custom,
+    }
+}

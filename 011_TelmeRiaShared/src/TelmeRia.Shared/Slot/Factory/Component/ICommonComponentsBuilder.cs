@@ -1,0 +1,47 @@
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Git;
+using TelmeRia.Core.Icons;
+using TelmeRia.Core.Lines;
+using TelmeRia.Core.Registrator;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI.Providers.Factory;
+using TelmeRia.Shared.Managers;
+using TelmeRia.Shared.Maas.Request.DtoConfiguration;
+using TelmeRia.Shared.Slot.Components.ClientPerformance.StackedIcons;
+using TelmeRia.Shared.Slot.SessionStorage;
+using TelmeRia.Slot.CheatArea.Area;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.Interfaces;
+using TelmeRia.Slot.ReelNetAPI;
+using TelmeRia.Slot.ReelNetAPI.Providers;
+using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.SlotCommon;
+using Machines.Slot.Feature;
+using Monosyne.Logging;
+using ReelsEngine;
+using Slots.Common.Boot;
+using Slots.Common.Device;
+using Slots.Common.Machines;
+using Slots.Common.Machines.Feature;
+using Slots.Common.Machines.Miscellaneous;
+using Slots.Common.ObjectParameter;
+using Slots.Common.Screen;
+using Slots.Common.Sound.SoundController;
+using System;
+
+namespace TelmeRia.Slot.Factory.Components;
+
+public interface ICommonComponentsBuilder : IDisposable
+{
+    void BuildCustomGameConfig(int subGameId);
+    IGraphicsSlotParams GetSlotParameters();
+    IProviderRegistrar BuildProviderRegistrar();
+    IProviderFactory BuildResponseProviderFactory();
+    IMaasRequestDtoConfiguration GetRequestDtoConfiguration();
+    void BuildComponents();
+    ISlotComponent[] GetComponents();
+    FooterComponent FooterComponent { get; }
+    GameFeatureManager BuildFeatureManager(StartGameResponse startGame);
+}

@@ -1,0 +1,10 @@
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.MultiEngine.SlotSwitch;
+
+public interface IActionSlotActivationController : ISlotActivationController
+{
+    public AbstractIntervalAction GetActivateAction();
+
+    public AbstractIntervalAction GetDeactivateAction();
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.RespinsSlot;
+
+public interface IRespinCounterNameConvention
+{
+    string PanelName { get; }
+    string CounterTextName { get; }
+    string PanelShowState { get; }
+    string PanelHideState { get; }
+}

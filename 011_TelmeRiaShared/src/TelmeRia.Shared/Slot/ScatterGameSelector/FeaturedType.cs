@@ -1,0 +1,10 @@
+namespace TelmeRia.Slot.ScatterGameSelector;
+
+public enum FeaturedType
+{
+    None,
+    Bonus,
+    FreeSpins,
+    Coins,
+    Respins
+}

@@ -1,0 +1,34 @@
+namespace TelmeRia.Slot.SlotCommon;
+
+using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.ReelNetAPI;
+using TelmeRia.Slot.Scene;
+
+using Microsoft.Win32;
+
+using Monosyne.Components;
+using Monosyne.Logging;
+using Monosyne.Tools;
+using Monosyne.Tools.Config;
+
+using Newtonsoft.Json.Serialization;
+
+using Slots.Common.Boot;
+using Slots.Common.Device;
+using Slots.Common.Machines;
+using Slots.Common.Machines.Miscellaneous;
+using Slots.Common.Machines.Resources;
+using Slots.Common.Sound.SoundController;
+
+using System.Threading;
+using System.Threading.Tasks;
+using Slots.Common.SlotUi;
+using TelmeRia.Slot.CheatArea.Core;
+
+public interface IAbstractSlotGame
+{
+    void Initialize();
+
+    Task LoadAsync(CancellationToken cancellationToken);
+}

@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.SlotCommon;
+
+using System.Collections.Generic;
+
+internal interface ICustomBonusGraphicsSlotParams
+{
+    List<int> BonusIconsList { get; }
+}

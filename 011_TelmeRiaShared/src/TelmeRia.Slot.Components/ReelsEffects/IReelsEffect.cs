@@ -1,0 +1,8 @@
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.Components.ReelsEffects;
+
+internal interface IReelsEffect
+{
+    AbstractIntervalAction GetEffectAction();
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Events
+{
+    public class ReelsEvents
+    {
+        public class Accelerate
+        { }
+
+        public class Decelerate
+        { }
+
+        public class Stop
+        { }
+
+        public class Touch
+        { }
+#if DEBUG
+        public class CustomCheat
+        {
+            public bool IsActive { get; set; }
+            public List<List<int>> CheatReels { get; set; }
+        }
+#endif
+    }
+}

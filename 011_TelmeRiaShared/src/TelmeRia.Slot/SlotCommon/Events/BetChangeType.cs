@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Events;
+
+public enum BetChangeType
+{
+    Regular,
+    MaxBet,
+    IncreaseMax,
+    DecreaseMax
+}

@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Interfaces;
+
+public interface IRespinHelper
+{
+    bool IsRespinEngine(int index);
+}

@@ -1,0 +1,10 @@
+namespace TelmeRia.Slot.MultiEngine.SlotSwitch;
+
+public interface ISlotSwitcherController
+{
+    void SwitchToRegular();
+
+    void SwitchToFreeSpins();
+
+    void SwitchToReSpins();
+}

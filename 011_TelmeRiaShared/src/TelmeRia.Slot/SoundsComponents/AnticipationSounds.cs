@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.SoundsComponents;
+
+using Monosyne.Scene.V3;
+
+internal interface IAnticipationSounds
+{
+    SoundPlayerNode[] GetSounds();
+}

@@ -1,0 +1,6 @@
+namespace TelmeRia.Slot.Wheel;
+
+public interface ISectorDetector
+{
+    bool IsCurrentSector(IWheelSector sector, float angle);
+}

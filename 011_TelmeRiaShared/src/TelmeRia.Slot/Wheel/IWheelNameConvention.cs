@@ -1,0 +1,9 @@
+namespace TelmeRia.Slot.Wheel;
+
+public interface IWheelNameConvention
+{
+    string WheelName { get; }
+    string WheelSectorPattern { get; }
+    string WheelSectorTextName { get; }
+    string WheelSectorWinStateName { get; }
+}

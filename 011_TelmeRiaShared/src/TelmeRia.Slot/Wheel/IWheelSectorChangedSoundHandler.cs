@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Wheel
+{
+    public interface IWheelSectorChangedSoundHandler
+    {
+        void HandleSectorChanged(IWheelSector sector);
+    }
+}

@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Wheel;
+
+public enum WheelSegmentType
+{
+    StartAngle,
+    EndAngle,
+    MedianAngle
+}

@@ -1,0 +1,68 @@
+using Autofac;
+using TelmeRia.Shared.Popups.StartSlot.DynamicClose.Component;
+using TelmeRia.Shared.Popups.StartSlot.DynamicClose.Controllers;
+using TelmeRia.Shared.Popups.StartSlot.DynamicClose.Data;
+using System;
+
+namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Module
+{
+    public class DynamicCloseStartSlotPopupModule : Autofac.Module
+    {
+        private readonly StartSlotClosingStructureType _type;
+
+        public DynamicCloseStartSlotPopupModule(StartSlotClosingStructureType type)
+        {
+            _type = type;
+        }
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            base.Load(builder);
+            builder.RegisterModule<StartSlotPopupModule>();
+            builder.RegisterType<DynamicCloseStartPopupState>().InstancePerLifetimeScope();
+            builder.RegisterType<DynamicStartSlotTooltipComponent>().InstancePerLifetimeScope();
+
+            switch (_type)
+            {
+                case StartSlotClosingStructureType.AutoClose:
+                    AutoCloseStructure(builder);
+                    break;
+                case StartSlotClosingStructureType.ButtonClose:
+                    ButtonCloseStructure(builder);
+                    break;
+                case StartSlotClosingStructureType.ScreenPress:
+                    ScreenPressCloseStructure(builder);
+                    break;
+                case StartSlotClosingStructureType.ButtonCloseNoStart:
+                    ButtonCloseNoStartStructure(builder);
+                    break;
+                default:
+                    throw new NotSupportedException($"Should be implemented for this popup structure type {_type}");
+            }
+        }
+
+        private void ButtonCloseStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<DynamicCloseOnButtonPressStartSlotPopupController>().As<ShowStartSlotPopupController>()
+                .ExternallyOwned();
+        }
+
+        private void AutoCloseStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<DynamicCloseAutoCloseStartSlotPopupController>().As<ShowStartSlotPopupController>()
+                .ExternallyOwned();
+        }
+
+        private void ScreenPressCloseStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<DynamicCloseOnScreenPressStartSlotPopupController>().As<ShowStartSlotPopupController>()
+                .ExternallyOwned();
+        }
+
+        private void ButtonCloseNoStartStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<DynamicCloseOnButtonPressNoStartSlotPopupController>().As<ShowStartSlotPopupController>()
+                   .ExternallyOwned();
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.SlotCommon;
+using TelmeRia.Slot.Footer;
+using Slots.Common;
+using Slots.Common.Scene.Resources;
+using Slots.Common.StagesBase;
+
+namespace TelmeRia.Slot.Components
+{
+    public class GameStateMachineLogicComponentListener : SpinGameLogicComponentListener
+    {
+        public GameStateMachineLogicComponentListener(FooterComponent footerComponent, IFaceliftFeatureChecker faceliftFeatureChecker,
+            IGameSession gameSession, IStageHolder stageHolder)
+            : base(footerComponent, faceliftFeatureChecker, gameSession, stageHolder)
+        {
+        }
+
+        protected override async Task DoSpinAsync(CancellationToken token)
+        {
+            if (_gameStateMachine.GetActiveState()?.Id != "FreeSpin")
+            {
+                if (!await IsBalanceEnoughAsync(token, false))
+                    return;
+                GameSession.AddToCoinsFromSlot(-GameFeatureManager.TotalFeatureValue);
+            }
+
+            if (_reelsGame != null)
+            {
+                _reelsGame.DoSpin();
+            }
+            else
+            {
+                _gameStateMachine.DoSpin();
+            }
+        }
+
+        protected override void OnStopPressed()
+        {
+            _gameStateMachine.DoStop();
+        }
+    }
+}
