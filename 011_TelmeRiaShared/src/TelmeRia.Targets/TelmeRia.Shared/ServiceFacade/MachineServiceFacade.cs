@@ -75,11 +75,6 @@ namespace TelmeRia.Shared.ServiceFacade
         }
     }
 
-    public interface IMachineRequestProvider<TResponse, TParams>
-    {
-        Task<TResponse> MakeRequestAsync(TParams requestParams, CancellationToken token);
-    }
-
     public class ScatterRequestProvider<TResponse, TRequestParams> : IMachineRequestProvider<TResponse, TRequestParams>
         where TResponse : ScatterMiniGameMessage
         where TRequestParams : ScatterRequestParams
