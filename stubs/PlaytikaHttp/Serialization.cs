@@ -1,0 +1,72 @@
+// Stand-in for the maker's Playtika.Serialization library: the DTO formatter interface and its
+// Newtonsoft.Json implementation (which does the work).
+using System;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace Playtika.Serialization
+{
+    public interface IDtoFormatter
+    {
+        string Serialize(object dto);
+        object Deserialize(Type type, string data);
+        T Deserialize<T>(string data);
+    }
+}
+
+namespace Playtika.Serialization.Attributes
+{
+    // Gives a DTO member its name on the wire.
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public class SerializedNameAttribute : Attribute
+    {
+        public SerializedNameAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+    }
+}
+
+namespace Playtika.Serialization.NewtonsoftJson
+{
+    using Playtika.Serialization.Attributes;
+
+    public class JsonDtoFormatter : IDtoFormatter
+    {
+        private readonly JsonSerializerSettings _settings;
+
+        public JsonDtoFormatter() : this(new JsonSerializerSettings
+        {
+            NullValueHandling = NullValueHandling.Ignore,
+            MissingMemberHandling = MissingMemberHandling.Ignore,
+            ContractResolver = new NameAttributeContractResolver()
+        })
+        {
+        }
+
+        public JsonDtoFormatter(JsonSerializerSettings settings)
+        {
+            _settings = settings;
+        }
+
+        public string Serialize(object dto) => JsonConvert.SerializeObject(dto, _settings);
+
+        public object Deserialize(Type type, string data) => JsonConvert.DeserializeObject(data, type, _settings);
+
+        public T Deserialize<T>(string data) => JsonConvert.DeserializeObject<T>(data, _settings);
+
+        private class NameAttributeContractResolver : DefaultContractResolver
+        {
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var property = base.CreateProperty(member, memberSerialization);
+                var name = member.GetCustomAttribute<SerializedNameAttribute>()?.Name;
+                if (name != null) property.PropertyName = name;
+                return property;
+            }
+        }
+    }
+}
