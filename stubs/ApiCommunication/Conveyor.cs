@@ -39,16 +39,18 @@ namespace ApiCommunication.API.Infra
         private readonly IApiUriResolver _uriResolver;
         private readonly IApiLogger _logger;
         private readonly IHttpClientConfigurator _configurator;
+        private readonly IDtoFormatter _formatter;
 
-        public ApiRequestManager(IApiUriResolver uriResolver) : this(uriResolver, null, null)
+        public ApiRequestManager(IApiUriResolver uriResolver) : this(uriResolver, null, null, null)
         {
         }
 
-        public ApiRequestManager(IApiUriResolver uriResolver, IApiLogger logger, IHttpClientConfigurator configurator)
+        public ApiRequestManager(IApiUriResolver uriResolver, IApiLogger logger, IHttpClientConfigurator configurator, IDtoFormatter formatter = null)
         {
             _uriResolver = uriResolver;
             _logger = logger ?? new DefaultApiLogger();
             _configurator = configurator ?? new CacheControlHttpClientConfigurator();
+            _formatter = formatter;
         }
 
         // Sends the request and returns the raw HTTP answer (never throws for a failed status).
@@ -57,7 +59,7 @@ namespace ApiCommunication.API.Infra
             _logger.OnStart(rpcAddress, request);
             var uri = _uriResolver.Resolve(rpcAddress);
             var content = request == null ? string.Empty : createQuery != null ? createQuery(request) : Encode(request, mediaType);
-            var inQuery = rpcAddress.PlacementName == "QueryString" || rpcAddress.PlacementName == "Url" || rpcAddress.MethodName == "GET";
+            var inQuery = rpcAddress.DataInQuery;
             if (inQuery && !string.IsNullOrEmpty(content))
             {
                 uri += (uri.Contains("?") ? "&" : "?") + content;
@@ -72,6 +74,11 @@ namespace ApiCommunication.API.Infra
                 {
                     _configurator.Configure(client, rpcAddress);
                     var message = new HttpRequestMessage(new HttpMethod(rpcAddress.MethodName), uri);
+                    foreach (var header in rpcAddress.Headers)
+                    {
+                        message.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                    }
+
                     if (!inQuery)
                     {
                         message.Content = new StringContent(content ?? string.Empty, Encoding.UTF8, mediaType ?? Communication.FormContentType);
@@ -114,7 +121,7 @@ namespace ApiCommunication.API.Infra
             }
         }
 
-        private static UniformResponse<T> Process<T>(RpcAddress rpcAddress, ApiHttpResponse response, RequestExecutionParams executionParams)
+        private UniformResponse<T> Process<T>(RpcAddress rpcAddress, ApiHttpResponse response, RequestExecutionParams executionParams)
         {
             var content = response.Content;
             if (string.IsNullOrWhiteSpace(content))
@@ -139,9 +146,10 @@ namespace ApiCommunication.API.Infra
 
                 try
                 {
-                    return string.IsNullOrWhiteSpace(content) ? null : JsonConvert.DeserializeObject(content, type);
+                    return string.IsNullOrWhiteSpace(content) ? null
+                        : _formatter != null ? _formatter.Deserialize(type, content) : JsonConvert.DeserializeObject(content, type);
                 }
-                catch (JsonException e)
+                catch (Exception e) when (!(e is InvalidResponseException))
                 {
                     throw new InvalidResponseException($"Response of {rpcAddress} couldn't be deserialized to {type.Name}", e);
                 }

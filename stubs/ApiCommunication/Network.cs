@@ -1,6 +1,7 @@
 // Stand-in for the maker's ApiCommunication library: RPC addresses, uniform responses and the
 // request conveyor interfaces that the game's APIs call.
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
 using ApiCommunication.API.Infra.Communicators;
@@ -12,20 +13,40 @@ namespace ApiCommunication.Network
     // the caller's own enums/values (Core.Http); they are read here by name so this library needs none of them.
     public class RpcAddress
     {
-        public RpcAddress(IServerCommunicator serverCommunicator, string rpcMethod, Enum placement, object httpMethod)
+        public RpcAddress(IServerCommunicator serverCommunicator, string rpcMethod, Enum placement = null, object httpMethod = null,
+            IDictionary<string, string> headers = null)
         {
             ServerCommunicator = serverCommunicator;
             RpcMethod = rpcMethod;
             Placement = placement;
             Method = httpMethod;
+            Headers = headers ?? new Dictionary<string, string>();
         }
 
         public IServerCommunicator ServerCommunicator { get; }
         public string RpcMethod { get; }
         public Enum Placement { get; }
         public object Method { get; }
-        public string PlacementName => Placement?.ToString() ?? "PostBody";
-        public string MethodName => (Method?.ToString() ?? "Post").ToUpperInvariant();
+        public IDictionary<string, string> Headers { get; }
+
+        // Whether the request data goes in the URL's query (else in the body).
+        public bool DataInQuery
+        {
+            get
+            {
+                var placement = (Placement?.ToString() ?? "Body").ToUpperInvariant();
+                return MethodName == "GET" || placement.Contains("QUERY") || placement == "URI" || placement == "URL";
+            }
+        }
+
+        public string MethodName
+        {
+            get
+            {
+                var name = (Method?.ToString() ?? "Post").ToUpperInvariant();
+                return name.StartsWith("EHTTP") ? name.Substring(5) : name;
+            }
+        }
         public bool NoCache { get; private set; }
         public bool ExpectNonSuccessStatusCode { get; private set; }
         public bool ExpectNullData { get; private set; }
@@ -164,13 +185,12 @@ namespace ApiCommunication.Network
         string Resolve(RpcAddress rpcAddress);
     }
 
-    public interface IRequestConveyorWithSessionCheck
+    // The game's DTO formatter (JSON), which the request manager reads answers with when one is given.
+    public interface IDtoFormatter
     {
-        Task<T> MakeRequestAsync<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory,
-            Func<object, string> createQuery = null, string mediaType = "application/x-www-form-urlencoded") where T : class;
-
-        Task<T> MakeRequestWithWrapExceptionAsync<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory,
-            Func<object, string> createQuery = null, string mediaType = "application/x-www-form-urlencoded") where T : class;
+        object Deserialize(Type type, string data);
+        T Deserialize<T>(string data);
+        byte[] Serialize(object dto);
     }
 
     public static class Communication
