@@ -326,7 +326,7 @@ namespace ApiCommunication.Logger
         void OnStart(RpcAddress rpcAddress, object request);
         void OnExecuted(object response) { }
         void OnProcessed<T>(RpcAddress rpcAddress, object request, object response, UniformResponse<T> apiResponse) { }
-        void OnInvalidResponse(RpcAddress rpcAddress, object request, object response, InvalidResponseException ex);
+        void OnInvalidResponse(RpcAddress rpcAddress, object request, object response, InvalidResponseException ex) { }
     }
 
     public class DefaultApiLogger : IApiLogger
