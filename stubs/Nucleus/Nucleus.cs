@@ -178,10 +178,12 @@ namespace Nucleus
             {
                 await _transport.SendAsync(_protocol.Disconnect(), CancellationToken.None).ConfigureAwait(false);
             }
-            finally
+            catch (Exception)
             {
-                await _transport.CloseAsync().ConfigureAwait(false);
+                // The link is already down: nothing to say goodbye on.
             }
+
+            await _transport.CloseAsync().ConfigureAwait(false);
         }
 
         public void Dispose() => _transport?.Dispose();
@@ -203,6 +205,7 @@ namespace Nucleus
         private CancellationTokenSource _receiveCts;
         private int _failedAttempts;
         private bool _networkAvailable = true;
+        private volatile bool _closing;
 
         public NucleusClient(Func<IConnection<Message<string>>> connectionFactory, NucleusClientSettings settings, IAuthorizationService authorizationService,
             IConnectionObserver connectionObserver, IDeliveryObserver deliveryObserver, LogContext logContext)
@@ -252,6 +255,7 @@ namespace Nucleus
 
         private async Task<bool> OpenAsync(CancellationToken cancellationToken)
         {
+            _closing = false;
             var authToken = await _authorizationService.AuthorizeAsync(_endpoint, cancellationToken).ConfigureAwait(false);
             var transportType = _failedAttempts >= _settings.FallbackAfterFailedAttempts ? _settings.FallbackTransportType : _settings.PreferredTransportType;
             var connection = _connectionFactory();
@@ -303,7 +307,7 @@ namespace Nucleus
                 error = e;
             }
 
-            if (cancellationToken.IsCancellationRequested)
+            if (cancellationToken.IsCancellationRequested || _closing)
             {
                 return;
             }
@@ -340,31 +344,34 @@ namespace Nucleus
 
         public async Task Pause()
         {
-            if (_connection == null) return;
-            _receiveCts?.Cancel();
-            await _connection.CloseAsync().ConfigureAwait(false);
-            IsConnected = false;
+            await CloseConnection().ConfigureAwait(false);
         }
 
         public async Task Resume()
         {
             if (_endpoint == null || IsConnected) return;
+            _closing = false;
             await ReconnectAsync().ConfigureAwait(false);
         }
 
         public async Task Disconnect()
         {
-            _receiveCts?.Cancel();
+            await CloseConnection().ConfigureAwait(false);
+            Disconnected();
+        }
+
+        private async Task CloseConnection()
+        {
+            _closing = true;
+            IsConnected = false;
             var connection = _connection;
             _connection = null;
             if (connection != null)
             {
                 await connection.CloseAsync().ConfigureAwait(false);
+                _receiveCts?.Cancel();
                 connection.Dispose();
             }
-
-            IsConnected = false;
-            Disconnected();
         }
 
         public void Dispose()
