@@ -266,6 +266,13 @@ namespace ApiCommunication.API.Infra.Conveyor
 
         Task<UniformResponse<T>> MakeRequestSafe<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams executionParams = null,
             Func<object, string> createQuery = null, string mediaType = Communication.FormContentType, long[] allowedErrorCodes = null) where T : class;
+
+        Task<UniformResponse<T>> MakeRequestSafe<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams executionParams,
+            params long[] allowedErrorCodes) where T : class;
+
+        // The whole answer; with ensureSuccess an error answer throws.
+        Task<ApiResponse<T>> MakeRawRequest<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams executionParams,
+            bool ensureSuccess = true);
     }
 
     public class RequestConveyor : IRequestConveyor
@@ -298,6 +305,22 @@ namespace ApiCommunication.API.Infra.Conveyor
             }
 
             return result;
+        }
+
+        public Task<UniformResponse<T>> MakeRequestSafe<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams executionParams,
+            params long[] allowedErrorCodes) where T : class =>
+            MakeRequestSafe<T>(rpcAddress, requestDtoFactory, executionParams, null, Communication.FormContentType, allowedErrorCodes);
+
+        public async Task<ApiResponse<T>> MakeRawRequest<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams executionParams,
+            bool ensureSuccess = true)
+        {
+            var response = await RunAsync<T>(rpcAddress, requestDtoFactory, executionParams, null, Communication.FormContentType).ConfigureAwait(false);
+            if (ensureSuccess)
+            {
+                response.EnsureSuccess();
+            }
+
+            return response;
         }
 
         private Task<ApiResponse<T>> RunAsync<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams executionParams,
