@@ -259,17 +259,6 @@ namespace Playtika.Http.Exceptions
 
         public HttpRequest Request { get; }
     }
-
-    // The server answered, but not with what the caller can use.
-    public class ApiResponseException : Exception
-    {
-        public ApiResponseException(HttpResponse response, string message, Exception innerException = null) : base(message, innerException)
-        {
-            Response = response;
-        }
-
-        public HttpResponse Response { get; }
-    }
 }
 
 namespace Playtika.Http.Decorators

@@ -14,11 +14,15 @@ using Psf.PaymentFlow.Models;
 
 namespace Psf.Api.Exceptions
 {
-    public class ApiResponseException : Playtika.Http.Exceptions.ApiResponseException
+    // The server answered, but not with what the caller can use.
+    public class ApiResponseException : Exception
     {
-        public ApiResponseException(HttpResponse response, string message, Exception innerException = null) : base(response, message, innerException)
+        public ApiResponseException(HttpResponse response, string message, Exception innerException = null) : base(message, innerException)
         {
+            Response = response;
         }
+
+        public HttpResponse Response { get; }
     }
 }
 
