@@ -1,0 +1,231 @@
+// Stand-in for the Monosyne engine's actions (Monosyne.Actions, Monosyne.Actions.Interval).
+// Plain: an action runs to its end at once when started, so awaiting code goes on; task-backed actions await their task.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Monosyne.Actions
+{
+    public abstract class AbstractAction
+    {
+        private List<Action> _once;
+        public event Action Done;
+        public bool IsDone { get; protected set; }
+        public bool IsStarted { get; private set; }
+        public string Name { get; set; }
+
+        public virtual void Begin() { IsStarted = true; IsDone = false; }
+        public virtual void Step(float elapsedMs) { IsDone = true; }
+        public virtual void End()
+        {
+            IsDone = true;
+            Done?.Invoke();
+            if (_once == null) return;
+            var once = _once; _once = null;
+            foreach (var a in once) a();
+        }
+        public virtual void Stop() => IsDone = true;
+        public void SubscribeFireOnceEvent(Action action) => (_once ?? (_once = new List<Action>())).Add(action);
+
+        /// <summary>Begins, steps until done (in one go) and ends the action.</summary>
+        public virtual void RunToEnd()
+        {
+            Begin();
+            for (var i = 0; !IsDone && i < 10000; i++) Step(StepSize);
+            End();
+        }
+
+        /// <summary>Like RunToEnd, but waits for work the action hands to a task.</summary>
+        public virtual Task RunToEndAsync() { RunToEnd(); return Task.CompletedTask; }
+        protected virtual float StepSize => 1000f;
+    }
+
+    /// <summary>Runs an action on a frame pulse; the stand-in finishes it when started.</summary>
+    public class ActionActivator : IDisposable
+    {
+        public ActionActivator(IFramePulse framePulse, AbstractAction action) { FramePulse = framePulse; Action = action; }
+        public ActionActivator(AbstractAction action) : this(null, action) { }
+        public IFramePulse FramePulse { get; }
+        public AbstractAction Action { get; set; }
+        public bool IsRunning { get; private set; }
+        public bool IsPaused { get; private set; }
+        public event Action Started;
+        public event Action Ended;
+        public void Start()
+        {
+            IsRunning = true; IsPaused = false;
+            Started?.Invoke();
+            Action?.RunToEnd();
+            End();
+        }
+        public Task StartAsync()
+        {
+            IsRunning = true;
+            Started?.Invoke();
+            return (Action?.RunToEndAsync() ?? Task.CompletedTask).ContinueWith(_ => End(), TaskContinuationOptions.ExecuteSynchronously);
+        }
+        public void Stop() { if (IsRunning) { Action?.Stop(); End(); } }
+        public void Pause() => IsPaused = true;
+        public void Resume() => IsPaused = false;
+        public void End() { if (!IsRunning) return; IsRunning = false; Ended?.Invoke(); }
+        public void Dispose() => Stop();
+    }
+
+    /// <summary>Calls a function once when run.</summary>
+    public class FuncIntervalAction : Interval.AbstractIntervalAction
+    {
+        private readonly Action _func;
+        public FuncIntervalAction(Action func) { _func = func; }
+        public FuncIntervalAction(Action func, bool callOnBegin) { _func = func; CallOnBegin = callOnBegin; }
+        public bool CallOnBegin { get; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime) { _func?.Invoke(); return true; }
+    }
+
+    /// <summary>Runs its actions one after the other.</summary>
+    public class SeriesAction : Interval.SequenceInterval
+    {
+        public SeriesAction(params AbstractAction[] actions) : base(actions) { }
+        public SeriesAction(IEnumerable<AbstractAction> actions) : base(actions) { }
+    }
+}
+
+namespace Monosyne.Actions.Interval
+{
+    public abstract class AbstractIntervalAction : AbstractAction
+    {
+        private float _elapsed;
+        protected AbstractIntervalAction() { }
+        protected AbstractIntervalAction(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; }
+        public float DurationInMilliseconds { get; set; }
+        public float Duration { get => DurationInMilliseconds; set => DurationInMilliseconds = value; }
+        public float ElapsedTime => _elapsed;
+        public float Progress => DurationInMilliseconds <= 0 ? 1 : System.Math.Min(1, _elapsed / DurationInMilliseconds);
+        public override void Begin() { base.Begin(); _elapsed = 0; }
+        public override void Step(float elapsedMs)
+        {
+            _elapsed += elapsedMs;
+            if (Update(_elapsed, elapsedMs)) IsDone = true;
+        }
+        protected virtual bool Update(float elapsedTime, float lastUpdateTime) => elapsedTime >= DurationInMilliseconds;
+        protected override float StepSize => System.Math.Max(1f, DurationInMilliseconds);
+    }
+
+    public class EmptyIntervalAction : AbstractIntervalAction
+    {
+        public EmptyIntervalAction() { }
+        public EmptyIntervalAction(float durationInMilliseconds) : base(durationInMilliseconds) { }
+        public EmptyIntervalAction(TimeSpan duration) : base((float)duration.TotalMilliseconds) { }
+    }
+
+    public abstract class CompositeIntervalAction : AbstractIntervalAction
+    {
+        protected readonly List<AbstractAction> Actions;
+        protected CompositeIntervalAction(IEnumerable<AbstractAction> actions) { Actions = (actions ?? Enumerable.Empty<AbstractAction>()).Where(a => a != null).ToList(); }
+        public IReadOnlyList<AbstractAction> Children => Actions;
+        public void Add(AbstractAction action) { if (action != null) Actions.Add(action); }
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            foreach (var a in Actions.ToList()) a.RunToEnd();
+            return true;
+        }
+    }
+
+    public class SequenceInterval : CompositeIntervalAction
+    {
+        public SequenceInterval(params AbstractAction[] actions) : base(actions) { }
+        public SequenceInterval(IEnumerable<AbstractAction> actions) : base(actions) { }
+        public override async Task RunToEndAsync()
+        {
+            Begin();
+            foreach (var a in Actions.ToList()) await a.RunToEndAsync();
+            IsDone = true;
+            End();
+        }
+    }
+
+    public class ParallelInterval : CompositeIntervalAction
+    {
+        public ParallelInterval(params AbstractAction[] actions) : base(actions) { }
+        public ParallelInterval(IEnumerable<AbstractAction> actions) : base(actions) { }
+        public override async Task RunToEndAsync()
+        {
+            Begin();
+            await Task.WhenAll(Actions.ToList().Select(a => a.RunToEndAsync()));
+            IsDone = true;
+            End();
+        }
+    }
+
+    public class RepeatInterval : AbstractIntervalAction
+    {
+        private readonly AbstractAction _action;
+        public RepeatInterval(AbstractAction action, int count = 1) { _action = action; Count = count; }
+        public int Count { get; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            for (var i = 0; i < System.Math.Max(1, Count); i++) _action?.RunToEnd();
+            return true;
+        }
+    }
+
+    public class TimedIntervalAction : AbstractIntervalAction
+    {
+        private readonly AbstractAction _action;
+        public TimedIntervalAction(AbstractAction action, float durationInMilliseconds) : base(durationInMilliseconds) { _action = action; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime) { _action?.RunToEnd(); return true; }
+        public override async Task RunToEndAsync() { Begin(); if (_action != null) await _action.RunToEndAsync(); IsDone = true; End(); }
+    }
+
+    /// <summary>Makes its action when run.</summary>
+    public class LazyAction : AbstractIntervalAction
+    {
+        private readonly Func<AbstractAction> _factory;
+        public LazyAction(Func<AbstractAction> factory) { _factory = factory; }
+        public LazyAction(Func<AbstractIntervalAction> factory) { _factory = factory; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime) { _factory?.Invoke()?.RunToEnd(); return true; }
+        public override async Task RunToEndAsync() { Begin(); var a = _factory?.Invoke(); if (a != null) await a.RunToEndAsync(); IsDone = true; End(); }
+    }
+
+    /// <summary>Runs a task when run; done when the task is.</summary>
+    public class LazyTaskAction : AbstractIntervalAction
+    {
+        private readonly Func<CancellationToken, Task> _factory;
+        private readonly CancellationToken _token;
+        public LazyTaskAction(Func<CancellationToken, Task> factory, CancellationToken token = default(CancellationToken)) { _factory = factory; _token = token; }
+        public LazyTaskAction(Func<Task> factory, CancellationToken token = default(CancellationToken)) : this(_ => factory(), token) { }
+        public Task Task { get; private set; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime) { Task = Task ?? _factory?.Invoke(_token) ?? Task.CompletedTask; return true; }
+        public override async Task RunToEndAsync()
+        {
+            Begin();
+            Task = _factory?.Invoke(_token) ?? Task.CompletedTask;
+            try { await Task; } catch (OperationCanceledException) { }
+            IsDone = true; End();
+        }
+    }
+
+    /// <summary>Moves a value from one end to the other; the stand-in reports the end value at once.</summary>
+    public class InterpolateIntervalAction<T> : AbstractIntervalAction
+    {
+        public T From { get; set; }
+        public T To { get; set; }
+        public Func<T, T, float, T> Interpolation { get; set; }
+        public event Action<T> ValueChange;
+        public InterpolateIntervalAction<T> WithParameters(float duration, T from, T to, Func<T, T, float, T> interpolation)
+        {
+            DurationInMilliseconds = duration; From = from; To = to; Interpolation = interpolation; return this;
+        }
+        public InterpolateIntervalAction<T> WithParameters(float duration, T from, T to, Func<T, T, float, T> interpolation, Action<T> onChange)
+        {
+            WithParameters(duration, from, to, interpolation); if (onChange != null) ValueChange += onChange; return this;
+        }
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            var t = Progress;
+            ValueChange?.Invoke(Interpolation != null ? Interpolation(From, To, t) : To);
+            return t >= 1;
+        }
+    }
+}

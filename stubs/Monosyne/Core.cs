@@ -1,0 +1,268 @@
+// Stand-in for the Monosyne engine's core types (namespace Monosyne): geometry, colour, Unit, frame pulse, timers.
+// Plain: values keep what the code sets; the frame pulse ticks when the launcher calls Tick; actions started on it finish at once.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne.Actions;
+
+namespace Monosyne
+{
+    public struct Vector2D : IEquatable<Vector2D>
+    {
+        public float X, Y;
+        public Vector2D(float x, float y) { X = x; Y = y; }
+        public Vector2D(float value) { X = value; Y = value; }
+        public static readonly Vector2D Zero = new Vector2D(0, 0);
+        public static readonly Vector2D One = new Vector2D(1, 1);
+        public static readonly Vector2D Infinity = new Vector2D(float.PositiveInfinity, float.PositiveInfinity);
+        public float Length() => (float)System.Math.Sqrt(X * X + Y * Y);
+        public float LengthSquared() => X * X + Y * Y;
+        public static float Distance(Vector2D a, Vector2D b) => (a - b).Length();
+        public static Vector2D Multiply(Vector2D a, float f) => a * f;
+        public static Vector2D Multiply(Vector2D a, Vector2D b) => new Vector2D(a.X * b.X, a.Y * b.Y);
+        public static Vector2D Divide(Vector2D a, float f) => a / f;
+        public static Vector2D Divide(Vector2D a, Vector2D b) => new Vector2D(a.X / b.X, a.Y / b.Y);
+        public delegate Vector2D InterpolationDelegate(Vector2D from, Vector2D to, float amount);
+        public static Vector2D LinearInterpolation(Vector2D a, Vector2D b, float t) => a + (b - a) * t;
+        public static readonly InterpolationDelegate LinearInterpolationDelegate = LinearInterpolation;
+        public static Vector2D SquaredBezierInterpolation(Vector2D a, Vector2D c, Vector2D b, float t)
+            => a * ((1 - t) * (1 - t)) + c * (2 * t * (1 - t)) + b * (t * t);
+        public static Vector2D CubicBezierInterpolation(Vector2D a, Vector2D c1, Vector2D c2, Vector2D b, float t)
+        {
+            var u = 1 - t;
+            return a * (u * u * u) + c1 * (3 * u * u * t) + c2 * (3 * u * t * t) + b * (t * t * t);
+        }
+        public void Normalize() { var l = Length(); if (l > 0) { X /= l; Y /= l; } }
+        public static Vector2D operator +(Vector2D a, Vector2D b) => new Vector2D(a.X + b.X, a.Y + b.Y);
+        public static Vector2D operator -(Vector2D a, Vector2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
+        public static Vector2D operator -(Vector2D a) => new Vector2D(-a.X, -a.Y);
+        public static Vector2D operator *(Vector2D a, float f) => new Vector2D(a.X * f, a.Y * f);
+        public static Vector2D operator *(float f, Vector2D a) => new Vector2D(a.X * f, a.Y * f);
+        public static Vector2D operator *(Vector2D a, Vector2D b) => new Vector2D(a.X * b.X, a.Y * b.Y);
+        public static Vector2D operator /(Vector2D a, float f) => new Vector2D(a.X / f, a.Y / f);
+        public static Vector2D operator /(Vector2D a, Vector2D b) => new Vector2D(a.X / b.X, a.Y / b.Y);
+        public static bool operator ==(Vector2D a, Vector2D b) => a.X == b.X && a.Y == b.Y;
+        public static bool operator !=(Vector2D a, Vector2D b) => !(a == b);
+        public static implicit operator Vector2D(Size s) => new Vector2D(s.Width, s.Height);
+        public bool Equals(Vector2D o) => this == o;
+        public override bool Equals(object obj) => obj is Vector2D v && Equals(v);
+        public override int GetHashCode() => X.GetHashCode() * 397 ^ Y.GetHashCode();
+        public override string ToString() => "{X:" + X + " Y:" + Y + "}";
+    }
+
+    public struct Point : IEquatable<Point>
+    {
+        public int X, Y;
+        public Point(int x, int y) { X = x; Y = y; }
+        public static readonly Point Zero = new Point(0, 0);
+        public static Point operator +(Point a, Point b) => new Point(a.X + b.X, a.Y + b.Y);
+        public static Point operator -(Point a, Point b) => new Point(a.X - b.X, a.Y - b.Y);
+        public static bool operator ==(Point a, Point b) => a.X == b.X && a.Y == b.Y;
+        public static bool operator !=(Point a, Point b) => !(a == b);
+        public static implicit operator Vector2D(Point p) => new Vector2D(p.X, p.Y);
+        public bool Equals(Point o) => this == o;
+        public override bool Equals(object obj) => obj is Point p && Equals(p);
+        public override int GetHashCode() => X * 397 ^ Y;
+        public override string ToString() => "{X:" + X + " Y:" + Y + "}";
+    }
+
+    public struct Size : IEquatable<Size>
+    {
+        public int Width, Height;
+        public Size(int width, int height) { Width = width; Height = height; }
+        public Size(float width, float height) { Width = (int)width; Height = (int)height; }
+        public static readonly Size Empty = new Size(0, 0);
+        public static bool operator ==(Size a, Size b) => a.Width == b.Width && a.Height == b.Height;
+        public static bool operator !=(Size a, Size b) => !(a == b);
+        public static Size operator *(Size a, float f) => new Size(a.Width * f, a.Height * f);
+        public static Size operator /(Size a, float f) => new Size(a.Width / f, a.Height / f);
+        public bool Equals(Size o) => this == o;
+        public override bool Equals(object obj) => obj is Size s && Equals(s);
+        public override int GetHashCode() => Width * 397 ^ Height;
+        public override string ToString() => "{Width:" + Width + " Height:" + Height + "}";
+    }
+
+    public struct Rectangle : IEquatable<Rectangle>
+    {
+        public float X, Y, Width, Height;
+        public Rectangle(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
+        public Rectangle(Vector2D position, Size size) : this(position.X, position.Y, size.Width, size.Height) { }
+        public Rectangle(Vector2D position, Vector2D size) : this(position.X, position.Y, size.X, size.Y) { }
+        public Rectangle(Size size) : this(0, 0, size.Width, size.Height) { }
+        public static readonly Rectangle Empty = new Rectangle();
+        public Vector2D Position { get => new Vector2D(X, Y); set { X = value.X; Y = value.Y; } }
+        public Size Size { get => new Size(Width, Height); set { Width = value.Width; Height = value.Height; } }
+        public float Left => X;
+        public float Top => Y;
+        public float Right() => X + Width;
+        public float Bottom() => Y + Height;
+        public Vector2D Center => new Vector2D(X + Width / 2, Y + Height / 2);
+        public bool IsValueZero => Width == 0 && Height == 0;
+        public bool Contains(Vector2D p) => p.X >= X && p.Y >= Y && p.X <= X + Width && p.Y <= Y + Height;
+        public bool Contains(float x, float y) => Contains(new Vector2D(x, y));
+        public bool Intersects(Rectangle r) => r.X < X + Width && X < r.X + r.Width && r.Y < Y + Height && Y < r.Y + r.Height;
+        public static bool operator ==(Rectangle a, Rectangle b) => a.X == b.X && a.Y == b.Y && a.Width == b.Width && a.Height == b.Height;
+        public static bool operator !=(Rectangle a, Rectangle b) => !(a == b);
+        public bool Equals(Rectangle o) => this == o;
+        public override bool Equals(object obj) => obj is Rectangle r && Equals(r);
+        public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() * 7 ^ Width.GetHashCode() * 13 ^ Height.GetHashCode() * 31;
+    }
+
+    public struct RectangleF
+    {
+        public float X, Y, Width, Height;
+        public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
+        public static implicit operator Rectangle(RectangleF r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
+        public static implicit operator RectangleF(Rectangle r) => new RectangleF(r.X, r.Y, r.Width, r.Height);
+    }
+
+    public struct Color : IEquatable<Color>
+    {
+        public byte R, G, B, A;
+        public Color(byte r, byte g, byte b, byte a = 255) { R = r; G = g; B = b; A = a; }
+        public Color(int r, int g, int b, int a = 255) : this((byte)r, (byte)g, (byte)b, (byte)a) { }
+        public Color(float r, float g, float b, float a = 1f) : this((byte)(r * 255), (byte)(g * 255), (byte)(b * 255), (byte)(a * 255)) { }
+        public Color(Color c, float alpha) : this(c.R, c.G, c.B, (byte)(alpha * 255)) { }
+        public static readonly Color White = new Color(255, 255, 255);
+        public static readonly Color Black = new Color(0, 0, 0);
+        public static readonly Color Red = new Color(255, 0, 0);
+        public static readonly Color Green = new Color(0, 255, 0);
+        public static readonly Color Blue = new Color(0, 0, 255);
+        public static readonly Color Yellow = new Color(255, 255, 0);
+        public static readonly Color Gray = new Color(128, 128, 128);
+        public static readonly Color Transparent = new Color(0, 0, 0, 0);
+        public static bool operator ==(Color a, Color b) => a.Equals(b);
+        public static bool operator !=(Color a, Color b) => !a.Equals(b);
+        public static Color operator *(Color c, float f) => new Color((byte)(c.R * f), (byte)(c.G * f), (byte)(c.B * f), (byte)(c.A * f));
+        public bool Equals(Color o) => R == o.R && G == o.G && B == o.B && A == o.A;
+        public override bool Equals(object obj) => obj is Color c && Equals(c);
+        public override int GetHashCode() => R | G << 8 | B << 16 | A << 24;
+        public override string ToString() => $"#{R:X2}{G:X2}{B:X2}{A:X2}";
+    }
+
+    /// <summary>A value-less result (Task&lt;Unit&gt; and the like).</summary>
+    public struct Unit : IEquatable<Unit>
+    {
+        public static readonly Unit Nothing = new Unit();
+        public static readonly Task<Unit> CompletedTask = Task.FromResult(Nothing);
+        public bool Equals(Unit other) => true;
+        public override bool Equals(object obj) => obj is Unit;
+        public override int GetHashCode() => 0;
+        public override string ToString() => "()";
+    }
+
+    public class GameTime
+    {
+        public GameTime() { }
+        public GameTime(float elapsedTime, TimeSpan totalTime) { ElapsedTime = elapsedTime; TotalTime = totalTime; }
+        /// <summary>Milliseconds since the previous frame.</summary>
+        public float ElapsedTime { get; set; }
+        public TimeSpan TotalTime { get; set; }
+        public TimeSpan ElapsedGameTime => TimeSpan.FromMilliseconds(ElapsedTime);
+        public TimeSpan TotalGameTime => TotalTime;
+    }
+
+    /// <summary>The frame loop: code subscribes FramePulsate and starts actions on it.</summary>
+    public interface IFramePulse
+    {
+        event Action<float> FramePulsate;
+        Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken));
+        Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken));
+        void StartAction(AbstractAction action);
+    }
+
+    /// <summary>The frame pulse a launcher ticks; actions run to their end at once.</summary>
+    public class FramePulse : IFramePulse
+    {
+        public static readonly FramePulse Default = new FramePulse();
+        private readonly List<Action> _nextFrame = new List<Action>();
+        public event Action<float> FramePulsate;
+        public TimeSpan TotalTime { get; private set; }
+        public long FrameCount { get; private set; }
+
+        /// <summary>One frame: runs what waits for the next frame and raises FramePulsate.</summary>
+        public void Tick(float elapsedMs)
+        {
+            FrameCount++;
+            TotalTime += TimeSpan.FromMilliseconds(elapsedMs);
+            Action[] pending;
+            lock (_nextFrame) { pending = _nextFrame.ToArray(); _nextFrame.Clear(); }
+            foreach (var a in pending) a();
+            FramePulsate?.Invoke(elapsedMs);
+        }
+
+        public void NextFrame(Action action) { lock (_nextFrame) _nextFrame.Add(action); }
+
+        public void StartAction(AbstractAction action) => action?.RunToEnd();
+
+        public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        {
+            if (token.IsCancellationRequested) return Task.FromCanceled(token);
+            action?.RunToEnd();
+            return Task.CompletedTask;
+        }
+
+        public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        {
+            if (!token.IsCancellationRequested) action?.RunToEnd();
+            return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>A timer counted in frame-pulse milliseconds; Wait completes at once (the stand-in does not sleep).</summary>
+    public class GameTimer : IDisposable
+    {
+        public enum TimerMode { Once, Oneshot = Once, Repeat, Loop = Repeat }
+        private readonly IFramePulse _pulse;
+        private float _left;
+        public GameTimer(float intervalMs, TimerMode mode = TimerMode.Once, IFramePulse pulse = null)
+        {
+            Interval = intervalMs; Mode = mode; _pulse = pulse ?? FramePulse.Default;
+        }
+        public GameTimer(float firstMs, float intervalMs, IFramePulse pulse = null) : this(intervalMs, TimerMode.Repeat, pulse) { _left = firstMs; }
+        public float Interval { get; set; }
+        public TimerMode Mode { get; set; }
+        public bool IsRunning { get; private set; }
+        public event Action Elapsed;
+        public void Start()
+        {
+            if (IsRunning) return;
+            IsRunning = true;
+            if (_left <= 0) _left = Interval;
+            _pulse.FramePulsate += OnPulse;
+        }
+        public void Stop() { IsRunning = false; _pulse.FramePulsate -= OnPulse; }
+        public void Reset() { _left = Interval; }
+        public void ResetTo(float ms) { Interval = ms; _left = ms; }
+        private void OnPulse(float ms)
+        {
+            _left -= ms;
+            if (_left > 0) return;
+            if (Mode == TimerMode.Once) Stop(); else _left += Interval;
+            Elapsed?.Invoke();
+        }
+        public void Dispose() => Stop();
+
+        public static Task Wait(float ms, IFramePulse pulse = null, CancellationToken cancellationToken = default(CancellationToken))
+            => cancellationToken.IsCancellationRequested ? Task.FromCanceled(cancellationToken) : Task.CompletedTask;
+        public static Task Wait(TimeSpan time, IFramePulse pulse = null, CancellationToken cancellationToken = default(CancellationToken))
+            => Wait((float)time.TotalMilliseconds, pulse, cancellationToken);
+    }
+}
+
+namespace Monosyne
+{
+    /// <summary>What a node knows of the running game (the launcher's game object gives it).</summary>
+    public interface IGame
+    {
+        IFramePulse FramePulse { get; }
+    }
+
+    /// <summary>Used by nodes that no game was given to.</summary>
+    public class DefaultGame : IGame
+    {
+        public static IGame Current { get; set; } = new DefaultGame();
+        public IFramePulse FramePulse => Monosyne.FramePulse.Default;
+    }
+}

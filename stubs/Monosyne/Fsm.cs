@@ -1,0 +1,271 @@
+// Stand-in for the Monosyne state machines (Monosyne.Fsm) and engine events (Monosyne.Events, Monosyne.Events.Filters).
+// Plain: a state machine keeps its states and transitions; an event moves it along a matching transition, or to the
+// state of that name (made blank when the scene has none); entering a state runs its enter action at once.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Actions.Interval;
+using Monosyne.Events;
+
+namespace Monosyne.Events
+{
+    public class Event
+    {
+        public Event() { }
+        public bool IsAccepted { get; private set; }
+        public void Accept() => IsAccepted = true;
+        public void Ignore() => IsAccepted = false;
+    }
+
+    public class ParamEvent<T> : Event
+    {
+        public ParamEvent(T param) { Param = param; }
+        public T Param { get; }
+        public override string ToString() => "ParamEvent(" + Param + ")";
+    }
+
+    public interface IEventListener
+    {
+        void SendEvent(Event e);
+    }
+
+    public abstract class AbstractEventFilter
+    {
+        /// <summary>True when the filter took the event.</summary>
+        public abstract bool FilterEvent(IEventListener listener, Event e);
+    }
+
+    public abstract class AbstractTouchEvent : Event
+    {
+        public Monosyne.Input.Touch Touch { get; set; }
+        public bool FilterEvent<T>() where T : AbstractTouchEvent => this is T;
+    }
+    public class TouchEvent : AbstractTouchEvent { }
+    public class DownEvent : AbstractTouchEvent { }
+    public class UpEvent : AbstractTouchEvent { }
+    public class MoveEvent : AbstractTouchEvent { }
+    public class ClickEvent : AbstractTouchEvent { }
+    public class CancelTouchEvent : AbstractTouchEvent { }
+}
+
+namespace Monosyne.Events.Filters
+{
+    /// <summary>Calls an action when a named event comes.</summary>
+    public class EventNameFilter : AbstractEventFilter
+    {
+        private readonly string _eventName;
+        private readonly Action _action;
+        public EventNameFilter(string eventName, Action action) { _eventName = eventName; _action = action; }
+        public override bool FilterEvent(IEventListener listener, Event e)
+        {
+            if (!(e is ParamEvent<string> p) || p.Param != _eventName) return false;
+            _action?.Invoke();
+            return true;
+        }
+    }
+}
+
+namespace Monosyne.Input
+{
+    public class Touch
+    {
+        public int Id { get; set; }
+        public Vector2D Location { get; set; }
+        public Vector2D ScreenLocation { get; set; }
+        public TimeSpan Time { get; set; }
+        public int Count { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public enum SwipeDirection { None, Left, Right, Up, Down }
+
+    public abstract class AbstractTouchTranslator
+    {
+        public event Action<Touch> TouchDown;
+        public event Action<Touch> TouchUp;
+        public event Action<Touch> TouchMove;
+        public virtual void OnTouchDown(Touch t) => TouchDown?.Invoke(t);
+        public virtual void OnTouchUp(Touch t) => TouchUp?.Invoke(t);
+        public virtual void OnTouchMove(Touch t) => TouchMove?.Invoke(t);
+    }
+}
+
+namespace Monosyne.Fsm
+{
+    public enum StateType { Normal, Initial, Final }
+    public enum StateStatus { Inactive, Entering, Active, Exiting }
+
+    public abstract class AbstractState
+    {
+        private AbstractIntervalAction _enterAction;
+        protected AbstractState() { }
+        protected AbstractState(StateType type) { Type = type; }
+        public string Id { get; set; }
+        public StateType Type { get; set; }
+        public StateStatus Status { get; protected set; }
+        public ExclusiveState Parent { get; internal set; }
+        public AbstractIntervalAction EnterAction { get => _enterAction ?? (_enterAction = new EmptyIntervalAction(0)); set => _enterAction = value; }
+        public AbstractIntervalAction ExitAction { get; set; }
+        public bool IsActive => Status == StateStatus.Active;
+        public event Action Entering;
+        public event Action Entered;
+        public event Action EnterActionDone;
+        public event Action Exited;
+        public event Action<Event> EventPosted;
+
+        public virtual void Enter()
+        {
+            Status = StateStatus.Entering;
+            Entering?.Invoke();
+            Status = StateStatus.Active;
+            Entered?.Invoke();
+            EnterAction.RunToEnd();
+            EnterActionDone?.Invoke();
+        }
+        public virtual void Exit()
+        {
+            Status = StateStatus.Exiting;
+            ExitAction?.RunToEnd();
+            Status = StateStatus.Inactive;
+            Exited?.Invoke();
+        }
+        internal void OnEventPosted(Event e) => EventPosted?.Invoke(e);
+        public override string ToString() => GetType().Name + "(" + Id + ")";
+    }
+
+    public class BaseState : AbstractState
+    {
+        public BaseState() { }
+        public BaseState(StateType type) : base(type) { }
+        public BaseState(string id) { Id = id; }
+        public IEnumerable<AbstractState> GetActiveStates() => IsActive ? new[] { this } : new AbstractState[0];
+        public void SendEvent(string eventName) => Parent?.SendEvent(eventName);
+        public void SendEvent(Event e) => Parent?.SendEvent(e);
+    }
+
+    /// <summary>A move from one state to another on an event, when its test passes.</summary>
+    public abstract class AbstractTransition
+    {
+        protected AbstractTransition() { }
+        protected AbstractTransition(AbstractState source, AbstractState target) { Source = source; Target = target; }
+        public AbstractState Source { get; set; }
+        public AbstractState Target { get; set; }
+        public bool Enabled { get; set; } = true;
+        public event Action Fired;
+        /// <summary>Whether this transition takes the event.</summary>
+        public abstract bool Test(Event e);
+        public virtual void OnFire(Event e) => Fired?.Invoke();
+    }
+
+    public class Transition : AbstractTransition
+    {
+        public Transition(AbstractState source, AbstractState target, string eventName) : base(source, target) { EventName = eventName; }
+        public string EventName { get; }
+        public Func<bool> Condition { get; set; }
+        public override bool Test(Event e) => e is ParamEvent<string> p && p.Param == EventName && (Condition?.Invoke() ?? true);
+    }
+
+    /// <summary>A state holding child states of which one is active.</summary>
+    public class ExclusiveState : BaseState
+    {
+        private readonly List<AbstractState> _states = new List<AbstractState>();
+        private readonly List<AbstractTransition> _transitions = new List<AbstractTransition>();
+        public ExclusiveState() { }
+        public ExclusiveState(StateType type) : base(type) { }
+        public ExclusiveState(ExclusiveState parent) { parent?.AddState(this); }
+        public IReadOnlyList<AbstractState> States => _states;
+        public IReadOnlyList<AbstractState> Children => _states;
+        public IReadOnlyList<AbstractTransition> Transitions => _transitions;
+        public AbstractState ActiveState { get; private set; }
+        public string CurrentStateId => ActiveState?.Id;
+        public bool IsPaused { get; private set; }
+        public event Action<AbstractState> StateChanged;
+
+        public T AddState<T>(T state) where T : AbstractState
+        {
+            state.Parent?._states.Remove(state);
+            state.Parent = this;
+            _states.Add(state);
+            if (ActiveState == null && state.Type == StateType.Initial) ActiveState = state;
+            return state;
+        }
+        public T AddTransition<T>(T transition) where T : AbstractTransition { _transitions.Add(transition); return transition; }
+        public Transition AddTransition(AbstractState source, AbstractState target, string eventName) => AddTransition(new Transition(source, target, eventName));
+
+        public T GetState<T>(string id) where T : AbstractState => AllStates().OfType<T>().FirstOrDefault(s => s.Id == id);
+        public T GetTransition<T>() where T : AbstractTransition => AllTransitions().OfType<T>().FirstOrDefault();
+        public AbstractState FindStateById(string id)
+        {
+            var state = AllStates().FirstOrDefault(s => s.Id == id);
+            return state ?? AddState(new BaseState(id));
+        }
+        public IEnumerable<AbstractState> FindAllStatesById(string id) => AllStates().Where(s => s.Id == id);
+        public IEnumerable<AbstractState> AllStates() => _states.SelectMany(s => new[] { s }.Concat(s is ExclusiveState e ? e.AllStates() : Enumerable.Empty<AbstractState>()));
+        private IEnumerable<AbstractTransition> AllTransitions() => _transitions.Concat(_states.OfType<ExclusiveState>().SelectMany(s => s.AllTransitions()));
+        public new IEnumerable<AbstractState> GetActiveStates()
+        {
+            for (var s = ActiveState; s != null; s = (s as ExclusiveState)?.ActiveState) yield return s;
+        }
+        public IEnumerable<AbstractState> ActiveStates => GetActiveStates();
+        public bool IsInState(string id) => GetActiveStates().Any(s => s.Id == id);
+
+        public new void SendEvent(string eventName) => SendEvent(new ParamEvent<string>(eventName));
+        public new void SendEvent(Event e) => Post(e);
+        public void PostEvent(string eventName) => SendEvent(eventName);
+        public void PostEvent(Event e) => SendEvent(e);
+
+        /// <summary>Takes an event: the innermost active state's matching transition fires; a named event with no
+        /// transition moves to the state of that name.</summary>
+        protected virtual bool Post(Event e)
+        {
+            OnEventPosted(e);
+            ActiveState?.OnEventPosted(e);
+            if (IsPaused) return false;
+            if (ActiveState is ExclusiveState inner && inner.Post(e)) return true;
+            var t = _transitions.FirstOrDefault(x => x.Enabled && (x.Source == null || x.Source == ActiveState) && x.Test(e));
+            if (t != null) { ChangeState(t.Target, () => t.OnFire(e)); return true; }
+            if (e is ParamEvent<string> p && (Parent == null || _states.Any(s => s.Id == p.Param)))
+            {
+                ChangeState(_states.FirstOrDefault(s => s.Id == p.Param) ?? AddState(new BaseState(p.Param)), null);
+                return true;
+            }
+            return false;
+        }
+
+        public void ChangeState(AbstractState target, Action onFire = null)
+        {
+            ActiveState?.Exit();
+            onFire?.Invoke();
+            ActiveState = target;
+            target?.Enter();
+            StateChanged?.Invoke(target);
+        }
+
+        public override void Enter()
+        {
+            base.Enter();
+            var initial = _states.FirstOrDefault(s => s.Type == StateType.Initial) ?? _states.FirstOrDefault();
+            if (ActiveState == null && initial != null) ChangeState(initial);
+        }
+        public override void Exit() { ActiveState?.Exit(); ActiveState = null; base.Exit(); }
+        public void Start() => Enter();
+        public void Stop() => Exit();
+        public void Restart() { Exit(); Enter(); }
+        public void Pause() => IsPaused = true;
+        public void Resume() => IsPaused = false;
+    }
+
+    /// <summary>The state machine of a scene node: its events set the node's state.</summary>
+    public class StateMachine : ExclusiveState
+    {
+        public StateMachine() { }
+        public StateMachine(object owner) { Owner = owner; }
+        public object Owner { get; }
+    }
+
+    public class ResponseEvent<T> : Event
+    {
+        public ResponseEvent(T response) { Response = response; }
+        public T Response { get; }
+    }
+}

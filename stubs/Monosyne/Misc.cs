@@ -1,0 +1,223 @@
+// Stand-in for smaller parts of the Monosyne engine: math helpers, content managers, components, entities,
+// MVC bindings, iso tile maps, valued enums (Monosyne.Ext). Plain: they keep what the code sets.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Monosyne.Scene.V3;
+
+namespace Monosyne
+{
+    public static class MathHelper
+    {
+        public const float Pi = (float)System.Math.PI;
+        public static float LinearInterpolation(float a, float b, float t) => a + (b - a) * t;
+        public static long LinearInterpolation(long a, long b, float t) => a + (long)((b - a) * (double)t);
+        public static double LinearInterpolation(double a, double b, float t) => a + (b - a) * t;
+        public static readonly Func<float, float, float, float> LinearFloatInterpolationDelegate = LinearInterpolation;
+        public static readonly Func<long, long, float, long> LinearLongInterpolationDelegate = LinearInterpolation;
+        public static readonly Func<double, double, float, double> LinearDoubleInterpolationDelegate = LinearInterpolation;
+        public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
+        public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
+        public static float ToDegrees(float radians) => radians * 180f / Pi;
+        public static float ToRadians(float degrees) => degrees * Pi / 180f;
+    }
+
+    /// <summary>Animates a value; the stand-in sets the end value at once.</summary>
+    public class Animator : IDisposable
+    {
+        public void LinearInterpolation(float from, float to, float durationMs, Action<float> setter) => setter?.Invoke(to);
+        public void LinearInterpolationWithDone(float from, float to, float durationMs, Action<float> setter, Action done) { setter?.Invoke(to); done?.Invoke(); }
+        public System.Threading.Tasks.Task CustomInterpolationAsync(float durationMs, Action<float> step) { step?.Invoke(1f); return System.Threading.Tasks.Task.CompletedTask; }
+        public void Dispose() { }
+    }
+}
+
+namespace Monosyne.Components
+{
+    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose }
+}
+
+namespace Monosyne.Content
+{
+    public interface IContentManager : IDisposable
+    {
+        T Load<T>(string assetName);
+        Stream OpenStream(string assetName);
+    }
+
+    public interface IHierarchicContentManager : IContentManager
+    {
+        IContentManager Parent { get; }
+    }
+
+    /// <summary>Reads assets from a folder; a scene node asked for and not found loads as a blank placeholder.</summary>
+    public class FolderContentManager : IHierarchicContentManager
+    {
+        public FolderContentManager(string root, IContentManager parent = null) { Root = root; Parent = parent; }
+        public string Root { get; }
+        public IContentManager Parent { get; }
+        public T Load<T>(string assetName)
+        {
+            var path = Path.Combine(Root ?? string.Empty, assetName ?? string.Empty);
+            if (typeof(T) == typeof(string)) return File.Exists(path) ? (T)(object)File.ReadAllText(path) : default(T);
+            if (typeof(T) == typeof(byte[])) return File.Exists(path) ? (T)(object)File.ReadAllBytes(path) : default(T);
+            var node = Placeholder.Make(typeof(T), Path.GetFileNameWithoutExtension(assetName));
+            return node is T t ? t : default(T);
+        }
+        public Stream OpenStream(string assetName)
+        {
+            var path = Path.Combine(Root ?? string.Empty, assetName ?? string.Empty);
+            return File.Exists(path) ? File.OpenRead(path) : Parent?.OpenStream(assetName);
+        }
+        public void Dispose() { }
+    }
+}
+
+namespace Monosyne.Graphics
+{
+    public class RenderContext
+    {
+        public object DeviceContext { get; set; }
+        public object BatchStateManager { get; set; }
+        public object QuadBatch { get; set; }
+        public object GraphicsDevice { get; set; }
+    }
+}
+
+namespace Monosyne.Sprite
+{
+    public class SpriteFrameSheet
+    {
+        public string Name { get; set; }
+        public List<string> Frames { get; } = new List<string>();
+    }
+}
+
+namespace Monosyne.MVC
+{
+    public interface IScrollItem { }
+    public interface IDataViewBinding { }
+    public struct VisualIndex
+    {
+        public VisualIndex(int index) { Index = index; }
+        public int Index { get; }
+    }
+}
+
+namespace Monosyne.Scene.V3.Widgets
+{
+    /// <summary>A scroll area showing rows; the stand-in shows every row.</summary>
+    public class TableNode : ScrollAreaNode
+    {
+        public virtual IReadOnlyList<Monosyne.MVC.VisualIndex> VisibleIndexes() => Content.Children.Select((c, i) => new Monosyne.MVC.VisualIndex(i)).ToList();
+        public void UpdateContent() => EndUpdateContent();
+        protected virtual void EndUpdateContent() { }
+    }
+}
+
+namespace Monosyne.Ext.Scene
+{
+    public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode { }
+}
+
+namespace Monosyne.Ext
+{
+    /// <summary>The text an enum member stands for (in server data and the like).</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public class ValueAttribute : Attribute
+    {
+        public ValueAttribute(string value) { Value = value; }
+        public string Value { get; }
+    }
+
+    public static class ValuedEnumExtensions
+    {
+        /// <summary>The [Value] text of an enum member (its name when it has none).</summary>
+        public static string Value(this Enum member)
+        {
+            var field = member.GetType().GetField(member.ToString());
+            return field?.GetCustomAttribute<ValueAttribute>()?.Value ?? member.ToString();
+        }
+
+        /// <summary>The enum member whose [Value] (or name) is this text; the default when none is.</summary>
+        public static T ParseValuedEnum<T>(this string text, T defaultValue, bool ignoreCase = false) where T : struct
+        {
+            if (text == null) return defaultValue;
+            var cmp = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                var v = f.GetCustomAttribute<ValueAttribute>()?.Value;
+                if (string.Equals(v, text, cmp) || string.Equals(f.Name, text, cmp)) return (T)f.GetValue(null);
+            }
+            return defaultValue;
+        }
+        public static T ParseValuedEnum<T>(this string text) where T : struct => ParseValuedEnum(text, default(T));
+    }
+}
+
+namespace Monosyne.Entities
+{
+    /// <summary>An entity: components kept by name or index.</summary>
+    public class Entity
+    {
+        private readonly Dictionary<object, object> _components = new Dictionary<object, object>();
+        public int Id { get; set; }
+        public bool IsRegistered { get; private set; }
+        public T Get<T>(object key) => _components.TryGetValue(key, out var v) && v is T t ? t : default(T);
+        public Entity Set<T>(object key, T value) { _components[key] = value; return this; }
+        public Entity Add<T>(object key, T value) => Set(key, value);
+        public Entity AddComponent<T>(object key, T value) => Set(key, value);
+        public bool Has(object key) => _components.ContainsKey(key);
+        public bool Remove(object key) => _components.Remove(key);
+        public void Register() => IsRegistered = true;
+        public void Unregister() => IsRegistered = false;
+    }
+
+    public struct Index
+    {
+        public Index(int value) { Value = value; }
+        public int Value { get; }
+        public static implicit operator int(Index i) => i.Value;
+    }
+
+    public class Filter
+    {
+        public Filter(Func<Entity, bool> predicate) { Predicate = predicate; }
+        public Func<Entity, bool> Predicate { get; }
+    }
+
+    public class EntityComponentCollection : List<object> { }
+
+    public interface IArrayHolder<T>
+    {
+        T[] GetArray();
+    }
+
+    public abstract class AbstractSystem
+    {
+        public virtual void Update(GameTime time) { }
+    }
+}
+
+namespace Monosyne.Scene.V3.Iso
+{
+    public enum IsoDirection { None, North, East, South, West }
+    public struct TileIndex
+    {
+        public TileIndex(int x, int y) { X = x; Y = y; }
+        public int X { get; }
+        public int Y { get; }
+    }
+    public class TileMap
+    {
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+    public class TileMapNode : ControlNode
+    {
+        public TileMap TileMap { get; set; } = new TileMap();
+    }
+    public class Character : ControlNode { }
+}

@@ -1,0 +1,387 @@
+// Stand-in for the Monosyne scene graph (Monosyne.Scene.V3 nodes, text/sprite renderers, transform model).
+// Plain: nodes keep children, ids, transform, text, visibility; a node the code looks up by id and that is not
+// in the tree is made as a blank placeholder of the asked type; state-machine events set the node's state at once.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Monosyne.Events;
+using Monosyne.Fsm;
+using Monosyne.Models;
+using Monosyne.Renderers;
+using Monosyne.Components;
+
+namespace Monosyne.Models
+{
+    public abstract class AbstractModel { }
+
+    public class TransformModel : AbstractModel
+    {
+        public Vector2D Position { get; set; }
+        public float PositionX { get => Position.X; set => Position = new Vector2D(value, Position.Y); }
+        public float PositionY { get => Position.Y; set => Position = new Vector2D(Position.X, value); }
+        public Vector2D Scale { get; set; } = Vector2D.One;
+        public float ScaleX { get => Scale.X; set => Scale = new Vector2D(value, Scale.Y); }
+        public float ScaleY { get => Scale.Y; set => Scale = new Vector2D(Scale.X, value); }
+        public float Angle { get; set; }
+        public Vector2D Origin { get; set; }
+        public Color Color { get; set; } = Color.White;
+        public float Opacity { get => Color.A / 255f; set { var c = Color; c.A = (byte)(System.Math.Max(0, System.Math.Min(1, value)) * 255); Color = c; } }
+        public Vector2D InvertTransformVector(Vector2D v) => new Vector2D((v.X - Position.X) / (Scale.X == 0 ? 1 : Scale.X), (v.Y - Position.Y) / (Scale.Y == 0 ? 1 : Scale.Y));
+        public Vector2D TransformVector(Vector2D v) => new Vector2D(v.X * Scale.X + Position.X, v.Y * Scale.Y + Position.Y);
+    }
+}
+
+namespace Monosyne.Renderers
+{
+    public interface ITextRenderer
+    {
+        string Text { get; set; }
+    }
+
+    /// <summary>Keeps the text (and number) a text node shows.</summary>
+    public class TextRenderer : ITextRenderer
+    {
+        private string _text = string.Empty;
+        public string Text
+        {
+            get => _text;
+            set { if (_text == value) return; _text = value ?? string.Empty; TextChanged?.Invoke(); }
+        }
+        public long Number { get => long.TryParse(_text, out var n) ? n : 0; set => Text = value.ToString(Format ?? string.Empty); }
+        public string Format { get; set; }
+        public string FontName { get; set; }
+        public Size Size { get; set; }
+        public Rectangle TextBounds => new Rectangle(0, 0, Size.Width, Size.Height);
+        public int MaxLength { get; set; }
+        public bool Clip { get; set; }
+        public bool IsWaterMarked { get; set; }
+        public object StretchMode { get; set; }
+        public event Action TextChanged;
+    }
+
+    public class SpriteRenderer
+    {
+        public Size Size { get; set; }
+        public string SpriteName { get; set; }
+        public Color Color { get; set; } = Color.White;
+    }
+}
+
+namespace Monosyne.Components
+{
+    using Monosyne.Scene.V3;
+
+    /// <summary>The base of every scene object: tree, id, transform, visibility, state machine.</summary>
+    public abstract class GameComponent : IEventListener, IDisposable
+    {
+        private readonly List<AbstractNode> _children = new List<AbstractNode>();
+        private Monosyne.Fsm.StateMachine _stateMachine;
+        private bool _active = true;
+        private IGame _game;
+
+        public string Id { get; set; }
+        public string Name { get => Id; set => Id = value; }
+        public AbstractNode Parent { get; internal set; }
+        public IReadOnlyList<AbstractNode> Children => _children;
+        public TransformModel TransformModel { get; set; } = new TransformModel();
+        public Rectangle BoundingRect { get; set; }
+        public int DrawOrder { get; set; }
+        public object Tag { get; set; }
+        public bool IsDisposed { get; private set; }
+        public bool IsInitialized { get; private set; }
+        public IGame Game { get => _game ?? Parent?.Game ?? DefaultGame.Current; set => _game = value; }
+        public IFramePulse FramePulse => Game.FramePulse;
+        public IFramePulse GetFramePulse() => FramePulse;
+        public AbstractNode Root => Parent == null ? this as AbstractNode : Parent.Root;
+
+        public bool Active
+        {
+            get => _active;
+            set { if (_active == value) return; _active = value; ActiveChanged?.Invoke(this as AbstractNode); }
+        }
+        public bool IsActive => Active;
+        public bool Visible { get => Active; set => Active = value; }
+        public bool Hidden { get => !Active; set => Active = !value; }
+        public bool Enable { get => !Disabled; set => Disabled = !value; }
+        public virtual bool Disabled { get; set; }
+        public event Action<AbstractNode> ActiveChanged;
+        public event Action<AbstractNode> ComponentAdded;
+        public event Action<AbstractNode> ChildAdded;
+        public event Action<AbstractNode> ChildRemoved;
+        public void SetVisibility(bool visible) => Visible = visible;
+
+        public Monosyne.Fsm.StateMachine StateMachine => _stateMachine ?? (_stateMachine = new Monosyne.Fsm.StateMachine(this));
+        public List<AbstractEventFilter> EventFilters { get; } = new List<AbstractEventFilter>();
+
+        // --- tree
+        public virtual void AddChild(AbstractNode child)
+        {
+            if (child == null) return;
+            child.Parent?.RemoveChild(child);
+            child.Parent = this as AbstractNode;
+            _children.Add(child);
+            ChildAdded?.Invoke(child);
+            ComponentAdded?.Invoke(child);
+        }
+        public void AddChildWithRemoveParent(AbstractNode child) => AddChild(child);
+        public void InsertChild(int index, AbstractNode child)
+        {
+            if (child == null) return;
+            child.Parent?.RemoveChild(child);
+            child.Parent = this as AbstractNode;
+            _children.Insert(System.Math.Max(0, System.Math.Min(index, _children.Count)), child);
+            ChildAdded?.Invoke(child);
+        }
+        public virtual bool RemoveChild(AbstractNode child)
+        {
+            if (child == null || !_children.Remove(child)) return false;
+            child.Parent = null;
+            ChildRemoved?.Invoke(child);
+            return true;
+        }
+        public void RemoveAllChildren() { foreach (var c in _children.ToList()) RemoveChild(c); }
+        public void RemoveFromParent() => Parent?.RemoveChild(this as AbstractNode);
+        public void RemoveFromParentAndDispose() { RemoveFromParent(); Dispose(); }
+        public void SetSingleChild(AbstractNode child) { RemoveAllChildren(); AddChild(child); }
+        public void SetSingleChild(AbstractNode child, AbstractNode holder) { (holder ?? this).SetSingleChild(child); }
+
+        // --- look-ups
+        public IEnumerable<AbstractNode> Descendants()
+        {
+            var queue = new Queue<AbstractNode>(_children);
+            while (queue.Count > 0)
+            {
+                var n = queue.Dequeue();
+                yield return n;
+                foreach (var c in n._children) queue.Enqueue(c);
+            }
+        }
+
+        /// <summary>Finds a descendant by id; one that the scene does not have is made blank and added here.</summary>
+        public T FindById<T>(string id) where T : class
+        {
+            var found = Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
+            if (found != null) return found;
+            var placeholder = Placeholder.Make(typeof(T), id) as AbstractNode;
+            if (placeholder == null) return null;
+            AddChild(placeholder);
+            return placeholder as T;
+        }
+        public AbstractNode FindById(string id) => FindById<ContainerNode>(id);
+        public T BfSearch<T>(string id) where T : class => FindById<T>(id);
+        public T TryFindById<T>(string id) where T : class => Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
+        public List<T> FindAllById<T>(string id) where T : class => Descendants().Where(n => n.Id == id).OfType<T>().ToList();
+        public List<T> FindByType<T>() => Descendants().OfType<T>().ToList();
+        public List<T> FindAllByPattern<T>(string pattern, int startIndex = 0) where T : class
+        {
+            var result = new List<T>();
+            for (var i = startIndex; ; i++)
+            {
+                var id = string.Format(pattern, i);
+                var node = Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
+                if (node == null) break;
+                result.Add(node);
+            }
+            return result;
+        }
+        public T GetFirstChildOfType<T>() => _children.OfType<T>().FirstOrDefault();
+        public List<T> GetChildrenOfType<T>() => _children.OfType<T>().ToList();
+        public List<T> GetChildrenOfTypeInOrder<T>() => _children.OfType<T>().ToList();
+        public AbstractNode GetFirstChild() => _children.FirstOrDefault();
+
+        // --- state machine
+        public void PostStateMachineEvent(string eventName) => StateMachine.SendEvent(eventName);
+        public void PostToStateMachine(string eventName) => StateMachine.SendEvent(eventName);
+        public Task PostStateMachineEventAsync(string eventName, CancellationToken token = default(CancellationToken))
+        {
+            if (token.IsCancellationRequested) return Task.FromCanceled(token);
+            StateMachine.SendEvent(eventName);
+            return Task.CompletedTask;
+        }
+        public Task PostStateMachineEventSafeAsync(string eventName, CancellationToken token = default(CancellationToken))
+        {
+            if (!token.IsCancellationRequested) StateMachine.SendEvent(eventName);
+            return Task.CompletedTask;
+        }
+        public AbstractIntervalAction PostStateMachineEventAndWait(string eventName) => new FuncIntervalAction(() => StateMachine.SendEvent(eventName));
+        public bool IsInState(string stateId) => StateMachine.IsInState(stateId);
+        public string GetActiveStateId() => StateMachine.CurrentStateId;
+        public string GetCurrentStateId() => StateMachine.CurrentStateId;
+        public void RestartStateMachine() => StateMachine.Restart();
+        public AbstractIntervalAction GetAnimation(string stateId) => StateMachine.FindStateById(stateId).EnterAction;
+        public AbstractIntervalAction GetStateMachineAction(string stateId) => GetAnimation(stateId);
+        public AbstractIntervalAction CollectParallelAction(string stateId = null) => GetAnimation(stateId ?? GetActiveStateId());
+        public float GetStateActionDuration(string stateId) => GetAnimation(stateId).DurationInMilliseconds;
+        public void AddFilterOnce(string eventName, Action action)
+        {
+            AbstractEventFilter filter = null;
+            filter = new Monosyne.Events.Filters.EventNameFilter(eventName, () => { EventFilters.Remove(filter); action?.Invoke(); });
+            EventFilters.Add(filter);
+        }
+        /// <summary>Passes an event to the node's filters, then on to its children.</summary>
+        public virtual void SendEvent(Event e) => ProcessEvent(e);
+        public void SendEvent(string eventName) => SendEvent(new ParamEvent<string>(eventName));
+        public virtual void ProcessEvent(Event e)
+        {
+            foreach (var f in EventFilters.ToList()) if (f.FilterEvent(this, e)) return;
+            ProceedToChildren(e);
+        }
+        protected virtual void ProceedToChildren(Event e) { }
+
+        // --- sounds
+        public SoundPlayerNode ExtractSound() => this as SoundPlayerNode ?? Descendants().OfType<SoundPlayerNode>().FirstOrDefault() ?? new SoundPlayerNode { Id = Id };
+        public SoundPlayerNode GetSound() => ExtractSound();
+        public SoundPlayerNode FindSound(string id) => FindById<SoundPlayerNode>(id);
+
+        // --- actions
+        public void StartAction(AbstractAction action) => FramePulse.StartAction(action);
+        public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionAsync(action, token);
+        public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionSafeAsync(action, token);
+
+        // --- geometry
+        public Rectangle CalculateBounds() => new Rectangle(TransformModel.Position, BoundingRect.Size);
+        public Vector2D CalculateLocalToWorld(Vector2D local) { var n = this; while (n != null) { local = n.TransformModel.TransformVector(local); n = n.Parent; } return local; }
+        public Vector2D CalculateWorldToLocal(Vector2D world)
+        {
+            var chain = new List<GameComponent>();
+            for (GameComponent n = this; n != null; n = n.Parent) chain.Insert(0, n);
+            foreach (var n in chain) world = n.TransformModel.InvertTransformVector(world);
+            return world;
+        }
+        public Vector2D GetNodeCenter() => CalculateLocalToWorld(BoundingRect.Center);
+
+        // --- life cycle
+        public void Initialize() { if (IsInitialized) return; IsInitialized = true; OnInitialize(); }
+        public void Deinitialize() { if (!IsInitialized) return; IsInitialized = false; OnDeinitialize(); }
+        protected virtual void OnInitialize() { }
+        protected virtual void OnDeinitialize() { }
+        public virtual void Update(GameTime time) => Update(time, TransformModel);
+        public virtual void Update(GameTime time, TransformModel transformModel, params AbstractModel[] customModels)
+        {
+            foreach (var c in _children.ToList()) if (c.Active) c.Update(time);
+        }
+        public virtual void Draw(Monosyne.Graphics.RenderContext renderContext) { }
+        /// <summary>Hands an event to the node (touches and the like).</summary>
+        public virtual void DispatchEvent(Event e) => ProcessEvent(e);
+        public void Dispose() => Dispose(true);
+        protected virtual void Dispose(bool disposing)
+        {
+            if (IsDisposed) return;
+            IsDisposed = true;
+            foreach (var c in _children.ToList()) c.Dispose();
+        }
+        public Monosyne.Models.TransformModel GetTransformModel() => TransformModel;
+        public override string ToString() => GetType().Name + "(" + Id + ")";
+    }
+
+}
+
+namespace Monosyne.Scene.V3
+{
+    /// <summary>A scene node.</summary>
+    public abstract class AbstractNode : GameComponent { }
+
+    /// <summary>Makes the blank node a scene resource stands for when the scene does not have it.</summary>
+    public static class Placeholder
+    {
+        public static object Make(Type type, string id)
+        {
+            if (type.IsInterface || type.IsAbstract)
+                type = typeof(AbstractNode).IsAssignableFrom(type) || type.IsInterface ? typeof(ControlNode) : null;
+            if (type == null || !typeof(AbstractNode).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            var node = (AbstractNode)Activator.CreateInstance(type);
+            node.Id = id;
+            return node;
+        }
+    }
+
+    public class ContainerNode : AbstractNode
+    {
+        public ContainerNode() { }
+        public ContainerNode(string id) { Id = id; }
+    }
+
+    public class ControlNode : ContainerNode
+    {
+        public ControlNode() { }
+        public ControlNode(string id) : base(id) { }
+    }
+
+    public class RenderStatesNode : ControlNode { }
+    public class ColorCorrectionNode : ControlNode { public Color Color { get; set; } = Color.White; }
+    public class RasterizerNode : ControlNode { }
+    public class RenderTargetNode : ControlNode { }
+
+    public abstract class AbstractTextRendererNode : ControlNode
+    {
+        public TextRenderer TextRenderer { get; } = new TextRenderer();
+        public TextRenderer TextLineRenderer => TextRenderer;
+        public TextRenderer TextBlockRenderer => TextRenderer;
+        public string Text { get => TextRenderer.Text; set => TextRenderer.Text = value; }
+        public string FontName { get => TextRenderer.FontName; set => TextRenderer.FontName = value; }
+        public void ChangeText(string text) => TextRenderer.Text = text;
+        public void SetText(string text) => TextRenderer.Text = text;
+    }
+    public class TextRendererNode : AbstractTextRendererNode { }
+    public class BitmapTextNode : AbstractTextRendererNode { }
+    public class MultilineBitmapTextNode : AbstractTextRendererNode { }
+    public class LayeredBitmap2TextNode : AbstractTextRendererNode { }
+    public class TtfTextNode2 : AbstractTextRendererNode { }
+    public class TtfTextNodeFactory
+    {
+        public TtfTextNode2 Create(string text) => new TtfTextNode2 { Text = text };
+    }
+
+    public class SpriteNode : ControlNode
+    {
+        public SpriteRenderer SpriteRenderer { get; } = new SpriteRenderer();
+        public SpriteRenderer NormalSpriteRenderer => SpriteRenderer;
+    }
+    public class NinePatchNode : SpriteNode { }
+    public class VideoSpriteNode : SpriteNode
+    {
+        public bool IsPlaying { get; private set; }
+        public void Play() => IsPlaying = true;
+        public void Stop() => IsPlaying = false;
+    }
+
+    /// <summary>A sound in the scene; playing is recorded, nothing is heard.</summary>
+    public class SoundPlayerNode : ControlNode
+    {
+        public SoundPlayerNode Player => this;
+        public bool IsPlaying { get; private set; }
+        public bool Looping { get; set; }
+        public float Volume { get; set; } = 1;
+        public string State => IsPlaying ? "playing" : "stopped";
+        public event Action PlayingFinished;
+        public void Play() { IsPlaying = Looping; if (!Looping) PlayingFinished?.Invoke(); }
+        public void PlaySound() => Play();
+        public void Stop() => IsPlaying = false;
+        public AbstractIntervalAction GetPlaySoundAnimation() => new FuncIntervalAction(Play);
+    }
+    public class SoundNode : SoundPlayerNode { }
+
+    public class ProgressBarNode : ControlNode
+    {
+        public NumericModel Numeric { get; } = new NumericModel();
+        public AbstractIntervalAction GetAnimateProgressBarValueAction(float value, float duration = 0)
+            => new FuncIntervalAction(() => Numeric.Value = value);
+    }
+
+    /// <summary>A value between a minimum and a maximum.</summary>
+    public class NumericModel
+    {
+        private float _value;
+        public float Min { get; set; }
+        public float Max { get; set; } = 1;
+        public float Value { get => _value; set { _value = value; ValueChanged?.Invoke(value); } }
+        public event Action<float> ValueChanged;
+        public void SetValues(float min, float max, float value) { Min = min; Max = max; Value = value; }
+        public void SetValues(float min, float max) { Min = min; Max = max; }
+    }
+}

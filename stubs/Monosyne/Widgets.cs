@@ -1,0 +1,166 @@
+// Stand-in for Monosyne's widget and layout nodes (Monosyne.Scene.V3.Widgets, Monosyne.Scene.V3.Layout).
+// Plain: a button's Click raises Clicked (unless disabled); check boxes keep Checked; scroll areas keep content and
+// offset; layout groups keep their elements in order.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Events;
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Scene.V3.Widgets
+{
+    public class WidgetNode : ControlNode
+    {
+        public Rectangle TouchableArea { get; set; }
+        public bool AcceptTouch { get; set; } = true;
+        public bool AcceptAllTouchEvent { get; set; }
+        public event Action<WidgetNode, AbstractTouchEvent> TouchEvent;
+        public event Action<WidgetNode> StateChanged;
+        public bool IsInPoint(Vector2D point) => TouchableArea.Contains(point);
+        /// <summary>Passes a touch to the widget's subscribers.</summary>
+        public void Touch(AbstractTouchEvent e)
+        {
+            if (Disabled || !AcceptTouch) return;
+            TouchEvent?.Invoke(this, e);
+            OnTouch(e);
+        }
+        protected virtual void OnTouch(AbstractTouchEvent e) { }
+        protected void RaiseStateChanged() => StateChanged?.Invoke(this);
+    }
+
+    public abstract class AbstractButtonNode : WidgetNode
+    {
+        public event Action Clicked;
+        public event Action LongClicked;
+        /// <summary>A tap on the button: raises Clicked unless it is disabled or hidden.</summary>
+        public virtual void Click()
+        {
+            if (Disabled || !Active) return;
+            Clicked?.Invoke();
+        }
+        public virtual void LongClick() { if (!Disabled && Active) LongClicked?.Invoke(); }
+        protected override void OnTouch(AbstractTouchEvent e)
+        {
+            if (e is UpEvent || e is ClickEvent) Click();
+        }
+    }
+
+    public class ButtonNode : AbstractButtonNode { }
+
+    public class CheckBoxNode : AbstractButtonNode
+    {
+        private bool _checked;
+        public bool Checked { get => _checked; set { if (_checked == value) return; _checked = value; CheckedChanged?.Invoke(value); RaiseStateChanged(); } }
+        public event Action<bool> CheckedChanged;
+        public string WidgetState => Checked ? "checked" : "unchecked";
+        public override void Click() { if (Disabled || !Active) return; Checked = !Checked; base.Click(); }
+    }
+
+    public class ScrollBehaviour
+    {
+        public event Action ScrollFinished;
+        public Vector2D Position { get; private set; }
+        public void ChangePosition(Vector2D position) { Position = position; ScrollFinished?.Invoke(); }
+    }
+
+    public class ScrollAreaNode : WidgetNode
+    {
+        private readonly ContainerNode _content = new ContainerNode("content");
+        public ScrollAreaNode() { AddChild(_content); }
+        public ContainerNode Content => _content;
+        public Size ContentSize { get; set; }
+        public Vector2D ContentOffset { get => -_content.TransformModel.Position; set => _content.TransformModel.Position = -value; }
+        public ScrollBehaviour ScrollBehaviour { get; } = new ScrollBehaviour();
+        public ScrollBehaviour ScrollToBehaviour => ScrollBehaviour;
+        public WidgetNode VerticalBar { get; set; }
+        public WidgetNode HorizontalBar { get; set; }
+        public void AddContent(AbstractNode node) => _content.AddChild(node);
+        public void RemoveContent(AbstractNode node) => _content.RemoveChild(node);
+        /// <summary>Scrolls to an offset at once.</summary>
+        public void ScrollTo(Vector2D offset) { ContentOffset = offset; ScrollBehaviour.ChangePosition(offset); }
+        public void Scroll(Vector2D delta) => ScrollTo(ContentOffset + delta);
+    }
+
+    public class ProjectionBoundsNode : WidgetNode { }
+    public class NinePatchScrollBarNode : WidgetNode { public float Value { get; set; } }
+    public class SpriteScrollBarNode : WidgetNode { public float Value { get; set; } }
+    public class MaskTextureNode : ControlNode { }
+    public class MultiMaskTextureNode : MaskTextureNode { }
+    public class TextLineEditorNode : WidgetNode
+    {
+        public string Text { get; set; } = string.Empty;
+        public event Action<string> TextChanged;
+        public void SetText(string text) { Text = text ?? string.Empty; TextChanged?.Invoke(Text); }
+    }
+    public class BitmapTextEditNode : TextLineEditorNode { }
+}
+
+namespace Monosyne.Scene.V3.Layout
+{
+    public enum Alignment { Start, Center, End, Stretch }
+
+    public class LayoutElement
+    {
+        public Alignment HAlignment { get; set; }
+        public Alignment VAlignment { get; set; }
+        public bool MinimumFromPreffered { get; set; }
+        public Size PreferredSize { get; set; }
+        public bool Ignore { get; set; }
+    }
+
+    public class LayoutElementInfo
+    {
+        public AbstractNode Node { get; set; }
+        public Vector2D Position { get; set; }
+        public Size Size { get; set; }
+    }
+
+    /// <summary>The elements of a layout group, in order.</summary>
+    public class LayoutGroup
+    {
+        private readonly AbstractNode _owner;
+        public LayoutGroup(AbstractNode owner) { _owner = owner; }
+        public List<AbstractNode> LayoutElements => _owner.Children.Where(c => !(c is BoundsLayoutElementNode b) || !b.LayoutElement.Ignore).ToList();
+        public float HorizontalSpacing { get; set; }
+        public float VerticalSpacing { get; set; }
+        public float HorizontalPadding { get; set; }
+        public float VerticalPadding { get; set; }
+        public bool Ignore { get; set; }
+        public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size };
+    }
+
+    public class BoundsLayoutElementNode : ControlNode
+    {
+        public LayoutElement LayoutElement { get; } = new LayoutElement();
+    }
+
+    public class TextLayoutElementNode : BoundsLayoutElementNode { }
+
+    public abstract class AbstractLayoutGroupNode : ControlNode
+    {
+        protected AbstractLayoutGroupNode() { AbstractLayoutGroup = new LayoutGroup(this); }
+        public LayoutGroup AbstractLayoutGroup { get; }
+        public void AddLayoutElementAsChild(AbstractNode node) { AddChild(node); UpdateLayout(); }
+        public void InsertLayoutElementAsChild(int index, AbstractNode node) { InsertChild(index, node); UpdateLayout(); }
+        /// <summary>Lays the elements out in a row (or column) one after the other.</summary>
+        public virtual void UpdateLayout() { }
+    }
+
+    public class LayoutGroupNode : AbstractLayoutGroupNode { }
+
+    public class LinearLayoutGroupNode : AbstractLayoutGroupNode
+    {
+        public LayoutGroup LinearLayoutGroup => AbstractLayoutGroup;
+        public bool Vertical { get; set; }
+        public override void UpdateLayout()
+        {
+            float offset = Vertical ? LinearLayoutGroup.VerticalPadding : LinearLayoutGroup.HorizontalPadding;
+            foreach (var e in LinearLayoutGroup.LayoutElements.Where(e => e.Active))
+            {
+                var p = e.TransformModel.Position;
+                e.TransformModel.Position = Vertical ? new Vector2D(p.X, offset) : new Vector2D(offset, p.Y);
+                offset += (Vertical ? e.BoundingRect.Height + LinearLayoutGroup.VerticalSpacing : e.BoundingRect.Width + LinearLayoutGroup.HorizontalSpacing);
+            }
+        }
+    }
+}
