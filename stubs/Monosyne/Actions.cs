@@ -47,29 +47,26 @@ namespace Monosyne.Actions
     {
         public ActionActivator(IFramePulse framePulse, AbstractAction action) { FramePulse = framePulse; Action = action; }
         public ActionActivator(AbstractAction action) : this(null, action) { }
+        public ActionActivator(IFramePulse framePulse) : this(framePulse, null) { }
         public IFramePulse FramePulse { get; }
         public AbstractAction Action { get; set; }
-        public bool IsRunning { get; private set; }
-        public bool IsPaused { get; private set; }
-        public event Action Started;
+        /// <summary>Whether the action is running (the stand-in's actions end as they start).</summary>
+        public bool Started { get; private set; }
+        public bool Pause { get; set; }
         public event Action Ended;
         public void Start()
         {
-            IsRunning = true; IsPaused = false;
-            Started?.Invoke();
+            Started = true;
             Action?.RunToEnd();
             End();
         }
         public Task StartAsync()
         {
-            IsRunning = true;
-            Started?.Invoke();
+            Started = true;
             return (Action?.RunToEndAsync() ?? Task.CompletedTask).ContinueWith(_ => End(), TaskContinuationOptions.ExecuteSynchronously);
         }
-        public void Stop() { if (IsRunning) { Action?.Stop(); End(); } }
-        public void Pause() => IsPaused = true;
-        public void Resume() => IsPaused = false;
-        public void End() { if (!IsRunning) return; IsRunning = false; Ended?.Invoke(); }
+        public void Stop() { if (Started) { Action?.Stop(); End(); } }
+        public void End() { if (!Started) return; Started = false; Ended?.Invoke(); }
         public void Dispose() => Stop();
     }
 
@@ -206,12 +203,25 @@ namespace Monosyne.Actions.Interval
         }
     }
 
+    /// <summary>Wraps another action.</summary>
+    public class IntervalAction : AbstractIntervalAction
+    {
+        private readonly AbstractAction _action;
+        public IntervalAction(AbstractAction action) { _action = action; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime) { _action?.RunToEnd(); return true; }
+        public override async Task RunToEndAsync() { Begin(); if (_action != null) await _action.RunToEndAsync(); IsDone = true; End(); }
+    }
+
     /// <summary>Moves a value from one end to the other; the stand-in reports the end value at once.</summary>
     public class InterpolateIntervalAction<T> : AbstractIntervalAction
     {
         public T From { get; set; }
         public T To { get; set; }
+        public T StartValue { get => From; set => From = value; }
+        public T EndValue { get => To; set => To = value; }
         public Func<T, T, float, T> Interpolation { get; set; }
+        public Func<T, T, float, T> InterpolateFunction { get => Interpolation; set => Interpolation = value; }
+        public Func<float, float> TimeFunction { get; set; }
         public event Action<T> ValueChange;
         public InterpolateIntervalAction<T> WithParameters(float duration, T from, T to, Func<T, T, float, T> interpolation)
         {
@@ -223,7 +233,7 @@ namespace Monosyne.Actions.Interval
         }
         protected override bool Update(float elapsedTime, float lastUpdateTime)
         {
-            var t = Progress;
+            var t = TimeFunction?.Invoke(Progress) ?? Progress;
             ValueChange?.Invoke(Interpolation != null ? Interpolation(From, To, t) : To);
             return t >= 1;
         }

@@ -23,9 +23,8 @@ namespace Monosyne
         public static Vector2D Multiply(Vector2D a, Vector2D b) => new Vector2D(a.X * b.X, a.Y * b.Y);
         public static Vector2D Divide(Vector2D a, float f) => a / f;
         public static Vector2D Divide(Vector2D a, Vector2D b) => new Vector2D(a.X / b.X, a.Y / b.Y);
-        public delegate Vector2D InterpolationDelegate(Vector2D from, Vector2D to, float amount);
         public static Vector2D LinearInterpolation(Vector2D a, Vector2D b, float t) => a + (b - a) * t;
-        public static readonly InterpolationDelegate LinearInterpolationDelegate = LinearInterpolation;
+        public static readonly Func<Vector2D, Vector2D, float, Vector2D> LinearInterpolationDelegate = LinearInterpolation;
         public static Vector2D SquaredBezierInterpolation(Vector2D a, Vector2D c, Vector2D b, float t)
             => a * ((1 - t) * (1 - t)) + c * (2 * t * (1 - t)) + b * (t * t);
         public static Vector2D CubicBezierInterpolation(Vector2D a, Vector2D c1, Vector2D c2, Vector2D b, float t)
@@ -155,11 +154,11 @@ namespace Monosyne
     public class GameTime
     {
         public GameTime() { }
-        public GameTime(float elapsedTime, TimeSpan totalTime) { ElapsedTime = elapsedTime; TotalTime = totalTime; }
-        /// <summary>Milliseconds since the previous frame.</summary>
-        public float ElapsedTime { get; set; }
+        public GameTime(TimeSpan elapsedTime, TimeSpan totalTime) { ElapsedTime = elapsedTime; TotalTime = totalTime; }
+        /// <summary>Time since the previous frame.</summary>
+        public TimeSpan ElapsedTime { get; set; }
         public TimeSpan TotalTime { get; set; }
-        public TimeSpan ElapsedGameTime => TimeSpan.FromMilliseconds(ElapsedTime);
+        public TimeSpan ElapsedGameTime => ElapsedTime;
         public TimeSpan TotalGameTime => TotalTime;
     }
 
@@ -221,6 +220,7 @@ namespace Monosyne
             Interval = intervalMs; Mode = mode; _pulse = pulse ?? FramePulse.Default;
         }
         public GameTimer(float firstMs, float intervalMs, IFramePulse pulse = null) : this(intervalMs, TimerMode.Repeat, pulse) { _left = firstMs; }
+        public GameTimer(float intervalMs, IFramePulse pulse, TimerMode mode = TimerMode.Once) : this(intervalMs, mode, pulse) { }
         public float Interval { get; set; }
         public TimerMode Mode { get; set; }
         public bool IsRunning { get; private set; }

@@ -21,22 +21,35 @@ namespace Monosyne
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float ToDegrees(float radians) => radians * 180f / Pi;
+        public static int Sign(float value) => System.Math.Sign(value);
+        public static int Sign(int value) => System.Math.Sign(value);
         public static float ToRadians(float degrees) => degrees * Pi / 180f;
     }
 
-    /// <summary>Animates a value; the stand-in sets the end value at once.</summary>
+    /// <summary>Animates a value on a frame pulse; the stand-in sets the end value at once.</summary>
     public class Animator : IDisposable
     {
-        public void LinearInterpolation(float from, float to, float durationMs, Action<float> setter) => setter?.Invoke(to);
-        public void LinearInterpolationWithDone(float from, float to, float durationMs, Action<float> setter, Action done) { setter?.Invoke(to); done?.Invoke(); }
-        public System.Threading.Tasks.Task CustomInterpolationAsync(float durationMs, Action<float> step) { step?.Invoke(1f); return System.Threading.Tasks.Task.CompletedTask; }
+        public Animator(IFramePulse framePulse = null) { FramePulse = framePulse; }
+        public IFramePulse FramePulse { get; }
+        public void LinearInterpolation(float durationMs, float from, float to, Action<float> setter, Func<float, float> timeFunction = null) => setter?.Invoke(to);
+        public void LinearInterpolationWithDone(float durationMs, float from, float to, Action<float> setter, Func<float, float> timeFunction, Action done)
+        {
+            setter?.Invoke(to);
+            done?.Invoke();
+        }
+        public System.Threading.Tasks.Task CustomInterpolationAsync(float durationMs, float from, float to, Action<float> setter,
+            Func<float, float, float, float> interpolation, Func<float, float> timeFunction = null, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
+        {
+            setter?.Invoke(interpolation != null ? interpolation(from, to, timeFunction?.Invoke(1f) ?? 1f) : to);
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
         public void Dispose() { }
     }
 }
 
 namespace Monosyne.Components
 {
-    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose }
+    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose, Return }
 }
 
 namespace Monosyne.Content
@@ -192,7 +205,36 @@ namespace Monosyne.Entities
 
     public interface IArrayHolder<T>
     {
-        T[] GetArray();
+        T[] Array { get; }
+        int Count { get; }
+    }
+
+    public class ArrayHolder<T> : IArrayHolder<T>
+    {
+        public ArrayHolder(T[] array) { Array = array; }
+        public T[] Array { get; }
+        public int Count => Array.Length;
+    }
+
+    /// <summary>The entities and their component indexes; filters pick entities that have a component.</summary>
+    public class Engine
+    {
+        private readonly Dictionary<string, int> _indexes = new Dictionary<string, int>();
+        private readonly List<Entity> _entities = new List<Entity>();
+        public Index GetComponentIndex(string componentName)
+        {
+            if (!_indexes.TryGetValue(componentName, out var i)) _indexes[componentName] = i = _indexes.Count;
+            return new Index(i);
+        }
+        public Entity CreateEntity() { var e = new Entity { Id = _entities.Count + 1 }; AddEntity(e); return e; }
+        public void AddEntity(Entity entity) { _entities.Add(entity); entity.Register(); }
+        public void RemoveEntity(Entity entity) { if (_entities.Remove(entity)) entity.Unregister(); }
+        public IArrayHolder<Entity> GetAllEntities() => new ArrayHolder<Entity>(_entities.ToArray());
+        public IArrayHolder<Entity> GetEntities(Filter filter) => new ArrayHolder<Entity>(_entities.Where(filter.Predicate).ToArray());
+        public Filter GetFilterByIndex(Index index) => new Filter(e => e.Has(index));
+        public Filter GetFilterByIndex(int index) => GetFilterByIndex(new Index(index));
+        public void RemoveEntitiesByFilter(string componentName) => RemoveEntitiesByFilter(GetFilterByIndex(GetComponentIndex(componentName)));
+        public void RemoveEntitiesByFilter(Filter filter) { foreach (var e in _entities.Where(filter.Predicate).ToList()) RemoveEntity(e); }
     }
 
     public abstract class AbstractSystem
@@ -220,4 +262,57 @@ namespace Monosyne.Scene.V3.Iso
         public TileMap TileMap { get; set; } = new TileMap();
     }
     public class Character : ControlNode { }
+}
+
+namespace Monosyne.Storage
+{
+    public interface IFileStorage
+    {
+        bool StreamExists(string name);
+        Stream OpenStream(string name);
+    }
+
+    public interface IFileSystem
+    {
+        IFileStorage AssetStorage { get; }
+    }
+
+    /// <summary>Files under a folder of this machine.</summary>
+    public class FolderFileStorage : IFileStorage
+    {
+        public FolderFileStorage(string root) { Root = root; }
+        public string Root { get; }
+        public bool StreamExists(string name) => File.Exists(Path.Combine(Root, name));
+        public Stream OpenStream(string name) => File.OpenRead(Path.Combine(Root, name));
+    }
+
+    public class FileSystem : IFileSystem
+    {
+        public FileSystem(IFileStorage assetStorage) { AssetStorage = assetStorage; }
+        public IFileStorage AssetStorage { get; }
+    }
+}
+
+namespace Monosyne.Threading
+{
+    /// <summary>The engine's main thread: work marshalled to it runs now (the stand-in has one thread of play).</summary>
+    public interface IThreadEnvironment
+    {
+        int ManagedThreadId { get; }
+        System.Threading.Tasks.TaskScheduler TaskScheduler { get; }
+        System.Threading.SynchronizationContext SynchronizationContext { get; }
+        void Marshal(Action action);
+        void Marshal<T>(Action<T> action, T state);
+        System.Threading.Tasks.Task MarshalAsync(Action action);
+    }
+
+    public class CurrentThreadEnvironment : IThreadEnvironment
+    {
+        public int ManagedThreadId { get; } = System.Threading.Thread.CurrentThread.ManagedThreadId;
+        public System.Threading.Tasks.TaskScheduler TaskScheduler => System.Threading.Tasks.TaskScheduler.Default;
+        public System.Threading.SynchronizationContext SynchronizationContext => System.Threading.SynchronizationContext.Current;
+        public void Marshal(Action action) => action?.Invoke();
+        public void Marshal<T>(Action<T> action, T state) => action?.Invoke(state);
+        public System.Threading.Tasks.Task MarshalAsync(Action action) { action?.Invoke(); return System.Threading.Tasks.Task.CompletedTask; }
+    }
 }

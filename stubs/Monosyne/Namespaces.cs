@@ -27,14 +27,11 @@ namespace Monosyne.Core.Resource { internal static class NamespaceMarker { } }
 namespace Monosyne.Debug { internal static class NamespaceMarker { } }
 namespace Monosyne.Detail { internal static class NamespaceMarker { } }
 namespace Monosyne.Dev { internal static class NamespaceMarker { } }
-namespace Monosyne.Ext.Actions { internal static class NamespaceMarker { } }
-namespace Monosyne.Ext.Actions.Move { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Actions.Scale { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Collections { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Data.Serialization { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Layouts { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.System { internal static class NamespaceMarker { } }
-namespace Monosyne.Ext.Utils { internal static class NamespaceMarker { } }
 namespace Monosyne.Extensions { internal static class NamespaceMarker { } }
 namespace Monosyne.Faa.IF { internal static class NamespaceMarker { } }
 namespace Monosyne.Fsm.Extensions { internal static class NamespaceMarker { } }
@@ -53,7 +50,6 @@ namespace Monosyne.Monads { internal static class NamespaceMarker { } }
 namespace Monosyne.Mutable { internal static class NamespaceMarker { } }
 namespace Monosyne.Nodes { internal static class NamespaceMarker { } }
 namespace Monosyne.Performance { internal static class NamespaceMarker { } }
-namespace Monosyne.Polyline { internal static class NamespaceMarker { } }
 namespace Monosyne.Profiling { internal static class NamespaceMarker { } }
 namespace Monosyne.Rendering { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.AI { internal static class NamespaceMarker { } }
@@ -116,10 +112,8 @@ namespace Monosyne.Scene.V3.Widgets.Labels { internal static class NamespaceMark
 namespace Monosyne.Scene.V3.Widgets.States { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.Widgets { internal static class NamespaceMarker { } }
 namespace Monosyne.Sound { internal static class NamespaceMarker { } }
-namespace Monosyne.Storage { internal static class NamespaceMarker { } }
 namespace Monosyne.Tasks { internal static class NamespaceMarker { } }
 namespace Monosyne.Text { internal static class NamespaceMarker { } }
-namespace Monosyne.Threading { internal static class NamespaceMarker { } }
 namespace Monosyne.Timing { internal static class NamespaceMarker { } }
 namespace Monosyne.Tools { internal static class NamespaceMarker { } }
 namespace Monosyne.Tools.Pool { internal static class NamespaceMarker { } }
@@ -131,7 +125,6 @@ namespace Monosyne.Utils.ContentCollections { internal static class NamespaceMar
 namespace Monosyne.Utils.DebugLabel { internal static class NamespaceMarker { } }
 namespace Monosyne.Utils.DebugService { internal static class NamespaceMarker { } }
 namespace Monosyne.Utils.Extensions { internal static class NamespaceMarker { } }
-namespace Monosyne.Utils.Tweeners { internal static class NamespaceMarker { } }
 namespace Monosyne.Vector { internal static class NamespaceMarker { } }
 namespace Monosyne.Video { internal static class NamespaceMarker { } }
 namespace Monosyne.Won { internal static class NamespaceMarker { } }

@@ -31,6 +31,8 @@ namespace Monosyne.Models
         public Vector2D Origin { get; set; }
         public Color Color { get; set; } = Color.White;
         public float Opacity { get => Color.A / 255f; set { var c = Color; c.A = (byte)(System.Math.Max(0, System.Math.Min(1, value)) * 255); Color = c; } }
+        /// <summary>Local to parent: scale, then move (angle is kept, not applied).</summary>
+        public TransformModel WorldTransform => this;
         public Vector2D InvertTransformVector(Vector2D v) => new Vector2D((v.X - Position.X) / (Scale.X == 0 ? 1 : Scale.X), (v.Y - Position.Y) / (Scale.Y == 0 ? 1 : Scale.Y));
         public Vector2D TransformVector(Vector2D v) => new Vector2D(v.X * Scale.X + Position.X, v.Y * Scale.Y + Position.Y);
     }
@@ -87,7 +89,7 @@ namespace Monosyne.Components
         public string Id { get; set; }
         public string Name { get => Id; set => Id = value; }
         public AbstractNode Parent { get; internal set; }
-        public IReadOnlyList<AbstractNode> Children => _children;
+        public List<AbstractNode> Children => _children;
         public TransformModel TransformModel { get; set; } = new TransformModel();
         public Rectangle BoundingRect { get; set; }
         public int DrawOrder { get; set; }
@@ -208,7 +210,8 @@ namespace Monosyne.Components
             if (!token.IsCancellationRequested) StateMachine.SendEvent(eventName);
             return Task.CompletedTask;
         }
-        public AbstractIntervalAction PostStateMachineEventAndWait(string eventName) => new FuncIntervalAction(() => StateMachine.SendEvent(eventName));
+        /// <summary>An action that sends the event (and waits the given time, which the stand-in does not).</summary>
+        public AbstractIntervalAction PostStateMachineEventAndWait(string eventName, float waitMs = 0) => new FuncIntervalAction(() => StateMachine.SendEvent(eventName));
         public bool IsInState(string stateId) => StateMachine.IsInState(stateId);
         public string GetActiveStateId() => StateMachine.CurrentStateId;
         public string GetCurrentStateId() => StateMachine.CurrentStateId;
@@ -304,12 +307,17 @@ namespace Monosyne.Scene.V3
     {
         public ContainerNode() { }
         public ContainerNode(string id) { Id = id; }
+        public ContainerNode(IGame game) { Game = game; }
+        public ContainerNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+        public Monosyne.Content.IContentManager ContentManager { get; set; }
     }
 
     public class ControlNode : ContainerNode
     {
         public ControlNode() { }
         public ControlNode(string id) : base(id) { }
+        public ControlNode(IGame game) : base(game) { }
+        public ControlNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
     }
 
     public class RenderStatesNode : ControlNode { }
@@ -327,11 +335,19 @@ namespace Monosyne.Scene.V3
         public void ChangeText(string text) => TextRenderer.Text = text;
         public void SetText(string text) => TextRenderer.Text = text;
     }
-    public class TextRendererNode : AbstractTextRendererNode { }
-    public class BitmapTextNode : AbstractTextRendererNode { }
-    public class MultilineBitmapTextNode : AbstractTextRendererNode { }
-    public class LayeredBitmap2TextNode : AbstractTextRendererNode { }
-    public class TtfTextNode2 : AbstractTextRendererNode { }
+    public class TextRendererNode : AbstractTextRendererNode
+    {
+        public TextRendererNode() { }
+        public TextRendererNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+    }
+    public class BitmapTextNode : TextRendererNode
+    {
+        public BitmapTextNode() { }
+        public BitmapTextNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
+    }
+    public class MultilineBitmapTextNode : TextRendererNode { }
+    public class LayeredBitmap2TextNode : TextRendererNode { }
+    public class TtfTextNode2 : TextRendererNode { }
     public class TtfTextNodeFactory
     {
         public TtfTextNode2 Create(string text) => new TtfTextNode2 { Text = text };

@@ -61,62 +61,69 @@ namespace ReelsEngine
 
     public interface IIconMovingEnumerator : IIconEnumerator { }
 
+    /// <summary>The plain enumerator: while spinning a reel shows the spun rows (spinedReels[row][reel]); at the
+    /// enumeration indexes mapped to its lines it shows the win tapes, the symbols it stops on.</summary>
     public class DefaultIconEnumerator : IIconEnumerator
     {
-        private readonly List<int>[] _initial, _spined, _tapes;
-        private readonly Dictionary<uint, int>[] _winIndex;
+        protected readonly int reelCount;
+        protected readonly int lineCount;
+        protected List<List<int>> initialReels = new List<List<int>>();
+        protected List<List<int>> spinedReels = new List<List<int>>();
+        protected int[][] winTapes;
+        protected uint[][] mappedWinIndex;
 
         public DefaultIconEnumerator(int reelCount, int lineCount)
         {
-            ReelCount = reelCount; LineCount = lineCount;
-            _initial = new List<int>[reelCount]; _spined = new List<int>[reelCount]; _tapes = new List<int>[reelCount];
-            _winIndex = Enumerable.Range(0, reelCount).Select(_ => new Dictionary<uint, int>()).ToArray();
+            this.reelCount = reelCount; this.lineCount = lineCount;
+            winTapes = new int[reelCount][];
+            mappedWinIndex = new uint[reelCount][];
         }
 
-        public int ReelCount { get; }
-        public int LineCount { get; }
+        public int ReelCount => reelCount;
+        public int LineCount => lineCount;
 
-        /// <summary>The icon entering the reel at this enumeration index: a given stop symbol where the index is
-        /// mapped to a line, else the spun (or initial) reel strip.</summary>
         public virtual int GetNext(int reelIndex, uint enumerationIndex)
         {
-            if (_winIndex[reelIndex].TryGetValue(enumerationIndex, out var line) && _tapes[reelIndex] != null && line < _tapes[reelIndex].Count)
-                return _tapes[reelIndex][line];
-            var strip = _spined[reelIndex] ?? _initial[reelIndex] ?? _tapes[reelIndex];
-            return strip == null || strip.Count == 0 ? 0 : strip[(int)(enumerationIndex % (uint)strip.Count)];
+            var mapped = mappedWinIndex[reelIndex];
+            if (mapped != null && winTapes[reelIndex] != null)
+            {
+                var line = Array.IndexOf(mapped, enumerationIndex);
+                if (line >= 0 && line < winTapes[reelIndex].Length) return winTapes[reelIndex][line];
+            }
+            var rows = spinedReels.Count > 0 ? spinedReels : initialReels;
+            if (rows.Count == 0) return winTapes[reelIndex]?.FirstOrDefault() ?? 0;
+            var row = rows[(int)(enumerationIndex % (uint)rows.Count)];
+            return reelIndex < row.Count ? row[reelIndex] : 0;
         }
 
+        /// <summary>The icon shown at start on this reel and line (initial reels are given per reel).</summary>
         public virtual int GetInitial(int reelIndex, int line)
         {
-            var r = _initial[reelIndex];
-            return r == null || r.Count == 0 ? 0 : r[line % r.Count];
+            if (reelIndex >= initialReels.Count || initialReels[reelIndex] == null || initialReels[reelIndex].Count == 0) return 0;
+            return initialReels[reelIndex][line % initialReels[reelIndex].Count];
         }
 
         public virtual void SetInitialReels(List<List<int>> initialReels)
         {
-            for (var i = 0; i < ReelCount && initialReels != null && i < initialReels.Count; i++)
-            {
-                _initial[i] = initialReels[i]?.ToList();
-                if (_tapes[i] == null) _tapes[i] = _initial[i]?.ToList();
-            }
+            this.initialReels = initialReels ?? new List<List<int>>();
+            for (var r = 0; r < reelCount && r < this.initialReels.Count; r++)
+                if (winTapes[r] == null && this.initialReels[r] != null) winTapes[r] = this.initialReels[r].ToArray();
         }
 
-        public virtual void SetSpinedReels(List<List<int>> spinedReels)
+        public virtual void SetSpinedReels(List<List<int>> spinedReels) => this.spinedReels = spinedReels ?? new List<List<int>>();
+        public virtual void SetWinTapes(int reel, IEnumerable<int> tapes) => winTapes[reel] = tapes?.ToArray();
+        public virtual void SetMappedWinIndex(int reel, int line, uint enumerationId)
         {
-            for (var i = 0; i < ReelCount && spinedReels != null && i < spinedReels.Count; i++) _spined[i] = spinedReels[i]?.ToList();
+            var m = mappedWinIndex[reel] ?? (mappedWinIndex[reel] = Enumerable.Repeat(uint.MaxValue, lineCount).ToArray());
+            if (line >= 0 && line < m.Length) m[line] = enumerationId;
         }
-
-        /// <summary>The symbols the reel stops on, top line first.</summary>
-        public virtual void SetWinTapes(int reel, IEnumerable<int> tapes) => _tapes[reel] = tapes?.ToList();
-        public virtual void SetMappedWinIndex(int reel, int line, uint enumerationId) => _winIndex[reel][enumerationId] = line;
-        /// <summary>Maps the lines of the reel to consecutive enumeration indexes starting here.</summary>
+        /// <summary>Maps the reel's lines to consecutive enumeration indexes from this one.</summary>
         public virtual void SetWinIndex(int reel, uint enumerationId)
         {
-            _winIndex[reel].Clear();
-            for (var line = 0; line < LineCount; line++) _winIndex[reel][enumerationId + (uint)line] = line;
+            for (var line = 0; line < lineCount; line++) SetMappedWinIndex(reel, line, enumerationId + (uint)line);
         }
-        /// <summary>The symbols the reel shows (stopped on).</summary>
-        public IReadOnlyList<int> GetReel(int reel) => (IReadOnlyList<int>)_tapes[reel] ?? new int[0];
+        /// <summary>The symbols the reel stops on (shows), top line first.</summary>
+        public IReadOnlyList<int> GetReel(int reel) => winTapes[reel] ?? new int[0];
     }
 
     /// <summary>An enumerator over reel strips of symbols that may cover several cells.</summary>
@@ -134,7 +141,11 @@ namespace ReelsEngine
         public override int GetNext(int reelIndex, uint enumerationIndex) => CorrectFunction(base.GetNext(reelIndex, enumerationIndex));
     }
 
-    public interface IIconModel { }
+    /// <summary>The icon nodes of a slot, by icon id.</summary>
+    public interface IIconModel
+    {
+        AbstractNode Icon(int iconId);
+    }
 
     public interface IIconNameConvention
     {

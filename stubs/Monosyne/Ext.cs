@@ -1,0 +1,97 @@
+// Stand-in for Monosyne's extension helpers (Monosyne.Ext, Monosyne.Ext.Utils): number formatting, enum texts,
+// reel-matrix transposing, task cancellation, random picks. They do the real work.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Monosyne.Ext
+{
+    public static class NumberFormatExtensions
+    {
+        private static readonly NumberFormatInfo Comma = new NumberFormatInfo { NumberGroupSeparator = ",", NumberDecimalSeparator = "." };
+        /// <summary>1234567 -> "1,234,567".</summary>
+        public static string ToCommaSeparatedString(this long value) => value.ToString("#,0", Comma);
+        public static string ToCommaSeparatedString(this int value) => ((long)value).ToCommaSeparatedString();
+        public static string ToCommaSeparatedString(this ulong value) => value.ToString("#,0", Comma);
+        public static string ToCommaSeparatedString(this double value) => value.ToString("#,0", Comma);
+        public static string ToCommaSeparatedString(this decimal value) => value.ToString("#,0", Comma);
+        public static string ToCommaSeparatedString(this float value) => ((double)value).ToCommaSeparatedString();
+        /// <summary>1234.5 -> "1,234.50"; whole numbers keep no fraction.</summary>
+        public static string ToCommaSeparatedStringWithFractional(this double value) => value % 1 == 0 ? value.ToCommaSeparatedString() : value.ToString("#,0.00", Comma);
+        public static string ToCommaSeparatedStringWithFractional(this decimal value) => ((double)value).ToCommaSeparatedStringWithFractional();
+        public static string ToCommaSeparatedStringWithFractional(this float value) => ((double)value).ToCommaSeparatedStringWithFractional();
+        public static string ToCommaSeparatedStringWithFractional(this long value) => value.ToCommaSeparatedString();
+        /// <summary>2048 -> "2 KB".</summary>
+        public static string ToShortenedBytesString(this long bytes)
+        {
+            string[] units = { "B", "KB", "MB", "GB", "TB" };
+            double v = bytes; var u = 0;
+            while (v >= 1024 && u < units.Length - 1) { v /= 1024; u++; }
+            return v.ToString(u == 0 ? "0" : "0.#", CultureInfo.InvariantCulture) + " " + units[u];
+        }
+        public static string ToShortenedBytesString(this int bytes) => ((long)bytes).ToShortenedBytesString();
+        public static string ToShortenedBytesString(this double bytes) => ((long)bytes).ToShortenedBytesString();
+    }
+
+    public static class EnumTextExtensions
+    {
+        /// <summary>The [Value] text of an enum member (its name when it has none).</summary>
+        public static string String(this Enum member) => member.Value();
+    }
+
+    public static class CollectionExtensions
+    {
+        /// <summary>Rows become columns: [reel][line] -> [line][reel].</summary>
+        public static List<List<T>> Transpose<T>(this IEnumerable<IEnumerable<T>> matrix)
+        {
+            var rows = matrix.Select(r => r.ToList()).ToList();
+            var width = rows.Count == 0 ? 0 : rows.Max(r => r.Count);
+            return Enumerable.Range(0, width).Select(c => rows.Where(r => c < r.Count).Select(r => r[c]).ToList()).ToList();
+        }
+        public static List<T> ToListOrSelf<T>(this IEnumerable<T> items) => items as List<T> ?? items.ToList();
+    }
+
+    public static class TaskCancellationExtensions
+    {
+        /// <summary>Waits for the task, or throws OperationCanceledException when the token is cancelled first.</summary>
+        public static async Task WithCancellation(this Task task, CancellationToken token)
+        {
+            if (!token.CanBeCanceled) { await task; return; }
+            var cancelled = new TaskCompletionSource<bool>();
+            using (token.Register(() => cancelled.TrySetResult(true)))
+                if (await Task.WhenAny(task, cancelled.Task) != task) throw new OperationCanceledException(token);
+            await task;
+        }
+
+        public static async Task<T> WithCancellation<T>(this Task<T> task, CancellationToken token)
+        {
+            await ((Task)task).WithCancellation(token);
+            return await task;
+        }
+    }
+}
+
+namespace Monosyne.Ext.Utils
+{
+    public static class RandomExtensions
+    {
+        private static readonly Random Random = new Random();
+        /// <summary>A random item of the list (default when empty).</summary>
+        public static T RandomElement<T>(this IList<T> items)
+        {
+            if (items == null || items.Count == 0) return default(T);
+            lock (Random) return items[Random.Next(items.Count)];
+        }
+        public static T RandomElement<T>(this IEnumerable<T> items) => items.ToList().RandomElement();
+        /// <summary>The items in a random order.</summary>
+        public static IEnumerable<T> Randomize<T>(this IEnumerable<T> items)
+        {
+            var list = items.ToList();
+            lock (Random) for (var i = list.Count - 1; i > 0; i--) { var j = Random.Next(i + 1); var t = list[i]; list[i] = list[j]; list[j] = t; }
+            return list;
+        }
+    }
+}

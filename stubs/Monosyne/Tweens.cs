@@ -1,0 +1,133 @@
+// Stand-in for Monosyne's easing functions (Monosyne.Utils.Tweeners) and move actions (Monosyne.Ext.Actions.Move).
+// Plain: easings compute their curves; a move puts the node at its end position when run.
+using System;
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Utils.Tweeners
+{
+    public delegate float TimeFunction(float t);
+
+    public static class Linear
+    {
+        public static float LinearOnUnitInterval(float t) => t;
+        public static readonly TimeFunction LinearOnUnitIntervalDelegate = LinearOnUnitInterval;
+        public static float EaseNone(float t, float b, float c) => b + c * t;
+    }
+
+    public static class Quad
+    {
+        public static float EaseIn(float t, float b, float c) => b + c * t * t;
+        public static float EaseOut(float t, float b, float c) => b - c * t * (t - 2);
+        public static float EaseInOut(float t, float b, float c) => t < 0.5f ? b + c * 2 * t * t : b + c * (-2 * t * t + 4 * t - 1);
+        public static float EaseInOnUnitInterval(float t) => EaseIn(t, 0, 1);
+        public static float EaseOutOnUnitInterval(float t) => EaseOut(t, 0, 1);
+        public static readonly TimeFunction EaseInOnUnitIntervalDelegate = EaseInOnUnitInterval;
+        public static readonly TimeFunction EaseOutOnUnitIntervalDelegate = EaseOutOnUnitInterval;
+    }
+
+    public static class Cubic
+    {
+        public static float EaseIn(float t, float b, float c) => b + c * t * t * t;
+        public static float EaseOut(float t, float b, float c) { t -= 1; return b + c * (t * t * t + 1); }
+        public static float EaseInOut(float t, float b, float c) => t < 0.5f ? b + c * 4 * t * t * t : b + c * (1 - (float)System.Math.Pow(-2 * t + 2, 3) / 2);
+    }
+
+    public static class Sine
+    {
+        public static float EaseIn(float t, float b, float c) => b + c * (1 - (float)System.Math.Cos(t * System.Math.PI / 2));
+        public static float EaseOut(float t, float b, float c) => b + c * (float)System.Math.Sin(t * System.Math.PI / 2);
+        public static float EaseInOut(float t, float b, float c) => b + c * (float)(1 - System.Math.Cos(System.Math.PI * t)) / 2;
+    }
+
+    public static class Back
+    {
+        private const float S = 1.70158f;
+        public static float EaseIn(float t, float b, float c) => b + c * t * t * ((S + 1) * t - S);
+        public static float EaseOut(float t, float b, float c) { t -= 1; return b + c * (t * t * ((S + 1) * t + S) + 1); }
+    }
+}
+
+namespace Monosyne.Ext.Actions.Move
+{
+    /// <summary>Moves a node; the stand-in puts it at the end position when run.</summary>
+    public class MoveToPosition : AbstractIntervalAction
+    {
+        private Func<Vector2D, Vector2D, float, Vector2D> _interpolate = Vector2D.LinearInterpolation;
+        private Func<float, float> _time = t => t;
+        private Vector2D _from;
+        public MoveToPosition(AbstractNode node, Vector2D target, float durationInMilliseconds = 0) : base(durationInMilliseconds) { Node = node; Target = target; }
+        public AbstractNode Node { get; }
+        public virtual Vector2D Target { get; protected set; }
+        public MoveToPosition WithDuration(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; return this; }
+        public MoveToPosition WithInterpolateFunction(Func<Vector2D, Vector2D, float, Vector2D> f) { if (f != null) _interpolate = f; return this; }
+        public MoveToPosition WithTimeFunction(Monosyne.Utils.Tweeners.TimeFunction f) { if (f != null) _time = t => f(t); return this; }
+        public MoveToPosition WithTimeFunction(Func<float, float> f) { if (f != null) _time = f; return this; }
+        public override void Begin() { base.Begin(); _from = Node?.TransformModel.Position ?? Vector2D.Zero; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            if (Node != null) Node.TransformModel.Position = _interpolate(_from, Target, _time(Progress));
+            return Progress >= 1;
+        }
+    }
+
+    /// <summary>Moves a node onto another node (in the first node's parent's space).</summary>
+    public class MoveToObject : MoveToPosition
+    {
+        private readonly AbstractNode _target;
+        public MoveToObject(AbstractNode node, AbstractNode target, float durationInMilliseconds = 0) : base(node, Vector2D.Zero, durationInMilliseconds) { _target = target; }
+        public override Vector2D Target
+        {
+            get
+            {
+                if (_target == null) return Node?.TransformModel.Position ?? Vector2D.Zero;
+                var world = _target.CalculateLocalToWorld(Vector2D.Zero);
+                return Node?.Parent != null ? Node.Parent.CalculateWorldToLocal(world) : world;
+            }
+            protected set { }
+        }
+    }
+}
+
+namespace Monosyne.Ext.Actions
+{
+    /// <summary>An action the player may skip.</summary>
+    public interface ISkippableAction { }
+
+    /// <summary>Calls a function each step until it says it is done (elapsed, last step in ms); the stand-in
+    /// steps with the whole remaining time.</summary>
+    public class ConditionalFuncAction : AbstractIntervalAction
+    {
+        private readonly Func<float, float, bool> _func;
+        public ConditionalFuncAction(Func<float, float, bool> func) { _func = func; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime) => _func == null || _func(elapsedTime, lastUpdateTime);
+    }
+
+    /// <summary>A sequence that actions are added to after it is made.</summary>
+    public class MutableSequenceAction : SequenceInterval
+    {
+        public MutableSequenceAction(params AbstractIntervalAction[] actions) : base(actions) { }
+        public void AddAction(Monosyne.Actions.AbstractAction action) => Add(action);
+    }
+}
+
+namespace Monosyne.Polyline
+{
+    public class PolylinePoint
+    {
+        public PolylinePoint(Vector2D position) { Position = position; }
+        public Vector2D Position { get; set; }
+    }
+
+    public class PolylinePoints : System.Collections.Generic.List<PolylinePoint>
+    {
+        public PolylinePoints() { }
+        public PolylinePoints(System.Collections.Generic.IEnumerable<PolylinePoint> points) : base(points) { }
+    }
+
+    /// <summary>A sheet of polylines (pay lines, reel bounds) loaded from a resource.</summary>
+    public class PolylineSheet
+    {
+        public System.Collections.Generic.List<PolylinePoints> Lines { get; } = new System.Collections.Generic.List<PolylinePoints>();
+    }
+}
