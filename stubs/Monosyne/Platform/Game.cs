@@ -1,0 +1,48 @@
+// Stand-in for the Monosyne engine's Game base class, its platform part: built on a platform, Run initializes it
+// (Initialize, then the Initialized event), Pause/Resume follow the activity, Exit ends it.
+using System;
+using Monosyne.Platform;
+
+namespace Monosyne
+{
+    public partial class Game : IDisposable
+    {
+        public IPlatform Platform { get; }
+        public bool IsInitialized { get; private set; }
+        public bool IsActive { get; private set; }
+        public bool IsExited { get; private set; }
+
+        public event Action Initialized;
+        public event Action Paused;
+        public event Action Resumed;
+        public event Action Exiting;
+
+        public Game(IPlatform platform)
+        {
+            Platform = platform;
+        }
+
+        protected virtual void Initialize() { }
+
+        public void Run()
+        {
+            Initialize();
+            IsInitialized = true;
+            IsActive = true;
+            Initialized?.Invoke();
+        }
+
+        public virtual void Pause() { IsActive = false; Paused?.Invoke(); }
+        public virtual void Resume() { IsActive = true; Resumed?.Invoke(); }
+
+        public virtual void Exit()
+        {
+            if (IsExited) return;
+            IsExited = true;
+            IsActive = false;
+            Exiting?.Invoke();
+        }
+
+        public virtual void Dispose() => Exit();
+    }
+}

@@ -1,0 +1,102 @@
+// Stand-in for Monosyne.Platform and Monosyne.Platform.Android (the engine's platform layer): the platform object
+// the activity creates, its game view, and AndroidActivity, which creates the platform in OnCreate and the game
+// (CreateGame) when its view first comes up (OnResume), then runs it. Plain: no GL surface, one thread.
+using System;
+using Monosyne.Platform;
+
+namespace Monosyne.Platform
+{
+    public partial interface IPlatform
+    {
+        IGameView GameView { get; }
+    }
+
+    public partial interface IGameView
+    {
+        bool Fullscreen { get; set; }
+        event EventHandler DisplayModeChange;
+    }
+
+    public partial class PlatformOptions
+    {
+    }
+
+    public partial class GameView : IGameView
+    {
+        public bool Fullscreen { get; set; }
+        public event EventHandler DisplayModeChange;
+        public void ChangeDisplayMode() => DisplayModeChange?.Invoke(this, EventArgs.Empty);
+    }
+
+    public partial class Platform : IPlatform
+    {
+        public PlatformOptions Options { get; }
+        public IGameView GameView { get; } = new GameView();
+
+        public Platform(PlatformOptions options)
+        {
+            Options = options;
+        }
+    }
+}
+
+namespace Monosyne.Platform.Android
+{
+    public partial class AndroidPlatformOptions : PlatformOptions
+    {
+        public int OpenGlEsVersion { get; set; } = 2;
+        public bool ProcessKeyPressesAsynchronously { get; set; }
+        public bool ProcessPauseResumeAsynchronously { get; set; }
+    }
+
+    public partial class AndroidPlatform : Platform
+    {
+        public global::Android.App.Activity Activity { get; }
+
+        public AndroidPlatform(global::Android.App.Activity activity, AndroidPlatformOptions options) : base(options)
+        {
+            Activity = activity;
+        }
+    }
+
+    public abstract partial class AndroidActivity : global::Android.App.Activity
+    {
+        public IPlatform Platform { get; private set; }
+        public Game Game { get; private set; }
+
+        public virtual AndroidPlatformOptions CreatePlatformOptions() => new AndroidPlatformOptions();
+        public abstract Game CreateGame(IPlatform platform);
+
+        protected override void OnCreate(global::Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            Platform = new AndroidPlatform(this, CreatePlatformOptions());
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            if (Game == null)
+            {
+                Game = CreateGame(Platform);
+                Game.Run();
+            }
+            else
+            {
+                Game.Resume();
+            }
+        }
+
+        protected override void OnPause()
+        {
+            Game?.Pause();
+            base.OnPause();
+        }
+
+        protected override void OnDestroy()
+        {
+            Game?.Exit();
+            base.OnDestroy();
+        }
+    }
+}
