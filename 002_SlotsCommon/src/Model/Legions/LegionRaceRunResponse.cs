@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Playtika.Serialization.Attributes;
-using Slots.Common.API.Serializers;
 
 namespace Slots.Common.API.Model.Legions
 {

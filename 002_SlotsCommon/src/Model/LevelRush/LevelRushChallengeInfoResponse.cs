@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 using System.Collections.Generic;
 using Playtika.Serialization.Attributes;
-using Slots.Common.API.Serializers;
 
 namespace Slots.Common.API.Model.LevelRush
 {

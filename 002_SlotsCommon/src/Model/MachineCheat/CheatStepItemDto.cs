@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 using Playtika.Serialization.Attributes;
-using Slots.Common.API.Serializers;
 
 namespace Slots.Common.API.Model.MachineCheat
 {

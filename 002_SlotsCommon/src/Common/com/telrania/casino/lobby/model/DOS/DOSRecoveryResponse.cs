@@ -1,6 +1,6 @@
 using FluorineFx.Mapping;
 using Slots.Common.Network;
-using Slots.Common.Lobby.Model.Requests2.Base;
+using Slots.Common.Network;
 
 namespace Slots.Common.Lobby.Model.DOS
 {

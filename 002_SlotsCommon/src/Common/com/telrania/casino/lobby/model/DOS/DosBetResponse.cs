@@ -1,7 +1,7 @@
 using FluorineFx.Mapping;
 using Slots.Common.Network;
 using Slots.Common.Plugin.Model;
-using Slots.Common.Lobby.Model.Requests2.Base;
+using Slots.Common.Network;
 
 namespace Slots.Common.Lobby.Model.DOS
 {

@@ -1,6 +1,6 @@
 using FluorineFx.Mapping;
 
-using Slots.Common.Lobby.Model.Requests2.Base;
+using Slots.Common.Network;
 using Slots.Common.Network.ApiRequests;
 
 namespace Slots.Common.Lobby.Model.Contests.Request
