@@ -1,0 +1,88 @@
+using System.Linq;
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Core.Conditions
+{
+    /// <summary>The current spin is a free spin.</summary>
+    public class IsFreeSpins<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) => current?.FreeSpins != null && current.FreeSpins.Count > 0;
+    }
+
+    /// <summary>The current spin starts free spins.</summary>
+    public class IsFreeSpinsStart<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) =>
+            current?.FreeSpins != null && (current.FreeSpins.IsBegin ||
+                                           current.FreeSpins.Count > 0 && (previous?.FreeSpins == null || previous.FreeSpins.Count == 0));
+    }
+
+    /// <summary>The current spin ends free spins: the previous had free spins left, this one has none.</summary>
+    public class IsFreeSpinsEnd<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) =>
+            current != null && (current.FreeSpins == null || current.FreeSpins.Count == 0) && previous?.FreeSpins != null && previous.FreeSpins.Count > 0;
+    }
+
+    public class IsFreeSpinModeId<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        private readonly int _modeId;
+        public IsFreeSpinModeId(int modeId) { _modeId = modeId; }
+        public bool IsSatisfied(TResponse current, TResponse previous) => current != null && current.freeSpinModeId == _modeId;
+    }
+
+    /// <summary>The current spin is a re-spin.</summary>
+    public class IsReSpins<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) => current != null && current.ReSpinCount > 0;
+    }
+
+    public class IsReSpinsStart<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) =>
+            current != null && current.ReSpinCount > 0 && (previous == null || previous.ReSpinCount == 0);
+    }
+
+    public class IsReSpinsEnd<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) =>
+            current != null && current.ReSpinCount == 0 && previous != null && previous.ReSpinCount > 0;
+    }
+
+    public class IsReSpinModeId<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        private readonly int _modeId;
+        public IsReSpinModeId(int modeId) { _modeId = modeId; }
+        public bool IsSatisfied(TResponse current, TResponse previous) => current != null && current.ReSpinModeId == _modeId;
+    }
+
+    public class IsScatter<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) => current != null && current.IsScatter;
+    }
+
+    public class IsBonus<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) => current != null && current.IsBonus;
+    }
+
+    /// <summary>The spin triggered an external bonus game.</summary>
+    public class IsExternalBonus<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        public bool IsSatisfied(TResponse current, TResponse previous) =>
+            current?.Features != null && current.Features.Any(f => f.TriggerType == "EXTERNAL_BONUS_GAME");
+    }
+
+    /// <summary>A regular spin: none of the special-mode conditions holds.</summary>
+    public class IsRegularSpin<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        private readonly ICondition<TResponse, TResponse>[] _modes;
+
+        public IsRegularSpin(params ICondition<TResponse, TResponse>[] modes)
+        {
+            _modes = modes.Length > 0 ? modes : new ICondition<TResponse, TResponse>[] { new IsFreeSpins<TResponse>(), new IsReSpins<TResponse>() };
+        }
+
+        public bool IsSatisfied(TResponse current, TResponse previous) => !_modes.Any(m => m.IsSatisfied(current, previous));
+    }
+}
