@@ -56,6 +56,7 @@ namespace Android.App
 
         public virtual void Finish() => IsFinishing = true;
         public virtual void FinishAffinity() => IsFinishing = true;
+        public virtual void FinishAndRemoveTask() => IsFinishing = true;
         public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
 

@@ -65,9 +65,9 @@ namespace Android.OS
     public static partial class Build
     {
         public static string Manufacturer { get; set; } = "Launcher";
-        public static string Model { get; set; } = Environment.MachineName;
+        public static string Model { get; set; } = System.Environment.MachineName;
         public static string Brand { get; set; } = "Launcher";
-        public static string Device { get; set; } = Environment.MachineName;
+        public static string Device { get; set; } = System.Environment.MachineName;
 
         public static partial class VERSION
         {
@@ -78,8 +78,8 @@ namespace Android.OS
 
     public static partial class Process
     {
-        public static int MyPid() => Environment.ProcessId;
-        public static void KillProcess(int pid) { if (pid == Environment.ProcessId) Environment.Exit(0); }
+        public static int MyPid() => System.Environment.ProcessId;
+        public static void KillProcess(int pid) { if (pid == System.Environment.ProcessId) System.Environment.Exit(0); }
     }
 
     public static partial class Debug
@@ -90,8 +90,8 @@ namespace Android.OS
 
     public static partial class SystemClock
     {
-        public static long ElapsedRealtime() => Environment.TickCount64;
-        public static long UptimeMillis() => Environment.TickCount64;
+        public static long ElapsedRealtime() => System.Environment.TickCount64;
+        public static long UptimeMillis() => System.Environment.TickCount64;
     }
 
     public partial interface IBinder : IJavaObject { }
@@ -131,5 +131,23 @@ namespace Android.OS
             System.Threading.Tasks.Task.Delay(TimeSpan.FromMilliseconds(delayMillis)).ContinueWith(_ => Looper.Enqueue(action));
             return true;
         }
+    }
+}
+
+namespace Android.OS
+{
+    // The device's storage: the data folder of this machine.
+    public static partial class Environment
+    {
+        public static Java.IO.File DataDirectory => new Java.IO.File(Android.Content.Context.DeviceDataDir);
+    }
+
+    public partial class StatFs : Java.Lang.Object
+    {
+        private readonly System.IO.DriveInfo _drive;
+        public StatFs(string path) { _drive = new System.IO.DriveInfo(System.IO.Path.GetPathRoot(System.IO.Path.GetFullPath(path))); }
+        public long TotalBytes => _drive.TotalSize;
+        public long AvailableBytes => _drive.AvailableFreeSpace;
+        public long FreeBytes => _drive.TotalFreeSpace;
     }
 }

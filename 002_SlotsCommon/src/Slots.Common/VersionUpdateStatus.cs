@@ -17,7 +17,7 @@ namespace Slots.Common
             NewInstall = !keyValueStorage.Contains(LastAppVersionStorageKey);
             AppStartType = NewInstall
                 ? AppStartType.NewInstall
-                : AppStartType.Launch;
+                : AppStartType.Regular;
 
             LastStoredAppVersion = keyValueStorage.Get(LastAppVersionStorageKey, string.Empty);
             if (string.Equals(LastStoredAppVersion, currentVersion))
@@ -29,7 +29,7 @@ namespace Slots.Common
             WasUpdated = true;
             AppStartType = NewInstall
                 ? AppStartType.NewInstall
-                : AppStartType.App_Update;
+                : AppStartType.NewVersion;
 
             keyValueStorage.Put(LastAppVersionStorageKey, currentVersion);
         }

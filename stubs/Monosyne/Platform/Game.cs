@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's Game base class, its platform part: built on a platform, Run initializes it
-// (Initialize, then the Initialized event), Pause/Resume follow the activity, Exit ends it.
+// (Initialize, then the Initialized event), Pause/Resume follow the activity, Exit is the game asking to end,
+// Dispose the teardown when the activity is destroyed.
 using System;
 using Monosyne.Platform;
 
@@ -43,6 +44,7 @@ namespace Monosyne
             Exiting?.Invoke();
         }
 
-        public virtual void Dispose() => Exit();
+        // Teardown with the activity: the game ends without asking the app to exit.
+        public virtual void Dispose() { IsExited = true; IsActive = false; }
     }
 }

@@ -95,7 +95,7 @@ namespace Monosyne.Platform.Android
 
         protected override void OnDestroy()
         {
-            Game?.Exit();
+            Game?.Dispose();
             base.OnDestroy();
         }
     }

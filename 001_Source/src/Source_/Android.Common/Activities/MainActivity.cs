@@ -32,7 +32,7 @@ using Slots.Android.Common.Badges;
 using Slots.Android;
 
 using Slots.Common.Config;
-using Slots.Common.DeveloperTools.Dev;
+using Slots.Common.DeveloperTools;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Events;
 using Slots.Common;

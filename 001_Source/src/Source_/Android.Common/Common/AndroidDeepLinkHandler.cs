@@ -56,7 +56,7 @@ namespace BrivaRix.Android.Common
                 bool isExUrl = intent.Action == Intent.ActionView && intent.HasCategory(Intent.CategoryBrowsable);
 
                 if (isFbInApp || isExUrl)
-                    HandleLink(new DeepLinkData(intent.DataString, DeepLinkSources.OpenUrl, linkType));
+                    HandleLink(new DeepLinkData(intent.DataString, DeepLinkSources.DeepLink, linkType));
             }
         }
 
@@ -75,7 +75,7 @@ namespace BrivaRix.Android.Common
             }
 
             if(!string.IsNullOrEmpty(uri))
-                HandleLink(new DeepLinkData(uri, DeepLinkSources.AppBoy, linkType));
+                HandleLink(new DeepLinkData(uri, DeepLinkSources.Push, linkType));
         }
     }
 }
