@@ -9,6 +9,9 @@ namespace Monosyne.Platform
     public partial interface IPlatform
     {
         IGameView GameView { get; }
+        Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
+        Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
+        Monosyne.Storage.IFileSystem FileSystem { get; }
     }
 
     public partial interface IGameView
@@ -32,10 +35,14 @@ namespace Monosyne.Platform
     {
         public PlatformOptions Options { get; }
         public IGameView GameView { get; } = new GameView();
+        public Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
+        public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
+        public Monosyne.Storage.IFileSystem FileSystem { get; } = new Monosyne.Storage.PlatformFileSystem();
 
         public Platform(PlatformOptions options)
         {
             Options = options;
+            MainThreadEnvironment = GameThreadEnvironment = new Monosyne.Threading.LooperThreadEnvironment(global::Android.OS.Looper.MainLooper);
         }
     }
 }
