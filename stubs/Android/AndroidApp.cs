@@ -108,6 +108,22 @@ namespace Android.App
             new RunningAppProcessInfo { Pid = Process.MyPid(), ProcessName = Application.ProcessName, Importance = Importance.Foreground }
         };
 
+        // The memory of this machine as the device's.
+        public void GetMemoryInfo(MemoryInfo outInfo)
+        {
+            var gc = GC.GetGCMemoryInfo();
+            outInfo.TotalMem = gc.TotalAvailableMemoryBytes;
+            outInfo.AvailMem = Math.Max(0, gc.TotalAvailableMemoryBytes - gc.MemoryLoadBytes);
+            outInfo.LowMemory = gc.MemoryLoadBytes > gc.HighMemoryLoadThresholdBytes;
+        }
+
+        public partial class MemoryInfo : Java.Lang.Object
+        {
+            public long TotalMem { get; set; }
+            public long AvailMem { get; set; }
+            public bool LowMemory { get; set; }
+        }
+
         public IList<ApplicationExitInfo> GetHistoricalProcessExitReasons(string packageName, int pid, int maxNum) => new List<ApplicationExitInfo>();
 
         public enum Importance { Foreground = 100, Visible = 200, Service = 300, Cached = 400, Gone = 1000 }

@@ -46,6 +46,7 @@ namespace Android.Content
                         ActivityService => new ActivityManager(),
                         NotificationService => new NotificationManager(),
                         ConnectivityService => new Android.Net.ConnectivityManager(),
+                        TelephonyService => new Android.Telephony.TelephonyManager(),
                         _ => null
                     };
                     if (service != null) Services[name] = service;
@@ -272,5 +273,56 @@ namespace Android.Net
         }
 
         public override string ToString() => _text;
+    }
+}
+
+namespace Android.Content
+{
+    public abstract partial class Context
+    {
+        public const string TelephonyService = "phone";
+        public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
+        public virtual Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
+    }
+
+    public partial class ContentResolver : Java.Lang.Object { }
+}
+
+namespace Android.Content.Res
+{
+    public partial class Resources : Java.Lang.Object
+    {
+        public Configuration Configuration { get; } = new Configuration();
+    }
+
+    // The screen of this machine as a phone in landscape (411dp wide at its smallest).
+    public partial class Configuration : Java.Lang.Object
+    {
+        public int SmallestScreenWidthDp { get; set; } = 411;
+    }
+}
+
+namespace Android.Provider
+{
+    public static partial class Settings
+    {
+        public static partial class Secure
+        {
+            public const string AndroidId = "android_id";
+
+            // The device's settings: the Android id is a stable id of this machine.
+            public static string GetString(Android.Content.ContentResolver resolver, string name) =>
+                name == AndroidId ? ((uint)System.Environment.MachineName.GetHashCode()).ToString("x16") : null;
+        }
+    }
+}
+
+namespace Android.Telephony
+{
+    // No SIM on this machine: no operator.
+    public partial class TelephonyManager : Java.Lang.Object
+    {
+        public string NetworkOperatorName => string.Empty;
+        public string NetworkOperator => string.Empty;
     }
 }

@@ -21,8 +21,8 @@ namespace BrivaRix.Android.Select
         public override string PlatformName => "Select";
         public override string MarketType => "pras";
         public override  ClientType StandaloneClientType => ClientType.SelectStandalone;
-        public override ClientType SocialNetworkClientType => ClientType.SelectSocialNetwork;
-        public override ClientType OneConnectClientType => ClientType.SelectOneConnect;
+        public override ClientType SocialNetworkClientType => ClientType.Select;
+        public override ClientType OneConnectClientType => ClientType.SelectOne;
 
         public override string GetAdvertisingId() => _gpService.AdvertisingId;
 
