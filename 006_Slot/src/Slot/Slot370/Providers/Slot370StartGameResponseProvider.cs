@@ -6,6 +6,7 @@ using TelmeRia.Slot.Slot.Slot370.Api.Models.StartGame;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.API.Model.Machine.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot370.Providers

@@ -10,6 +10,7 @@ using TelmeRia.Slot.Slot.Slot366.Model.StartGame;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot366.Providers.StartGame
 {

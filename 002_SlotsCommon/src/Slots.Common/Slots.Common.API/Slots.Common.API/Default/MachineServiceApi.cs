@@ -11,6 +11,7 @@ using Slots.Common.API.Abstract;
 using Slots.Common.API.CheatValueProvider;
 using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.API.Model.Machine.Features;
 using Slots.Common.API.Model.Machine.Features.ByBet;
 using Slots.Common.API.Model.Machine.Features.ReSpins;

@@ -9,6 +9,7 @@ using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.API.Extensions.Machine;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.API.Model.SmartBet;
 
 namespace TelmeRia.Slot.Slot.Slot332.Providers

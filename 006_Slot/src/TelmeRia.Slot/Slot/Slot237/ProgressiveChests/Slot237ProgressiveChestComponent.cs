@@ -33,6 +33,7 @@ using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 

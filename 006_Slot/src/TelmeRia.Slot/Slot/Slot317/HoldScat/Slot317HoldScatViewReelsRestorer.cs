@@ -8,6 +8,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using Core;
 using ReelsEngine.Components;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.Helpers;
 using XLog;
 

@@ -5,6 +5,7 @@ using TelmeRia.Slot.Slot.VellaTix.Service;
 using TelmeRia.Slot.Slot.VellaTix.Services;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using System.Linq;
 
 namespace TelmeRia.Slot.Slot.VellaTix.Providers

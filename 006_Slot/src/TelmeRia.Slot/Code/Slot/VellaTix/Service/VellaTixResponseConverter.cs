@@ -5,6 +5,7 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Model.Progress;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.API.Model.Machine.Features;
 using Slots.Common.ExternalBonus;
 

@@ -7,6 +7,7 @@ using TelmeRia.Slot.Slot.Slot377.Providers.Progressions;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.API.Model.Machine.Jackpot;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,6 +8,7 @@ using TelmeRia.Slot.Slot.Slot390.Model;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.API.Model.Machine.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot390.Providers

@@ -1,0 +1,83 @@
+using System;
+using System.Threading.Tasks;
+using Monosyne.Actions.Interval;
+using BaseState = Monosyne.Fsm.BaseState;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+
+namespace TelmeRia.Core.BaseGame.GameStateMachine.States
+{
+    /// <summary>A state of the game state machine that tells its listeners the current and previous response.</summary>
+    public interface IResponseState<out TResponse>
+    {
+        string Id { get; }
+        bool IsActive { get; }
+        TResponse CurrentResponse { get; }
+        AbstractIntervalAction StateEnterAction { get; set; }
+        event Action Entering;
+        event Action Entered;
+        event Action Exited;
+        event Action<TResponse, TResponse> ParamedEntering;
+        event Action<TResponse, TResponse> ParamedEntered;
+        event Action<TResponse, TResponse> ParamedExited;
+    }
+
+    public class ResponseState<TResponse> : BaseState, IResponseState<TResponse>
+    {
+        public ResponseState(string id, ResponseHolder<TResponse> responseHolder) : base(id)
+        {
+            ResponseHolder = responseHolder;
+        }
+
+        protected ResponseHolder<TResponse> ResponseHolder { get; }
+        public TResponse CurrentResponse => ResponseHolder.CurrentResponse;
+        public TResponse PreviousResponse => ResponseHolder.PreviousResponse;
+
+        public AbstractIntervalAction StateEnterAction
+        {
+            get => EnterAction;
+            set => EnterAction = value;
+        }
+
+        public event Action<TResponse, TResponse> ParamedEntering;
+        public event Action<TResponse, TResponse> ParamedEntered;
+        public event Action<TResponse, TResponse> ParamedExited;
+
+        public override void Enter()
+        {
+            ParamedEntering?.Invoke(CurrentResponse, PreviousResponse);
+            base.Enter();
+            ParamedEntered?.Invoke(CurrentResponse, PreviousResponse);
+        }
+
+        public override void Exit()
+        {
+            base.Exit();
+            ParamedExited?.Invoke(CurrentResponse, PreviousResponse);
+        }
+    }
+
+    /// <summary>Makes the spin request on entering; the response goes to the holder and on as a response event.</summary>
+    public class MakeRequest<TResponse> : ResponseState<TResponse> where TResponse : class
+    {
+        private readonly ISpinRequestor<TResponse> _requestor;
+
+        public MakeRequest(string id, ResponseHolder<TResponse> responseHolder, ISpinRequestor<TResponse> requestor) : base(id, responseHolder)
+        {
+            _requestor = requestor;
+        }
+
+        public override void Enter()
+        {
+            base.Enter();
+            RequestAsync();
+        }
+
+        private async void RequestAsync()
+        {
+            var response = await _requestor.DoRequest();
+            if (response == null || !IsActive) return;
+            ResponseHolder.PushResponse(response);
+            SendEvent(new ResponseEvent<TResponse>(response));
+        }
+    }
+}

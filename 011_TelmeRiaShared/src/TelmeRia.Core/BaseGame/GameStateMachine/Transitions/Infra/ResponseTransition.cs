@@ -1,0 +1,109 @@
+using System;
+using Monosyne.Events;
+using AbstractState = Monosyne.Fsm.AbstractState;
+using AbstractTransition = Monosyne.Fsm.AbstractTransition;
+using BaseState = Monosyne.Fsm.BaseState;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.Conditions;
+
+namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
+{
+    /// <summary>A transition of the game state machine that fires on a response it accepts.</summary>
+    public interface IResponseTransition<out TResponse>
+    {
+        AbstractState SourceState { get; }
+        AbstractState TargetState { get; }
+        event Action<Event> Triggered;
+    }
+
+    public abstract class ResponseTransition<TResponse> : AbstractTransition, IResponseTransition<TResponse>
+    {
+        protected ResponseTransition(AbstractState targetState, ResponseHolder<TResponse> responseHolder)
+        {
+            Target = targetState;
+            ResponseHolder = responseHolder;
+        }
+
+        protected ResponseHolder<TResponse> ResponseHolder { get; }
+        protected TResponse CurrentResponse => ResponseHolder.CurrentResponse;
+        protected TResponse PreviousResponse => ResponseHolder.PreviousResponse;
+        public BaseState SourceState => Source as BaseState;
+        AbstractState IResponseTransition<TResponse>.SourceState => Source;
+        public AbstractState TargetState => Target;
+
+        public event Action<Event> Triggered;
+
+        public override bool Test(Event e) => e is ResponseEvent<TResponse> re && ResponseEventTest(re);
+
+        protected abstract bool ResponseEventTest(ResponseEvent<TResponse> re);
+
+        public override void OnFire(Event e)
+        {
+            base.OnFire(e);
+            Triggered?.Invoke(e);
+        }
+    }
+
+    /// <summary>A response transition that, once its target is entered, posts an event again so the target's
+    /// own transitions can take it (by default the current response).</summary>
+    public abstract class RepostResponseTransition<TResponse> : ResponseTransition<TResponse>
+    {
+        protected RepostResponseTransition(AbstractState targetState, ResponseHolder<TResponse> responseHolder) : base(targetState, responseHolder) { }
+
+        public override void OnFire(Event e)
+        {
+            base.OnFire(e);
+            Action repost = null;
+            repost = () =>
+            {
+                Target.Entered -= repost;
+                RepostEvent();
+            };
+            Target.Entered += repost;
+        }
+
+        protected virtual void RepostEvent()
+        {
+            (Target as BaseState)?.SendEvent(new ResponseEvent<TResponse>(ResponseHolder.CurrentResponse));
+        }
+    }
+
+    /// <summary>A response transition given by a condition on (current, previous).</summary>
+    public class ConditionalResponseTransition<TResponse> : ResponseTransition<TResponse>
+    {
+        private readonly ICondition<TResponse, TResponse> _condition;
+
+        public ConditionalResponseTransition(AbstractState targetState, ResponseHolder<TResponse> responseHolder, ICondition<TResponse, TResponse> condition)
+            : base(targetState, responseHolder)
+        {
+            _condition = condition;
+        }
+
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => _condition.IsSatisfied(re.Response, ResponseHolder.PreviousResponse);
+    }
+
+    /// <summary>Fires on any event while the condition holds.</summary>
+    public class ConditionalTransition : AbstractTransition
+    {
+        private readonly ICondition _condition;
+
+        public ConditionalTransition(AbstractState targetState, ICondition condition)
+        {
+            Target = targetState;
+            _condition = condition;
+        }
+
+        public override bool Test(Event e) => _condition.IsSatisfied();
+    }
+
+    /// <summary>Fires on an event of the given type.</summary>
+    public class EventTransition<TEvent> : AbstractTransition where TEvent : Event
+    {
+        public EventTransition(AbstractState targetState)
+        {
+            Target = targetState;
+        }
+
+        public override bool Test(Event e) => e is TEvent;
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Events;
+using AbstractState = Monosyne.Fsm.AbstractState;
+using AbstractTransition = Monosyne.Fsm.AbstractTransition;
+using ExclusiveState = Monosyne.Fsm.ExclusiveState;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.BaseGame.GameStateMachine.States;
+
+namespace TelmeRia.Core.BaseGame.GenericStateMachine
+{
+    /// <summary>
+    /// The game state machine put together from its behaviors (each after the ones it needs): starts in InitGame with the
+    /// start response, goes on with spin events and the responses the MakeRequest state brings.
+    /// </summary>
+    public class GenericGameStateMachine<TResponse> : IGameStateMachine<TResponse>
+    {
+        public const string InitGameState = "InitGame";
+
+        private readonly StateMachineBehaviorBuilder<TResponse> _builder;
+
+        public GenericGameStateMachine(IEnumerable<IStateMachineBehavior> behaviors, ResponseHolder<TResponse> responseHolder)
+        {
+            ResponseHolder = responseHolder;
+            Root = new ExclusiveState { Id = "GameStateMachine" };
+            _builder = new StateMachineBehaviorBuilder<TResponse>(Root, responseHolder);
+            var ordered = Order(behaviors.ToList());
+            foreach (var behavior in ordered) behavior.ConfigureStates(_builder, Root);
+            foreach (var behavior in ordered) behavior.ConfigureTransitions(_builder);
+        }
+
+        public ExclusiveState Root { get; }
+        public ResponseHolder<TResponse> ResponseHolder { get; }
+
+        /// <summary>Starts the machine in InitGame with the start (or recovery) response.</summary>
+        public void DoStart(TResponse response)
+        {
+            ResponseHolder.PushResponse(response);
+            var init = _builder.Find(InitGameState);
+            if (Root.ActiveState == null) Root.ChangeState(init ?? Root.States.FirstOrDefault());
+            else if (init != null) Root.ChangeState(init);
+            Root.SendEvent(new ResponseEvent<TResponse>(response));
+        }
+
+        public void DoSpin() => Root.SendEvent(new SpinEvent());
+
+        public void DoStop() => Root.SendEvent(new StopEvent());
+
+        public void Resume() => Root.Resume();
+
+        public void SendEvent(Event e) => Root.SendEvent(e);
+
+        public AbstractState GetActiveState() => Root.GetActiveStates().LastOrDefault();
+
+        public bool ActiveStateIs(string state) => Root.GetActiveStates().Any(s => s.Id == state);
+
+        public T GetState<T>(string id) where T : AbstractState => _builder.Find(id) as T;
+
+        public IResponseState<TResponse> GetResponseState(string id) => _builder.Find(id) as IResponseState<TResponse>;
+
+        public T GetTransition<T>(string from, string to) where T : class =>
+            StateMachineBehaviorBuilder<TResponse>.AllTransitions(Root).OfType<T>()
+                .FirstOrDefault(t => (t as AbstractTransition)?.Source?.Id == from && (t as AbstractTransition)?.Target?.Id == to);
+
+        private static List<IStateMachineBehavior> Order(IList<IStateMachineBehavior> behaviors)
+        {
+            var result = new List<IStateMachineBehavior>();
+            var visiting = new HashSet<IStateMachineBehavior>();
+
+            void Visit(IStateMachineBehavior behavior)
+            {
+                if (result.Contains(behavior) || !visiting.Add(behavior)) return;
+                foreach (var required in behavior.RequiredBehaviors)
+                    foreach (var dependency in behaviors.Where(b => b.BehaviorType == required))
+                        Visit(dependency);
+                result.Add(behavior);
+            }
+
+            foreach (var behavior in behaviors) Visit(behavior);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Events;
+using Monosyne.Fsm;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.States;
+
+namespace TelmeRia.Core.BaseGame.GenericStateMachine
+{
+    /// <summary>What behaviors use to add states and transitions to the game state machine.</summary>
+    public interface IStateMachineBehaviorBuilder
+    {
+        AbstractState AddResponseState(string id);
+        AbstractState AddState(AbstractState state);
+        ITransitionsBuilder From(string stateId);
+        IStateBuilder OnState(string stateId);
+    }
+
+    public interface ITransitionsBuilder
+    {
+        ITransitionsBuilder MakeTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition;
+        ITransitionBuilder BuildTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition;
+    }
+
+    public interface ITransitionBuilder
+    {
+        /// <summary>The transition plays the enter action of that state when it fires.</summary>
+        ITransitionBuilder TakeActionFromState(string stateId);
+        ITransitionBuilder TakingActionFromOther<TOther>(string fromStateId) where TOther : AbstractTransition;
+        ITransitionBuilder TakeActionFromTransition<TOther>(string fromStateId, string toStateId) where TOther : AbstractTransition;
+        ITransitionsBuilder Then();
+    }
+
+    public interface IStateBuilder
+    {
+        IStateBuilder SubscribeOnEntered(Action action);
+        IStateBuilder SubscribeOnExited(Action action);
+    }
+
+    /// <summary>Puts behaviors' states and transitions into the root state of the machine.</summary>
+    public class StateMachineBehaviorBuilder<TResponse> : IStateMachineBehaviorBuilder
+    {
+        private readonly ExclusiveState _root;
+        private readonly ResponseHolder<TResponse> _responseHolder;
+
+        public StateMachineBehaviorBuilder(ExclusiveState root, ResponseHolder<TResponse> responseHolder)
+        {
+            _root = root;
+            _responseHolder = responseHolder;
+        }
+
+        public AbstractState AddResponseState(string id) => Find(id) ?? _root.AddState(new ResponseState<TResponse>(id, _responseHolder));
+
+        public AbstractState AddState(AbstractState state) => _root.AddState(state);
+
+        public ITransitionsBuilder From(string stateId) => new TransitionsBuilder(this, stateId);
+
+        public IStateBuilder OnState(string stateId) => new StateBuilder(Get(stateId));
+
+        internal AbstractState Find(string id) => _root.AllStates().FirstOrDefault(s => s.Id == id);
+
+        internal AbstractState Get(string id) => Find(id) ?? AddResponseState(id);
+
+        internal T AddTransition<T>(string from, string to, Func<AbstractState, T> factory) where T : AbstractTransition
+        {
+            var transition = factory(Get(to));
+            transition.Source = Get(from);
+            transition.Target = transition.Target ?? Get(to);
+            return ((transition.Source as AbstractState)?.Parent ?? _root).AddTransition(transition);
+        }
+
+        internal T FindTransition<T>(string from, string to) where T : AbstractTransition =>
+            AllTransitions(_root).OfType<T>().FirstOrDefault(t => t.Source?.Id == from && t.Target?.Id == to);
+
+        internal static IEnumerable<AbstractTransition> AllTransitions(ExclusiveState state) =>
+            state.Transitions.Concat(state.States.OfType<ExclusiveState>().SelectMany(AllTransitions));
+
+        private class TransitionsBuilder : ITransitionsBuilder
+        {
+            private readonly StateMachineBehaviorBuilder<TResponse> _owner;
+            private readonly string _from;
+
+            public TransitionsBuilder(StateMachineBehaviorBuilder<TResponse> owner, string from)
+            {
+                _owner = owner;
+                _from = from;
+            }
+
+            public ITransitionsBuilder MakeTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition
+            {
+                _owner.AddTransition(_from, targetStateId, factory);
+                return this;
+            }
+
+            public ITransitionBuilder BuildTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition =>
+                new TransitionBuilder(_owner, this, _owner.AddTransition(_from, targetStateId, factory));
+        }
+
+        private class TransitionBuilder : ITransitionBuilder
+        {
+            private readonly StateMachineBehaviorBuilder<TResponse> _owner;
+            private readonly ITransitionsBuilder _then;
+            private readonly AbstractTransition _transition;
+
+            public TransitionBuilder(StateMachineBehaviorBuilder<TResponse> owner, ITransitionsBuilder then, AbstractTransition transition)
+            {
+                _owner = owner;
+                _then = then;
+                _transition = transition;
+            }
+
+            public ITransitionBuilder TakeActionFromState(string stateId)
+            {
+                var state = _owner.Get(stateId);
+                TransitionActions.Set(_transition, () => state.EnterAction?.RunToEnd());
+                return this;
+            }
+
+            public ITransitionBuilder TakingActionFromOther<TOther>(string fromStateId) where TOther : AbstractTransition =>
+                TakeActionFromTransition<TOther>(fromStateId, null);
+
+            public ITransitionBuilder TakeActionFromTransition<TOther>(string fromStateId, string toStateId) where TOther : AbstractTransition
+            {
+                var other = AllTransitions(_owner._root).OfType<TOther>()
+                    .FirstOrDefault(t => t != _transition && t.Source?.Id == fromStateId && (toStateId == null || t.Target?.Id == toStateId));
+                if (other != null) TransitionActions.Set(_transition, () => TransitionActions.Run(other));
+                return this;
+            }
+
+            public ITransitionsBuilder Then() => _then;
+        }
+
+        private class StateBuilder : IStateBuilder
+        {
+            private readonly AbstractState _state;
+
+            public StateBuilder(AbstractState state)
+            {
+                _state = state;
+            }
+
+            public IStateBuilder SubscribeOnEntered(Action action)
+            {
+                _state.Entered += action;
+                return this;
+            }
+
+            public IStateBuilder SubscribeOnExited(Action action)
+            {
+                _state.Exited += action;
+                return this;
+            }
+        }
+    }
+
+    /// <summary>The action a transition plays when it fires, taken from a state or another transition.</summary>
+    public static class TransitionActions
+    {
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<AbstractTransition, Action> Actions =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<AbstractTransition, Action>();
+
+        public static void Set(AbstractTransition transition, Action action)
+        {
+            Actions.Remove(transition);
+            Actions.Add(transition, action);
+            transition.Fired += () => Run(transition);
+        }
+
+        public static void Run(AbstractTransition transition)
+        {
+            if (Actions.TryGetValue(transition, out var action)) action();
+        }
+    }
+}
