@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot339.ReSpins.UI;
 using Slots.Common.Machines.Resources;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot339.ReSpins
 {

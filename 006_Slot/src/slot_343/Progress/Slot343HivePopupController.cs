@@ -7,7 +7,8 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
     using TelmeRia.Slot.Footer;
     using TelmeRia.Slot.Slot.Slot261.SpinProgress;
     using TelmeRia.Slot.Slot.Slot343.Popups;
-    using Core.Utils;
+    using global::Core.Utils;
+    using Slots.Common.Utils;
     using Monosyne;
     using XLog;
     using Slots.Common.Machines.Resources;

@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
     using Slots.Common.API.Model.Machine.Features;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils.Machines;
-    using Core.Utils;
+    using global::Core.Utils;
     using TelmeRia.Shared.Slot.Events.SlotEvents;
 
     public class Slot343ProgressComponent : SlotComponent, IListener<BetChanged>, IRunnerComponent

@@ -2,6 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ApiCommunication.Network;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Newtonsoft.Json;
 using Slots.Common.API.Abstract;
 using Slots.Common.API.Infra.Communicators;

@@ -7,6 +7,7 @@ using TelmeRia.Shared.Popups.Jackpot.Mapping;
 using TelmeRia.Slot.Slot.Slot385.Jackpot;
 using ZALVETIA.Common.UserInterface.Popups;
 using Core.Utils;
+using Slots.Common.Utils;
 using Monosyne;
 using Slots.Common.StagesBase;
 

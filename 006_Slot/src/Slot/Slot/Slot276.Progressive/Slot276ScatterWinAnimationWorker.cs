@@ -1,6 +1,7 @@
 using TelmeRia.Slot.Actions;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Ext;
 using System.Threading;

@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using Slots.Common.Machines.Resources;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot276.Progressive
 {

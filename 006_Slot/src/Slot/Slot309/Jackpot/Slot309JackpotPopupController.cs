@@ -1,5 +1,6 @@
 using TelmeRia.Slot.Slot.Slot307.Jackpot;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Slots.Common.Controllers;
 using Slots.Common.Machines.Resources;

@@ -6,6 +6,7 @@ using TelmeRia.Shared.Popups.Jackpot.Data;
 using TelmeRia.Shared.Popups.Jackpot.Factory;
 using TelmeRia.Shared.Popups.Jackpot.Mapping;
 using Core.Utils;
+using Slots.Common.Utils;
 using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot385.Jackpot

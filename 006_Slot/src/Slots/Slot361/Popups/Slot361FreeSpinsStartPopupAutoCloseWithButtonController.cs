@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Events;
 using System.Threading;
 using Core.Utils;
+using Slots.Common.Utils;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 using Slots.Common.Helpers;

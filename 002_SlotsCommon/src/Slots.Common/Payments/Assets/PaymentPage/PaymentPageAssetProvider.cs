@@ -7,6 +7,7 @@ using Slots.Common.API;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Payments.Model;
 using Core.Utils;
+using Slots.Common.Helpers;
 using XLog;
 
 namespace Slots.Common.Payments.Assets.PaymentPage

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Core.Cache;
 using Core.Http;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace Slots.Common.Assets
 {

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using ZALVETIA.Common.UI.Tooltips;
 using Monosyne.Scene.V3;
 using Slots.Common.Helpers;

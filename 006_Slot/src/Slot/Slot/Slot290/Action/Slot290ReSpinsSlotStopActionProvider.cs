@@ -7,7 +7,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Core.Utils;
+using Core.Utils;
 using TelmeRia.Shared.Slot.Actions.Flow;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;

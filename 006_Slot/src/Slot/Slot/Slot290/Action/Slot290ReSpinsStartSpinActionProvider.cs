@@ -5,7 +5,7 @@ using TelmeRia.Core.Actions;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Core.Utils;
+using Core.Utils;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.Services.StartSpin.Holder;

@@ -9,6 +9,7 @@ using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Counter;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Scatter;
 using TelmeRia.Slot.Slot.Slot376.Model;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Slot.Footer;
 using Monosyne;
 using Monosyne.Ext;

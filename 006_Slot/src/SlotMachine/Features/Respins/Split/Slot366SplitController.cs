@@ -4,6 +4,7 @@ using TelmeRia.Slot.Slot.Slot366.Features.Respins.GameField;
 using TelmeRia.Slot.Slot.Slot366.Features.Scatters;
 using TelmeRia.Slot.Slot.Slot366.Model.ReSpin;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Shared.Slot.Components.SkippableToken;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using Monosyne;

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Ext;
 namespace TelmeRia.Slot.Slot.Slot311.Actions

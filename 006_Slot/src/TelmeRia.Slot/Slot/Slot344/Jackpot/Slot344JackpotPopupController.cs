@@ -12,6 +12,7 @@ using Slots.Common.StagesBase;
 using System;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot344.Jackpot
 {

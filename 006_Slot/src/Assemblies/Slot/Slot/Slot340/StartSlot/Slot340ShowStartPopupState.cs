@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Slot.Slot.Slot238;

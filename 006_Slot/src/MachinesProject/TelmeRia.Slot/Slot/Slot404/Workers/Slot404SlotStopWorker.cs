@@ -8,6 +8,7 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot370.Features.Precog;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Ext;
 using Slots.Common.StagesBase;

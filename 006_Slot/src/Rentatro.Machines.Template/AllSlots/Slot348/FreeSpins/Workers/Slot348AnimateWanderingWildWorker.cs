@@ -13,6 +13,7 @@ using TelmeRia.Slot.Slot.Slot348.Genie;
 using TelmeRia.Slot.Slot.Slot348.Progress;
 using TelmeRia.Slot.Slot.Slot348.Progress.Events;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

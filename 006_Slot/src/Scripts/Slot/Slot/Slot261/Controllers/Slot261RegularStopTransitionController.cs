@@ -5,7 +5,7 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Core.Utils;
+using Core.Utils;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;

@@ -7,6 +7,7 @@ using TelmeRia.Slot.Footer;
 using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot348.Footer
 {

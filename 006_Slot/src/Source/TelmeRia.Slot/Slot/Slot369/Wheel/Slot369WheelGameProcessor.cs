@@ -14,6 +14,8 @@ using System.Threading;
 using System;
 using Core.Api;
 using Core.Utils;
+using Slots.Common.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Slot.Slot.Slot369.Settings;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Anticipation;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.SingleStructure.End;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;

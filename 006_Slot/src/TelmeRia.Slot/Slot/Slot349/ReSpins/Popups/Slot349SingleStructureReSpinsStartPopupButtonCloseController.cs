@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.ReSpins.Data.Start;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.Base;

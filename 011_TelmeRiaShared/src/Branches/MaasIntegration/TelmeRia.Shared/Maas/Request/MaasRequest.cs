@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Response.Processing;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Shared.Maas.Request
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Core.ReelNetAPI;
 using ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin;
 using ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin.SuperWin;

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot;
 using TelmeRia.Shared.Popups.Jackpot.Data;
 using TelmeRia.Shared.Popups.Jackpot.Factory;

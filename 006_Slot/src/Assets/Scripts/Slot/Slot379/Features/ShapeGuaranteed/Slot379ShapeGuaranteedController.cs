@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using ZALVETIA.Common.Scene.Assets;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UserInterface.Popups;

@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot309.Progress;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne.Entities;
 using Monosyne.Scene.V3;
 using Slots.Common.Utils.Machines;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.CustomCounters;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Scatter;

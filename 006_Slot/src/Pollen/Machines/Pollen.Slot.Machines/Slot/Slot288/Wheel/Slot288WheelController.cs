@@ -6,6 +6,7 @@ using TelmeRia.Slot.Slot.Slot245.LockItLink;
 using TelmeRia.Slot.Wheel;
 using TelmeRia.Slot.Wheel.Model;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Slots.Common.Controllers;
 using Slots.Common.Machines.Resources;

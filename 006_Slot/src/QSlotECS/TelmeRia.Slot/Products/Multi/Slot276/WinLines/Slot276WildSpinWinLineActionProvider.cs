@@ -11,6 +11,7 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot276.Characters.Cleo;
 using TelmeRia.Slot.Slot.Slot276.StateMachine;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

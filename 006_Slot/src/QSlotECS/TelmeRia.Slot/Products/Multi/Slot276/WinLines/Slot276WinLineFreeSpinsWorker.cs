@@ -2,6 +2,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Ext;
 using System.Threading;

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;

@@ -13,7 +13,7 @@ using Slots.Common;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Core.BaseGame;
 using Monosyne.Actions;
-using TelmeRia.Core.Utils;
+using Core.Utils;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot141.Denomination

@@ -10,6 +10,7 @@ using TelmeRia.Shared.ReelNetAPI;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 using Core.Utils;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot348.FreeSpins.Popups
 {

@@ -8,6 +8,7 @@ using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 using Core.Utils;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot348.FreeSpins.Popups
 {

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using TelmeRia.Slot.Slot.Slot340.Frenzy;
 using Facebook.Common;
 using Monosyne;

@@ -11,6 +11,7 @@ using TelmeRia.Slot.Slot.Slot343.Popups;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 using Core.Utils;
+using Slots.Common.Utils;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Screen;

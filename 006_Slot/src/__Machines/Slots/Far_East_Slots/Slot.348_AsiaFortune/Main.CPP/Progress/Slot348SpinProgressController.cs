@@ -15,6 +15,7 @@ using TelmeRia.Slot.Slot.Slot348.Genie;
 using TelmeRia.Slot.Slot.Slot348.Progress.Panel;
 using TelmeRia.Slot.Slot.Slot348.StickyIcons;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

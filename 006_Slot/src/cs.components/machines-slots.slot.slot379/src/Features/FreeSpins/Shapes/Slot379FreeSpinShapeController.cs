@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;

@@ -1,4 +1,5 @@
 using Core.Utils;
+using Slots.Common.Utils;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
 using Slots.Common.Machines.Resources;

@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Slot.Slot355.Configs;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Slots.Common.UI;
 
 namespace TelmeRia.Slot.Slot.Slot355.Features.Progression.Progress

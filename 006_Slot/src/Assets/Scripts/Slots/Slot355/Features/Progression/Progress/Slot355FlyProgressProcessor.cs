@@ -11,6 +11,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot355.Features.Progression.Progress

@@ -8,6 +8,7 @@ using TelmeRia.Slot.Slot.Slot367.Configs;
 using TelmeRia.Slot.Slot.Slot367.Features.Enums;
 using TelmeRia.Slot.Slot.Slot367.Model;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -4,6 +4,7 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.Fly;
 using TelmeRia.Shared.Slot.Footer.WinAmount;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

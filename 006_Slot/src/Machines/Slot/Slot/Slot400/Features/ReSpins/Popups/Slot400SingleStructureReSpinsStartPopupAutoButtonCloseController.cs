@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.Base;
 using TelmeRia.Slot.Slot.Slot400.Features.ReSpins.Popups.Dtos;
 using Core.Utils;
+using Slots.Common.Utils;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;

@@ -6,6 +6,7 @@ using Slots.Common.Controllers;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 using Core.Utils;
+using Slots.Common.Utils;
 using XLog;
 
 namespace TelmeRia.Slot.Slot.Slot369.Features.BarnBonus.Popup

@@ -2,6 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Core.Utils;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot276.Characters.WolfMan;
 

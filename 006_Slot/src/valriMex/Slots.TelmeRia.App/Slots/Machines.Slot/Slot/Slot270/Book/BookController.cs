@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.SomethingWentWrong;
 using TelmeRia.Shared.Slot.Book;

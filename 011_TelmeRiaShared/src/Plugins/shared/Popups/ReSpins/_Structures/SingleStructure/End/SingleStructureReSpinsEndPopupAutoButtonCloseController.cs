@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.SingleStructure.End;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;

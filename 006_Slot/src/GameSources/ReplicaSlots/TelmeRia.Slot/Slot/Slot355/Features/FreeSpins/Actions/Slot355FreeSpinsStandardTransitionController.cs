@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot355.Configs;
 using TelmeRia.Slot.Slot.Slot355.Features.Background;
 using Core.Actions;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

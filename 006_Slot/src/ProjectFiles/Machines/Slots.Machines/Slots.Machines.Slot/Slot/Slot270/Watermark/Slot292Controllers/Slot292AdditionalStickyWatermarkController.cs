@@ -2,6 +2,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot270.Configs;
 using TelmeRia.Slot.Slot.Slot270.StickyWatermarks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Ext;

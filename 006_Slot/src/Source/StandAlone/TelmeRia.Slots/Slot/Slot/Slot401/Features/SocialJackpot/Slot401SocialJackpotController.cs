@@ -5,6 +5,7 @@ using TelmeRia.Shared.Popups.Jackpot.Data;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
 using TelmeRia.Slot.Slot.Slot401.Features.Respins.Tally;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Ext;
 

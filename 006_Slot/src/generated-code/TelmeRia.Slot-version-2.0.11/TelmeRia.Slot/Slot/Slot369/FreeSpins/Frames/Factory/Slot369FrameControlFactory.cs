@@ -1,6 +1,7 @@
 using TelmeRia.Slot.Slot.Slot369.FreeSpins.Frames.Ui;
 using TelmeRia.Slot.Slot.Slot369.FreeSpins.WinFrames.Ui;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using static Core.Utils.TaskExtensions;
 using System.Threading;

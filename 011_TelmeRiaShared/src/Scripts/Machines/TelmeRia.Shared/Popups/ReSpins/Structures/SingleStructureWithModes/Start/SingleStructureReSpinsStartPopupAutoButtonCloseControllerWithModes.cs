@@ -6,6 +6,7 @@ using TelmeRia.Shared.Popups.ReSpins.Data.Start;
 using TelmeRia.Shared.Popups.ReSpins.Events;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.Base;
 using Core.Utils;
+using Slots.Common.Utils;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;

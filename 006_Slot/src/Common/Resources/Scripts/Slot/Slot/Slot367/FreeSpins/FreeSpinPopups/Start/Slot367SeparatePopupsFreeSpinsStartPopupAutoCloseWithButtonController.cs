@@ -5,6 +5,7 @@ using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
 using Core.Utils;
+using Slots.Common.Utils;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;

@@ -16,6 +16,7 @@ using TelmeRia.Shared.Popups.Jackpot;
 using TelmeRia.Shared.Slot.Components.SkippableToken;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using Core.Utils;
+using Slots.Common.Helpers;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

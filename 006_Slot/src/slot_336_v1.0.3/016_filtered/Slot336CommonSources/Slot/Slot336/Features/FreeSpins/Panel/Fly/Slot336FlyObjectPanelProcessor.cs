@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Helpers;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.UI;

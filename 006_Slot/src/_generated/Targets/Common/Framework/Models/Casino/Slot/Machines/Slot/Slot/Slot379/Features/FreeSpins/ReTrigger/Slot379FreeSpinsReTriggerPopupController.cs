@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
+using Slots.Common.Utils;
 using TelmeRia.Shared.Slot.Extensions;
 using TelmeRia.Shared.Slot.NodeBuilderProcessors;
 using TelmeRia.Slot.PopupBackgroundProcessing;

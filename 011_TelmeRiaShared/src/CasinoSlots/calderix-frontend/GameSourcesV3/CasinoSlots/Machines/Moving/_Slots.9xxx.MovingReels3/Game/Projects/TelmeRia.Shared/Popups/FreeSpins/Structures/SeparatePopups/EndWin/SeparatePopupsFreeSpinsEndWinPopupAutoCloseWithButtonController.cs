@@ -7,6 +7,7 @@ using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Events;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
 using Core.Utils;
+using Slots.Common.Utils;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;

@@ -5,6 +5,7 @@ using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.ReTrigger
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
 using Core.Utils;
+using Slots.Common.Utils;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 
