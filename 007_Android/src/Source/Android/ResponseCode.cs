@@ -3,7 +3,9 @@ namespace Pras
     public enum ResponseCode
     {
         OK = 0,
+        Ok = OK,
         UserCancelled = 1,
+        UserCanceled = UserCancelled,
         BillingUnavailable = 3,
         ItemUnavailable = 4,
         DeveloperError = 5,

@@ -16,7 +16,7 @@ namespace Slots.Android.Select.Payments
             _api = api;
         }
 
-        public async Task PrepareAsync(PaymentExtra extra)
+        public async Task PrepareAsync(PaymentExtra extra, Slots.Common.PaymentsV2.PaymentInfo paymentInfo)
         {
             try
             {
