@@ -89,8 +89,8 @@ namespace Android.Runtime
         public static string GetClassNameFromInstance(IntPtr handle) => JniHandles.Get(handle)?.GetType().FullName;
         public static bool IsInstanceOf(IntPtr handle, IntPtr klass) => JniHandles.Get(handle) != null;
         public static string GetJniName(Type type) => type?.FullName?.Replace('.', '/');
-        public static IntPtr GetMethodID(IntPtr klass, string name, string signature) => JniHandles.NewHandle(name);
-        public static unsafe void CallVoidMethod(IntPtr self, IntPtr method, JValue* args) { }
+        public static IntPtr GetMethodID(IntPtr klass, string name, string signature) => JavaSide.MethodId(name, signature);
+        public static unsafe void CallVoidMethod(IntPtr self, IntPtr method, JValue* args) => JavaSide.TryInvoke(self, method, args, out _);
         public static void CallVoidMethod(IntPtr self, IntPtr method) { }
         public static unsafe IntPtr CallObjectMethod(IntPtr self, IntPtr method, JValue* args) => IntPtr.Zero;
         public static IntPtr CallObjectMethod(IntPtr self, IntPtr method) => IntPtr.Zero;

@@ -78,14 +78,13 @@ namespace Java.Interop
             JniPeerType = new JniType(jniPeerTypeName);
             ManagedPeerType = managedPeerType;
             InstanceMethods = new JniInstanceMethods();
+            StaticMethods.ClassName = jniPeerTypeName;
         }
 
         // No Java: creating the peer gives a fresh handle; every call returns the default of its type.
         public sealed partial class JniInstanceMethods
         {
-            public JniObjectReference StartCreateInstance(string signature, Type declaringType, JniArgumentValue[] args) => new JniObjectReference(JniHandles.NewHandle());
             public unsafe JniObjectReference StartCreateInstance(string signature, Type declaringType, JniArgumentValue* args) => new JniObjectReference(JniHandles.NewHandle());
-            public void FinishCreateInstance(string signature, IJavaPeerable self, JniArgumentValue[] args) { }
             public unsafe void FinishCreateInstance(string signature, IJavaPeerable self, JniArgumentValue* args) { }
             public unsafe void InvokeVirtualVoidMethod(string m, IJavaPeerable self, JniArgumentValue* args) { }
             public unsafe void InvokeNonvirtualVoidMethod(string m, IJavaPeerable self, JniArgumentValue* args) { }
@@ -105,7 +104,7 @@ namespace Java.Interop
 
         public sealed partial class JniStaticMethods
         {
-            public unsafe void InvokeVoidMethod(string m, JniArgumentValue* args) { }
+            public unsafe void InvokeVoidMethod(string m, JniArgumentValue* args) => JavaSide.TryInvokeStatic(ClassName, m, args, out _);
             public unsafe JniObjectReference InvokeObjectMethod(string m, JniArgumentValue* args) => default;
             public unsafe int InvokeInt32Method(string m, JniArgumentValue* args) => 0;
             public unsafe bool InvokeBooleanMethod(string m, JniArgumentValue* args) => false;

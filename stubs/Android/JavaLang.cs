@@ -50,7 +50,7 @@ namespace Java.Lang
     {
         public object Value { get; }
         public Boxed(object value) { Value = value; }
-        public static Object From(object value) => value as Object ?? (value == null ? null : new Boxed(value));
+        public static Object From(object value) => value as Object ?? (value == null ? null : value is int i ? new Integer(i) : value is long l ? new Long(l) : new Boxed(value));
         public override string ToString() => Value?.ToString();
     }
 
