@@ -1,0 +1,7 @@
+namespace TelmeRia.Shared.Slot.BuyBonus.StartPopup
+{
+    public class BuyBonusStartPopupEvents
+    {
+        public class PlayButtonClicked { }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.TileMapInfra.MiniMap.Events
+{
+    public class MiniMapEvents
+    {
+        public class MiniMapButtonPressed { }
+        public class PopupIsOpened { }
+        public class PopupIsClosed { }
+    }
+}
