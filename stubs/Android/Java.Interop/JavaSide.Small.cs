@@ -22,6 +22,7 @@ namespace Java.Interop
             {
                 ClassName = className;
                 Handle = JniHandles.NewHandle(this);
+                Objects[Handle] = this;
             }
 
             /// <summary>A Java method call: name, JNI signature, arguments already read from their handles.</summary>
@@ -33,6 +34,9 @@ namespace Java.Interop
             public readonly string Name, Signature;
             public MethodRef(string name, string signature) { Name = name; Signature = signature; }
         }
+
+        // Java-side objects by handle: kept apart, as the managed peer (the binding's invoker) takes the handle's slot in JniHandles.
+        private static readonly ConcurrentDictionary<IntPtr, JavaObject> Objects = new ConcurrentDictionary<IntPtr, JavaObject>();
 
         private static readonly ConcurrentDictionary<string, Func<string, string, object[], object>> StaticClasses =
             new ConcurrentDictionary<string, Func<string, string, object[], object>>();
@@ -58,7 +62,7 @@ namespace Java.Interop
         public static unsafe bool TryInvoke(IntPtr self, IntPtr methodId, JValue* args, out object result)
         {
             result = null;
-            if (!(JniHandles.Get(self) is JavaObject target) || !(JniHandles.Get(methodId) is MethodRef m))
+            if (!Objects.TryGetValue(self, out var target) || !(JniHandles.Get(methodId) is MethodRef m))
                 return false;
             result = target.Invoke(m.Name, m.Signature, ReadArgs(m.Signature, i => (args[i].Ref, args[i].Long, args[i].Double)));
             return true;
@@ -116,7 +120,7 @@ namespace Java.Interop
                 var v = arg(i);
                 switch (types[i])
                 {
-                    case 'L': case '[': args[i] = JniHandles.Get(v.Ref); break;
+                    case 'L': case '[': args[i] = Objects.TryGetValue(v.Ref, out var java) ? java : JniHandles.Get(v.Ref); break;
                     case 'Z': args[i] = v.Long != 0; break;
                     case 'F': case 'D': args[i] = v.Double; break;
                     default: args[i] = v.Long; break;
