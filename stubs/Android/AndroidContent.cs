@@ -47,6 +47,7 @@ namespace Android.Content
                         NotificationService => new NotificationManager(),
                         ConnectivityService => new Android.Net.ConnectivityManager(),
                         TelephonyService => new Android.Telephony.TelephonyManager(),
+                        AudioService => new Android.Media.AudioManager(),
                         _ => null
                     };
                     if (service != null) Services[name] = service;
