@@ -1,18 +1,13 @@
-using System;
-
 namespace Slots.Common.Helpers
 {
     /// <summary>
-    /// The wire value of an enum member.
+    /// The wire value of an enum member: Monosyne.Ext's [Value] under the name these callers use,
+    /// so that the engine's Value()/ParseValuedEnum read it too.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class ValueAttribute : Attribute
+    public sealed class ValueAttribute : Monosyne.Ext.ValueAttribute
     {
-        public ValueAttribute(string value)
+        public ValueAttribute(string value) : base(value)
         {
-            Value = value;
         }
-
-        public string Value { get; }
     }
 }
