@@ -56,6 +56,7 @@ namespace Android.App
 
         public virtual void Finish() => IsFinishing = true;
         public virtual void FinishAffinity() => IsFinishing = true;
+        public virtual void FinishAndRemoveTask() => IsFinishing = true;
         public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
 
@@ -106,6 +107,22 @@ namespace Android.App
         {
             new RunningAppProcessInfo { Pid = Process.MyPid(), ProcessName = Application.ProcessName, Importance = Importance.Foreground }
         };
+
+        // The memory of this machine as the device's.
+        public void GetMemoryInfo(MemoryInfo outInfo)
+        {
+            var gc = GC.GetGCMemoryInfo();
+            outInfo.TotalMem = gc.TotalAvailableMemoryBytes;
+            outInfo.AvailMem = Math.Max(0, gc.TotalAvailableMemoryBytes - gc.MemoryLoadBytes);
+            outInfo.LowMemory = gc.MemoryLoadBytes > gc.HighMemoryLoadThresholdBytes;
+        }
+
+        public partial class MemoryInfo : Java.Lang.Object
+        {
+            public long TotalMem { get; set; }
+            public long AvailMem { get; set; }
+            public bool LowMemory { get; set; }
+        }
 
         public IList<ApplicationExitInfo> GetHistoricalProcessExitReasons(string packageName, int pid, int maxNum) => new List<ApplicationExitInfo>();
 

@@ -1,0 +1,205 @@
+// Stand-in for the reel engine (ReelsEngine): symbols, icon enumerators, reel config, reel scene objects.
+// Plain, but it keeps the reels' symbols: a reel stops on the tapes (symbols) it is given, and reading a reel
+// (GetReel / GetNext at the stop positions) returns them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne;
+using Monosyne.Scene.V3;
+
+namespace ReelsEngine
+{
+    /// <summary>A symbol of a reel set: its icon index and how many cells it covers.</summary>
+    public class Symbol
+    {
+        public Symbol(int index, int height = 1, int width = 1) { Index = index; Height = height; Width = width; }
+        public int Index { get; set; }
+        public int Height { get; set; }
+        public int Width { get; set; }
+        public int ComplexIndex => GetComplexIndex(Index, Height, Width);
+        public static int GetComplexIndex(int index, int height, int width) => index * 10000 + height * 100 + width;
+    }
+
+    /// <summary>An icon of the paytable and its length (cells) on a reel.</summary>
+    public class IconDescr
+    {
+        public IconDescr(int iconIndex, int length = 1) { IconIndex = iconIndex; Length = length; }
+        public int IconIndex { get; set; }
+        public int Length { get; set; }
+    }
+
+    public interface IReelsConfig
+    {
+        int ReelCount { get; }
+        int LineCount { get; }
+        Vector2D SymbolSize { get; }
+        Size SlotSize { get; }
+    }
+
+    public class InternalReelsConfig : IReelsConfig
+    {
+        public int ReelCount { get; set; }
+        public int LineCount { get; set; }
+        public Vector2D SymbolSize { get; set; }
+        public Size SlotSize { get; set; }
+    }
+
+    public class DefaultReelsConfig : InternalReelsConfig { }
+
+    /// <summary>Gives the icon at each place a reel passes; at the stop it gives the reel's given symbols.</summary>
+    public interface IIconEnumerator
+    {
+        int GetNext(int reelIndex, uint enumerationIndex);
+        int GetInitial(int reelIndex, int line);
+        void SetInitialReels(List<List<int>> initialReels);
+        void SetSpinedReels(List<List<int>> spinedReels);
+        void SetWinTapes(int reel, IEnumerable<int> tapes);
+        void SetMappedWinIndex(int reel, int line, uint enumerationId);
+        void SetWinIndex(int reel, uint enumerationId);
+        IReadOnlyList<int> GetReel(int reel);
+    }
+
+    public interface IIconMovingEnumerator : IIconEnumerator { }
+
+    /// <summary>The plain enumerator: while spinning a reel shows the spun rows (spinedReels[row][reel]); at the
+    /// enumeration indexes mapped to its lines it shows the win tapes, the symbols it stops on.</summary>
+    public class DefaultIconEnumerator : IIconEnumerator
+    {
+        protected readonly int reelCount;
+        protected readonly int lineCount;
+        protected List<List<int>> initialReels = new List<List<int>>();
+        protected List<List<int>> spinedReels = new List<List<int>>();
+        protected int[][] winTapes;
+        protected uint[][] mappedWinIndex;
+
+        public DefaultIconEnumerator(int reelCount, int lineCount)
+        {
+            this.reelCount = reelCount; this.lineCount = lineCount;
+            winTapes = new int[reelCount][];
+            mappedWinIndex = new uint[reelCount][];
+        }
+
+        public int ReelCount => reelCount;
+        public int LineCount => lineCount;
+
+        public virtual int GetNext(int reelIndex, uint enumerationIndex)
+        {
+            var mapped = mappedWinIndex[reelIndex];
+            if (mapped != null && winTapes[reelIndex] != null)
+            {
+                var line = Array.IndexOf(mapped, enumerationIndex);
+                if (line >= 0 && line < winTapes[reelIndex].Length) return winTapes[reelIndex][line];
+            }
+            var rows = spinedReels.Count > 0 ? spinedReels : initialReels;
+            if (rows.Count == 0) return winTapes[reelIndex]?.FirstOrDefault() ?? 0;
+            var row = rows[(int)(enumerationIndex % (uint)rows.Count)];
+            return reelIndex < row.Count ? row[reelIndex] : 0;
+        }
+
+        /// <summary>The icon shown at start on this reel and line (initial reels are given per reel).</summary>
+        public virtual int GetInitial(int reelIndex, int line)
+        {
+            if (reelIndex >= initialReels.Count || initialReels[reelIndex] == null || initialReels[reelIndex].Count == 0) return 0;
+            return initialReels[reelIndex][line % initialReels[reelIndex].Count];
+        }
+
+        public virtual void SetInitialReels(List<List<int>> initialReels)
+        {
+            this.initialReels = initialReels ?? new List<List<int>>();
+            for (var r = 0; r < reelCount && r < this.initialReels.Count; r++)
+                if (winTapes[r] == null && this.initialReels[r] != null) winTapes[r] = this.initialReels[r].ToArray();
+        }
+
+        public virtual void SetSpinedReels(List<List<int>> spinedReels) => this.spinedReels = spinedReels ?? new List<List<int>>();
+        public virtual void SetWinTapes(int reel, IEnumerable<int> tapes) => winTapes[reel] = tapes?.ToArray();
+        public virtual void SetMappedWinIndex(int reel, int line, uint enumerationId)
+        {
+            var m = mappedWinIndex[reel] ?? (mappedWinIndex[reel] = Enumerable.Repeat(uint.MaxValue, lineCount).ToArray());
+            if (line >= 0 && line < m.Length) m[line] = enumerationId;
+        }
+        /// <summary>Maps the reel's lines to consecutive enumeration indexes from this one.</summary>
+        public virtual void SetWinIndex(int reel, uint enumerationId)
+        {
+            for (var line = 0; line < lineCount; line++) SetMappedWinIndex(reel, line, enumerationId + (uint)line);
+        }
+        /// <summary>The symbols the reel stops on (shows), top line first.</summary>
+        public IReadOnlyList<int> GetReel(int reel) => winTapes[reel] ?? new int[0];
+    }
+
+    /// <summary>An enumerator over reel strips of symbols that may cover several cells.</summary>
+    public class SymbolEnumerator : DefaultIconEnumerator
+    {
+        public SymbolEnumerator(int reelCount, int lineCount, List<Symbol> symbols, Func<int, int> correctFunction, int[][] symbolReels = null)
+            : base(reelCount, lineCount)
+        {
+            Symbols = symbols ?? new List<Symbol>();
+            CorrectFunction = correctFunction ?? (x => x);
+            if (symbolReels != null) SetSpinedReels(symbolReels.Select(r => r.ToList()).ToList());
+        }
+        public List<Symbol> Symbols { get; }
+        public Func<int, int> CorrectFunction { get; }
+        public override int GetNext(int reelIndex, uint enumerationIndex) => CorrectFunction(base.GetNext(reelIndex, enumerationIndex));
+    }
+
+    /// <summary>The icon nodes of a slot, by icon id.</summary>
+    public interface IIconModel
+    {
+        AbstractNode Icon(int iconId);
+    }
+
+    public interface IIconNameConvention
+    {
+        string StaticIconPattern { get; }
+        string AnimatedIconPattern { get; }
+        string GetName(int iconId);
+        string GetSoundName(int iconId);
+    }
+
+    public interface IEntityCache
+    {
+        bool TryGet<T>(int id, out T value);
+    }
+}
+
+namespace ReelsEngine.ReelsSceneObjects
+{
+    /// <summary>An icon drawn on the reels: its id and where it is.</summary>
+    public class IconsInfo
+    {
+        public int Id { get; set; }
+        public Vector2D Position { get; set; }
+        public AbstractNode Icon { get; set; }
+    }
+
+    public interface IReelsIconsObject
+    {
+        ContainerNode Node { get; }
+        List<IconsInfo> DrawableIcons { get; }
+        IComparer<IconsInfo> IconDrawOrderComparer { get; set; }
+    }
+
+    public class ReelsIconsObject : IReelsIconsObject
+    {
+        public ContainerNode Node { get; } = new ContainerNode("icons");
+        public List<IconsInfo> DrawableIcons { get; } = new List<IconsInfo>();
+        public IComparer<IconsInfo> IconDrawOrderComparer { get; set; }
+    }
+}
+
+namespace ReelsEngine.Components
+{
+    /// <summary>The names of the reel entities' components.</summary>
+    public static class ComponentNames
+    {
+        public const string DrawableIndex = "DrawableIndex";
+        public const string ReelIndex = "ReelIndex";
+        public const string Position = "Position";
+        public const string LineIndex = "LineIndex";
+        public const string BrakingCalculationInfo = "BrakingCalculationInfo";
+        public const string EnumerationIndex = "EnumerationIndex";
+        public const string Visible = "Visible";
+        public const string PositionInReel = "PositionInReel";
+        public const string FinalPosition = "FinalPosition";
+        public const string FinalEnumerationIndex = "FinalEnumerationIndex";
+    }
+}
