@@ -46,7 +46,7 @@ namespace Volley.Toolbox {
 
 		static void n_LogError_Ljava_lang_String_Ljava_lang_String_J (IntPtr jnienv, IntPtr native__this, IntPtr native_what, IntPtr native_url, long start)
 		{
-			Volley.Toolbox.BasicNetwork __this = global::Java.Lang.Object.GetObject<Volley.Toolbox.BasicNetwork> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Volley.Toolbox.BasicNetwork __this = global::Java.Lang.Object.GetObject<global::Volley.Toolbox.BasicNetwork> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string what = JNIEnv.GetString (native_what, JniHandleOwnership.DoNotTransfer);
 			string url = JNIEnv.GetString (native_url, JniHandleOwnership.DoNotTransfer);
 			__this.LogError (what, url, start);
@@ -81,10 +81,10 @@ namespace Volley.Toolbox {
 
 		[Register ("mHttpStack")]
 		[Obsolete ("deprecated")]
-		protected Volley.Toolbox.IHttpStack MHttpStack {
+		protected global::Volley.Toolbox.IHttpStack MHttpStack {
 			get {
 				const string __id = "mHttpStack.Lcom/android/volley/toolbox/HttpStack;";
-				return global::Java.Lang.Object.GetObject<Volley.Toolbox.IHttpStack>(_members.InstanceFields.GetObjectValue (__id, this).Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Volley.Toolbox.IHttpStack>(_members.InstanceFields.GetObjectValue (__id, this).Handle, JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				const string __id = "mHttpStack.Lcom/android/volley/toolbox/HttpStack;";
@@ -98,10 +98,10 @@ namespace Volley.Toolbox {
 		}
 
 		[Register ("mPool")]
-		protected Volley.Toolbox.ByteArrayPool MPool {
+		protected global::Volley.Toolbox.ByteArrayPool MPool {
 			get {
 				const string __id = "mPool.Lcom/android/volley/toolbox/ByteArrayPool;";
-				return global::Java.Lang.Object.GetObject<Volley.Toolbox.ByteArrayPool>(_members.InstanceFields.GetObjectValue (__id, this).Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Volley.Toolbox.ByteArrayPool>(_members.InstanceFields.GetObjectValue (__id, this).Handle, JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				const string __id = "mPool.Lcom/android/volley/toolbox/ByteArrayPool;";
@@ -233,7 +233,7 @@ namespace Volley.Toolbox {
 
 		static IntPtr n_PerformRequest_Lcom_android_volley_Request_ (IntPtr jnienv, IntPtr native__this, IntPtr native_request)
 		{
-			Volley.Toolbox.BasicNetwork __this = global::Java.Lang.Object.GetObject<Volley.Toolbox.BasicNetwork> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Volley.Toolbox.BasicNetwork __this = global::Java.Lang.Object.GetObject<global::Volley.Toolbox.BasicNetwork> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Volley.Request request = global::Java.Lang.Object.GetObject<global::Volley.Request> (native_request, JniHandleOwnership.DoNotTransfer);
 			IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.PerformRequest (request));
 			return __ret;

@@ -44,7 +44,7 @@ namespace Volley.Toolbox {
 
 		static IntPtr n_GetBuf_I (IntPtr jnienv, IntPtr native__this, int len)
 		{
-			Volley.Toolbox.ByteArrayPool __this = global::Java.Lang.Object.GetObject<Volley.Toolbox.ByteArrayPool> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Volley.Toolbox.ByteArrayPool __this = global::Java.Lang.Object.GetObject<global::Volley.Toolbox.ByteArrayPool> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			IntPtr __ret = JNIEnv.NewArray (__this.GetBuf (len));
 			return __ret;
 		}
@@ -59,7 +59,7 @@ namespace Volley.Toolbox {
 
 		static void n_ReturnBuf_arrayB (IntPtr jnienv, IntPtr native__this, IntPtr native_buf)
 		{
-			Volley.Toolbox.ByteArrayPool __this = global::Java.Lang.Object.GetObject<Volley.Toolbox.ByteArrayPool> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Volley.Toolbox.ByteArrayPool __this = global::Java.Lang.Object.GetObject<global::Volley.Toolbox.ByteArrayPool> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			byte[] buf = (byte[]) JNIEnv.GetArray (native_buf, JniHandleOwnership.DoNotTransfer, typeof (byte));
 			__this.ReturnBuf (buf);
 			if (buf != null)

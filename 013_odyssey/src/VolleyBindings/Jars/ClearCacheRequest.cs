@@ -45,7 +45,7 @@ namespace Volley.Toolbox {
 
 		static void n_DeliverResponse_Ljava_lang_Object_ (IntPtr jnienv, IntPtr native__this, IntPtr native_response)
 		{
-			Volley.Toolbox.ClearCacheRequest __this = global::Java.Lang.Object.GetObject<Volley.Toolbox.ClearCacheRequest> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Volley.Toolbox.ClearCacheRequest __this = global::Java.Lang.Object.GetObject<global::Volley.Toolbox.ClearCacheRequest> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Java.Lang.Object response = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (native_response, JniHandleOwnership.DoNotTransfer);
 			__this.DeliverResponse (response);
 		}
@@ -60,7 +60,7 @@ namespace Volley.Toolbox {
 
 		static IntPtr n_ParseNetworkResponse_Lcom_android_volley_NetworkResponse_ (IntPtr jnienv, IntPtr native__this, IntPtr native_response)
 		{
-			Volley.Toolbox.ClearCacheRequest __this = global::Java.Lang.Object.GetObject<Volley.Toolbox.ClearCacheRequest> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Volley.Toolbox.ClearCacheRequest __this = global::Java.Lang.Object.GetObject<global::Volley.Toolbox.ClearCacheRequest> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Volley.NetworkResponse response = global::Java.Lang.Object.GetObject<global::Volley.NetworkResponse> (native_response, JniHandleOwnership.DoNotTransfer);
 			IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.ParseNetworkResponse (response));
 			return __ret;

@@ -1,5 +1,6 @@
 using System;
 using Android.Runtime;
+using Java.Interop;
 
 namespace Volley {
 	[global::Android.Runtime.Register ("com/android/volley/BuildConfig", DoNotGenerateAcw=true)]

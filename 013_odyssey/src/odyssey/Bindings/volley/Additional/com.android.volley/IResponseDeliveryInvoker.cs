@@ -44,7 +44,7 @@ namespace Volley
 				id_PostError_Lcom_android_volley_Request_Lcom_android_volley_VolleyError_ = JNIEnv.GetMethodID (class_ref, "postError", "(Lcom/android/volley/Request;Lcom/android/volley/VolleyError;)V");
 			var __args = stackalloc JValue [2];
 			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((Java.Lang.Object) p0).Handle);
-			__args [1] = new JValue (p1 == null ? IntPtr.Zero : ((Java.Lang.Object) p1).Handle);
+			__args [1] = new JValue (p1 == null ? IntPtr.Zero : ((Java.Lang.Throwable) p1).Handle);
 			JNIEnv.CallVoidMethod (Handle, id_PostError_Lcom_android_volley_Request_Lcom_android_volley_VolleyError_, __args);
 		}
 

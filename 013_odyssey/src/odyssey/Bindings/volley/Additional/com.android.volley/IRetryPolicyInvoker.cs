@@ -57,7 +57,7 @@ namespace Volley
 			if (id_Retry_Lcom_android_volley_VolleyError_ == IntPtr.Zero)
 				id_Retry_Lcom_android_volley_VolleyError_ = JNIEnv.GetMethodID (class_ref, "retry", "(Lcom/android/volley/VolleyError;)V");
 			var __args = stackalloc JValue [1];
-			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((Java.Lang.Object) p0).Handle);
+			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((Java.Lang.Throwable) p0).Handle);
 			JNIEnv.CallVoidMethod (Handle, id_Retry_Lcom_android_volley_VolleyError_, __args);
 		}
 

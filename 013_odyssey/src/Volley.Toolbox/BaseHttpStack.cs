@@ -1,0 +1,29 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Volley.Toolbox {
+
+	// Binding of com.android.volley.toolbox.BaseHttpStack: the Java class does the work; with no Java VM here its calls return defaults.
+	[global::Android.Runtime.Register ("com/android/volley/toolbox/BaseHttpStack", DoNotGenerateAcw=true)]
+	public abstract partial class BaseHttpStack : global::Java.Lang.Object {
+
+		static readonly JniPeerMembers _members = new XAPeerMembers ("com/android/volley/toolbox/BaseHttpStack", typeof (BaseHttpStack));
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected BaseHttpStack (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}
