@@ -164,7 +164,7 @@ namespace ZALVETIA.Android.ShareableSlots
          SharedSdkWrapper.NativeUpdate(timeMs);
       }
 
-      public void NativeRender()
+      public void NativeRender(Monosyne.Scene.V3.ContainerNode node)
       {
          SharedSdkWrapper.NativeRender();
       }
@@ -215,6 +215,11 @@ namespace ZALVETIA.Android.ShareableSlots
       public void OnScreenTouchMove(float screenLocationX, float screenLocationY)
       {
          SharedSdkWrapper.NativeTouchMove(screenLocationX, screenLocationY);
+      }
+
+      public void OnScreenSizeUpdated(int width, int height)
+      {
+         SharedSdkWrapper.OnGameViewChanged(width, height);
       }
 
       public void Dispose()
