@@ -37,7 +37,8 @@ namespace Monosyne.Platform
         public IGameView GameView { get; } = new GameView();
         public Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
         public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
-        public Monosyne.Storage.IFileSystem FileSystem { get; } = new Monosyne.Storage.PlatformFileSystem();
+        public Monosyne.Storage.IFileSystem FileSystem { get; } =
+            new Monosyne.Storage.FileSystem(new Monosyne.Storage.FolderFileStorage(global::Android.Content.Res.AssetManager.Root));
 
         public Platform(PlatformOptions options)
         {
