@@ -82,14 +82,17 @@ namespace Monosyne
         public override string ToString() => "{Width:" + Width + " Height:" + Height + "}";
     }
 
-    public struct Rectangle : IEquatable<Rectangle>
+    /// <summary>A rectangle: position and whole-pixel size (a class, so a node's bounds can be changed in place).</summary>
+    public class Rectangle : IEquatable<Rectangle>
     {
-        public float X, Y, Width, Height;
-        public Rectangle(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
+        public float X, Y;
+        public int Width, Height;
+        public Rectangle() { }
+        public Rectangle(float x, float y, float width, float height) { X = x; Y = y; Width = (int)width; Height = (int)height; }
         public Rectangle(Vector2D position, Size size) : this(position.X, position.Y, size.Width, size.Height) { }
         public Rectangle(Vector2D position, Vector2D size) : this(position.X, position.Y, size.X, size.Y) { }
         public Rectangle(Size size) : this(0, 0, size.Width, size.Height) { }
-        public static readonly Rectangle Empty = new Rectangle();
+        public static Rectangle Empty => new Rectangle();
         public Vector2D Position { get => new Vector2D(X, Y); set { X = value.X; Y = value.Y; } }
         public Size Size { get => new Size(Width, Height); set { Width = value.Width; Height = value.Height; } }
         public float Left => X;
@@ -101,9 +104,9 @@ namespace Monosyne
         public bool Contains(Vector2D p) => p.X >= X && p.Y >= Y && p.X <= X + Width && p.Y <= Y + Height;
         public bool Contains(float x, float y) => Contains(new Vector2D(x, y));
         public bool Intersects(Rectangle r) => r.X < X + Width && X < r.X + r.Width && r.Y < Y + Height && Y < r.Y + r.Height;
-        public static bool operator ==(Rectangle a, Rectangle b) => a.X == b.X && a.Y == b.Y && a.Width == b.Width && a.Height == b.Height;
+        public static bool operator ==(Rectangle a, Rectangle b) => ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && a.Equals(b));
         public static bool operator !=(Rectangle a, Rectangle b) => !(a == b);
-        public bool Equals(Rectangle o) => this == o;
+        public bool Equals(Rectangle o) => !ReferenceEquals(o, null) && X == o.X && Y == o.Y && Width == o.Width && Height == o.Height;
         public override bool Equals(object obj) => obj is Rectangle r && Equals(r);
         public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() * 7 ^ Width.GetHashCode() * 13 ^ Height.GetHashCode() * 31;
     }
@@ -113,7 +116,7 @@ namespace Monosyne
         public float X, Y, Width, Height;
         public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
         public static implicit operator Rectangle(RectangleF r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
-        public static implicit operator RectangleF(Rectangle r) => new RectangleF(r.X, r.Y, r.Width, r.Height);
+        public static implicit operator RectangleF(Rectangle r) => r == null ? default(RectangleF) : new RectangleF(r.X, r.Y, r.Width, r.Height);
     }
 
     public struct Color : IEquatable<Color>

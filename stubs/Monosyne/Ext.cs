@@ -54,6 +54,18 @@ namespace Monosyne.Ext
         public static List<T> ToListOrSelf<T>(this IEnumerable<T> items) => items as List<T> ?? items.ToList();
     }
 
+    public static class TextNodeExtensions
+    {
+        /// <summary>An action counting the node's number up to the value; the stand-in shows the end value when run.</summary>
+        public static Monosyne.Actions.Interval.AbstractIntervalAction GetAnimateTextLabelDigitActionV3(this Monosyne.Scene.V3.AbstractTextRendererNode node,
+            long value, float durationInMilliseconds = 1000, Func<long, string> format = null)
+        {
+            var action = new Monosyne.Actions.FuncIntervalAction(() => node.TextRenderer.Text = format != null ? format(value) : value.ToCommaSeparatedString());
+            action.DurationInMilliseconds = durationInMilliseconds;
+            return action;
+        }
+    }
+
     public static class TaskCancellationExtensions
     {
         /// <summary>Waits for the task, or throws OperationCanceledException when the token is cancelled first.</summary>
@@ -76,6 +88,12 @@ namespace Monosyne.Ext
 
 namespace Monosyne.Ext.Utils
 {
+    public static class MatrixExtensions
+    {
+        /// <summary>Rows become columns: [reel][line] -> [line][reel].</summary>
+        public static List<List<int>> Transpose(this List<List<int>> matrix) => Monosyne.Ext.CollectionExtensions.Transpose(matrix);
+    }
+
     public static class RandomExtensions
     {
         private static readonly Random Random = new Random();

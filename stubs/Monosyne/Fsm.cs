@@ -79,8 +79,21 @@ namespace Monosyne.Input
 
     public enum SwipeDirection { None, Left, Right, Up, Down }
 
+    /// <summary>The touch screen: raises Down/Up/Move for each touch the launcher passes.</summary>
+    public class TouchPanel
+    {
+        /// <summary>(touch, first touch of the gesture)</summary>
+        public event Action<Touch, Touch> Down;
+        public event Action<Touch, Touch> Up;
+        public event Action<Touch, Touch> Move;
+        public void RaiseDown(Touch t, Touch first = null) => Down?.Invoke(t, first ?? t);
+        public void RaiseUp(Touch t, Touch first = null) => Up?.Invoke(t, first ?? t);
+        public void RaiseMove(Touch t, Touch first = null) => Move?.Invoke(t, first ?? t);
+    }
+
     public abstract class AbstractTouchTranslator
     {
+        public TouchPanel TouchPanel { get; } = new TouchPanel();
         public event Action<Touch> TouchDown;
         public event Action<Touch> TouchUp;
         public event Action<Touch> TouchMove;
@@ -152,9 +165,22 @@ namespace Monosyne.Fsm
         public AbstractState Target { get; set; }
         public bool Enabled { get; set; } = true;
         public event Action Fired;
+        /// <summary>Raised with the event that fired the transition.</summary>
+        public event Action<Event> Triggered;
+        /// <summary>Raised when the transition's animation has ended.</summary>
+        public event Action Finished;
+        /// <summary>The animation played when the transition fires (made when it fires).</summary>
+        public Func<AbstractIntervalAction> LazyAnimation { get; private set; }
+        public void SetLazyAnimation(Func<AbstractIntervalAction> animation) => LazyAnimation = animation;
         /// <summary>Whether this transition takes the event.</summary>
         public abstract bool Test(Event e);
-        public virtual void OnFire(Event e) => Fired?.Invoke();
+        public virtual void OnFire(Event e)
+        {
+            Triggered?.Invoke(e);
+            LazyAnimation?.Invoke()?.RunToEnd();
+            Fired?.Invoke();
+            Finished?.Invoke();
+        }
     }
 
     public class Transition : AbstractTransition

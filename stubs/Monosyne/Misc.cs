@@ -49,7 +49,8 @@ namespace Monosyne
 
 namespace Monosyne.Components
 {
-    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose, Return }
+    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose, Return, NodeWithChildren }
+    public enum BoundsCalculateOption { SelfOnly, LocalToWorld, Accumulate }
 }
 
 namespace Monosyne.Content
@@ -110,6 +111,14 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
+    /// <summary>A cell of a table: row and column.</summary>
+    public struct Index
+    {
+        public Index(int row, int column) { Row = row; Column = column; }
+        public int Row { get; }
+        public int Column { get; }
+    }
+
     public interface IScrollItem { }
     public interface IDataViewBinding { }
     public struct VisualIndex
@@ -172,11 +181,16 @@ namespace Monosyne.Ext
 
 namespace Monosyne.Entities
 {
-    /// <summary>An entity: components kept by name or index.</summary>
+    /// <summary>An entity: components kept by index (or name).</summary>
     public class Entity
     {
         private readonly Dictionary<object, object> _components = new Dictionary<object, object>();
+        public Entity() { }
+        public Entity(Engine engine) { Engine = engine; }
+        public Engine Engine { get; internal set; }
         public int Id { get; set; }
+        public bool RemoveComponent(string componentName) => Engine != null ? Remove(Engine.GetComponentIndex(componentName)) : Remove(componentName);
+        public bool RemoveComponent(Index index) => Remove(index);
         public bool IsRegistered { get; private set; }
         public T Get<T>(object key) => _components.TryGetValue(key, out var v) && v is T t ? t : default(T);
         public Entity Set<T>(object key, T value) { _components[key] = value; return this; }
@@ -226,12 +240,13 @@ namespace Monosyne.Entities
             if (!_indexes.TryGetValue(componentName, out var i)) _indexes[componentName] = i = _indexes.Count;
             return new Index(i);
         }
-        public Entity CreateEntity() { var e = new Entity { Id = _entities.Count + 1 }; AddEntity(e); return e; }
-        public void AddEntity(Entity entity) { _entities.Add(entity); entity.Register(); }
+        public Entity CreateEntity() { var e = new Entity(this) { Id = _entities.Count + 1 }; AddEntity(e); return e; }
+        public void AddEntity(Entity entity) { entity.Engine = this; _entities.Add(entity); entity.Register(); }
         public void RemoveEntity(Entity entity) { if (_entities.Remove(entity)) entity.Unregister(); }
         public IArrayHolder<Entity> GetAllEntities() => new ArrayHolder<Entity>(_entities.ToArray());
         public IArrayHolder<Entity> GetEntities(Filter filter) => new ArrayHolder<Entity>(_entities.Where(filter.Predicate).ToArray());
-        public Filter GetFilterByIndex(Index index) => new Filter(e => e.Has(index));
+        /// <summary>Entities that have all these components.</summary>
+        public Filter GetFilterByIndex(params Index[] indexes) => new Filter(e => indexes.All(i => e.Has(i)));
         public Filter GetFilterByIndex(int index) => GetFilterByIndex(new Index(index));
         public void RemoveEntitiesByFilter(string componentName) => RemoveEntitiesByFilter(GetFilterByIndex(GetComponentIndex(componentName)));
         public void RemoveEntitiesByFilter(Filter filter) { foreach (var e in _entities.Where(filter.Predicate).ToList()) RemoveEntity(e); }
@@ -239,6 +254,9 @@ namespace Monosyne.Entities
 
     public abstract class AbstractSystem
     {
+        protected AbstractSystem() { }
+        protected AbstractSystem(Engine engine) { Engine = engine; }
+        public Engine Engine { get; }
         public virtual void Update(GameTime time) { }
     }
 }
@@ -248,9 +266,9 @@ namespace Monosyne.Scene.V3.Iso
     public enum IsoDirection { None, North, East, South, West }
     public struct TileIndex
     {
-        public TileIndex(int x, int y) { X = x; Y = y; }
-        public int X { get; }
-        public int Y { get; }
+        public TileIndex(int row, int column) { Row = row; Column = column; }
+        public int Row { get; }
+        public int Column { get; }
     }
     public class TileMap
     {

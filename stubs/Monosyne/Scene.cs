@@ -91,7 +91,7 @@ namespace Monosyne.Components
         public AbstractNode Parent { get; internal set; }
         public List<AbstractNode> Children => _children;
         public TransformModel TransformModel { get; set; } = new TransformModel();
-        public Rectangle BoundingRect { get; set; }
+        public Rectangle BoundingRect { get; set; } = new Rectangle();
         public int DrawOrder { get; set; }
         public object Tag { get; set; }
         public bool IsDisposed { get; private set; }
@@ -138,6 +138,12 @@ namespace Monosyne.Components
             child.Parent = this as AbstractNode;
             _children.Insert(System.Math.Max(0, System.Math.Min(index, _children.Count)), child);
             ChildAdded?.Invoke(child);
+        }
+        public bool RemoveChild(AbstractNode child, ComponentRemoveMode mode)
+        {
+            if (!RemoveChild(child)) return false;
+            if (mode == ComponentRemoveMode.Dispose || mode == ComponentRemoveMode.NodeWithChildren) child.Dispose();
+            return true;
         }
         public virtual bool RemoveChild(AbstractNode child)
         {
@@ -248,6 +254,7 @@ namespace Monosyne.Components
 
         // --- geometry
         public Rectangle CalculateBounds() => new Rectangle(TransformModel.Position, BoundingRect.Size);
+        public Rectangle CalculateBounds(BoundsCalculateOption option) => CalculateBounds();
         public Vector2D CalculateLocalToWorld(Vector2D local) { var n = this; while (n != null) { local = n.TransformModel.TransformVector(local); n = n.Parent; } return local; }
         public Vector2D CalculateWorldToLocal(Vector2D world)
         {

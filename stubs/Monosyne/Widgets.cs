@@ -11,7 +11,7 @@ namespace Monosyne.Scene.V3.Widgets
 {
     public class WidgetNode : ControlNode
     {
-        public Rectangle TouchableArea { get; set; }
+        public Rectangle TouchableArea { get; set; } = new Rectangle();
         public bool AcceptTouch { get; set; } = true;
         public bool AcceptAllTouchEvent { get; set; }
         public event Action<WidgetNode, AbstractTouchEvent> TouchEvent;
@@ -86,11 +86,23 @@ namespace Monosyne.Scene.V3.Widgets
     public class SpriteScrollBarNode : WidgetNode { public float Value { get; set; } }
     public class MaskTextureNode : ControlNode { }
     public class MultiMaskTextureNode : MaskTextureNode { }
+    /// <summary>A text field: keeps the text typed (set by the code or the launcher).</summary>
     public class TextLineEditorNode : WidgetNode
     {
-        public string Text { get; set; } = string.Empty;
+        public EditableText EditableText { get; } = new EditableText();
+        public string Text { get => EditableText.Text; set => EditableText.Text = value; }
+        public bool SoftInputShown { get; private set; }
+        public event Action<WidgetNode, Event> EventOccured;
+        public void SetText(string text) => EditableText.Text = text;
+        public void ShowSoftInput() { SoftInputShown = true; EventOccured?.Invoke(this, new ParamEvent<string>("softInputShown")); }
+        public void HideSoftInput() => SoftInputShown = false;
+    }
+
+    public class EditableText
+    {
+        private string _text = string.Empty;
+        public string Text { get => _text; set { if (_text == value) return; _text = value ?? string.Empty; TextChanged?.Invoke(_text); } }
         public event Action<string> TextChanged;
-        public void SetText(string text) { Text = text ?? string.Empty; TextChanged?.Invoke(Text); }
     }
     public class BitmapTextEditNode : TextLineEditorNode { }
 }

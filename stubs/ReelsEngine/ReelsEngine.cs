@@ -59,7 +59,10 @@ namespace ReelsEngine
         IReadOnlyList<int> GetReel(int reel);
     }
 
-    public interface IIconMovingEnumerator : IIconEnumerator { }
+    public interface IIconMovingEnumerator : IIconEnumerator
+    {
+        void SetNudgingActive(bool active);
+    }
 
     /// <summary>The plain enumerator: while spinning a reel shows the spun rows (spinedReels[row][reel]); at the
     /// enumeration indexes mapped to its lines it shows the win tapes, the symbols it stops on.</summary>
@@ -144,7 +147,8 @@ namespace ReelsEngine
     /// <summary>The icon nodes of a slot, by icon id.</summary>
     public interface IIconModel
     {
-        AbstractNode Icon(int iconId);
+        /// <summary>The icon's node (its big version when asked).</summary>
+        AbstractNode Icon(int iconId, bool big = false);
     }
 
     public interface IIconNameConvention
