@@ -167,3 +167,12 @@ namespace Android.Runtime
             => instance as TResult ?? (instance == null ? null : Java.Lang.Object.GetObject<TResult>(instance.Handle, JniHandleOwnership.DoNotTransfer));
     }
 }
+
+namespace _Microsoft.Android.Resource.Designer
+{
+    // Stand-in for .NET for Android's generated resource designer: the base of the app's Resource class
+    // (no Android resources here, so it holds no ids).
+    public partial class ResourceConstant
+    {
+    }
+}
