@@ -178,6 +178,32 @@ namespace Java.Lang
         }
     }
 
+    // Runtime.Exec runs the command on this machine's shell; its output is the process's InputStream.
+    public partial class Runtime : Object
+    {
+        private static readonly Runtime Current = new Runtime();
+        public static Runtime GetRuntime() => Current;
+
+        public Process Exec(string command)
+        {
+            var parts = command.Split(' ', 2);
+            var psi = new System.Diagnostics.ProcessStartInfo(parts[0], parts.Length > 1 ? parts[1] : "")
+            {
+                RedirectStandardOutput = true, UseShellExecute = false
+            };
+            return new Process(System.Diagnostics.Process.Start(psi));
+        }
+    }
+
+    public partial class Process : Object
+    {
+        private readonly System.Diagnostics.Process _process;
+        internal Process(System.Diagnostics.Process process) { _process = process; }
+        public System.IO.Stream InputStream => _process.StandardOutput.BaseStream;
+        public int WaitFor() { _process.WaitForExit(); return _process.ExitCode; }
+        public void Destroy() { if (!_process.HasExited) _process.Kill(); }
+    }
+
     public partial class Runnable : Object, IRunnable
     {
         private readonly Action _action;
@@ -216,6 +242,32 @@ namespace Java.IO
 
 namespace Java.IO
 {
+    public partial class Reader : Java.Lang.Object
+    {
+        internal readonly System.IO.TextReader Text;
+        protected Reader(System.IO.TextReader text) { Text = text; }
+        public void Close() => Text.Dispose();
+    }
+
+    public partial class InputStreamReader : Reader
+    {
+        public InputStreamReader(System.IO.Stream stream) : base(new System.IO.StreamReader(stream)) { }
+    }
+
+    public partial class BufferedReader : Reader
+    {
+        public BufferedReader(Reader reader) : base(reader.Text) { }
+        public string ReadLine() => Text.ReadLine();
+    }
+
+    public partial class RandomAccessFile : Java.Lang.Object
+    {
+        private readonly System.IO.StreamReader _reader;
+        public RandomAccessFile(string name, string mode) { _reader = new System.IO.StreamReader(System.IO.File.OpenRead(name)); }
+        public string ReadLine() => _reader.ReadLine();
+        public void Close() => _reader.Dispose();
+    }
+
     public partial class File : Java.Lang.Object
     {
         public string Path { get; }
