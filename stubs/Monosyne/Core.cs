@@ -94,7 +94,7 @@ namespace Monosyne
         public Rectangle(Size size) : this(0, 0, size.Width, size.Height) { }
         public static Rectangle Empty => new Rectangle();
         public Vector2D Position { get => new Vector2D(X, Y); set { X = value.X; Y = value.Y; } }
-        public Size Size { get => new Size(Width, Height); set { Width = value.Width; Height = value.Height; } }
+        public Size Size() => new Size(Width, Height);
         public float Left => X;
         public float Top => Y;
         public float Right() => X + Width;

@@ -34,6 +34,23 @@ namespace Monosyne.Ext
         }
         public static string ToShortenedBytesString(this int bytes) => ((long)bytes).ToShortenedBytesString();
         public static string ToShortenedBytesString(this double bytes) => ((long)bytes).ToShortenedBytesString();
+        public static DateTime FromUnixTime(this long seconds) => DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
+        /// <summary>"27:05:09" (hours may pass 24).</summary>
+        public static string ToTimeWithTotalHoursString(this TimeSpan time) => ((int)time.TotalHours).ToString("00") + time.ToString(@"\:mm\:ss");
+    }
+
+    public static class CommonNodeExtensions
+    {
+        public static bool IsInState(Monosyne.Scene.V3.AbstractNode node, string stateId) => node.IsInState(stateId);
+    }
+
+    public static class ActionExtensions
+    {
+        /// <summary>An action moving the node to a position (in its parent) or onto another node.</summary>
+        public static Monosyne.Ext.Actions.Move.MoveToPosition GetMoveAction(this Monosyne.Scene.V3.AbstractNode node, Vector2D target, float durationInMilliseconds)
+            => new Monosyne.Ext.Actions.Move.MoveToPosition(node, target, durationInMilliseconds);
+        public static Monosyne.Ext.Actions.Move.MoveToPosition GetMoveAction(this Monosyne.Scene.V3.AbstractNode node, Monosyne.Scene.V3.AbstractNode target, float durationInMilliseconds)
+            => new Monosyne.Ext.Actions.Move.MoveToObject(node, target, durationInMilliseconds);
     }
 
     public static class EnumTextExtensions

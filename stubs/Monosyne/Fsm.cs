@@ -289,6 +289,13 @@ namespace Monosyne.Fsm
         public object Owner { get; }
     }
 
+    public static class BaseStateExtension
+    {
+        /// <summary>Sends an event to the state machine the state is in.</summary>
+        public static void SendEvent(this AbstractState state, string eventName) => state.Parent?.SendEvent(eventName);
+        public static bool IsActiveState(this AbstractState state) => state.IsActive;
+    }
+
     public class ResponseEvent<T> : Event
     {
         public ResponseEvent(T response) { Response = response; }

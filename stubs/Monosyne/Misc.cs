@@ -43,7 +43,32 @@ namespace Monosyne
             setter?.Invoke(interpolation != null ? interpolation(from, to, timeFunction?.Invoke(1f) ?? 1f) : to);
             return System.Threading.Tasks.Task.CompletedTask;
         }
+        /// <summary>Applies the step on every frame until cancelled.</summary>
+        public System.Threading.Tasks.Task InfiniteDiscreteAnimation(float value, Action<float> step, System.Threading.CancellationToken token)
+        {
+            var pulse = FramePulse ?? Monosyne.FramePulse.Default;
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            Action<float> onFrame = _ => step?.Invoke(value);
+            pulse.FramePulsate += onFrame;
+            token.Register(() => { pulse.FramePulsate -= onFrame; done.TrySetResult(true); });
+            return done.Task;
+        }
         public void Dispose() { }
+    }
+}
+
+namespace Monosyne.Dev
+{
+    /// <summary>The engine's log: writes to the standard error stream.</summary>
+    public static class Log
+    {
+        public static void Trace(string message) => Write("TRACE", message, null);
+        public static void Debug(string message) => Write("DEBUG", message, null);
+        public static void Info(string message) => Write("INFO", message, null);
+        public static void Warn(string message, Exception e = null) => Write("WARN", message, e);
+        public static void Error(string message, Exception e = null) => Write("ERROR", message, e);
+        private static void Write(string level, string message, Exception e)
+            => Console.Error.WriteLine($"{DateTime.UtcNow:O} [{level}] {message}{(e != null ? " " + e : "")}");
     }
 }
 
@@ -88,6 +113,7 @@ namespace Monosyne.Content
         public void Dispose() { }
     }
 }
+
 
 namespace Monosyne.Graphics
 {
@@ -141,7 +167,11 @@ namespace Monosyne.Scene.V3.Widgets
 
 namespace Monosyne.Ext.Scene
 {
-    public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode { }
+    public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode
+    {
+        /// <summary>0 (gone) .. 1 (shown).</summary>
+        public float Fade { get; set; } = 1;
+    }
 }
 
 namespace Monosyne.Ext

@@ -26,7 +26,6 @@ namespace Monosyne.Core.EntityComponents { internal static class NamespaceMarker
 namespace Monosyne.Core.Resource { internal static class NamespaceMarker { } }
 namespace Monosyne.Debug { internal static class NamespaceMarker { } }
 namespace Monosyne.Detail { internal static class NamespaceMarker { } }
-namespace Monosyne.Dev { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Actions.Scale { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Collections { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Data.Serialization { internal static class NamespaceMarker { } }
@@ -80,8 +79,10 @@ namespace Monosyne.Scene.V3.Behaviours { internal static class NamespaceMarker {
 namespace Monosyne.Scene.V3.BitmapText { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Coastline { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Coastline.Prefab.Bank.Entity { internal static class NamespaceMarker { } }
+namespace Monosyne.Scene.V3.Common { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Components { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Components.Add { internal static class NamespaceMarker { } }
+namespace Monosyne.Scene.V3.Comps { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Containers { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Controllers { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Controls { internal static class NamespaceMarker { } }
@@ -111,6 +112,10 @@ namespace Monosyne.Scene.V3.Widgets.Events { internal static class NamespaceMark
 namespace Monosyne.Scene.V3.Widgets.Labels { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.V3.Widgets.States { internal static class NamespaceMarker { } }
 namespace Monosyne.Scene.Widgets { internal static class NamespaceMarker { } }
+namespace Monosyne.SceneAdapters.V3.Fsm { internal static class NamespaceMarker { } }
+namespace Monosyne.SceneAdapters.V3.Input { internal static class NamespaceMarker { } }
+namespace Monosyne.SceneAdapters.V3.Widgets { internal static class NamespaceMarker { } }
+namespace Monosyne.Scripts { internal static class NamespaceMarker { } }
 namespace Monosyne.Sound { internal static class NamespaceMarker { } }
 namespace Monosyne.Tasks { internal static class NamespaceMarker { } }
 namespace Monosyne.Text { internal static class NamespaceMarker { } }

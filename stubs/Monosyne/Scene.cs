@@ -88,6 +88,7 @@ namespace Monosyne.Components
 
         public string Id { get; set; }
         public string Name { get => Id; set => Id = value; }
+        public string GetName() => Id;
         public AbstractNode Parent { get; internal set; }
         public List<AbstractNode> Children => _children;
         public TransformModel TransformModel { get; set; } = new TransformModel();
@@ -119,6 +120,8 @@ namespace Monosyne.Components
 
         public Monosyne.Fsm.StateMachine StateMachine => _stateMachine ?? (_stateMachine = new Monosyne.Fsm.StateMachine(this));
         public List<AbstractEventFilter> EventFilters { get; } = new List<AbstractEventFilter>();
+        /// <summary>The animation of each state of the node's state machine, by state id.</summary>
+        public IDictionary<string, AbstractIntervalAction> Actions => StateMachine.AllStates().Where(s => s.Id != null).GroupBy(s => s.Id).ToDictionary(g => g.Key, g => g.First().EnterAction);
 
         // --- tree
         public virtual void AddChild(AbstractNode child)
@@ -253,7 +256,7 @@ namespace Monosyne.Components
         public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionSafeAsync(action, token);
 
         // --- geometry
-        public Rectangle CalculateBounds() => new Rectangle(TransformModel.Position, BoundingRect.Size);
+        public Rectangle CalculateBounds() => new Rectangle(TransformModel.Position, BoundingRect.Size());
         public Rectangle CalculateBounds(BoundsCalculateOption option) => CalculateBounds();
         public Vector2D CalculateLocalToWorld(Vector2D local) { var n = this; while (n != null) { local = n.TransformModel.TransformVector(local); n = n.Parent; } return local; }
         public Vector2D CalculateWorldToLocal(Vector2D world)

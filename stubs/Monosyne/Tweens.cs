@@ -103,6 +103,22 @@ namespace Monosyne.Ext.Actions
         protected override bool Update(float elapsedTime, float lastUpdateTime) => _func == null || _func(elapsedTime, lastUpdateTime);
     }
 
+    /// <summary>Counts text nodes up to a value; the stand-in shows the end value when run.</summary>
+    public class AnimateTextLabelLongValueAction : AbstractIntervalAction
+    {
+        private readonly global::System.Collections.Generic.List<Monosyne.Scene.V3.AbstractTextRendererNode> _nodes;
+        private readonly long _to;
+        private readonly string _template;
+        public AnimateTextLabelLongValueAction(global::System.Collections.Generic.IEnumerable<Monosyne.Scene.V3.AbstractTextRendererNode> nodes, long to, float durationInMilliseconds, string template = null)
+            : base(durationInMilliseconds) { _nodes = global::System.Linq.Enumerable.ToList(nodes); _to = to; _template = template; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            var text = Monosyne.Ext.NumberFormatExtensions.ToCommaSeparatedString(_to);
+            foreach (var n in _nodes) n.TextRenderer.Text = string.IsNullOrEmpty(_template) ? text : string.Format(_template, text);
+            return true;
+        }
+    }
+
     /// <summary>A sequence that actions are added to after it is made.</summary>
     public class MutableSequenceAction : SequenceInterval
     {
@@ -119,15 +135,15 @@ namespace Monosyne.Polyline
         public Vector2D Position { get; set; }
     }
 
-    public class PolylinePoints : System.Collections.Generic.List<PolylinePoint>
+    public class PolylinePoints : global::System.Collections.Generic.List<PolylinePoint>
     {
         public PolylinePoints() { }
-        public PolylinePoints(System.Collections.Generic.IEnumerable<PolylinePoint> points) : base(points) { }
+        public PolylinePoints(global::System.Collections.Generic.IEnumerable<PolylinePoint> points) : base(points) { }
     }
 
     /// <summary>A sheet of polylines (pay lines, reel bounds) loaded from a resource.</summary>
     public class PolylineSheet
     {
-        public System.Collections.Generic.List<PolylinePoints> Lines { get; } = new System.Collections.Generic.List<PolylinePoints>();
+        public global::System.Collections.Generic.List<PolylinePoints> Lines { get; } = new global::System.Collections.Generic.List<PolylinePoints>();
     }
 }

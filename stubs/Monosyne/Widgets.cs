@@ -138,7 +138,7 @@ namespace Monosyne.Scene.V3.Layout
         public float HorizontalPadding { get; set; }
         public float VerticalPadding { get; set; }
         public bool Ignore { get; set; }
-        public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size };
+        public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
     }
 
     public class BoundsLayoutElementNode : ControlNode

@@ -148,7 +148,7 @@ namespace ReelsEngine
     public interface IIconModel
     {
         /// <summary>The icon's node (its big version when asked).</summary>
-        AbstractNode Icon(int iconId, bool big = false);
+        ContainerNode Icon(int iconId, bool big = false);
     }
 
     public interface IIconNameConvention
