@@ -12,11 +12,12 @@ namespace Monosyne.Actions
     {
         private List<Action> _once;
         public event Action Done;
+        public event Action Beginning;
         public bool IsDone { get; protected set; }
         public bool IsStarted { get; private set; }
         public string Name { get; set; }
 
-        public virtual void Begin() { IsStarted = true; IsDone = false; }
+        public virtual void Begin() { IsStarted = true; IsDone = false; Beginning?.Invoke(); }
         public virtual void Step(float elapsedMs) { IsDone = true; }
         public virtual void End()
         {

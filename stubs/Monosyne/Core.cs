@@ -116,6 +116,7 @@ namespace Monosyne
         public float X, Y, Width, Height;
         public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
         public static implicit operator Rectangle(RectangleF r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
+        public Rectangle ToRectangle() => this;
         public static implicit operator RectangleF(Rectangle r) => r == null ? default(RectangleF) : new RectangleF(r.X, r.Y, r.Width, r.Height);
     }
 
@@ -215,12 +216,14 @@ namespace Monosyne
     /// <summary>A timer counted in frame-pulse milliseconds; Wait completes at once (the stand-in does not sleep).</summary>
     public class GameTimer : IDisposable
     {
-        public enum TimerMode { Once, Oneshot = Once, Repeat, Loop = Repeat }
+        public enum TimerMode { Once, Oneshot = Once, OneShot = Once, Countdown = Once, Repeat, Loop = Repeat, Cyclical = Repeat }
+        /// <summary>The pulse timers run on when none is given.</summary>
+        public static IFramePulse DefaultPulser { get; set; } = FramePulse.Default;
         private readonly IFramePulse _pulse;
         private float _left;
         public GameTimer(float intervalMs, TimerMode mode = TimerMode.Once, IFramePulse pulse = null)
         {
-            Interval = intervalMs; Mode = mode; _pulse = pulse ?? FramePulse.Default;
+            Interval = intervalMs; Mode = mode; _pulse = pulse ?? DefaultPulser;
         }
         public GameTimer(float firstMs, float intervalMs, IFramePulse pulse = null) : this(intervalMs, TimerMode.Repeat, pulse) { _left = firstMs; }
         public GameTimer(float intervalMs, IFramePulse pulse, TimerMode mode = TimerMode.Once) : this(intervalMs, mode, pulse) { }

@@ -77,7 +77,7 @@ namespace Monosyne.Input
         public bool Handled { get; set; }
     }
 
-    public enum SwipeDirection { None, Left, Right, Up, Down }
+    public enum SwipeDirection { None, Left, Right, Up, Down, DirectionLeft = Left, DirectionRight = Right, DirectionUp = Up, DirectionDown = Down }
 
     /// <summary>The touch screen: raises Down/Up/Move for each touch the launcher passes.</summary>
     public class TouchPanel

@@ -67,6 +67,7 @@ namespace Monosyne.Dev
         public static void Info(string message) => Write("INFO", message, null);
         public static void Warn(string message, Exception e = null) => Write("WARN", message, e);
         public static void Error(string message, Exception e = null) => Write("ERROR", message, e);
+        public static void Fatal(string message, Exception e = null) => Write("FATAL", message, e);
         private static void Write(string level, string message, Exception e)
             => Console.Error.WriteLine($"{DateTime.UtcNow:O} [{level}] {message}{(e != null ? " " + e : "")}");
     }
@@ -74,7 +75,8 @@ namespace Monosyne.Dev
 
 namespace Monosyne.Components
 {
-    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose, Return, NodeWithChildren }
+    /// <summary>How a child is removed: the members that dispose the child have the value of Dispose.</summary>
+    public enum ComponentRemoveMode { AllowGarbaging, Asynchronous, Blind, CacheAllGeometryData, CallOnRemoved, Component, Default, Deferred, Detach, DetachFromParent, EraseOnly, ExceptChildren, ExceptSelf, GraphicsNode, IgnoreMarker, Immediate, Keep, KeepParent, MODE_IMMEDIATE, Manual, None, ParentNull, RELEASE, Release, Remove, RemoveFromList, RemoveFromScene, RemoveMode, RemoveNull, Return, Safe, Self, Simple, SingleLevel, SupressEvents, TakeCareOfChildren, TransferToScene, Unlink, Unmapped, Used, WithDetach, Dispose = 1000, All = Dispose, DefaultDispose = Dispose, Destroy = Dispose, DestroyChild = Dispose, DestroyChildRecursive = Dispose, DestroyComponents = Dispose, DestroyComponentsAndSceneObjects = Dispose, DestroyIfOrphaned = Dispose, DisposeAndClearTexture = Dispose, DisposeAndFreeContent = Dispose, DisposeChild = Dispose, DisposeImmediately = Dispose, DisposeRecursively = Dispose, DisposeThis = Dispose, Free = Dispose, FreeResources = Dispose, Full = Dispose, GoToGarbage = Dispose, ImmidiateDestroy = Dispose, NodeWithChildren = Dispose, Recursive = Dispose, ReleaseResourcesAndDispose = Dispose, RemoveAndDestroy = Dispose, RemoveAndDispose = Dispose }
     public enum BoundsCalculateOption { SelfOnly, LocalToWorld, Accumulate }
 }
 
@@ -293,7 +295,7 @@ namespace Monosyne.Entities
 
 namespace Monosyne.Scene.V3.Iso
 {
-    public enum IsoDirection { None, North, East, South, West }
+    public enum IsoDirection { None, N, NE, E, SE, S, SW, W, NW, North = N, NorthEast = NE, East = E, SouthEast = SE, South = S, SouthWest = SW, West = W, NorthWest = NW }
     public struct TileIndex
     {
         public TileIndex(int row, int column) { Row = row; Column = column; }

@@ -145,7 +145,7 @@ namespace Monosyne.Components
         public bool RemoveChild(AbstractNode child, ComponentRemoveMode mode)
         {
             if (!RemoveChild(child)) return false;
-            if (mode == ComponentRemoveMode.Dispose || mode == ComponentRemoveMode.NodeWithChildren) child.Dispose();
+            if (mode == ComponentRemoveMode.Dispose) child.Dispose();
             return true;
         }
         public virtual bool RemoveChild(AbstractNode child)

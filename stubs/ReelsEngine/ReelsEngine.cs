@@ -205,5 +205,12 @@ namespace ReelsEngine.Components
         public const string PositionInReel = "PositionInReel";
         public const string FinalPosition = "FinalPosition";
         public const string FinalEnumerationIndex = "FinalEnumerationIndex";
+        public const string Velocity = "Velocity";
+        public const string MaxVelocity = "MaxVelocity";
+        public const string AccelerationInterpolate = "AccelerationInterpolate";
+        public const string BrakingInterpolate = "BrakingInterpolate";
+        public const string CalculationReadyFlag = "CalculationReadyFlag";
+        public const string RelocatedFlag = "RelocatedFlag";
+        public const string ProcessAnimation = "ProcessAnimation";
     }
 }
