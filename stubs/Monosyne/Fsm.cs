@@ -77,7 +77,7 @@ namespace Monosyne.Input
         public bool Handled { get; set; }
     }
 
-    public enum SwipeDirection { None, Left, Right, Up, Down }
+    public enum SwipeDirection { None, Left, Right, Up, Down, DirectionLeft = Left, DirectionRight = Right, DirectionUp = Up, DirectionDown = Down }
 
     /// <summary>The touch screen: raises Down/Up/Move for each touch the launcher passes.</summary>
     public class TouchPanel
@@ -287,6 +287,13 @@ namespace Monosyne.Fsm
         public StateMachine() { }
         public StateMachine(object owner) { Owner = owner; }
         public object Owner { get; }
+    }
+
+    public static class BaseStateExtension
+    {
+        /// <summary>Sends an event to the state machine the state is in.</summary>
+        public static void SendEvent(this AbstractState state, string eventName) => state.Parent?.SendEvent(eventName);
+        public static bool IsActiveState(this AbstractState state) => state.IsActive;
     }
 
     public class ResponseEvent<T> : Event
