@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Actions;

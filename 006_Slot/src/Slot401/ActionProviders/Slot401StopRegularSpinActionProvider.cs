@@ -11,6 +11,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot401.Configs;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Shared.Slot.MultiEngine;

@@ -9,6 +9,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.NoWinLines.Animations.Wilds;
 using TelmeRia.Slot.Components.LandingAnimator;

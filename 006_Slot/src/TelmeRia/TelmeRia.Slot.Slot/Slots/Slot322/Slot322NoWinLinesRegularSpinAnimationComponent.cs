@@ -7,6 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.NoWinLines.Animations;

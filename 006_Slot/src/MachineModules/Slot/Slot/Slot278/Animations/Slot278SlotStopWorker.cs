@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.Anticipation.Config;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Core;

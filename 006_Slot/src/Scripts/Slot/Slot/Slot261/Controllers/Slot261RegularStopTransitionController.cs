@@ -8,6 +8,7 @@ using TelmeRia.Core.Sounds;
 using Core.Utils;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot166;

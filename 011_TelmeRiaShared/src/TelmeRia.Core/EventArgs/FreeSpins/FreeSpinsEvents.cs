@@ -1,0 +1,61 @@
+namespace TelmeRia.Core.EventArgs.FreeSpins
+{
+    /// <summary>Free spins began: how many were left before, how many in all, how many now, and the free spins mode.</summary>
+    public class Started
+    {
+        public Started(int previousFreeSpins, int totalFreeSpins, int currentFreeSpins, int freeSpinModeId = 0)
+        {
+            PreviousFreeSpins = previousFreeSpins;
+            TotalFreeSpins = totalFreeSpins;
+            CurrentFreeSpins = currentFreeSpins;
+            FreeSpinModeId = freeSpinModeId;
+        }
+
+        public int PreviousFreeSpins { get; }
+        public int TotalFreeSpins { get; }
+        public int CurrentFreeSpins { get; }
+        public int Count => CurrentFreeSpins;
+        public int FreeSpinModeId { get; }
+    }
+
+    /// <summary>The free spins counter changed.</summary>
+    public class UpdateCount
+    {
+        public UpdateCount(int currentFreeSpins, int totalFreeSpins, int increasingFreeSpinMultiplier = 0)
+        {
+            CurrentFreeSpins = currentFreeSpins;
+            TotalFreeSpins = totalFreeSpins;
+            IncreasingFreeSpinMultiplier = increasingFreeSpinMultiplier;
+        }
+
+        public int CurrentFreeSpins { get; }
+        public int TotalFreeSpins { get; }
+        public int Count => CurrentFreeSpins;
+        public int IncreasingFreeSpinMultiplier { get; }
+    }
+
+    /// <summary>The game resumes in free spins (after a restart).</summary>
+    public class Recovery
+    {
+        public Recovery(int currentFreeSpins, int totalFreeSpins, double freeSpinsAmount, int freeSpinModeId = 0, int increasingFreeSpinMultiplier = 0)
+        {
+            CurrentFreeSpins = currentFreeSpins;
+            TotalFreeSpins = totalFreeSpins;
+            FreeSpinsAmount = freeSpinsAmount;
+            FreeSpinModeId = freeSpinModeId;
+            IncreasingFreeSpinMultiplier = increasingFreeSpinMultiplier;
+        }
+
+        public int CurrentFreeSpins { get; }
+        public int TotalFreeSpins { get; }
+        public int Count => CurrentFreeSpins;
+        public double FreeSpinsAmount { get; }
+        public int FreeSpinModeId { get; }
+        public int IncreasingFreeSpinMultiplier { get; }
+    }
+
+    /// <summary>Free spins ended.</summary>
+    public class Ended
+    {
+    }
+}
