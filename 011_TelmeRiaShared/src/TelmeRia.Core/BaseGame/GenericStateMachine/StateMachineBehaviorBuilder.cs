@@ -25,7 +25,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
 
     public interface ITransitionBuilder
     {
-        /// <summary>The transition plays the enter action of that state when it fires.</summary>
+        /// <summary>The transition plays the enter action of that state as its animation when it fires.</summary>
         ITransitionBuilder TakeActionFromState(string stateId);
         ITransitionBuilder TakingActionFromOther<TOther>(string fromStateId) where TOther : AbstractTransition;
         ITransitionBuilder TakeActionFromTransition<TOther>(string fromStateId, string toStateId) where TOther : AbstractTransition;
@@ -113,7 +113,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             public ITransitionBuilder TakeActionFromState(string stateId)
             {
                 var state = _owner.Get(stateId);
-                TransitionActions.Set(_transition, () => state.EnterAction?.RunToEnd());
+                _transition.SetLazyAnimation(() => state.EnterAction);
                 return this;
             }
 
@@ -124,7 +124,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             {
                 var other = AllTransitions(_owner._root).OfType<TOther>()
                     .FirstOrDefault(t => t != _transition && t.Source?.Id == fromStateId && (toStateId == null || t.Target?.Id == toStateId));
-                if (other != null) TransitionActions.Set(_transition, () => TransitionActions.Run(other));
+                if (other != null) _transition.SetLazyAnimation(() => other.LazyAnimation?.Invoke());
                 return this;
             }
 
@@ -151,25 +151,6 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
                 _state.Exited += action;
                 return this;
             }
-        }
-    }
-
-    /// <summary>The action a transition plays when it fires, taken from a state or another transition.</summary>
-    public static class TransitionActions
-    {
-        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<AbstractTransition, Action> Actions =
-            new System.Runtime.CompilerServices.ConditionalWeakTable<AbstractTransition, Action>();
-
-        public static void Set(AbstractTransition transition, Action action)
-        {
-            Actions.Remove(transition);
-            Actions.Add(transition, action);
-            transition.Fired += () => Run(transition);
-        }
-
-        public static void Run(AbstractTransition transition)
-        {
-            if (Actions.TryGetValue(transition, out var action)) action();
         }
     }
 }

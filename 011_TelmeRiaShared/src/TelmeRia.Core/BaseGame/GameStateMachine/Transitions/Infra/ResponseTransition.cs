@@ -31,17 +31,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
         AbstractState IResponseTransition<TResponse>.SourceState => Source;
         public AbstractState TargetState => Target;
 
-        public event Action<Event> Triggered;
-
         public override bool Test(Event e) => e is ResponseEvent<TResponse> re && ResponseEventTest(re);
 
         protected abstract bool ResponseEventTest(ResponseEvent<TResponse> re);
-
-        public override void OnFire(Event e)
-        {
-            base.OnFire(e);
-            Triggered?.Invoke(e);
-        }
     }
 
     /// <summary>A response transition that, once its target is entered, posts an event again so the target's
