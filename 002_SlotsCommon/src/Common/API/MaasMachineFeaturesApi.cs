@@ -7,7 +7,7 @@ using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.Model.Machine.Rewards;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Network;
-using static Core.Utils.TaskExtensions;
+using static Slots.Common.Helpers.TaskHelpers;
 
 namespace Slots.Common.API
 {

@@ -59,3 +59,45 @@ namespace TelmeRia.Core.EventArgs.FreeSpins
     {
     }
 }
+
+namespace TelmeRia.Core.EventArgs.FreeSpins
+{
+    /// <summary>Free spins start; listeners that need time take a reference on the awaiter and release it when done.</summary>
+    public class Start
+    {
+        public Start(Awaiter awaiter, int previousFreeSpins, int totalFreeSpins, int currentFreeSpins, int freeSpinModeId = 0)
+        {
+            Awaiter = awaiter;
+            PreviousFreeSpins = previousFreeSpins;
+            TotalFreeSpins = totalFreeSpins;
+            CurrentFreeSpins = currentFreeSpins;
+            FreeSpinModeId = freeSpinModeId;
+        }
+
+        public Awaiter Awaiter { get; }
+        public int PreviousFreeSpins { get; }
+        public int TotalFreeSpins { get; }
+        public int CurrentFreeSpins { get; }
+        public int Count => CurrentFreeSpins;
+        public int FreeSpinModeId { get; }
+    }
+
+    /// <summary>Free spins end; listeners may hold the awaiter while they show the result.</summary>
+    public class End
+    {
+        public End() : this(new Awaiter()) { }
+
+        public End(Awaiter awaiter)
+        {
+            Awaiter = awaiter;
+        }
+
+        public Awaiter Awaiter { get; }
+    }
+
+    /// <summary>The free spins mode changed (e.g. the player picked one).</summary>
+    public class UpdateMode
+    {
+        public int FreeSpinModeId { get; set; }
+    }
+}

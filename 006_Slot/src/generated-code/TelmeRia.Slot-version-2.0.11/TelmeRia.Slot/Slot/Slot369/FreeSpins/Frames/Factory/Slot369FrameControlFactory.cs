@@ -3,7 +3,7 @@ using TelmeRia.Slot.Slot.Slot369.FreeSpins.WinFrames.Ui;
 using Core.Utils;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
-using static Core.Utils.TaskExtensions;
+using static Slots.Common.Helpers.TaskHelpers;
 using System.Threading;
 using System.Threading.Tasks;
 
