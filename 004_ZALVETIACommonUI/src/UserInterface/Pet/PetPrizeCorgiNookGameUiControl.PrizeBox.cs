@@ -2,8 +2,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3.Widgets.Buttons;
-using Slots.Common.Scene.Layouts;
-using Slots.Common.Scene.V3;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

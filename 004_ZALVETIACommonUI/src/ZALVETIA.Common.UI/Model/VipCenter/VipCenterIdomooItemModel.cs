@@ -1,6 +1,5 @@
 using System;
 using Slots.Common.API.Model.LobbyService.InApp;
-using ZALVETIA.Common.Model.SessionStore;
 using TelmeRia.Core;
 using ZALVETIA.Common.Model;
 

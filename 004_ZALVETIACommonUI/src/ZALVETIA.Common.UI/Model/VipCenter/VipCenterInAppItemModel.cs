@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using ZALVETIA.Common.ExtNet.Data.Serializers;
 using ZALVETIA.Common.Model;
-using ZALVETIA.Common.Model.SessionStore;
-using ZALVETIA.Common.UserInterface.Json.Components;
 using TelmeRia.Core;
 using Monosyne.Fsm;
 using Slots.Common.API.Model.LobbyService.InApp;

@@ -1,6 +1,5 @@
 using ZALVETIA.Common.Model.BoostMode.Model;
 using ZALVETIA.Common.Model.TimeTravelBonus;
-using ZALVETIA.Common.UI.Model.TimeTravelBonus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 

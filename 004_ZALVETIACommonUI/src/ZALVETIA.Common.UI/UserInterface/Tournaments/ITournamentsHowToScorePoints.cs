@@ -1,4 +1,3 @@
-using ZALVETIA.Common.Model.Tournaments;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 

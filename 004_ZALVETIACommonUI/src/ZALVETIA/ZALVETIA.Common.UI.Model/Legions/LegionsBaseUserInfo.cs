@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.Model.Legions.Enums;
-using ZALVETIA.Common.UI.Model.Legions.ViewModels;
 using Monosyne.Ext;
 
 namespace ZALVETIA.Common.UI.Model.Legions

@@ -1,6 +1,5 @@
 using Monosyne;
 using Monosyne.Ext;
-using Monosyne.IO;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Images;

@@ -1,5 +1,4 @@
 using Slots.Common.API.Model.Collectibles;
-using Slots.Common.Services;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.Helpers
 {

@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.Model.Gameplay;
 
 namespace ZALVETIA.Common.UI.UserInterface.OddsDisclosure
 {

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Slots.Common.API;
 using Slots.Common.API.Model.TelraniaSocialNetwork;
+using Slots.Common.API.Model.PlaytikaSocialNetwork;
 using Slots.Common.API.Model.UserProfile;
 
 namespace ZALVETIA.Common.Model.UserCenter.UserProfile

@@ -1,5 +1,4 @@
 using System;
-using ZALVETIA.Common.Model.MergeLimits;
 using Monosyne.Ext;
 using Monosyne.MVC;
 using Monosyne.Scene.V3;

@@ -4,11 +4,9 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
-using Slots.Common.Game.Win;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Screen.Controls;
 using System;
 
 namespace ZALVETIA.Common.UI.UserInterface.XBlast.XBlastSheetScreen

@@ -1,4 +1,3 @@
-using Slots.Common.API.Model.Bonuses;
 
 namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization
 {

@@ -1,9 +1,6 @@
-using ZALVETIA.Common.Model.DynamicAssets;
-using ZALVETIA.Common.Slots;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne;
 using Monosyne.Scene.V3;
-using Slots.Common.Meta.API;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.Paytable.V3
 {

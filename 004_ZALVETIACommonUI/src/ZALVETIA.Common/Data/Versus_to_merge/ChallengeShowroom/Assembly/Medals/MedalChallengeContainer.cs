@@ -4,7 +4,6 @@ using ZALVETIA.Common.UI.UserInterface.UserCenter.ChallengeShowroom.GroupByYear;
 using ZALVETIA.Common.UserInterface.UserCenter.ChallengeShowroom.GroupByYear;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
-using Slots.Common.Localization;
 using Slots.Common.Models;
 using Slots.Common.Utils;
 using System.Collections.Generic;

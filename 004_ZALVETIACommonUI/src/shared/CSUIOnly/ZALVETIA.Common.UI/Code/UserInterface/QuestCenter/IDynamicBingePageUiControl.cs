@@ -1,4 +1,3 @@
-using ZALVETIA.Common.Model.QuestCenter;
 using System.Threading;
 using System.Threading.Tasks;
 

@@ -10,14 +10,10 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Renderers;
 using Newtonsoft.Json.Linq;
-using Slots.Common.API.Model.JpBattle;
 using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.SweetMap.View;
-using Slots.Common.UserInterface;
 using Slots.Common.Utils;
-using Slots.Common.Extensions.Monosyne;
 using Slots.Common;
 
 using Slots.Common.API.Model.Bonus;

@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.Models.Animations;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 
