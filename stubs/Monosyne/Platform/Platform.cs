@@ -37,8 +37,7 @@ namespace Monosyne.Platform
         public IGameView GameView { get; } = new GameView();
         public Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
         public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
-        public Monosyne.Storage.IFileSystem FileSystem { get; } =
-            new Monosyne.Storage.FileSystem(new Monosyne.Storage.FolderFileStorage(global::Android.Content.Res.AssetManager.Root));
+        public Monosyne.Storage.IFileSystem FileSystem { get; } = new Monosyne.Storage.PlatformFileSystem();
 
         public Platform(PlatformOptions options)
         {

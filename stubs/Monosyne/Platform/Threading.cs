@@ -1,4 +1,4 @@
-// Stand-in for Monosyne.Threading's platform threads: the platform's thread environment runs what is marshalled to it
+// Stand-in for Monosyne.Threading (the platform's threads): a thread environment runs what is marshalled to it
 // at once when the caller is on its thread, else queues it on the Android main looper, which the launcher drains.
 // Plain: the main thread and the game thread are the one thread that starts the activity.
 using System;
@@ -9,6 +9,16 @@ using Android.OS;
 
 namespace Monosyne.Threading
 {
+    public partial interface IThreadEnvironment
+    {
+        int ManagedThreadId { get; }
+        SynchronizationContext SynchronizationContext { get; }
+        TaskScheduler TaskScheduler { get; }
+        void Marshal(Action action);
+        void Marshal<T>(Action<T> action, T state);
+        Task MarshalAsync(Action action);
+    }
+
     public partial class LooperThreadEnvironment : IThreadEnvironment
     {
         private readonly Handler _handler;
