@@ -34,6 +34,23 @@ namespace Monosyne.Ext
         }
         public static string ToShortenedBytesString(this int bytes) => ((long)bytes).ToShortenedBytesString();
         public static string ToShortenedBytesString(this double bytes) => ((long)bytes).ToShortenedBytesString();
+        public static DateTime FromUnixTime(this long seconds) => DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
+        /// <summary>"27:05:09" (hours may pass 24).</summary>
+        public static string ToTimeWithTotalHoursString(this TimeSpan time) => ((int)time.TotalHours).ToString("00") + time.ToString(@"\:mm\:ss");
+    }
+
+    public static class CommonNodeExtensions
+    {
+        public static bool IsInState(Monosyne.Scene.V3.AbstractNode node, string stateId) => node.IsInState(stateId);
+    }
+
+    public static class ActionExtensions
+    {
+        /// <summary>An action moving the node to a position (in its parent) or onto another node.</summary>
+        public static Monosyne.Ext.Actions.Move.MoveToPosition GetMoveAction(this Monosyne.Scene.V3.AbstractNode node, Vector2D target, float durationInMilliseconds)
+            => new Monosyne.Ext.Actions.Move.MoveToPosition(node, target, durationInMilliseconds);
+        public static Monosyne.Ext.Actions.Move.MoveToPosition GetMoveAction(this Monosyne.Scene.V3.AbstractNode node, Monosyne.Scene.V3.AbstractNode target, float durationInMilliseconds)
+            => new Monosyne.Ext.Actions.Move.MoveToObject(node, target, durationInMilliseconds);
     }
 
     public static class EnumTextExtensions
@@ -52,6 +69,18 @@ namespace Monosyne.Ext
             return Enumerable.Range(0, width).Select(c => rows.Where(r => c < r.Count).Select(r => r[c]).ToList()).ToList();
         }
         public static List<T> ToListOrSelf<T>(this IEnumerable<T> items) => items as List<T> ?? items.ToList();
+    }
+
+    public static class TextNodeExtensions
+    {
+        /// <summary>An action counting the node's number up to the value; the stand-in shows the end value when run.</summary>
+        public static Monosyne.Actions.Interval.AbstractIntervalAction GetAnimateTextLabelDigitActionV3(this Monosyne.Scene.V3.AbstractTextRendererNode node,
+            long value, float durationInMilliseconds = 1000, Func<long, string> format = null)
+        {
+            var action = new Monosyne.Actions.FuncIntervalAction(() => node.TextRenderer.Text = format != null ? format(value) : value.ToCommaSeparatedString());
+            action.DurationInMilliseconds = durationInMilliseconds;
+            return action;
+        }
     }
 
     public static class TaskCancellationExtensions
@@ -76,6 +105,12 @@ namespace Monosyne.Ext
 
 namespace Monosyne.Ext.Utils
 {
+    public static class MatrixExtensions
+    {
+        /// <summary>Rows become columns: [reel][line] -> [line][reel].</summary>
+        public static List<List<int>> Transpose(this List<List<int>> matrix) => Monosyne.Ext.CollectionExtensions.Transpose(matrix);
+    }
+
     public static class RandomExtensions
     {
         private static readonly Random Random = new Random();

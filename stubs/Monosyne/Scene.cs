@@ -88,10 +88,11 @@ namespace Monosyne.Components
 
         public string Id { get; set; }
         public string Name { get => Id; set => Id = value; }
+        public string GetName() => Id;
         public AbstractNode Parent { get; internal set; }
         public List<AbstractNode> Children => _children;
         public TransformModel TransformModel { get; set; } = new TransformModel();
-        public Rectangle BoundingRect { get; set; }
+        public Rectangle BoundingRect { get; set; } = new Rectangle();
         public int DrawOrder { get; set; }
         public object Tag { get; set; }
         public bool IsDisposed { get; private set; }
@@ -119,6 +120,8 @@ namespace Monosyne.Components
 
         public Monosyne.Fsm.StateMachine StateMachine => _stateMachine ?? (_stateMachine = new Monosyne.Fsm.StateMachine(this));
         public List<AbstractEventFilter> EventFilters { get; } = new List<AbstractEventFilter>();
+        /// <summary>The animation of each state of the node's state machine, by state id.</summary>
+        public IDictionary<string, AbstractIntervalAction> Actions => StateMachine.AllStates().Where(s => s.Id != null).GroupBy(s => s.Id).ToDictionary(g => g.Key, g => g.First().EnterAction);
 
         // --- tree
         public virtual void AddChild(AbstractNode child)
@@ -138,6 +141,12 @@ namespace Monosyne.Components
             child.Parent = this as AbstractNode;
             _children.Insert(System.Math.Max(0, System.Math.Min(index, _children.Count)), child);
             ChildAdded?.Invoke(child);
+        }
+        public bool RemoveChild(AbstractNode child, ComponentRemoveMode mode)
+        {
+            if (!RemoveChild(child)) return false;
+            if (mode == ComponentRemoveMode.Dispose) child.Dispose();
+            return true;
         }
         public virtual bool RemoveChild(AbstractNode child)
         {
@@ -247,7 +256,8 @@ namespace Monosyne.Components
         public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionSafeAsync(action, token);
 
         // --- geometry
-        public Rectangle CalculateBounds() => new Rectangle(TransformModel.Position, BoundingRect.Size);
+        public Rectangle CalculateBounds() => new Rectangle(TransformModel.Position, BoundingRect.Size());
+        public Rectangle CalculateBounds(BoundsCalculateOption option) => CalculateBounds();
         public Vector2D CalculateLocalToWorld(Vector2D local) { var n = this; while (n != null) { local = n.TransformModel.TransformVector(local); n = n.Parent; } return local; }
         public Vector2D CalculateWorldToLocal(Vector2D world)
         {
