@@ -8,7 +8,6 @@ using Android.Runtime;
 using Org.Json;
 
 using Pras;
-using Pras.Android;
 
 using Slots.Common;
 using Slots.Common.API;
