@@ -7,7 +7,6 @@ namespace InAppPurchases.IOS
     public enum PurchaseError
     {
         None,
-        Unknown,
         PurchaseTermsAndConditionsInterrupt
     }
 }
@@ -21,16 +20,13 @@ namespace InAppPurchases
         Successful = Purchased,
         Success = Purchased,
         Canceled,
-        Cancel = Canceled,
-        Failed
+        Cancel = Canceled
     }
 
     public enum PurchaseType
     {
-        Single,
         Multiple,
         Prepaid,
-        Personal,
         ProductP2Free
     }
 
