@@ -18,10 +18,8 @@ using BrivaRix.Android.Common;
 using ZALVETIA.Android.Common.ANRs;
 using ZALVETIA.Android.Common;
 using ZALVETIA.Common;
-using ZALVETIA.Common.BootstrapperModules;
 using ZALVETIA.Common.Bootstrapper;
 using ZALVETIA.Common.Managers.TotalRewardSocial;
-using ZALVETIA.Common.UI.Popups;
 using ZALVETIA.Common.Utils;
 
 using Monosyne;
