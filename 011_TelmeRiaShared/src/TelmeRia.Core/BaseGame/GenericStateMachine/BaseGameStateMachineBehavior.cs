@@ -26,6 +26,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             builder.AddResponseState("InitGame");
             builder.AddResponseState("Idle");
             builder.AddState(new MakeRequest<TResponse>("MakeRequest", ResponseHolder, _spinRequestor));
+            builder.AddState(new StopState<TResponse>("Stop", ResponseHolder));
             foreach (var state in new[] { "Stop", "RegularSpin", "Scatter", "Bonus", "BonusRecovery", "BeginFreeSpins", "FreeSpin", "EndOfFreeSpins", "FreeSpinRecovery" })
             {
                 builder.AddResponseState(state);

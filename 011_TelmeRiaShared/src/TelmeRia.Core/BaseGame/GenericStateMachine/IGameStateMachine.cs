@@ -2,7 +2,6 @@ using System;
 using Monosyne.Events;
 using Monosyne.Fsm;
 using TelmeRia.Core.BaseGame.GameStateMachine;
-using TelmeRia.Core.BaseGame.GameStateMachine.States;
 
 namespace TelmeRia.Core.BaseGame.GenericStateMachine
 {
@@ -23,7 +22,6 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         ResponseHolder<TResponse> ResponseHolder { get; }
         void DoStart(TResponse response);
         T GetState<T>(string id) where T : AbstractState;
-        IResponseState<TResponse> GetResponseState(string id);
         T GetTransition<T>(string from, string to) where T : class;
     }
 

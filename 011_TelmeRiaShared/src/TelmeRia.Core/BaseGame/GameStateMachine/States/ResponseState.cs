@@ -80,4 +80,10 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
             SendEvent(new ResponseEvent<TResponse>(response));
         }
     }
+
+    /// <summary>The state the reels stop in; its listeners read the response the reels stopped on.</summary>
+    public class StopState<TResponse> : ResponseState<TResponse>
+    {
+        public StopState(string id, ResponseHolder<TResponse> responseHolder) : base(id, responseHolder) { }
+    }
 }

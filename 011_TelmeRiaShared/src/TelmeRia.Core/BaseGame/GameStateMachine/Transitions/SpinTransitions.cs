@@ -213,4 +213,49 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         public BonusRecoveryToInit(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => !SpinOutcome.IsBonus(re.Response);
     }
+
+    /// <summary>A free spin ended the free spins from the scatter game.</summary>
+    public class ScatterToEndFreespin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    {
+        public ScatterToEndFreespin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsFreeSpinsEnd(re.Response);
+    }
+
+    /// <summary>The player asked the reels to stop at once.</summary>
+    public class StopToImmediatelyStop<TResponse> : EventTransition<StopEvent> where TResponse : SpinResponse
+    {
+        public StopToImmediatelyStop(AbstractState t, ResponseHolder<TResponse> h) : base(t) { }
+    }
+
+    public class InitToBeginFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    {
+        public InitToBeginFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) =>
+            re.Response != null && !SpinOutcome.IsScatter(re.Response) && SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
+    }
+
+    public class BonusRecoveryToBonus<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    {
+        public BonusRecoveryToBonus(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsBonus(re.Response);
+    }
+
+    public class FreeSpinRecoveryToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    {
+        public FreeSpinRecoveryToFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.HasFreeSpins(re.Response);
+    }
+
+    /// <summary>The spin triggered a slot's own feature (a feature message or a bonus game).</summary>
+    public class StopToFeature<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    {
+        public StopToFeature(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsBonus(re.Response);
+    }
+
+    public class InitToFeature<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    {
+        public InitToFeature(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => re.Response != null && SpinOutcome.IsBonus(re.Response);
+    }
 }

@@ -21,4 +21,18 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) =>
             _isExtraWin.IsSatisfied() && (_modeCondition == null || _modeCondition.IsSatisfied(re.Response, PreviousResponse));
     }
+
+    /// <summary>Extra win celebration when re-spins begin.</summary>
+    public class StopToBeginReSpinsExtraWin<TResponse> : StopToExtraWin<TResponse> where TResponse : SpinResponse
+    {
+        public StopToBeginReSpinsExtraWin(AbstractState t, ResponseHolder<TResponse> h, ICondition isExtraWin, ICondition<TResponse, TResponse> respinStart)
+            : base(t, h, isExtraWin, respinStart) { }
+    }
+
+    /// <summary>Extra win celebration at the end of free spins.</summary>
+    public class EndOfFreeSpinExtraWinTransition<TResponse> : StopToExtraWin<TResponse> where TResponse : SpinResponse
+    {
+        public EndOfFreeSpinExtraWinTransition(AbstractState t, ResponseHolder<TResponse> h, ICondition isExtraWin, ICondition<TResponse, TResponse> modeCondition = null)
+            : base(t, h, isExtraWin, modeCondition) { }
+    }
 }
