@@ -199,17 +199,19 @@ namespace Monosyne
 
         public void StartAction(AbstractAction action) => action?.RunToEnd();
 
+        /// <summary>Runs the action to its end (awaiting the tasks it hands work to).</summary>
         public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
             if (token.IsCancellationRequested) return Task.FromCanceled(token);
-            action?.RunToEnd();
-            return Task.CompletedTask;
+            return action?.RunToEndAsync() ?? Task.CompletedTask;
         }
 
-        public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        /// <summary>Like StartActionAsync, but a cancelled action just ends.</summary>
+        public async Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
-            if (!token.IsCancellationRequested) action?.RunToEnd();
-            return Task.CompletedTask;
+            if (token.IsCancellationRequested || action == null) return;
+            try { await action.RunToEndAsync(); }
+            catch (OperationCanceledException) { }
         }
     }
 

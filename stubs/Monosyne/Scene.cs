@@ -178,10 +178,9 @@ namespace Monosyne.Components
         {
             var found = Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
             if (found != null) return found;
-            var placeholder = Placeholder.Make(typeof(T), id) as AbstractNode;
-            if (placeholder == null) return null;
-            AddChild(placeholder);
-            return placeholder as T;
+            if (!(Placeholder.Make(typeof(T), id) is T placeholder)) return null;
+            AddChild((AbstractNode)(object)placeholder);
+            return placeholder;
         }
         public AbstractNode FindById(string id) => FindById<ContainerNode>(id);
         public T BfSearch<T>(string id) where T : class => FindById<T>(id);
@@ -302,15 +301,34 @@ namespace Monosyne.Scene.V3
     /// <summary>Makes the blank node a scene resource stands for when the scene does not have it.</summary>
     public static class Placeholder
     {
+        private static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>();
+
+        /// <summary>A blank node of the type (for an abstract type or interface, of the nearest engine node type that is one).</summary>
         public static object Make(Type type, string id)
         {
-            if (type.IsInterface || type.IsAbstract)
-                type = typeof(AbstractNode).IsAssignableFrom(type) || type.IsInterface ? typeof(ControlNode) : null;
-            if (type == null || !typeof(AbstractNode).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null) return null;
-            var node = (AbstractNode)Activator.CreateInstance(type);
+            type = ConcreteFor(type);
+            if (type == null) return null;
+            var node = (GameComponent)Activator.CreateInstance(type);
             node.Id = id;
             return node;
         }
+
+        private static Type ConcreteFor(Type type)
+        {
+            lock (Concrete)
+            {
+                if (Concrete.TryGetValue(type, out var known)) return known;
+                Type found = null;
+                if (typeof(GameComponent).IsAssignableFrom(type) || type.IsInterface)
+                    found = !type.IsAbstract && !type.IsInterface && type.GetConstructor(Type.EmptyTypes) != null ? type
+                        : typeof(GameComponent).Assembly.GetTypes()
+                            .Where(c => !c.IsAbstract && !c.IsGenericTypeDefinition && typeof(GameComponent).IsAssignableFrom(c) && type.IsAssignableFrom(c) && c.GetConstructor(Type.EmptyTypes) != null)
+                            .OrderBy(Depth).FirstOrDefault();
+                return Concrete[type] = found;
+            }
+        }
+
+        private static int Depth(Type t) { var d = 0; for (; t != null; t = t.BaseType) d++; return d; }
     }
 
     public class ContainerNode : AbstractNode
@@ -369,6 +387,8 @@ namespace Monosyne.Scene.V3
         public SpriteRenderer NormalSpriteRenderer => SpriteRenderer;
     }
     public class NinePatchNode : SpriteNode { }
+    public class TexturedMeshNode : SpriteNode { public string MeshName { get; set; } }
+    public class TexturedSkinnerNode : TexturedMeshNode { }
     public class VideoSpriteNode : SpriteNode
     {
         public bool IsPlaying { get; private set; }

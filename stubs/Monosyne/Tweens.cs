@@ -6,12 +6,10 @@ using Monosyne.Scene.V3;
 
 namespace Monosyne.Utils.Tweeners
 {
-    public delegate float TimeFunction(float t);
-
     public static class Linear
     {
         public static float LinearOnUnitInterval(float t) => t;
-        public static readonly TimeFunction LinearOnUnitIntervalDelegate = LinearOnUnitInterval;
+        public static readonly Func<float, float> LinearOnUnitIntervalDelegate = LinearOnUnitInterval;
         public static float EaseNone(float t, float b, float c) => b + c * t;
     }
 
@@ -22,8 +20,8 @@ namespace Monosyne.Utils.Tweeners
         public static float EaseInOut(float t, float b, float c) => t < 0.5f ? b + c * 2 * t * t : b + c * (-2 * t * t + 4 * t - 1);
         public static float EaseInOnUnitInterval(float t) => EaseIn(t, 0, 1);
         public static float EaseOutOnUnitInterval(float t) => EaseOut(t, 0, 1);
-        public static readonly TimeFunction EaseInOnUnitIntervalDelegate = EaseInOnUnitInterval;
-        public static readonly TimeFunction EaseOutOnUnitIntervalDelegate = EaseOutOnUnitInterval;
+        public static readonly Func<float, float> EaseInOnUnitIntervalDelegate = EaseInOnUnitInterval;
+        public static readonly Func<float, float> EaseOutOnUnitIntervalDelegate = EaseOutOnUnitInterval;
     }
 
     public static class Cubic
@@ -61,7 +59,6 @@ namespace Monosyne.Ext.Actions.Move
         public virtual Vector2D Target { get; protected set; }
         public MoveToPosition WithDuration(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; return this; }
         public MoveToPosition WithInterpolateFunction(Func<Vector2D, Vector2D, float, Vector2D> f) { if (f != null) _interpolate = f; return this; }
-        public MoveToPosition WithTimeFunction(Monosyne.Utils.Tweeners.TimeFunction f) { if (f != null) _time = t => f(t); return this; }
         public MoveToPosition WithTimeFunction(Func<float, float> f) { if (f != null) _time = f; return this; }
         public override void Begin() { base.Begin(); _from = Node?.TransformModel.Position ?? Vector2D.Zero; }
         protected override bool Update(float elapsedTime, float lastUpdateTime)
