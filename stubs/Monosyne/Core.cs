@@ -197,6 +197,15 @@ namespace Monosyne
 
         public void NextFrame(Action action) { lock (_nextFrame) _nextFrame.Add(action); }
 
+        /// <summary>Completes on the next tick; at once when the pulse has never ticked (no frame loop runs).</summary>
+        public Task NextFrameAsync()
+        {
+            if (FrameCount == 0) return Task.CompletedTask;
+            var tcs = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            NextFrame(() => tcs.TrySetResult(true));
+            return tcs.Task;
+        }
+
         public void StartAction(AbstractAction action) => action?.RunToEnd();
 
         /// <summary>Runs the action to its end (awaiting the tasks it hands work to).</summary>
@@ -265,6 +274,7 @@ namespace Monosyne
     public interface IGame
     {
         IFramePulse FramePulse { get; }
+        Task NextFrameActionPass { get; }
     }
 
     /// <summary>Used by nodes that no game was given to.</summary>
@@ -272,5 +282,6 @@ namespace Monosyne
     {
         public static IGame Current { get; set; } = new DefaultGame();
         public IFramePulse FramePulse => Monosyne.FramePulse.Default;
+        public Task NextFrameActionPass => Monosyne.FramePulse.Default.NextFrameAsync();
     }
 }

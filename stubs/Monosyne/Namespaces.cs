@@ -117,8 +117,10 @@ namespace Monosyne.SceneAdapters.V3.Input { internal static class NamespaceMarke
 namespace Monosyne.SceneAdapters.V3.Widgets { internal static class NamespaceMarker { } }
 namespace Monosyne.Scripts { internal static class NamespaceMarker { } }
 namespace Monosyne.Sound { internal static class NamespaceMarker { } }
+namespace Monosyne.Storage { internal static class NamespaceMarker { } }
 namespace Monosyne.Tasks { internal static class NamespaceMarker { } }
 namespace Monosyne.Text { internal static class NamespaceMarker { } }
+namespace Monosyne.Threading { internal static class NamespaceMarker { } }
 namespace Monosyne.Timing { internal static class NamespaceMarker { } }
 namespace Monosyne.Tools { internal static class NamespaceMarker { } }
 namespace Monosyne.Tools.Pool { internal static class NamespaceMarker { } }

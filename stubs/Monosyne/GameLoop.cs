@@ -1,0 +1,28 @@
+// Stand-in for the Monosyne engine's Game, its engine part: the frame loop. The launcher calls Tick once a frame;
+// that advances the game time and ticks the frame pulse (timers, per-frame handlers). The platform part of Game
+// (construction on a platform, Run, Pause/Resume, Exit) is in Platform/Game.cs.
+using System;
+using System.Threading.Tasks;
+
+namespace Monosyne
+{
+    public partial class Game : IGame
+    {
+        private FramePulse _framePulse;
+        public IFramePulse FramePulse => _framePulse ?? (_framePulse = new FramePulse());
+        public GameTime GameTime { get; } = new GameTime();
+        public Monosyne.Graphics.RenderContext RenderContext { get; } = new Monosyne.Graphics.RenderContext();
+
+        /// <summary>One frame of the given length.</summary>
+        public void Tick(TimeSpan elapsed)
+        {
+            GameTime.ElapsedTime = elapsed;
+            GameTime.TotalTime += elapsed;
+            if (_framePulse == null) _framePulse = new FramePulse();
+            _framePulse.Tick((float)elapsed.TotalMilliseconds);
+        }
+
+        /// <summary>Completes on the next frame (at once while no frame loop runs).</summary>
+        public Task NextFrameActionPass => ((FramePulse)FramePulse).NextFrameAsync();
+    }
+}
