@@ -139,13 +139,6 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
-    /// <summary>A cell of a table: row and column.</summary>
-    public struct Index
-    {
-        public Index(int row, int column) { Row = row; Column = column; }
-        public int Row { get; }
-        public int Column { get; }
-    }
 
     public interface IScrollItem { }
     public interface IDataViewBinding { }
@@ -313,3 +306,4 @@ namespace Monosyne.Scene.V3.Iso
     }
     public class Character : ControlNode { }
 }
+
