@@ -59,7 +59,10 @@ namespace ReelsEngine
         IReadOnlyList<int> GetReel(int reel);
     }
 
-    public interface IIconMovingEnumerator : IIconEnumerator { }
+    public interface IIconMovingEnumerator : IIconEnumerator
+    {
+        void SetNudgingActive(bool active);
+    }
 
     /// <summary>The plain enumerator: while spinning a reel shows the spun rows (spinedReels[row][reel]); at the
     /// enumeration indexes mapped to its lines it shows the win tapes, the symbols it stops on.</summary>
@@ -144,7 +147,8 @@ namespace ReelsEngine
     /// <summary>The icon nodes of a slot, by icon id.</summary>
     public interface IIconModel
     {
-        AbstractNode Icon(int iconId);
+        /// <summary>The icon's node (its big version when asked).</summary>
+        ContainerNode Icon(int iconId, bool big = false);
     }
 
     public interface IIconNameConvention
@@ -201,5 +205,12 @@ namespace ReelsEngine.Components
         public const string PositionInReel = "PositionInReel";
         public const string FinalPosition = "FinalPosition";
         public const string FinalEnumerationIndex = "FinalEnumerationIndex";
+        public const string Velocity = "Velocity";
+        public const string MaxVelocity = "MaxVelocity";
+        public const string AccelerationInterpolate = "AccelerationInterpolate";
+        public const string BrakingInterpolate = "BrakingInterpolate";
+        public const string CalculationReadyFlag = "CalculationReadyFlag";
+        public const string RelocatedFlag = "RelocatedFlag";
+        public const string ProcessAnimation = "ProcessAnimation";
     }
 }
