@@ -81,7 +81,7 @@ namespace Android.Runtime
         public static IntPtr ToLocalJniHandle(IJavaObject value) => value?.Handle ?? IntPtr.Zero;
         public static IntPtr ToLocalJniHandle(object value) => value is IJavaObject j ? j.Handle : value == null ? IntPtr.Zero : JniHandles.NewHandle(value);
         public static IntPtr ToJniHandle(IJavaObject value) => value?.Handle ?? IntPtr.Zero;
-        public static void DeleteLocalRef(IntPtr handle) { }
+        public static void DeleteLocalRef(IntPtr handle) => JniHandles.DeleteValue(handle);
         public static void DeleteGlobalRef(IntPtr handle) { }
         public static IntPtr NewGlobalRef(IntPtr handle) => handle;
         public static IntPtr FindClass(string name) => JniHandles.NewHandle(name);

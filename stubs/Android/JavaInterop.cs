@@ -7,6 +7,8 @@ using System.Threading;
 
 namespace Java.Interop
 {
+    // Peers (Java.Lang.Object) are held weakly, so the table does not keep them alive; values handed over as
+    // handles (strings, arrays, collections) are held until their local reference is deleted.
     public static partial class JniHandles
     {
         private static long _next;
@@ -15,13 +17,25 @@ namespace Java.Interop
         public static IntPtr NewHandle(object value = null)
         {
             var handle = new IntPtr(Interlocked.Increment(ref _next));
-            if (value != null) Table[handle] = value;
+            if (value != null) Set(handle, value);
             return handle;
         }
 
-        public static void Set(IntPtr handle, object value) { if (handle != IntPtr.Zero) Table[handle] = value; }
-        public static object Get(IntPtr handle) => handle != IntPtr.Zero && Table.TryGetValue(handle, out var v) ? v : null;
-        public static void Delete(IntPtr handle) => Table.TryRemove(handle, out _);
+        public static void Set(IntPtr handle, object value)
+        {
+            if (handle != IntPtr.Zero) Table[handle] = value is IJavaPeerable ? new WeakReference(value) : value;
+        }
+
+        public static object Get(IntPtr handle)
+        {
+            if (handle == IntPtr.Zero || !Table.TryGetValue(handle, out var v)) return null;
+            return v is WeakReference w ? w.Target : v;
+        }
+
+        public static void DeleteValue(IntPtr handle)
+        {
+            if (Table.TryGetValue(handle, out var v) && !(v is WeakReference)) Table.TryRemove(handle, out _);
+        }
     }
 
     public partial interface IJavaPeerable : IDisposable
