@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Shared.Maas.Model.Progress;
 using TelmeRia.Core.ReelNetAPI;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.VellaTix.Service
 {
