@@ -139,13 +139,6 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
-    /// <summary>A cell of a table: row and column.</summary>
-    public struct Index
-    {
-        public Index(int row, int column) { Row = row; Column = column; }
-        public int Row { get; }
-        public int Column { get; }
-    }
 
     public interface IScrollItem { }
     public interface IDataViewBinding { }
@@ -314,55 +307,3 @@ namespace Monosyne.Scene.V3.Iso
     public class Character : ControlNode { }
 }
 
-namespace Monosyne.Storage
-{
-    public interface IFileStorage
-    {
-        bool StreamExists(string name);
-        Stream OpenStream(string name);
-    }
-
-    public interface IFileSystem
-    {
-        IFileStorage AssetStorage { get; }
-    }
-
-    /// <summary>Files under a folder of this machine.</summary>
-    public class FolderFileStorage : IFileStorage
-    {
-        public FolderFileStorage(string root) { Root = root; }
-        public string Root { get; }
-        public bool StreamExists(string name) => File.Exists(Path.Combine(Root, name));
-        public Stream OpenStream(string name) => File.OpenRead(Path.Combine(Root, name));
-    }
-
-    public class FileSystem : IFileSystem
-    {
-        public FileSystem(IFileStorage assetStorage) { AssetStorage = assetStorage; }
-        public IFileStorage AssetStorage { get; }
-    }
-}
-
-namespace Monosyne.Threading
-{
-    /// <summary>The engine's main thread: work marshalled to it runs now (the stand-in has one thread of play).</summary>
-    public interface IThreadEnvironment
-    {
-        int ManagedThreadId { get; }
-        System.Threading.Tasks.TaskScheduler TaskScheduler { get; }
-        System.Threading.SynchronizationContext SynchronizationContext { get; }
-        void Marshal(Action action);
-        void Marshal<T>(Action<T> action, T state);
-        System.Threading.Tasks.Task MarshalAsync(Action action);
-    }
-
-    public class CurrentThreadEnvironment : IThreadEnvironment
-    {
-        public int ManagedThreadId { get; } = System.Threading.Thread.CurrentThread.ManagedThreadId;
-        public System.Threading.Tasks.TaskScheduler TaskScheduler => System.Threading.Tasks.TaskScheduler.Default;
-        public System.Threading.SynchronizationContext SynchronizationContext => System.Threading.SynchronizationContext.Current;
-        public void Marshal(Action action) => action?.Invoke();
-        public void Marshal<T>(Action<T> action, T state) => action?.Invoke(state);
-        public System.Threading.Tasks.Task MarshalAsync(Action action) { action?.Invoke(); return System.Threading.Tasks.Task.CompletedTask; }
-    }
-}
