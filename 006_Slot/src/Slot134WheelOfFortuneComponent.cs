@@ -4,7 +4,7 @@ using TelmeRia.Slot.Slot.Slot129;
 using System.Globalization;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Core;
 using TelmeRia.Slot.SlotCommon.ActionTimer;

@@ -1,4 +1,4 @@
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

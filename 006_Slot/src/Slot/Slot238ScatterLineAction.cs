@@ -11,7 +11,7 @@ using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.MultiEngine.Events.Model;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Actions.Lines;
 
 namespace TelmeRia.Slot.Slot.Slot238

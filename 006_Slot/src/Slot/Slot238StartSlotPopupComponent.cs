@@ -3,7 +3,7 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Components;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using System;
 
 namespace TelmeRia.Slot.Slot.Slot238

@@ -1,20 +1,20 @@
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Slot.Events.BetEvents;
+using static TelmeRia.Slot.Events.BetEvents;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.SlotUi.BusyStates;
 using System;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Events;
-using TelmeRia.Slot.Events.FooterEvents;
+using static TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Shared.Slot.Footer;
-using TelmeRia.Slot.Events.AutoSpinEvents;
-using TelmeRia.Slot.Events.ReelsEvents;
+using static TelmeRia.Slot.Events.AutoSpinEvents;
+using static TelmeRia.Slot.Events.ReelsEvents;
 using Slots.Common.SpinSkin;
-using TelmeRia.Slot.Events.SkipEvents;
+using static TelmeRia.Slot.Events.SkipEvents;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.SlotUi.Footer;
@@ -23,8 +23,8 @@ using System.Threading.Tasks;
 using System.Threading;
 using TelmeRia.Shared.Slot.Footer.Sounds;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Events.PaytableEvents;
-using TelmeRia.Slot.Events.SoundEvents;
+using static TelmeRia.Slot.Events.PaytableEvents;
+using static TelmeRia.Slot.Events.SoundEvents;
 
 namespace TelmeRia.Slot.Footer
 {

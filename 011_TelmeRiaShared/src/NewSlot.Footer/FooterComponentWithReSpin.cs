@@ -1,5 +1,5 @@
 using TelmeRia.Core.EventArgs.ReSpins;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
 using Slots.Common.FeatureChecker;

@@ -1,7 +1,7 @@
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Slot.Slot292.FreeSpins;
 using Monosyne;
 using Slots.Common;

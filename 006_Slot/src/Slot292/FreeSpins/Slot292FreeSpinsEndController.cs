@@ -6,7 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.BlockingAction;

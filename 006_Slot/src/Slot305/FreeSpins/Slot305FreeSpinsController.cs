@@ -4,7 +4,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.FreeSpinsLogic.ControllerLogic;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Core.EventArgs.FreeSpins;

@@ -11,7 +11,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.MultiEngine.Events.Model;
 using TelmeRia.Shared.SlotGame;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SlotCommon.Slot238.Config;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;

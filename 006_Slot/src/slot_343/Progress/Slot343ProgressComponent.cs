@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
     using Slots.Common.StagesBase;
     using Slots.Common.Utils.Machines;
     using global::Core.Utils;
-    using TelmeRia.Shared.Slot.Events.SlotEvents;
+    using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
     public class Slot343ProgressComponent : SlotComponent, IListener<BetChanged>, IRunnerComponent
     {

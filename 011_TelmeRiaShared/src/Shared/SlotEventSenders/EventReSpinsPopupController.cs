@@ -4,8 +4,8 @@ using TelmeRia.Core;
 using TelmeRia.Core.EventArgs.ReSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
-using TelmeRia.Slot.Events.RespinEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Slot.Events.RespinEvents;
 using Slots.Common;
 
 namespace TelmeRia.Shared.Slot.SlotEventSenders

@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot283.Animations;
 using TelmeRia.Slot.Slot.Slot283.Bonus;

@@ -5,7 +5,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;

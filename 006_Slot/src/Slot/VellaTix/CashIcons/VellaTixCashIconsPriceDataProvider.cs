@@ -1,4 +1,4 @@
-using TelmeRia.Shared.Maas.Events.MaasEvents;
+using static TelmeRia.Shared.Maas.Events.MaasEvents;
 using TelmeRia.Slot.Slot.VellaTix.Model;
 using Slots.Common;
 using System;

@@ -8,7 +8,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using Monosyne;
 using Monosyne.Actions;

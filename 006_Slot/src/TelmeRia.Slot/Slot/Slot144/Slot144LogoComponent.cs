@@ -2,7 +2,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
 using Slots.Common;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
 using Monosyne.Actions;

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot308.Background;

@@ -1,9 +1,9 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Events.FooterEvents;
+using static TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.Slot.Footer;
 using Monosyne.Ext;

@@ -1,9 +1,9 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Slot.Events.ReelsEvents;
+using static TelmeRia.Slot.Events.ReelsEvents;
 using Monosyne.Events;
 
 namespace TelmeRia.Shared.Slot.SlotEventSenders

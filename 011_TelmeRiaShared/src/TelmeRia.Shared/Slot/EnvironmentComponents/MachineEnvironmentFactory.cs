@@ -3,7 +3,7 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common.Machines;

@@ -7,7 +7,7 @@ using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.ServiceFacade;
-using TelmeRia.Shared.Utils;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;

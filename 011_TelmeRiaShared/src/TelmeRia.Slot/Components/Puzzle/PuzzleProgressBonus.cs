@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Popup;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Monosyne.Ext;

@@ -8,7 +8,7 @@ using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.DynamicAssets.Start;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne;
 using Monosyne.Ext;
 using Slots.Common;

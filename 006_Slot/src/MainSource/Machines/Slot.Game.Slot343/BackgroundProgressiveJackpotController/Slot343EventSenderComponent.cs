@@ -2,7 +2,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Coins;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SpinRequestor.Start;
 using TelmeRia.Slot.Components;

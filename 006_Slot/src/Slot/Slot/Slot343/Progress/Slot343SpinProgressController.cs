@@ -6,7 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Server;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Progress;
 using TelmeRia.Shared.Slot.State;
 using TelmeRia.Slot.Components;

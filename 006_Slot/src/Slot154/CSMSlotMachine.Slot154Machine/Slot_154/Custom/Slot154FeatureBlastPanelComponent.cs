@@ -9,7 +9,7 @@ using TelmeRia.Slot.Events.FeatureBlastEvents;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common;
 using System;
 using System.Threading.Tasks;

@@ -5,7 +5,7 @@ using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Slot.Slot184.Events;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using TelmeRia.BonusLevelResponseExtensions;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Shared.Slot.Events.Jackpot;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Slot.Slot.Slot221.Bonus;
 using TelmeRia.Slot.Slot.Slot221.Wheel;

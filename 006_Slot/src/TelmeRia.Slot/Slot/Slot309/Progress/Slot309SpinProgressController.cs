@@ -1,5 +1,5 @@
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Progress;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress.Controller;

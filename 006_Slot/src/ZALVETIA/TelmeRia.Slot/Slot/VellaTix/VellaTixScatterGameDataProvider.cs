@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Services;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.SharedServices;
 using TelmeRia.Slot.ScatterGameSelector;
 using TelmeRia.Slot.Slot.VellaTix.Api;

@@ -1,5 +1,5 @@
 using TelmeRia.Shared.ExternalBonusGame;
-using TelmeRia.Shared.ExternalBonusGame.ExternalBonusGameMachineEvents;
+using static TelmeRia.Shared.ExternalBonusGame.ExternalBonusGameMachineEvents;
 using TelmeRia.Shared.Maas.Services;
 using TelmeRia.Shared.SharedServices;
 using TelmeRia.Slot.Components;

@@ -2,9 +2,9 @@ using System;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Events.ReelsEvents;
+using static TelmeRia.Slot.Events.ReelsEvents;
 using Monosyne.Events;
 
 namespace TelmeRia.Shared.Slot.SlotEventSenders

@@ -11,7 +11,7 @@ namespace TelmeRia.Shared.Slot.Components.BackgroundSound
     using Slots.Common.Scene;
     using Slots.Common.Scene.Resources;
     using Slots.Common.StagesBase;
-    using Slots.Common.StagesBase.BackgroundSoundEvents;
+    using static Slots.Common.StagesBase.BackgroundSoundEvents;
     
     public class DefaultSlotBackgroundSoundEventHandlerComponent : SlotComponent, IListener<Play>, IListener<Stop>
     {

@@ -18,7 +18,7 @@ using TelmeRia.Slot.Slot.Slot112.Jackpot;
 using TelmeRia.Shared.Slot.Base;
 using TelmeRia.Shared.Slot.Base.Json;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Slot.Old.Jackpot;
 using Monosyne;
 using Monosyne.Actions;

@@ -2,7 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Footer;

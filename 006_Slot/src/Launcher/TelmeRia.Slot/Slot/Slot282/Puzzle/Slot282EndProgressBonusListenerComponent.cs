@@ -1,7 +1,7 @@
 using System;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;
 using Monosyne;

@@ -4,7 +4,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282.Puzzle;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Monosyne;

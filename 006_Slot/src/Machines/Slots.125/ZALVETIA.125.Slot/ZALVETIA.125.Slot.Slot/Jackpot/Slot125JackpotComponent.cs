@@ -1,7 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;

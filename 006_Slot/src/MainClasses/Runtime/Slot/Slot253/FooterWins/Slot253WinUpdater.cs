@@ -1,5 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot253.Footer

@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot409.Configs;

@@ -15,7 +15,7 @@ using TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.BonusReels;
 using TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Counter;
 using TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Sticky;
 using TelmeRia.Slot.Slot.Slot356.Configs;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common;
 using Slots.Common.Helpers;
 

@@ -3,7 +3,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
 using Monosyne.Events;
 using Slots.Common;

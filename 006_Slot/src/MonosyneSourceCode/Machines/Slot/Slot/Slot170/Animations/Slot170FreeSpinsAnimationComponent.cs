@@ -14,7 +14,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PopupsComponents;

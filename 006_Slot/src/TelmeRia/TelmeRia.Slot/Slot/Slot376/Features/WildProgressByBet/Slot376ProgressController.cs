@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.BuyBonus.Button;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Progress;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;

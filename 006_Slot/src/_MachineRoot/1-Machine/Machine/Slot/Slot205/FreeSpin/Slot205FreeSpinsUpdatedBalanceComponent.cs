@@ -1,7 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot205.FreeSpin

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper;
 using Monosyne;

@@ -1,5 +1,5 @@
 using Slots.Common;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Slot.Slot3

@@ -1,5 +1,5 @@
 using System;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common;
 
 namespace TelmeRia.Shared.Maas.Request.ExceptionHandling

@@ -1,7 +1,7 @@
 using System;
 using Slots.Common;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Slots.Common.Analytics.EventStreaming;
 using XLog;
 

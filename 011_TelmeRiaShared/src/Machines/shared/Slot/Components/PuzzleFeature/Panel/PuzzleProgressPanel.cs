@@ -9,7 +9,7 @@ using TelmeRia.Slot.Common.API;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Popup;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Components.ProgressPanel;
 using ReelsEngine;

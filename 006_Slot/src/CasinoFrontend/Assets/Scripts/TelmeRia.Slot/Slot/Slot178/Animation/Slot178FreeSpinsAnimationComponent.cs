@@ -15,7 +15,7 @@ using Monosyne.Components;
 using Slots.Common;
 using Slots.Common.Screen;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Components.FooterFacade;

@@ -9,7 +9,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Components;

@@ -14,7 +14,7 @@ using ReelsEngine;
 using ReelsEngine.Components;
 using TelmeRia.Core;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 
 namespace TelmeRia.Slot.Slot.Slot80

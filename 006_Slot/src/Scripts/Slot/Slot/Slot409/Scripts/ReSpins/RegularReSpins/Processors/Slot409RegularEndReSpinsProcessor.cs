@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Switcher;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.RespinsSlot.ReSpinsWithModes;
 using TelmeRia.Slot.Events;

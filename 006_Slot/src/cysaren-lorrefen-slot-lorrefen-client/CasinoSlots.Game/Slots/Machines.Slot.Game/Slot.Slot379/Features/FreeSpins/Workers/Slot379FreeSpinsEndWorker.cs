@@ -5,7 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Services.Level;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Controller;
-using TelmeRia.Shared.Slot.Events.SlotEvents;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Footer.WinAmount;
 using TelmeRia.Shared.Slot.WalkingIcons;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;

@@ -1,0 +1,8 @@
+namespace TelmeRia.Shared.ExternalBonusGame
+{
+    public class ExternalBonusGameMachineEvents
+    {
+        // The external bonus game that the machine launched has ended.
+        public class Ended { }
+    }
+}

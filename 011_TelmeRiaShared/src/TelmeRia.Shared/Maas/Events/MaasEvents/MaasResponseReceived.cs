@@ -1,9 +1,0 @@
-namespace TelmeRia.Shared.Maas.Events.MaasEvents
-{
-    // A Maas response of type T arrived.
-    public class MaasResponseReceived<T>
-    {
-        public T Response { get; }
-        public MaasResponseReceived(T response) { Response = response; }
-    }
-}

@@ -1,0 +1,14 @@
+namespace TelmeRia.Shared.Popups.FreeSpins.Events
+{
+    public class StartFreeSpinsPopupEvents
+    {
+        public class Opened { }
+        public class Closed { }
+    }
+
+    public class EndFreeSpinsPopupEvents
+    {
+        public class Opened { }
+        public class Closed { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TelmeRia.Shared.Popups.ReSpins.Events
+{
+    public class StartReSpinsPopupEvents
+    {
+        public class Opened { }
+        public class Closed { }
+    }
+}
