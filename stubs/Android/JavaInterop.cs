@@ -7,8 +7,8 @@ using System.Threading;
 
 namespace Java.Interop
 {
-    // Peers (Java.Lang.Object) are held weakly, so the table does not keep them alive; values handed over as
-    // handles (strings, arrays, collections) are held until their local reference is deleted.
+    // Peers (Java.Lang.Object) stay while the program runs, as a Java reference would keep them for callbacks;
+    // values handed over as handles (strings, arrays, collections) are held until their local reference is deleted.
     public static partial class JniHandles
     {
         private static long _next;
@@ -23,18 +23,24 @@ namespace Java.Interop
 
         public static void Set(IntPtr handle, object value)
         {
-            if (handle != IntPtr.Zero) Table[handle] = value is IJavaPeerable ? new WeakReference(value) : value;
+            if (handle != IntPtr.Zero) Table[handle] = value is IJavaPeerable ? new Peer(value) : value;
         }
 
         public static object Get(IntPtr handle)
         {
             if (handle == IntPtr.Zero || !Table.TryGetValue(handle, out var v)) return null;
-            return v is WeakReference w ? w.Target : v;
+            return v is Peer p ? p.Value : v;
         }
 
         public static void DeleteValue(IntPtr handle)
         {
-            if (Table.TryGetValue(handle, out var v) && !(v is WeakReference)) Table.TryRemove(handle, out _);
+            if (Table.TryGetValue(handle, out var v) && !(v is Peer)) Table.TryRemove(handle, out _);
+        }
+
+        private sealed class Peer
+        {
+            public readonly object Value;
+            public Peer(object value) { Value = value; }
         }
     }
 
