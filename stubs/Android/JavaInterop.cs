@@ -7,6 +7,8 @@ using System.Threading;
 
 namespace Java.Interop
 {
+    // Peers (Java.Lang.Object) stay while the program runs, as a Java reference would keep them for callbacks;
+    // values handed over as handles (strings, arrays, collections) are held until their local reference is deleted.
     public static partial class JniHandles
     {
         private static long _next;
@@ -15,13 +17,31 @@ namespace Java.Interop
         public static IntPtr NewHandle(object value = null)
         {
             var handle = new IntPtr(Interlocked.Increment(ref _next));
-            if (value != null) Table[handle] = value;
+            if (value != null) Set(handle, value);
             return handle;
         }
 
-        public static void Set(IntPtr handle, object value) { if (handle != IntPtr.Zero) Table[handle] = value; }
-        public static object Get(IntPtr handle) => handle != IntPtr.Zero && Table.TryGetValue(handle, out var v) ? v : null;
-        public static void Delete(IntPtr handle) => Table.TryRemove(handle, out _);
+        public static void Set(IntPtr handle, object value)
+        {
+            if (handle != IntPtr.Zero) Table[handle] = value is IJavaPeerable ? new Peer(value) : value;
+        }
+
+        public static object Get(IntPtr handle)
+        {
+            if (handle == IntPtr.Zero || !Table.TryGetValue(handle, out var v)) return null;
+            return v is Peer p ? p.Value : v;
+        }
+
+        public static void DeleteValue(IntPtr handle)
+        {
+            if (Table.TryGetValue(handle, out var v) && !(v is Peer)) Table.TryRemove(handle, out _);
+        }
+
+        private sealed class Peer
+        {
+            public readonly object Value;
+            public Peer(object value) { Value = value; }
+        }
     }
 
     public partial interface IJavaPeerable : IDisposable

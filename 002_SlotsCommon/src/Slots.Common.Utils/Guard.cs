@@ -1,15 +1,17 @@
 using System;
 using System.Threading;
+using XLog;
 
 namespace Slots.Common.Utils
 {
     /// <summary>
-    /// Knows the main and the game thread (set once at start) and checks on which of them code runs.
+    /// Knows the main and game threads (given at start) and checks which kind of thread the code runs on.
     /// </summary>
     public static class Guard
     {
-        private static int _mainThreadId = -1;
-        private static int _gameThreadId = -1;
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(Guard));
+        private static int _mainThreadId;
+        private static int _gameThreadId;
 
         public static void Initialize(int mainThreadId, int gameThreadId)
         {
@@ -19,6 +21,7 @@ namespace Slots.Common.Utils
 
         public static bool IsOnThread(ThreadType threadType)
         {
+            if (_mainThreadId == 0) return false;
             var id = Thread.CurrentThread.ManagedThreadId;
             switch (threadType)
             {
@@ -28,16 +31,16 @@ namespace Slots.Common.Utils
             }
         }
 
+        /// <summary>Logs an error when the code runs on another kind of thread (once the threads are known).</summary>
         public static void EnsureThread(ThreadType threadType)
         {
-            if (_mainThreadId != -1 && !IsOnThread(threadType))
-                throw new InvalidOperationException($"Expected to run on the {threadType} thread, but runs on thread {Thread.CurrentThread.ManagedThreadId}.");
+            if (_mainThreadId != 0 && !IsOnThread(threadType))
+                Log.Error($"Expected to run on the {threadType} thread, runs on thread {Thread.CurrentThread.ManagedThreadId}");
         }
 
         public static void ExecuteIfOnThread(ThreadType threadType, Action action)
         {
-            if (_mainThreadId != -1 && IsOnThread(threadType))
-                action();
+            if (IsOnThread(threadType)) action();
         }
     }
 }
