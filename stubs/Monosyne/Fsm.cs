@@ -295,10 +295,4 @@ namespace Monosyne.Fsm
         public static void SendEvent(this AbstractState state, string eventName) => state.Parent?.SendEvent(eventName);
         public static bool IsActiveState(this AbstractState state) => state.IsActive;
     }
-
-    public class ResponseEvent<T> : Event
-    {
-        public ResponseEvent(T response) { Response = response; }
-        public T Response { get; }
-    }
 }

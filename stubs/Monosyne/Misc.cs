@@ -182,10 +182,16 @@ namespace Monosyne.Ext
     public static class ValuedEnumExtensions
     {
         /// <summary>The [Value] text of an enum member (its name when it has none).</summary>
-        public static string Value(this Enum member)
+        public static string Value(this Enum member) => ValueOf(member.GetType().GetField(member.ToString())) ?? member.ToString();
+
+        /// <summary>The text of a field's [Value] attribute: this one, or the program's own of that name.</summary>
+        private static string ValueOf(FieldInfo field)
         {
-            var field = member.GetType().GetField(member.ToString());
-            return field?.GetCustomAttribute<ValueAttribute>()?.Value ?? member.ToString();
+            if (field == null) return null;
+            foreach (var a in field.GetCustomAttributes(false))
+                if (a.GetType().Name == nameof(ValueAttribute))
+                    return a.GetType().GetProperty("Value")?.GetValue(a) as string;
+            return null;
         }
 
         /// <summary>The enum member whose [Value] (or name) is this text; the default when none is.</summary>
@@ -195,7 +201,7 @@ namespace Monosyne.Ext
             var cmp = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
             foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static))
             {
-                var v = f.GetCustomAttribute<ValueAttribute>()?.Value;
+                var v = ValueOf(f);
                 if (string.Equals(v, text, cmp) || string.Equals(f.Name, text, cmp)) return (T)f.GetValue(null);
             }
             return defaultValue;

@@ -49,19 +49,20 @@ namespace ReelsEngine
     /// <summary>Gives the icon at each place a reel passes; at the stop it gives the reel's given symbols.</summary>
     public interface IIconEnumerator
     {
-        int GetNext(int reelIndex, uint enumerationIndex);
-        int GetInitial(int reelIndex, int line);
+        int GetNext(int reel, uint enumerationId);
+        int GetInitial(int reel, uint enumerationId);
         void SetInitialReels(List<List<int>> initialReels);
         void SetSpinedReels(List<List<int>> spinedReels);
         void SetWinTapes(int reel, IEnumerable<int> tapes);
         void SetMappedWinIndex(int reel, int line, uint enumerationId);
-        void SetWinIndex(int reel, uint enumerationId);
-        IReadOnlyList<int> GetReel(int reel);
+        void SetWinIndex(int reel, int line, int winIndex);
     }
 
+    /// <summary>An enumerator whose reels can be nudged (moved on after the stop).</summary>
     public interface IIconMovingEnumerator : IIconEnumerator
     {
-        void SetNudgingActive(bool active);
+        void SetNudgingActive(int reelIndex, bool isActive);
+        void SetNudgingDirection(int reel, int direction, int extraIcon);
     }
 
     /// <summary>The plain enumerator: while spinning a reel shows the spun rows (spinedReels[row][reel]); at the
@@ -99,19 +100,15 @@ namespace ReelsEngine
             return reelIndex < row.Count ? row[reelIndex] : 0;
         }
 
-        /// <summary>The icon shown at start on this reel and line (initial reels are given per reel).</summary>
-        public virtual int GetInitial(int reelIndex, int line)
+        /// <summary>The icon shown before the first spin (initial reels are rows: [row][reel]).</summary>
+        public virtual int GetInitial(int reel, uint enumerationId)
         {
-            if (reelIndex >= initialReels.Count || initialReels[reelIndex] == null || initialReels[reelIndex].Count == 0) return 0;
-            return initialReels[reelIndex][line % initialReels[reelIndex].Count];
+            if (initialReels.Count == 0) return 0;
+            var row = initialReels[(int)(enumerationId % (uint)initialReels.Count)];
+            return row != null && reel < row.Count ? row[reel] : 0;
         }
 
-        public virtual void SetInitialReels(List<List<int>> initialReels)
-        {
-            this.initialReels = initialReels ?? new List<List<int>>();
-            for (var r = 0; r < reelCount && r < this.initialReels.Count; r++)
-                if (winTapes[r] == null && this.initialReels[r] != null) winTapes[r] = this.initialReels[r].ToArray();
-        }
+        public virtual void SetInitialReels(List<List<int>> initialReels) => this.initialReels = initialReels ?? new List<List<int>>();
 
         public virtual void SetSpinedReels(List<List<int>> spinedReels) => this.spinedReels = spinedReels ?? new List<List<int>>();
         public virtual void SetWinTapes(int reel, IEnumerable<int> tapes) => winTapes[reel] = tapes?.ToArray();
@@ -120,10 +117,14 @@ namespace ReelsEngine
             var m = mappedWinIndex[reel] ?? (mappedWinIndex[reel] = Enumerable.Repeat(uint.MaxValue, lineCount).ToArray());
             if (line >= 0 && line < m.Length) m[line] = enumerationId;
         }
-        /// <summary>Maps the reel's lines to consecutive enumeration indexes from this one.</summary>
-        public virtual void SetWinIndex(int reel, uint enumerationId)
+        /// <summary>Which of the reel's win tapes the line shows.</summary>
+        public virtual void SetWinIndex(int reel, int line, int winIndex)
         {
-            for (var line = 0; line < lineCount; line++) SetMappedWinIndex(reel, line, enumerationId + (uint)line);
+            var tapes = winTapes[reel];
+            if (tapes == null || line < 0 || line >= tapes.Length || winIndex < 0 || winIndex >= tapes.Length) return;
+            var moved = (int[])tapes.Clone();
+            moved[line] = tapes[winIndex];
+            winTapes[reel] = moved;
         }
         /// <summary>The symbols the reel stops on (shows), top line first.</summary>
         public IReadOnlyList<int> GetReel(int reel) => winTapes[reel] ?? new int[0];
