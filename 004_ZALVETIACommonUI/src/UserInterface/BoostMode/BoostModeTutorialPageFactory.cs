@@ -2,7 +2,6 @@ namespace ZALVETIA.Common.UI.UserInterface.BoostMode.Tutorial
 {
     using System.Threading.Tasks;
     using ZALVETIA.Common.UI.UserInterface.Popups;
-    using ZALVETIA.Common.UserInterface.BoostMode.Tutorial;
     using Slots.Common.FeatureChecker;
     using Slots.Common.Screen;
 

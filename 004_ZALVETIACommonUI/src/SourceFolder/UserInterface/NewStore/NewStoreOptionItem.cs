@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZALVETIA.Common.UI.UserInterface.ChapteredRewards;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Events;

@@ -12,7 +12,6 @@ using Slots.Common.StatesApplierSystem;
 using Slots.Common.StatesApplierSystem.StateAppliers;
 using Slots.Common.Utils;
 using ZALVETIA.Common.UI.UserInterface.LobbyCustomization.ScrollArea;
-using ZALVETIA.Common.UI.UserInterface.LobbyCustomization.StateAppliers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;

@@ -1,6 +1,4 @@
 using ZALVETIA.Common.Model.BenefitIcons.IconStateModels;
-using ZALVETIA.Common.Model.BenefitIcons.MapModels;
-using ZALVETIA.Common.Model.BenefitIcons.MapModels.TierIconData;
 using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Models;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.Model.Pet;
-using ZALVETIA.Common.UserInterface.Pet;
 using Slots.Common.Screen;
 using System.Threading;
 using System.Threading.Tasks;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.UserInterface.HatchingGifts.UserControls;
 using ZALVETIA.Common.UI.UserInterface.OddsDisclosure;
 using TelmeRia.Core;
 using Monosyne.Ext;

@@ -1,5 +1,4 @@
 using System;
-using ZALVETIA.Common.UI.UserInterface.LobbyCustomization.StateAppliers;
 using Monosyne;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

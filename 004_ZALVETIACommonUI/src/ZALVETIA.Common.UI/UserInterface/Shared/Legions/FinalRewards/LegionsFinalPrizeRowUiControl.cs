@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZALVETIA.Common.UI.UserInterface.Legions.Helpers;
-using ZALVETIA.Common.UI.Utils.SceneV3;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.NavigationController;
 using System;
 
 namespace ZALVETIA.Common.UserInterface.UserCenter.ChallengeShowroom.GroupByYear

@@ -1,7 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Common;
-using ZALVETIA.Common.UI.UserInterface.BingoScene.BingoItemSystem;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
