@@ -9,6 +9,7 @@ using Monosyne.Models;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.CashbackLulu
 {

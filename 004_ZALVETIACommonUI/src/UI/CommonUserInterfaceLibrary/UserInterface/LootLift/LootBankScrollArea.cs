@@ -10,6 +10,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Utils;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.LootLift
 {

@@ -13,6 +13,7 @@ using Slots.Common.Utils;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.TopPanel
 {

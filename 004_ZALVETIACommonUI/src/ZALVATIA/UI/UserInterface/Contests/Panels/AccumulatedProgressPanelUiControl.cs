@@ -16,6 +16,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
 	using Monosyne.Scene.V3.Widgets;
 	using Slots.Common.Screen;
 	using Math = System.Math;
+	using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 	[DynamicSceneResource("{ReadySetShowMaze}/ProgressionPanel/progressionPanel.object")]
 	public partial class AccumulatedProgressPanelUiControl : UiControl, ILeftSideGamePanelUiControl

@@ -8,6 +8,7 @@ using Monosyne.Layouts.Elements;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.LootLift
 {
