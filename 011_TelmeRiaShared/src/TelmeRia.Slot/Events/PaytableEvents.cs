@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Events
 {
-    public class PaytableEvents
+    namespace PaytableEvents
     {
         public class PaytableIsOpened
         {

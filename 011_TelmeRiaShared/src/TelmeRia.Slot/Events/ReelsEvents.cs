@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace TelmeRia.Slot.Events
 {
-    public class ReelsEvents
+    namespace ReelsEvents
     {
         public class Accelerate
         { }

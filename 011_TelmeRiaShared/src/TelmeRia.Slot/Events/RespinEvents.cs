@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Events
 {
-    public class RespinEvents
+    namespace RespinEvents
     {
         public class Start
         {

@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Events
 {
-    public class SkipEvents
+    namespace SkipEvents
     {
         public class Enabled
         { }

@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Events
         }
     }
 
-    public class SoundEvents
+    namespace SoundEvents
     {
         public class StartFreeSpinsClose
         { }

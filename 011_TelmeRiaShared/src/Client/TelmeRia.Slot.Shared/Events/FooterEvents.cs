@@ -7,7 +7,7 @@ using TelmeRia.Slot.SlotCommon.ReelsNetWrapper;
 
 namespace TelmeRia.Slot.Events
 {
-    public class FooterEvents
+    namespace FooterEvents
     {
         #region Buttons
 

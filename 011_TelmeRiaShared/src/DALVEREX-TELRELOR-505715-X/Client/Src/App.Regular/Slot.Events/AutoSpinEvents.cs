@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Events
 {
-    public class AutoSpinEvents
+    namespace AutoSpinEvents
     {
         public class Start : BaseCountEvent
         {

@@ -2,7 +2,7 @@ using TelmeRia.Shared.Managers;
 
 namespace TelmeRia.Slot.Events
 {
-    public class BetEvents
+    namespace BetEvents
     {
         public class BetCountChanged : BaseCountEvent
         {

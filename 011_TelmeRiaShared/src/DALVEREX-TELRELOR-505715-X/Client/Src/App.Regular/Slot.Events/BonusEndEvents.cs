@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Events
 {
-    class BonusEndEvents
+    namespace BonusEndEvents
     {
         public class BonusJackpotWin
         {

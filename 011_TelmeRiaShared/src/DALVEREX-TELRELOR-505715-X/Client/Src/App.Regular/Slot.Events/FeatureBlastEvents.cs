@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Events
 {
-    public class FeatureBlastEvents
+    namespace FeatureBlastEvents
     {
         public class StateChanged
         {

@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Components
             return MachineEnvironment.GetGameStateMachine<GameStateMachine>();
         }
 
-        public virtual void Load(Slot.SlotCommon.LoadContext context)
+        public virtual void Load(SlotCommon.LoadContext context)
         {
         }
 
@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.Components
         {
         }
 
-        public virtual void Unload(Slot.SlotCommon.LoadContext context)
+        public virtual void Unload(SlotCommon.LoadContext context)
         {
         }
 
