@@ -14,7 +14,6 @@ using TelmeRia.Slot.Slot.Slot348.Progress;
 using TelmeRia.Slot.Slot.Slot348.Progress.Panel;
 using TelmeRia.Slot.Slot.Slot348.ReSpins.StickyIcons;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
-using TelmeRia.Slot.VisualController;
 using Monosyne;
 using Slots.Common;
 using System;

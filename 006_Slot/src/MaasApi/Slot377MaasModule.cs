@@ -1,6 +1,5 @@
 using Autofac;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.Client;
 using TelmeRia.Shared.Maas.Request.Configuration;
 using TelmeRia.Slot.Slot.VellaTix.Service;
 using TelmeRia.Slot.Slot.Slot377.Api;

@@ -1,12 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Maas.Api.Dto;
-using TelmeRia.Shared.Maas.Models.Tbe;
 using TelmeRia.Shared.Maas.Services;
 using TelmeRia.Slot.Slot.Slot332.Api;
 using TelmeRia.Slot.Slot.Slot332.Api.Dto;
-using TelmeRia.Slot.Slot.Slot332.Exceptions;
-using TelmeRia.Slot.Slot.Slot332.Models;
 
 namespace TelmeRia.Slot.Slot.Slot332.Services
 {

@@ -1,5 +1,4 @@
 using Autofac;
-using ZALVETIA.Common.Autofac;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Factory.Components;
 using Slots.Common.Screen;

@@ -1,10 +1,8 @@
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Core.UI.MultiWinPopup;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Easing;
 using Monosyne.Actions.Interval;
-using Monosyne.Scene.Common.V3;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources.Slot;
 using ControlState = Monosyne.Scene.V3.ControlState;

@@ -4,7 +4,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot118;
-using TelmeRia.Slot.SlotCommon.SlotLinesAnimations;
 using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot150

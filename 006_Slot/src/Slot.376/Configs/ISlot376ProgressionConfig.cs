@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Slots.Common.API.Model.Enums;
 
 namespace TelmeRia.Slot.Slot.Slot376.Configs
 {

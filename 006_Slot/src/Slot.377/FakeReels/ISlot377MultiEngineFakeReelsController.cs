@@ -1,4 +1,3 @@
-using Slots.Common.API.Enum;
 using TelmeRia.Slot.Slot.Slot355.Features.FakeReels;
 
 namespace TelmeRia.Slot.Slot.Slot377.FakeReels

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using TelmeRia.Shared.Feature.Maas.Api;
 using TelmeRia.Slot.Slot.Slot379.Api.Dto.FreeSpins;
 using TelmeRia.Slot.Slot.Slot379.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.Slot379.Api.Dto.StartGame;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Providers;
 using TelmeRia.Slot.Slot.Slot332.Api.Dto;
-using TelmeRia.Slot.Slot.Slot332.Exceptions;
 using TelmeRia.Slot.Slot.Slot332.Model;
 using TelmeRia.Slot.Slot.Slot332.Services;
 using TelmeRia.Core.ReelNetAPI.Model;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot332.Api.Dto;
-using TelmeRia.Slot.Slot.Slot332.Exceptions;
 using TelmeRia.Slot.Slot.Slot332.Model;
 using TelmeRia.Slot.Slot.Slot332.Services;
 using TelmeRia.Shared.Maas.Providers;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot332.Api.Dto;
-using TelmeRia.Slot.Slot.Slot332.Exceptions;
 using TelmeRia.Slot.Slot.Slot332.Model;
 using TelmeRia.Shared.Maas.Services;
 using TelmeRia.Core.ReelNetAPI.Model;

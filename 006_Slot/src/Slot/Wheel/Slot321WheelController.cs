@@ -12,7 +12,6 @@ using Slots.Common.API.Model;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Scene.ObjectProviders;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;

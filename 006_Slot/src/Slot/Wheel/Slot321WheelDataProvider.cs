@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot321.Config;
-using TelmeRia.Slot.Slot.Slot321.StickyIcons.Config;
 using TelmeRia.Slot.Slot.Slot321.Wheel.Model;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Machines.Controllers;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot321.Wheel

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;
-using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.RegularGameLoop;
-using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Scatter;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.Transitions;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.Utils;

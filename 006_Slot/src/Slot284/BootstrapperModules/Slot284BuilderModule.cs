@@ -1,4 +1,3 @@
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.BootstrapperModules

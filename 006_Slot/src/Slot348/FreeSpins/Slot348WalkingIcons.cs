@@ -3,7 +3,6 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.Models;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.WalkingIcons;

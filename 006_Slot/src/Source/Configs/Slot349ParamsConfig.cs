@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Coins;
 using TelmeRia.Shared.Slot.Config.NRE;
 using Newtonsoft.Json.Linq;
 

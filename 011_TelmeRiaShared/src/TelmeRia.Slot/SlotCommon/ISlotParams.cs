@@ -7,13 +7,10 @@ using System.Threading.Tasks;
 using ReelsEngine;
 
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.BaseGame.SlotBehavior;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using TelmeRia.Shared.Slot.ScatterGame;
-using TelmeRia.Core.Icons;
 using Slots.Common.Screen;
-using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI;
 using Slots.Common.Machines.Resources;
 using TelmeRia.Shared.Managers;

@@ -9,7 +9,6 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot256.Anticipation;
 using TelmeRia.Slot.Slot.Slot321.Config;
 using Monosyne;
-using Monosyne.Common.AssetsManager;
 using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;

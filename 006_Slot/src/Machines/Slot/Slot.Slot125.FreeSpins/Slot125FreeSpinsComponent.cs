@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot125.FreeSpins

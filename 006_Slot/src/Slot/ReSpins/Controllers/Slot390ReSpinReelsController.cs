@@ -9,7 +9,6 @@ using TelmeRia.Slot.Slot.Slot390.ReSpins.Helpers;
 using Monosyne.Actions.Interval;
 using Monosyne;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Slot.Slot.Slot390.Model;
 using Monosyne.Actions;
 using Monosyne.Dev;
 using Slots.Common.Helpers;

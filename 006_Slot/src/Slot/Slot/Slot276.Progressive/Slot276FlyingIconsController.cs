@@ -13,7 +13,6 @@ using Monosyne.Utils.DebugService;
 using Monosyne.Utils.Extensions;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.SlotCommon.Slot276;
-using TelmeRia.Slot.Components.Provider;
 using Slots.Common.Config;
 
 namespace TelmeRia.Slot.Slot.Slot276.Progressive

@@ -1,12 +1,8 @@
-using ZALVETIA.Common.Networking.Async;
 using ZALVETIA.Common.UI.Animation.Utilities;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.Bar;
-using TelmeRia.Slot.Slot.Slot322.Resources;
-using TelmeRia.Slot.TopCounter;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
@@ -14,15 +10,10 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Tools;
 using Slots.Common;
-using Slots.Common.API.Model.Balance;
-using Slots.Common.API.Model.Game;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Service;
 using Slots.Common.Controllers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Scene.I18N;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Transitions;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
 

@@ -1,5 +1,4 @@
 using TelmeRia.Slot.ScatterGameSelector;
-using TelmeRia.Slot.Slot.Slot322.SymbolsAndRg;
 
 namespace TelmeRia.Slot.Slot.Slot322.ScatterPopup
 {

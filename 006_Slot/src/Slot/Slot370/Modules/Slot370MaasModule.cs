@@ -1,5 +1,4 @@
 using Autofac;
-using TelmeRia.Core.Configs;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Maas.Request.Configuration;

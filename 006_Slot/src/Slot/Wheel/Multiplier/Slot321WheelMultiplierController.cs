@@ -3,10 +3,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot321.Character;
 using TelmeRia.Slot.Slot.Slot321.StickyIcons.Controller;
-using TelmeRia.Slot.Slot.Slot321.StickyIcons.Model;
 using Monosyne;
 using Slots.Common.API.Model;
-using Slots.Common.Machines.ViewIndicators;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot321.Wheel.Multiplier

@@ -9,7 +9,6 @@ using Monosyne.Components;
 using Monosyne.Scene.V3;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Scene.ObjectProviders;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot321.Wheel.Multiplier

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Slot.Slot.Slot361.Api.Dto.ContentApi.Common;
 using TelmeRia.Slot.Slot.Slot361.Model;
 using Monosyne.Ext;
 

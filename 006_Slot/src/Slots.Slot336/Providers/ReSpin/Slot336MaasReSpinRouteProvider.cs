@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Providers;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.ReSpin;
-using TelmeRia.Slot.Slot.Slot336.Api.Dto.ReSpin.Counter;
 using TelmeRia.Slot.Slot.Slot336.Model.Spin;
 using TelmeRia.Slot.Slot.Slot336.ReSpin.Counter;
 using TelmeRia.Slot.Slot.Slot336.ReSpin.ScatterUpgrade;

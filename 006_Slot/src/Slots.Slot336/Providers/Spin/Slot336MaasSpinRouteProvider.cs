@@ -1,9 +1,7 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Providers;
-using TelmeRia.Slot.Slot.Slot336.Api.Dto.ReSpin.Counter;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.Spin;
-using TelmeRia.Slot.Slot.Slot336.Configs.Maas;
 using TelmeRia.Slot.Slot.Slot336.Model.Spin;
 using TelmeRia.Slot.Slot.Slot336.Providers.ReSpin;
 using TelmeRia.Slot.Slot.Slot336.ReSpin.Counter;

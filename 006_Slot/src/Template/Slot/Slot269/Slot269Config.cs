@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
-using TelmeRia.Shared.Slot.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
 using TelmeRia.Slot.Components.LandingAnimator;
 using Newtonsoft.Json.Linq;

@@ -1,9 +1,6 @@
-using TelmeRia.Core.Interfaces;
 using TelmeRia.Slot.SlotCommon;
-using Slots.Common.Commands.Event;
 using Slots.Common.Screen;
 using System;
-using TelmeRia.Slot.SlotCommon.ReelsNetWrapper;
 
 namespace TelmeRia.Slot.Events
 {

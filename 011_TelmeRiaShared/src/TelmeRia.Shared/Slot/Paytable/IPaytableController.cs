@@ -1,6 +1,5 @@
 namespace TelmeRia.Slot.Paytable;
 
-using TelmeRia.Core.ViewModel;
 
 using System.Threading.Tasks;
 
@@ -9,14 +8,8 @@ using Monosyne.Tools;
 using Monosyne.Logging;
 
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SessionStorage;
 
-using Slots.Common.Boot;
-using Slots.Common.Device;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Machines.Miscellaneous;
-using Slots.Common.PopupViewer;
-using Slots.Common.Sound.SoundController;
 using System.Threading;
 using Machines.Slot.Feature;
 

@@ -10,21 +10,15 @@ using Microsoft.Win32;
 using Monosyne.Components;
 using Monosyne.Logging;
 using Monosyne.Tools;
-using Monosyne.Tools.Config;
 
 using Newtonsoft.Json.Serialization;
 
-using Slots.Common.Boot;
-using Slots.Common.Device;
 using Slots.Common.Machines;
-using Slots.Common.Machines.Miscellaneous;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Sound.SoundController;
 
 using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.SlotUi;
-using TelmeRia.Slot.CheatArea.Core;
 
 public interface IAbstractSlotGame
 {

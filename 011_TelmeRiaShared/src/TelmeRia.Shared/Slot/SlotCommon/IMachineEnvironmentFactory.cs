@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 
-using Slots.Common.Machines.Miscellaneous;
 
 namespace TelmeRia.Slot.SlotCommon;
 

@@ -1,9 +1,6 @@
 using TelmeRia.Shared.Slot.Wheel;
-using TelmeRia.Slot.Wheel.ConcreteWheel;
 using Monosyne.Scene.V3;
-using Slots.Common.Codegen;
 using Slots.Common.Scene.Resources.Slot;
-using Slots.Common.WheelEngine;
 
 namespace TelmeRia.Slot.Slot.Slot221.Wheel
 {

@@ -2,7 +2,6 @@ using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Slot;
 using Monosyne;
 using Monosyne.Scene.V3;
-using Slots.Common.Codegen;
 using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot221.Wheel

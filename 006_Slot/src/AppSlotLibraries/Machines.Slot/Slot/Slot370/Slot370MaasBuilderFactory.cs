@@ -1,6 +1,5 @@
 using Autofac;
 using TelmeRia.Slot.Factory.Components;
-using TelmeRia.Slot.Slot.Slot370.Configs;
 using Slots.Common.Screen;
 using GameOrientation = Slots.Common.Screen.GameOrientation;
 

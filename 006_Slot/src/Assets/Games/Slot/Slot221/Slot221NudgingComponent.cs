@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.Components.SpinResult.Extenstions;
 using TelmeRia.Slot.Components;
 using Monosyne;
 using Monosyne.Scene.V3;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Config.Tapes;
 
 namespace TelmeRia.Slot.Slot.Slot148
 {

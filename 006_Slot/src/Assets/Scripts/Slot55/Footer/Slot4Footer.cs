@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Footer.Dialogs;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

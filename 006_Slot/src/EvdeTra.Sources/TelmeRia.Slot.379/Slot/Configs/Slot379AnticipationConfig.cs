@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
-using TelmeRia.Shared.Slot.Anticipation.Common;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using Monosyne;
 

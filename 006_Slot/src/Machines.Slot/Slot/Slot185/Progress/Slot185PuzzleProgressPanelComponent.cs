@@ -1,10 +1,7 @@
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.Components.ModelUpdate;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.PuzzleEvents.Events;
-using TelmeRia.Shared.Slot.SlotCommon.Slot110.Sounds;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.WalkingIcons;
 using TelmeRia.Slot.Slot.Slot261.WalkingIcons;
-using TelmeRia.Slot.Slot.Slot270.WalkingIcons;
 using System.Threading;
 using System.Threading.Tasks;
 

@@ -21,7 +21,6 @@ using TelmeRia.Slot.Slot.Slot385.ReSpins.RegularReSpinsWithMultiplier.WinProcess
 using TelmeRia.Slot.Slot.Slot280.Footer;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Controller;
 using TelmeRia.Slot.Slot.Slot305.Jackpot;
-using TelmeRia.Slot.Slot.Slot356.Modular.JackpotModule.SocialJackpots.Random;
 using Monosyne;
 using Slots.Common.Helpers;
 

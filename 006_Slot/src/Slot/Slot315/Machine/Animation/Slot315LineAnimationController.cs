@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot315.ExtendedReel;
 using TelmeRia.Slot.SlotCommon;

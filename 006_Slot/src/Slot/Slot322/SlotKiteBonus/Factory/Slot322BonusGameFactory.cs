@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Networking.Async;
 using System.Threading;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Ui;

@@ -1,11 +1,7 @@
-using ZALVETIA.Common.Networking.Async;
 using ZALVETIA.Common.UI.Animation.Utilities;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.Bar;
-using TelmeRia.Slot.Slot.Slot322.Resources;
-using TelmeRia.Slot.TopCounter;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
@@ -14,13 +10,9 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Tools;
 using Slots.Common;
-using Slots.Common.API.Model.Game;
-using Slots.Common.API.Service;
 using Slots.Common.Controllers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Scene.I18N;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Transitions;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
 

@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.PopupRegistry;
 
 using TelmeRia.Shared.Popups.Jackpot.Controllers;
 using TelmeRia.Shared.Popups.Jackpot.Data;

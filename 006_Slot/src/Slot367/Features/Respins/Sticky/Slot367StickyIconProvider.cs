@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Components.Boosters;
-using TelmeRia.Shared.Slot.Components.Boosters.Multiplier;
-using TelmeRia.Shared.Slot.Components.Boosters.Wild;
 using TelmeRia.Slot.Slot.Slot367.Configs;
-using TelmeRia.Slot.Slot.Slot367.Features.FreeSpins.Controllers;
 using TelmeRia.Slot.Slot.Slot367.Model;
 using Monosyne;
 using Monosyne.Ext;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.Interfaces;
 
 namespace TelmeRia.Slot.Slot.Slot367.Features.Respins.Sticky
 {

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Components.CashIcons;
-using TelmeRia.Shared.Slot.Lines;
 using TelmeRia.Slot.Slot.Slot377.Configs;
 using TelmeRia.Slot.Slot.Slot377.Services;
 using Monosyne.Scene.V3;

@@ -5,7 +5,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups;
 using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.ReTrigger;
-using Slots.Common.Configs;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;

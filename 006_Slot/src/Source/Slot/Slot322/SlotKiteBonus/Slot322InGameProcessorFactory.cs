@@ -5,7 +5,6 @@ using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Slot.Slot.Slot322.Config;
 using TelmeRia.Slot.Slot.Slot322.Controllers;
-using TelmeRia.Slot.Slot.Slot322.SlotBonus;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Controller;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Provider;
 using TelmeRia.Slot.Slot.Slot322.StickyIconsModule;

@@ -3,9 +3,7 @@ using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Factory.Components;
 using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Machines.SlotComponents;
 using Slots.Common.Screen;
-using Slots.Common.Sound;
 
 namespace TelmeRia.Slot.Slot.Slot369
 {

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.Domain.Model.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot184.Events
 {

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
-using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item.JackpotItemPositions;
 using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot184.Jackpot

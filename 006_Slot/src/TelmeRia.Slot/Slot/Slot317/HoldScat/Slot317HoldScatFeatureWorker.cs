@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Monosyne;
-using Slots.Common.Analytics.Category;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.BlockingAction;
 

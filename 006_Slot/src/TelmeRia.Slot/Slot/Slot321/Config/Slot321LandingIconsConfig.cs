@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Config.Jackpot;
 using TelmeRia.Slot.Components.LandingAnimator;
 
 namespace TelmeRia.Slot.Slot.Slot321.Config;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Shared.Slot.Machine.State;
 using TelmeRia.Slot.Components;
 using Monosyne.Events;
 

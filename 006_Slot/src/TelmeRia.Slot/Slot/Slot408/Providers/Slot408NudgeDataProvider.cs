@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.Models;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot408.Api.Dto.Mystery;
 using TelmeRia.Slot.Slot.Slot408.Configs;

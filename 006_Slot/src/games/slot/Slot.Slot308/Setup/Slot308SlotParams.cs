@@ -1,6 +1,5 @@
 #nullable enable
 using System.Collections.Generic;
-using TelmeRia.Core.MachineSetup;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;
 using Slots.Common.API.Model.Machine;

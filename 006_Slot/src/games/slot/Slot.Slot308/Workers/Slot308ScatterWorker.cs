@@ -10,7 +10,6 @@ using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.ReTrigger;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Monosyne;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.Machine.Models.ScatterWin;
 using Slots.Common.BlockingAction;
 using Slots.Common.Utils;
 

@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
 using TelmeRia.Shared.Maas.Model;
-using TelmeRia.Shared.Maas.ModelKeys;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.StartGame;
 using Slots.Common.API.Model.Machine;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading;
-using ZALVETIA.Common.UI.Popups.Models;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UserInterface.Popups;
 using Monosyne.Actions;

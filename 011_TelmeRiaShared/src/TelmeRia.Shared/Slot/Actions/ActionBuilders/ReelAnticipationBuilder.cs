@@ -1,7 +1,6 @@
 using System.Threading;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.Actions.ActionBuilders;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -1,5 +1,4 @@
 using Monosyne.Actions.Interval;
-using Monosyne.Components.Animations;
 
 namespace TelmeRia.Slot.MultiEngine.SlotSwitch;
 

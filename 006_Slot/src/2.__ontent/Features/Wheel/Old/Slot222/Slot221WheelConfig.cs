@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Shared.Slot.Wheel;
 using TelmeRia.Slot.Wheel.CustomConfig;
-using Slots.Common.WheelEngine;
 
 namespace TelmeRia.Slot.Slot.Slot221.Wheel
 {

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using TelmeRia.Shared.Maas.Services;
 using TelmeRia.Slot.Slot.Slot361.Api;
-using TelmeRia.Slot.Slot.Slot361.Api.Dto.Bets;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.FreeSpins;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.StartGame;

@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Popups.Jackpot.Controllers;
 using TelmeRia.Shared.Popups.Jackpot.Data;
-using TelmeRia.Shared.Slot.ChangeGame;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Animation;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Controller;

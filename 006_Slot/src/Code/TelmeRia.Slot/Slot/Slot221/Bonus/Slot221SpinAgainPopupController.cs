@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.Components.Popups;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Slot.Slot221.Wheel;
 using Monosyne;

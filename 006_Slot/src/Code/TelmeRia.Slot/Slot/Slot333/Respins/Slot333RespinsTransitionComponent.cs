@@ -1,4 +1,3 @@
-using TelmeRia.Core.EventArgs.SpinResponse;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.Components;

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;
-using TelmeRia.Slot.Slot.Slot269.QuestEditorExample;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 
 namespace TelmeRia.Slot.Slot.Slot333.StateMachine;

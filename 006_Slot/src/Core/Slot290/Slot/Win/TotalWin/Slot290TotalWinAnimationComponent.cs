@@ -1,5 +1,4 @@
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.StateMachine;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.Scene.Resources;

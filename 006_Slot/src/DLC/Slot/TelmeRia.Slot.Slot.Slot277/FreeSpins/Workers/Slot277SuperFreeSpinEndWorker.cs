@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
-using TelmeRia.Shared.Popups.FreeSpins.States;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot277.FreeSpins.Workers

@@ -2,9 +2,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Components.StateMachineCommands.GameStateMachineCommands.End;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.StateMachineCommands.SlotCommon.GameStateMachineCommands;
 using Monosyne.Events;
 
 namespace TelmeRia.Slot.Slot.Slot283.FakeReels;

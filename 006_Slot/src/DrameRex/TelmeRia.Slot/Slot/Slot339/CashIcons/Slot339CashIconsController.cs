@@ -5,7 +5,6 @@ using TelmeRia.Slot.Slot.Slot339.Progress.Panel.Data;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.Machine.ReSpin;
 
 namespace TelmeRia.Slot.Slot.Slot339.CashIcons
 {

@@ -7,7 +7,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;
-using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.WildWheel;
 
 namespace TelmeRia.Slot.Slot.Slot369.StateMachine
 {

@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Common.Denomination;
-using TelmeRia.Slot.SlotCommon.Config;
 using TelmeRia.Slot.Slot.Slot179.StateMachine;
 using Monosyne.Ext;
 using Monosyne.Fsm;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.SlotCommon.Events.State.ActionEvents;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Slot.Slot321.FeatureBet;
 using System.Linq;

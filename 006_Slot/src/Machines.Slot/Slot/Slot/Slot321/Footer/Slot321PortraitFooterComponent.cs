@@ -1,5 +1,4 @@
 using TelmeRia.Common.UI.InfoPanelData.Common.Utils;
-using TelmeRia.Shared.Slot.InfoPanelData.Common;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;

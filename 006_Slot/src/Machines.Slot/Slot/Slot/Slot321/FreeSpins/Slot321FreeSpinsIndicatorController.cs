@@ -5,13 +5,9 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot321.Config;
-using TelmeRia.Slot.Slot.Slot321.FreeSpinsModel;
 using TelmeRia.Slot.Utils;
-using TelmeRia.Slot.Utils.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Iso;
-using Monosyne.Scene.V3.Scripting.Scene;
-using Slots.Common.API.Model.Machine.Common;
 
 namespace TelmeRia.Slot.Slot.Slot321.FreeSpins
 {

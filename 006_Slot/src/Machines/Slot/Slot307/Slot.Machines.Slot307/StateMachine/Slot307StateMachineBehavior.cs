@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Conditions;
 using Monosyne.Fsm;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.Config;
 using Newtonsoft.Json.Linq;
 using TelmeRia.Shared.Slot.Config.NRE;
-using TelmeRia.Shared.Slot.Config.MultiSubGame;
 
 namespace TelmeRia.Slot.Slot.Slot366.Configs
 {

@@ -1,7 +1,5 @@
 using System;
 using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.EndWin;
-using TelmeRia.Shared.Theme;
-using TelmeRia.Shared.Slot.Components.Popup.Factory;
 using TelmeRia.Slot.Actions;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

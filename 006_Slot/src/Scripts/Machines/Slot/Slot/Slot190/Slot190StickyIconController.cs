@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using ReelsEngine.Impl.Entity;
 
 namespace TelmeRia.Slot.Slot.Slot190
 {

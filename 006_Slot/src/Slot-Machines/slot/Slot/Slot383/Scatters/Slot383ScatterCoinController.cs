@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot383.Model;
-using TelmeRia.Slot.Slot.Slot383.View.Scene;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -4,8 +4,6 @@ using TelmeRia.Slot.Slot.Slot369.Api.Providers.Spin;
 using TelmeRia.Slot.Slot.Slot369.Api.Providers.StartGame;
 using TelmeRia.Slot.Slot.Slot369.Providers.FreeSpins;
 using TelmeRia.Slot.Slot.Slot369.Providers.Respins;
-using Monosyne.Core.Scene.ViewModels;
-using Monosyne.Scene.Common.Navigation;
 using Slots.Common.API.Model.Machine;
 using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using StartGameResponseProvider = TelmeRia.Slot.ReelNetAPI.Providers.StartGameResponseProvider;

@@ -2,7 +2,6 @@ using TelmeRia.Shared.Maas.Features.FsSku;
 using TelmeRia.Shared.Maas.Request.Builder;
 using TelmeRia.Shared.Maas.Request.Configuration;
 using TelmeRia.Shared.Maas.Request.Decorators;
-using TelmeRia.Slot.Slot.Slot290.Api.Adapts;
 using TelmeRia.Slot.Slot.Slot370.Api.Dto.FreeSpin;
 using TelmeRia.Slot.Slot.Slot370.Api.Dto.MiniGame;
 using TelmeRia.Slot.Slot.Slot370.Api.Dto.Spin;

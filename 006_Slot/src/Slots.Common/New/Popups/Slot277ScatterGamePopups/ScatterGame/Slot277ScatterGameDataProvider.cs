@@ -1,4 +1,3 @@
-using TelmeRia.Core.Audit;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Infra.Extensions;
 using TelmeRia.Core.ReelNetAPI.Model;

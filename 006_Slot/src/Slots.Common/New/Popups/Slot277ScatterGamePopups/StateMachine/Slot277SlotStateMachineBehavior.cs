@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Core.Audit;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Iso.Nodes;
 using TelmeRia.Slot.Slot.Slot283.MultiplierIndicator;
 
 namespace TelmeRia.Slot.Slot.Slot283

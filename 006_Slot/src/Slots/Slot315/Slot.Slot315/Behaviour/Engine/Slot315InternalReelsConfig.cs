@@ -1,6 +1,5 @@
 using ReelsEngine;
 
-using TelmeRia.Shared.Slot.Config.Resources;
 using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot315.ExtendedReel

@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using System.Threading.Tasks;
 using System.Threading;
-using TelmeRia.Slot.Slot.Slot69;
 
 namespace TelmeRia.Slot.Slot.Slot369.Wheel
 {

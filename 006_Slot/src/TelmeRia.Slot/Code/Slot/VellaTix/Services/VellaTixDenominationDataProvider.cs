@@ -4,7 +4,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.SlotCommon.Bonus;
 using Monosyne.Ext;
 using Newtonsoft.Json.Linq;
 using Slots.Common.API.Model.Machine;

@@ -2,7 +2,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources.Slot;
-using ZALVETIA.Common.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot277.ScatterGame.Popups
 {

@@ -1,7 +1,6 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources.Slot;
-using ZALVETIA.Common.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot277.ScatterGame.Popups
 {

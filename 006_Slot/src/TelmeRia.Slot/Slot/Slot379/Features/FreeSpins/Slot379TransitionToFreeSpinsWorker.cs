@@ -13,7 +13,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot379.Configs;
 using TelmeRia.Slot.Slot.Slot379.Features.Background;
 using TelmeRia.Slot.Slot.Slot379.Features.FreeSpins.Shapes;
-using TelmeRia.Slot.Slot.Slot379.Features.WalkingFrame;
 using TelmeRia.Slot.Slot.Slot379.Model;
 using Monosyne;
 

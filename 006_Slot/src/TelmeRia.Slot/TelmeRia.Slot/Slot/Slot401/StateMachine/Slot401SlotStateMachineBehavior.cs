@@ -5,7 +5,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm;
 using System.Collections.Generic;
-using Monosyne.Fsm.Transitions;
 
 namespace TelmeRia.Slot.Slot.Slot401.StateMachine;
 

@@ -1,42 +1,25 @@
-using TelmeRia.Core.Configs.ElementAnimation;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Scene.Slot;
 
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Models.LoadingStates.Maps;
-using Slots.Common.Models.LoadingStates.Views;
-using Slots.Common.Providers;
-using Slots.Common.Resources;
-using Slots.Common.Resources.Streams;
-using Slots.Common.Resources.Streams.ReadKeyPolicy;
-using Slots.Common.Resources.Streams.SchemeMapping;
-using Slots.Common.Utils.Ext;
-using Slots.Common.Views;
 
 using Monosyne;
 using Monosyne.Assets;
 using Monosyne.Content;
-using Monosyne.ContentHolders;
 using Monosyne.Entities;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
 using ReelsEngine;
 
-using TelmeRia.Core.Animation;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using TelmeRia.Slot.MultiEngine.ActivityDetectors.ElementsActivity;
-using Slots.Common.Utils.LinqEnumerableExt;
 using DataResource = Slots.Common.DataResource;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Components;
-using TelmeRia.Shared.Slot.EnvironmentComponents.MultiEngine;
-using TelmeRia.Shared.Slot.EnvironmentComponents.ResponseHolding;
 using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot119

@@ -1,8 +1,6 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Adaptation.Components;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.Slot;
 using TelmeRia.Slot.SlotCommon;
 
 using System;

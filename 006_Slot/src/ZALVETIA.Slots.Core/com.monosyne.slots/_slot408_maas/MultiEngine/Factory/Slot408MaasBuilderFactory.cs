@@ -1,8 +1,6 @@
 using Autofac;
-using TelmeRia.Shared.SlotCommon;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Factory.Components;
-using Monosyne.DependencyInjection;
 using Slots.Common.Screen;
 
 namespace TelmeRia.Slot.Slot.Slot408

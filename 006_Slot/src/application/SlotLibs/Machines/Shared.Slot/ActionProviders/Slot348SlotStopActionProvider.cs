@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Slot.Slot348.Respins.LandingAnimation;
 using Monosyne.Actions.Interval;
 using Slots.Common.StagesBase;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.Slot.Slot348.CashIcons;
-using TelmeRia.Slot.Slot.Slot348.Respins.IconHolders;
 
 namespace TelmeRia.Slot.Slot.Slot348.Config
 {

@@ -4,7 +4,6 @@ using TelmeRia.Shared.Slot.Events.SkuGames;
 using TelmeRia.Slot.Slot.Slot369.FreeSpins.Character;
 using Slots.Common;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.GameStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot369
 {

@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Messages.NRE;
 using TelmeRia.Slot.Slot.Slot280.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.Scene.Resources;

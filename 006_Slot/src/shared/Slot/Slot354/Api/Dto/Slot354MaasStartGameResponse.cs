@@ -5,7 +5,6 @@ using TelmeRia.Slot.Slot.Slot332.Api.Dto;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
 using TelmeRia.Slot.Slot.Slot354.Model.ReSpin;
 using Slots.Common.API.Model.Machine.Features;
-using Slots.Common.API.Model.Machine.InitGame;
 
 namespace TelmeRia.Slot.Slot.Slot354.Api.Dto.StartGame
 {

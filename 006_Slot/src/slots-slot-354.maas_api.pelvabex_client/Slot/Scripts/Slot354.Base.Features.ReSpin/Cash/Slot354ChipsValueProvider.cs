@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Slot.Slot354.Configs;
-using TelmeRia.Slot.Slot.Slot354.Features.Spin.BlockersSpin.BlockerIcons;
 using TelmeRia.Slot.Slot.Slot354.Model.StartGame;
 using Monosyne;
 

@@ -2,12 +2,8 @@ using System.Collections.Generic;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene.V3;
 using Slots.Common;
-using TelmeRia.Core.BaseGame.Buttons;
-using TelmeRia.Core.Layout;
 using TelmeRia.Slot.Footer.SpinButtons;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
-using TelmeRia.Slot.Layouts;
-using ZALVETIA.MGDI.Components;
 using Slots.Common.Scene.Resources;
 using Slots.Common.SlotUi.Footer;
 

@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot118.Transitions;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.GameZone;
 using Monosyne.Fsm;
 
 namespace TelmeRia.Slot.Slot.Slot118.StateMachine

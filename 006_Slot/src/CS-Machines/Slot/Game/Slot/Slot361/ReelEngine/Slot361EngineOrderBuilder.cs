@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot361.Configs;
 using TelmeRia.Slot.Slot.Slot361.Model;

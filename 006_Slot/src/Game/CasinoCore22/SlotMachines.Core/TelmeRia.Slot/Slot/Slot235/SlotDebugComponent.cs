@@ -1,10 +1,8 @@
 using System;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.EventInfoQueue;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Reel;
 using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Components;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.ReelNetAPI.Decorators;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using static TelmeRia.Core.Conditions.ConditionExtensions;
 

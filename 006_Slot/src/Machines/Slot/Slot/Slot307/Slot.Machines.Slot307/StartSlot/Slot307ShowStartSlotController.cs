@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.StartSlot;
-using TelmeRia.Shared.Resources;
 using TelmeRia.Slot.Footer;
 using Monosyne;
 using Slots.Common;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.StartSlot;
-using TelmeRia.Shared.Slot.EnvironmentComponents.Core;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;

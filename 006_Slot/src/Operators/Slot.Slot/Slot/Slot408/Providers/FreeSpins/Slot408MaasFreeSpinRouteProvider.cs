@@ -1,11 +1,9 @@
 using System.Linq;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.Component.Controllers.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Providers;
 using TelmeRia.Slot.Slot.Slot390.Api.Dto.Spin;
-using TelmeRia.Slot.Slot.Slot404.Api.Dto;
 using TelmeRia.Slot.Slot.Slot408.Api.Dto.FreeSpins;
 using TelmeRia.Slot.Slot.Slot408.Model;
 using Monosyne.Ext;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ZALVETIA.Common.Progression.Model;
 using TelmeRia.Slot.Slot.Slot390.Api.Dto.Spin;
-using TelmeRia.Slot.Slot.Slot408.Controllers.Progression;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot408.Providers.Progression;

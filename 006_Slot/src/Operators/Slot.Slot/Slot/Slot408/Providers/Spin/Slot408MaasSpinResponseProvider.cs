@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.Component.Controllers.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Providers;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.Component.Controllers.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Providers;

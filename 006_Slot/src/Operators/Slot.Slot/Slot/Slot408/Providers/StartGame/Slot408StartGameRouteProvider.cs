@@ -1,5 +1,4 @@
 using System.Linq;
-using TelmeRia.Core.Component.Controllers.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Maas.Providers;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Providers;
-using TelmeRia.Slot.Slot.Slot325.Api.Dto.ReSpin.Icons;
 using TelmeRia.Slot.Slot.Slot355.Model;
 using TelmeRia.Slot.Slot.Slot355.Providers.Sticky;
 using TelmeRia.Slot.Slot.Slot401.Api.Dto.ReSpin;

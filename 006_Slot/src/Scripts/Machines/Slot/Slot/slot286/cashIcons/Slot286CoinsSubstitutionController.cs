@@ -6,7 +6,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Resources.CustomControls;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot286.Footer;
 using TelmeRia.Shared.Slot;
@@ -19,7 +18,6 @@ using Monosyne.Scene.V3;
 using ReelsEngine.Components;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Screen.Signals;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot286.CashIcons

@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Shared.Slot.WorkersInfra.Framework;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot409.Action.Animation;
 

@@ -5,7 +5,6 @@ using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.Base;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
-using TelmeRia.Shared.ReelNetAPI;
 
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Decorator.Limitations;
 using TelmeRia.Slot.Slot.Slot308.Bet;
 using System;
 using System.Collections.Generic;

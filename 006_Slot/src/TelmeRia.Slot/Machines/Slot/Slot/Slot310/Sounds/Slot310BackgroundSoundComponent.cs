@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.BackgroundSound.Music;
 using TelmeRia.Slot.Events.AutoSpinEvents;
 using Slots.Common;
 using Slots.Common.StagesBase;

@@ -4,7 +4,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
-using TelmeRia.Slot.ReelsEngine.AnimationsEngine.V2;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot355.Configs;
 using TelmeRia.Slot.Slot.Slot379.Configs;

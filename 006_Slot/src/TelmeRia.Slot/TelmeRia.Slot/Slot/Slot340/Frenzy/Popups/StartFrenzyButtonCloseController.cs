@@ -3,7 +3,6 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Popups
     using System.Threading;
     using System.Threading.Tasks;
     using TelmeRia.Shared.Popups;
-    using TelmeRia.Slot.Slot.Slot340.Main.Popups;
     using Monosyne;
     using Slots.Common.BlockingAction;
 

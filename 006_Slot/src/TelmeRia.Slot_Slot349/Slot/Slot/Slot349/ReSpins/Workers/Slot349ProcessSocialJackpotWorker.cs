@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
-using TelmeRia.Shared.Slot.ReelNetAPIExtenstions.Features;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Slots.Common.Helpers;
 

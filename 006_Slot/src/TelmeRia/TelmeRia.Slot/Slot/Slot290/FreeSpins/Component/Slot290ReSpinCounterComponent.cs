@@ -2,7 +2,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using Monosyne.Events;
-using Slots.Common.API.Model.Machine.Feature;
 
 namespace TelmeRia.Slot.Slot.Slot290.FreeSpins.Component
 {

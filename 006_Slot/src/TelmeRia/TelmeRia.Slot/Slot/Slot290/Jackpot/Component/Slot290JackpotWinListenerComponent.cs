@@ -2,7 +2,6 @@ using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.Events.BonusEvents;
-using TelmeRia.Shared.Slot.Services;
 using TelmeRia.Slot.Components;
 using Slots.Common;
 

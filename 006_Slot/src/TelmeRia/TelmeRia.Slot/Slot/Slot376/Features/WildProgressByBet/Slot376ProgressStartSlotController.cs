@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
     using TelmeRia.Shared.Popups.StartSlot;
     using TelmeRia.Shared.Slot.Events;
     using TelmeRia.Shared.Slot.Events.SlotEvents;
-    using TelmeRia.Slot.Popups.StartSlot;
     using TelmeRia.Slot.Slot.Slot376.BuyBonus.Events;
 
     using Slots.Common;

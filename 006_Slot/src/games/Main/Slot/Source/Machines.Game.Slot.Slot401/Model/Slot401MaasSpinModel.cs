@@ -4,7 +4,6 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Api.Dto;
 using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
 using TelmeRia.Shared.Maas.Model;
-using TelmeRia.Shared.Slot.CommonDtoModel;
 using TelmeRia.Slot.Slot.Slot332.Api.Dto;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
 using TelmeRia.Slot.Slot.Slot355.Model;

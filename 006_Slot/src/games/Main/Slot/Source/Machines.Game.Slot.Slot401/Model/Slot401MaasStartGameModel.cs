@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Logic.Model;
-using TelmeRia.Shared.Slot.Components.Mystery.Model;
-using TelmeRia.Shared.Slot.Components.Multipliers.Model;
 using TelmeRia.Slot.Slot.Slot332.Api.Dto;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
 using TelmeRia.Slot.Slot.Slot355.Model;

@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot310.Footer
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
     using TelmeRia.Shared.Slot.SlotEventSenders;
-    using TelmeRia.Shared.Slot.WorkersInfra.WorkerProviders;
     using System.Threading;
     using System.Threading.Tasks;
 

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Slot.Core.Interactive;
 using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Scene.V3;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
-using TelmeRia.Shared.Popups.ReSpins.Events;
 using TelmeRia.Slot.Slot.Slot336.Model.Spin;
 using TelmeRia.Slot.Slot.Slot400.Features.ReSpins.Popups.Dtos;
 using Monosyne;

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.Sounds;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot290.ReSpins.StickyIcons;
 using TelmeRia.Slot.Slot.Slot369.Features.Bonus.Respin.Icons;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Components;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene.V3;

@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Maas.Providers;
 using TelmeRia.Slot.Slot.VellaTix.Api.Dto;
-using TelmeRia.Slot.Slot.VellaTix.Api.Model;
 using TelmeRia.Slot.Slot.Slot369.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.Slot369.Api.Model;
 using JetBrains.Annotations;

@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.ReelEngineBase;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Managers;

@@ -3,7 +3,6 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Embedded;
 using Slots.Common.Scene.Resources;
 using System;
 

@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Core.ReelEngineInfra;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Slot.Slot311.Progressive.Minigame.Other.Models.Responses;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;

@@ -3,7 +3,6 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Ext;
 using Slots.Common.Scene.Resources;
 
 namespace TelmeRia.Slot.Slot.Slot311.Progressive.MinigameResult

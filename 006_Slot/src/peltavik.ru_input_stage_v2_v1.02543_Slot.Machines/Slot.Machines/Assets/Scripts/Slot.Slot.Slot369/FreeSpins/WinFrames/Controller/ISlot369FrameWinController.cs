@@ -9,7 +9,6 @@ using TelmeRia.Slot.Slot.Slot369.FreeSpins.WinFrames.Data;
 using TelmeRia.Slot.Slot.Slot369.FreeSpins.WinFrames.Handler.Level;
 using TelmeRia.Slot.Slot.Slot369.FreeSpins.WinFrames.Ui;
 using TelmeRia.Slot.Slot.Slot369.FreeSpins.Icons;
-using TelmeRia.Slot.Slot.Slot369.FreeSpins.Frames.Data.Wild;
 using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.WinFrames.Controller

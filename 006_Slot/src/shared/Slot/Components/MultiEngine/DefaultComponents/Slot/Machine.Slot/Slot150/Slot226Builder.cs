@@ -1,8 +1,6 @@
 using Autofac;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Slot.Components.ResponseCorrectorComponent;
-using TelmeRia.Shared.Slot.Components.ResponseCorrectorComponent.ResponseHandlerComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.BootstrapperModules;
 

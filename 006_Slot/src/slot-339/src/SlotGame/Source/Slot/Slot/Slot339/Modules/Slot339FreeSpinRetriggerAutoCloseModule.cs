@@ -1,8 +1,6 @@
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers.Common;
-using TelmeRia.Slot.Actions.CommonActions;
-using TelmeRia.Slot.FreeSpins;
 using TelmeRia.Slot.Slot.Slot339.FreeSpins.Popups;
 
 namespace TelmeRia.Slot.Slot.Slot339.Modules

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.Processor;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.Actions;
@@ -16,10 +15,8 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using Monosyne.Scene.V3;
-using Slots.Common.Sound;
 using Slots.Common.Utils.Machines;
 using Slots.Common.Utils;
-using Slots.Common.Utils.Machines.Sound.Model;
 using SceneObject = Monosyne.Scene.V3.AbstractNode;
 namespace TelmeRia.Slot.Slot.Slot283.Animations
 {

@@ -1,15 +1,11 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Minigame.Common.CustomPayTables;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Shared.Slot.SlotEventSenders;
-using TelmeRia.Slot.Slot.Slot237.SlotEventSenders.CommonState;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
-using Slots.Common.Collection;
-using Slots.Common.VirtualCurrency;
 
 namespace TelmeRia.Slot.Slot.Slot355.Features
 {

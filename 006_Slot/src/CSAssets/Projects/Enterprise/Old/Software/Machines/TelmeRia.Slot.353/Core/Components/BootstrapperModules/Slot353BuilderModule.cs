@@ -3,7 +3,6 @@ using TelmeRia.Slot.Slot.Slot353.ResponseProviders;
 using TelmeRia.Shared.Slot.ReelNetAPI.Modifiers;
 using Slot326BuilderModule = TelmeRia.Slot.BootstrapperModules.Slot326BuilderModule;
 using TelmeRia.Shared;
-using TelmeRia.Slot.Slot.Slot353.Switcher;
 
 
 namespace TelmeRia.Slot.BootstrapperModules

@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot358.Switcher;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -1,6 +1,5 @@
 using Autofac;
 using TelmeRia.Slot.Slot.Slot360;
-using TelmeRia.Slot.Slot.Slot360.RepeatingPlan;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
