@@ -1,13 +1,10 @@
-using TelmeRia.Core.Interfaces;
 using TelmeRia.Slot.SlotCommon;
-using Slots.Common.Commands.Event;
 using Slots.Common.Screen;
 using System;
-using TelmeRia.Slot.SlotCommon.ReelsNetWrapper;
 
 namespace TelmeRia.Slot.Events
 {
-    public class FooterEvents
+    namespace FooterEvents
     {
         #region Buttons
 
