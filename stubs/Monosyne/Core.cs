@@ -13,6 +13,7 @@ namespace Monosyne
         public float X, Y;
         public Vector2D(float x, float y) { X = x; Y = y; }
         public Vector2D(float value) { X = value; Y = value; }
+        public Vector2D(Vector2D v) { X = v.X; Y = v.Y; }
         public static readonly Vector2D Zero = new Vector2D(0, 0);
         public static readonly Vector2D One = new Vector2D(1, 1);
         public static readonly Vector2D Infinity = new Vector2D(float.PositiveInfinity, float.PositiveInfinity);

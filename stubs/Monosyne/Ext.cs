@@ -83,24 +83,6 @@ namespace Monosyne.Ext
         }
     }
 
-    public static class TaskCancellationExtensions
-    {
-        /// <summary>Waits for the task, or throws OperationCanceledException when the token is cancelled first.</summary>
-        public static async Task WithCancellation(this Task task, CancellationToken token)
-        {
-            if (!token.CanBeCanceled) { await task; return; }
-            var cancelled = new TaskCompletionSource<bool>();
-            using (token.Register(() => cancelled.TrySetResult(true)))
-                if (await Task.WhenAny(task, cancelled.Task) != task) throw new OperationCanceledException(token);
-            await task;
-        }
-
-        public static async Task<T> WithCancellation<T>(this Task<T> task, CancellationToken token)
-        {
-            await ((Task)task).WithCancellation(token);
-            return await task;
-        }
-    }
 }
 
 namespace Monosyne.Ext.Utils

@@ -291,6 +291,8 @@ namespace Monosyne.Fsm
 
     public static class BaseStateExtension
     {
+        /// <summary>Calls the action each time the state is entered.</summary>
+        public static AbstractState SubscribeOnEntered(this AbstractState state, Action action) { state.Entered += action; return state; }
         /// <summary>Sends an event to the state machine the state is in.</summary>
         public static void SendEvent(this AbstractState state, string eventName) => state.Parent?.SendEvent(eventName);
         public static bool IsActiveState(this AbstractState state) => state.IsActive;

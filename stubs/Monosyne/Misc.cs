@@ -154,6 +154,9 @@ namespace Monosyne.Scene.V3.Widgets
     /// <summary>A scroll area showing rows; the stand-in shows every row.</summary>
     public class TableNode : ScrollAreaNode
     {
+        public TableNode() { }
+        public TableNode(IGame game, Monosyne.MVC.IDataViewBinding binding, int capacity = 0) : base(game, Size.Empty, capacity) { Binding = binding; }
+        public Monosyne.MVC.IDataViewBinding Binding { get; set; }
         public virtual IReadOnlyList<Monosyne.MVC.VisualIndex> VisibleIndexes() => Content.Children.Select((c, i) => new Monosyne.MVC.VisualIndex(i)).ToList();
         public void UpdateContent() => EndUpdateContent();
         protected virtual void EndUpdateContent() { }

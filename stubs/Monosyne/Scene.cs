@@ -33,6 +33,7 @@ namespace Monosyne.Models
         public float Opacity { get => Color.A / 255f; set { var c = Color; c.A = (byte)(System.Math.Max(0, System.Math.Min(1, value)) * 255); Color = c; } }
         /// <summary>Local to parent: scale, then move (angle is kept, not applied).</summary>
         public TransformModel WorldTransform => this;
+        public TransformModel CalculateWorldParams() => this;
         public Vector2D InvertTransformVector(Vector2D v) => new Vector2D((v.X - Position.X) / (Scale.X == 0 ? 1 : Scale.X), (v.Y - Position.Y) / (Scale.Y == 0 ? 1 : Scale.Y));
         public Vector2D TransformVector(Vector2D v) => new Vector2D(v.X * Scale.X + Position.X, v.Y * Scale.Y + Position.Y);
     }
@@ -81,6 +82,10 @@ namespace Monosyne.Components
     /// <summary>The base of every scene object: tree, id, transform, visibility, state machine.</summary>
     public abstract class GameComponent : IEventListener, IDisposable
     {
+        public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[0];
+        protected GameComponent() { }
+        protected GameComponent(IGame game) { _game = game; }
+
         private readonly List<AbstractNode> _children = new List<AbstractNode>();
         private Monosyne.Fsm.StateMachine _stateMachine;
         private bool _active = true;
@@ -296,7 +301,11 @@ namespace Monosyne.Components
 namespace Monosyne.Scene.V3
 {
     /// <summary>A scene node.</summary>
-    public abstract class AbstractNode : GameComponent { }
+    public abstract class AbstractNode : GameComponent
+    {
+        protected AbstractNode() { }
+        protected AbstractNode(IGame game) : base(game) { }
+    }
 
     /// <summary>Makes the blank node a scene resource stands for when the scene does not have it.</summary>
     public static class Placeholder
@@ -335,7 +344,7 @@ namespace Monosyne.Scene.V3
     {
         public ContainerNode() { }
         public ContainerNode(string id) { Id = id; }
-        public ContainerNode(IGame game) { Game = game; }
+        public ContainerNode(IGame game) : base(game) { }
         public ContainerNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
         public Monosyne.Content.IContentManager ContentManager { get; set; }
     }

@@ -11,6 +11,8 @@ namespace Monosyne.Scene.V3.Widgets
 {
     public class WidgetNode : ControlNode
     {
+        public WidgetNode() { }
+        public WidgetNode(IGame game) : base(game) { }
         public Rectangle TouchableArea { get; set; } = new Rectangle();
         public bool AcceptTouch { get; set; } = true;
         public bool AcceptAllTouchEvent { get; set; }
@@ -67,6 +69,7 @@ namespace Monosyne.Scene.V3.Widgets
     {
         private readonly ContainerNode _content = new ContainerNode("content");
         public ScrollAreaNode() { AddChild(_content); }
+        public ScrollAreaNode(IGame game, Size contentSize, int capacity = 0) : base(game) { AddChild(_content); ContentSize = contentSize; }
         public ContainerNode Content => _content;
         public Size ContentSize { get; set; }
         public Vector2D ContentOffset { get => -_content.TransformModel.Position; set => _content.TransformModel.Position = -value; }
@@ -135,8 +138,8 @@ namespace Monosyne.Scene.V3.Layout
         public List<AbstractNode> LayoutElements => _owner.Children.Where(c => !(c is BoundsLayoutElementNode b) || !b.LayoutElement.Ignore).ToList();
         public float HorizontalSpacing { get; set; }
         public float VerticalSpacing { get; set; }
-        public float HorizontalPadding { get; set; }
-        public float VerticalPadding { get; set; }
+        public Size HorizontalPadding { get; set; }
+        public Size VerticalPadding { get; set; }
         public bool Ignore { get; set; }
         public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
     }
@@ -166,7 +169,7 @@ namespace Monosyne.Scene.V3.Layout
         public bool Vertical { get; set; }
         public override void UpdateLayout()
         {
-            float offset = Vertical ? LinearLayoutGroup.VerticalPadding : LinearLayoutGroup.HorizontalPadding;
+            float offset = Vertical ? LinearLayoutGroup.VerticalPadding.Height : LinearLayoutGroup.HorizontalPadding.Width;
             foreach (var e in LinearLayoutGroup.LayoutElements.Where(e => e.Active))
             {
                 var p = e.TransformModel.Position;

@@ -33,7 +33,7 @@ namespace ReelsEngine
         int ReelCount { get; }
         int LineCount { get; }
         Vector2D SymbolSize { get; }
-        Size SlotSize { get; }
+        Vector2D SlotSize { get; }
     }
 
     public class InternalReelsConfig : IReelsConfig
@@ -41,7 +41,7 @@ namespace ReelsEngine
         public int ReelCount { get; set; }
         public int LineCount { get; set; }
         public Vector2D SymbolSize { get; set; }
-        public Size SlotSize { get; set; }
+        public Vector2D SlotSize { get; set; }
     }
 
     public class DefaultReelsConfig : InternalReelsConfig { }
