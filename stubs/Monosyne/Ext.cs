@@ -69,6 +69,12 @@ namespace Monosyne.Ext
             return Enumerable.Range(0, width).Select(c => rows.Where(r => c < r.Count).Select(r => r[c]).ToList()).ToList();
         }
         public static List<T> ToListOrSelf<T>(this IEnumerable<T> items) => items as List<T> ?? items.ToList();
+        /// <summary>Calls the action with (reel, line, item) for every cell of a [reel][line] matrix.</summary>
+        public static void Foreach<T>(this IEnumerable<IEnumerable<T>> matrix, Action<int, int, T> action)
+        {
+            var r = 0;
+            foreach (var reel in matrix) { var l = 0; foreach (var item in reel) action(r, l++, item); r++; }
+        }
     }
 
     public static class TextNodeExtensions

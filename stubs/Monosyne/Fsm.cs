@@ -37,15 +37,19 @@ namespace Monosyne.Events
 
     public abstract class AbstractTouchEvent : Event
     {
+        protected AbstractTouchEvent(Monosyne.Input.Touch touch = null) { Touch = touch; }
         public Monosyne.Input.Touch Touch { get; set; }
+        public Monosyne.Input.Touch DownTouch => Touch;
+        public Monosyne.Input.Touch MoveTouch => Touch;
+        public Monosyne.Input.Touch UpTouch => Touch;
         public bool FilterEvent<T>() where T : AbstractTouchEvent => this is T;
     }
-    public class TouchEvent : AbstractTouchEvent { }
-    public class DownEvent : AbstractTouchEvent { }
-    public class UpEvent : AbstractTouchEvent { }
-    public class MoveEvent : AbstractTouchEvent { }
-    public class ClickEvent : AbstractTouchEvent { }
-    public class CancelTouchEvent : AbstractTouchEvent { }
+    public class TouchEvent : AbstractTouchEvent { public TouchEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
+    public class DownEvent : AbstractTouchEvent { public DownEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
+    public class UpEvent : AbstractTouchEvent { public UpEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
+    public class MoveEvent : AbstractTouchEvent { public MoveEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
+    public class ClickEvent : AbstractTouchEvent { public ClickEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
+    public class CancelTouchEvent : AbstractTouchEvent { public CancelTouchEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
 }
 
 namespace Monosyne.Events.Filters
@@ -72,7 +76,8 @@ namespace Monosyne.Input
         public int Id { get; set; }
         public Vector2D Location { get; set; }
         public Vector2D ScreenLocation { get; set; }
-        public TimeSpan Time { get; set; }
+        /// <summary>When the touch happened, in milliseconds.</summary>
+        public double Time { get; set; }
         public int Count { get; set; }
         public bool Handled { get; set; }
     }

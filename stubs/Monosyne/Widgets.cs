@@ -58,11 +58,17 @@ namespace Monosyne.Scene.V3.Widgets
         public override void Click() { if (Disabled || !Active) return; Checked = !Checked; base.Click(); }
     }
 
+    /// <summary>Follows a drag: Down starts it, Move shifts the position, Up (or Cancel) ends it.</summary>
     public class ScrollBehaviour
     {
         public event Action ScrollFinished;
         public Vector2D Position { get; private set; }
+        public bool IsScrolling { get; private set; }
         public void ChangePosition(Vector2D position) { Position = position; ScrollFinished?.Invoke(); }
+        public void Down(Vector2D position) { Position = position; IsScrolling = true; }
+        public void Move(Vector2D position, float dx, float dy, float dt) => Position = position + new Vector2D(dx, dy);
+        public void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ScrollFinished?.Invoke(); }
+        public void Cancel() => IsScrolling = false;
     }
 
     public class ScrollAreaNode : WidgetNode
@@ -71,6 +77,7 @@ namespace Monosyne.Scene.V3.Widgets
         public ScrollAreaNode() { AddChild(_content); }
         public ScrollAreaNode(IGame game, Size contentSize, int capacity = 0) : base(game) { AddChild(_content); ContentSize = contentSize; }
         public ContainerNode Content => _content;
+        public ContainerNode ContentView => _content;
         public Size ContentSize { get; set; }
         public Vector2D ContentOffset { get => -_content.TransformModel.Position; set => _content.TransformModel.Position = -value; }
         public ScrollBehaviour ScrollBehaviour { get; } = new ScrollBehaviour();
