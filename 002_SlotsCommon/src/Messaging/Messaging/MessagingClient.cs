@@ -26,7 +26,7 @@ namespace Messaging
         private readonly IMessagingMatchingApi _matchingApi;
         private readonly string _matchingUrl;
         private readonly Func<Task<Dictionary<string, string>>> _getMatchingParameters;
-        private readonly Func<IConnection<Message<string>>> _connectionFactory;
+        private readonly Func<IConnection<Nucleus.Message<string>>> _connectionFactory;
         private readonly MessagingClientSettings _settings;
         private readonly IAuthorizationService _authorizationService;
         private readonly IMessagingClientObserver _messagingClientObserver;
@@ -51,7 +51,7 @@ namespace Messaging
             IMessagingMatchingApi matchingApi,
             string matchingUrl,
             Func<Task<Dictionary<string, string>>> getMatchingParameters,
-            Func<IConnection<Message<string>>> connectionFactory,
+            Func<IConnection<Nucleus.Message<string>>> connectionFactory,
             MessagingClientSettings settings,
             IAuthorizationService authorizationService,
             IMessagingClientObserver messagingClientObserver,
@@ -207,7 +207,7 @@ namespace Messaging
             }
             catch (Exception e)
             {
-                throw new MessagingMatchingException("Failed to obtain matching parameters", inner: e);
+                throw new MessagingMatchingException("Failed to obtain matching parameters", null, null, e);
             }
 
             MessagingMatchResponse matchResponse = await _matchingApi.MatchAsync(_matchingUrl, parameters, cancellationToken).ConfigureAwait(false);
@@ -507,7 +507,7 @@ namespace Messaging
 
         public event Action<string, object> UnsubscribedDtoReceived = (a, b) => { };
 
-        private async Task OnClientOnReceived(Message<string> message)
+        private async Task OnClientOnReceived(Nucleus.Message<string> message)
         {
             MessageDto messageDto;
             try

@@ -23,7 +23,7 @@ namespace Slots.Common.API
         {
             return RequestConveyor.MakeRequestAsync<OneConnectAmountResponse>(_amountAddress,
                 () => new { },
-                JsonConvert.SerializeObject, ClientLibraries.Common.Helpers.Json.JsonProvider.CONTENT_TYPE_JSON);
+                JsonConvert.SerializeObject, Slots.Common.Helpers.Json.JsonProvider.CONTENT_TYPE_JSON);
         }
     }
 }

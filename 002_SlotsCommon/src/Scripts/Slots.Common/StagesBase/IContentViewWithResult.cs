@@ -2,7 +2,6 @@ namespace Slots.Common.StagesBase
 {
     using System;
 
-    using ClientLibraries.Utils;
 
     /// <summary>
     /// An extension of the <see cref="IContentView"/> interface, with the only difference that closing of the content will end up with passing the result to the subscribers.

@@ -2,7 +2,6 @@ namespace Slots.Common.StagesBase
 {
     using System;
 
-    using ClientLibraries.Utils;
 
     public interface IPopup : IScreen, IViewContext
     {

@@ -48,7 +48,7 @@ namespace Slots.Common.Messaging.MgpMessaging
 
         private async Task ReplayUnhandled<TPayload>( Func<global::Messaging.Message<TPayload>, Task<bool>> asyncHandler, string messageType, MessageReplayMode replayMode )
         {
-            if ( replayMode == MessageReplayMode.Discard )
+            if ( replayMode == MessageReplayMode.NoReplay )
             {
                 return;
             }
