@@ -5,7 +5,6 @@ namespace TelmeRia.Slot.SlotMarket
 
     using Slots.Common.API.Model.Machine;
     using System.Threading;
-    using TelmeRia.Shared.Slot.SessionStorage;
 
     public interface ISlotMarketRequestHelper
     {

@@ -38,6 +38,7 @@ namespace TelmeRia.Shared.Slot.Events
         public class FreeSpinInResult { }
         public class ScatterInResult { }
         public class BonusInResult { }
+        public class ReSpinInResult { }
 
         public class BonusStarted { public int FreeSpinModeId { get; set; } }
 

@@ -9,7 +9,6 @@ using Monosyne.Tools;
 using Monosyne.Logging;
 
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SessionStorage;
 
 using Slots.Common.Boot;
 using Slots.Common.Device;

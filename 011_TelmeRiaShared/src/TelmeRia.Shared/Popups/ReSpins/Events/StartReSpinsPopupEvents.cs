@@ -5,4 +5,10 @@ namespace TelmeRia.Shared.Popups.ReSpins.Events
         public class Opened { }
         public class Closed { }
     }
+
+    public class EndReSpinsPopupEvents
+    {
+        public class Opened { }
+        public class Closed { }
+    }
 }

@@ -9,7 +9,6 @@ using TelmeRia.Core.ReelNetAPI.Providers.Factory;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Maas.Request.DtoConfiguration;
 using TelmeRia.Shared.Slot.Components.ClientPerformance.StackedIcons;
-using TelmeRia.Shared.Slot.SessionStorage;
 using TelmeRia.Slot.CheatArea.Area;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;
