@@ -94,7 +94,7 @@ namespace Monosyne
         public Rectangle(Size size) : this(0, 0, size.Width, size.Height) { }
         public static Rectangle Empty => new Rectangle();
         public Vector2D Position { get => new Vector2D(X, Y); set { X = value.X; Y = value.Y; } }
-        public Size Size { get => new Size(Width, Height); set { Width = value.Width; Height = value.Height; } }
+        public Size Size() => new Size(Width, Height);
         public float Left => X;
         public float Top => Y;
         public float Right() => X + Width;
@@ -116,6 +116,7 @@ namespace Monosyne
         public float X, Y, Width, Height;
         public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
         public static implicit operator Rectangle(RectangleF r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
+        public Rectangle ToRectangle() => this;
         public static implicit operator RectangleF(Rectangle r) => r == null ? default(RectangleF) : new RectangleF(r.X, r.Y, r.Width, r.Height);
     }
 
@@ -196,31 +197,44 @@ namespace Monosyne
 
         public void NextFrame(Action action) { lock (_nextFrame) _nextFrame.Add(action); }
 
+        /// <summary>Completes on the next tick; at once when the pulse has never ticked (no frame loop runs).</summary>
+        public Task NextFrameAsync()
+        {
+            if (FrameCount == 0) return Task.CompletedTask;
+            var tcs = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            NextFrame(() => tcs.TrySetResult(true));
+            return tcs.Task;
+        }
+
         public void StartAction(AbstractAction action) => action?.RunToEnd();
 
+        /// <summary>Runs the action to its end (awaiting the tasks it hands work to).</summary>
         public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
             if (token.IsCancellationRequested) return Task.FromCanceled(token);
-            action?.RunToEnd();
-            return Task.CompletedTask;
+            return action?.RunToEndAsync() ?? Task.CompletedTask;
         }
 
-        public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        /// <summary>Like StartActionAsync, but a cancelled action just ends.</summary>
+        public async Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
-            if (!token.IsCancellationRequested) action?.RunToEnd();
-            return Task.CompletedTask;
+            if (token.IsCancellationRequested || action == null) return;
+            try { await action.RunToEndAsync(); }
+            catch (OperationCanceledException) { }
         }
     }
 
     /// <summary>A timer counted in frame-pulse milliseconds; Wait completes at once (the stand-in does not sleep).</summary>
     public class GameTimer : IDisposable
     {
-        public enum TimerMode { Once, Oneshot = Once, Repeat, Loop = Repeat }
+        public enum TimerMode { Once, Oneshot = Once, OneShot = Once, Countdown = Once, Repeat, Loop = Repeat, Cyclical = Repeat }
+        /// <summary>The pulse timers run on when none is given.</summary>
+        public static IFramePulse DefaultPulser { get; set; } = FramePulse.Default;
         private readonly IFramePulse _pulse;
         private float _left;
         public GameTimer(float intervalMs, TimerMode mode = TimerMode.Once, IFramePulse pulse = null)
         {
-            Interval = intervalMs; Mode = mode; _pulse = pulse ?? FramePulse.Default;
+            Interval = intervalMs; Mode = mode; _pulse = pulse ?? DefaultPulser;
         }
         public GameTimer(float firstMs, float intervalMs, IFramePulse pulse = null) : this(intervalMs, TimerMode.Repeat, pulse) { _left = firstMs; }
         public GameTimer(float intervalMs, IFramePulse pulse, TimerMode mode = TimerMode.Once) : this(intervalMs, mode, pulse) { }
@@ -260,6 +274,7 @@ namespace Monosyne
     public interface IGame
     {
         IFramePulse FramePulse { get; }
+        Task NextFrameActionPass { get; }
     }
 
     /// <summary>Used by nodes that no game was given to.</summary>
@@ -267,5 +282,6 @@ namespace Monosyne
     {
         public static IGame Current { get; set; } = new DefaultGame();
         public IFramePulse FramePulse => Monosyne.FramePulse.Default;
+        public Task NextFrameActionPass => Monosyne.FramePulse.Default.NextFrameAsync();
     }
 }

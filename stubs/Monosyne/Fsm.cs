@@ -77,7 +77,7 @@ namespace Monosyne.Input
         public bool Handled { get; set; }
     }
 
-    public enum SwipeDirection { None, Left, Right, Up, Down }
+    public enum SwipeDirection { None, Left, Right, Up, Down, DirectionLeft = Left, DirectionRight = Right, DirectionUp = Up, DirectionDown = Down }
 
     /// <summary>The touch screen: raises Down/Up/Move for each touch the launcher passes.</summary>
     public class TouchPanel
@@ -289,9 +289,10 @@ namespace Monosyne.Fsm
         public object Owner { get; }
     }
 
-    public class ResponseEvent<T> : Event
+    public static class BaseStateExtension
     {
-        public ResponseEvent(T response) { Response = response; }
-        public T Response { get; }
+        /// <summary>Sends an event to the state machine the state is in.</summary>
+        public static void SendEvent(this AbstractState state, string eventName) => state.Parent?.SendEvent(eventName);
+        public static bool IsActiveState(this AbstractState state) => state.IsActive;
     }
 }

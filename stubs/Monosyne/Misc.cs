@@ -43,13 +43,40 @@ namespace Monosyne
             setter?.Invoke(interpolation != null ? interpolation(from, to, timeFunction?.Invoke(1f) ?? 1f) : to);
             return System.Threading.Tasks.Task.CompletedTask;
         }
+        /// <summary>Applies the step on every frame until cancelled.</summary>
+        public System.Threading.Tasks.Task InfiniteDiscreteAnimation(float value, Action<float> step, System.Threading.CancellationToken token)
+        {
+            var pulse = FramePulse ?? Monosyne.FramePulse.Default;
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            Action<float> onFrame = _ => step?.Invoke(value);
+            pulse.FramePulsate += onFrame;
+            token.Register(() => { pulse.FramePulsate -= onFrame; done.TrySetResult(true); });
+            return done.Task;
+        }
         public void Dispose() { }
+    }
+}
+
+namespace Monosyne.Dev
+{
+    /// <summary>The engine's log: writes to the standard error stream.</summary>
+    public static class Log
+    {
+        public static void Trace(string message) => Write("TRACE", message, null);
+        public static void Debug(string message) => Write("DEBUG", message, null);
+        public static void Info(string message) => Write("INFO", message, null);
+        public static void Warn(string message, Exception e = null) => Write("WARN", message, e);
+        public static void Error(string message, Exception e = null) => Write("ERROR", message, e);
+        public static void Fatal(string message, Exception e = null) => Write("FATAL", message, e);
+        private static void Write(string level, string message, Exception e)
+            => Console.Error.WriteLine($"{DateTime.UtcNow:O} [{level}] {message}{(e != null ? " " + e : "")}");
     }
 }
 
 namespace Monosyne.Components
 {
-    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose, Return, NodeWithChildren }
+    /// <summary>How a child is removed: the members that dispose the child have the value of Dispose.</summary>
+    public enum ComponentRemoveMode { AllowGarbaging, Asynchronous, Blind, CacheAllGeometryData, CallOnRemoved, Component, Default, Deferred, Detach, DetachFromParent, EraseOnly, ExceptChildren, ExceptSelf, GraphicsNode, IgnoreMarker, Immediate, Keep, KeepParent, MODE_IMMEDIATE, Manual, None, ParentNull, RELEASE, Release, Remove, RemoveFromList, RemoveFromScene, RemoveMode, RemoveNull, Return, Safe, Self, Simple, SingleLevel, SupressEvents, TakeCareOfChildren, TransferToScene, Unlink, Unmapped, Used, WithDetach, Dispose = 1000, All = Dispose, DefaultDispose = Dispose, Destroy = Dispose, DestroyChild = Dispose, DestroyChildRecursive = Dispose, DestroyComponents = Dispose, DestroyComponentsAndSceneObjects = Dispose, DestroyIfOrphaned = Dispose, DisposeAndClearTexture = Dispose, DisposeAndFreeContent = Dispose, DisposeChild = Dispose, DisposeImmediately = Dispose, DisposeRecursively = Dispose, DisposeThis = Dispose, Free = Dispose, FreeResources = Dispose, Full = Dispose, GoToGarbage = Dispose, ImmidiateDestroy = Dispose, NodeWithChildren = Dispose, Recursive = Dispose, ReleaseResourcesAndDispose = Dispose, RemoveAndDestroy = Dispose, RemoveAndDispose = Dispose }
     public enum BoundsCalculateOption { SelfOnly, LocalToWorld, Accumulate }
 }
 
@@ -89,6 +116,7 @@ namespace Monosyne.Content
     }
 }
 
+
 namespace Monosyne.Graphics
 {
     public class RenderContext
@@ -111,13 +139,6 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
-    /// <summary>A cell of a table: row and column.</summary>
-    public struct Index
-    {
-        public Index(int row, int column) { Row = row; Column = column; }
-        public int Row { get; }
-        public int Column { get; }
-    }
 
     public interface IScrollItem { }
     public interface IDataViewBinding { }
@@ -141,7 +162,11 @@ namespace Monosyne.Scene.V3.Widgets
 
 namespace Monosyne.Ext.Scene
 {
-    public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode { }
+    public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode
+    {
+        /// <summary>0 (gone) .. 1 (shown).</summary>
+        public float Fade { get; set; } = 1;
+    }
 }
 
 namespace Monosyne.Ext
@@ -157,10 +182,16 @@ namespace Monosyne.Ext
     public static class ValuedEnumExtensions
     {
         /// <summary>The [Value] text of an enum member (its name when it has none).</summary>
-        public static string Value(this Enum member)
+        public static string Value(this Enum member) => ValueOf(member.GetType().GetField(member.ToString())) ?? member.ToString();
+
+        /// <summary>The text of a field's [Value] attribute: this one, or the program's own of that name.</summary>
+        private static string ValueOf(FieldInfo field)
         {
-            var field = member.GetType().GetField(member.ToString());
-            return field?.GetCustomAttribute<ValueAttribute>()?.Value ?? member.ToString();
+            if (field == null) return null;
+            foreach (var a in field.GetCustomAttributes(false))
+                if (a.GetType().Name == nameof(ValueAttribute))
+                    return a.GetType().GetProperty("Value")?.GetValue(a) as string;
+            return null;
         }
 
         /// <summary>The enum member whose [Value] (or name) is this text; the default when none is.</summary>
@@ -170,7 +201,7 @@ namespace Monosyne.Ext
             var cmp = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
             foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static))
             {
-                var v = f.GetCustomAttribute<ValueAttribute>()?.Value;
+                var v = ValueOf(f);
                 if (string.Equals(v, text, cmp) || string.Equals(f.Name, text, cmp)) return (T)f.GetValue(null);
             }
             return defaultValue;
@@ -263,7 +294,7 @@ namespace Monosyne.Entities
 
 namespace Monosyne.Scene.V3.Iso
 {
-    public enum IsoDirection { None, North, East, South, West }
+    public enum IsoDirection { None, N, NE, E, SE, S, SW, W, NW, North = N, NorthEast = NE, East = E, SouthEast = SE, South = S, SouthWest = SW, West = W, NorthWest = NW }
     public struct TileIndex
     {
         public TileIndex(int row, int column) { Row = row; Column = column; }
@@ -282,55 +313,3 @@ namespace Monosyne.Scene.V3.Iso
     public class Character : ControlNode { }
 }
 
-namespace Monosyne.Storage
-{
-    public interface IFileStorage
-    {
-        bool StreamExists(string name);
-        Stream OpenStream(string name);
-    }
-
-    public interface IFileSystem
-    {
-        IFileStorage AssetStorage { get; }
-    }
-
-    /// <summary>Files under a folder of this machine.</summary>
-    public class FolderFileStorage : IFileStorage
-    {
-        public FolderFileStorage(string root) { Root = root; }
-        public string Root { get; }
-        public bool StreamExists(string name) => File.Exists(Path.Combine(Root, name));
-        public Stream OpenStream(string name) => File.OpenRead(Path.Combine(Root, name));
-    }
-
-    public class FileSystem : IFileSystem
-    {
-        public FileSystem(IFileStorage assetStorage) { AssetStorage = assetStorage; }
-        public IFileStorage AssetStorage { get; }
-    }
-}
-
-namespace Monosyne.Threading
-{
-    /// <summary>The engine's main thread: work marshalled to it runs now (the stand-in has one thread of play).</summary>
-    public interface IThreadEnvironment
-    {
-        int ManagedThreadId { get; }
-        System.Threading.Tasks.TaskScheduler TaskScheduler { get; }
-        System.Threading.SynchronizationContext SynchronizationContext { get; }
-        void Marshal(Action action);
-        void Marshal<T>(Action<T> action, T state);
-        System.Threading.Tasks.Task MarshalAsync(Action action);
-    }
-
-    public class CurrentThreadEnvironment : IThreadEnvironment
-    {
-        public int ManagedThreadId { get; } = System.Threading.Thread.CurrentThread.ManagedThreadId;
-        public System.Threading.Tasks.TaskScheduler TaskScheduler => System.Threading.Tasks.TaskScheduler.Default;
-        public System.Threading.SynchronizationContext SynchronizationContext => System.Threading.SynchronizationContext.Current;
-        public void Marshal(Action action) => action?.Invoke();
-        public void Marshal<T>(Action<T> action, T state) => action?.Invoke(state);
-        public System.Threading.Tasks.Task MarshalAsync(Action action) { action?.Invoke(); return System.Threading.Tasks.Task.CompletedTask; }
-    }
-}
