@@ -2,7 +2,6 @@ using Monosyne.MVC;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Index = Monosyne.MVC.Index;
 
 
 namespace ZALVETIA.Common.UserInterface.Popups

@@ -6,7 +6,6 @@ using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using Slots.Common.Models;
 using Slots.Common.Scene;
-using Index = Monosyne.MVC.Index;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.ChestPopup
 {

@@ -9,7 +9,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using Slots.Common.Models;
 using Slots.Common.Widgets;
-using Index = Monosyne.MVC.Index;
 
 namespace ZALVETIA.Common.UI.UserInterface.Widgets.SwipeGrid
 {

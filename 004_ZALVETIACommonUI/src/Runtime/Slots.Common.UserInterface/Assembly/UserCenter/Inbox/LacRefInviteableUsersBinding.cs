@@ -6,7 +6,6 @@ using Monosyne.MVC;
 using Slots.Common.API;
 using Slots.Common.Authentication;
 using Slots.Common.Screen;
-using Index = Monosyne.MVC.Index;
 
 namespace ZALVETIA.Common.UserInterface.UserCenter.Inbox
 {

@@ -1,6 +1,5 @@
 using System;
 using Monosyne.MVC;
-using Index = Monosyne.MVC.Index;
 
 namespace ZALVETIA.Common.UI.UserInterface.Widgets.SwipeGrid
 {
