@@ -1,0 +1,22 @@
+using Monosyne.Actions.Interval;
+
+namespace TelmeRia.Slot.Slot.Slot237.Progress.Accumulator
+{
+    /// <summary>A progress accumulator (chest) of Slot237: its index, wild id, win state and the animations of its steps.</summary>
+    public interface ISlot237ProgressAccumulatorProgressData
+    {
+        int Index { get; }
+        int WildId { get; }
+        bool IsWinState { get; }
+        AbstractIntervalAction GetActivateAction();
+        AbstractIntervalAction GetWinAction();
+        AbstractIntervalAction GetUpdateAction();
+        AbstractIntervalAction GetResetAction();
+    }
+
+    /// <summary>An accumulator that takes its step from the progress data of a response.</summary>
+    public interface ISlot237ProgressAccumulator<TData>
+    {
+        void SetProgressState(TData data);
+    }
+}
