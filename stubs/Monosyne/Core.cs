@@ -82,16 +82,19 @@ namespace Monosyne
         public override string ToString() => "{Width:" + Width + " Height:" + Height + "}";
     }
 
-    public struct Rectangle : IEquatable<Rectangle>
+    /// <summary>A rectangle: position and whole-pixel size (a class, so a node's bounds can be changed in place).</summary>
+    public class Rectangle : IEquatable<Rectangle>
     {
-        public float X, Y, Width, Height;
-        public Rectangle(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
+        public float X, Y;
+        public int Width, Height;
+        public Rectangle() { }
+        public Rectangle(float x, float y, float width, float height) { X = x; Y = y; Width = (int)width; Height = (int)height; }
         public Rectangle(Vector2D position, Size size) : this(position.X, position.Y, size.Width, size.Height) { }
         public Rectangle(Vector2D position, Vector2D size) : this(position.X, position.Y, size.X, size.Y) { }
         public Rectangle(Size size) : this(0, 0, size.Width, size.Height) { }
-        public static readonly Rectangle Empty = new Rectangle();
+        public static Rectangle Empty => new Rectangle();
         public Vector2D Position { get => new Vector2D(X, Y); set { X = value.X; Y = value.Y; } }
-        public Size Size { get => new Size(Width, Height); set { Width = value.Width; Height = value.Height; } }
+        public Size Size() => new Size(Width, Height);
         public float Left => X;
         public float Top => Y;
         public float Right() => X + Width;
@@ -101,9 +104,9 @@ namespace Monosyne
         public bool Contains(Vector2D p) => p.X >= X && p.Y >= Y && p.X <= X + Width && p.Y <= Y + Height;
         public bool Contains(float x, float y) => Contains(new Vector2D(x, y));
         public bool Intersects(Rectangle r) => r.X < X + Width && X < r.X + r.Width && r.Y < Y + Height && Y < r.Y + r.Height;
-        public static bool operator ==(Rectangle a, Rectangle b) => a.X == b.X && a.Y == b.Y && a.Width == b.Width && a.Height == b.Height;
+        public static bool operator ==(Rectangle a, Rectangle b) => ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && a.Equals(b));
         public static bool operator !=(Rectangle a, Rectangle b) => !(a == b);
-        public bool Equals(Rectangle o) => this == o;
+        public bool Equals(Rectangle o) => !ReferenceEquals(o, null) && X == o.X && Y == o.Y && Width == o.Width && Height == o.Height;
         public override bool Equals(object obj) => obj is Rectangle r && Equals(r);
         public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() * 7 ^ Width.GetHashCode() * 13 ^ Height.GetHashCode() * 31;
     }
@@ -113,7 +116,8 @@ namespace Monosyne
         public float X, Y, Width, Height;
         public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
         public static implicit operator Rectangle(RectangleF r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
-        public static implicit operator RectangleF(Rectangle r) => new RectangleF(r.X, r.Y, r.Width, r.Height);
+        public Rectangle ToRectangle() => this;
+        public static implicit operator RectangleF(Rectangle r) => r == null ? default(RectangleF) : new RectangleF(r.X, r.Y, r.Width, r.Height);
     }
 
     public struct Color : IEquatable<Color>
@@ -193,31 +197,44 @@ namespace Monosyne
 
         public void NextFrame(Action action) { lock (_nextFrame) _nextFrame.Add(action); }
 
+        /// <summary>Completes on the next tick; at once when the pulse has never ticked (no frame loop runs).</summary>
+        public Task NextFrameAsync()
+        {
+            if (FrameCount == 0) return Task.CompletedTask;
+            var tcs = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            NextFrame(() => tcs.TrySetResult(true));
+            return tcs.Task;
+        }
+
         public void StartAction(AbstractAction action) => action?.RunToEnd();
 
+        /// <summary>Runs the action to its end (awaiting the tasks it hands work to).</summary>
         public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
             if (token.IsCancellationRequested) return Task.FromCanceled(token);
-            action?.RunToEnd();
-            return Task.CompletedTask;
+            return action?.RunToEndAsync() ?? Task.CompletedTask;
         }
 
-        public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        /// <summary>Like StartActionAsync, but a cancelled action just ends.</summary>
+        public async Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
-            if (!token.IsCancellationRequested) action?.RunToEnd();
-            return Task.CompletedTask;
+            if (token.IsCancellationRequested || action == null) return;
+            try { await action.RunToEndAsync(); }
+            catch (OperationCanceledException) { }
         }
     }
 
     /// <summary>A timer counted in frame-pulse milliseconds; Wait completes at once (the stand-in does not sleep).</summary>
     public class GameTimer : IDisposable
     {
-        public enum TimerMode { Once, Oneshot = Once, Repeat, Loop = Repeat }
+        public enum TimerMode { Once, Oneshot = Once, OneShot = Once, Countdown = Once, Repeat, Loop = Repeat, Cyclical = Repeat }
+        /// <summary>The pulse timers run on when none is given.</summary>
+        public static IFramePulse DefaultPulser { get; set; } = FramePulse.Default;
         private readonly IFramePulse _pulse;
         private float _left;
         public GameTimer(float intervalMs, TimerMode mode = TimerMode.Once, IFramePulse pulse = null)
         {
-            Interval = intervalMs; Mode = mode; _pulse = pulse ?? FramePulse.Default;
+            Interval = intervalMs; Mode = mode; _pulse = pulse ?? DefaultPulser;
         }
         public GameTimer(float firstMs, float intervalMs, IFramePulse pulse = null) : this(intervalMs, TimerMode.Repeat, pulse) { _left = firstMs; }
         public GameTimer(float intervalMs, IFramePulse pulse, TimerMode mode = TimerMode.Once) : this(intervalMs, mode, pulse) { }
@@ -257,6 +274,7 @@ namespace Monosyne
     public interface IGame
     {
         IFramePulse FramePulse { get; }
+        Task NextFrameActionPass { get; }
     }
 
     /// <summary>Used by nodes that no game was given to.</summary>
@@ -264,5 +282,6 @@ namespace Monosyne
     {
         public static IGame Current { get; set; } = new DefaultGame();
         public IFramePulse FramePulse => Monosyne.FramePulse.Default;
+        public Task NextFrameActionPass => Monosyne.FramePulse.Default.NextFrameAsync();
     }
 }

@@ -43,13 +43,41 @@ namespace Monosyne
             setter?.Invoke(interpolation != null ? interpolation(from, to, timeFunction?.Invoke(1f) ?? 1f) : to);
             return System.Threading.Tasks.Task.CompletedTask;
         }
+        /// <summary>Applies the step on every frame until cancelled.</summary>
+        public System.Threading.Tasks.Task InfiniteDiscreteAnimation(float value, Action<float> step, System.Threading.CancellationToken token)
+        {
+            var pulse = FramePulse ?? Monosyne.FramePulse.Default;
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            Action<float> onFrame = _ => step?.Invoke(value);
+            pulse.FramePulsate += onFrame;
+            token.Register(() => { pulse.FramePulsate -= onFrame; done.TrySetResult(true); });
+            return done.Task;
+        }
         public void Dispose() { }
+    }
+}
+
+namespace Monosyne.Dev
+{
+    /// <summary>The engine's log: writes to the standard error stream.</summary>
+    public static class Log
+    {
+        public static void Trace(string message) => Write("TRACE", message, null);
+        public static void Debug(string message) => Write("DEBUG", message, null);
+        public static void Info(string message) => Write("INFO", message, null);
+        public static void Warn(string message, Exception e = null) => Write("WARN", message, e);
+        public static void Error(string message, Exception e = null) => Write("ERROR", message, e);
+        public static void Fatal(string message, Exception e = null) => Write("FATAL", message, e);
+        private static void Write(string level, string message, Exception e)
+            => Console.Error.WriteLine($"{DateTime.UtcNow:O} [{level}] {message}{(e != null ? " " + e : "")}");
     }
 }
 
 namespace Monosyne.Components
 {
-    public enum ComponentRemoveMode { Release, RELEASE = Release, Dispose, Return }
+    /// <summary>How a child is removed: the members that dispose the child have the value of Dispose.</summary>
+    public enum ComponentRemoveMode { AllowGarbaging, Asynchronous, Blind, CacheAllGeometryData, CallOnRemoved, Component, Default, Deferred, Detach, DetachFromParent, EraseOnly, ExceptChildren, ExceptSelf, GraphicsNode, IgnoreMarker, Immediate, Keep, KeepParent, MODE_IMMEDIATE, Manual, None, ParentNull, RELEASE, Release, Remove, RemoveFromList, RemoveFromScene, RemoveMode, RemoveNull, Return, Safe, Self, Simple, SingleLevel, SupressEvents, TakeCareOfChildren, TransferToScene, Unlink, Unmapped, Used, WithDetach, Dispose = 1000, All = Dispose, DefaultDispose = Dispose, Destroy = Dispose, DestroyChild = Dispose, DestroyChildRecursive = Dispose, DestroyComponents = Dispose, DestroyComponentsAndSceneObjects = Dispose, DestroyIfOrphaned = Dispose, DisposeAndClearTexture = Dispose, DisposeAndFreeContent = Dispose, DisposeChild = Dispose, DisposeImmediately = Dispose, DisposeRecursively = Dispose, DisposeThis = Dispose, Free = Dispose, FreeResources = Dispose, Full = Dispose, GoToGarbage = Dispose, ImmidiateDestroy = Dispose, NodeWithChildren = Dispose, Recursive = Dispose, ReleaseResourcesAndDispose = Dispose, RemoveAndDestroy = Dispose, RemoveAndDispose = Dispose }
+    public enum BoundsCalculateOption { SelfOnly, LocalToWorld, Accumulate }
 }
 
 namespace Monosyne.Content
@@ -88,6 +116,7 @@ namespace Monosyne.Content
     }
 }
 
+
 namespace Monosyne.Graphics
 {
     public class RenderContext
@@ -110,6 +139,7 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
+
     public interface IScrollItem { }
     public interface IDataViewBinding { }
     public struct VisualIndex
@@ -132,7 +162,11 @@ namespace Monosyne.Scene.V3.Widgets
 
 namespace Monosyne.Ext.Scene
 {
-    public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode { }
+    public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode
+    {
+        /// <summary>0 (gone) .. 1 (shown).</summary>
+        public float Fade { get; set; } = 1;
+    }
 }
 
 namespace Monosyne.Ext
@@ -172,11 +206,16 @@ namespace Monosyne.Ext
 
 namespace Monosyne.Entities
 {
-    /// <summary>An entity: components kept by name or index.</summary>
+    /// <summary>An entity: components kept by index (or name).</summary>
     public class Entity
     {
         private readonly Dictionary<object, object> _components = new Dictionary<object, object>();
+        public Entity() { }
+        public Entity(Engine engine) { Engine = engine; }
+        public Engine Engine { get; internal set; }
         public int Id { get; set; }
+        public bool RemoveComponent(string componentName) => Engine != null ? Remove(Engine.GetComponentIndex(componentName)) : Remove(componentName);
+        public bool RemoveComponent(Index index) => Remove(index);
         public bool IsRegistered { get; private set; }
         public T Get<T>(object key) => _components.TryGetValue(key, out var v) && v is T t ? t : default(T);
         public Entity Set<T>(object key, T value) { _components[key] = value; return this; }
@@ -226,12 +265,13 @@ namespace Monosyne.Entities
             if (!_indexes.TryGetValue(componentName, out var i)) _indexes[componentName] = i = _indexes.Count;
             return new Index(i);
         }
-        public Entity CreateEntity() { var e = new Entity { Id = _entities.Count + 1 }; AddEntity(e); return e; }
-        public void AddEntity(Entity entity) { _entities.Add(entity); entity.Register(); }
+        public Entity CreateEntity() { var e = new Entity(this) { Id = _entities.Count + 1 }; AddEntity(e); return e; }
+        public void AddEntity(Entity entity) { entity.Engine = this; _entities.Add(entity); entity.Register(); }
         public void RemoveEntity(Entity entity) { if (_entities.Remove(entity)) entity.Unregister(); }
         public IArrayHolder<Entity> GetAllEntities() => new ArrayHolder<Entity>(_entities.ToArray());
         public IArrayHolder<Entity> GetEntities(Filter filter) => new ArrayHolder<Entity>(_entities.Where(filter.Predicate).ToArray());
-        public Filter GetFilterByIndex(Index index) => new Filter(e => e.Has(index));
+        /// <summary>Entities that have all these components.</summary>
+        public Filter GetFilterByIndex(params Index[] indexes) => new Filter(e => indexes.All(i => e.Has(i)));
         public Filter GetFilterByIndex(int index) => GetFilterByIndex(new Index(index));
         public void RemoveEntitiesByFilter(string componentName) => RemoveEntitiesByFilter(GetFilterByIndex(GetComponentIndex(componentName)));
         public void RemoveEntitiesByFilter(Filter filter) { foreach (var e in _entities.Where(filter.Predicate).ToList()) RemoveEntity(e); }
@@ -239,18 +279,21 @@ namespace Monosyne.Entities
 
     public abstract class AbstractSystem
     {
+        protected AbstractSystem() { }
+        protected AbstractSystem(Engine engine) { Engine = engine; }
+        public Engine Engine { get; }
         public virtual void Update(GameTime time) { }
     }
 }
 
 namespace Monosyne.Scene.V3.Iso
 {
-    public enum IsoDirection { None, North, East, South, West }
+    public enum IsoDirection { None, N, NE, E, SE, S, SW, W, NW, North = N, NorthEast = NE, East = E, SouthEast = SE, South = S, SouthWest = SW, West = W, NorthWest = NW }
     public struct TileIndex
     {
-        public TileIndex(int x, int y) { X = x; Y = y; }
-        public int X { get; }
-        public int Y { get; }
+        public TileIndex(int row, int column) { Row = row; Column = column; }
+        public int Row { get; }
+        public int Column { get; }
     }
     public class TileMap
     {
