@@ -117,6 +117,8 @@ namespace Monosyne.Fsm
         public StateType Type { get; set; }
         public StateStatus Status { get; protected set; }
         public ExclusiveState Parent { get; internal set; }
+        /// <summary>The top state machine this state is in.</summary>
+        public AbstractState Root => Parent == null ? this : Parent.Root;
         public AbstractIntervalAction EnterAction { get => _enterAction ?? (_enterAction = new EmptyIntervalAction(0)); set => _enterAction = value; }
         public AbstractIntervalAction ExitAction { get; set; }
         public bool IsActive => Status == StateStatus.Active;

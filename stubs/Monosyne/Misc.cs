@@ -223,14 +223,17 @@ namespace Monosyne.Entities
         public bool RemoveComponent(string componentName) => Engine != null ? Remove(Engine.GetComponentIndex(componentName)) : Remove(componentName);
         public bool RemoveComponent(Index index) => Remove(index);
         public bool IsRegistered { get; private set; }
-        public T Get<T>(object key) => _components.TryGetValue(key, out var v) && v is T t ? t : default(T);
-        public Entity Set<T>(object key, T value) { _components[key] = value; return this; }
+        public T Get<T>(object key) => _components.TryGetValue(Key(key), out var v) && v is T t ? t : default(T);
+        public Entity Set<T>(object key, T value) { _components[Key(key)] = value; return this; }
+        /// <summary>A component's key: its index (by name through the engine, or a typed component's index).</summary>
+        private object Key(object key) => key is string s && Engine != null ? Engine.GetComponentIndex(s).Value
+            : key is Index i ? i.Value : key?.GetType().GetProperty("Index")?.GetValue(key) is Index c ? c.Value : key;
         public Entity Add<T>(object key, T value) => Set(key, value);
         public Entity AddComponent<T>(object key, T value) => Set(key, value);
-        public bool Has(object key) => _components.ContainsKey(key);
-        public bool Remove(object key) => _components.Remove(key);
-        public void Register() => IsRegistered = true;
-        public void Unregister() => IsRegistered = false;
+        public bool Has(object key) => _components.ContainsKey(Key(key));
+        public bool Remove(object key) => _components.Remove(Key(key));
+        public void Register() { if (!IsRegistered && Engine != null) Engine.AddEntity(this); IsRegistered = true; }
+        public void Unregister() { if (IsRegistered) Engine?.RemoveEntity(this); IsRegistered = false; }
     }
 
     public struct Index
@@ -272,8 +275,8 @@ namespace Monosyne.Entities
             return new Index(i);
         }
         public Entity CreateEntity() { var e = new Entity(this) { Id = _entities.Count + 1 }; AddEntity(e); return e; }
-        public void AddEntity(Entity entity) { entity.Engine = this; _entities.Add(entity); entity.Register(); }
-        public void RemoveEntity(Entity entity) { if (_entities.Remove(entity)) entity.Unregister(); }
+        public void AddEntity(Entity entity) { entity.Engine = this; if (!_entities.Contains(entity)) _entities.Add(entity); if (!entity.IsRegistered) entity.Register(); }
+        public void RemoveEntity(Entity entity) { if (_entities.Remove(entity) && entity.IsRegistered) entity.Unregister(); }
         public IArrayHolder<Entity> GetAllEntities() => new ArrayHolder<Entity>(_entities.ToArray());
         public IArrayHolder<Entity> GetEntities(Filter filter) => new ArrayHolder<Entity>(_entities.Where(filter.Predicate).ToArray());
         /// <summary>Entities that have all these components.</summary>

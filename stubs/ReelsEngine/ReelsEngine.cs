@@ -34,6 +34,10 @@ namespace ReelsEngine
         int LineCount { get; }
         Vector2D SymbolSize { get; }
         Size SlotSize { get; }
+        /// <summary>Where the slot's top-left cell is on the scene.</summary>
+        Vector2D SlotPosition { get; }
+        /// <summary>The shift of the reels' cells.</summary>
+        Vector2D Offset { get; }
     }
 
     public class InternalReelsConfig : IReelsConfig
@@ -42,6 +46,8 @@ namespace ReelsEngine
         public int LineCount { get; set; }
         public Vector2D SymbolSize { get; set; }
         public Size SlotSize { get; set; }
+        public Vector2D SlotPosition { get; set; }
+        public Vector2D Offset { get; set; }
     }
 
     public class DefaultReelsConfig : InternalReelsConfig { }
@@ -150,6 +156,8 @@ namespace ReelsEngine
     {
         /// <summary>The icon's node (its big version when asked).</summary>
         ContainerNode Icon(int iconId, bool big = false);
+        /// <summary>The sound the icon plays with its animation.</summary>
+        SoundPlayerNode GetIconSound(int iconId);
     }
 
     public interface IIconNameConvention

@@ -1,0 +1,270 @@
+// Stand-in for the reel engine proper (TelmeRia.Core.ReelEngine / IReelEngine, the icons node, the entity cache and
+// the typed entity components). Plain, but it keeps the reels' symbols: one entity per reel cell; Start spins a
+// reel, Stop(reel, symbols) stops it on the symbols the spin response gives (the view reel) and reading a cell
+// (GetStopedEntity / GetStopedIconIndex) returns them. Animations finish at once.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne;
+using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
+using Monosyne.Scene.V3;
+using ReelsEngine;
+using ReelsEngine.Components;
+using ReelsEngine.ReelsSceneObjects;
+
+namespace ReelsEngine
+{
+    /// <summary>A component of the reel entities, typed: its index in the entities engine.</summary>
+    public class EntityComponent<T>
+    {
+        public EntityComponent(Index index) { Index = index; }
+        public Index Index { get; }
+        public static implicit operator Index(EntityComponent<T> c) => c.Index;
+    }
+
+    public static class EntityComponentExtensions
+    {
+        public static T Get<T>(this Entity entity, EntityComponent<T> component) => entity.Get<T>(component.Index);
+    }
+
+    /// <summary>The typed components every reel entity has.</summary>
+    public class EntityComponents
+    {
+        public EntityComponents(Engine engine)
+        {
+            DrawableIndex = new EntityComponent<int>(engine.GetComponentIndex(ComponentNames.DrawableIndex));
+            ReelIndex = new EntityComponent<int>(engine.GetComponentIndex(ComponentNames.ReelIndex));
+            LineIndex = new EntityComponent<int>(engine.GetComponentIndex(ComponentNames.LineIndex));
+            Position = new EntityComponent<Vector2D>(engine.GetComponentIndex(ComponentNames.Position));
+            Visible = new EntityComponent<bool>(engine.GetComponentIndex(ComponentNames.Visible));
+            EnumerationIndex = new EntityComponent<uint>(engine.GetComponentIndex(ComponentNames.EnumerationIndex));
+            Velocity = new EntityComponent<Vector2D>(engine.GetComponentIndex(ComponentNames.Velocity));
+            MaxVelocity = new EntityComponent<Vector2D>(engine.GetComponentIndex(ComponentNames.MaxVelocity));
+        }
+        public EntityComponent<int> DrawableIndex { get; }
+        public EntityComponent<int> ReelIndex { get; }
+        public EntityComponent<int> LineIndex { get; }
+        public EntityComponent<Vector2D> Position { get; }
+        public EntityComponent<bool> Visible { get; }
+        public EntityComponent<uint> EnumerationIndex { get; }
+        public EntityComponent<Vector2D> Velocity { get; }
+        public EntityComponent<Vector2D> MaxVelocity { get; }
+    }
+
+    /// <summary>The reel entities by cell: [reel, line], and a reel's entities top line first: [reel].</summary>
+    public class EntityCache : IEntityCache
+    {
+        private readonly Dictionary<(int, int), Entity> _cells = new Dictionary<(int, int), Entity>();
+        public Entity this[int reel, int line]
+        {
+            get => _cells.TryGetValue((reel, line), out var e) ? e : null;
+            set => _cells[(reel, line)] = value;
+        }
+        public List<Entity> this[int reel] => _cells.Where(c => c.Key.Item1 == reel).OrderBy(c => c.Key.Item2).Select(c => c.Value).ToList();
+        public bool TryGet<T>(int id, out T value)
+        {
+            var e = _cells.Values.FirstOrDefault(c => c.Id == id);
+            value = e is T t ? t : default(T);
+            return e is T;
+        }
+    }
+}
+
+namespace TelmeRia.Core.ReelsSceneObjects
+{
+    /// <summary>A node that draws icons: the reels' icons, or sticky/flying icons put over them.</summary>
+    public class IconsNode : ContainerNode, IReelsIconsObject
+    {
+        public IconsNode(Game game) : base("icons") { Game = game; }
+        public ContainerNode Node => this;
+        public List<IconsInfo> DrawableIcons { get; } = new List<IconsInfo>();
+        public IComparer<IconsInfo> IconDrawOrderComparer { get; set; }
+    }
+}
+
+namespace TelmeRia.Core
+{
+    public interface IReelEngine
+    {
+        IReelsConfig ReelConfig { get; }
+        InternalReelsConfig InternalConfig { get; }
+        Engine EntitiesEngine { get; }
+        EntityComponents EntityComponents { get; }
+        EntityCache EntityCache { get; }
+        IIconModel IconModel { get; }
+        IIconEnumerator IconEnumerator { get; }
+        IReelsIconsObject IconRenderObject { get; }
+        IReelsIconsObject AnimIconRenderObject { get; }
+        bool Active { get; set; }
+        event Action<int> ReelStoped;
+        event Action<int> ReelAccelerated;
+        event Action<int> ReelDirectionChange;
+        event Action SlotsStoped;
+        event Action SlotsAccelerated;
+        void Start(int reelIndex, Vector2D velocity, float accelerationTime);
+        void Stop(int reelIndex, IEnumerable<int> winTapes);
+        void ChangeVelocity(int reelIndex, Vector2D velocity, float time);
+        Entity GetStopedEntity(int reelIndex, int lineIndex);
+        Entity GetForceStopedEntity(int reelIndex, int lineIndex);
+        int GetStopedIconIndex(int reelIndex, int lineIndex);
+        void StartAnimation(Entity entity, string animation = "", Action done = null);
+        Task StartAnimationAsync(Entity entity, string animation = "", CancellationToken token = default(CancellationToken));
+        void StopAnimation(Entity entity, string animation);
+        void StopAllAnimations();
+        void SetVisible(Entity entity, bool visible);
+        Vector2D GetIconPositionOnReels(Point cell);
+    }
+
+    /// <summary>The reels of a slot: an entity per cell, spun and stopped reel by reel.</summary>
+    public class ReelEngine : IReelEngine
+    {
+        private readonly HashSet<int> _spinning = new HashSet<int>();
+        private readonly Dictionary<Entity, string> _animations = new Dictionary<Entity, string>();
+        private readonly Dictionary<int, Vector2D> _velocities = new Dictionary<int, Vector2D>();
+        private readonly IReelsConfig _config;
+
+        public ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject, IIconModel iconModel,
+            IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift = false)
+        {
+            Game = game; IconRenderObject = iconRenderObject; AnimIconRenderObject = animIconRenderObject;
+            IconModel = iconModel; _config = config; IconEnumerator = iconEnumerator; FixFirstLineShift = fixFirstLineShift;
+            EntitiesEngine = new Engine();
+            EntityComponents = new EntityComponents(EntitiesEngine);
+        }
+
+        public Game Game { get; }
+        public bool FixFirstLineShift { get; }
+        public IReelsConfig ReelConfig => InternalConfig ?? _config;
+        public InternalReelsConfig InternalConfig { get; protected set; }
+        public Engine EntitiesEngine { get; }
+        public EntityComponents EntityComponents { get; }
+        public EntityCache EntityCache { get; } = new EntityCache();
+        public IIconModel IconModel { get; }
+        public IIconEnumerator IconEnumerator { get; }
+        public IReelsIconsObject IconRenderObject { get; }
+        public IReelsIconsObject AnimIconRenderObject { get; }
+        public bool Active { get; set; } = true;
+        /// <summary>The reels now spinning.</summary>
+        public IReadOnlyCollection<int> SpinningReels => _spinning;
+        /// <summary>The animation an entity plays (till stopped), if any.</summary>
+        public string GetAnimation(Entity entity) => entity != null && _animations.TryGetValue(entity, out var a) ? a : null;
+
+        public event Action<int> ReelStoped;
+        public event Action<int> ReelAccelerated;
+        public event Action<int> ReelDirectionChange;
+        public event Action SlotsStoped;
+        public event Action SlotsAccelerated;
+
+        public virtual ReelEngine Initialize()
+        {
+            CreateInternalConfig(_config);
+            CreateEntities();
+            CreateSystems();
+            return this;
+        }
+
+        protected virtual void CreateInternalConfig(IReelsConfig config)
+        {
+            InternalConfig = config as InternalReelsConfig ?? new InternalReelsConfig
+            {
+                ReelCount = config.ReelCount, LineCount = config.LineCount, SymbolSize = config.SymbolSize, SlotSize = config.SlotSize,
+                SlotPosition = config.SlotPosition, Offset = config.Offset
+            };
+        }
+
+        protected virtual void CreateEntities()
+        {
+            for (var reel = 0; reel < InternalConfig.ReelCount; reel++)
+                for (var line = 0; line < InternalConfig.LineCount; line++)
+                    EntityCache[reel, line] = CreateCellEntity(reel, line, IconEnumerator?.GetInitial(reel, (uint)line) ?? 0);
+        }
+
+        protected virtual void CreateSystems() { }
+
+        private Entity CreateCellEntity(int reel, int line, int iconId)
+        {
+            var entity = new Entity(EntitiesEngine);
+            entity.AddComponent(ComponentNames.Position, GetIconPositionOnReels(new Point(reel, line)));
+            entity.AddComponent(ComponentNames.DrawableIndex, iconId);
+            entity.AddComponent(ComponentNames.ReelIndex, reel);
+            entity.AddComponent(ComponentNames.LineIndex, line);
+            entity.AddComponent(ComponentNames.EnumerationIndex, (uint)Math.Max(line, 0));
+            entity.AddComponent(ComponentNames.Visible, true);
+            entity.Register();
+            return entity;
+        }
+
+        public virtual void Start(int reelIndex, Vector2D velocity, float accelerationTime)
+        {
+            var first = _spinning.Count == 0;
+            _spinning.Add(reelIndex);
+            _velocities[reelIndex] = velocity;
+            ReelAccelerated?.Invoke(reelIndex);
+            if (first) SlotsAccelerated?.Invoke();
+        }
+
+        /// <summary>Stops the reel on these symbols (top line first).</summary>
+        public virtual void Stop(int reelIndex, IEnumerable<int> winTapes)
+        {
+            var tapes = winTapes?.ToList() ?? new List<int>();
+            IconEnumerator?.SetWinTapes(reelIndex, tapes);
+            for (var line = 0; line < tapes.Count; line++)
+                (EntityCache[reelIndex, line] ?? (EntityCache[reelIndex, line] = CreateCellEntity(reelIndex, line, tapes[line])))
+                    .Set(EntityComponents.DrawableIndex.Index, tapes[line]);
+            _velocities[reelIndex] = new Vector2D(0, 0);
+            ReelDirectionChange?.Invoke(reelIndex);
+            var wasSpinning = _spinning.Remove(reelIndex);
+            ReelStoped?.Invoke(reelIndex);
+            if (wasSpinning && _spinning.Count == 0) SlotsStoped?.Invoke();
+        }
+
+        public virtual void ChangeVelocity(int reelIndex, Vector2D velocity, float time) => _velocities[reelIndex] = velocity;
+        public Vector2D GetVelocity(int reelIndex) => _velocities.TryGetValue(reelIndex, out var v) ? v : new Vector2D(0, 0);
+
+        public Entity GetStopedEntity(int reelIndex, int lineIndex) => EntityCache[reelIndex, lineIndex];
+
+        /// <summary>The cell's entity, also for cells above or below the visible lines (made when first asked).</summary>
+        public Entity GetForceStopedEntity(int reelIndex, int lineIndex) =>
+            EntityCache[reelIndex, lineIndex] ?? (EntityCache[reelIndex, lineIndex] = CreateCellEntity(reelIndex, lineIndex, 0));
+
+        public int GetStopedIconIndex(int reelIndex, int lineIndex)
+        {
+            var entity = GetStopedEntity(reelIndex, lineIndex);
+            return entity == null ? -1 : entity.Get<int>(EntityComponents.DrawableIndex.Index);
+        }
+
+        public void StartAnimation(Entity entity, string animation = "", Action done = null)
+        {
+            if (entity != null) _animations[entity] = animation ?? string.Empty;
+            done?.Invoke();
+        }
+
+        public Task StartAnimationAsync(Entity entity, string animation = "", CancellationToken token = default(CancellationToken))
+        {
+            StartAnimation(entity, animation);
+            return Task.CompletedTask;
+        }
+
+        public void StopAnimation(Entity entity, string animation)
+        {
+            if (entity != null) _animations.Remove(entity);
+        }
+
+        public void StopAllAnimations() => _animations.Clear();
+
+        public void SetVisible(Entity entity, bool visible) => entity?.Set(EntityComponents.Visible.Index, visible);
+
+        public Vector2D GetIconPositionOnReels(Point cell)
+        {
+            var size = ReelConfig.SymbolSize;
+            var offset = ReelConfig.Offset;
+            return new Vector2D((float)Math.Ceiling(cell.X * size.X + offset.X), cell.Y * size.Y);
+        }
+
+        public Vector2D GetIconMiddlePosition(Entity entity) =>
+            ReelConfig.SlotPosition + entity.Get<Vector2D>(EntityComponents.Position.Index) + new Vector2D(ReelConfig.SymbolSize.X / 2, ReelConfig.SymbolSize.Y / 2);
+    }
+}
