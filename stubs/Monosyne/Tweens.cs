@@ -126,21 +126,43 @@ namespace Monosyne.Ext.Actions
 
 namespace Monosyne.Polyline
 {
+    /// <summary>A vertex of a polyline: where it is and its colour.</summary>
     public class PolylinePoint
     {
-        public PolylinePoint(Vector2D position) { Position = position; }
+        public PolylinePoint(Vector2D position) : this(position, Color.White) { }
+        public PolylinePoint(Vector2D position, Color color) { Position = position; Color = color; }
         public Vector2D Position { get; set; }
+        public Vector2D Point { get => Position; set => Position = value; }
+        public Color Color { get; set; }
     }
 
     public class PolylinePoints : global::System.Collections.Generic.List<PolylinePoint>
     {
         public PolylinePoints() { }
         public PolylinePoints(global::System.Collections.Generic.IEnumerable<PolylinePoint> points) : base(points) { }
+        public PolylinePoint[] Points => ToArray();
     }
 
     /// <summary>A sheet of polylines (pay lines, reel bounds) loaded from a resource.</summary>
     public class PolylineSheet
     {
-        public global::System.Collections.Generic.List<PolylinePoints> Lines { get; } = new global::System.Collections.Generic.List<PolylinePoints>();
+        public PolylineSheet() : this(new PolylinePoints[0]) { }
+        public PolylineSheet(PolylinePoints[] lines) { Lines = lines ?? new PolylinePoints[0]; }
+        public PolylinePoints[] Lines { get; }
+    }
+
+    /// <summary>A polyline node: its vertices (each with a colour) and its width; closed when its ends join.</summary>
+    public class Polyline : AbstractNode
+    {
+        public Polyline(global::System.Collections.Generic.IEnumerable<PolylinePoint> points, float width, bool isClosed = false)
+        {
+            Vertices = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Select(points, p => new PolylinePoint(p.Position, p.Color)));
+            Width = width; IsClosed = isClosed;
+        }
+        public PolylinePoint[] Vertices { get; }
+        public float Width { get; set; }
+        public bool IsClosed { get; }
+        /// <summary>Colours every vertex.</summary>
+        public void SetColor(Color color) { foreach (var v in Vertices) v.Color = color; }
     }
 }

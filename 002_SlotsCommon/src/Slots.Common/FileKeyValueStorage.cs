@@ -64,6 +64,23 @@ namespace Slots.Common
             }
         }
 
+        public bool TryGet<T>(string key, out T value)
+        {
+            lock (_sync)
+            {
+                value = default(T);
+                if (!_values.TryGetValue(key, out var token))
+                    return false;
+                try { value = token.ToObject<T>(); return true; }
+                catch (Exception) { return false; }
+            }
+        }
+
+        public IEnumerable<string> GetAllKeys()
+        {
+            lock (_sync) return new List<string>(((IDictionary<string, JToken>)_values).Keys);
+        }
+
         public void Remove(string key)
         {
             lock (_sync)

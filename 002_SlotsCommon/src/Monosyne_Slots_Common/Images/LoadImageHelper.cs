@@ -8,7 +8,7 @@ using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
-using Core.Cache;
+using Slots.Common.Cache;
 using Core.Http;
 using Slots.Common.Content;
 using Slots.Common.Utils;

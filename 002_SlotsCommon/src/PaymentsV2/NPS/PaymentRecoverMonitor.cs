@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Core.Settings;
+using Slots.Common.DeviceInfo;
 using InAppPurchases;
 using Slots.Common.Payments.Model;
 using Slots.Common.Utils;

@@ -100,6 +100,15 @@ namespace Slots.Common.Cache
             public bool validated;
         }
 
+        /// <summary>True when the cache holds a whole, not expired file for this hash.</summary>
+        public bool IsValidFileExists(string hash)
+        {
+            using (var stream = File.Exists(hash) ? Open(hash) : null)
+            {
+                return stream != null;
+            }
+        }
+
         public Stream Open(string hash)
         {
             var entry = GetCacheEntry(hash);

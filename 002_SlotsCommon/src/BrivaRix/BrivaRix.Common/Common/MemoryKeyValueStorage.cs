@@ -53,5 +53,17 @@ namespace Slots.Common
         {
             _dic.Remove(key);
         }
+
+        public bool TryGet<T>(string key, out T value)
+        {
+            var found = ContainsByType<T>(key);
+            value = found ? (T)_dic[key] : default(T);
+            return found;
+        }
+
+        public IEnumerable<string> GetAllKeys()
+        {
+            return new List<string>(_dic.Keys);
+        }
     }
 }

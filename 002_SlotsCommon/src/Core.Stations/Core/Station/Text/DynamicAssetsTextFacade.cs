@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
 using Slots.Common.Content;
-using Core.Cache;
+using Slots.Common.Cache;
 
 namespace Slots.Common.Text
 {

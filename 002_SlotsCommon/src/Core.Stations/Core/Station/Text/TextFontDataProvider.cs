@@ -1,7 +1,7 @@
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Core.Cache;
+using Slots.Common.Cache;
 using Core.Http;
 
 namespace Slots.Common.Text

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Core.Cache;
+using Slots.Common.Cache;
 
 namespace Slots.Common.Assets
 {

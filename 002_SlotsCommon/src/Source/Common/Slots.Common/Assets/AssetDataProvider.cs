@@ -2,7 +2,7 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Core.Cache;
+using Slots.Common.Cache;
 using Core.Http;
 using Core.Utils;
 using Slots.Common.Helpers;

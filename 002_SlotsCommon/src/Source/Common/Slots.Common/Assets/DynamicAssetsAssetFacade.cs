@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Core.Cache;
+using Slots.Common.Cache;
 
 namespace Slots.Common.Assets
 {

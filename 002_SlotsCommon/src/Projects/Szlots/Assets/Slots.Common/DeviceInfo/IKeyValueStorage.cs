@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Slots.Common.DeviceInfo
 {
     public interface IKeyValueStorage
@@ -13,5 +15,9 @@ namespace Slots.Common.DeviceInfo
         void Remove(string key);
 
         void Clear();
+
+        bool TryGet<T>(string key, out T value);
+
+        IEnumerable<string> GetAllKeys();
     }
 }

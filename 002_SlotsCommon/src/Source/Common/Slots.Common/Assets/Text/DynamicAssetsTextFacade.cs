@@ -1,5 +1,5 @@
 using System;
-using Core.Cache;
+using Slots.Common.Cache;
 using Monosyne.Scene.V3;
 using Slots.Common.Content;
 

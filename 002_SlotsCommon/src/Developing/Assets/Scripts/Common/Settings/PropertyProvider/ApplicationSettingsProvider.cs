@@ -1,4 +1,4 @@
-using Core.Settings;
+using Slots.Common.DeviceInfo;
 
 namespace Slots.Common.Settings
 {

@@ -1,4 +1,4 @@
-using Core.Settings;
+using Slots.Common.DeviceInfo;
 using Core.Utils;
 
 namespace Slots.Common.Settings

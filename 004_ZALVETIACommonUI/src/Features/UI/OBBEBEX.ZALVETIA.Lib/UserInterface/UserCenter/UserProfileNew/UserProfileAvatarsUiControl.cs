@@ -30,7 +30,7 @@ using Monosyne.Scene.V3.Widgets.HtmlControl;
 using Core;
 using ContentSystem.Avatar;
 using Machines.Core.Service;
-using Core.Cache;
+using Slots.Common.Cache;
 using Machines.Core.Utils;
 using TelmeRia.Core;
 using Machines.ApplicationAbstract.Ticks;

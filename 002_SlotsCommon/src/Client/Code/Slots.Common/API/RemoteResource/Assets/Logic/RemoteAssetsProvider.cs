@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Core;
 using Core.Http;
-using Core.Settings;
+using Slots.Common.DeviceInfo;
 using Newtonsoft.Json;
 using RemoteResources;
 using Slots.Common.Analytics.EventStreaming;
