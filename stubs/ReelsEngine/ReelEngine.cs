@@ -28,6 +28,8 @@ namespace ReelsEngine
     public static class EntityComponentExtensions
     {
         public static T Get<T>(this Entity entity, EntityComponent<T> component) => entity.Get<T>(component.Index);
+        /// <summary>An int component (reel, line, drawable index) read by its index.</summary>
+        public static int Get(this Entity entity, Index index) => entity.Get<int>(index);
     }
 
     /// <summary>The typed components every reel entity has.</summary>
@@ -219,6 +221,13 @@ namespace TelmeRia.Core
             var wasSpinning = _spinning.Remove(reelIndex);
             ReelStoped?.Invoke(reelIndex);
             if (wasSpinning && _spinning.Count == 0) SlotsStoped?.Invoke();
+        }
+
+        /// <summary>Moves the stopped reel on by offset cells, onto these symbols (top line first).</summary>
+        public virtual void NudgeReel(int reelIndex, uint offset, IEnumerable<int> winTape, Vector2D velocity)
+        {
+            _velocities[reelIndex] = velocity;
+            Stop(reelIndex, winTape);
         }
 
         public virtual void ChangeVelocity(int reelIndex, Vector2D velocity, float time) => _velocities[reelIndex] = velocity;
