@@ -118,6 +118,8 @@ namespace TelmeRia.Core
         void StopAllAnimations();
         void SetVisible(Entity entity, bool visible);
         Vector2D GetIconPositionOnReels(Point cell);
+        Vector2D GetIconMiddlePosition(Entity entity);
+        void NudgeReel(int reelIndex, uint offset, IEnumerable<int> winTape, Vector2D velocity);
     }
 
     /// <summary>The reels of a slot: an entity per cell, spun and stopped reel by reel.</summary>
