@@ -3,15 +3,9 @@ using Android.OS;
 using BrivaRix.Android.Common;
 
 using ZALVETIA.Android.Common.Analytics;
-using ZALVETIA.Android.Common.Analytics.AndroidErrorReporting;
-using ZALVETIA.Android.Common.Analytics.AndroidErrorReporters;
-using ZALVETIA.Android.Common.Analytics.AndroidLogStreamer;
-using ZALVETIA.Android.Common.Analytics.AndroidLogStreamer.LogEntryFormatters;
 
 using Monosyne.Platform.Android;
 
-using Slots.Common.Analytics.ErrorReporting;
-using Slots.Common.Analytics.LogStreamer;
 using Slots.Common.DeviceInfo;
 
 namespace ZALVETIA.Android.Select
