@@ -69,6 +69,12 @@ namespace Monosyne.Ext
             return Enumerable.Range(0, width).Select(c => rows.Where(r => c < r.Count).Select(r => r[c]).ToList()).ToList();
         }
         public static List<T> ToListOrSelf<T>(this IEnumerable<T> items) => items as List<T> ?? items.ToList();
+        /// <summary>Calls the action with (reel, line, item) for every cell of a [reel][line] matrix.</summary>
+        public static void Foreach<T>(this IEnumerable<IEnumerable<T>> matrix, Action<int, int, T> action)
+        {
+            var r = 0;
+            foreach (var reel in matrix) { var l = 0; foreach (var item in reel) action(r, l++, item); r++; }
+        }
     }
 
     public static class TextNodeExtensions
@@ -83,24 +89,6 @@ namespace Monosyne.Ext
         }
     }
 
-    public static class TaskCancellationExtensions
-    {
-        /// <summary>Waits for the task, or throws OperationCanceledException when the token is cancelled first.</summary>
-        public static async Task WithCancellation(this Task task, CancellationToken token)
-        {
-            if (!token.CanBeCanceled) { await task; return; }
-            var cancelled = new TaskCompletionSource<bool>();
-            using (token.Register(() => cancelled.TrySetResult(true)))
-                if (await Task.WhenAny(task, cancelled.Task) != task) throw new OperationCanceledException(token);
-            await task;
-        }
-
-        public static async Task<T> WithCancellation<T>(this Task<T> task, CancellationToken token)
-        {
-            await ((Task)task).WithCancellation(token);
-            return await task;
-        }
-    }
 }
 
 namespace Monosyne.Ext.Utils
