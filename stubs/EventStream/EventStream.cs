@@ -24,6 +24,11 @@ namespace EventStream
             }
         }
 
+        public Event(string name, params KeyValuePair<string, object>[] fields)
+            : this(name, (IEnumerable<KeyValuePair<string, object>>)fields)
+        {
+        }
+
         public string Name { get; }
         public IDictionary<string, object> Fields { get; }
 
