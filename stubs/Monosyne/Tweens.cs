@@ -116,6 +116,16 @@ namespace Monosyne.Ext.Actions
         }
     }
 
+    /// <summary>Fades a node's opacity from one value to another; the stand-in sets the end value when run.</summary>
+    public class AnimateAlphaChannelAction : AbstractIntervalAction
+    {
+        private readonly Monosyne.Models.TransformModel _model;
+        private readonly float _to;
+        public AnimateAlphaChannelAction(Monosyne.Models.TransformModel model, float from, float to, float durationInMilliseconds)
+            : base(durationInMilliseconds) { _model = model; _to = to; }
+        protected override bool Update(float elapsedTime, float lastUpdateTime) { _model.Opacity = _to; return true; }
+    }
+
     /// <summary>A sequence that actions are added to after it is made.</summary>
     public class MutableSequenceAction : SequenceInterval
     {
