@@ -5,7 +5,6 @@ using Core.Storage;
 using Newtonsoft.Json;
 using Slots.Common;
 using XLog;
-using FileStorageExtensions = Core.Storage.FileStorageExtensions;
 using XFileStorage = Core.Storage.XFileStorage;
 
 namespace ZALVETIA.Android.Common.ANRs

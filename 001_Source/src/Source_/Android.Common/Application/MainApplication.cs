@@ -14,7 +14,6 @@ using BrivaRix.Android.Common.Notifications;
 using BrivaRix.Android.Common.Notifications.Remote;
 
 using ZALVETIA.Android.Common.Notifications.Remote;
-using ZALVETIA.Android.Common.Tools;
 
 using System.Linq;
 
