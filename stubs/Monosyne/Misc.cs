@@ -98,6 +98,7 @@ namespace Monosyne.Content
     {
         public FolderContentManager(string root, IContentManager parent = null) { Root = root; Parent = parent; }
         public string Root { get; }
+        public string Tag { get; set; }
         public IContentManager Parent { get; }
         public T Load<T>(string assetName)
         {
@@ -121,7 +122,7 @@ namespace Monosyne.Graphics
 {
     public class RenderContext
     {
-        public object DeviceContext { get; set; }
+        public DeviceContext DeviceContext { get; set; } = new DeviceContext();
         public object BatchStateManager { get; set; }
         public object QuadBatch { get; set; }
         public object GraphicsDevice { get; set; }
