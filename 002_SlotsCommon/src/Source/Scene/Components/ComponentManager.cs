@@ -9,7 +9,6 @@ namespace Slots.Common.Scene.Components
     using Monosyne.Events;
     using Monosyne.Graphics;
     using Monosyne.Scene.V3;
-    using Monosyne.System;
 
     public struct ComponentOption
     {
