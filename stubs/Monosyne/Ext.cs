@@ -39,6 +39,11 @@ namespace Monosyne.Ext
         public static string ToTimeWithTotalHoursString(this TimeSpan time) => ((int)time.TotalHours).ToString("00") + time.ToString(@"\:mm\:ss");
     }
 
+    public static class StringExtensions
+    {
+        public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
+    }
+
     public static class CommonNodeExtensions
     {
         public static bool IsInState(Monosyne.Scene.V3.AbstractNode node, string stateId) => node.IsInState(stateId);

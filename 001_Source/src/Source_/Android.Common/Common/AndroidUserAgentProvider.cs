@@ -15,7 +15,7 @@ namespace BrivaRix.Android.Common
     {
         private readonly Context _context;
 
-        public AndroidUserAgentProvider(Context context, IPlatform platform) : base(platform)
+        public AndroidUserAgentProvider(Context context, IPlatform platform, IUserAgentCache userAgentCache) : base(platform, userAgentCache)
         {
             _context = context;
         }
