@@ -116,3 +116,14 @@ namespace Com.Cie.One.Reward
         }
     }
 }
+
+namespace Com.Cie.Events
+{
+    // The SDK's Android widget: the OneReward client whose events go to the OnEvent listeners.
+    public class AndroidOneRewardWidget : Com.Cie.One.Reward.OneReward
+    {
+        public event Action<Event> OnEvent;
+
+        public override void DispatchEvent(Event p0) => OnEvent?.Invoke(p0);
+    }
+}
