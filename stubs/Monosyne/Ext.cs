@@ -73,7 +73,6 @@ namespace Monosyne.Ext
             var width = rows.Count == 0 ? 0 : rows.Max(r => r.Count);
             return Enumerable.Range(0, width).Select(c => rows.Where(r => c < r.Count).Select(r => r[c]).ToList()).ToList();
         }
-        public static bool IsNullOrEmpty(this string text) => string.IsNullOrEmpty(text);
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
         public static List<T> ToListOrSelf<T>(this IEnumerable<T> items) => items as List<T> ?? items.ToList();
         /// <summary>Calls the action with (reel, line, item) for every cell of a [reel][line] matrix.</summary>
