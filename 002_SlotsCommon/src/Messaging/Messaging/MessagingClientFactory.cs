@@ -86,7 +86,7 @@ namespace Messaging
                 _deliveryObserver,
                 _logContext);
 
-            IConnection<Message<string>> CreateConnection() => new Connection<Message<string>>(
+            IConnection<Nucleus.Message<string>> CreateConnection() => new Connection<Nucleus.Message<string>>(
                 _transportFactory,
                 protocolFactory,
                 _logContext);
