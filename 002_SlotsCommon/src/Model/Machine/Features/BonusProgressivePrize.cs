@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using SimpleJSON;
 using Slots.Common.Network.ApiRequests;
-using Slots.Common.Network.ApiRequests.Builders;
 
 namespace Slots.Common.API.Model.Machine.Features
 {

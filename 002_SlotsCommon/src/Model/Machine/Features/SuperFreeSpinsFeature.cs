@@ -2,7 +2,6 @@
 using System;
 using SimpleJSON;
 using Slots.Common.Network.ApiRequests;
-using Slots.Common.Network.ApiRequests.Builders;
 
 namespace Slots.Common.API.Model.Machine.Features
 {

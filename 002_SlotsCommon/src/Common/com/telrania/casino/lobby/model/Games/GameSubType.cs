@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using FluorineFx.Mapping;
-using Slots.Common.Lobby.Model.Requests;
 
 namespace Slots.Common.Lobby.Model.Games
 {

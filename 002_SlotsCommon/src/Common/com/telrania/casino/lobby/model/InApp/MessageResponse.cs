@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Slots.Common.Lobby.Model.Requests;
 using FluorineFx.Mapping;
 using Slots.Common.Network;
 
