@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Utilities;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;

@@ -7,7 +7,6 @@ using Monosyne.Scene.V3;
 using ReelsEngine;
 
 
-using TelmeRia.Shared.Slot.Tutorial;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.CustomCommand;
 using TelmeRia.Slot.ReelNetAPI;

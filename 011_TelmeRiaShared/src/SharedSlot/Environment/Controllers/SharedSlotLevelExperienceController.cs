@@ -7,7 +7,6 @@ using TelmeRia.Shared.SharedSlot.Sdk;
 using TelmeRia.Shared.SharedSlot.Sdk.Dto;
 using TelmeRia.Shared.Maas.Api.Model;
 using TelmeRia.Shared.Services.Level;
-using TelmeRia.Shared.Slot.Events.ExtraWinEvents;
 using Newtonsoft.Json;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

@@ -2,7 +2,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Events;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.Events.PowerPlay;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.FeatureBet;

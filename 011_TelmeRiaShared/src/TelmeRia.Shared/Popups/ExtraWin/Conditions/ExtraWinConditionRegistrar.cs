@@ -1,5 +1,4 @@
 using TelmeRia.Core.Conditions;
-using TelmeRia.Shared.Conditions;
 using TelmeRia.Shared.Popups.ExtraWin.DataProviders;
 
 namespace TelmeRia.Shared.Popups.ExtraWin.Conditions

@@ -10,7 +10,6 @@ namespace TelmeRia.Shared.Slot.Components.BackgroundSound
     using Slots.Common.Scene;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils;
-    using TelmeRia.Shared.Slot.API;
     using TelmeRia.Core.ReelNetAPI;
 
     public class SlotBackgroundSoundComponent : SlotComponent

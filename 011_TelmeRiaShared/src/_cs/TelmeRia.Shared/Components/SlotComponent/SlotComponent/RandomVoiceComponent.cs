@@ -1,5 +1,4 @@
 using System;
-using TelmeRia.Shared.Slot.Cheat;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

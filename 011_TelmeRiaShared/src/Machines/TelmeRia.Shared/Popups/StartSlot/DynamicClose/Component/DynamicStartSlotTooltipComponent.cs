@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Slot.SlotCommon.SlotScene;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Scene;
 using Monosyne.Ext;
