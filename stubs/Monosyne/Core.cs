@@ -197,19 +197,30 @@ namespace Monosyne
 
         public void NextFrame(Action action) { lock (_nextFrame) _nextFrame.Add(action); }
 
+        /// <summary>Completes on the next tick; at once when the pulse has never ticked (no frame loop runs).</summary>
+        public Task NextFrameAsync()
+        {
+            if (FrameCount == 0) return Task.CompletedTask;
+            var tcs = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            NextFrame(() => tcs.TrySetResult(true));
+            return tcs.Task;
+        }
+
         public void StartAction(AbstractAction action) => action?.RunToEnd();
 
+        /// <summary>Runs the action to its end (awaiting the tasks it hands work to).</summary>
         public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
             if (token.IsCancellationRequested) return Task.FromCanceled(token);
-            action?.RunToEnd();
-            return Task.CompletedTask;
+            return action?.RunToEndAsync() ?? Task.CompletedTask;
         }
 
-        public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        /// <summary>Like StartActionAsync, but a cancelled action just ends.</summary>
+        public async Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
-            if (!token.IsCancellationRequested) action?.RunToEnd();
-            return Task.CompletedTask;
+            if (token.IsCancellationRequested || action == null) return;
+            try { await action.RunToEndAsync(); }
+            catch (OperationCanceledException) { }
         }
     }
 
@@ -263,6 +274,7 @@ namespace Monosyne
     public interface IGame
     {
         IFramePulse FramePulse { get; }
+        Task NextFrameActionPass { get; }
     }
 
     /// <summary>Used by nodes that no game was given to.</summary>
@@ -270,5 +282,6 @@ namespace Monosyne
     {
         public static IGame Current { get; set; } = new DefaultGame();
         public IFramePulse FramePulse => Monosyne.FramePulse.Default;
+        public Task NextFrameActionPass => Monosyne.FramePulse.Default.NextFrameAsync();
     }
 }
