@@ -3,6 +3,7 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Maas.Request.DtoConfiguration;
+using TelmeRia.Shared.Slot.Components.ClientPerformance.StackedIcons;
 using TelmeRia.Slot.CheatArea.Area;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;
