@@ -5,6 +5,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot278.Footer
 {

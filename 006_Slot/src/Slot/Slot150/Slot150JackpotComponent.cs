@@ -18,6 +18,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Screen;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot150
 {

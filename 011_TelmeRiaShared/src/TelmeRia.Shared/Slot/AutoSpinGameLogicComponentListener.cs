@@ -10,6 +10,10 @@ using TelmeRia.Slot.Footer;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using PaytableEvents = TelmeRia.Slot.Events.PaytableEvents;
 
 namespace TelmeRia.Shared.Slot
 {

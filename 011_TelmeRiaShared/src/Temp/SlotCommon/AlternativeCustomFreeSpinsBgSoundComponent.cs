@@ -15,6 +15,7 @@ using Monosyne.Scene.V3;
 
 using Slots.Common;
 using Slots.Common.Utils;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace TelmeRia.Slot.SlotCommon
 {

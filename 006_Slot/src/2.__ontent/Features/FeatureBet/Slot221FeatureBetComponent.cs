@@ -20,6 +20,7 @@ using Slots.Common.Resources.Scenes;
 using Slots.Common.Resources.UiControls;
 using Slots.Common.Scene;
 using Slots.Common.StagesBase;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot221.FeatureBet
 {

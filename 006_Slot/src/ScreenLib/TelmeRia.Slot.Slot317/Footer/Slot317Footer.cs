@@ -5,6 +5,7 @@ using Slots.Common;
 using Slots.Common.Scene.Resources;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Events;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot317.Footer
 {

@@ -11,6 +11,7 @@ using Slots.Common.SpinSkin;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Core.Conditions;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot317.Footer
 {

@@ -19,6 +19,7 @@ using Slots.Common.Screen;
 using Slots.Common.SlotUi.Config;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot382.Footer
 {

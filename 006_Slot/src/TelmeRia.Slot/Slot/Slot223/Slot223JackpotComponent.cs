@@ -9,6 +9,7 @@ using TelmeRia.Slot.Slot.Slot211;
 using TelmeRia.Slot.SlotCommon.Slot223;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot223
 {

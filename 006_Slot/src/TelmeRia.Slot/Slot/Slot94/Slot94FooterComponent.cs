@@ -13,6 +13,7 @@ using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
 using TelmeRia.Slot.Events;
 using Monosyne.Actions;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 
 namespace TelmeRia.Slot.Slot.Slot94
 {

@@ -6,6 +6,7 @@ using Slots.Common.FeatureChecker;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.SpinSkin;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot190
 {

@@ -2,6 +2,10 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;
 using Slots.Common;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using PaytableEvents = TelmeRia.Slot.Events.PaytableEvents;
 
 namespace TelmeRia.Slot.SlotCommon
 {

@@ -6,6 +6,9 @@ using TelmeRia.Slot.Events;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Screen;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using PaytableEvents = TelmeRia.Slot.Events.PaytableEvents;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Footer
 {

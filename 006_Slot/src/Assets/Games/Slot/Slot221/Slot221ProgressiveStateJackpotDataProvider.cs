@@ -7,6 +7,7 @@ using TelmeRia.Slot.Events;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using System;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 namespace TelmeRia.Slot.Slot.Slot221
 {
   public class Slot221ProgressiveStateJackpotDataProvider : ProgressiveStateJackpotDataProvider

@@ -1,3 +1,4 @@
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 namespace TelmeRia.Slot.Slot.Slot167.Requestor {
     using TelmeRia.Core.BaseGame.GameStateMachine;
     using TelmeRia.Core.ReelNetAPI;

@@ -10,6 +10,7 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Utils;
 using ControlNodeExt = Monosyne.Ext.ControlNodeExtensions;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 
 namespace TelmeRia.Slot.Slot.Slot205

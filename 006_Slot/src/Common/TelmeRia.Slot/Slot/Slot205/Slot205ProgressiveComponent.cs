@@ -11,6 +11,7 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using ControlNodeExt = Monosyne.Ext.ControlNodeExtensions;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot205
 {

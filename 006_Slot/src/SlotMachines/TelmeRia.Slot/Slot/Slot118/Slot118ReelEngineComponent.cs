@@ -9,6 +9,7 @@ using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
 using Monosyne.Ext.Utils;
 using TelmeRia.Slot.Events;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot118;
 

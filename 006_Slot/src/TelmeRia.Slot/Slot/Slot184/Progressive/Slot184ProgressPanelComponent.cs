@@ -9,6 +9,7 @@ using TelmeRia.Slot.Events;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
+using SkipEvents = TelmeRia.Slot.Events.SkipEvents;
 
 namespace TelmeRia.Slot.Slot.Slot184.Progressive
 {

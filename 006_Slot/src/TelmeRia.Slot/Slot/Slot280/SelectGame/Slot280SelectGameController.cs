@@ -23,6 +23,7 @@ using Slots.Common.StagesBase;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot280.SelectGame
 {

@@ -5,6 +5,7 @@ using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot221;
 using TelmeRia.Slot.Slot.Slot269.Config;
 using System.Linq;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot269.Chips
 {

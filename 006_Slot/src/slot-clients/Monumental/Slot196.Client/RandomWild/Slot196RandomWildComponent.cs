@@ -28,6 +28,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine.Components;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
+using SoundEvents = TelmeRia.Slot.Events.SoundEvents;
 
 namespace TelmeRia.Slot.Slot.Slot196.RandomWild;
 

@@ -16,6 +16,8 @@ using Slots.Common.Helpers;
 using Slots.Common.RemoteResource.Assets;
 using Slots.Common.RemoteResource.Assets.Model;
 using Slots.Common.Screen;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 {

@@ -14,6 +14,9 @@ using Slots.Common;
 using Slots.Common.Controllers;
 using Slots.Common.Events;
 using SmartContent.Events;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 {

@@ -22,6 +22,7 @@ using Slots.Common.Fsm;
 using Slots.Common.Utils;
 using TelmeRia.Slot.Footer;
 using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.SlotMarket
 {

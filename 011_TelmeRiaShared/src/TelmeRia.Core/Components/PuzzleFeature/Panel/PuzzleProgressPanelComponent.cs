@@ -12,6 +12,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Event = Monosyne.Events.Event;
 using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
 {

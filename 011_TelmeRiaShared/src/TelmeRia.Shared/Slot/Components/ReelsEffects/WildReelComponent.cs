@@ -6,6 +6,7 @@ using TelmeRia.Slot.Events;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
 using Slots.Common;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Shared.Slot.Components.ReelsEffects
 {

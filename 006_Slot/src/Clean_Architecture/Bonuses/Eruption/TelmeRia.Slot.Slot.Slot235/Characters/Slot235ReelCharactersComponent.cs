@@ -23,6 +23,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.StagesBase;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot235.Characters
 {

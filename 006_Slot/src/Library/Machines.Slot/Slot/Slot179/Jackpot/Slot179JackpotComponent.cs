@@ -22,6 +22,7 @@ using TelmeRia.Slot.Utils.Fsm;
 using TelmeRia.Slot.Utils.Fsm.State;
 using Monosyne.Entities;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot179
 {

@@ -2,6 +2,7 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Events;
 using Slots.Common.StagesBase;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot322.Components
 {

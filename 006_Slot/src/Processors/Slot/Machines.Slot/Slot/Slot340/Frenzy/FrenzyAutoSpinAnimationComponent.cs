@@ -10,6 +10,7 @@ using TelmeRia.Slot.Slot.Slot340.Frenzy.Events;
 using Monosyne.Fsm;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot340.Frenzy
 {

@@ -15,6 +15,7 @@ using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot326.Footer
 {

@@ -3,6 +3,9 @@ using TelmeRia.Slot.Events;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Helpers;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Footer.AutoSpin
 {

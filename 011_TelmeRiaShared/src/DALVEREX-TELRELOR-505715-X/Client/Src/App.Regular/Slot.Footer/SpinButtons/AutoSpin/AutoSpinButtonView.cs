@@ -6,6 +6,7 @@ using Slots.Common;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace TelmeRia.Slot.Footer.SpinButtons.AutoSpin
 {

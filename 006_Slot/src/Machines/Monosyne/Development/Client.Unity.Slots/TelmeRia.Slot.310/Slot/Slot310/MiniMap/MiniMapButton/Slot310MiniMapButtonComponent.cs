@@ -6,6 +6,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot310.MiniMap.MiniMapButton
 {
