@@ -13,6 +13,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Switcher;
 using TelmeRia.Slot.Slot.Slot339.Progress.Panel.UI;
 using TelmeRia.Slot.Slot.Slot339.ReSpins.FakeReels;
 using TelmeRia.Slot.Events;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot339.ReSpins
 {

@@ -14,6 +14,7 @@ using TelmeRia.Slot.Slot.Slot339.Progress.Panel.UI;
 using TelmeRia.Slot.Slot.Slot339.ReSpins.FakeReels;
 using TelmeRia.Slot.Events;
 using Slots.Common;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot339.ReSpins
 {

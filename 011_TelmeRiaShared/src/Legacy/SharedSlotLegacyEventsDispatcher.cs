@@ -6,6 +6,9 @@ using TelmeRia.Shared.SharedSlot.Sdk.Dto;
 using TelmeRia.Slot.Events;
 using Newtonsoft.Json;
 using Slots.Common;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Legacy
 {

@@ -13,6 +13,7 @@ using System;
 using Slots.Common;
 using TelmeRia.Slot.Events;
 using XLog;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot326.Respin
 {

@@ -20,6 +20,7 @@ using Slots.Common.SlotUi.Config;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
 using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot382.Footer
 {

@@ -14,6 +14,7 @@ using Monosyne;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Helpers;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot382.Workers
 {

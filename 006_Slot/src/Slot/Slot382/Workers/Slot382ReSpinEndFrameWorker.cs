@@ -9,6 +9,7 @@ using TelmeRia.Slot.Slot.Slot287.FreeSpins;
 using TelmeRia.Slot.Slot.Slot287.Progress;
 using TelmeRia.Slot.Slot.Slot382.Events;
 using Slots.Common;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.Slot.Slot382.Workers
 {

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;
 using Slots.Common;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot167.Events
 {

@@ -27,6 +27,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using static TelmeRia.Shared.Utils;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
+using SkipEvents = TelmeRia.Slot.Events.SkipEvents;
 
 namespace TelmeRia.Slot.Footer
 {

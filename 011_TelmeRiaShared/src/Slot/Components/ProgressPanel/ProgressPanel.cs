@@ -20,6 +20,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Utils;
+using SkipEvents = TelmeRia.Slot.Events.SkipEvents;
 
 namespace TelmeRia.Slot.Components.ProgressPanel
 {

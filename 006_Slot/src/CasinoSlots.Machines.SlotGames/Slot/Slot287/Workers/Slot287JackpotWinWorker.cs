@@ -13,6 +13,7 @@ using Slots.Common;
 using Slots.Common.Helpers;
 using System.Threading;
 using System.Threading.Tasks;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot287.Workers {
     internal class Slot287JackpotWinWorker : IWorker {

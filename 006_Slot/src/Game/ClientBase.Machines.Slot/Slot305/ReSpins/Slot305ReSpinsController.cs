@@ -1,3 +1,4 @@
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 namespace TelmeRia.Slot.Slot.Slot305.ReSpins
 {
     using System;

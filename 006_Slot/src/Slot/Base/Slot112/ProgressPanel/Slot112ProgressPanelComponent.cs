@@ -5,6 +5,7 @@ using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Events;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot112.ProgressPanel;
 

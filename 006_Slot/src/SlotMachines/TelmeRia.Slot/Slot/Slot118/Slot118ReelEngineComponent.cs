@@ -10,6 +10,7 @@ using Slots.Common;
 using Monosyne.Ext.Utils;
 using TelmeRia.Slot.Events;
 using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot118;
 

@@ -23,6 +23,7 @@ using Slots.Common.Utils;
 using TelmeRia.Slot.Footer;
 using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.SlotMarket
 {

@@ -34,6 +34,7 @@ using Monosyne;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Helpers;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot385.ReSpins.RegularReSpinsWithMultiplier
 {

@@ -28,6 +28,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Helpers;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot385.ReSpins.RegularReSpinsWithMultiplier
 {

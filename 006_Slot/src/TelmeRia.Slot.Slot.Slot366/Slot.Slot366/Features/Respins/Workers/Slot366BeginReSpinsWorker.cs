@@ -15,6 +15,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animat
 using TelmeRia.Slot.Events;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot366.Features.Progression;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot366.Features.Respins.Workers
 {

@@ -17,6 +17,7 @@ using Monosyne;
 using Slots.Common;
 using System.Threading;
 using System.Threading.Tasks;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot366.Features.Respins.Workers
 {

@@ -14,6 +14,7 @@ using TelmeRia.Slot.Slot.Slot135.WildAnimations;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot135.SlotAnimation
 {

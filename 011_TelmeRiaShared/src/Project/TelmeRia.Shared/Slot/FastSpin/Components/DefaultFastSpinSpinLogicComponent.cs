@@ -15,6 +15,7 @@ using TelmeRia.Slot.Events;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 
 namespace TelmeRia.Shared.Slot.FastSpin.Components
 {

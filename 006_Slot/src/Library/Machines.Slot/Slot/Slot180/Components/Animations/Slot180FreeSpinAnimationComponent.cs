@@ -16,6 +16,7 @@ using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Slot.Slot129.NonAnticipator;
 using Monosyne.Actions.Interval;
 using Slots.Common;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot180.Animations
 {

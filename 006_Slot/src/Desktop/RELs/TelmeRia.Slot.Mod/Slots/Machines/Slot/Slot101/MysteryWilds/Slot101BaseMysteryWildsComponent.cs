@@ -30,6 +30,7 @@ using Slots.Common;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 using ActionPlans = TelmeRia.Core.BaseGame.ActionPlans;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot101.MysteryWilds
 {

@@ -18,6 +18,7 @@ using TelmeRia.Slot.Slot.Slot409.Progressive;
 using Slots.Common;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Core.ReelNetAPI;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot409.ReSpins.RegularReSpins.Processors
 {

@@ -20,6 +20,7 @@ using Slots.Common;
 using Slots.Common.Helpers;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Core.ReelNetAPI;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot409.ReSpins.RegularReSpins.Processors
 {
