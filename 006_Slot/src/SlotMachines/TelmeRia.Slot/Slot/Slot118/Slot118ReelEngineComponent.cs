@@ -9,6 +9,8 @@ using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
 using Monosyne.Ext.Utils;
 using TelmeRia.Slot.Events;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using RespinEvents = TelmeRia.Slot.Events.RespinEvents;
 
 namespace TelmeRia.Slot.Slot.Slot118;
 

@@ -23,6 +23,8 @@ using Slots.Common.StagesBase;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
 
 namespace TelmeRia.Slot.Slot.Slot280.SelectGame
 {

@@ -22,6 +22,8 @@ using Slots.Common.Fsm;
 using Slots.Common.Utils;
 using TelmeRia.Slot.Footer;
 using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
+using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using BetEvents = TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Slot.SlotMarket
 {
