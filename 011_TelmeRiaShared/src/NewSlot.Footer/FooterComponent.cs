@@ -1,5 +1,5 @@
 using TelmeRia.Core.EventArgs.FreeSpins;
-using static TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.BetEvents;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Scene.Resources;
@@ -9,12 +9,12 @@ using System;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Events;
-using static TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Shared.Slot.Footer;
-using static TelmeRia.Slot.Events.AutoSpinEvents;
-using static TelmeRia.Slot.Events.ReelsEvents;
+using TelmeRia.Slot.Events.AutoSpinEvents;
+using TelmeRia.Slot.Events.ReelsEvents;
 using Slots.Common.SpinSkin;
-using static TelmeRia.Slot.Events.SkipEvents;
+using TelmeRia.Slot.Events.SkipEvents;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.SlotUi.Footer;
@@ -23,8 +23,8 @@ using System.Threading.Tasks;
 using System.Threading;
 using TelmeRia.Shared.Slot.Footer.Sounds;
 using TelmeRia.Slot.Components;
-using static TelmeRia.Slot.Events.PaytableEvents;
-using static TelmeRia.Slot.Events.SoundEvents;
+using TelmeRia.Slot.Events.PaytableEvents;
+using TelmeRia.Slot.Events.SoundEvents;
 
 namespace TelmeRia.Slot.Footer
 {

@@ -1,9 +1,9 @@
 using TelmeRia.Shared.Slot.Footer.Sounds;
 using TelmeRia.Slot.Components;
-using static TelmeRia.Slot.Events.BetEvents;
-using static TelmeRia.Slot.Events.FooterEvents;
-using static TelmeRia.Slot.Events.PaytableEvents;
-using static TelmeRia.Slot.Events.SoundEvents;
+using TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.PaytableEvents;
+using TelmeRia.Slot.Events.SoundEvents;
 using Slots.Common;
 using System.Threading;
 using System.Threading.Tasks;

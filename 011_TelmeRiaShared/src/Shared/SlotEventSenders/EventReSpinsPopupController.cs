@@ -5,7 +5,7 @@ using TelmeRia.Core.EventArgs.ReSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
-using static TelmeRia.Slot.Events.RespinEvents;
+using TelmeRia.Slot.Events.RespinEvents;
 using Slots.Common;
 
 namespace TelmeRia.Shared.Slot.SlotEventSenders

@@ -3,7 +3,7 @@ using TelmeRia.Shared.Slot.Events;
 using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components;
-using static TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.Slot.Footer;
 using Monosyne.Ext;

@@ -3,7 +3,7 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.Footer.FreeSpin;
 using TelmeRia.Slot.Events;
-using static TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer.SpinButtons;
 using TelmeRia.Slot.Footer.SpinButtons.AutoSpin;

@@ -9,7 +9,7 @@ using TelmeRia.Slot.CheatArea.Area;
 using TelmeRia.Slot.CheatArea.Master;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.EnvironmentComponents;
-using static TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

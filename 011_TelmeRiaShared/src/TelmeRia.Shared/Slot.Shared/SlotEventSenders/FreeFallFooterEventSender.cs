@@ -3,7 +3,7 @@ using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using static TelmeRia.Slot.Events.ReelsEvents;
+using TelmeRia.Slot.Events.ReelsEvents;
 using Monosyne.Events;
 
 namespace TelmeRia.Shared.Slot.SlotEventSenders

@@ -3,7 +3,7 @@ using TelmeRia.Core.Extensions;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Events.ClientServer;
-using static TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Ext.Utils;

@@ -4,7 +4,7 @@ using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
-using static TelmeRia.Slot.Events.ReelsEvents;
+using TelmeRia.Slot.Events.ReelsEvents;
 using Monosyne.Events;
 
 namespace TelmeRia.Shared.Slot.SlotEventSenders

@@ -5,7 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers.BetsData;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Slot;
-using static TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Factory;
 using Monosyne.Ext;
 using Slots.Common;

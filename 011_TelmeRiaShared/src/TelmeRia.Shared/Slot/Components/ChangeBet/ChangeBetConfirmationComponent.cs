@@ -5,7 +5,7 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Events;
-using static TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Footer;
 using Slots.Common;
 using Slots.Common.Screen;

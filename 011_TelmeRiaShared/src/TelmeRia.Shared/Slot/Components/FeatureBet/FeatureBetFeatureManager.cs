@@ -3,7 +3,7 @@ using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
-using static TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.BetEvents;
 using Slots.Common;
 using Slots.Common.API.Model.Machine.Features;
 

@@ -6,7 +6,7 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.CustomCheat.Applier;
-using static TelmeRia.Slot.Events.ReelsEvents;
+using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.SlotCommon;
 using ContentSystem;
 using Monosyne;

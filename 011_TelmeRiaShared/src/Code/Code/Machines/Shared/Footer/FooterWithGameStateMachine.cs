@@ -5,9 +5,9 @@ namespace TelmeRia.Slot.Footer
   using TelmeRia.Core.EventArgs.FreeSpins;
   using TelmeRia.Core.Extensions;
   using TelmeRia.Slot.Events;
-  using static TelmeRia.Slot.Events.FooterEvents;
+  using TelmeRia.Slot.Events.FooterEvents;
   using TelmeRia.Slot.Events.Idle;
-  using static TelmeRia.Slot.Events.ReelsEvents;
+  using TelmeRia.Slot.Events.ReelsEvents;
   using TelmeRia.Slot.Factory;
   using TelmeRia.Slot.SlotCommon;
   using Slots.Common;

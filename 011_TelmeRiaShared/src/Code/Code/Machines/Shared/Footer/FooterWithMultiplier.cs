@@ -7,7 +7,7 @@ namespace TelmeRia.Slot.Footer
   using TelmeRia.Core.Sounds;
   using TelmeRia.Shared;
   using TelmeRia.Slot.Events;
-  using static TelmeRia.Slot.Events.FooterEvents;
+  using TelmeRia.Slot.Events.FooterEvents;
   using TelmeRia.Slot.Factory;
   using TelmeRia.Slot.SlotCommon;
   using Monosyne;

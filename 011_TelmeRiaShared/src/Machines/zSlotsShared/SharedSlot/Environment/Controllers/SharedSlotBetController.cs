@@ -9,7 +9,7 @@ using TelmeRia.Shared.SharedSlot.Environment.Footer;
 using TelmeRia.Shared.SharedSlot.Environment.Legacy;
 using TelmeRia.Shared.SharedSlot.Sdk;
 using TelmeRia.Shared.SharedSlot.Sdk.Dto;
-using static TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.BetEvents;
 using Monosyne.Ext;
 using Newtonsoft.Json;
 using Slots.Common;

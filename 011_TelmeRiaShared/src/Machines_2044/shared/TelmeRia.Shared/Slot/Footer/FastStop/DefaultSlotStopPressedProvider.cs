@@ -1,4 +1,4 @@
-using static TelmeRia.Slot.Events.FooterEvents;
+using TelmeRia.Slot.Events.FooterEvents;
 using Slots.Common;
 
 namespace TelmeRia.Shared.Slot.Footer.FastStop

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
-using static TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.BetEvents;
 using Monosyne.Components;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

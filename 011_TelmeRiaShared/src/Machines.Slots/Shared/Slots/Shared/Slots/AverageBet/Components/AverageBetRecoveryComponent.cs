@@ -1,6 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Components;
-using static TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.BetEvents;
 using Slots.Common;
 
 namespace TelmeRia.Shared.Slot.AverageBet

@@ -1,7 +1,7 @@
 using Slots.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Controller;
 using TelmeRia.Slot.Components;
-using static TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.BetEvents;
 
 namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Component
 {
