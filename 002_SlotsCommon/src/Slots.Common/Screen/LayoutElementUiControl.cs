@@ -1,0 +1,22 @@
+namespace Slots.Common.Screen
+{
+    using Monosyne.Scene.V3;
+    using Monosyne.Scene.V3.Layout;
+
+    /// <summary>A UI control that a layout group lays out as one element.</summary>
+    public abstract class LayoutElementUiControlBase : UiControl
+    {
+        protected LayoutElementUiControlBase(AbstractNode rootNode) : base(rootNode)
+        {
+        }
+    }
+
+    /// <summary>A layout element control whose scene object is a bounds layout element: its bounds are the control's.</summary>
+    public abstract class LayoutElementUiControl : LayoutElementUiControlBase
+    {
+        protected LayoutElementUiControl(BoundsLayoutElementNode rootNode) : base(rootNode)
+        {
+            BoundingRect = rootNode?.BoundingRect ?? BoundingRect;
+        }
+    }
+}

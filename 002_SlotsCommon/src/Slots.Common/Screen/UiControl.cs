@@ -1,0 +1,39 @@
+namespace Slots.Common.Screen
+{
+    using Monosyne.Scene.V3;
+
+    /// <summary>
+    /// Base of the UI controls: a node holding the scene object loaded for the control (its root node);
+    /// the generated part looks its nodes up in InitializeComponents, which runs once before OnInitialize.
+    /// </summary>
+    public abstract class UiControl : ControlNode
+    {
+        protected readonly AbstractNode _sceneObject;
+        private bool _componentsInitialized;
+
+        protected UiControl(AbstractNode rootNode)
+        {
+            _sceneObject = rootNode;
+            Id = rootNode?.Id;
+            AddChild(rootNode);
+        }
+
+        protected virtual void InitializeComponents()
+        {
+        }
+
+        /// <summary>Looks the control's nodes up (once).</summary>
+        public void EnsureComponentsInitialized()
+        {
+            if (_componentsInitialized) return;
+            _componentsInitialized = true;
+            InitializeComponents();
+        }
+
+        protected override void OnInitialize()
+        {
+            EnsureComponentsInitialized();
+            base.OnInitialize();
+        }
+    }
+}
