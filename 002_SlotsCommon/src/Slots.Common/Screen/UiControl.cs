@@ -1,14 +1,17 @@
 namespace Slots.Common.Screen
 {
+    using System;
+    using System.Collections.Generic;
     using Monosyne.Scene.V3;
 
     /// <summary>
     /// Base of the UI controls: a node holding the scene object loaded for the control (its root node);
     /// the generated part looks its nodes up in InitializeComponents, which runs once before OnInitialize.
     /// </summary>
-    public abstract class UiControl : ControlNode
+    public abstract class UiControl : ControlNode, IUiControl
     {
         protected readonly AbstractNode _sceneObject;
+        private readonly List<IDisposable> _owned = new List<IDisposable>();
         private bool _componentsInitialized;
 
         protected UiControl(AbstractNode rootNode)
@@ -34,6 +37,22 @@ namespace Slots.Common.Screen
         {
             EnsureComponentsInitialized();
             base.OnInitialize();
+        }
+
+        /// <summary>The control disposes the given object with itself.</summary>
+        protected void AddOwnership(IDisposable disposable)
+        {
+            if (disposable != null) _owned.Add(disposable);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (var disposable in _owned) disposable.Dispose();
+                _owned.Clear();
+            }
+            base.Dispose(disposing);
         }
     }
 }
