@@ -1,3 +1,8 @@
+using Monosyne.Scene.V3;
+using Slots.Common.Scene.Resources;
+using Slots.Common.Scene.Resources.Slot;
+using Slots.Common.Screen;
+
 namespace TelmeRia.Slot.Slot.Slot292.StickyIcons;
 
 [DynamicSlotResource("slot/sticky_icons/{sticky_icons_13}.object")]
