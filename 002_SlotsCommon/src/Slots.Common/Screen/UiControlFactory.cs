@@ -18,12 +18,13 @@ namespace Slots.Common.Screen
     /// </summary>
     public class UiControlFactory
     {
-        private static readonly MethodInfo LoadMethod = typeof(IContentManager).GetMethod(nameof(IContentManager.Load));
+        private static readonly MethodInfo LoadMethod = typeof(IContentManager).GetMethods()
+            .First(m => m.Name == nameof(IContentManager.Load) && m.IsGenericMethodDefinition && m.GetParameters().Length == 1);
 
-        private readonly IComponentContext _context;
+        private readonly ILifetimeScope _context;
         private readonly IContentManager _contentManager;
 
-        public UiControlFactory(IComponentContext context)
+        public UiControlFactory(ILifetimeScope context)
         {
             _context = context;
             _contentManager = context.ResolveOptional<IContentManager>() ?? new FolderContentManager("Content");
