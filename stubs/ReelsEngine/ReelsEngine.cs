@@ -33,7 +33,7 @@ namespace ReelsEngine
         int ReelCount { get; }
         int LineCount { get; }
         Vector2D SymbolSize { get; }
-        Size SlotSize { get; }
+        Vector2D SlotSize { get; }
         /// <summary>Where the slot's top-left cell is on the scene.</summary>
         Vector2D SlotPosition { get; }
         /// <summary>The shift of the reels' cells.</summary>
@@ -45,7 +45,7 @@ namespace ReelsEngine
         public int ReelCount { get; set; }
         public int LineCount { get; set; }
         public Vector2D SymbolSize { get; set; }
-        public Size SlotSize { get; set; }
+        public Vector2D SlotSize { get; set; }
         public Vector2D SlotPosition { get; set; }
         public Vector2D Offset { get; set; }
     }
