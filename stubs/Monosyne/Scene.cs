@@ -229,7 +229,7 @@ namespace Monosyne.Components
         public string GetActiveStateId() => StateMachine.CurrentStateId;
         public string GetCurrentStateId() => StateMachine.CurrentStateId;
         public void RestartStateMachine() => StateMachine.Restart();
-        public AbstractIntervalAction GetAnimation(string stateId) => StateMachine.FindStateById(stateId).EnterAction;
+        public AbstractIntervalAction GetAnimation(string stateId = "") => StateMachine.FindStateById(stateId).EnterAction;
         public AbstractIntervalAction GetStateMachineAction(string stateId) => GetAnimation(stateId);
         public AbstractIntervalAction CollectParallelAction(string stateId = null) => GetAnimation(stateId ?? GetActiveStateId());
         public float GetStateActionDuration(string stateId) => GetAnimation(stateId).DurationInMilliseconds;

@@ -114,7 +114,7 @@ namespace TelmeRia.Core
         int GetStopedIconIndex(int reelIndex, int lineIndex);
         void StartAnimation(Entity entity, string animation = "", Action done = null);
         Task StartAnimationAsync(Entity entity, string animation = "", CancellationToken token = default(CancellationToken));
-        void StopAnimation(Entity entity, string animation);
+        void StopAnimation(Entity entity, string animation = "");
         void StopAllAnimations();
         void SetVisible(Entity entity, bool visible);
         Vector2D GetIconPositionOnReels(Point cell);
@@ -259,7 +259,7 @@ namespace TelmeRia.Core
             return Task.CompletedTask;
         }
 
-        public void StopAnimation(Entity entity, string animation)
+        public void StopAnimation(Entity entity, string animation = "")
         {
             if (entity != null) _animations.Remove(entity);
         }

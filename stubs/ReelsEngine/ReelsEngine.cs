@@ -154,8 +154,8 @@ namespace ReelsEngine
     /// <summary>The icon nodes of a slot, by icon id.</summary>
     public interface IIconModel
     {
-        /// <summary>The icon's node (its big version when asked).</summary>
-        ContainerNode Icon(int iconId, bool big = false);
+        /// <summary>The icon's node (its animated version when asked) on a reel.</summary>
+        AbstractNode Icon(int iconId, bool animated = false, int reelIndex = 0);
         /// <summary>The sound the icon plays with its animation.</summary>
         SoundPlayerNode GetIconSound(int iconId);
     }
