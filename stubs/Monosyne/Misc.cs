@@ -235,8 +235,8 @@ namespace Monosyne.Entities
         public Entity AddComponent<T>(object key, T value) => Set(key, value);
         public bool Has(object key) => _components.ContainsKey(Key(key));
         public bool Remove(object key) => _components.Remove(Key(key));
-        public void Register() { if (!IsRegistered && Engine != null) Engine.AddEntity(this); IsRegistered = true; }
-        public void Unregister() { if (IsRegistered) Engine?.RemoveEntity(this); IsRegistered = false; }
+        public void Register() { if (IsRegistered) return; IsRegistered = true; Engine?.AddEntity(this); }
+        public void Unregister() { if (!IsRegistered) return; IsRegistered = false; Engine?.RemoveEntity(this); }
     }
 
     public struct Index
