@@ -1,3 +1,4 @@
+using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

@@ -1,3 +1,4 @@
+using TelmeRia.Core;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame.Config;

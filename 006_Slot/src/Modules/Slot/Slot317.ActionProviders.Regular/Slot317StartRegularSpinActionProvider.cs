@@ -1,3 +1,4 @@
+using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;

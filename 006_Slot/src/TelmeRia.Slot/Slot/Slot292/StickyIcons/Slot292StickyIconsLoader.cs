@@ -1,3 +1,4 @@
+using TelmeRia.Core;
 namespace TelmeRia.Slot.Slot.Slot292.StickyIcons;
 
 public class Slot292StickyIconsLoader : ISlot292StickyIconsLoader
