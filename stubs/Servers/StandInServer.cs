@@ -1,6 +1,8 @@
 // Stand-in for the servers behind the libraries (user service, event-stream and crash collectors,
-// messaging node, e-payments, reward server): one small HTTP/WebSocket server on this machine that
-// answers from what it is sent and keeps it. The game's settings point the libraries at BaseUrl.
+// messaging node, e-payments, reward server) and for the lobby and game server (GameServer.cs): one small
+// HTTP/WebSocket server on this machine that answers from what it is sent and keeps it. It listens where the
+// setting LANTAVEX_SERVER_URL points (this machine, http://127.0.0.1:18080/ by default); the game's settings
+// point the libraries and the APIs at the same address. `dotnet run --project stubs/Servers/Host` starts it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -25,7 +27,7 @@ namespace Servers
         public string Body { get; set; }
     }
 
-    public class StandInServer : IDisposable
+    public partial class StandInServer : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
         private readonly CancellationTokenSource _stop = new CancellationTokenSource();
@@ -39,14 +41,38 @@ namespace Servers
         private long _nextTicket;
         private long _nextMessage;
 
-        public StandInServer(int port = 18080)
+        // The setting that names where the servers answer: a URL on this machine.
+        public const string UrlSetting = "LANTAVEX_SERVER_URL";
+        public const string DefaultUrl = "http://127.0.0.1:18080/";
+
+        public StandInServer(int port = 18080) : this($"http://127.0.0.1:{port}/")
         {
-            Port = port;
-            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         }
 
+        public StandInServer(string baseUrl)
+        {
+            var uri = new Uri(baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/");
+            Host = uri.Host;
+            Port = uri.Port;
+            _listener.Prefixes.Add(BaseUrl);
+        }
+
+        // The address that the setting names (LANTAVEX_SERVER_URL), else this machine's loopback.
+        public static string SettingUrl
+        {
+            get
+            {
+                var url = Environment.GetEnvironmentVariable(UrlSetting);
+                return string.IsNullOrWhiteSpace(url) ? DefaultUrl : url;
+            }
+        }
+
+        // Starts the servers where the setting points.
+        public static StandInServer StartFromSettings() => new StandInServer(SettingUrl).Start();
+
+        public string Host { get; }
         public int Port { get; }
-        public string BaseUrl => $"http://127.0.0.1:{Port}/";
+        public string BaseUrl => $"http://{Host}:{Port}/";
         public IReadOnlyList<RecordedRequest> Requests => _requests.ToList();
         public IReadOnlyList<JToken> CollectedEvents => _events.ToList();
         public IReadOnlyList<string> CrashReports => _crashReports.ToList();
@@ -191,7 +217,7 @@ namespace Servers
             if (path.EndsWith("/messaging/match"))
             {
                 var user = request.Headers["userId"] ?? request.Headers["sessionId"] ?? "anonymous";
-                return (200, new JObject { ["address"] = $"ws://127.0.0.1:{Port}/messaging/node", ["token"] = Guid.NewGuid().ToString("N"), ["destination"] = "/user/" + user });
+                return (200, new JObject { ["address"] = $"ws://{Host}:{Port}/messaging/node", ["token"] = Guid.NewGuid().ToString("N"), ["destination"] = "/user/" + user });
             }
 
             if (path.EndsWith("/messaging/node/auth"))
@@ -231,7 +257,7 @@ namespace Servers
                 });
             }
 
-            return (404, new JObject { ["errorCode"] = "404", ["errorDescription"] = "No stand-in for " + path });
+            return AnswerGame(path, request, body);
         }
 
         // STOMP over WebSocket: CONNECT -> CONNECTED, SUBSCRIBE is kept, ACK is recorded, DISCONNECT closes.

@@ -1,0 +1,322 @@
+// Stand-in for the lobby and game server, the part of StandInServer that answers the game's RPCs as
+// ApiCommunication sends them (base URL + service path + RPC method; the data as JSON, as form fields or in
+// the query). It keeps, for each player, what each service was sent and answers with it, in an envelope
+// that every server communicator of the game reads (data/result, service and result codes); and it plays
+// the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame): the bet is
+// taken from the player's balance, the reels are drawn from the request's GUID, and a line of equal icons
+// from the first reel wins, three scatters (the last icon) give free spins.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Servers
+{
+    public partial class StandInServer
+    {
+        public const long StartBalance = 1000000;
+        private const int ReelCount = 5;
+        private const int LineCount = 3;
+        private const int IconCount = 10;
+        private const int FreeSpinsPerScatterWin = 5;
+        private static readonly long[] BetValues = { 100, 500, 1000, 5000 };
+        private static readonly string[] SessionFields = { "sessionToken", "sessionId", "session_id", "userId", "user_id" };
+
+        private readonly ConcurrentDictionary<string, Player> _players = new ConcurrentDictionary<string, Player>();
+
+        private class Player
+        {
+            public long Balance = StartBalance;
+            public long LastBet = BetValues[0];
+            public int FreeSpins;
+            public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
+            public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
+        }
+
+        // The balance that the stand-in keeps for a player (the key the requests name the player by).
+        public long BalanceOf(string playerKey) => _players.TryGetValue(playerKey, out var player) ? player.Balance : StartBalance;
+
+        private (int, JToken) AnswerGame(string path, HttpListenerRequest request, string body)
+        {
+            var data = RequestData(request, body);
+            var key = PlayerKey(request, data);
+            var player = _players.GetOrAdd(key, _ => new Player());
+            var segments = path.Trim('/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (segments.Length == 0)
+            {
+                return (200, Envelope(new JObject { ["server"] = "stand-in", ["baseUrl"] = BaseUrl }));
+            }
+
+            var method = segments[segments.Length - 1];
+            lock (player)
+            {
+                JObject answer;
+                switch (method)
+                {
+                    case "startGame":
+                        answer = StartGame(player);
+                        break;
+                    case "spin":
+                    case "freeSpin":
+                    case "reSpin":
+                        if (segments.Length < 2 || !LooksLikeSlotId(segments[segments.Length - 2]))
+                        {
+                            goto default;
+                        }
+
+                        answer = Spin(player, method, data);
+                        if (answer == null)
+                        {
+                            return (400, Error(2, "The request cannot be played: no valid bet token, too low a balance or no free spins left"));
+                        }
+
+                        break;
+                    default:
+                        answer = Keep(player, string.Join("/", segments.Take(segments.Length - 1)), data);
+                        break;
+                }
+
+                return (200, Envelope(answer));
+            }
+        }
+
+        // What the service was sent by this player so far, with this request's data merged in.
+        private static JObject Keep(Player player, string service, JObject data)
+        {
+            if (!player.Services.TryGetValue(service, out var state))
+            {
+                player.Services[service] = state = new JObject();
+            }
+
+            foreach (var property in data.Properties().Where(p => !SessionFields.Contains(p.Name)))
+            {
+                state[property.Name] = property.Value.DeepClone();
+            }
+
+            var answer = (JObject)state.DeepClone();
+            answer["balance"] = player.Balance;
+            return answer;
+        }
+
+        private static JObject StartGame(Player player)
+        {
+            var bets = new JObject();
+            foreach (var bet in BetValues)
+            {
+                var token = Guid.NewGuid().ToString("N");
+                player.BetTokens[token] = bet;
+                bets[bet.ToString()] = new JObject { ["Token"] = token };
+            }
+
+            return new JObject
+            {
+                ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
+                ["GameField"] = new JObject { ["Reels"] = Reels(Draw(Guid.NewGuid().ToString())) },
+                ["Route"] = new JObject { ["Next"] = player.FreeSpins > 0 ? "freeSpin" : "spin" },
+                ["Bets"] = new JObject { ["Bets"] = bets, ["LastBet"] = player.LastBet, ["HigherMaxBet"] = false, ["OriginalMaxBet"] = BetValues.Max() },
+                ["FreeSpins"] = new JObject { ["Left"] = player.FreeSpins }
+            };
+        }
+
+        private static JObject Spin(Player player, string method, JObject data)
+        {
+            long bet;
+            if (method == "spin")
+            {
+                var token = (string)data["betToken"];
+                if (token == null || !player.BetTokens.TryGetValue(token, out bet) || bet > player.Balance)
+                {
+                    return null;
+                }
+
+                player.Balance -= bet;
+                player.LastBet = bet;
+            }
+            else
+            {
+                if (method == "freeSpin" && player.FreeSpins <= 0)
+                {
+                    return null;
+                }
+
+                bet = player.LastBet;
+                if (method == "freeSpin")
+                {
+                    player.FreeSpins--;
+                }
+            }
+
+            var guid = (string)data["requestGUID"] ?? (string)data["requestGuid"] ?? Guid.NewGuid().ToString();
+            var icons = Draw(guid);
+            var combinations = new JArray();
+            long win = 0;
+            for (var line = 0; line < LineCount; line++)
+            {
+                var icon = icons[0, line];
+                var length = 1;
+                while (length < ReelCount && icons[length, line] == icon)
+                {
+                    length++;
+                }
+
+                if (length >= 3)
+                {
+                    var lineWin = bet * (length - 2) * 5;
+                    win += lineWin;
+                    combinations.Add(new JObject
+                    {
+                        ["LineIndex"] = line,
+                        ["Positions"] = new JArray(Enumerable.Range(0, length).Select(reel => $"pos_{reel}_{line}")),
+                        ["Win"] = lineWin,
+                        ["IsScatter"] = false,
+                        ["FreeSpins"] = 0
+                    });
+                }
+            }
+
+            // Three or more scatters (the last icon) anywhere give free spins.
+            var scatters = Enumerable.Range(0, ReelCount).SelectMany(reel => Enumerable.Range(0, LineCount).Where(line => icons[reel, line] == IconCount)
+                .Select(line => $"pos_{reel}_{line}")).ToList();
+            if (scatters.Count >= 3)
+            {
+                player.FreeSpins += FreeSpinsPerScatterWin;
+                combinations.Add(new JObject { ["LineIndex"] = -1, ["Positions"] = new JArray(scatters), ["Win"] = 0, ["IsScatter"] = true, ["FreeSpins"] = FreeSpinsPerScatterWin });
+            }
+
+            player.Balance += win;
+            return new JObject
+            {
+                ["WinInfo"] = new JObject { ["WinAmount"] = win },
+                ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
+                ["Combinations"] = new JObject { ["ReelCount"] = ReelCount, ["Items"] = combinations },
+                ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },
+                ["Route"] = new JObject { ["Next"] = player.FreeSpins > 0 ? "freeSpin" : "spin" },
+                ["Bet"] = bet,
+                ["AverageBet"] = bet,
+                ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
+                ["FreeSpins"] = new JObject { ["Left"] = player.FreeSpins }
+            };
+        }
+
+        // The reels' icons, the same for the same request GUID.
+        private static int[,] Draw(string seed)
+        {
+            byte[] hash;
+            using (var sha = SHA256.Create())
+            {
+                hash = sha.ComputeHash(Encoding.UTF8.GetBytes(seed));
+            }
+
+            var random = new Random(BitConverter.ToInt32(hash, 0));
+            var icons = new int[ReelCount, LineCount];
+            for (var reel = 0; reel < ReelCount; reel++)
+            {
+                for (var line = 0; line < LineCount; line++)
+                {
+                    icons[reel, line] = random.Next(1, IconCount + 1);
+                }
+            }
+
+            return icons;
+        }
+
+        private static JObject Reels(int[,] icons)
+        {
+            var reels = new JObject();
+            for (var reel = 0; reel < ReelCount; reel++)
+            {
+                for (var line = 0; line < LineCount; line++)
+                {
+                    reels[$"pos_{reel}_{line}"] = icons[reel, line];
+                }
+            }
+
+            return reels;
+        }
+
+        private static bool LooksLikeSlotId(string segment) => segment.Any(char.IsDigit);
+
+        // One answer that each of the game's communicators reads: the data at the top (read whole), under
+        // data and result, and zero codes.
+        private static JObject Envelope(JObject data)
+        {
+            var envelope = (JObject)data.DeepClone();
+            envelope["data"] = data;
+            envelope["result"] = data.DeepClone();
+            envelope["service"] = new JObject { ["errorCode"] = 0, ["code"] = 0, ["statusCode"] = 0 };
+            envelope["code"] = 0;
+            envelope["resultCode"] = 0;
+            return envelope;
+        }
+
+        private static JObject Error(long code, string description) => new JObject
+        {
+            ["service"] = new JObject { ["errorCode"] = code, ["code"] = code, ["statusCode"] = code, ["errorDescription"] = description },
+            ["code"] = code,
+            ["resultCode"] = code,
+            ["errorDescription"] = description
+        };
+
+        // The request's data: its JSON body, or its form fields, and its query.
+        private static JObject RequestData(HttpListenerRequest request, string body)
+        {
+            var data = new JObject();
+            if (!string.IsNullOrWhiteSpace(body))
+            {
+                var json = ParseJson(body);
+                if (json is JObject obj && obj["raw"] == null)
+                {
+                    data = obj;
+                }
+                else if (body.Contains("="))
+                {
+                    foreach (var pair in body.Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2))
+                    {
+                        data[WebUtility.UrlDecode(pair[0])] = ParseValue(WebUtility.UrlDecode(pair[1]));
+                    }
+                }
+            }
+
+            foreach (var name in request.QueryString.AllKeys.Where(k => k != null && data[k] == null))
+            {
+                data[name] = ParseValue(request.QueryString[name]);
+            }
+
+            return data;
+        }
+
+        private static JToken ParseValue(string value)
+        {
+            var trimmed = value.Trim();
+            if (trimmed.StartsWith("{") || trimmed.StartsWith("["))
+            {
+                try
+                {
+                    return JToken.Parse(trimmed);
+                }
+                catch (JsonException)
+                {
+                }
+            }
+
+            return value;
+        }
+
+        private static string PlayerKey(HttpListenerRequest request, JObject data)
+        {
+            var header = request.Headers["sessionToken"] ?? request.Headers["Authorization"] ?? request.Headers["Cookie"];
+            if (!string.IsNullOrEmpty(header))
+            {
+                return header;
+            }
+
+            var field = SessionFields.Select(name => (string)data[name]).FirstOrDefault(value => !string.IsNullOrEmpty(value));
+            return field ?? "anonymous";
+        }
+    }
+}
