@@ -193,6 +193,11 @@ namespace ApiCommunication.API.Infra
                     p.Value is JValue value ? Convert.ToString(value.Value, System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString(Formatting.None))));
         }
     }
+}
+
+namespace ApiCommunication.Network
+{
+    using ApiCommunication.API.Infra;
 
     public interface IProtobufApiRequestManager
     {

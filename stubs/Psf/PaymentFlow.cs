@@ -34,9 +34,16 @@ namespace Psf.PaymentFlow
         void Acknowledged(PurchaseResult purchaseResult);
     }
 
-    public interface IPaymentFlowSettings
+    public interface IPurchaseServiceFacade<TPurchase>
     {
-        Task OpenSettingsAsync();
+        Task EnsureInitialized();
+        bool CanMakePayments { get; }
+        // The store's purchase, or null when the user did not pay.
+        Task<TPurchase> PurchaseAsync(string mobileProductName, long transactionTicket);
+        Task<IList<TPurchase>> GetUnfulfilledPurchasesAsync();
+        Task<bool> FulfillAsync(TPurchase purchase);
+        string GetProductName(TPurchase purchase);
+        string GetReceipt(TPurchase purchase);
     }
 }
 
@@ -155,18 +162,6 @@ namespace Psf.PaymentFlow.Exceptions
 namespace Psf.PaymentFlow.EPayments
 {
     using Psf.Payments.EPayments;
-
-    public interface IPurchaseServiceFacade<TPurchase>
-    {
-        Task EnsureInitialized();
-        bool CanMakePayments { get; }
-        // The store's purchase, or null when the user did not pay.
-        Task<TPurchase> PurchaseAsync(string mobileProductName, long transactionTicket);
-        Task<IList<TPurchase>> GetUnfulfilledPurchasesAsync();
-        Task<bool> FulfillAsync(TPurchase purchase);
-        string GetProductName(TPurchase purchase);
-        string GetReceipt(TPurchase purchase);
-    }
 
     // The game's store service (InAppPurchases' IEPaymentsPurchaseService) is called by its member names
     // (Initialize, CanMakePayments, AuthorizeAsync, Purchase, GetPurchases, Fulfill), so this SDK needs none of the game's types.
