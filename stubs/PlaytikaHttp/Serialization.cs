@@ -28,6 +28,13 @@ namespace Playtika.Serialization.Attributes
 
         public string Name { get; }
     }
+
+    // Marks the DTO member that holds the response's status (the "status" field on the wire).
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public class ResponseStatusAttribute : Attribute
+    {
+        public const string WireName = "status";
+    }
 }
 
 namespace Playtika.Serialization.NewtonsoftJson
@@ -63,7 +70,8 @@ namespace Playtika.Serialization.NewtonsoftJson
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 var property = base.CreateProperty(member, memberSerialization);
-                var name = member.GetCustomAttribute<SerializedNameAttribute>()?.Name;
+                var name = member.GetCustomAttribute<SerializedNameAttribute>()?.Name
+                    ?? (member.GetCustomAttribute<ResponseStatusAttribute>() != null ? ResponseStatusAttribute.WireName : null);
                 if (name != null) property.PropertyName = name;
                 return property;
             }
