@@ -1,6 +1,7 @@
 // Stand-in for the maker's UserService SDK (sign-in to the user service): authenticators for each
 // credential, the facade that logs in / connects over HTTP to the user service (whose address is a
-// setting: LANTAVEX_USER_SERVICE_URL, by default this machine), and the session it keeps.
+// setting: LANTAVEX_USER_SERVICE_URL, by default the servers' address LANTAVEX_SERVER_URL on this machine),
+// and the session it keeps.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -37,7 +38,7 @@ namespace UserService
     public class UserServiceSettings
     {
         public string BaseUrl { get; set; } =
-            Environment.GetEnvironmentVariable("LANTAVEX_USER_SERVICE_URL") ?? "http://127.0.0.1:18080/user-service/";
+            Environment.GetEnvironmentVariable("LANTAVEX_USER_SERVICE_URL") ?? Servers.StandInServer.SettingUrl.TrimEnd('/') + "/user-service/";
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(30);
     }
 
