@@ -246,7 +246,8 @@ namespace Servers
                 return (200, new JObject { ["TransactionTicket"] = ticket, ["Status"] = status });
             }
 
-            if (path.EndsWith("/status"))
+            // The reward server's status (OneReward asks with its appKey); a lobby RPC named status is the lobby's.
+            if (path.EndsWith("/status") && request.QueryString["appKey"] != null)
             {
                 var userId = request.QueryString["userId"];
                 return (200, new JObject
