@@ -20,13 +20,6 @@ namespace Playtika.Http
         Task<HttpContentResponse> SendRequestAsync(HttpRequest request, CancellationToken cancellationToken);
     }
 
-    public enum LogLevel { Trace, Debug, Info, Warn, Error }
-
-    public interface ILogger
-    {
-        void Log(LogLevel level, string message);
-    }
-
     public static class HttpContentType
     {
         public const string X_WWW_FORM_URLENCODED = "application/x-www-form-urlencoded";
