@@ -33,7 +33,9 @@ namespace Servers
         {
             public long Balance = StartBalance;
             public long LastBet = BetValues[0];
-            public int FreeSpins;
+            public int FreeSpinsTotal;
+            public int FreeSpinsPlayed;
+            public int FreeSpinsLeft => FreeSpinsTotal - FreeSpinsPlayed;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
         }
@@ -117,11 +119,15 @@ namespace Servers
             {
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["GameField"] = new JObject { ["Reels"] = Reels(Draw(Guid.NewGuid().ToString())) },
-                ["Route"] = new JObject { ["Next"] = player.FreeSpins > 0 ? "freeSpin" : "spin" },
+                ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bets"] = new JObject { ["Bets"] = bets, ["LastBet"] = player.LastBet, ["HigherMaxBet"] = false, ["OriginalMaxBet"] = BetValues.Max() },
-                ["FreeSpins"] = new JObject { ["Left"] = player.FreeSpins }
+                ["FreeSpins"] = FreeSpins(player)
             };
         }
+
+        // The free spins of the round: how many were given and how many are played.
+        private static JObject FreeSpins(Player player) =>
+            new JObject { ["TotalFreeSpinAmount"] = player.FreeSpinsTotal, ["CurrentFreeSpinAmount"] = player.FreeSpinsPlayed };
 
         private static JObject Spin(Player player, string method, JObject data)
         {
@@ -136,10 +142,14 @@ namespace Servers
 
                 player.Balance -= bet;
                 player.LastBet = bet;
+                if (player.FreeSpinsLeft <= 0)
+                {
+                    player.FreeSpinsTotal = player.FreeSpinsPlayed = 0;
+                }
             }
             else
             {
-                if (method == "freeSpin" && player.FreeSpins <= 0)
+                if (method == "freeSpin" && player.FreeSpinsLeft <= 0)
                 {
                     return null;
                 }
@@ -147,7 +157,7 @@ namespace Servers
                 bet = player.LastBet;
                 if (method == "freeSpin")
                 {
-                    player.FreeSpins--;
+                    player.FreeSpinsPlayed++;
                 }
             }
 
@@ -184,7 +194,7 @@ namespace Servers
                 .Select(line => $"pos_{reel}_{line}")).ToList();
             if (scatters.Count >= 3)
             {
-                player.FreeSpins += FreeSpinsPerScatterWin;
+                player.FreeSpinsTotal += FreeSpinsPerScatterWin;
                 combinations.Add(new JObject { ["LineIndex"] = -1, ["Positions"] = new JArray(scatters), ["Win"] = 0, ["IsScatter"] = true, ["FreeSpins"] = FreeSpinsPerScatterWin });
             }
 
@@ -195,11 +205,11 @@ namespace Servers
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
                 ["Combinations"] = new JObject { ["ReelCount"] = ReelCount, ["Items"] = combinations },
                 ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },
-                ["Route"] = new JObject { ["Next"] = player.FreeSpins > 0 ? "freeSpin" : "spin" },
+                ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bet"] = bet,
                 ["AverageBet"] = bet,
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
-                ["FreeSpins"] = new JObject { ["Left"] = player.FreeSpins }
+                ["FreeSpins"] = FreeSpins(player)
             };
         }
 
