@@ -208,7 +208,8 @@ namespace Servers
                 return (200, new JObject { ["received"] = json is JArray a ? a.Count : 1 });
             }
 
-            if (path.Contains("/crash"))
+            // Crash reports: the crash collector's, and AppCenter's log upload (POST /logs).
+            if (path.Contains("/crash") || path.EndsWith("/logs"))
             {
                 _crashReports.Enqueue(body);
                 return (200, new JObject { ["id"] = Guid.NewGuid().ToString("N") });
