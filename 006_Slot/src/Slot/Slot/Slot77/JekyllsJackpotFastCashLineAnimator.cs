@@ -1,6 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelsSceneObjects;

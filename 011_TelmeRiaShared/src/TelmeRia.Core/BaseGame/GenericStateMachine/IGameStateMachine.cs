@@ -24,23 +24,4 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         T GetState<T>(string id) where T : AbstractState;
         T GetTransition<T>(string from, string to) where T : class;
     }
-
-    /// <summary>Names a transition by its type and its source and target states.</summary>
-    public class TransitionIndex
-    {
-        public TransitionIndex(Type type, string from, string to)
-        {
-            Type = type;
-            From = from;
-            To = to;
-        }
-
-        public Type Type { get; }
-        public string From { get; }
-        public string To { get; }
-
-        public static TransitionIndex FromType<T>(string from, string to) => new TransitionIndex(typeof(T), from, to);
-
-        public override string ToString() => $"{Type.Name}({From} -> {To})";
-    }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.ActionPlans;
+using static TelmeRia.Core.BaseGame.ActionPlans;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;

@@ -2,7 +2,7 @@ namespace TelmeRia.Slot.SlotCommon.Slot57
 {
   using TelmeRia.Core;
   using TelmeRia.Core.BaseGame;
-  using TelmeRia.Core.BaseGame.ActionPlans;
+  using static TelmeRia.Core.BaseGame.ActionPlans;
   using TelmeRia.Core.BaseGame.Config;
   using TelmeRia.Core.BaseGame.GameStateMachine;
   using TelmeRia.Core.ReelNetAPI;
