@@ -1,6 +1,6 @@
 using System;
 
-namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions
+namespace TelmeRia.Core.BaseGame.GenericStateMachine
 {
     // Names one transition of the game state machine: its type and the states it goes from and to.
     public sealed class TransitionIndex : IEquatable<TransitionIndex>
