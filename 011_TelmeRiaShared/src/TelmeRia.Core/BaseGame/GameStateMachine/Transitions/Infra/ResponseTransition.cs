@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Actions.Interval;
 using Monosyne.Events;
 using AbstractState = Monosyne.Fsm.AbstractState;
 using AbstractTransition = Monosyne.Fsm.AbstractTransition;
@@ -9,11 +10,14 @@ using TelmeRia.Core.Conditions;
 namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
 {
     /// <summary>A transition of the game state machine that fires on a response it accepts.</summary>
-    public interface IResponseTransition<out TResponse>
+    public interface IResponseTransition<out TResponse> : ITransition
     {
         AbstractState SourceState { get; }
         AbstractState TargetState { get; }
         event Action<Event> Triggered;
+
+        /// <summary>The animation, made from the response the transition fires on.</summary>
+        void SetLazyAnimation(Func<TResponse, AbstractIntervalAction> animation);
     }
 
     public abstract class ResponseTransition<TResponse> : AbstractTransition, IResponseTransition<TResponse>
@@ -30,6 +34,14 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
         public BaseState SourceState => Source as BaseState;
         AbstractState IResponseTransition<TResponse>.SourceState => Source;
         public AbstractState TargetState => Target;
+
+        public AbstractIntervalAction TransitionAction { get; private set; }
+
+        public new void SetLazyAnimation(Func<AbstractIntervalAction> animation) =>
+            base.SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => TransitionAction = animation());
+
+        public void SetLazyAnimation(Func<TResponse, AbstractIntervalAction> animation) =>
+            SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => animation(CurrentResponse));
 
         public override bool Test(Event e) => e is ResponseEvent<TResponse> re && ResponseEventTest(re);
 
@@ -89,12 +101,17 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
     }
 
     /// <summary>Fires on an event of the given type.</summary>
-    public class EventTransition<TEvent> : AbstractTransition where TEvent : Event
+    public class EventTransition<TEvent> : AbstractTransition, ITransition where TEvent : Event
     {
         public EventTransition(AbstractState targetState)
         {
             Target = targetState;
         }
+
+        public AbstractIntervalAction TransitionAction { get; private set; }
+
+        public new void SetLazyAnimation(Func<AbstractIntervalAction> animation) =>
+            base.SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => TransitionAction = animation());
 
         public override bool Test(Event e) => e is TEvent;
     }
