@@ -40,7 +40,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int BonusNumber { get; set; }
         public bool IsCollapsing { get; set; }
         public bool ProceedEvaluation { get; set; }
-        public bool PowerSpin { get; set; }
+        public PowerPlayModel PowerSpin { get; set; }
 
         public int GameStage { get; set; }
         public List<int> ActiveGameZones { get; set; }
