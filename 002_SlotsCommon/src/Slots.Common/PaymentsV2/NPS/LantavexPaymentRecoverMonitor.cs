@@ -13,7 +13,7 @@ namespace Slots.Common.PaymentsV2.NPS
         private static readonly Logger Log = XLog.LogManager.Default.GetLogger(nameof(LantavexPaymentRecoverMonitor));
         private readonly IPaymentService<PaymentExtra> _paymentService;
         private readonly IPaymentService<PaymentExtra> _ePaymentService;
-        private readonly Core.Settings.IKeyValueStorage _keyValueStorage;
+        private readonly Slots.Common.DeviceInfo.IKeyValueStorage _keyValueStorage;
         private readonly List<PaymentRecoverInfo> _paymentRecoverInfos;
 
         public event Action<PaymentRecoverInfo> PurchaseRecovered = _ => { };

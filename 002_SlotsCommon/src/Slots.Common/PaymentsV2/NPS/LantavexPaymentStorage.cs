@@ -10,7 +10,7 @@ namespace Slots.Common.PaymentsV2.NPS
         private static readonly Logger Log =
             XLog.LogManager.Default.GetLogger("LantavexPaymentStorage");
 
-        private readonly Core.Settings.IKeyValueStorage _keyValueStorage;
+        private readonly Slots.Common.DeviceInfo.IKeyValueStorage _keyValueStorage;
 
         private List<Payment<TPurchase, PaymentExtra>> _payments;
 
