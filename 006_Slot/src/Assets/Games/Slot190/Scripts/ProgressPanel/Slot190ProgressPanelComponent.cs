@@ -6,6 +6,7 @@ using Monosyne;
 using Monosyne.Events;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.EventArgs;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Slot.Components.LockItLink.Events;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Slots.Common;

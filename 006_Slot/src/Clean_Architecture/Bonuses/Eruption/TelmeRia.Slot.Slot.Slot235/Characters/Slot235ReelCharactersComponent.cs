@@ -8,6 +8,7 @@ using Slots.Common.Helpers;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.EventArgs;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.ReelEngineInfra;

@@ -13,6 +13,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States.Middlewares.Transitions;
 using TelmeRia.Core.BaseGame.GameStateMachine.States.Middlewares.Utils;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.EventArgs;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;

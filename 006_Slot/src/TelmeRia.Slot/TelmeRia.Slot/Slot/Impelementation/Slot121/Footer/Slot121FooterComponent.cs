@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using TelmeRia.Core.EventArgs;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
