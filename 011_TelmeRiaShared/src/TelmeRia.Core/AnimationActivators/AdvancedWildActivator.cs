@@ -15,7 +15,7 @@ namespace TelmeRia.Core.AnimationActivators
     public class AdvancedWildActivator : IReelAnimationActivator
     {
         /// <summary>The animation number of the looping animation shown while the win lines play.</summary>
-        public const int CycleAnimation = int.MaxValue;
+        public const int CycleAnimation = WildActivator.CycleAnimation;
         protected const string CycleState = "cycle";
         protected const string InitState = "init";
 

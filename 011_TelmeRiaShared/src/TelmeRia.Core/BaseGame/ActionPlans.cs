@@ -16,9 +16,6 @@ namespace TelmeRia.Core.BaseGame
     /// <summary>The building blocks of the action plans: drawing win lines, icon animations and sounds.</summary>
     public static class ActionPlans
     {
-        /// <summary>The animation number that makes an activator loop its animation (wilds on win lines).</summary>
-        private const int CycleAnimation = int.MaxValue;
-
         /// <summary>Waits the given time (ms).</summary>
         public static AbstractIntervalAction Delay(float milliseconds) => new EmptyIntervalAction(milliseconds);
 
@@ -114,7 +111,7 @@ namespace TelmeRia.Core.BaseGame
                     if (wildActivator != null && first.Wilds.Count > 0)
                     {
                         var wild = first.IconsBatch.FirstOrDefault(icon => IsWild(wildIcons, icon));
-                        if (wild != null) duration = wildActivator.AnimationDuration(wild.Reel, wild.Line, wild.DrawableIndex, CycleAnimation);
+                        if (wild != null) duration = wildActivator.AnimationDuration(wild.Reel, wild.Line, wild.DrawableIndex, WildActivator.CycleAnimation);
                         actions.Add(new FuncIntervalAction(() =>
                         {
                             foreach (var icon in first.IconsBatch.Where(icon => first.Wilds.Contains(icon.Reel) && IsWild(wildIcons, icon)))
@@ -151,7 +148,7 @@ namespace TelmeRia.Core.BaseGame
                         }
                         else if (wildActivator != null && IsWild(wildIcons, icon))
                         {
-                            duration = Math.Max(duration, wildActivator.AnimationDuration(icon.Reel, icon.Line, icon.DrawableIndex, CycleAnimation));
+                            duration = Math.Max(duration, wildActivator.AnimationDuration(icon.Reel, icon.Line, icon.DrawableIndex, WildActivator.CycleAnimation));
                         }
                     }
 
@@ -179,8 +176,8 @@ namespace TelmeRia.Core.BaseGame
                 var count = reel.Skip(firstLine).TakeWhile(id => id == icon.DrawableIndex).Count();
                 var position = wildEnumerator?.GetIconPosition(firstLine, count) ?? firstLine;
                 var index = wildEnumerator?.GetIconIndex(icon.DrawableIndex, icon.Reel, viewReels) ?? icon.DrawableIndex;
-                if (start) wildActivator.Start(icon.Reel, position, index, CycleAnimation);
-                else wildActivator.Stop(icon.Reel, position, index, CycleAnimation);
+                if (start) wildActivator.Start(icon.Reel, position, index, WildActivator.CycleAnimation);
+                else wildActivator.Stop(icon.Reel, position, index, WildActivator.CycleAnimation);
             }
 
             public static AbstractIntervalAction StartAnimationOnIcon(IReelEngine engine, int reel, int line, string animation) =>
@@ -213,7 +210,7 @@ namespace TelmeRia.Core.BaseGame
                     if (wildActivator != null && animationData[0].Wilds.Count > 0)
                     {
                         var wild = animationData[0].IconsBatch.FirstOrDefault(icon => IsWild(wildIcons, icon));
-                        if (wild != null) duration = wildActivator.AnimationDuration(wild.Reel, wild.Line, wild.DrawableIndex, CycleAnimation);
+                        if (wild != null) duration = wildActivator.AnimationDuration(wild.Reel, wild.Line, wild.DrawableIndex, WildActivator.CycleAnimation);
                     }
                     actions.Add(Stop(sounds.GetStartSpinSound()));
                     actions.Add(Play(sounds.GetWinSound()));
@@ -233,7 +230,7 @@ namespace TelmeRia.Core.BaseGame
                         if (wild != null)
                         {
                             var wildIndex = wildEnumerator?.GetIconIndex(wild.DrawableIndex, wild.Reel, viewReels) ?? wild.DrawableIndex;
-                            duration = wildActivator.AnimationDuration(wild.Reel, wild.Line, wildIndex, CycleAnimation);
+                            duration = wildActivator.AnimationDuration(wild.Reel, wild.Line, wildIndex, WildActivator.CycleAnimation);
                         }
                     }
 
