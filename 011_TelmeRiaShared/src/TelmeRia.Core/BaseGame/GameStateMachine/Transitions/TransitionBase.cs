@@ -1,0 +1,29 @@
+using System;
+using Monosyne.Actions.Interval;
+using Monosyne.Events;
+using Monosyne.Fsm;
+
+namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
+{
+    /// <summary>A transition of the game state machine that fires on the events its EventTest takes, playing its animation.</summary>
+    public abstract class TransitionBase : AbstractTransition, ITransition
+    {
+        protected TransitionBase(AbstractState targetState, AbstractIntervalAction transitionAction = null)
+        {
+            Target = targetState;
+            if (transitionAction != null)
+            {
+                SetLazyAnimation(() => transitionAction);
+            }
+        }
+
+        public AbstractIntervalAction TransitionAction { get; private set; }
+
+        public new void SetLazyAnimation(Func<AbstractIntervalAction> animation) =>
+            base.SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => TransitionAction = animation());
+
+        public override bool Test(Event e) => EventTest(e);
+
+        public abstract bool EventTest(Event e);
+    }
+}
