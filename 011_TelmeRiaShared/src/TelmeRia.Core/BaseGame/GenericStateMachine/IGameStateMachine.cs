@@ -15,13 +15,13 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         void SendEvent(Event e);
         AbstractState GetActiveState();
         bool ActiveStateIs(string state);
+        T GetState<T>(string id) where T : AbstractState;
     }
 
     public interface IGameStateMachine<TResponse> : IGameStateMachine
     {
         ResponseHolder<TResponse> ResponseHolder { get; }
         void DoStart(TResponse response);
-        T GetState<T>(string id) where T : AbstractState;
         T GetTransition<T>(string from, string to) where T : class;
     }
 }
