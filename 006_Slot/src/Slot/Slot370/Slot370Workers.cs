@@ -1,4 +1,3 @@
-using TelmeRia.Core.Modular.Worker;
 using Monosyne.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot370.Modules

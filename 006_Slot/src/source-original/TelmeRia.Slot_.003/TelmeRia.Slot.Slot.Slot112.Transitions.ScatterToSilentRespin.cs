@@ -1,6 +1,5 @@
 namespace TelmeRia.Slot.Slot.Slot112.Transitions;
 
-using Core.BaseGame.GameStateMachine.GameData;
 using Core.ReelNetAPI;
 using Core.BaseGame.GameStateMachine.Events;
 using Core.BaseGame.GameStateMachine;

@@ -1,5 +1,4 @@
 using System;
-using TelmeRia.Core.Market;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;

@@ -1,7 +1,6 @@
 using System;
 using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
-using Core.Logger;
 using Slots.Common.API.Model;
 
 namespace Slots.Common.API

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Core;
-using Core.Events.Interface;
 using XLog;
 using Monosyne.Ext;
 using Slots.Common.API;

@@ -3,7 +3,6 @@ using Autofac.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.Features;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;

@@ -1,4 +1,3 @@
-using TelmeRia.Core.Lines.LinesData;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;
 using System.Collections.Generic;

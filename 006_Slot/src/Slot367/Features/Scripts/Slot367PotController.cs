@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.Conditions.Response;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Model.Progress;
 using TelmeRia.Slot.Actions;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Core.BaseGame.View.BaseObjects;
 using TelmeRia.Slot.ReferenceAnticipators;
 using Monosyne;
 using Monosyne.Ext;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.APIExtension;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Popups.Jackpot.Controllers;
 using TelmeRia.Shared.Popups.Jackpot.Data;

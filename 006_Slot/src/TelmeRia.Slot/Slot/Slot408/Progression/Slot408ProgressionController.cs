@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.Views;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot390.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.Slot408.Configs;

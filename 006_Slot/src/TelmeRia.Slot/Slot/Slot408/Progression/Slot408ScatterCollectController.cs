@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.Views;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot408.Configs;
 using TelmeRia.Slot.Slot.Slot408.Model;

@@ -1,6 +1,5 @@
 using Monosyne;
 using TelmeRia.Core;
-using TelmeRia.Core.BaseGame.BaseGameParams;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.SlotCommon;
 using System;

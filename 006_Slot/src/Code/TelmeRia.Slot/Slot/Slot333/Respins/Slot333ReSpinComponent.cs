@@ -6,7 +6,6 @@ using TelmeRia.Slot.Slot.Slot326.Sticky;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using Slots.Common;
 using TelmeRia.Core.EventArgs.ReSpins;
-using TelmeRia.Core.Extensions;
 
 namespace TelmeRia.Slot.Slot.Slot333.Respins;
 

@@ -1,11 +1,9 @@
-using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Modifiers.ExtraPrizeGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot326.Respin;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using System;
-using TelmeRia.Core.Extensions;
 
 namespace TelmeRia.Slot.Slot.Slot333.Respins;
 

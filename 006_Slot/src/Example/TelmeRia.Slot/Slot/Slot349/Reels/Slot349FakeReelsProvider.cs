@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelsSceneObjects.Config;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Slot.Slot.Slot349.Configs;
 using TelmeRia.Slot.SlotCommon;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelsSceneObjects;
-using TelmeRia.Core.ReelsSceneObjects.Wild;
 using TelmeRia.Slot.Slot.Slot101.Wilds;
 using IconsNode = TelmeRia.Core.ReelsSceneObjects.IconsNode;
 

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.Infra.Extensions;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.ScatterGameSelector;
 using System;

@@ -17,7 +17,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot320.Configs;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Core.Actions;
-using TelmeRia.Core.ReelNetAPI.AbstractionOverLinearGameModel;
 using Monosyne;
 using Monosyne.Ext;
 using Slots.Common.StagesBase;

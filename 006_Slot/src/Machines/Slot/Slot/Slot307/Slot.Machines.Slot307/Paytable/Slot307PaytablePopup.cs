@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.UserInterface.Popups.Paytable.V3;
-using TelmeRia.Core.EventArgs.Extenstion;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

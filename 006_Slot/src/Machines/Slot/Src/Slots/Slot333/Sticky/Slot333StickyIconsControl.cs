@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
-using TelmeRia.Core.Signals;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;

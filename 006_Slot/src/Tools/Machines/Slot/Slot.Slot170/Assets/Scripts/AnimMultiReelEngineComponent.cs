@@ -1,7 +1,6 @@
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.ReelEngineInfra;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
 
 namespace TelmeRia.Slot.Slot.Slot170

@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.Constants;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;

@@ -14,7 +14,6 @@ using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot355.Configs;
 using TelmeRia.Slot.Slot.Slot355.Features.Background;
-using Core.Actions;
 using Core.Utils;
 using Slots.Common.Helpers;
 using Monosyne;

@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Core.ReelEngineInfra;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot137;
 using Monosyne.Actions.Interval;
