@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
