@@ -244,6 +244,7 @@ namespace Monosyne.Fsm
 
         public new void SendEvent(string eventName) => SendEvent(new ParamEvent<string>(eventName));
         public new void SendEvent(Event e) => Post(e);
+        public void SendEvent<T>(T param) => SendEvent(new ParamEvent<T>(param));
         public void PostEvent(string eventName) => SendEvent(eventName);
         public void PostEvent(Event e) => SendEvent(e);
 

@@ -285,7 +285,7 @@ namespace Monosyne.Components
         public virtual void Draw(Monosyne.Graphics.RenderContext renderContext) { }
         /// <summary>Hands an event to the node (touches and the like).</summary>
         public virtual void DispatchEvent(Event e) => ProcessEvent(e);
-        public void Dispose() => Dispose(true);
+        public virtual void Dispose() => Dispose(true);
         protected virtual void Dispose(bool disposing)
         {
             if (IsDisposed) return;
@@ -426,6 +426,9 @@ namespace Monosyne.Scene.V3
         public NumericModel Numeric { get; } = new NumericModel();
         public AbstractIntervalAction GetAnimateProgressBarValueAction(float value, float duration = 0)
             => new FuncIntervalAction(() => Numeric.Value = value);
+        /// <summary>From one value to another: ends at the second at once.</summary>
+        public AbstractIntervalAction GetAnimateProgressBarValueAction(float from, float to, float duration)
+            => new FuncIntervalAction(() => Numeric.Value = to);
     }
 
     /// <summary>A value between a minimum and a maximum.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for Monosyne's widget and layout nodes (Monosyne.Scene.V3.Widgets, Monosyne.Scene.V3.Layout).
+// Stand-in for Monosyne's widget and layout nodes (Monosyne.Scene.V3.Widgets, Monosyne.Scene.V3.Layout, Monosyne.Layouts).
 // Plain: a button's Click raises Clicked (unless disabled); check boxes keep Checked; scroll areas keep content and
 // offset; layout groups keep their elements in order.
 using System;
@@ -117,6 +117,12 @@ namespace Monosyne.Scene.V3.Widgets
     public class BitmapTextEditNode : TextLineEditorNode { }
 }
 
+namespace Monosyne.Layouts
+{
+    /// <summary>A node (or control) that a layout group can hold as one of its elements.</summary>
+    public interface ILayoutElementHolder { }
+}
+
 namespace Monosyne.Scene.V3.Layout
 {
     public enum Alignment { Start, Center, End, Stretch }
@@ -151,7 +157,7 @@ namespace Monosyne.Scene.V3.Layout
         public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
     }
 
-    public class BoundsLayoutElementNode : ControlNode
+    public class BoundsLayoutElementNode : ControlNode, Monosyne.Layouts.ILayoutElementHolder
     {
         public LayoutElement LayoutElement { get; } = new LayoutElement();
     }

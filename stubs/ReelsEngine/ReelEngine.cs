@@ -247,7 +247,7 @@ namespace TelmeRia.Core
             return entity == null ? -1 : entity.Get<int>(EntityComponents.DrawableIndex.Index);
         }
 
-        public void StartAnimation(Entity entity, string animation = "", Action done = null)
+        public virtual void StartAnimation(Entity entity, string animation = "", Action done = null)
         {
             if (entity != null) _animations[entity] = animation ?? string.Empty;
             done?.Invoke();
@@ -259,7 +259,7 @@ namespace TelmeRia.Core
             return Task.CompletedTask;
         }
 
-        public void StopAnimation(Entity entity, string animation = "")
+        public virtual void StopAnimation(Entity entity, string animation = "")
         {
             if (entity != null) _animations.Remove(entity);
         }

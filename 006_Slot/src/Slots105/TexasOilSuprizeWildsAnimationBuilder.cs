@@ -16,6 +16,7 @@ using Monosyne.Math;
 using Monosyne.Ext;
 using TelmeRia.Shared.Slot;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using static TelmeRia.Slot.Slot.Slot105.TexasOilConstants;
 
 namespace TelmeRia.Slot.Slot.Slot105

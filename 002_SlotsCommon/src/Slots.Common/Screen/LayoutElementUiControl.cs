@@ -1,10 +1,11 @@
 namespace Slots.Common.Screen
 {
+    using Monosyne.Layouts;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Layout;
 
     /// <summary>A UI control that a layout group lays out as one element.</summary>
-    public abstract class LayoutElementUiControlBase : UiControl
+    public abstract class LayoutElementUiControlBase : UiControl, ILayoutElementHolder
     {
         protected LayoutElementUiControlBase(AbstractNode rootNode) : base(rootNode)
         {

@@ -13,6 +13,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using ReelsEngine;

@@ -13,6 +13,7 @@ using ReelsEngine.Components;
 using TelmeRia.Shared.Slot.ReelEngineTools;
 using TelmeRia.Core.BaseGame;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot309
 {

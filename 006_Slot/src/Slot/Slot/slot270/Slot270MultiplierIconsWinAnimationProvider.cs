@@ -17,6 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot270
     using global::Monosyne.Actions;
     using global::Monosyne.Actions.Interval;
     using global::Monosyne.Entities;
+    using Index = global::Monosyne.Entities.Index;
 
     using ReelsEngine;
     using ReelsEngine.Components;

@@ -21,6 +21,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Events;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

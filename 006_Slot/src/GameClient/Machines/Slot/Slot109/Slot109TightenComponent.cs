@@ -10,6 +10,7 @@ using Monosyne.Actions.Ease.Quad;
 using Monosyne.Actions.Instant;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Scene.Common;
 using Monosyne.Scene.V3;
 using ReelsEngine;

@@ -15,6 +15,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.ECS.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.Components;

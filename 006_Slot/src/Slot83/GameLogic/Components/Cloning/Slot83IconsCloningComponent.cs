@@ -21,6 +21,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Iso;

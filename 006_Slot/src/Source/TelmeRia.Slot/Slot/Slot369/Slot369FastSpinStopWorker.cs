@@ -9,6 +9,7 @@ using TelmeRia.Slot.Common.Infra;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using TelmeRia.Core;
 
 namespace TelmeRia.Slot.Slot.Slot369

@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Core;
 using TelmeRia.Slot.Actions.Scale;

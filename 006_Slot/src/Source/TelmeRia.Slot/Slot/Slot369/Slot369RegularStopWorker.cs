@@ -12,6 +12,7 @@ using TelmeRia.Slot.Common.Infra;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Shared.Slot.Anticipation;

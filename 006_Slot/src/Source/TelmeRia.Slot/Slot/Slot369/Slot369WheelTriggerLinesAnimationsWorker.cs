@@ -3,6 +3,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using System.Threading;
 using System.Threading.Tasks;

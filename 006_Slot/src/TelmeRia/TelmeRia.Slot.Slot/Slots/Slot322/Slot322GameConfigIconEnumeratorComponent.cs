@@ -10,6 +10,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Events;
 using ReelsEngine.Components;
 using Monosyne.Ext.Utils;

@@ -5,6 +5,7 @@ using TelmeRia.Slot.Slot.Slot124;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils.Tweeners;

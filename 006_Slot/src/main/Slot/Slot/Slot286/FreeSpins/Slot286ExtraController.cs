@@ -10,6 +10,7 @@ using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Scene.V3;
 using ReelsEngine.Components;
 using Slots.Common.Helpers;

@@ -13,6 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot124
     using System.Linq;
     using System.Threading.Tasks;
     using Monosyne.Entities;
+    using Index = Monosyne.Entities.Index;
     using Core;
     using TelmeRia.Slot.Actions.Sounds;
     using Shared.Slot.ReelEngineInfra;

@@ -10,6 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot124
     using System.Linq;
     using System.Threading.Tasks;
     using Monosyne.Entities;
+    using Index = Monosyne.Entities.Index;
     using Monosyne.Utils;
     using Slot.Slot109;
     using Slots.Common.Utils;

@@ -1,5 +1,6 @@
 using System;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine.Components;
 using System.Collections.Generic;
 using System.Linq;

@@ -15,6 +15,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne.Scene.V3;
 using ReelsEngine.Components;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Actions.Interval;
 using Monosyne.Actions;
 using Monosyne.Components;

@@ -10,6 +10,7 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine;
 using ReelsEngine.Components;
 using TelmeRia.Core;

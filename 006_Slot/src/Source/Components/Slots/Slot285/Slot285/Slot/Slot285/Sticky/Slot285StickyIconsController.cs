@@ -9,6 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot285.Sticky
     using TelmeRia.Core.BaseGame;
     using TelmeRia.Core.ReelNetAPI;
     using Monosyne.Entities;
+    using Index = Monosyne.Entities.Index;
     using ReelsEngine.Components;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils;
