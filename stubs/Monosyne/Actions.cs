@@ -232,6 +232,11 @@ namespace Monosyne.Actions.Interval
         {
             WithParameters(duration, from, to, interpolation); if (onChange != null) ValueChange += onChange; return this;
         }
+        public InterpolateIntervalAction<T> WithDuration(float duration) { DurationInMilliseconds = duration; return this; }
+        public InterpolateIntervalAction<T> WithValues(T from, T to) { From = from; To = to; return this; }
+        public InterpolateIntervalAction<T> WithInterpolateFunction(Func<T, T, float, T> interpolation) { Interpolation = interpolation; return this; }
+        public InterpolateIntervalAction<T> WithTimeFunction(Func<float, float> timeFunction) { TimeFunction = timeFunction; return this; }
+        public InterpolateIntervalAction<T> WithAction(Action<T> onChange) { if (onChange != null) ValueChange += onChange; return this; }
         protected override bool Update(float elapsedTime, float lastUpdateTime)
         {
             var t = TimeFunction?.Invoke(Progress) ?? Progress;

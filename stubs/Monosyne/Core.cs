@@ -277,12 +277,4 @@ namespace Monosyne
         IFramePulse FramePulse { get; }
         Task NextFrameActionPass { get; }
     }
-
-    /// <summary>Used by nodes that no game was given to.</summary>
-    public class DefaultGame : IGame
-    {
-        public static IGame Current { get; set; } = new DefaultGame();
-        public IFramePulse FramePulse => Monosyne.FramePulse.Default;
-        public Task NextFrameActionPass => Monosyne.FramePulse.Default.NextFrameAsync();
-    }
 }

@@ -127,6 +127,12 @@ namespace Monosyne.Fsm
         public AbstractIntervalAction EnterAction { get => _enterAction ?? (_enterAction = new EmptyIntervalAction(0)); set => _enterAction = value; }
         public AbstractIntervalAction ExitAction { get; set; }
         public bool IsActive => Status == StateStatus.Active;
+        /// <summary>The active states under this one, outermost first (a simple state: itself, when active).</summary>
+        /// <summary>Calls the action each time the state is entered.</summary>
+        public AbstractState SubscribeOnEntered(Action action) { Entered += action; return this; }
+        /// <summary>Calls the action each time the state is left.</summary>
+        public AbstractState SubscribeOnExited(Action action) { Exited += action; return this; }
+        public virtual IList<AbstractState> GetActiveStates() => IsActive ? new List<AbstractState> { this } : new List<AbstractState>();
         public event Action Entering;
         public event Action Entered;
         public event Action EnterActionDone;
@@ -158,7 +164,6 @@ namespace Monosyne.Fsm
         public BaseState() { }
         public BaseState(StateType type) : base(type) { }
         public BaseState(string id) { Id = id; }
-        public IEnumerable<AbstractState> GetActiveStates() => IsActive ? new[] { this } : new AbstractState[0];
         public void SendEvent(string eventName) => Parent?.SendEvent(eventName);
         public void SendEvent(Event e) => Parent?.SendEvent(e);
     }
@@ -235,9 +240,11 @@ namespace Monosyne.Fsm
         public IEnumerable<AbstractState> FindAllStatesById(string id) => AllStates().Where(s => s.Id == id);
         public IEnumerable<AbstractState> AllStates() => _states.SelectMany(s => new[] { s }.Concat(s is ExclusiveState e ? e.AllStates() : Enumerable.Empty<AbstractState>()));
         private IEnumerable<AbstractTransition> AllTransitions() => _transitions.Concat(_states.OfType<ExclusiveState>().SelectMany(s => s.AllTransitions()));
-        public new IEnumerable<AbstractState> GetActiveStates()
+        public override IList<AbstractState> GetActiveStates()
         {
-            for (var s = ActiveState; s != null; s = (s as ExclusiveState)?.ActiveState) yield return s;
+            var states = new List<AbstractState>();
+            for (var s = ActiveState; s != null; s = (s as ExclusiveState)?.ActiveState) states.Add(s);
+            return states;
         }
         public IEnumerable<AbstractState> ActiveStates => GetActiveStates();
         public bool IsInState(string id) => GetActiveStates().Any(s => s.Id == id);
@@ -299,8 +306,6 @@ namespace Monosyne.Fsm
 
     public static class BaseStateExtension
     {
-        /// <summary>Calls the action each time the state is entered.</summary>
-        public static AbstractState SubscribeOnEntered(this AbstractState state, Action action) { state.Entered += action; return state; }
         /// <summary>Sends an event to the state machine the state is in.</summary>
         public static void SendEvent(this AbstractState state, string eventName) => state.Parent?.SendEvent(eventName);
         public static bool IsActiveState(this AbstractState state) => state.IsActive;

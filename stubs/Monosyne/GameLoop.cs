@@ -9,6 +9,8 @@ namespace Monosyne
     public partial class Game : IGame
     {
         private FramePulse _framePulse;
+        /// <summary>The game of nodes that no game was given to: it runs on the default frame pulse.</summary>
+        public static Game Default { get; } = new Game(null) { _framePulse = Monosyne.FramePulse.Default };
         public IFramePulse FramePulse => _framePulse ?? (_framePulse = new FramePulse());
         public GameTime GameTime { get; } = new GameTime();
         public Monosyne.Graphics.RenderContext RenderContext { get; } = new Monosyne.Graphics.RenderContext();

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Reflection;
 using Monosyne.Scene.V3;
 
-namespace Monosyne
+namespace Monosyne.Utils
 {
     public static class MathHelper
     {
@@ -25,7 +25,10 @@ namespace Monosyne
         public static int Sign(int value) => System.Math.Sign(value);
         public static float ToRadians(float degrees) => degrees * Pi / 180f;
     }
+}
 
+namespace Monosyne
+{
     /// <summary>Animates a value on a frame pulse; the stand-in sets the end value at once.</summary>
     public class Animator : IDisposable
     {

@@ -84,12 +84,12 @@ namespace Monosyne.Components
     {
         public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[0];
         protected GameComponent() { }
-        protected GameComponent(IGame game) { _game = game; }
+        protected GameComponent(IGame game) { _game = game as Game; }
 
         private readonly List<AbstractNode> _children = new List<AbstractNode>();
         private Monosyne.Fsm.StateMachine _stateMachine;
         private bool _active = true;
-        private IGame _game;
+        private Game _game;
 
         public string Id { get; set; }
         public string Name { get => Id; set => Id = value; }
@@ -102,7 +102,8 @@ namespace Monosyne.Components
         public object Tag { get; set; }
         public bool IsDisposed { get; private set; }
         public bool IsInitialized { get; private set; }
-        public IGame Game { get => _game ?? Parent?.Game ?? DefaultGame.Current; set => _game = value; }
+        /// <summary>The game the node is in: the one it was given, its parent's, or the default game.</summary>
+        public Game Game { get => _game ?? Parent?.Game ?? Monosyne.Game.Default; set => _game = value; }
         public IFramePulse FramePulse => Game.FramePulse;
         public IFramePulse GetFramePulse() => FramePulse;
         public AbstractNode Root => Parent == null ? this as AbstractNode : Parent.Root;
@@ -345,7 +346,9 @@ namespace Monosyne.Scene.V3
         public ContainerNode() { }
         public ContainerNode(string id) { Id = id; }
         public ContainerNode(IGame game) : base(game) { }
-        public ContainerNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+        public ContainerNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game) { ContentManager = contentManager; }
+        /// <summary>With room for the given number of children (the list grows as needed).</summary>
+        public ContainerNode(IGame game, int capacity) : base(game) { }
         public Monosyne.Content.IContentManager ContentManager { get; set; }
     }
 
@@ -375,7 +378,7 @@ namespace Monosyne.Scene.V3
     public class TextRendererNode : AbstractTextRendererNode
     {
         public TextRendererNode() { }
-        public TextRendererNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+        public TextRendererNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game as Monosyne.Game; ContentManager = contentManager; }
     }
     public class BitmapTextNode : TextRendererNode
     {

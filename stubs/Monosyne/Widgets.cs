@@ -65,10 +65,10 @@ namespace Monosyne.Scene.V3.Widgets
         public Vector2D Position { get; private set; }
         public bool IsScrolling { get; private set; }
         public void ChangePosition(Vector2D position) { Position = position; ScrollFinished?.Invoke(); }
-        public void Down(Vector2D position) { Position = position; IsScrolling = true; }
-        public void Move(Vector2D position, float dx, float dy, float dt) => Position = position + new Vector2D(dx, dy);
-        public void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ScrollFinished?.Invoke(); }
-        public void Cancel() => IsScrolling = false;
+        public virtual void Down(Vector2D position) { Position = position; IsScrolling = true; }
+        public virtual void Move(Vector2D position, float dx, float dy, float dt) => Position = position + new Vector2D(dx, dy);
+        public virtual void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ScrollFinished?.Invoke(); }
+        public virtual void Cancel() => IsScrolling = false;
     }
 
     public class ScrollAreaNode : WidgetNode
@@ -80,15 +80,32 @@ namespace Monosyne.Scene.V3.Widgets
         public ContainerNode ContentView => _content;
         public Size ContentSize { get; set; }
         public Vector2D ContentOffset { get => -_content.TransformModel.Position; set => _content.TransformModel.Position = -value; }
-        public ScrollBehaviour ScrollBehaviour { get; } = new ScrollBehaviour();
-        public ScrollBehaviour ScrollToBehaviour => ScrollBehaviour;
+        public ScrollBehaviour ScrollBehaviour { get; set; } = new ScrollBehaviour();
+        /// <summary>Moves the content when the code scrolls to an offset.</summary>
+        public Monosyne.Scene.ScrollToBehavior ScrollToBehaviour
+        {
+            get { if (_scrollToBehaviour == null) ScrollToBehaviour = null; return _scrollToBehaviour; }
+            set
+            {
+                if (_scrollToBehaviour != null) _scrollToBehaviour.PositionChanged -= OnScrollToPosition;
+                _scrollToBehaviour = value ?? new Monosyne.Scene.InterpolateScrollToBehavior(FramePulse);
+                _scrollToBehaviour.PositionChanged += OnScrollToPosition;
+            }
+        }
+        private Monosyne.Scene.ScrollToBehavior _scrollToBehaviour;
+        private void OnScrollToPosition(Vector2D offset) { ContentOffset = offset; Scroll?.Invoke(offset); }
+        /// <summary>Raised with the content offset each time it changes.</summary>
+        public event Action<Vector2D> Scroll;
         public WidgetNode VerticalBar { get; set; }
         public WidgetNode HorizontalBar { get; set; }
         public void AddContent(AbstractNode node) => _content.AddChild(node);
         public void RemoveContent(AbstractNode node) => _content.RemoveChild(node);
-        /// <summary>Scrolls to an offset at once.</summary>
-        public void ScrollTo(Vector2D offset) { ContentOffset = offset; ScrollBehaviour.ChangePosition(offset); }
-        public void Scroll(Vector2D delta) => ScrollTo(ContentOffset + delta);
+        /// <summary>Scrolls to an offset through the scroll-to behaviour (the stand-in's gets there at once).</summary>
+        public void ScrollTo(Vector2D offset)
+        {
+            ScrollToBehaviour.Begin(ContentOffset, offset);
+            ScrollBehaviour.ChangePosition(offset);
+        }
     }
 
     public class ProjectionBoundsNode : WidgetNode { }
@@ -115,6 +132,52 @@ namespace Monosyne.Scene.V3.Widgets
         public event Action<string> TextChanged;
     }
     public class BitmapTextEditNode : TextLineEditorNode { }
+}
+
+namespace Monosyne.Scene
+{
+    /// <summary>Moves a scroll area's content to an offset the code asks for.</summary>
+    public abstract class ScrollToBehavior
+    {
+        /// <summary>Raised with each new offset on the way.</summary>
+        public event Action<Vector2D> PositionChanged;
+        public event Action ScrollFinished;
+        public abstract void Begin(Vector2D position, Vector2D offset);
+        public virtual void Cancel() => OnScrollFinished();
+        protected void OnChangePosition(Vector2D position) => PositionChanged?.Invoke(position);
+        protected void OnScrollFinished() => ScrollFinished?.Invoke();
+    }
+
+    /// <summary>Moves the content along an interpolation; the stand-in's action ends at once.</summary>
+    public class InterpolateScrollToBehavior : ScrollToBehavior
+    {
+        public InterpolateScrollToBehavior(IFramePulse framePulse)
+        {
+            FramePulse = framePulse;
+            Action = new Monosyne.Actions.Interval.InterpolateIntervalAction<Vector2D> { Interpolation = Vector2D.LinearInterpolationDelegate };
+            Action.ValueChange += OnChangePosition;
+        }
+        public IFramePulse FramePulse { get; }
+        public Monosyne.Actions.Interval.InterpolateIntervalAction<Vector2D> Action { get; }
+        public override void Begin(Vector2D position, Vector2D offset)
+        {
+            Action.From = position;
+            Action.To = offset;
+            Action.RunToEnd();
+            OnScrollFinished();
+        }
+    }
+
+    /// <summary>A drag scroll that bounces back at the edges (the stand-in keeps its settings only).</summary>
+    public class BounceableScrollBehavior : Monosyne.Scene.V3.Widgets.ScrollBehaviour
+    {
+        public BounceableScrollBehavior(IFramePulse framePulse) { FramePulse = framePulse; }
+        public IFramePulse FramePulse { get; }
+        public float AccelEpsilon { get; set; }
+        public float Damping { get; set; }
+        public float Resistance { get; set; }
+        public float SpringStiffness { get; set; }
+    }
 }
 
 namespace Monosyne.Layouts

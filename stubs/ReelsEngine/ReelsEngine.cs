@@ -172,6 +172,9 @@ namespace ReelsEngine
     {
         bool TryGet<T>(int id, out T value);
     }
+
+    /// <summary>A reel engine that keeps its entities in an entity cache.</summary>
+    public interface IEntityCacheProvider { }
 }
 
 namespace ReelsEngine.ReelsSceneObjects
