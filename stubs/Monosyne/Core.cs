@@ -101,7 +101,7 @@ namespace Monosyne
         public float Right() => X + Width;
         public float Bottom() => Y + Height;
         public Vector2D Center => new Vector2D(X + Width / 2, Y + Height / 2);
-        public bool IsValueZero => Width == 0 && Height == 0;
+        public static bool IsValueZero(ref Rectangle rectangle) => rectangle == null || (rectangle.Width == 0 && rectangle.Height == 0);
         public bool Contains(Vector2D p) => p.X >= X && p.Y >= Y && p.X <= X + Width && p.Y <= Y + Height;
         public bool Contains(float x, float y) => Contains(new Vector2D(x, y));
         public bool Intersects(Rectangle r) => r.X < X + Width && X < r.X + r.Width && r.Y < Y + Height && Y < r.Y + r.Height;

@@ -71,8 +71,17 @@ namespace Monosyne.Events.Filters
 
 namespace Monosyne.Input
 {
+    public enum TouchDeviceType { Regular, Finger, Mouse, Stylus }
+
     public class Touch
     {
+        public Touch() { }
+        public Touch(TouchDeviceType deviceType, bool isPrimary, int id, Point location, double time)
+        {
+            DeviceType = deviceType; IsPrimary = isPrimary; Id = id; Location = location; ScreenLocation = location; Time = time;
+        }
+        public TouchDeviceType DeviceType { get; set; }
+        public bool IsPrimary { get; set; }
         public int Id { get; set; }
         public Vector2D Location { get; set; }
         public Vector2D ScreenLocation { get; set; }

@@ -143,25 +143,94 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
-
+    /// <summary>A view that shows one item of a data model.</summary>
     public interface IScrollItem { }
-    public interface IDataViewBinding { }
+
+    /// <summary>A cell of a data model: row and column.</summary>
+    public struct Index : IEquatable<Index>
+    {
+        public Index(AbstractModel model, int row, int column) { Model = model; Row = row; Column = column; }
+        public Index(int row, int column) : this(null, row, column) { }
+        public AbstractModel Model { get; }
+        public int Row { get; }
+        public int Column { get; }
+        public bool Equals(Index other) => Model == other.Model && Row == other.Row && Column == other.Column;
+        public override bool Equals(object obj) => obj is Index i && Equals(i);
+        public override int GetHashCode() => (Row * 397) ^ Column;
+        public static bool operator ==(Index a, Index b) => a.Equals(b);
+        public static bool operator !=(Index a, Index b) => !a.Equals(b);
+        public override string ToString() => "(" + Row + ", " + Column + ")";
+    }
+
+    /// <summary>Data in rows and columns, telling its views when a range of it changes.</summary>
+    public abstract class AbstractModel
+    {
+        public virtual int RowsCount { get; protected set; }
+        public virtual int ColumnsCount { get; protected set; } = 1;
+        public virtual Index Index(int row, int column) => new Index(this, row, column);
+        /// <summary>The type of the item at the index (null: none).</summary>
+        public virtual Type TypeRole(Index index) => null;
+        /// <summary>(first, last, role)</summary>
+        public event Action<Index, Index, int> DataChanged;
+        protected void OnDataChanged(Index first, Index last, int role) => DataChanged?.Invoke(first, last, role);
+        /// <summary>All the data changed.</summary>
+        public void Invalidate(int role) => OnDataChanged(Index(0, 0), Index(System.Math.Max(0, RowsCount - 1), System.Math.Max(0, ColumnsCount - 1)), role);
+    }
+
+    /// <summary>The view made for an index of the model.</summary>
+    public class ScrollItemContext
+    {
+        public ScrollItemContext(Index index, IScrollItem scrollItem) { Index = index; ScrollItem = scrollItem; }
+        public Index Index { get; }
+        public IScrollItem ScrollItem { get; }
+    }
+
+    /// <summary>Makes and fills the views of a data model's items.</summary>
+    public interface IDataViewBinding
+    {
+        ScrollItemContext CreateItemContext(Index index, object data);
+        bool SetData(Index index, IScrollItem scrollItem, object data, int role = 0);
+        void CacheItemContext(ScrollItemContext context);
+        Size SizeHint(Index index, Type dataType);
+        void Initialize();
+        void Deinitialize();
+    }
+
+    /// <summary>Where an item of the model is shown.</summary>
     public struct VisualIndex
     {
-        public VisualIndex(int index) { Index = index; }
-        public int Index { get; }
+        public VisualIndex(Index index, Rectangle rectangle) { Index = index; Rectangle = rectangle; }
+        public Index Index { get; }
+        public Rectangle Rectangle { get; }
     }
 }
 
 namespace Monosyne.Scene.V3.Widgets
 {
+    /// <summary>How a table's rows or columns take their size.</summary>
+    public enum ResizeMode { Fixed, Small, Large }
+
     /// <summary>A scroll area showing rows; the stand-in shows every row.</summary>
     public class TableNode : ScrollAreaNode
     {
         public TableNode() { }
         public TableNode(IGame game, Monosyne.MVC.IDataViewBinding binding, int capacity = 0) : base(game, Size.Empty, capacity) { Binding = binding; }
         public Monosyne.MVC.IDataViewBinding Binding { get; set; }
-        public virtual IReadOnlyList<Monosyne.MVC.VisualIndex> VisibleIndexes() => Content.Children.Select((c, i) => new Monosyne.MVC.VisualIndex(i)).ToList();
+        public Monosyne.MVC.AbstractModel DataModel { get; set; }
+        public int DefaultColumnWidth { get; set; }
+        public int DefaultRowHeight { get; set; }
+        public ResizeMode DefaultColumnResizeMode { get; set; }
+        public ResizeMode DefaultRowResizeMode { get; set; }
+        /// <summary>The model's cells, each in a default-sized cell of the grid.</summary>
+        public virtual IReadOnlyList<Monosyne.MVC.VisualIndex> VisibleIndexes()
+        {
+            var list = new List<Monosyne.MVC.VisualIndex>();
+            if (DataModel == null) return list;
+            for (var row = 0; row < DataModel.RowsCount; row++)
+                for (var column = 0; column < DataModel.ColumnsCount; column++)
+                    list.Add(new Monosyne.MVC.VisualIndex(DataModel.Index(row, column), new Rectangle(column * DefaultColumnWidth, row * DefaultRowHeight, DefaultColumnWidth, DefaultRowHeight)));
+            return list;
+        }
         public void UpdateContent() => EndUpdateContent();
         protected virtual void EndUpdateContent() { }
     }
@@ -308,8 +377,8 @@ namespace Monosyne.Scene.V3.Iso
     public struct TileIndex
     {
         public TileIndex(int row, int column) { Row = row; Column = column; }
-        public int Row { get; }
-        public int Column { get; }
+        public int Row { get; set; }
+        public int Column { get; set; }
     }
     public class TileMap
     {

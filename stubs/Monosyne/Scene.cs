@@ -162,10 +162,12 @@ namespace Monosyne.Components
             return true;
         }
         public void RemoveAllChildren() { foreach (var c in _children.ToList()) RemoveChild(c); }
+        public void RemoveAllChildren(ComponentRemoveMode mode) { foreach (var c in _children.ToList()) RemoveChild(c, mode); }
         public void RemoveFromParent() => Parent?.RemoveChild(this as AbstractNode);
         public void RemoveFromParentAndDispose() { RemoveFromParent(); Dispose(); }
         public void SetSingleChild(AbstractNode child) { RemoveAllChildren(); AddChild(child); }
         public void SetSingleChild(AbstractNode child, AbstractNode holder) { (holder ?? this).SetSingleChild(child); }
+        public void SetSingleChild(AbstractNode child, ComponentRemoveMode mode) { RemoveAllChildren(mode); AddChild(child); }
 
         // --- look-ups
         public IEnumerable<AbstractNode> Descendants()
@@ -205,6 +207,7 @@ namespace Monosyne.Components
             }
             return result;
         }
+        public List<AbstractNode> FindAllByPattern(string pattern, int startIndex = 0) => FindAllByPattern<AbstractNode>(pattern, startIndex);
         public T GetFirstChildOfType<T>() => _children.OfType<T>().FirstOrDefault();
         public List<T> GetChildrenOfType<T>() => _children.OfType<T>().ToList();
         public List<T> GetChildrenOfTypeInOrder<T>() => _children.OfType<T>().ToList();
@@ -294,6 +297,8 @@ namespace Monosyne.Components
             foreach (var c in _children.ToList()) c.Dispose();
         }
         public Monosyne.Models.TransformModel GetTransformModel() => TransformModel;
+        /// <summary>The node's transform (the stand-in keeps local transforms only).</summary>
+        public Monosyne.Models.TransformModel CalculateTransformModel() => TransformModel;
         public override string ToString() => GetType().Name + "(" + Id + ")";
     }
 
@@ -350,6 +355,9 @@ namespace Monosyne.Scene.V3
         /// <summary>With room for the given number of children (the list grows as needed).</summary>
         public ContainerNode(IGame game, int capacity) : base(game) { }
         public Monosyne.Content.IContentManager ContentManager { get; set; }
+        /// <summary>While set, the node's children get no events.</summary>
+        public bool BlockEvents { get; set; }
+        protected override void ProceedToChildren(Event e) { if (!BlockEvents) base.ProceedToChildren(e); }
     }
 
     public class ControlNode : ContainerNode
@@ -398,7 +406,7 @@ namespace Monosyne.Scene.V3
         public SpriteRenderer SpriteRenderer { get; } = new SpriteRenderer();
         public SpriteRenderer NormalSpriteRenderer => SpriteRenderer;
     }
-    public class NinePatchNode : SpriteNode { }
+    public class NinePatchNode : SpriteNode { public SpriteRenderer NinePatchRenderer => SpriteRenderer; }
     public class TexturedMeshNode : SpriteNode { public string MeshName { get; set; } }
     public class TexturedSkinnerNode : TexturedMeshNode { }
     public class VideoSpriteNode : SpriteNode

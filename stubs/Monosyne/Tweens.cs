@@ -57,10 +57,13 @@ namespace Monosyne.Ext.Actions.Move
         public MoveToPosition(AbstractNode node, Vector2D target, float durationInMilliseconds = 0) : base(durationInMilliseconds) { Node = node; Target = target; }
         public AbstractNode Node { get; }
         public virtual Vector2D Target { get; protected set; }
+        public Func<Vector2D, Vector2D, float, Vector2D> InterpolateFunction { get => _interpolate; set => _interpolate = value ?? Vector2D.LinearInterpolation; }
         public MoveToPosition WithDuration(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; return this; }
         public MoveToPosition WithInterpolateFunction(Func<Vector2D, Vector2D, float, Vector2D> f) { if (f != null) _interpolate = f; return this; }
         public MoveToPosition WithTimeFunction(Func<float, float> f) { if (f != null) _time = f; return this; }
-        public override void Begin() { base.Begin(); _from = Node?.TransformModel.Position ?? Vector2D.Zero; }
+        public override void Begin() { base.Begin(); _from = StartPosition(); }
+        /// <summary>Where the move starts: where the node is.</summary>
+        protected virtual Vector2D StartPosition() => Node?.TransformModel.Position ?? Vector2D.Zero;
         protected override bool Update(float elapsedTime, float lastUpdateTime)
         {
             if (Node != null) Node.TransformModel.Position = _interpolate(_from, Target, _time(Progress));
@@ -83,6 +86,23 @@ namespace Monosyne.Ext.Actions.Move
             }
             protected set { }
         }
+
+        /// <summary>The other node's place in the node's parent's space.</summary>
+        protected Vector2D PlaceOf(AbstractNode other)
+        {
+            if (other == null) return Node?.TransformModel.Position ?? Vector2D.Zero;
+            var world = other.CalculateLocalToWorld(Vector2D.Zero);
+            return Node?.Parent != null ? Node.Parent.CalculateWorldToLocal(world) : world;
+        }
+    }
+
+    /// <summary>Moves a node from one node onto another.</summary>
+    public class MoveFromToObjectAction : MoveToObject
+    {
+        private readonly AbstractNode _start;
+        public MoveFromToObjectAction(AbstractNode node, AbstractNode start, AbstractNode destination, float durationInMilliseconds = 0)
+            : base(node, destination, durationInMilliseconds) { _start = start; }
+        protected override Vector2D StartPosition() => PlaceOf(_start);
     }
 }
 

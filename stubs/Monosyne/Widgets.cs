@@ -32,6 +32,8 @@ namespace Monosyne.Scene.V3.Widgets
 
     public abstract class AbstractButtonNode : WidgetNode
     {
+        protected AbstractButtonNode() { }
+        protected AbstractButtonNode(IGame game) : base(game) { }
         public event Action Clicked;
         public event Action LongClicked;
         /// <summary>A tap on the button: raises Clicked unless it is disabled or hidden.</summary>
@@ -47,14 +49,22 @@ namespace Monosyne.Scene.V3.Widgets
         }
     }
 
-    public class ButtonNode : AbstractButtonNode { }
+    public class ButtonNode : AbstractButtonNode
+    {
+        public ButtonNode() { }
+        public ButtonNode(IGame game) : base(game) { }
+    }
+
+    [Flags]
+    public enum WidgetState { Up = 1, Down = 2, Hover = 4, Disabled = 8 }
 
     public class CheckBoxNode : AbstractButtonNode
     {
         private bool _checked;
         public bool Checked { get => _checked; set { if (_checked == value) return; _checked = value; CheckedChanged?.Invoke(value); RaiseStateChanged(); } }
         public event Action<bool> CheckedChanged;
-        public string WidgetState => Checked ? "checked" : "unchecked";
+        /// <summary>Down while checked, Up while not.</summary>
+        public WidgetState WidgetState { get => Checked ? WidgetState.Down : WidgetState.Up; set => Checked = (value & WidgetState.Down) != 0; }
         public override void Click() { if (Disabled || !Active) return; Checked = !Checked; base.Click(); }
     }
 
@@ -117,6 +127,7 @@ namespace Monosyne.Scene.V3.Widgets
     public class TextLineEditorNode : WidgetNode
     {
         public EditableText EditableText { get; } = new EditableText();
+        public EditableText TextLineRenderer => EditableText;
         public string Text { get => EditableText.Text; set => EditableText.Text = value; }
         public bool SoftInputShown { get; private set; }
         public event Action<WidgetNode, Event> EventOccured;
@@ -204,6 +215,16 @@ namespace Monosyne.Scene.V3.Layout
         public AbstractNode Node { get; set; }
         public Vector2D Position { get; set; }
         public Size Size { get; set; }
+        public LayoutSize Width => new LayoutSize(Size.Width);
+        public LayoutSize Height => new LayoutSize(Size.Height);
+    }
+
+    /// <summary>The size an element takes along one axis.</summary>
+    public struct LayoutSize
+    {
+        public LayoutSize(int size) { MinimumSize = size; PreferredSize = size; }
+        public int MinimumSize { get; }
+        public int PreferredSize { get; }
     }
 
     /// <summary>The elements of a layout group, in order.</summary>
@@ -217,6 +238,15 @@ namespace Monosyne.Scene.V3.Layout
         public Size HorizontalPadding { get; set; }
         public Size VerticalPadding { get; set; }
         public bool Ignore { get; set; }
+        /// <summary>The group as one element: the extent of its laid-out elements.</summary>
+        public LayoutElementInfo GetElementInfo()
+        {
+            var elements = LayoutElements.Where(e => e.Active).ToList();
+            var width = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.X + e.BoundingRect.Width);
+            var height = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.Y + e.BoundingRect.Height);
+            return new LayoutElementInfo { Node = _owner, Position = _owner.TransformModel.Position, Size = new Size(width, height) };
+        }
+        public void GetElementInfo(out LayoutElementInfo info) => info = GetElementInfo();
         public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
     }
 

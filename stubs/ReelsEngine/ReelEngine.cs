@@ -172,11 +172,7 @@ namespace TelmeRia.Core
 
         protected virtual void CreateInternalConfig(IReelsConfig config)
         {
-            InternalConfig = config as InternalReelsConfig ?? new InternalReelsConfig
-            {
-                ReelCount = config.ReelCount, LineCount = config.LineCount, SymbolSize = config.SymbolSize, SlotSize = config.SlotSize,
-                SlotPosition = config.SlotPosition, Offset = config.Offset
-            };
+            InternalConfig = config as InternalReelsConfig ?? new InternalReelsConfig(config);
         }
 
         protected virtual void CreateEntities()

@@ -40,14 +40,23 @@ namespace ReelsEngine
         Vector2D Offset { get; }
     }
 
+    /// <summary>The reel engine's own copy of a reels config (engines for taller reels change it).</summary>
     public class InternalReelsConfig : IReelsConfig
     {
-        public int ReelCount { get; set; }
-        public int LineCount { get; set; }
-        public Vector2D SymbolSize { get; set; }
-        public Vector2D SlotSize { get; set; }
-        public Vector2D SlotPosition { get; set; }
-        public Vector2D Offset { get; set; }
+        protected int reelCount, lineCount;
+        protected Vector2D symbolSize, slotSize, slotPosition, offset;
+        public InternalReelsConfig() { }
+        public InternalReelsConfig(IReelsConfig config)
+        {
+            reelCount = config.ReelCount; lineCount = config.LineCount; symbolSize = config.SymbolSize;
+            slotSize = config.SlotSize; slotPosition = config.SlotPosition; offset = config.Offset;
+        }
+        public int ReelCount { get => reelCount; set => reelCount = value; }
+        public int LineCount { get => lineCount; set => lineCount = value; }
+        public Vector2D SymbolSize { get => symbolSize; set => symbolSize = value; }
+        public Vector2D SlotSize { get => slotSize; set => slotSize = value; }
+        public Vector2D SlotPosition { get => slotPosition; set => slotPosition = value; }
+        public Vector2D Offset { get => offset; set => offset = value; }
     }
 
     public class DefaultReelsConfig : InternalReelsConfig { }

@@ -23,6 +23,10 @@ namespace Monosyne
             Platform = platform;
         }
 
+        private IGameView _gameView;
+        /// <summary>The platform's game view (a game without a platform has one of its own).</summary>
+        public IGameView GameView => Platform?.GameView ?? (_gameView ?? (_gameView = new GameView()));
+
         protected virtual void Initialize() { }
 
         public void Run()

@@ -17,7 +17,17 @@ namespace Monosyne.Platform
     public partial interface IGameView
     {
         bool Fullscreen { get; set; }
-        event EventHandler DisplayModeChange;
+        DisplayMode CurrentDisplayMode { get; }
+        event Action<DisplayMode> DisplayModeChange;
+    }
+
+    /// <summary>The size of the screen the game draws on.</summary>
+    public class DisplayMode
+    {
+        public DisplayMode(int width, int height) { Width = width; Height = height; }
+        public int Width { get; }
+        public int Height { get; }
+        public Size Size => new Size(Width, Height);
     }
 
     public partial class PlatformOptions
@@ -27,8 +37,14 @@ namespace Monosyne.Platform
     public partial class GameView : IGameView
     {
         public bool Fullscreen { get; set; }
-        public event EventHandler DisplayModeChange;
-        public void ChangeDisplayMode() => DisplayModeChange?.Invoke(this, EventArgs.Empty);
+        /// <summary>The screen size: the game's design size (1136x640) until the launcher changes it.</summary>
+        public DisplayMode CurrentDisplayMode { get; private set; } = new DisplayMode(1136, 640);
+        public event Action<DisplayMode> DisplayModeChange;
+        public void ChangeDisplayMode(DisplayMode displayMode)
+        {
+            CurrentDisplayMode = displayMode;
+            DisplayModeChange?.Invoke(displayMode);
+        }
     }
 
     public partial class Platform : IPlatform

@@ -1,4 +1,5 @@
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,6 +3,7 @@ using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
 using Monosyne;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Scene.V3;
 using Slots.Common.Models;
 using Slots.Common.Scene;

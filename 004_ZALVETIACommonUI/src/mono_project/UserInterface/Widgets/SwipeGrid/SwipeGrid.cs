@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Monosyne;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls;
 using ZALVETIA.Common.UserInterface.Popups;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 using Slots.Common.API;
 using Slots.Common.Authentication;
 using Slots.Common.Screen;

@@ -1,6 +1,7 @@
 using Monosyne.Scene.V3.Widgets;
 using System;
 using Monosyne.MVC;
+using Index = Monosyne.MVC.Index;
 
 namespace ZALVETIA.Common.UI.UserInterface.Widgets.SwipeGrid
 {
