@@ -75,9 +75,16 @@ namespace Monosyne.Actions
     public class FuncIntervalAction : Interval.AbstractIntervalAction
     {
         private readonly Action _func;
-        public FuncIntervalAction(Action func) { _func = func; }
-        public FuncIntervalAction(Action func, bool callOnBegin) { _func = func; CallOnBegin = callOnBegin; }
+        /// <summary>The flags name how the engine runs the call (at once, completing by itself, resetting); the
+        /// stand-in runs every call at once.</summary>
+        public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false)
+        {
+            _func = func; CallOnBegin = callOnBegin; IsInstant = isInstant; SelfishCompletion = selfishCompletion; Autoreset = autoreset;
+        }
         public bool CallOnBegin { get; }
+        public bool IsInstant { get; }
+        public bool SelfishCompletion { get; }
+        public bool Autoreset { get; }
         protected override bool Update(float elapsedTime, float lastUpdateTime) { _func?.Invoke(); return true; }
     }
 
@@ -97,6 +104,8 @@ namespace Monosyne.Actions.Interval
         protected AbstractIntervalAction() { }
         protected AbstractIntervalAction(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; }
         public float DurationInMilliseconds { get; set; }
+        /// <summary>How fast the action runs (1: as written).</summary>
+        public float TimeScale { get; set; } = 1;
         public float Duration { get => DurationInMilliseconds; set => DurationInMilliseconds = value; }
         public float ElapsedTime => _elapsed;
         public float Progress => DurationInMilliseconds <= 0 ? 1 : System.Math.Min(1, _elapsed / DurationInMilliseconds);
@@ -113,7 +122,7 @@ namespace Monosyne.Actions.Interval
     public class EmptyIntervalAction : AbstractIntervalAction
     {
         public EmptyIntervalAction() { }
-        public EmptyIntervalAction(float durationInMilliseconds) : base(durationInMilliseconds) { }
+        public EmptyIntervalAction(float delay) : base(delay) { }
         public EmptyIntervalAction(TimeSpan duration) : base((float)duration.TotalMilliseconds) { }
     }
 

@@ -118,6 +118,7 @@ namespace Monosyne
         public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
         public static implicit operator Rectangle(RectangleF r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
         public Rectangle ToRectangle() => this;
+        public static Rectangle ToRectangle(RectangleF r) => r;
         public static implicit operator RectangleF(Rectangle r) => r == null ? default(RectangleF) : new RectangleF(r.X, r.Y, r.Width, r.Height);
     }
 

@@ -39,6 +39,12 @@ namespace Monosyne.Ext
         public static string ToTimeWithTotalHoursString(this TimeSpan time) => ((int)time.TotalHours).ToString("00") + time.ToString(@"\:mm\:ss");
     }
 
+    public static class MemorySizeExtensions
+    {
+        /// <summary>A byte count in megabytes, as text.</summary>
+        public static string BytesToMb(this int bytes) => (bytes / (1024f * 1024f)).ToString("0.##", global::System.Globalization.CultureInfo.InvariantCulture) + " MB";
+    }
+
     public static class StringExtensions
     {
         public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
@@ -105,9 +111,13 @@ namespace Monosyne.Ext.Utils
         public static List<List<int>> Transpose(this List<List<int>> matrix) => Monosyne.Ext.CollectionExtensions.Transpose(matrix);
     }
 
-    public static class RandomExtensions
+    /// <summary>The engine's random numbers: one shared generator.</summary>
+    public static class RandomUtils
     {
         private static readonly Random Random = new Random();
+        public static int Next() { lock (Random) return Random.Next(); }
+        public static int Next(int maxValue) { lock (Random) return Random.Next(maxValue); }
+        public static int Next(int minValue, int maxValue) { lock (Random) return Random.Next(minValue, maxValue); }
         /// <summary>A random item of the list (default when empty).</summary>
         public static T RandomElement<T>(this IList<T> items)
         {

@@ -27,6 +27,20 @@ namespace Monosyne.Utils
     }
 }
 
+namespace Monosyne.Utils
+{
+    /// <summary>The engine's memory counters: the stand-in loads no textures, videos, sounds or fonts, so they stay 0.</summary>
+    public static class PerformanceCollector
+    {
+        public static int TextureMemory { get; set; }
+        public static int BinkMemory { get; set; }
+        public static int AudioBufferMemory { get; set; }
+        public static int FreeTypeMemory { get; set; }
+        /// <summary>The tags of the content managers now loaded.</summary>
+        public static List<string> LoadedContentManagers { get; } = new List<string>();
+    }
+}
+
 namespace Monosyne
 {
     /// <summary>Animates a value on a frame pulse; the stand-in sets the end value at once.</summary>
@@ -123,6 +137,14 @@ namespace Monosyne.Content
 
 namespace Monosyne.Graphics
 {
+    /// <summary>A texture (the stand-in keeps its size; no pixels).</summary>
+    public class Texture2D
+    {
+        public Texture2D(int width, int height) { Width = width; Height = height; }
+        public int Width { get; }
+        public int Height { get; }
+    }
+
     public class RenderContext
     {
         public DeviceContext DeviceContext { get; set; } = new DeviceContext();
@@ -358,6 +380,8 @@ namespace Monosyne.Entities
         /// <summary>Entities that have all these components.</summary>
         public Filter GetFilterByIndex(params Index[] indexes) => new Filter(e => indexes.All(i => e.Has(i)));
         public Filter GetFilterByIndex(int index) => GetFilterByIndex(new Index(index));
+        /// <summary>Entities that have all these (named) components.</summary>
+        public Filter GetFilterByName(params string[] componentNames) => GetFilterByIndex(componentNames.Select(GetComponentIndex).ToArray());
         public void RemoveEntitiesByFilter(string componentName) => RemoveEntitiesByFilter(GetFilterByIndex(GetComponentIndex(componentName)));
         public void RemoveEntitiesByFilter(Filter filter) { foreach (var e in _entities.Where(filter.Predicate).ToList()) RemoveEntity(e); }
     }

@@ -67,6 +67,28 @@ namespace Monosyne.Renderers
         public event Action TextChanged;
     }
 
+    public enum RenderTargetRendererMode { Static, Lazy, Dynamic }
+
+    /// <summary>The texture a render-target node draws into, and when it does.</summary>
+    public class RenderTargetRenderer
+    {
+        public RenderTargetRendererMode Mode { get; set; }
+        /// <summary>The texture's size in pixels.</summary>
+        public Size Size;
+        /// <summary>The part of the scene drawn into the texture.</summary>
+        public Rectangle CoordinateSystem { get; set; }
+        public Monosyne.Graphics.Texture2D TargetTexture => _texture ?? (_texture = new Monosyne.Graphics.Texture2D(Size.Width, Size.Height));
+        private Monosyne.Graphics.Texture2D _texture;
+        /// <summary>Raised when the texture has been drawn.</summary>
+        public event Action<Monosyne.Graphics.Texture2D> TextureReady;
+        public void RaiseTextureReady() => TextureReady?.Invoke(TargetTexture);
+    }
+
+    public class TextureRenderer
+    {
+        public Monosyne.Graphics.Texture2D Texture { get; set; }
+    }
+
     public class SpriteRenderer
     {
         public Size Size { get; set; }
@@ -216,6 +238,7 @@ namespace Monosyne.Components
         // --- state machine
         public void PostStateMachineEvent(string eventName) => StateMachine.SendEvent(eventName);
         public void PostToStateMachine(string eventName) => StateMachine.SendEvent(eventName);
+        public void PostToStateMachine(Event e) => StateMachine.SendEvent(e);
         public Task PostStateMachineEventAsync(string eventName, CancellationToken token = default(CancellationToken))
         {
             if (token.IsCancellationRequested) return Task.FromCanceled(token);
@@ -368,10 +391,30 @@ namespace Monosyne.Scene.V3
         public ControlNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
     }
 
-    public class RenderStatesNode : ControlNode { }
+    public class RenderStatesNode : ControlNode
+    {
+        public RenderStatesNode() { }
+        public RenderStatesNode(IGame game) : base(game) { }
+    }
     public class ColorCorrectionNode : ControlNode { public Color Color { get; set; } = Color.White; }
     public class RasterizerNode : ControlNode { }
-    public class RenderTargetNode : ControlNode { }
+
+    /// <summary>Draws its children into a texture (the stand-in draws nothing; its texture is blank).</summary>
+    public class RenderTargetNode : ControlNode
+    {
+        public RenderTargetNode() { }
+        public RenderTargetNode(IGame game) : base(game) { }
+        public RenderTargetNode(IGame game, int capacity) : base(game) { }
+        public RenderTargetRenderer Renderer { get; } = new RenderTargetRenderer();
+    }
+
+    /// <summary>Draws a texture.</summary>
+    public class TextureNode : ControlNode
+    {
+        public TextureNode() { }
+        public TextureNode(IGame game) : base(game) { }
+        public TextureRenderer TextureRenderer { get; } = new TextureRenderer();
+    }
 
     public abstract class AbstractTextRendererNode : ControlNode
     {

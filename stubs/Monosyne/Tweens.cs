@@ -48,27 +48,22 @@ namespace Monosyne.Utils.Tweeners
 
 namespace Monosyne.Ext.Actions.Move
 {
-    /// <summary>Moves a node; the stand-in puts it at the end position when run.</summary>
-    public class MoveToPosition : AbstractIntervalAction
+    /// <summary>Moves a node (an interpolation of its position); the stand-in puts it at the end position when run.</summary>
+    public class MoveToPosition : InterpolateIntervalAction<Vector2D>
     {
-        private Func<Vector2D, Vector2D, float, Vector2D> _interpolate = Vector2D.LinearInterpolation;
-        private Func<float, float> _time = t => t;
-        private Vector2D _from;
-        public MoveToPosition(AbstractNode node, Vector2D target, float durationInMilliseconds = 0) : base(durationInMilliseconds) { Node = node; Target = target; }
+        public MoveToPosition(AbstractNode node, Vector2D target, float duration = 0)
+        {
+            DurationInMilliseconds = duration; Node = node; Target = target; Interpolation = Vector2D.LinearInterpolation;
+            ValueChange += position => { if (Node != null) Node.TransformModel.Position = position; };
+        }
         public AbstractNode Node { get; }
         public virtual Vector2D Target { get; protected set; }
-        public Func<Vector2D, Vector2D, float, Vector2D> InterpolateFunction { get => _interpolate; set => _interpolate = value ?? Vector2D.LinearInterpolation; }
-        public MoveToPosition WithDuration(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; return this; }
-        public MoveToPosition WithInterpolateFunction(Func<Vector2D, Vector2D, float, Vector2D> f) { if (f != null) _interpolate = f; return this; }
-        public MoveToPosition WithTimeFunction(Func<float, float> f) { if (f != null) _time = f; return this; }
-        public override void Begin() { base.Begin(); _from = StartPosition(); }
+        public new MoveToPosition WithDuration(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; return this; }
+        public new MoveToPosition WithInterpolateFunction(Func<Vector2D, Vector2D, float, Vector2D> f) { if (f != null) Interpolation = f; return this; }
+        public new MoveToPosition WithTimeFunction(Func<float, float> f) { if (f != null) TimeFunction = f; return this; }
+        public override void Begin() { base.Begin(); From = StartPosition(); To = Target; }
         /// <summary>Where the move starts: where the node is.</summary>
         protected virtual Vector2D StartPosition() => Node?.TransformModel.Position ?? Vector2D.Zero;
-        protected override bool Update(float elapsedTime, float lastUpdateTime)
-        {
-            if (Node != null) Node.TransformModel.Position = _interpolate(_from, Target, _time(Progress));
-            return Progress >= 1;
-        }
     }
 
     /// <summary>Moves a node onto another node (in the first node's parent's space).</summary>

@@ -89,6 +89,8 @@ namespace Monosyne.Scene.V3.Widgets
         public ContainerNode Content => _content;
         public ContainerNode ContentView => _content;
         public Size ContentSize { get; set; }
+        /// <summary>The part of the content shown at a time.</summary>
+        public Size ViewportSize { get; set; }
         public Vector2D ContentOffset { get => -_content.TransformModel.Position; set => _content.TransformModel.Position = -value; }
         public ScrollBehaviour ScrollBehaviour { get; set; } = new ScrollBehaviour();
         /// <summary>Moves the content when the code scrolls to an offset.</summary>

@@ -235,3 +235,9 @@ namespace ReelsEngine.Components
         public const string ProcessAnimation = "ProcessAnimation";
     }
 }
+
+namespace ReelsEngine.Utilites
+{
+    /// <summary>Named by the code's "using static" only, so far.</summary>
+    public static class IndexesUtils { }
+}

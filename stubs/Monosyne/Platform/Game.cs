@@ -26,6 +26,8 @@ namespace Monosyne
         private IGameView _gameView;
         /// <summary>The platform's game view (a game without a platform has one of its own).</summary>
         public IGameView GameView => Platform?.GameView ?? (_gameView ?? (_gameView = new GameView()));
+        /// <summary>The part of the scene the screen shows: the whole display.</summary>
+        public RectangleF GetCurrentProjection() => new RectangleF(0, 0, GameView.CurrentDisplayMode.Width, GameView.CurrentDisplayMode.Height);
 
         protected virtual void Initialize() { }
 

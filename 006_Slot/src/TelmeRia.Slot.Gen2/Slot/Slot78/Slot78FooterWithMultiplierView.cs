@@ -4,7 +4,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
-using static Monosyne.Ext.TypeExtensions;
+using Monosyne.Ext;
 using static Monosyne.Utils.MathHelper;
 
 namespace TelmeRia.Slot.Slot.Slot78

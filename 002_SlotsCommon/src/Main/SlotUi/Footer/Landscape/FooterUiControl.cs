@@ -14,7 +14,7 @@ using Monosyne.Scene.V3.Layout;
 using Slots.Common.Screen;
 using Slots.Common.SuperBonus;
 using Slots.Common.Utils;
-using TypeExtensions = Monosyne.Ext.TypeExtensions;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace Slots.Common.SlotUi.Footer.Landscape
 {

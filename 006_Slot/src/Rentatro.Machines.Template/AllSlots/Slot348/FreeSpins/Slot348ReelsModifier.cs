@@ -4,6 +4,7 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot348.CashIcons;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using Monosyne.Ext.Utils;
 using ReelsEngine.Components;
 

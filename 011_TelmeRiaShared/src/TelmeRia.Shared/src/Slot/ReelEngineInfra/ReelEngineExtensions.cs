@@ -10,6 +10,7 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using Monosyne.Entities;
+    using Index = Monosyne.Entities.Index;
     using Monosyne.Scene.V3;
     using Monosyne.Utils;
 

@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
-using static Monosyne.Ext.TypeExtensions;
+using Monosyne.Ext;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet.Popups {
     [SceneResource("PetSweetPass/PaymentPage/scene.object")]

@@ -7,7 +7,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
-using static Monosyne.Ext.TypeExtensions;
+using Monosyne.Ext;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet.Popups {
     [SceneResource("PetCommon/PPPetWash/scene.object")]
