@@ -101,7 +101,7 @@ namespace Monosyne
         public float Right() => X + Width;
         public float Bottom() => Y + Height;
         public Vector2D Center => new Vector2D(X + Width / 2, Y + Height / 2);
-        public bool IsValueZero => Width == 0 && Height == 0;
+        public static bool IsValueZero(ref Rectangle rectangle) => rectangle == null || (rectangle.Width == 0 && rectangle.Height == 0);
         public bool Contains(Vector2D p) => p.X >= X && p.Y >= Y && p.X <= X + Width && p.Y <= Y + Height;
         public bool Contains(float x, float y) => Contains(new Vector2D(x, y));
         public bool Intersects(Rectangle r) => r.X < X + Width && X < r.X + r.Width && r.Y < Y + Height && Y < r.Y + r.Height;
@@ -118,6 +118,7 @@ namespace Monosyne
         public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }
         public static implicit operator Rectangle(RectangleF r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
         public Rectangle ToRectangle() => this;
+        public static Rectangle ToRectangle(RectangleF r) => r;
         public static implicit operator RectangleF(Rectangle r) => r == null ? default(RectangleF) : new RectangleF(r.X, r.Y, r.Width, r.Height);
     }
 
@@ -276,13 +277,5 @@ namespace Monosyne
     {
         IFramePulse FramePulse { get; }
         Task NextFrameActionPass { get; }
-    }
-
-    /// <summary>Used by nodes that no game was given to.</summary>
-    public class DefaultGame : IGame
-    {
-        public static IGame Current { get; set; } = new DefaultGame();
-        public IFramePulse FramePulse => Monosyne.FramePulse.Default;
-        public Task NextFrameActionPass => Monosyne.FramePulse.Default.NextFrameAsync();
     }
 }

@@ -71,8 +71,17 @@ namespace Monosyne.Events.Filters
 
 namespace Monosyne.Input
 {
+    public enum TouchDeviceType { Regular, Finger, Mouse, Stylus }
+
     public class Touch
     {
+        public Touch() { }
+        public Touch(TouchDeviceType deviceType, bool isPrimary, int id, Point location, double time)
+        {
+            DeviceType = deviceType; IsPrimary = isPrimary; Id = id; Location = location; ScreenLocation = location; Time = time;
+        }
+        public TouchDeviceType DeviceType { get; set; }
+        public bool IsPrimary { get; set; }
         public int Id { get; set; }
         public Vector2D Location { get; set; }
         public Vector2D ScreenLocation { get; set; }
@@ -127,6 +136,12 @@ namespace Monosyne.Fsm
         public AbstractIntervalAction EnterAction { get => _enterAction ?? (_enterAction = new EmptyIntervalAction(0)); set => _enterAction = value; }
         public AbstractIntervalAction ExitAction { get; set; }
         public bool IsActive => Status == StateStatus.Active;
+        /// <summary>The active states under this one, outermost first (a simple state: itself, when active).</summary>
+        /// <summary>Calls the action each time the state is entered.</summary>
+        public AbstractState SubscribeOnEntered(Action action) { Entered += action; return this; }
+        /// <summary>Calls the action each time the state is left.</summary>
+        public AbstractState SubscribeOnExited(Action action) { Exited += action; return this; }
+        public virtual IList<AbstractState> GetActiveStates() => IsActive ? new List<AbstractState> { this } : new List<AbstractState>();
         public event Action Entering;
         public event Action Entered;
         public event Action EnterActionDone;
@@ -158,7 +173,6 @@ namespace Monosyne.Fsm
         public BaseState() { }
         public BaseState(StateType type) : base(type) { }
         public BaseState(string id) { Id = id; }
-        public IEnumerable<AbstractState> GetActiveStates() => IsActive ? new[] { this } : new AbstractState[0];
         public void SendEvent(string eventName) => Parent?.SendEvent(eventName);
         public void SendEvent(Event e) => Parent?.SendEvent(e);
     }
@@ -235,15 +249,18 @@ namespace Monosyne.Fsm
         public IEnumerable<AbstractState> FindAllStatesById(string id) => AllStates().Where(s => s.Id == id);
         public IEnumerable<AbstractState> AllStates() => _states.SelectMany(s => new[] { s }.Concat(s is ExclusiveState e ? e.AllStates() : Enumerable.Empty<AbstractState>()));
         private IEnumerable<AbstractTransition> AllTransitions() => _transitions.Concat(_states.OfType<ExclusiveState>().SelectMany(s => s.AllTransitions()));
-        public new IEnumerable<AbstractState> GetActiveStates()
+        public override IList<AbstractState> GetActiveStates()
         {
-            for (var s = ActiveState; s != null; s = (s as ExclusiveState)?.ActiveState) yield return s;
+            var states = new List<AbstractState>();
+            for (var s = ActiveState; s != null; s = (s as ExclusiveState)?.ActiveState) states.Add(s);
+            return states;
         }
         public IEnumerable<AbstractState> ActiveStates => GetActiveStates();
         public bool IsInState(string id) => GetActiveStates().Any(s => s.Id == id);
 
         public new void SendEvent(string eventName) => SendEvent(new ParamEvent<string>(eventName));
         public new void SendEvent(Event e) => Post(e);
+        public void SendEvent<T>(T param) => SendEvent(new ParamEvent<T>(param));
         public void PostEvent(string eventName) => SendEvent(eventName);
         public void PostEvent(Event e) => SendEvent(e);
 
@@ -298,8 +315,6 @@ namespace Monosyne.Fsm
 
     public static class BaseStateExtension
     {
-        /// <summary>Calls the action each time the state is entered.</summary>
-        public static AbstractState SubscribeOnEntered(this AbstractState state, Action action) { state.Entered += action; return state; }
         /// <summary>Sends an event to the state machine the state is in.</summary>
         public static void SendEvent(this AbstractState state, string eventName) => state.Parent?.SendEvent(eventName);
         public static bool IsActiveState(this AbstractState state) => state.IsActive;

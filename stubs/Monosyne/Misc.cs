@@ -7,7 +7,7 @@ using System.Linq;
 using System.Reflection;
 using Monosyne.Scene.V3;
 
-namespace Monosyne
+namespace Monosyne.Utils
 {
     public static class MathHelper
     {
@@ -25,7 +25,24 @@ namespace Monosyne
         public static int Sign(int value) => System.Math.Sign(value);
         public static float ToRadians(float degrees) => degrees * Pi / 180f;
     }
+}
 
+namespace Monosyne.Utils
+{
+    /// <summary>The engine's memory counters: the stand-in loads no textures, videos, sounds or fonts, so they stay 0.</summary>
+    public static class PerformanceCollector
+    {
+        public static int TextureMemory { get; set; }
+        public static int BinkMemory { get; set; }
+        public static int AudioBufferMemory { get; set; }
+        public static int FreeTypeMemory { get; set; }
+        /// <summary>The tags of the content managers now loaded.</summary>
+        public static List<string> LoadedContentManagers { get; } = new List<string>();
+    }
+}
+
+namespace Monosyne
+{
     /// <summary>Animates a value on a frame pulse; the stand-in sets the end value at once.</summary>
     public class Animator : IDisposable
     {
@@ -120,6 +137,14 @@ namespace Monosyne.Content
 
 namespace Monosyne.Graphics
 {
+    /// <summary>A texture (the stand-in keeps its size; no pixels).</summary>
+    public class Texture2D
+    {
+        public Texture2D(int width, int height) { Width = width; Height = height; }
+        public int Width { get; }
+        public int Height { get; }
+    }
+
     public class RenderContext
     {
         public DeviceContext DeviceContext { get; set; } = new DeviceContext();
@@ -140,25 +165,94 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
-
+    /// <summary>A view that shows one item of a data model.</summary>
     public interface IScrollItem { }
-    public interface IDataViewBinding { }
+
+    /// <summary>A cell of a data model: row and column.</summary>
+    public struct Index : IEquatable<Index>
+    {
+        public Index(AbstractModel model, int row, int column) { Model = model; Row = row; Column = column; }
+        public Index(int row, int column) : this(null, row, column) { }
+        public AbstractModel Model { get; }
+        public int Row { get; }
+        public int Column { get; }
+        public bool Equals(Index other) => Model == other.Model && Row == other.Row && Column == other.Column;
+        public override bool Equals(object obj) => obj is Index i && Equals(i);
+        public override int GetHashCode() => (Row * 397) ^ Column;
+        public static bool operator ==(Index a, Index b) => a.Equals(b);
+        public static bool operator !=(Index a, Index b) => !a.Equals(b);
+        public override string ToString() => "(" + Row + ", " + Column + ")";
+    }
+
+    /// <summary>Data in rows and columns, telling its views when a range of it changes.</summary>
+    public abstract class AbstractModel
+    {
+        public virtual int RowsCount { get; protected set; }
+        public virtual int ColumnsCount { get; protected set; } = 1;
+        public virtual Index Index(int row, int column) => new Index(this, row, column);
+        /// <summary>The type of the item at the index (null: none).</summary>
+        public virtual Type TypeRole(Index index) => null;
+        /// <summary>(first, last, role)</summary>
+        public event Action<Index, Index, int> DataChanged;
+        protected void OnDataChanged(Index first, Index last, int role) => DataChanged?.Invoke(first, last, role);
+        /// <summary>All the data changed.</summary>
+        public void Invalidate(int role) => OnDataChanged(Index(0, 0), Index(System.Math.Max(0, RowsCount - 1), System.Math.Max(0, ColumnsCount - 1)), role);
+    }
+
+    /// <summary>The view made for an index of the model.</summary>
+    public class ScrollItemContext
+    {
+        public ScrollItemContext(Index index, IScrollItem scrollItem) { Index = index; ScrollItem = scrollItem; }
+        public Index Index { get; }
+        public IScrollItem ScrollItem { get; }
+    }
+
+    /// <summary>Makes and fills the views of a data model's items.</summary>
+    public interface IDataViewBinding
+    {
+        ScrollItemContext CreateItemContext(Index index, object data);
+        bool SetData(Index index, IScrollItem scrollItem, object data, int role = 0);
+        void CacheItemContext(ScrollItemContext context);
+        Size SizeHint(Index index, Type dataType);
+        void Initialize();
+        void Deinitialize();
+    }
+
+    /// <summary>Where an item of the model is shown.</summary>
     public struct VisualIndex
     {
-        public VisualIndex(int index) { Index = index; }
-        public int Index { get; }
+        public VisualIndex(Index index, Rectangle rectangle) { Index = index; Rectangle = rectangle; }
+        public Index Index { get; }
+        public Rectangle Rectangle { get; }
     }
 }
 
 namespace Monosyne.Scene.V3.Widgets
 {
+    /// <summary>How a table's rows or columns take their size.</summary>
+    public enum ResizeMode { Fixed, Small, Large }
+
     /// <summary>A scroll area showing rows; the stand-in shows every row.</summary>
     public class TableNode : ScrollAreaNode
     {
         public TableNode() { }
         public TableNode(IGame game, Monosyne.MVC.IDataViewBinding binding, int capacity = 0) : base(game, Size.Empty, capacity) { Binding = binding; }
         public Monosyne.MVC.IDataViewBinding Binding { get; set; }
-        public virtual IReadOnlyList<Monosyne.MVC.VisualIndex> VisibleIndexes() => Content.Children.Select((c, i) => new Monosyne.MVC.VisualIndex(i)).ToList();
+        public Monosyne.MVC.AbstractModel DataModel { get; set; }
+        public int DefaultColumnWidth { get; set; }
+        public int DefaultRowHeight { get; set; }
+        public ResizeMode DefaultColumnResizeMode { get; set; }
+        public ResizeMode DefaultRowResizeMode { get; set; }
+        /// <summary>The model's cells, each in a default-sized cell of the grid.</summary>
+        public virtual IReadOnlyList<Monosyne.MVC.VisualIndex> VisibleIndexes()
+        {
+            var list = new List<Monosyne.MVC.VisualIndex>();
+            if (DataModel == null) return list;
+            for (var row = 0; row < DataModel.RowsCount; row++)
+                for (var column = 0; column < DataModel.ColumnsCount; column++)
+                    list.Add(new Monosyne.MVC.VisualIndex(DataModel.Index(row, column), new Rectangle(column * DefaultColumnWidth, row * DefaultRowHeight, DefaultColumnWidth, DefaultRowHeight)));
+            return list;
+        }
         public void UpdateContent() => EndUpdateContent();
         protected virtual void EndUpdateContent() { }
     }
@@ -286,6 +380,8 @@ namespace Monosyne.Entities
         /// <summary>Entities that have all these components.</summary>
         public Filter GetFilterByIndex(params Index[] indexes) => new Filter(e => indexes.All(i => e.Has(i)));
         public Filter GetFilterByIndex(int index) => GetFilterByIndex(new Index(index));
+        /// <summary>Entities that have all these (named) components.</summary>
+        public Filter GetFilterByName(params string[] componentNames) => GetFilterByIndex(componentNames.Select(GetComponentIndex).ToArray());
         public void RemoveEntitiesByFilter(string componentName) => RemoveEntitiesByFilter(GetFilterByIndex(GetComponentIndex(componentName)));
         public void RemoveEntitiesByFilter(Filter filter) { foreach (var e in _entities.Where(filter.Predicate).ToList()) RemoveEntity(e); }
     }
@@ -305,8 +401,8 @@ namespace Monosyne.Scene.V3.Iso
     public struct TileIndex
     {
         public TileIndex(int row, int column) { Row = row; Column = column; }
-        public int Row { get; }
-        public int Column { get; }
+        public int Row { get; set; }
+        public int Column { get; set; }
     }
     public class TileMap
     {

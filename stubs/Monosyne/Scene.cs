@@ -67,6 +67,28 @@ namespace Monosyne.Renderers
         public event Action TextChanged;
     }
 
+    public enum RenderTargetRendererMode { Static, Lazy, Dynamic }
+
+    /// <summary>The texture a render-target node draws into, and when it does.</summary>
+    public class RenderTargetRenderer
+    {
+        public RenderTargetRendererMode Mode { get; set; }
+        /// <summary>The texture's size in pixels.</summary>
+        public Size Size;
+        /// <summary>The part of the scene drawn into the texture.</summary>
+        public Rectangle CoordinateSystem { get; set; }
+        public Monosyne.Graphics.Texture2D TargetTexture => _texture ?? (_texture = new Monosyne.Graphics.Texture2D(Size.Width, Size.Height));
+        private Monosyne.Graphics.Texture2D _texture;
+        /// <summary>Raised when the texture has been drawn.</summary>
+        public event Action<Monosyne.Graphics.Texture2D> TextureReady;
+        public void RaiseTextureReady() => TextureReady?.Invoke(TargetTexture);
+    }
+
+    public class TextureRenderer
+    {
+        public Monosyne.Graphics.Texture2D Texture { get; set; }
+    }
+
     public class SpriteRenderer
     {
         public Size Size { get; set; }
@@ -84,12 +106,12 @@ namespace Monosyne.Components
     {
         public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[0];
         protected GameComponent() { }
-        protected GameComponent(IGame game) { _game = game; }
+        protected GameComponent(IGame game) { _game = game as Game; }
 
         private readonly List<AbstractNode> _children = new List<AbstractNode>();
         private Monosyne.Fsm.StateMachine _stateMachine;
         private bool _active = true;
-        private IGame _game;
+        private Game _game;
 
         public string Id { get; set; }
         public string Name { get => Id; set => Id = value; }
@@ -102,7 +124,8 @@ namespace Monosyne.Components
         public object Tag { get; set; }
         public bool IsDisposed { get; private set; }
         public bool IsInitialized { get; private set; }
-        public IGame Game { get => _game ?? Parent?.Game ?? DefaultGame.Current; set => _game = value; }
+        /// <summary>The game the node is in: the one it was given, its parent's, or the default game.</summary>
+        public Game Game { get => _game ?? Parent?.Game ?? Monosyne.Game.Default; set => _game = value; }
         public IFramePulse FramePulse => Game.FramePulse;
         public IFramePulse GetFramePulse() => FramePulse;
         public AbstractNode Root => Parent == null ? this as AbstractNode : Parent.Root;
@@ -161,10 +184,12 @@ namespace Monosyne.Components
             return true;
         }
         public void RemoveAllChildren() { foreach (var c in _children.ToList()) RemoveChild(c); }
+        public void RemoveAllChildren(ComponentRemoveMode mode) { foreach (var c in _children.ToList()) RemoveChild(c, mode); }
         public void RemoveFromParent() => Parent?.RemoveChild(this as AbstractNode);
         public void RemoveFromParentAndDispose() { RemoveFromParent(); Dispose(); }
         public void SetSingleChild(AbstractNode child) { RemoveAllChildren(); AddChild(child); }
         public void SetSingleChild(AbstractNode child, AbstractNode holder) { (holder ?? this).SetSingleChild(child); }
+        public void SetSingleChild(AbstractNode child, ComponentRemoveMode mode) { RemoveAllChildren(mode); AddChild(child); }
 
         // --- look-ups
         public IEnumerable<AbstractNode> Descendants()
@@ -204,6 +229,7 @@ namespace Monosyne.Components
             }
             return result;
         }
+        public List<AbstractNode> FindAllByPattern(string pattern, int startIndex = 0) => FindAllByPattern<AbstractNode>(pattern, startIndex);
         public T GetFirstChildOfType<T>() => _children.OfType<T>().FirstOrDefault();
         public List<T> GetChildrenOfType<T>() => _children.OfType<T>().ToList();
         public List<T> GetChildrenOfTypeInOrder<T>() => _children.OfType<T>().ToList();
@@ -212,6 +238,7 @@ namespace Monosyne.Components
         // --- state machine
         public void PostStateMachineEvent(string eventName) => StateMachine.SendEvent(eventName);
         public void PostToStateMachine(string eventName) => StateMachine.SendEvent(eventName);
+        public void PostToStateMachine(Event e) => StateMachine.SendEvent(e);
         public Task PostStateMachineEventAsync(string eventName, CancellationToken token = default(CancellationToken))
         {
             if (token.IsCancellationRequested) return Task.FromCanceled(token);
@@ -285,7 +312,7 @@ namespace Monosyne.Components
         public virtual void Draw(Monosyne.Graphics.RenderContext renderContext) { }
         /// <summary>Hands an event to the node (touches and the like).</summary>
         public virtual void DispatchEvent(Event e) => ProcessEvent(e);
-        public void Dispose() => Dispose(true);
+        public virtual void Dispose() => Dispose(true);
         protected virtual void Dispose(bool disposing)
         {
             if (IsDisposed) return;
@@ -293,6 +320,8 @@ namespace Monosyne.Components
             foreach (var c in _children.ToList()) c.Dispose();
         }
         public Monosyne.Models.TransformModel GetTransformModel() => TransformModel;
+        /// <summary>The node's transform (the stand-in keeps local transforms only).</summary>
+        public Monosyne.Models.TransformModel CalculateTransformModel() => TransformModel;
         public override string ToString() => GetType().Name + "(" + Id + ")";
     }
 
@@ -345,8 +374,13 @@ namespace Monosyne.Scene.V3
         public ContainerNode() { }
         public ContainerNode(string id) { Id = id; }
         public ContainerNode(IGame game) : base(game) { }
-        public ContainerNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+        public ContainerNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game) { ContentManager = contentManager; }
+        /// <summary>With room for the given number of children (the list grows as needed).</summary>
+        public ContainerNode(IGame game, int capacity) : base(game) { }
         public Monosyne.Content.IContentManager ContentManager { get; set; }
+        /// <summary>While set, the node's children get no events.</summary>
+        public bool BlockEvents { get; set; }
+        protected override void ProceedToChildren(Event e) { if (!BlockEvents) base.ProceedToChildren(e); }
     }
 
     public class ControlNode : ContainerNode
@@ -357,10 +391,30 @@ namespace Monosyne.Scene.V3
         public ControlNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
     }
 
-    public class RenderStatesNode : ControlNode { }
+    public class RenderStatesNode : ControlNode
+    {
+        public RenderStatesNode() { }
+        public RenderStatesNode(IGame game) : base(game) { }
+    }
     public class ColorCorrectionNode : ControlNode { public Color Color { get; set; } = Color.White; }
     public class RasterizerNode : ControlNode { }
-    public class RenderTargetNode : ControlNode { }
+
+    /// <summary>Draws its children into a texture (the stand-in draws nothing; its texture is blank).</summary>
+    public class RenderTargetNode : ControlNode
+    {
+        public RenderTargetNode() { }
+        public RenderTargetNode(IGame game) : base(game) { }
+        public RenderTargetNode(IGame game, int capacity) : base(game) { }
+        public RenderTargetRenderer Renderer { get; } = new RenderTargetRenderer();
+    }
+
+    /// <summary>Draws a texture.</summary>
+    public class TextureNode : ControlNode
+    {
+        public TextureNode() { }
+        public TextureNode(IGame game) : base(game) { }
+        public TextureRenderer TextureRenderer { get; } = new TextureRenderer();
+    }
 
     public abstract class AbstractTextRendererNode : ControlNode
     {
@@ -375,7 +429,7 @@ namespace Monosyne.Scene.V3
     public class TextRendererNode : AbstractTextRendererNode
     {
         public TextRendererNode() { }
-        public TextRendererNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+        public TextRendererNode(IGame game, Monosyne.Content.IContentManager contentManager) { Game = game as Monosyne.Game; ContentManager = contentManager; }
     }
     public class BitmapTextNode : TextRendererNode
     {
@@ -395,7 +449,7 @@ namespace Monosyne.Scene.V3
         public SpriteRenderer SpriteRenderer { get; } = new SpriteRenderer();
         public SpriteRenderer NormalSpriteRenderer => SpriteRenderer;
     }
-    public class NinePatchNode : SpriteNode { }
+    public class NinePatchNode : SpriteNode { public SpriteRenderer NinePatchRenderer => SpriteRenderer; }
     public class TexturedMeshNode : SpriteNode { public string MeshName { get; set; } }
     public class TexturedSkinnerNode : TexturedMeshNode { }
     public class VideoSpriteNode : SpriteNode
@@ -426,6 +480,9 @@ namespace Monosyne.Scene.V3
         public NumericModel Numeric { get; } = new NumericModel();
         public AbstractIntervalAction GetAnimateProgressBarValueAction(float value, float duration = 0)
             => new FuncIntervalAction(() => Numeric.Value = value);
+        /// <summary>From one value to another: ends at the second at once.</summary>
+        public AbstractIntervalAction GetAnimateProgressBarValueAction(float from, float to, float duration)
+            => new FuncIntervalAction(() => Numeric.Value = to);
     }
 
     /// <summary>A value between a minimum and a maximum.</summary>

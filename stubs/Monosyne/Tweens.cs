@@ -48,24 +48,22 @@ namespace Monosyne.Utils.Tweeners
 
 namespace Monosyne.Ext.Actions.Move
 {
-    /// <summary>Moves a node; the stand-in puts it at the end position when run.</summary>
-    public class MoveToPosition : AbstractIntervalAction
+    /// <summary>Moves a node (an interpolation of its position); the stand-in puts it at the end position when run.</summary>
+    public class MoveToPosition : InterpolateIntervalAction<Vector2D>
     {
-        private Func<Vector2D, Vector2D, float, Vector2D> _interpolate = Vector2D.LinearInterpolation;
-        private Func<float, float> _time = t => t;
-        private Vector2D _from;
-        public MoveToPosition(AbstractNode node, Vector2D target, float durationInMilliseconds = 0) : base(durationInMilliseconds) { Node = node; Target = target; }
+        public MoveToPosition(AbstractNode node, Vector2D target, float duration = 0)
+        {
+            DurationInMilliseconds = duration; Node = node; Target = target; Interpolation = Vector2D.LinearInterpolation;
+            ValueChange += position => { if (Node != null) Node.TransformModel.Position = position; };
+        }
         public AbstractNode Node { get; }
         public virtual Vector2D Target { get; protected set; }
-        public MoveToPosition WithDuration(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; return this; }
-        public MoveToPosition WithInterpolateFunction(Func<Vector2D, Vector2D, float, Vector2D> f) { if (f != null) _interpolate = f; return this; }
-        public MoveToPosition WithTimeFunction(Func<float, float> f) { if (f != null) _time = f; return this; }
-        public override void Begin() { base.Begin(); _from = Node?.TransformModel.Position ?? Vector2D.Zero; }
-        protected override bool Update(float elapsedTime, float lastUpdateTime)
-        {
-            if (Node != null) Node.TransformModel.Position = _interpolate(_from, Target, _time(Progress));
-            return Progress >= 1;
-        }
+        public new MoveToPosition WithDuration(float durationInMilliseconds) { DurationInMilliseconds = durationInMilliseconds; return this; }
+        public new MoveToPosition WithInterpolateFunction(Func<Vector2D, Vector2D, float, Vector2D> f) { if (f != null) Interpolation = f; return this; }
+        public new MoveToPosition WithTimeFunction(Func<float, float> f) { if (f != null) TimeFunction = f; return this; }
+        public override void Begin() { base.Begin(); From = StartPosition(); To = Target; }
+        /// <summary>Where the move starts: where the node is.</summary>
+        protected virtual Vector2D StartPosition() => Node?.TransformModel.Position ?? Vector2D.Zero;
     }
 
     /// <summary>Moves a node onto another node (in the first node's parent's space).</summary>
@@ -83,6 +81,23 @@ namespace Monosyne.Ext.Actions.Move
             }
             protected set { }
         }
+
+        /// <summary>The other node's place in the node's parent's space.</summary>
+        protected Vector2D PlaceOf(AbstractNode other)
+        {
+            if (other == null) return Node?.TransformModel.Position ?? Vector2D.Zero;
+            var world = other.CalculateLocalToWorld(Vector2D.Zero);
+            return Node?.Parent != null ? Node.Parent.CalculateWorldToLocal(world) : world;
+        }
+    }
+
+    /// <summary>Moves a node from one node onto another.</summary>
+    public class MoveFromToObjectAction : MoveToObject
+    {
+        private readonly AbstractNode _start;
+        public MoveFromToObjectAction(AbstractNode node, AbstractNode start, AbstractNode destination, float durationInMilliseconds = 0)
+            : base(node, destination, durationInMilliseconds) { _start = start; }
+        protected override Vector2D StartPosition() => PlaceOf(_start);
     }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for Monosyne's widget and layout nodes (Monosyne.Scene.V3.Widgets, Monosyne.Scene.V3.Layout).
+// Stand-in for Monosyne's widget and layout nodes (Monosyne.Scene.V3.Widgets, Monosyne.Scene.V3.Layout, Monosyne.Layouts).
 // Plain: a button's Click raises Clicked (unless disabled); check boxes keep Checked; scroll areas keep content and
 // offset; layout groups keep their elements in order.
 using System;
@@ -32,6 +32,8 @@ namespace Monosyne.Scene.V3.Widgets
 
     public abstract class AbstractButtonNode : WidgetNode
     {
+        protected AbstractButtonNode() { }
+        protected AbstractButtonNode(IGame game) : base(game) { }
         public event Action Clicked;
         public event Action LongClicked;
         /// <summary>A tap on the button: raises Clicked unless it is disabled or hidden.</summary>
@@ -47,14 +49,22 @@ namespace Monosyne.Scene.V3.Widgets
         }
     }
 
-    public class ButtonNode : AbstractButtonNode { }
+    public class ButtonNode : AbstractButtonNode
+    {
+        public ButtonNode() { }
+        public ButtonNode(IGame game) : base(game) { }
+    }
+
+    [Flags]
+    public enum WidgetState { Up = 1, Down = 2, Hover = 4, Disabled = 8 }
 
     public class CheckBoxNode : AbstractButtonNode
     {
         private bool _checked;
         public bool Checked { get => _checked; set { if (_checked == value) return; _checked = value; CheckedChanged?.Invoke(value); RaiseStateChanged(); } }
         public event Action<bool> CheckedChanged;
-        public string WidgetState => Checked ? "checked" : "unchecked";
+        /// <summary>Down while checked, Up while not.</summary>
+        public WidgetState WidgetState { get => Checked ? WidgetState.Down : WidgetState.Up; set => Checked = (value & WidgetState.Down) != 0; }
         public override void Click() { if (Disabled || !Active) return; Checked = !Checked; base.Click(); }
     }
 
@@ -65,10 +75,10 @@ namespace Monosyne.Scene.V3.Widgets
         public Vector2D Position { get; private set; }
         public bool IsScrolling { get; private set; }
         public void ChangePosition(Vector2D position) { Position = position; ScrollFinished?.Invoke(); }
-        public void Down(Vector2D position) { Position = position; IsScrolling = true; }
-        public void Move(Vector2D position, float dx, float dy, float dt) => Position = position + new Vector2D(dx, dy);
-        public void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ScrollFinished?.Invoke(); }
-        public void Cancel() => IsScrolling = false;
+        public virtual void Down(Vector2D position) { Position = position; IsScrolling = true; }
+        public virtual void Move(Vector2D position, float dx, float dy, float dt) => Position = position + new Vector2D(dx, dy);
+        public virtual void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ScrollFinished?.Invoke(); }
+        public virtual void Cancel() => IsScrolling = false;
     }
 
     public class ScrollAreaNode : WidgetNode
@@ -79,16 +89,35 @@ namespace Monosyne.Scene.V3.Widgets
         public ContainerNode Content => _content;
         public ContainerNode ContentView => _content;
         public Size ContentSize { get; set; }
+        /// <summary>The part of the content shown at a time.</summary>
+        public Size ViewportSize { get; set; }
         public Vector2D ContentOffset { get => -_content.TransformModel.Position; set => _content.TransformModel.Position = -value; }
-        public ScrollBehaviour ScrollBehaviour { get; } = new ScrollBehaviour();
-        public ScrollBehaviour ScrollToBehaviour => ScrollBehaviour;
+        public ScrollBehaviour ScrollBehaviour { get; set; } = new ScrollBehaviour();
+        /// <summary>Moves the content when the code scrolls to an offset.</summary>
+        public Monosyne.Scene.ScrollToBehavior ScrollToBehaviour
+        {
+            get { if (_scrollToBehaviour == null) ScrollToBehaviour = null; return _scrollToBehaviour; }
+            set
+            {
+                if (_scrollToBehaviour != null) _scrollToBehaviour.PositionChanged -= OnScrollToPosition;
+                _scrollToBehaviour = value ?? new Monosyne.Scene.InterpolateScrollToBehavior(FramePulse);
+                _scrollToBehaviour.PositionChanged += OnScrollToPosition;
+            }
+        }
+        private Monosyne.Scene.ScrollToBehavior _scrollToBehaviour;
+        private void OnScrollToPosition(Vector2D offset) { ContentOffset = offset; Scroll?.Invoke(offset); }
+        /// <summary>Raised with the content offset each time it changes.</summary>
+        public event Action<Vector2D> Scroll;
         public WidgetNode VerticalBar { get; set; }
         public WidgetNode HorizontalBar { get; set; }
         public void AddContent(AbstractNode node) => _content.AddChild(node);
         public void RemoveContent(AbstractNode node) => _content.RemoveChild(node);
-        /// <summary>Scrolls to an offset at once.</summary>
-        public void ScrollTo(Vector2D offset) { ContentOffset = offset; ScrollBehaviour.ChangePosition(offset); }
-        public void Scroll(Vector2D delta) => ScrollTo(ContentOffset + delta);
+        /// <summary>Scrolls to an offset through the scroll-to behaviour (the stand-in's gets there at once).</summary>
+        public void ScrollTo(Vector2D offset)
+        {
+            ScrollToBehaviour.Begin(ContentOffset, offset);
+            ScrollBehaviour.ChangePosition(offset);
+        }
     }
 
     public class ProjectionBoundsNode : WidgetNode { }
@@ -100,6 +129,7 @@ namespace Monosyne.Scene.V3.Widgets
     public class TextLineEditorNode : WidgetNode
     {
         public EditableText EditableText { get; } = new EditableText();
+        public EditableText TextLineRenderer => EditableText;
         public string Text { get => EditableText.Text; set => EditableText.Text = value; }
         public bool SoftInputShown { get; private set; }
         public event Action<WidgetNode, Event> EventOccured;
@@ -115,6 +145,58 @@ namespace Monosyne.Scene.V3.Widgets
         public event Action<string> TextChanged;
     }
     public class BitmapTextEditNode : TextLineEditorNode { }
+}
+
+namespace Monosyne.Scene
+{
+    /// <summary>Moves a scroll area's content to an offset the code asks for.</summary>
+    public abstract class ScrollToBehavior
+    {
+        /// <summary>Raised with each new offset on the way.</summary>
+        public event Action<Vector2D> PositionChanged;
+        public event Action ScrollFinished;
+        public abstract void Begin(Vector2D position, Vector2D offset);
+        public virtual void Cancel() => OnScrollFinished();
+        protected void OnChangePosition(Vector2D position) => PositionChanged?.Invoke(position);
+        protected void OnScrollFinished() => ScrollFinished?.Invoke();
+    }
+
+    /// <summary>Moves the content along an interpolation; the stand-in's action ends at once.</summary>
+    public class InterpolateScrollToBehavior : ScrollToBehavior
+    {
+        public InterpolateScrollToBehavior(IFramePulse framePulse)
+        {
+            FramePulse = framePulse;
+            Action = new Monosyne.Actions.Interval.InterpolateIntervalAction<Vector2D> { Interpolation = Vector2D.LinearInterpolationDelegate };
+            Action.ValueChange += OnChangePosition;
+        }
+        public IFramePulse FramePulse { get; }
+        public Monosyne.Actions.Interval.InterpolateIntervalAction<Vector2D> Action { get; }
+        public override void Begin(Vector2D position, Vector2D offset)
+        {
+            Action.From = position;
+            Action.To = offset;
+            Action.RunToEnd();
+            OnScrollFinished();
+        }
+    }
+
+    /// <summary>A drag scroll that bounces back at the edges (the stand-in keeps its settings only).</summary>
+    public class BounceableScrollBehavior : Monosyne.Scene.V3.Widgets.ScrollBehaviour
+    {
+        public BounceableScrollBehavior(IFramePulse framePulse) { FramePulse = framePulse; }
+        public IFramePulse FramePulse { get; }
+        public float AccelEpsilon { get; set; }
+        public float Damping { get; set; }
+        public float Resistance { get; set; }
+        public float SpringStiffness { get; set; }
+    }
+}
+
+namespace Monosyne.Layouts
+{
+    /// <summary>A node (or control) that a layout group can hold as one of its elements.</summary>
+    public interface ILayoutElementHolder { }
 }
 
 namespace Monosyne.Scene.V3.Layout
@@ -135,6 +217,16 @@ namespace Monosyne.Scene.V3.Layout
         public AbstractNode Node { get; set; }
         public Vector2D Position { get; set; }
         public Size Size { get; set; }
+        public LayoutSize Width => new LayoutSize(Size.Width);
+        public LayoutSize Height => new LayoutSize(Size.Height);
+    }
+
+    /// <summary>The size an element takes along one axis.</summary>
+    public struct LayoutSize
+    {
+        public LayoutSize(int size) { MinimumSize = size; PreferredSize = size; }
+        public int MinimumSize { get; }
+        public int PreferredSize { get; }
     }
 
     /// <summary>The elements of a layout group, in order.</summary>
@@ -148,10 +240,19 @@ namespace Monosyne.Scene.V3.Layout
         public Size HorizontalPadding { get; set; }
         public Size VerticalPadding { get; set; }
         public bool Ignore { get; set; }
+        /// <summary>The group as one element: the extent of its laid-out elements.</summary>
+        public LayoutElementInfo GetElementInfo()
+        {
+            var elements = LayoutElements.Where(e => e.Active).ToList();
+            var width = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.X + e.BoundingRect.Width);
+            var height = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.Y + e.BoundingRect.Height);
+            return new LayoutElementInfo { Node = _owner, Position = _owner.TransformModel.Position, Size = new Size(width, height) };
+        }
+        public void GetElementInfo(out LayoutElementInfo info) => info = GetElementInfo();
         public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
     }
 
-    public class BoundsLayoutElementNode : ControlNode
+    public class BoundsLayoutElementNode : ControlNode, Monosyne.Layouts.ILayoutElementHolder
     {
         public LayoutElement LayoutElement { get; } = new LayoutElement();
     }

@@ -172,11 +172,7 @@ namespace TelmeRia.Core
 
         protected virtual void CreateInternalConfig(IReelsConfig config)
         {
-            InternalConfig = config as InternalReelsConfig ?? new InternalReelsConfig
-            {
-                ReelCount = config.ReelCount, LineCount = config.LineCount, SymbolSize = config.SymbolSize, SlotSize = config.SlotSize,
-                SlotPosition = config.SlotPosition, Offset = config.Offset
-            };
+            InternalConfig = config as InternalReelsConfig ?? new InternalReelsConfig(config);
         }
 
         protected virtual void CreateEntities()
@@ -233,6 +229,9 @@ namespace TelmeRia.Core
         }
 
         public virtual void ChangeVelocity(int reelIndex, Vector2D velocity, float time) => _velocities[reelIndex] = velocity;
+
+        /// <summary>One frame of the reels (the stand-in's reels move from symbols to symbols at once, so nothing is left to do).</summary>
+        public virtual void Update(GameTime gameTime) { }
         public Vector2D GetVelocity(int reelIndex) => _velocities.TryGetValue(reelIndex, out var v) ? v : new Vector2D(0, 0);
 
         public Entity GetStopedEntity(int reelIndex, int lineIndex) => EntityCache[reelIndex, lineIndex];
@@ -247,7 +246,7 @@ namespace TelmeRia.Core
             return entity == null ? -1 : entity.Get<int>(EntityComponents.DrawableIndex.Index);
         }
 
-        public void StartAnimation(Entity entity, string animation = "", Action done = null)
+        public virtual void StartAnimation(Entity entity, string animation = "", Action done = null)
         {
             if (entity != null) _animations[entity] = animation ?? string.Empty;
             done?.Invoke();
@@ -259,7 +258,7 @@ namespace TelmeRia.Core
             return Task.CompletedTask;
         }
 
-        public void StopAnimation(Entity entity, string animation = "")
+        public virtual void StopAnimation(Entity entity, string animation = "")
         {
             if (entity != null) _animations.Remove(entity);
         }
