@@ -34,7 +34,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
                     continue;
                 }
 
-                RemoteAssetsPackage lastRemotePackage = _provider.GetLastVersion(package.PackageId);
+                PackageVersion lastRemotePackage = _provider.GetLastVersion(package.PackageId);
                 if (lastRemotePackage.Version != package.Version)
                 {
                     return true;

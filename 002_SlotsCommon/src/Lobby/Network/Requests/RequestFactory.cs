@@ -8,10 +8,10 @@ namespace Slots.Common.Network.ApiRequests
         private readonly UserSettings _userSettings;
         private readonly IDeviceInfo _deviceInfo;
         private readonly IIdService _idService;
-        private readonly GameSession _gameSession;
+        private readonly IGameSession _gameSession;
         private readonly IAppsFlyerService _appsFlyerService;
 
-        public RequestFactory(UserSettings userSettings, IDeviceInfo deviceInfo, IIdService idService, GameSession gameSession, IAppsFlyerService appsFlyerService)
+        public RequestFactory(UserSettings userSettings, IDeviceInfo deviceInfo, IIdService idService, IGameSession gameSession, IAppsFlyerService appsFlyerService)
         {
             _userSettings = userSettings;
             _deviceInfo = deviceInfo;

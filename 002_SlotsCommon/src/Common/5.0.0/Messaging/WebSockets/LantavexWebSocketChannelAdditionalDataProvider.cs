@@ -9,10 +9,10 @@ namespace Slots.Common.Messaging.WebSockets
         public const string SessionIdHeaderFieldName = "sessionId";
         public const string UserIdHeaderFieldName = "userId";
 
-        private readonly GameSession _gameSession;
+        private readonly IGameSession _gameSession;
         private readonly ILantavexDeviceInfo _deviceInfo;
 
-        public LantavexWebSocketChannelAdditionalDataProvider(GameSession gameSession, ILantavexDeviceInfo deviceInfo)
+        public LantavexWebSocketChannelAdditionalDataProvider(IGameSession gameSession, ILantavexDeviceInfo deviceInfo)
         {
             _gameSession = gameSession;
             _deviceInfo = deviceInfo;
