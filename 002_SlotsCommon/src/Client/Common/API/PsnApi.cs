@@ -7,11 +7,11 @@ using ApiCommunication.Network;
 using Core.Http;
 using Slots.Common.API.Abstract;
 using Slots.Common.API.Infra.Communicators;
-using Slots.Common.API.Model.PlaytikaSocialNetwork;
+using Slots.Common.API.Model.TelraniaSocialNetwork;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Exceptions;
 using Slots.Common.Network;
-using Slots.Common.PlaytikaSocialNetwork;
+using Slots.Common.TelraniaSocialNetwork;
 
 namespace Slots.Common.API
 {
@@ -104,7 +104,7 @@ namespace Slots.Common.API
 					() => new GetPendingInvitesRequest().SideEffect(x => x.limit = 10));
 		}
 
-		public Task<IEnumerable<UserResult>> GetPlaytikaFriends()
+		public Task<IEnumerable<UserResult>> GetTelraniaFriends()
 		{
 			return ExecuteFuncRequest<IEnumerable<UserResult>>(_getPlaytikaFriendsAddress,
 				() => new UserIdRequest().SideEffect(x => { }));

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Slots.Common.API;
 using Slots.Common.API.Model.TelraniaSocialNetwork;
-using Slots.Common.API.Model.PlaytikaSocialNetwork;
 using Slots.Common.API.Model.UserProfile;
 
 namespace ZALVETIA.Common.Model.UserCenter.UserProfile

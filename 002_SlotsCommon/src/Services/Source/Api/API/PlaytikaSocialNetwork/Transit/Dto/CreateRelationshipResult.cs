@@ -1,6 +1,6 @@
 using Monosyne.Ext;
 
-namespace Slots.Common.API.Model.PlaytikaSocialNetwork
+namespace Slots.Common.API.Model.TelraniaSocialNetwork
 {
     public enum ConfirmAllResultOperation
     {

@@ -1,4 +1,4 @@
-namespace Slots.Common.API.Model.PlaytikaSocialNetwork
+namespace Slots.Common.API.Model.TelraniaSocialNetwork
 {
     public enum RelationshipSourceType
     {

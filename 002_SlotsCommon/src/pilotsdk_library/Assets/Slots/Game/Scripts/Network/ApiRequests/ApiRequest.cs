@@ -1,4 +1,3 @@
-using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Helpers;
 
