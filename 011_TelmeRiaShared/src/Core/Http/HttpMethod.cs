@@ -1,0 +1,14 @@
+namespace Core.Http
+{
+    /// <summary>
+    /// The HTTP method of a request (an RPC address of the game's server APIs, a plain HTTP request).
+    /// </summary>
+    public enum HttpMethod
+    {
+        Get,
+        Post,
+        Put,
+        Delete,
+        Patch
+    }
+}
