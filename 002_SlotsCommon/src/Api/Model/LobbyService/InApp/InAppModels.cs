@@ -306,7 +306,9 @@ namespace Slots.Common.API.Model.LobbyService.InApp
 
 		Poll = 3,
 
-		VersionUpdate = 4
+		VersionUpdate = 4,
+
+		Html = 5
 	}
 	public enum MessageAction
 	{
