@@ -5,7 +5,6 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
     using Slots.Common.Scene.Resources;
     using Slots.Common.Screen;
     using Slots.Common.Utils;
-    using ZALVETIA.Common.UI.ViewModels;
     using Monosyne.Fsm;
     using Monosyne.Scene.V3;
 
