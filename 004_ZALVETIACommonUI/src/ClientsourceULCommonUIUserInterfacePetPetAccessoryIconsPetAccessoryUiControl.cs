@@ -1,5 +1,4 @@
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Renderer;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;

@@ -1,4 +1,3 @@
-using Slots.Common.Assets.Text;
 using Slots.Common.Utils;
 using Monosyne;
 using Monosyne.Scene.V3;

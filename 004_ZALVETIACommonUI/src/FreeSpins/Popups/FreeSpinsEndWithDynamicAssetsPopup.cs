@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
-using Slots.Common.Assets.Text;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Utils.Machines;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Slots.Common.Assets.Text;
 using Slots.Common.Scene.Resources;
 using Monosyne.Ext;
 using Monosyne.Fsm;

@@ -4,7 +4,6 @@ using Monosyne.Layouts.Elements;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Fonts.NodeComponents;
 using Slots.Common.Utils;
 using System;
 

@@ -8,7 +8,6 @@ using ZALVETIA.Common.UI.Model.SuperBonus;
 using ZALVETIA.Common.UI.UserInterface.OddsDisclosure;
 using ZALVETIA.Common.UserInterface.BenefitIcons;
 using Slots.Common;
-using Slots.Common.Data;
 using Slots.Common.Helpers;
 using Slots.Common.Managers.TotalRewardSocial;
 using Slots.Common.Scene.Resources;

@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Scene;
-using Slots.Common.Popup;
 
 namespace ZALVETIA.Common.UI.UserInterface.EmailCollector
 {

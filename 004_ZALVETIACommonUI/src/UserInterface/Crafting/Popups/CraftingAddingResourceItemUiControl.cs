@@ -4,7 +4,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Scene.Tools.Extensions;
 using ZALVETIA.Common.UI.UserInterface.Crafting.SpecialItems;
 
 namespace ZALVETIA.Common.UI.UserInterface.Crafting.Popups

@@ -7,7 +7,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
-using Slots.Common.Extensions;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using Monosyne.Core.V3.Errors.Legacy;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

@@ -1,18 +1,12 @@
 using System;
-using ZALVETIA.Common.SceneModels;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Content;
-using TelmeRia.Core.V3;
 using Monosyne;
 using Monosyne.Events;
 using Monosyne.Ext;
 using Monosyne.Fsm;
-using Monosyne.Interop;
-using Monosyne.Io;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Pooling;
 using Slots.Common.Scene.Resources;
 using ContentProperties = ZALVETIA.Common.Enums.ContentProperties;
 

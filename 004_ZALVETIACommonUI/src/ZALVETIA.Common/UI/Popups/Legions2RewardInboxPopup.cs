@@ -1,17 +1,11 @@
 using System;
-using ZALVETIA.Common.Plugin;
-using ZALVETIA.Common.SceneModels;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Content;
-using TelmeRia.Core.Loot;
-using TelmeRia.Core.V3;
 using Monosyne;
 using Monosyne.Anim;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Pooling;
 using Slots.Common.Scene.Resources;
 using ContentProperties = ZALVETIA.Common.Enums.ContentProperties;
 

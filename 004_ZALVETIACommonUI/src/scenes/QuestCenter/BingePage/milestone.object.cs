@@ -7,7 +7,6 @@ using Monosyne.Fsm;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Scene.V3.Widgets.Constants;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 using ZALVETIA.Common.UI.UserInterface.QuestCenter.BingePage;

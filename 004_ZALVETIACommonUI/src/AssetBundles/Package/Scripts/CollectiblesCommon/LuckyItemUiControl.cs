@@ -1,7 +1,6 @@
 using System;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
-using Monosyne.Animations.Interpolation;
 using Monosyne.Core;
 using Monosyne.Ext;
 using Monosyne.Fsm;
@@ -12,7 +11,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Tools;
 using Slots.Common;
 using Slots.Common.Screen;
-using Slots.Common.Screen.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
 

@@ -3,7 +3,6 @@ using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.TopPanel;
 using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Actions;
-using Monosyne.Core.EventDispatcher;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

@@ -5,7 +5,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Extensions;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

@@ -9,7 +9,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3.Widgets.Labels;
 using Slots.Common;
-using Slots.Common.Machina;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;

@@ -5,7 +5,6 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common;
-using Slots.Common.Machina;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using System.Threading.Tasks;

@@ -7,7 +7,6 @@ using Monosyne.Renderers;
 using Slots.Common.Screen;
 using ZALVETIA.Common.UserInterface.Popups;
 using Monosyne.Fsm;
-using Slots.Common.Models.Wrapper;
 using System.Threading.Tasks;
 using System.Threading;
 using Slots.Common.Utils;

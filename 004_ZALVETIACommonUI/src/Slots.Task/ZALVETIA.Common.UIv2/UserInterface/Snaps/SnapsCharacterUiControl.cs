@@ -1,6 +1,5 @@
 namespace ZALVETIA.Common.UI.UserInterface.Snaps
 {
-    using TelmeRia.Core.Shared.Properties;
     using Monosyne;
     using Monosyne.Ext;
     using Monosyne.Fsm;

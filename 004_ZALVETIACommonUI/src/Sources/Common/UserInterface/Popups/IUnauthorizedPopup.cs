@@ -2,7 +2,6 @@ using ZALVETIA.Common.UserInterface.Factory;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.API.Model.Users;
 using Slots.Common.StagesBase;
 
 namespace ZALVETIA.Common.UserInterface.Popups

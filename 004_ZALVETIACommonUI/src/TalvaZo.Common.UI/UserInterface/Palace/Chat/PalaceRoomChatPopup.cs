@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UiTools;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Ext;
@@ -9,7 +8,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
-using Slots.States;
 using System.Collections.Generic;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace.Chat

@@ -1,11 +1,9 @@
-using ZALVETIA.Common.UiTools;
 using Monosyne.Ext;
 using Monosyne.Scene.Common.Sound;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.States;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace.Chat
 {

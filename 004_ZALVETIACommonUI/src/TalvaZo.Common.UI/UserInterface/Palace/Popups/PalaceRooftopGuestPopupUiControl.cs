@@ -1,5 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.Slots;
-using ZALVETIA.Common.UiTools;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.Common.Sound;
@@ -10,7 +8,6 @@ using System;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.States;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace.Popups
 {

@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UiTools;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -7,7 +6,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.States;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace.Popups
 {

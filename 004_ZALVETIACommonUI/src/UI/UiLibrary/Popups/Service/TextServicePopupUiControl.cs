@@ -3,7 +3,6 @@ using Monosyne.Scene.Widgets;
 using Slots.Common.Scene.Resources;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Graphics;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.Service
 {

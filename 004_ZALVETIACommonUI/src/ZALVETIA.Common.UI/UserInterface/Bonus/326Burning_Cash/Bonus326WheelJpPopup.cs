@@ -5,8 +5,6 @@ using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using System.Threading.Tasks;
-using Slots.Common.Initialization.AutoFac.EventAggregation;
-using Slots.Common.Initialization.AutoFac;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus326
 {

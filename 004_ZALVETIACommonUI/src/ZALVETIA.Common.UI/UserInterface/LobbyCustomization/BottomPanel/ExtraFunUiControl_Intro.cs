@@ -16,7 +16,6 @@ namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.BottomPanel
             using Slots.Common.Screen;
             using Slots.Common.StatesApplierSystem;
             using Slots.Common.StatesApplierSystem.StateAppliers;
-            using ZALVETIA.Common.UI.UserInterface.LobbyCustomization.StateAppliers;
             using Slots.Common.Utils;
     
     

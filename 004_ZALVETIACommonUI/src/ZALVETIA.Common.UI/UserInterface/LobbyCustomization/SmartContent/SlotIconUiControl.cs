@@ -5,7 +5,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Fsm;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 

@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UI.UserInterface.Titlebar;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;

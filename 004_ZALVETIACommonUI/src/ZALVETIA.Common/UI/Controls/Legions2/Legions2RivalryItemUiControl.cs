@@ -1,5 +1,4 @@
 using System;
-using TelmeRia.Core.V3;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

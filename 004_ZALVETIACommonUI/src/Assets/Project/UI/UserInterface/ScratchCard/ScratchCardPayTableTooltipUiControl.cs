@@ -1,24 +1,13 @@
-using ZALVETIA.Common.Components;
-using ZALVETIA.Common.UI.UserInterface.TooltipWithClouds;
-using TelmeRia.Core.Machines.ScratchCard;
-using TelmeRia.Core.Machines.ScratchCard.Configuration;
-using TelmeRia.Core.Machines.ScratchCard.Configuration.Pools;
-using TelmeRia.Core.Machines.ScratchCard.Configuration.Pools.Reward;
-using TelmeRia.Core.Machines.ScratchCard.Event;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Ext;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
-using Slots.Common.Ext;
-using Slots.Common.Quests.UserInterface.Containers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.UserInterface.TextRenderers;
 using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.ScratchCard

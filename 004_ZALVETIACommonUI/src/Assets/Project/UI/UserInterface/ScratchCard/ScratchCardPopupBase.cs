@@ -1,17 +1,12 @@
 using System;
 using System.Threading;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Core.Machines.ScratchCard;
-using TelmeRia.Core.Machines.ScratchCard.Configuration;
-using TelmeRia.Core.Machines.ScratchCard.Configuration.Packs.Reward;
 using Monosyne;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
-using Slots.Common.Ext;
-using Slots.Common.UserInterface.TextRenderers.Grammar.Ext.Map;
 using Monosyne.Ext;
 using ZALVETIA.Common.UI.UserInterface.ScratchCard.Enums;
 using System.Threading.Tasks;

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Core.Machines.ScratchCard;
-using TelmeRia.Core.Machines.ScratchCard.Configuration;
-using TelmeRia.Core.Machines.ScratchCard.Configuration.Packs.Reward;
 using Monosyne;
 using Monosyne.Collections;
 using Monosyne.Ext;
@@ -14,8 +11,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
-using Slots.Common.Ext;
-using Slots.Common.UserInterface.TextRenderers.Grammar.Ext.Map;
 
 namespace ZALVETIA.Common.UI.UserInterface.ScratchCard
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using TelmeRia.Core.Machines.ScratchCard.Configuration.Pools;
-using TelmeRia.Core.Machines.ScratchCard.Configuration.Pools.Reward;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Fsm;
@@ -9,12 +7,8 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
-using Slots.Common.Ext;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.UserInterface.Layout.Ext;
-using Slots.Common.UserInterface.Tweens;
-using Slots.Common.UserInterface.Tweens.Easing;
 
 namespace ZALVETIA.Common.UI.UserInterface.ScratchCard
 {

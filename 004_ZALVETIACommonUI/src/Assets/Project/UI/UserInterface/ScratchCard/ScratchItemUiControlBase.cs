@@ -1,5 +1,3 @@
-using TelmeRia.Core.Machines.ScratchCard;
-using TelmeRia.Core.Machines.ScratchCard.Configuration;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
@@ -7,7 +5,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.UserInterface.TextRenderers.Grammar.Ext.Map;
 using Slots.Common.Utils;
 using ZALVETIA.Common.UI.UserInterface.ScratchCard.Enums;
 

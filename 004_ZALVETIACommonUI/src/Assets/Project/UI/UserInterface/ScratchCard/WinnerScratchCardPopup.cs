@@ -3,7 +3,6 @@ using Monosyne.Core;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using Monosyne.Scene.V3.Placeholders;
 using Slots.Common.Scene.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.ScratchCard

@@ -3,7 +3,6 @@ using Slots.Common.Scene.Resources;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using System.Linq;
-using Monosyne.Scene.V3.Assets;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Utils;

@@ -3,7 +3,6 @@ using Monosyne;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using Monosyne.Scene.V3.StateMachines;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Collectibles;
 using Slots.Common.Scene.Resources;

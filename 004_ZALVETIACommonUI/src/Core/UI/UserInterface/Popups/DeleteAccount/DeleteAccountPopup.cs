@@ -1,10 +1,4 @@
-using ZALVETIA.Common.UI.Localization;
 using ZALVETIA.Common.UI.Model;
-using ZALVETIA.Common.UI.Model.Api;
-using ZALVETIA.Common.UI.Model.Gamehall;
-using ZALVETIA.Common.UI.Model.IF2;
-using ZALVETIA.Common.UI.Types;
-using ZALVETIA.Core.Http.Types;
 using Monosyne;
 using Monosyne.Core;
 using Monosyne.Faa.IF;

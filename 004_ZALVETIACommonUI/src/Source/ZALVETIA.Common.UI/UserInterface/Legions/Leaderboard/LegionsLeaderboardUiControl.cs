@@ -10,7 +10,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Utility;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.Screen;

@@ -8,7 +8,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Utility;
 
 namespace ZALVETIA.Common.UI.UserInterface.Legions.ProgressBar
 {

@@ -4,13 +4,11 @@ namespace ZALVETIA.Common.UI.UserInterface.MachineFeatures
     using System;
     using System.Globalization;
     using ZALVETIA.Common.UserInterface.BenefitIcons;
-    using ZALVETIA.Common.Machines;
     using ZALVETIA.Common.UI.UserInterface.Popups;
     using Monosyne;
     using Monosyne.Ext;
     using Monosyne.Fsm;
     using Monosyne.Scene;
-    using Monosyne.Scene.Input.V3;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Layout;
     using Monosyne.Scene.V3.Widgets;
@@ -19,7 +17,6 @@ namespace ZALVETIA.Common.UI.UserInterface.MachineFeatures
     using Monosyne.SceneAdapters.V3.Widgets;
     using Monosyne.Scripts;
     using Slots.Common.MachinePurchase;
-    using Slots.Common.Localization;
     using Slots.Common.Scene.Resources;
 
 

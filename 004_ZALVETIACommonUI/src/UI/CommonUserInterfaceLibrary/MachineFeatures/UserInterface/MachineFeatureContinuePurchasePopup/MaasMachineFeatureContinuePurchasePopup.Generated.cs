@@ -2,7 +2,6 @@
 namespace ZALVETIA.Common.UI.UserInterface.MachineFeatures
 {
     using ZALVETIA.Common.UI.UserInterface.Popups;
-    using ZALVETIA.Common.Localization;
 
     using Monosyne;
     using Monosyne.Fsm;

@@ -1,13 +1,11 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.UserInterface.Helpers;
 using ZALVETIA.Common.UI.UserInterface.Legions.Helpers;
 using Monosyne.Events;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Rendering;
-using Monosyne.Scene.Core.Widgets;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;

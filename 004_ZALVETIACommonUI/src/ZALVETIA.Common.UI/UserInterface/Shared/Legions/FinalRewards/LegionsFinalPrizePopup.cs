@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UI.Utils.SceneV3;
 using Monosyne;
 using Monosyne.Events;
 using Monosyne.Ext;

@@ -8,10 +8,7 @@ using Slots.Common;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Scrolling;
 using Monosyne.Input;
-using Monosyne.Components.Animation;
-using ZALVETIA.Common.UI.Scrolling;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.Menu
 {

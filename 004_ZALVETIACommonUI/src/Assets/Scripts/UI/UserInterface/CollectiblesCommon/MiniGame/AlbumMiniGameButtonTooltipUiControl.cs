@@ -5,10 +5,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using Slots.Common;
-using Slots.Common.EventFilters;
-using Slots.Common.MobileWebCore;
 using Slots.Common.Scene.Resources;
-using ZALVETIA.Common.UI.Utility;
 using Slots.Common.Utils;
 using StringLoc =Monosyne.StringLocExtension;
 

@@ -11,7 +11,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Events;
 using Monosyne.Utils;
 using Slots.Common;
-using Slots.Common.EventFilters;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
 

@@ -8,7 +8,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Math;
 using Slots.Common.Scene.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.Payment

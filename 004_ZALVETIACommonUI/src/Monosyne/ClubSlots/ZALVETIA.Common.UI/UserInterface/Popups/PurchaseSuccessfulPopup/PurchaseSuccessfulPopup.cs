@@ -7,11 +7,9 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Managers.ApplicationRate;
 using Slots.Common.Navigation;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.Utils.Execution;
 using XLog;
 using XLog.Dispatch;
 

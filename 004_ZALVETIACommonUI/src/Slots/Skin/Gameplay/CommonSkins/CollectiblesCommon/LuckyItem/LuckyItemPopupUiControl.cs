@@ -8,7 +8,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using Slots.Common.UI.UserInterface;
 using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.LuckyItem

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZALVETIA.Common.UI.Ext;
 using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Events;

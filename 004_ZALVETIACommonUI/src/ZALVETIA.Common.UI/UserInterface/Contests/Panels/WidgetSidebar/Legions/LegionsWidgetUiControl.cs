@@ -4,7 +4,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Scene.V3;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.Legions
 {

@@ -1,14 +1,8 @@
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Animations.Controller;
 using Monosyne.Scene.V3.Controllers;
 using Monosyne.Scene.V3.Layout;
-using ZALVETIA.Common.Machines.Api;
-using ZALVETIA.Common.Sales.Core.Contracts;
-using Slots.Common.Plugins.Core.Contracts;
 using Slots.Common.Scene;
-using Slots.Common.Scene.Contexts;
 using Slots.Common.Screen;
-using Slots.Common.StateMachine;
 using System;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Fsm.Extensions;

@@ -1,9 +1,7 @@
 using Monosyne.Fsm.Extensions;
 using Slots.Common.Scene;
-using Slots.Common.Scene.Contexts;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.StateMachine;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
 using Monosyne.Fsm;

@@ -4,7 +4,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Rtl;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Popups

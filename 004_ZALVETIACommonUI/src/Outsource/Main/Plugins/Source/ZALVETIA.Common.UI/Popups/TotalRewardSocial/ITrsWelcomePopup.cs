@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.Overlap;
 using Slots.Common.Managers.TotalRewardSocial;
 using Slots.Common.StagesBase;
 

@@ -2,7 +2,6 @@ using System;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using ZALVETIA.Common.UI.UserInterface.Popups.Basic;
 using Slots.Common.Scene.Resources;
 using Monosyne;
 using Monosyne.Fsm;

@@ -1,22 +1,13 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Common;
-using ZALVETIA.Common.UI.UserInterface.BingoScene.BingoItemSystem;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.EventSystem;
-using Slots.Common.EventSystem.Events;
 using Slots.Common;
 using Slots.Common.Scene;
-using Slots.Common.Screens;
-using Slots.Common.Screens.Runtime;
-using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.CollectibleItems.Content;
-using ZALVETIA.Common.UI.UserInterface.PowerCollect;
-using ZALVETIA.Common.UI.UserInterface.SidekickSystem.SidekickPowerCollect;
 using Monosyne.Ext;
 using Slots.Common.Helpers;
 

@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.StandardAlerts;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

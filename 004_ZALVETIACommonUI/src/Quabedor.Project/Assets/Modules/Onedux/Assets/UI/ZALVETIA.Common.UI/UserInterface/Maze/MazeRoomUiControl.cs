@@ -3,7 +3,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Scene.Logic;
 
 namespace ZALVETIA.Common.UI.UserInterface.Maze
 {
