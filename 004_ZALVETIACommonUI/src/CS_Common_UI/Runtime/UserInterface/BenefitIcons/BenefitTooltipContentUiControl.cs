@@ -28,7 +28,7 @@ using XLog;
 
 namespace ZALVETIA.Common.UI.UserInterface.BenefitIcons
 {
-    [SceneResource(path: "BenefitIcons/BenefitIcons/tooltipsContent.object")]
+    [SceneResource("BenefitIcons/BenefitIcons/tooltipsContent.object")]
     [NotUniquePerMoment]
     public class BenefitTooltipContentUiControl : UiControl, IBenefitIconsStateVisitor
     {

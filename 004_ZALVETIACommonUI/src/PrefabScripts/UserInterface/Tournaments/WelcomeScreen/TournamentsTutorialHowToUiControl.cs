@@ -12,7 +12,7 @@ using Monosyne;
 
 namespace ZALVETIA.Common.UI.UserInterface.Tournaments.WelcomeScreen
 {
-    [SceneResource(path: "Tournaments/Popup/howTo.object")]
+    [SceneResource("Tournaments/Popup/howTo.object")]
     public class TournamentsTutorialHowToUiControl : TournamentsWelcomeScreenPageItem, ITournamentsHowToScorePoints
     {
         public static class States

@@ -8,7 +8,7 @@ using Monosyne;
 
 namespace ZALVETIA.Common.UI.UserInterface.Tournaments.WelcomeScreen
 {
-    [SceneResource(path: "Tournaments/Popup/threshold.object")]
+    [SceneResource("Tournaments/Popup/threshold.object")]
     public class TournamentsTutorialThresholdUiControl : TournamentsWelcomeScreenPageItem, ITournamentsThreshold
     {
         public static class States

@@ -17,7 +17,7 @@ using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
 {
-    [SceneResource(Path: "WidgetSidebar/ProgressBars/gamesPb.object")]
+    [SceneResource("WidgetSidebar/ProgressBars/gamesPb.object")]
     [NotUniquePerMoment(10)]
     public class ProgressBarUiControl : UiControl
     {

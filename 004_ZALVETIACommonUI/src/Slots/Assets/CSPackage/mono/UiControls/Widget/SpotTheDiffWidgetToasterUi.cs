@@ -10,7 +10,7 @@ using Monosyne.Content;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.SpotTheDiff
 {
-    [SceneResource(Path: "SpotTheDiff/StdWidgetPopup/stdToaster.object")]
+    [SceneResource("SpotTheDiff/StdWidgetPopup/stdToaster.object")]
     public class SpotTheDiffWidgetToasterUiControl : UiControl
     {
         protected ButtonNode    _btnFake;

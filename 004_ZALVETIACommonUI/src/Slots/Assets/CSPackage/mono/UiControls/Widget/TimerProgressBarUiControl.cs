@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
 {
-    [SceneResource(Path: "WidgetSidebar/ProgressBars/contestPb.object")]
+    [SceneResource("WidgetSidebar/ProgressBars/contestPb.object")]
     public class TimerProgressBarUiControl : UiControl
     {
         public static class States

@@ -6,7 +6,7 @@ using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.Tournaments
 {
-    [SceneResource(Path: "WidgetSidebar/Widgets/tournaments.object")]
+    [SceneResource("WidgetSidebar/Widgets/tournaments.object")]
     public class TournamentsWidgetUiControl : WidgetUiControlBase
     {
         protected ControlNode      _heightWidget;

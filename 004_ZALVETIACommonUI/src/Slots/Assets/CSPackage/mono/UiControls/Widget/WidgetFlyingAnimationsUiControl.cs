@@ -17,7 +17,7 @@ using Monosyne.Content;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
 {
-    [SceneResource(Path: "WidgetSidebar/FlyingAnimations/flyingItems.object")]
+    [SceneResource("WidgetSidebar/FlyingAnimations/flyingItems.object")]
     public class WidgetFlyingAnimationsUiControl : LayoutElementUiControl
     {
         public static class States

@@ -10,7 +10,7 @@ using Monosyne.Content;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.Tournaments
 {
-    [SceneResource(Path: "Tournaments/TournamentsWidgetPopup/tournamentsToaster.object")]
+    [SceneResource("Tournaments/TournamentsWidgetPopup/tournamentsToaster.object")]
     public class TournamentsWidgetToasterUiControl : UiControl
     {
         protected ButtonNode      _btnFake;
