@@ -7,7 +7,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
   using Slots.Common.Screen;
   
   [NotUniquePerMoment(
-    instancesLimit: 7)]
+    7)]
   [DynamicSceneResource(
     "Palace/{Item1}/item.object",
     AsyncStates.None)]

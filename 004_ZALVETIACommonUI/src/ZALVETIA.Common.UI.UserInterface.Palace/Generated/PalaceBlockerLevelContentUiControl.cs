@@ -5,7 +5,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
   using Slots.Common.Screen;
   
   [NotUniquePerMoment(
-    instancesLimit: 2)]
+    2)]
   [DynamicSceneResource(
     "Palace/Building/{top}BlockerLevelContent.object",
     AsyncStates.None)]

@@ -18,7 +18,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
     "Palace/Building/buildingLevel.object",
     AsyncStates.None)]
   [NotUniquePerMoment(
-    instancesLimit: 9)]
+    9)]
   public class PalaceBuildingLevelUiControl : UiControl, IBorderWalkArea
   {
     private readonly IScreenManager _screenManager;

@@ -8,7 +8,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
   using System;
   
   [NotUniquePerMoment(
-    instancesLimit: 7)]
+    7)]
   [DynamicSceneResource(
     "Palace/{ChapterCompletionAnimation1}/hero.object",
     AsyncStates.None)]

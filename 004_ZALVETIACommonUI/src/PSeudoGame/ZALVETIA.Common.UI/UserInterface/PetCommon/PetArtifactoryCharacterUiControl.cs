@@ -9,7 +9,7 @@ using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UI.UserInterface.PetCommon
 {
-    [DynamicSceneResource("{Anim_Pet/MainCharacter}/petLevel.object", AsyncStates.Immediately), NotUniquePerMoment(instancesPerMoment: 3)]
+    [DynamicSceneResource("{Anim_Pet/MainCharacter}/petLevel.object", AsyncStates.Immediately), NotUniquePerMoment(3)]
     public class PetArtifactoryCharacterUiControl : UiControl, IPetCharacter
     {
         private readonly CancellationTokenSource _disposeToken = new CancellationTokenSource();
