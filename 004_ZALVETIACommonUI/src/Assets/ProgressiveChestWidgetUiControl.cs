@@ -2,7 +2,6 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Core;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;

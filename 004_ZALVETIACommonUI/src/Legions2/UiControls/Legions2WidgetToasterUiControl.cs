@@ -1,12 +1,10 @@
 using ZALVETIA.Common.Model;
 using ZALVETIA.Common.UI.Model.Legions;
-using ZALVETIA.Common.UI.UserInterface.ModelGetters;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.AnimNodes;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Authentication.Model;

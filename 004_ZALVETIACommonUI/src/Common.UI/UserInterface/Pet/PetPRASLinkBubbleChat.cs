@@ -1,5 +1,4 @@
 namespace ZALVETIA.Common.UI.UserInterface.Pet {
-    using Monosyne.Components.Common;
     using Monosyne.Fsm;
     using Monosyne.Scene.Common;
     using Monosyne.Scene.V3;

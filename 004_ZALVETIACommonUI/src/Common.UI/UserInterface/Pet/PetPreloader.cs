@@ -2,7 +2,6 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet {
     using Monosyne.Scene.Common;
     using Monosyne.Scene.V3;
     using ZALVETIA.Common.UI.UserInterface.Popups;
-    using Monosyne.Components.Fsm;
     using Monosyne.Fsm;
     using Slots.Common.Scene.Resources;
 

@@ -3,7 +3,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
-using Slots.Common.Loca;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Utils;

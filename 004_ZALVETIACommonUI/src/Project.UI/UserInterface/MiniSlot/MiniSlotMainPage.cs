@@ -4,7 +4,6 @@ using Monosyne.Components;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Data.MiniGames.MiniSlot;
 using Slots.Common.Scene.Resources;
 
 namespace ZALVETIA.Common.UI.UserInterface.MiniSlot {

@@ -6,7 +6,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Scene.Audio;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

@@ -6,7 +6,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.API.Model.Collectibles;
-using Slots.Common.Audio;
 using Slots.Common.Models;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;

@@ -1,6 +1,5 @@
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using ZALVETIA.Common.UI.UserInterface.HUD.BattlePass;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.GroupPages;
-using Monosyne.Core.V3;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -7,11 +7,8 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Entity;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.UIComponent;
 using Slots.Common.Utils;
-using Slots.Renderers;
 using Monosyne.Ext;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet

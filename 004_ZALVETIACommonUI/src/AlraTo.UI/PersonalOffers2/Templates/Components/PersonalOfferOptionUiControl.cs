@@ -11,7 +11,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Fsm;
-using ZALVETIA.Common.Scene.V3.Model;
 using Slots.Common;
 using Slots.Common.API.Model.Payments;
 using Slots.Common.Scene.Resources;

@@ -4,7 +4,6 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Services;
 using System;
 using System.Collections.Generic;
 

@@ -9,7 +9,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Helpers;
-using Slots.Common.Helpers.Extensions;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Widgets;
 using ZALVETIA.Common.UI.UserInterface.Popups;

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using ZALVETIA.Common.UI.UserInterface.Extensions;
 using Monosyne;
 using Monosyne.Events.Filters;
 using Monosyne.Ext;

@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.UserInterface.Extensions;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Slots.Common.Scene.Resources;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Slots.Common;
-using ZALVETIA.Common.UI.UserInterface.Extensions;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Models;

@@ -3,7 +3,6 @@ using Monosyne;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using Monosyne.Scene.V3.Style;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;

@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UserInterface.Popups.InApp;
-using Monosyne.Enums;
 using Monosyne.Fsm;
 using Monosyne.Models;
 using Monosyne.Scene.V3;

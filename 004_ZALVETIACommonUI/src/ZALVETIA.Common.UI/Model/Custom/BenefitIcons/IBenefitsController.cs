@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZALVETIA.Common.Model.BenefitIcons.IconStateModels;
-using ZALVETIA.Common.UI.Model.BenefitIcons.IconStateModels;
 using Monosyne.Scene.V3;
 
 namespace ZALVETIA.Common.Model.BenefitIcons

@@ -9,8 +9,6 @@ using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UI.UserInterface.Pet.Model;
 using ZALVETIA.Common.UserInterface.BenefitIcons;
 using Monosyne.Ext;
-using ZALVETIA.Common.UI.UserInterface.Pet.V2.Sm;
-using Slots.Common.Muse;
 using Monosyne.Fsm;
 using Slots.Common.Screen;
 

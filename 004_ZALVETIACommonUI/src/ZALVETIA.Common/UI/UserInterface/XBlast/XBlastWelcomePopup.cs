@@ -1,5 +1,3 @@
-using ZALVETIA.Common.UI.Context;
-using ZALVETIA.Common.UI.CustomPopups;
 using Monosyne;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
@@ -7,9 +5,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Services.Container;
-using Slots.Common.Services.Screen;
-using Slots.Common.Services.UserInterface;
 
 namespace ZALVETIA.Common.UI.UserInterface.XBlast
 {

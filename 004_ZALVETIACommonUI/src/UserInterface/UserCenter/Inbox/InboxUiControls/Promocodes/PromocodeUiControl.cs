@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.Resources;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;

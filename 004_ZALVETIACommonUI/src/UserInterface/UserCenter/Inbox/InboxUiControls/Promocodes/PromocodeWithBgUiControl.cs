@@ -1,5 +1,4 @@
 using ZALVETIA.Common.UI.Model;
-using ZALVETIA.Common.UI.Resources;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Fsm;

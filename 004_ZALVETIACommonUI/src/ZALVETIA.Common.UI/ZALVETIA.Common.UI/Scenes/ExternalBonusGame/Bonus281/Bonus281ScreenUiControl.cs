@@ -1,12 +1,5 @@
-using ZALVETIA.Common.UI.Animations;
-using ZALVETIA.Common.UI.Events;
-using ZALVETIA.Common.UI.Services.UiSounds;
-using ZALVETIA.Common.UI.Timings;
-using ZALVETIA.Common.UI.UserInterface.Animations;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UI.UserInterface.Backgrounds;
 using Monosyne;
-using Monosyne.Components.Audio;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Animations;
@@ -15,13 +8,7 @@ using Monosyne.Scene.V3.FSM;
 using Monosyne.Scene.V3.Services;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
-using Slots.Common.Modules;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Services;
-using Slots.Common.Services.Audio;
-using Slots.Common.Slots.PaytableBonus;
-using Slots.Common.Slots.PaytableBonus.Bonus281;
-using Slots.Common.Slots.PaytableBonus.Bonus281.BonusParsedResReport;
 using Slots.Common.StagesBase;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus281

@@ -7,7 +7,6 @@ using Monosyne.Fsm;
 using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Tools.Iterator;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 

@@ -9,7 +9,6 @@ using Slots.Common;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 using Monosyne.Ext;
-using Slots.Common.Services;
 using Slots.Common.Models;
 using Monosyne.Renderers;
 using ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.Tournaments;

@@ -1,6 +1,4 @@
-using ZALVETIA.Common.UI.Ext;
 using ZALVETIA.Common.UI.UserInterface.BenefitIcons.Icons;
-using ZALVETIA.Common.UI.UserInterface.Contests.Components;
 using JetBrains.Annotations;
 using Monosyne.Actions;
 using Monosyne.Scene.V3;

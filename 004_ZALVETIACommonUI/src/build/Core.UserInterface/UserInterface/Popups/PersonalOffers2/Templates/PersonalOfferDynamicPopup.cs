@@ -4,12 +4,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using ZALVETIA.Common.Model.BenefitIcons;
 using ZALVETIA.Common.Model.BenefitIcons.IconStateModels;
-using ZALVETIA.Common.UserInterface.BenefitIcons.UserInterface.Base;
 using ZALVETIA.Common.UserInterface.Popups.PersonalOffers2;
 using ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Assets;
 using ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Benefits;
 using ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Model;
-using ZALVETIA.Common.UserInterface.BenefitIcons.Factories;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -19,9 +17,7 @@ using Slots.Common.Managers.PersonalOffer;
 using Slots.Common.Utils;
 using Slots.Common.Scene.Resources;
 using Slots.Common.PaymentsV2;
-using Slots.Common.UserInterface.Popups.PersonalOffers;
 using Monosyne.Fsm;
-using ZALVETIA.Common.UI.Model.BenefitIcons.IconStateModels;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Templates {
     [DynamicSceneResource("Popups/PersonalOffer/scenePersonalOffer{4}Options.object", AsyncStates.Ready)]

@@ -1,21 +1,16 @@
 using System;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Assets;
-using ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Helper;
-using ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Model;
 using ZALVETIA.Common.UserInterface.Popups.PersonalOffers2;
 using ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Model;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.BitmapText.NodeParams;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Payments;
 using Slots.Common.Utils;
-using Slots.Common.Managers.Timer;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Managers.PersonalOffer;
-using Slots.Common.UserInterface.Popups.PersonalOffers;
 using Monosyne.Fsm;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Templates {

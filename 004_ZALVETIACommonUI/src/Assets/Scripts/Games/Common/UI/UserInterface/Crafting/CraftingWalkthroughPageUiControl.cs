@@ -6,7 +6,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3;
 using Slots.Common;
-using Slots.Common.Scene.V3;
 
 namespace ZALVETIA.Common.UI.UserInterface.Crafting
 {

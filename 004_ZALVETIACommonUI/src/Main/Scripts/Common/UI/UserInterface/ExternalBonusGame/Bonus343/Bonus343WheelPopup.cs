@@ -7,7 +7,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.Rtl;
 using Slots.Common.StagesBase;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 

@@ -1,28 +1,19 @@
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.XBlast
 {
-    using Monosyne.Scene.Graphics;
     using Monosyne.Scene.V3;
-    using Monosyne.Scene.V3.Effects;
     using Monosyne.Scene.V3.Events;
     using Monosyne.Scene.V3.Layout;
-    using Monosyne.Scene.V3.SpriterNet;
-    using Monosyne.Scene.V3.SpriterNet.Binary;
     using Monosyne.Scene.V3.Widgets;
     using Monosyne.Content;
     using Monosyne.Ext;
     using Slots.Common;
     using Slots.Common.Scene.Resources;
     using Slots.Common.Screen;
-    using Slots.Common.Services;
     using System;
     using Slots.Common.Helpers;
     using Slots.Common.Models;
     using Monosyne;
     using Monosyne.Utils;
-    using ZALVETIA.Common.UI.UserInterface.Contests.Panels.ScrewTravel;
-    using Slots.Common.UserInterface.SocialNetworks;
-    using ZALVETIA.Common.UI.Sound;
-    using Slots.Common.Extensions;
     using XLog;
     using Monosyne.Fsm;
 

@@ -1,7 +1,6 @@
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Fsm;
-using Slots.Common.Components.FSM;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
