@@ -9,7 +9,6 @@ using Slots.Common;
 using Slots.Common.Screen;
 using Slots.Common.Scene.Resources;
 using Monosyne.Ext;
-using Slots.Common.Services;
 using Slots.Common.Models;
 using Monosyne.Renderers;
 using ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.Tournaments;
@@ -17,7 +16,7 @@ using Monosyne.Content;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
 {
-    [SceneResource(Path: "WidgetSidebar/FlyingAnimations/flyingItems.object")]
+    [SceneResource("WidgetSidebar/FlyingAnimations/flyingItems.object")]
     public class WidgetFlyingAnimationsUiControl : LayoutElementUiControl
     {
         public static class States
