@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Machines.Managers.Popups.Controllers;
 using Slots.Common;
 using Slots.Common.BlockingAction;
 using Slots.Common.Controllers;

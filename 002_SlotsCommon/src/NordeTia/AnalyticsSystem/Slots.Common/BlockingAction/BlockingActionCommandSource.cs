@@ -5,6 +5,12 @@ namespace Slots.Common.BlockingAction
         ClearActions = 1,
         UserClick = 2,
         AsyncPopup = 3,
-        AsyncToaster = 4
+        AsyncToaster = 4,
+        Machine = 5,
+        ReelsNetPopup = 6,
+        Animation = 7,
+        Slot = 8,
+        System = 9,
+        Popup = 10
     }
 }

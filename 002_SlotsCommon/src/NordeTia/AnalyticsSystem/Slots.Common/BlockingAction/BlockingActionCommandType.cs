@@ -227,6 +227,22 @@ namespace Slots.Common.BlockingAction
         LoyaltyProgramEmailConfirmationPopup,
         BetIndexWalkthrough,
         FtuePopup,
-        BonusCenterPopup
+        BonusCenterPopup,
+        OpenPopup,
+        FreeSpinsEndPopup,
+        ShowWinAnimation,
+        FreeSpinsEnd,
+        FreeSpinsStartPopup,
+        TriggerCurtainAction,
+        CancelGame,
+        WarningPopup,
+        SkipIfSimilarRequest,
+        Session,
+        OnlineSlotAndPaytableEvents,
+        MultiEngine,
+        JackpotWin,
+        FastSpinConfirmationPopup,
+        CancelOthers,
+        BuyBonus
     }
 }
