@@ -1,0 +1,9 @@
+namespace TelmeRia.Shared.Slot.Config
+{
+    /// <summary>A size in cells of the reels, as the slot configs give it.</summary>
+    public class SizeDto
+    {
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+}
