@@ -24,7 +24,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups
             return _popupManager.OpenPopupAsync<SeparatePopupsFreeSpinsReTriggerAutoCloseWithButtonPopupController, StartFreeSpinsPopupDto, Unit>(
                 _dataProvider.GetPopupData(),
                 token,
-                BlockingActionCommandType.OpenPopup, type: BlockingActionSource.ReelsNetPopup);
+                BlockingActionCommandType.OpenPopup, source: BlockingActionSource.ReelsNetPopup);
         }
     }
 }

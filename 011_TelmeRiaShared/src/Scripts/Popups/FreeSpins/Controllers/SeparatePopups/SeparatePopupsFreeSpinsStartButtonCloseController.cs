@@ -51,9 +51,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups
                                              SlotDynamicAssetType.FreeSpinsStart.String());
             await (dynamicAssetsSupported
                 ? _machineOpenPopupManager.OpenPopupAsync<DynamicAssetsFreeSpinsStartPopupController, StartFreeSpinsPopupDto, Unit>(dto, token,
-                    BlockingActionCommandType.OpenPopup, type: BlockingActionSource.ReelsNetPopup)
+                    BlockingActionCommandType.OpenPopup, source: BlockingActionSource.ReelsNetPopup)
                 : _machineOpenPopupManager.OpenPopupAsync<SeparatePopupsFreeSpinsStartPopupButtonCloseController, StartFreeSpinsPopupDto, Unit>(dto,
-                    token, BlockingActionCommandType.OpenPopup, type: BlockingActionSource.ReelsNetPopup));
+                    token, BlockingActionCommandType.OpenPopup, source: BlockingActionSource.ReelsNetPopup));
             
             _eventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
             _eventAggregator.SendMessage(

@@ -23,7 +23,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups
         public Task ShowPopupAsync(CancellationToken token)
         {
             return _popupManager.OpenPopupAsync<TController, StartFreeSpinsPopupDto, Unit>(_dataProvider.GetPopupData(),
-                token, BlockingActionCommandType.OpenPopup, type: BlockingActionSource.ReelsNetPopup);
+                token, BlockingActionCommandType.OpenPopup, source: BlockingActionSource.ReelsNetPopup);
         }
     }
 }

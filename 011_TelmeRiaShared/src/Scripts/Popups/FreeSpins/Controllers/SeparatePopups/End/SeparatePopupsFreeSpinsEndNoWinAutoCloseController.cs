@@ -48,9 +48,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End
                                              SlotDynamicAssetType.FreeSpinsEndNoWin.String());
             await (dynamicAssetsSupported
                 ? _machineOpenPopupManager.OpenPopupAsync<DynamicAssetsFreeSpinsEndPopupController, EndFreeSpinsPopupDto, Unit>(dto, token,
-                    BlockingActionCommandType.FreeSpinsEnd, type: BlockingActionSource.ReelsNetPopup)
+                    BlockingActionCommandType.FreeSpinsEnd, source: BlockingActionSource.ReelsNetPopup)
                 : _machineOpenPopupManager.OpenPopupAsync<SeparatePopupsFreeSpinsEndNoWinPopupAutoCloseController, EndFreeSpinsPopupDto, Unit>(
-                    dto, token, BlockingActionCommandType.FreeSpinsEnd, type: BlockingActionSource.ReelsNetPopup));
+                    dto, token, BlockingActionCommandType.FreeSpinsEnd, source: BlockingActionSource.ReelsNetPopup));
 
             _eventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
             _eventAggregator.SendMessage<Ended>();
