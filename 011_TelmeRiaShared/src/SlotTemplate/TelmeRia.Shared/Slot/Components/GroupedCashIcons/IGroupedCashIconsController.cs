@@ -3,8 +3,7 @@ namespace TelmeRia.Shared.Slot.Components.GroupedCashIcons
     using TelmeRia.Shared.Slot.Components.CashIcons;
     using System.Collections.Generic;
 
-    public interface IGroupedCashIconsController<out TItem> : ICashIconsController<TItem>
-        where TItem : GroupedCashIconItem
+    public interface IGroupedCashIconsController : ICashIconsController<GroupedCashIconItem>
     {
         string Tag { get; }
 

@@ -6,7 +6,7 @@ using Slots.Common.Utils;
 using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.SingleStructure.End;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;
-using TelmeRia.Shared.Popups.ReSpins.Events.EndReSpinsPopupEvents;
+using static TelmeRia.Shared.Popups.ReSpins.Events.EndReSpinsPopupEvents;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.Base;
 using Slots.Common;
 using Slots.Common.Machines.Resources;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Autofac;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.End;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
