@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core;
+using Slots.Common.Machines;
 
 namespace TelmeRia.Shared.Slot.Events
 {
@@ -64,6 +65,18 @@ namespace TelmeRia.Shared.Slot.Events
                 Title = title;
                 Messages = messages;
                 Buttons = buttons;
+            }
+        }
+
+        public class OnBonus
+        {
+            public Awaiter<bool> Awaiter { get; }
+            public MinigameStartParams StartParams { get; }
+
+            public OnBonus(Awaiter<bool> awaiter, MinigameStartParams startParams)
+            {
+                Awaiter = awaiter;
+                StartParams = startParams;
             }
         }
     }
