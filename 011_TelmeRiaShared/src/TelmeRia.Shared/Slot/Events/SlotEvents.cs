@@ -42,6 +42,18 @@ namespace TelmeRia.Shared.Slot.Events
 
         public class BonusStarted { public int FreeSpinModeId { get; set; } }
 
+        public class ProgressiveBonusFinished
+        {
+            public TelmeRia.Core.ReelNetAPI.StartGameResponse StartGame { get; }
+            public Slots.Common.Machines.MinigameStartParams StartParams { get; }
+
+            public ProgressiveBonusFinished(TelmeRia.Core.ReelNetAPI.StartGameResponse startGame, Slots.Common.Machines.MinigameStartParams startParams)
+            {
+                StartGame = startGame;
+                StartParams = startParams;
+            }
+        }
+
         public class BonusFinished
         {
             public int BonusId { get; set; }

@@ -2,7 +2,7 @@ using TelmeRia.Core;
 
 namespace TelmeRia.Shared.Slot.Components.LockItLink.Events
 {
-    // The lock-it-link (hold and re-spin) feature starts and ends; the sender awaits Awaiter.
+    // The lock-it-link (hold and re-spin) feature starts, ends and its bonus is recovered; the sender awaits Awaiter.
     public class LockItLinkEvents
     {
         public class Start
@@ -34,6 +34,16 @@ namespace TelmeRia.Shared.Slot.Components.LockItLink.Events
                 Awaiter = awaiter;
                 Reward = reward;
                 IsSpecial = isSpecial;
+            }
+        }
+
+        public class BonusRecovery
+        {
+            public Awaiter Awaiter { get; }
+
+            public BonusRecovery(Awaiter awaiter)
+            {
+                Awaiter = awaiter;
             }
         }
     }
