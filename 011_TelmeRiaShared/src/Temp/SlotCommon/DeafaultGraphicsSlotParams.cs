@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Core.BaseGame.GameStateMachine.States.ReSpinStates;
 using TelmeRia.Core.BaseGame.SlotBehavior;
 using TelmeRia.Core.Icons;
 using TelmeRia.Core.Lines;
