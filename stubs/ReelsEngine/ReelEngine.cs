@@ -151,6 +151,12 @@ namespace TelmeRia.Core
         public IReelsIconsObject IconRenderObject { get; }
         public IReelsIconsObject AnimIconRenderObject { get; }
         public bool Active { get; set; } = true;
+
+        /// <summary>The frame tick. The stand-in's reels stop and animate at once, so a tick has nothing to move.</summary>
+        public virtual void Update(GameTime gameTime)
+        {
+        }
+
         /// <summary>The reels now spinning.</summary>
         public IReadOnlyCollection<int> SpinningReels => _spinning;
         /// <summary>The animation an entity plays (till stopped), if any.</summary>
