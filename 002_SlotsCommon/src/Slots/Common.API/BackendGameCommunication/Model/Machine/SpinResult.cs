@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI.Model;
+using Slots.Common.API.Model.SkuData;
 
 namespace Slots.Common.API.Model.Machine
 {
