@@ -10,6 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using TelmeRia.Slot.Scene;
 using Slots.Common;
 using Slots.Common.Helpers;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace TelmeRia.Slot.Slot.Slot370.Wheel
 {

@@ -6,6 +6,7 @@ using TelmeRia.Slot.Slot.Slot348.CashIcons;
 using Monosyne.Entities;
 using Monosyne.Ext.Utils;
 using ReelsEngine.Components;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot348.FreeSpins
 {

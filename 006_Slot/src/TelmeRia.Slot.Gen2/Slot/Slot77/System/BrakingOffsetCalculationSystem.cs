@@ -5,6 +5,7 @@ using Monosyne.Utils;
 using ReelsEngine;
 using ReelsEngine.Components;
 using static ReelsEngine.Components.ComponentNames;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot77
 {

@@ -13,6 +13,7 @@ using Monosyne.Entities;
 using Monosyne.Events;
 using ReelsEngine.Components;
 using Monosyne.Ext.Utils;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot322
 {

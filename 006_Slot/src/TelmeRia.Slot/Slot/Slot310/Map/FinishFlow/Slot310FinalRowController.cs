@@ -6,6 +6,7 @@ using TelmeRia.Slot.Slot.Slot310.Map.Factory;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.BlockingAction;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.FinishFlow
 {

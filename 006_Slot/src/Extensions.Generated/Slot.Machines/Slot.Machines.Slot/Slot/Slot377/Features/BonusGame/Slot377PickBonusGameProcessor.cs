@@ -20,6 +20,7 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Helpers;
 using Slots.Common.Utils;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace TelmeRia.Slot.Slot.Slot377.Features.BonusGame;
 

@@ -13,6 +13,7 @@ using Slots.Common;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace TelmeRia.Slot.Slot.Slot310.MiniMap.Controllers
 {

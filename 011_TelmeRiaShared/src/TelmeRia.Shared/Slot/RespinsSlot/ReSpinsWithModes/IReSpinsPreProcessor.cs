@@ -1,0 +1,15 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace TelmeRia.Shared.Slot.RespinsSlot.ReSpinsWithModes
+{
+    /// <summary>
+    /// The step that runs before each respin of its type (ReSpinsType names the respins mode).
+    /// </summary>
+    public interface IReSpinsPreProcessor
+    {
+        string ReSpinsType { get; }
+
+        Task ProcessAsync(CancellationToken token);
+    }
+}
