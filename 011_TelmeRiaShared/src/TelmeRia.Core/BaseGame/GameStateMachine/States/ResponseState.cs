@@ -12,6 +12,7 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
         string Id { get; }
         bool IsActive { get; }
         TResponse CurrentResponse { get; }
+        TResponse PreviousResponse { get; }
         AbstractIntervalAction StateEnterAction { get; set; }
         event Action Entering;
         event Action Entered;
