@@ -1,31 +1,50 @@
 namespace TelmeRia.Slot.Slot.Slot214
 {
+    /// <summary>
+    /// The events slot 214 sends through the event aggregator.
+    /// </summary>
     public class Slot214Events
     {
-        /// <summary>The slot mode the reels play in.</summary>
+        /// <summary>The slot modes: the main game, and the Irene and Sherlock free spins.</summary>
         public enum Mode
         {
-            Main
+            Main,
+            IreneSpins,
+            SherlockSpins
         }
 
-        /// <summary>The slot switched to another mode.</summary>
         public class SlotModeChanged
         {
+            public SlotModeChanged()
+            {
+            }
+
+            public SlotModeChanged(Mode mode)
+            {
+                Mode = mode;
+            }
+
             public Mode Mode { get; set; }
         }
 
-        /// <summary>The free spins mode was updated.</summary>
         public class FreeSpinsModeUpdated
         {
+            public FreeSpinsModeUpdated()
+            {
+            }
+
+            public FreeSpinsModeUpdated(int modeId)
+            {
+                ModeId = modeId;
+            }
+
             public int ModeId { get; set; }
         }
 
-        /// <summary>A scatter icon landed.</summary>
         public class ScatterLanded
         {
         }
 
-        /// <summary>The switch animation finished.</summary>
         public class AnimationFinished
         {
         }
