@@ -236,8 +236,6 @@ namespace TelmeRia.Core
 
         public virtual void ChangeVelocity(int reelIndex, Vector2D velocity, float time) => _velocities[reelIndex] = velocity;
 
-        /// <summary>One frame of the reels (the stand-in's reels move from symbols to symbols at once, so nothing is left to do).</summary>
-        public virtual void Update(GameTime gameTime) { }
         public Vector2D GetVelocity(int reelIndex) => _velocities.TryGetValue(reelIndex, out var v) ? v : new Vector2D(0, 0);
 
         public Entity GetStopedEntity(int reelIndex, int lineIndex) => EntityCache[reelIndex, lineIndex];
