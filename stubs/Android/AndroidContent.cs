@@ -243,6 +243,22 @@ namespace Android.Net
     public partial class ConnectivityManager : Java.Lang.Object
     {
         public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
+
+        // The machine's network stands for the device's: connected over Wi-Fi when the machine is online.
+        public NetworkInfo ActiveNetworkInfo =>
+            System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? new NetworkInfo("WIFI", true) : null;
+    }
+
+    public partial class NetworkInfo : Java.Lang.Object
+    {
+        public NetworkInfo(string typeName, bool isConnected)
+        {
+            TypeName = typeName;
+            IsConnected = isConnected;
+        }
+
+        public string TypeName { get; }
+        public bool IsConnected { get; }
     }
 
     // An RFC 2396 URI, parsed with System.Uri where it is absolute.

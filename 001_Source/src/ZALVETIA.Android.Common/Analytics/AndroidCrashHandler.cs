@@ -5,6 +5,7 @@ using Autofac;
 using BrivaRix.Android;
 using Core.Crashes;
 using Core.Storage;
+using XStorage = Core.Storage.FileSystemStorage;
 using ZALVETIA.Common.Analytics;
 using ZALVETIA.Common.Analytics.CrashSender;
 using ZALVETIA.Common.Bootstrapper;

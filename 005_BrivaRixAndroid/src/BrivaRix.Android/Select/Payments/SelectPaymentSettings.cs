@@ -3,8 +3,10 @@ using System.Threading.Tasks;
 using InAppPurchases.Pras;
 
 using Psf.PaymentFlow;
+using Psf.PaymentFlow.EPayments;
 
 using Slots.Common.Payments.Abstract;
+using IPaymentFlowSettings = Slots.Common.Payments.Abstract.IPaymentFlowSettings;
 
 namespace ZALVETIA.Android.Select.Payments
 {

@@ -14,6 +14,7 @@ using Pras;
 using Slots.Android.Google.Payments;
 using Slots.Android.Select.Payments;
 using Slots.Common.Payments.Abstract;
+using IPaymentFlowSettings = Slots.Common.Payments.Abstract.IPaymentFlowSettings;
 using Slots.Common.PaymentsV2;
 using Slots.Common.PaymentsV2.NPS;
 

@@ -8,11 +8,9 @@ using Monosyne.Ext;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.EventStreaming.Events;
 using Slots.Common.Analytics.EventStreaming.Loading;
-using Slots.Common.Caching;
 using Slots.Common.Constants;
 using Slots.Common.DeepLinks;
 using Slots.Common.DeviceInfo;
-using Slots.Common.Extensions;
 
 namespace Slots.Common.AppsFlyer
 {

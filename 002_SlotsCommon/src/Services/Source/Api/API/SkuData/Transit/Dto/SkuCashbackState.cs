@@ -1,5 +1,4 @@
 using Monosyne.Ext;
-using Slots.Common.API.State;
 
 namespace Slots.Common.API.Model.SkuData
 {

@@ -1,4 +1,3 @@
-using Slots.Common.API.State;
 
 namespace Slots.Common.API.Model.SkuData
 {
