@@ -143,6 +143,8 @@ namespace Android.App
         public long Timestamp { get; set; }
         public int Reason { get; set; }
         public string Description { get; set; }
+        // The trace of the exit (a native crash's tombstone); no exit here left one.
+        public System.IO.Stream TraceInputStream { get; set; }
     }
 
     // Notifications posted by id; CancelAll clears them.

@@ -201,7 +201,24 @@ namespace Java.Lang
         internal Process(System.Diagnostics.Process process) { _process = process; }
         public System.IO.Stream InputStream => _process.StandardOutput.BaseStream;
         public int WaitFor() { _process.WaitForExit(); return _process.ExitCode; }
+        public async System.Threading.Tasks.Task<int> WaitForAsync() { await _process.WaitForExitAsync().ConfigureAwait(false); return _process.ExitCode; }
         public void Destroy() { if (!_process.HasExited) _process.Kill(); }
+    }
+
+    // ProcessBuilder.Start runs the command on this machine; a program that is not here fails as Java's does (IOException).
+    public partial class ProcessBuilder : Object
+    {
+        private string[] _command = new string[0];
+
+        public ProcessBuilder Command(params string[] command) { _command = command; return this; }
+
+        public Process Start()
+        {
+            var psi = new System.Diagnostics.ProcessStartInfo(_command[0]) { RedirectStandardOutput = true, UseShellExecute = false };
+            foreach (var argument in _command.Skip(1)) psi.ArgumentList.Add(argument);
+            try { return new Process(System.Diagnostics.Process.Start(psi)); }
+            catch (System.ComponentModel.Win32Exception e) { throw new Java.IO.IOException(e.Message); }
+        }
     }
 
     public partial class Runnable : Object, IRunnable

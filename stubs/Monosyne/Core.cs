@@ -112,7 +112,7 @@ namespace Monosyne
         public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() * 7 ^ Width.GetHashCode() * 13 ^ Height.GetHashCode() * 31;
     }
 
-    public struct RectangleF
+    public partial struct RectangleF
     {
         public float X, Y, Width, Height;
         public RectangleF(float x, float y, float width, float height) { X = x; Y = y; Width = width; Height = height; }

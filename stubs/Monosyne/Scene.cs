@@ -357,10 +357,10 @@ namespace Monosyne.Scene.V3
         public ControlNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
     }
 
-    public class RenderStatesNode : ControlNode { }
+    public partial class RenderStatesNode : ControlNode { }
     public class ColorCorrectionNode : ControlNode { public Color Color { get; set; } = Color.White; }
     public class RasterizerNode : ControlNode { }
-    public class RenderTargetNode : ControlNode { }
+    public partial class RenderTargetNode : ControlNode { }
 
     public abstract class AbstractTextRendererNode : ControlNode
     {

@@ -6,6 +6,7 @@ using BrivaRix.Android;
 using Core.Crashes;
 using Core.Storage;
 using XStorage = Core.Storage.FileSystemStorage;
+using Environment = System.Environment;
 using ZALVETIA.Common.Analytics;
 using ZALVETIA.Common.Analytics.CrashSender;
 using ZALVETIA.Common.Bootstrapper;

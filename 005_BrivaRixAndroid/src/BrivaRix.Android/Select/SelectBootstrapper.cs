@@ -26,6 +26,7 @@ using Slots.Android.Google.AppsFlyer;
 using Slots.Android.Google;
 
 using Slots.Common;
+using Slots.Common.API;
 using Slots.Common.Analytics.Network;
 using Slots.Common.AppsFlyer;
 using Slots.Common.Payments.Abstract;

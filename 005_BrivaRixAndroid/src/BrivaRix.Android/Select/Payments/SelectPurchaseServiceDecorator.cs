@@ -7,6 +7,7 @@ using InAppPurchases.Pras;
 
 using Slots.Common;
 using Slots.Common.API;
+using Slots.Common.Authentication.Flow;
 using Slots.Common.Events;
 
 namespace ZALVETIA.Android.Select.Payments
@@ -116,7 +117,7 @@ namespace ZALVETIA.Android.Select.Payments
 
         public async void Handle(AuthenticationStateChangedEvent message)
         {
-            if (message.AuthenticationState == AuthState.UNDEFINED)
+            if (message.AuthenticationState == AuthenticationState.NotAuthenticated)
                 return;
 
             var tokenResponse = await GetAccessTokenAsync();

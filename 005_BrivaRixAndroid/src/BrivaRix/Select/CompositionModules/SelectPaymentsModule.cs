@@ -17,6 +17,7 @@ using Slots.Common.Payments.Abstract;
 using IPaymentFlowSettings = Slots.Common.Payments.Abstract.IPaymentFlowSettings;
 using Slots.Common.PaymentsV2;
 using Slots.Common.PaymentsV2.NPS;
+using PaymentExtra = Slots.Common.PaymentsV2.NPS.PaymentExtra;
 
 using Slots.Common.Network;
 

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using System.Threading.Tasks;
+using Core;
 using Core.SemaphoreUtils;
 using JetBrains.Annotations;
 

@@ -6,6 +6,7 @@ using Slots.Common.Entities.Inbox.Promocodes;
 using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.PaymentsV2;
 using Slots.Common.PaymentsV2.NPS;
+using PaymentExtra = Slots.Common.PaymentsV2.NPS.PaymentExtra;
 
 namespace Slots.Common.Analytics.EventStreaming.Payments
 {

@@ -1,0 +1,75 @@
+// Stand-in for the engine's render-to-texture part (render target nodes that draw their children into a texture,
+// texture nodes that show one, render-state nodes made on a game) and the game's current projection. Plain: there
+// is no GPU, so a render target keeps its settings and makes no texture; a texture node shows the texture it is given.
+using System;
+using Monosyne.Graphics;
+using Monosyne.Renderers;
+
+namespace Monosyne
+{
+    public partial class Game
+    {
+        // The rectangle of the game's coordinates the screen shows.
+        public RectangleF CurrentProjection { get; set; }
+
+        public RectangleF GetCurrentProjection() => CurrentProjection;
+    }
+
+    public partial struct RectangleF
+    {
+        public static Rectangle ToRectangle(RectangleF rectangle) => rectangle;
+    }
+}
+
+namespace Monosyne.Graphics
+{
+    public class Texture
+    {
+        public Size Size { get; set; }
+    }
+}
+
+namespace Monosyne.Renderers
+{
+    public enum RenderTargetRendererMode { Always, Lazy }
+
+    public class RenderTargetRenderer
+    {
+        public Rectangle CoordinateSystem { get; set; }
+        public RenderTargetRendererMode Mode { get; set; }
+        public Size Size;
+
+        // Raised when the target was drawn into a texture (never here: nothing is drawn).
+#pragma warning disable CS0067
+        public event Action<Texture> TextureReady;
+#pragma warning restore CS0067
+    }
+
+    public class TextureRenderer
+    {
+        public Texture Texture { get; set; }
+    }
+}
+
+namespace Monosyne.Scene.V3
+{
+    public partial class RenderTargetNode
+    {
+        public RenderTargetNode() { }
+        public RenderTargetNode(IGame game) : base(game) { }
+        public RenderTargetRenderer Renderer { get; } = new RenderTargetRenderer();
+    }
+
+    public partial class RenderStatesNode
+    {
+        public RenderStatesNode() { }
+        public RenderStatesNode(IGame game) : base(game) { }
+    }
+
+    public class TextureNode : ControlNode
+    {
+        public TextureNode() { }
+        public TextureNode(IGame game) : base(game) { }
+        public TextureRenderer TextureRenderer { get; } = new TextureRenderer();
+    }
+}
