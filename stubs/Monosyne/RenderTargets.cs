@@ -1,8 +1,13 @@
 // Stand-in for the engine's render-to-texture part (render target nodes that draw their children into a texture,
-// texture nodes that show one, render-state nodes made on a game) and the game's current projection. Plain: there
-// is no GPU, so a render target keeps its settings and makes no texture; a texture node shows the texture it is given.
+// texture nodes that show one, render-state nodes made on a game), the game's current projection, and what the
+// component manager and the screen use of the nodes (children sorted by draw order, the world transform, removing
+// all children with a mode, float sizes). Plain: there is no GPU, so a render target keeps its settings and makes no
+// texture; a texture node shows the texture it is given.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Monosyne.Graphics;
+using Monosyne.Models;
 using Monosyne.Renderers;
 
 namespace Monosyne
@@ -18,6 +23,48 @@ namespace Monosyne
     public partial struct RectangleF
     {
         public static Rectangle ToRectangle(RectangleF rectangle) => rectangle;
+    }
+
+    public struct SizeF
+    {
+        public float Width, Height;
+        public SizeF(float width, float height) { Width = width; Height = height; }
+    }
+}
+
+namespace Monosyne.Components
+{
+    using Monosyne.Scene.V3;
+
+    public abstract partial class GameComponent
+    {
+        // The visible children in the order they are drawn (by draw order; the last one is on top).
+        protected SortedComponents SortedChildren =>
+            new SortedComponents(_children.Where(c => c.Visible).OrderBy(c => c.DrawOrder).ToArray());
+
+        public TransformModel CalculateTransformModel() => TransformModel.CalculateWorldParams();
+
+        public void RemoveAllChildren(ComponentRemoveMode mode)
+        {
+            foreach (var child in _children.ToList()) RemoveChild(child, mode);
+        }
+    }
+
+    public class SortedComponents
+    {
+        public SortedComponents(AbstractNode[] visibleComponents)
+        {
+            VisibleComponents = new ComponentList(visibleComponents);
+        }
+
+        public ComponentList VisibleComponents { get; }
+    }
+
+    public class ComponentList
+    {
+        public ComponentList(AbstractNode[] collection) { Collection = collection; }
+        public int Count => Collection.Length;
+        public AbstractNode[] Collection { get; }
     }
 }
 
@@ -58,6 +105,11 @@ namespace Monosyne.Scene.V3
         public RenderTargetNode() { }
         public RenderTargetNode(IGame game) : base(game) { }
         public RenderTargetRenderer Renderer { get; } = new RenderTargetRenderer();
+    }
+
+    public partial class ContainerNode
+    {
+        public ContainerNode(IGame game, int drawOrder) : base(game) { DrawOrder = drawOrder; }
     }
 
     public partial class RenderStatesNode

@@ -80,7 +80,7 @@ namespace Monosyne.Components
     using Monosyne.Scene.V3;
 
     /// <summary>The base of every scene object: tree, id, transform, visibility, state machine.</summary>
-    public abstract class GameComponent : IEventListener, IDisposable
+    public abstract partial class GameComponent : IEventListener, IDisposable
     {
         public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[0];
         protected GameComponent() { }
@@ -340,7 +340,7 @@ namespace Monosyne.Scene.V3
         private static int Depth(Type t) { var d = 0; for (; t != null; t = t.BaseType) d++; return d; }
     }
 
-    public class ContainerNode : AbstractNode
+    public partial class ContainerNode : AbstractNode
     {
         public ContainerNode() { }
         public ContainerNode(string id) { Id = id; }

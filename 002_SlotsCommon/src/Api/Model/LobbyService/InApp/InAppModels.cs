@@ -306,7 +306,9 @@ namespace Slots.Common.API.Model.LobbyService.InApp
 
 		Poll = 3,
 
-		VersionUpdate = 4
+		VersionUpdate = 4,
+
+		Html = 5
 	}
 	public enum MessageAction
 	{
@@ -554,6 +556,8 @@ namespace Slots.Common.API.Model.LobbyService.InApp
 
         OpenLoyaltyStoreDirectly = 173,
 
-        OpenBonusCenter = 174
+        OpenBonusCenter = 174,
+
+        CloseStandardPopup = 0
     }
 }

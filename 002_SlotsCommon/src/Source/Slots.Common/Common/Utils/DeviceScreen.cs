@@ -23,13 +23,13 @@ namespace Slots.Common.Utils {
 		public float LobbyCoordinateSystemRatio {get; private set;}
 		public RectangleF LobbyCoordinateSystem {get; private set;}
 
-		public AspectRatio SceneAspectRatio {get; private set;}
+		public Screen.AspectRatio SceneAspectRatio {get; private set;}
 		public Size ScreenSize {get; private set;}
 		public float ScreenAspectRatio {get; private set;}
 
 		public AspectMode DetectAspectMode(Size screenSize) {
 			float pureScreenAspectRatio = (float) Math.Max(screenSize.Width, screenSize.Height) / (float) Math.Min(screenSize.Width, screenSize.Height);
-			AspectRatio sceneAspectRatio = DetectSceneAspectRatio(pureScreenAspectRatio);
+			Screen.AspectRatio sceneAspectRatio = DetectSceneAspectRatio(pureScreenAspectRatio);
 			return Math.Min(pureScreenAspectRatio, sceneAspectRatio.Ratio) / Math.Max(pureScreenAspectRatio, sceneAspectRatio.Ratio) > 0.95 ? AspectMode.Resize : AspectMode.Fit;
 		}
 
@@ -61,11 +61,11 @@ namespace Slots.Common.Utils {
 			return screenSize;
 		}
 
-		public AspectRatio DetectSceneAspectRatio(float screenAspectRatio) {
-			var detectedAspectRatio = AspectRatio.Aspect16X9;
+		public Screen.AspectRatio DetectSceneAspectRatio(float screenAspectRatio) {
+			var detectedAspectRatio = Screen.AspectRatio.Aspect16X9;
 			float smallestDifference = 1;
 
-			foreach (AspectRatio aspectRatio in AspectRatio.All) {
+			foreach (Screen.AspectRatio aspectRatio in Screen.AspectRatio.All) {
 				float difference = Math.Abs(aspectRatio.Ratio - screenAspectRatio);
 				if (difference < smallestDifference) {
 					detectedAspectRatio = aspectRatio;
@@ -82,7 +82,7 @@ namespace Slots.Common.Utils {
 			sceneObject.TransformModel.Origin = new Vector2D(screenManager.Projection.Width * 0.5f, screenManager.Projection.Height * 0.5f);
 			sceneObject.TransformModel.Position = sceneObject.TransformModel.Origin;
 
-			if ((SceneAspectRatio != AspectRatio.Aspect4X3 || screenManager.IsPortraitOrientation) || force) {
+			if ((SceneAspectRatio != Screen.AspectRatio.Aspect4X3 || screenManager.IsPortraitOrientation) || force) {
 				rootSceneObject.TransformModel.Origin = new Vector2D(rootSceneObject.BoundingRect.Width * 0.5f, rootSceneObject.BoundingRect.Height * 0.5f);
 				rootSceneObject.TransformModel.Position = new Vector2D(screenManager.Projection.Width * 0.5f, screenManager.Projection.Height * 0.5f);
 			}
