@@ -9,9 +9,7 @@ using BrivaRix.Android.CompositionModules;
 
 using ZALVETIA.Android.Common;
 using ZALVETIA.Android.ShareableSlots;
-using ZALVETIA.Common.Authentication.SocialNetwork;
 using ZALVETIA.Common.BootstrapperModules;
-using ZALVETIA.Common.CompositionModules;
 
 using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.Config;
