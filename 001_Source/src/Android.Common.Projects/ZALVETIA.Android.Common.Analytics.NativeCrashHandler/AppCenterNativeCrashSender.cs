@@ -1,6 +1,5 @@
 using ZALVETIA.Common.Analytics.CrashSender;
 using Core.Http;
-using Playtika.Http;
 using Core.Storage;
 using Monosyne.Ext;
 using Newtonsoft.Json;
