@@ -2,7 +2,7 @@ namespace Slots.Common.DeviceInfo
 {
     public static class DeviceInfoUtils
     {
-        public static string GetPlatformByDeviceInfo(ILantavexDeviceInfo deviceInfo)
+        public static string GetPlatformByDeviceInfo(this ILantavexDeviceInfo deviceInfo)
         {
             string platform = string.Empty;
             
