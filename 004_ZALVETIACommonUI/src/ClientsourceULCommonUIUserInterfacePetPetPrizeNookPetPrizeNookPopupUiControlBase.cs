@@ -4,7 +4,7 @@ using Monosyne;
 
 namespace ZALVETIA.Common.UI.UserInterface.Pet.PetPrizeNook
 { 
-    public abstract class PetPrizeNookPopupUiControlBase : Popups.PopupV3Layout<Unit>
+    public abstract class PetPrizeNookPopupUiControlBase : UserInterface.Popups.PopupV3Layout<Unit>
     {
         protected PetPrizeNookPopupUiControlBase(ContainerNode node) : base(node) { }
 

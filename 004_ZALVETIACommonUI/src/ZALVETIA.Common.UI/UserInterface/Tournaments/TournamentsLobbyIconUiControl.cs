@@ -9,7 +9,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Utils;
-using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace ZALVETIA.Common.UI.UserInterface.Tournaments
 {

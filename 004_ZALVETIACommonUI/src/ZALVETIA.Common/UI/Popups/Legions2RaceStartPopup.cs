@@ -8,7 +8,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
-using ContentProperties = ZALVETIA.Common.Enums.ContentProperties;
 
 namespace ZALVETIA.Common.UI.UserInterface.Legions2
 {
