@@ -3,7 +3,6 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using ErrorHelper = Monosyne.Scene.V3.ErrorHelper;
 
 namespace ZALVETIA.Common.UI.UserInterface.RomanRiddle.GroupPages
 {
