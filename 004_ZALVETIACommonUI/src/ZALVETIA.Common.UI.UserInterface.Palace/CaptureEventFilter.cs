@@ -15,5 +15,16 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
     {
       _actionHandler = actionHandler;
     }
+
+    /// <summary>Hands an event of type T to the handler and lets it go on.</summary>
+    public override bool FilterEvent(IEventListener listener, Event e)
+    {
+      if (e is T capturedEvent)
+      {
+        _actionHandler?.Invoke(capturedEvent);
+      }
+
+      return false;
+    }
   }
 }
