@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Monosyne.Scene.V3;
 using Slots.Common.Navigation;
 using Slots.Common.Screen;
@@ -9,12 +8,10 @@ namespace ZALVETIA.Common.UserInterface.Popups
 {
     /// <summary>
     /// Base of the V3 popups: a UI control on the popup's scene object that the view context opens, and that closes
-    /// with a result (the back button closes it unless the popup handles back itself). The scene behaviors that the
-    /// popup supports (<see cref="ISceneBehaviorTarget{TSceneBehavior}"/>) are attached to it and disposed with it.
+    /// with a result (the back button closes it unless the popup handles back itself).
     /// </summary>
-    public abstract class PopupV3Base<T> : UiControl, IPopupV3<T>, INavigationBackSupport, IChangeOrientationSupport, ISceneBehaviorTarget
+    public abstract class PopupV3Base<T> : UiControl, IPopupV3<T>, INavigationBackSupport, IChangeOrientationSupport
     {
-        private readonly List<ISceneBehavior> _behaviors = new List<ISceneBehavior>();
         private bool _closed;
 
         protected PopupV3Base(ContainerNode node) : base(node)
@@ -60,33 +57,10 @@ namespace ZALVETIA.Common.UserInterface.Popups
             return true;
         }
 
-        /// <summary>Lets the popup set the behavior up before it is attached.</summary>
-        public virtual void SetupBehavior(ISceneBehavior behavior)
-        {
-        }
-
-        public void AttachBehavior(ISceneBehavior behavior)
-        {
-            SetupBehavior(behavior);
-            behavior.AttachTo(this);
-            _behaviors.Add(behavior);
-        }
-
-        public bool IsBehaviorSupported<TSceneBehavior>() where TSceneBehavior : ISceneBehavior
-        {
-            return this is ISceneBehaviorTarget<TSceneBehavior>;
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
-                foreach (var behavior in _behaviors)
-                {
-                    behavior.Dispose();
-                }
-
-                _behaviors.Clear();
                 OnOpened = null;
                 OnClosed = null;
             }
