@@ -4,7 +4,6 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.BingoBoard
     using System.Threading;
     using System.Threading.Tasks;
     using CollectiblesCommon;
-    using Interfaces;
     using Monosyne.Scene.V3;
     using Popups;
     using Slots.Common.Scene.Resources;

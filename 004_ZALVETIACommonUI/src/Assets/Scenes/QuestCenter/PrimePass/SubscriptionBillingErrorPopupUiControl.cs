@@ -1,9 +1,4 @@
-using ContentSystem;
-using ZALVETIA.Common.BattlePass;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Core.Services.Machines.QuestMachines;
-using TelmeRia.Core.Context;
-using TelmeRia.Core.StateMachines;
 using Monosyne.Core;
 using Monosyne.Ext;
 using Monosyne.Fsm;
@@ -11,8 +6,6 @@ using Monosyne.Monads;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Won;
-using Slots.Common.GameCalendarEvents;
-using Slots.Common.Popups.Shops;
 using Slots.Common.Scene.Resources;
 using XLog;
 

@@ -1,5 +1,3 @@
-using CS.ContentSystem.Common;
-using TelmeRia.System.SceneEvent;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Fsm;

@@ -1,6 +1,5 @@
 using Slots.Common.Scene.Resources;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using Game.Platform;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Fsm;

@@ -21,21 +21,10 @@ using Monosyne.Utils.Anim;
 using Monosyne.Debug;
 using Monosyne.Sound;
 using Slots;
-using Slots.Slot.Common;
 using Slots.Common;
 using Slots.Common.Screen;
-using Slots.Machines.Common;
-using Slots.Common.Cards;
-using Slots.Common.Enums;
-using Slots.Common.Http;
 using Slots.Common.Utils;
-using Slots.Common.Promotion;
-using Slots.Contracts.Machines.Common;
-using Slots.InstantRewards;
-using Slots.InstantRewards.Common.Programs;
 using Slots.Common.Scene;
-using UnityEngine;
-using UnityEngine.UI;
 using TelmeRia.Core;
 using XLog;
 using Core.Events;
@@ -58,7 +47,6 @@ using Monosyne.Scene.V3.BitmapText;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using UnityEngine;
 
 namespace ZALVETIA.Common.UI.UserInterface.Crafting 
 {	[SceneResource("Crafting/MainPage/stickyArea.object")]		public class CraftingMainPageStickyUiControl : UiControl

@@ -1,5 +1,3 @@
-using CS.Content.Scene;
-using CS.Content.Types;
 using TelmeRia.Core;
 using Monosyne;
 using Monosyne.Content;
@@ -10,13 +8,6 @@ using Monosyne.Scene.V3.Events;
 using Monosyne.Scene.V3.FSM;
 using Monosyne.Scene.V3.Services;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Modules;
-using Slots.Common.Services;
-using Slots.Common.Services.Audio;
-using Slots.Common.Slots.PaytableBonus;
-using Slots.Common.Slots.PaytableBonus.Bonus281;
-using Slots.Common.Slots.PaytableBonus.Bonus281.BonusParsedResReport;
-using Slots.Common.Slots.PaytableArea;
 using System.Linq;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus281

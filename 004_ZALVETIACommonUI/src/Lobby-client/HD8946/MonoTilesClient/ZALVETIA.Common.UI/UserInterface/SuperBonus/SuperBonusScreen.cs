@@ -5,33 +5,15 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Scene.V3.Controls;
 using Slots.Common;
 using ZALVETIA.Common.UI;
-using Monosyne.Geometry;
 using Slots.Common.Assets;
 using Slots.Common.StagesBase;
-using Slots.Common.GameController;
-using Slots.Common.StagesBase.Extensions;
-using Client.Common.StagesAlerts;
 using Monosyne.Fsm;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UI.UserInterface.OddsDisclosure;
-using ZALVETIA.Common.UI.Audio;
 using Monosyne.Anim;
-using Monosyne.Tap;
-using Monosyne.StatePlayers;
 using Slots.Common.API.Model.Bonus;
-using Slots.Common.SpecialGame.Wheel;
-using Slots.Common.Messages;
 using Slots.Common.Scene.Resources;
-using Client.Machines.Core.Model;
-using TelmeRia.Core.CustomEffects.Common.CustomEffects;
-using TelmeRia.Core.Model.Bonus;
-using ZALVETIA.Common.UI.UserInterface.SuperBonusMultiDice;
-using Slots.Common.Store.CoinsPacks.Model;
-using Slots.Common.StoreApi.API.Model.StoreOffers;
 using Facebook.Common.Entities;
-using ZALVETIA.Common.UI.UserInterface.OfferPopups;
-using Slots.Common.UserInterface.Offer;
-using ZALVETIA.Common.UI.UserInterface.OfferPopups.SuperBonusUpsell;
 
 namespace ZALVETIA.Common.UI.UserInterface.SuperBonus
 {

@@ -1,12 +1,9 @@
 using System.Threading;
 using System.Threading.Tasks;
-using CS.Slots;
-using CS.Slots.Ext.Screen;
 using Monosyne;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using Slots.Common.Ext;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;

@@ -1,7 +1,6 @@
 using System;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UI.UserInterface.MilestoneProgressBar;
-using Machines.Common.Model;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Content;
@@ -10,8 +9,6 @@ using Monosyne.Fsm;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Extensions;
-using Monosyne.Scene.V3.Graphic;
-using Monosyne.Scene.V3.Graphic.RenderStates;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
