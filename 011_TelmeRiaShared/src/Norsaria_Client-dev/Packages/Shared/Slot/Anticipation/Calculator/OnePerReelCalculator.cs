@@ -1,4 +1,3 @@
-using Slots.Common.Data;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame;

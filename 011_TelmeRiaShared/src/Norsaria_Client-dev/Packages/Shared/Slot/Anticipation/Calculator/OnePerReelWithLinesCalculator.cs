@@ -1,7 +1,6 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot;
 using Monosyne.Ext;
-using Slots.Common.Data;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,0 +1,37 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace TelmeRia
+{
+    /// <summary>The whole numbers from <see cref="Min"/> to <see cref="Max"/>, both included (a limit of a config, a run of icon ids).</summary>
+    public class Range : IEnumerable<int>
+    {
+        public int Min { get; set; }
+        public int Max { get; set; }
+
+        public Range()
+        {
+        }
+
+        public Range(int min, int max)
+        {
+            Min = min;
+            Max = max;
+        }
+
+        public bool Contains(int value)
+        {
+            return value >= Min && value <= Max;
+        }
+
+        public IEnumerator<int> GetEnumerator()
+        {
+            for (var value = Min; value <= Max; value++)
+            {
+                yield return value;
+            }
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
