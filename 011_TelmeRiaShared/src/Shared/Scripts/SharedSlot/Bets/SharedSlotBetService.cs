@@ -24,7 +24,7 @@ namespace TelmeRia.Shared.SharedSlot.Bets
         private readonly ISmartBetApi _betsApi;
         
         private readonly ResponseWithCache<Dictionary<string, MaasBetDto>> _bets =
-            new (ResponseCacheTimeOut.Never);
+            new (ResponseCacheTimeOut.None);
         
         private SharedSlotWagersInfo _wagersInfo;
         private int _gameId;

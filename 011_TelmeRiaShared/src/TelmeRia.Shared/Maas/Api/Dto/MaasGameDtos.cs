@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Slots.Common.API.Model.SmartBet;
 
 namespace TelmeRia.Shared.Maas.Api.Dto
 {
@@ -17,15 +18,22 @@ namespace TelmeRia.Shared.Maas.Api.Dto
     // The bets the machine offers, keyed by bet value, with the last played bet and the dynamic max bet.
     public class MaasBetDto
     {
-        public Dictionary<string, MaasBetItemDto> Bets { get; set; } = new Dictionary<string, MaasBetItemDto>();
+        public Dictionary<string, EligibilityBet> Bets { get; set; } = new Dictionary<string, EligibilityBet>();
         public long LastBet { get; set; }
         public bool HigherMaxBet { get; set; }
         public long OriginalMaxBet { get; set; }
-    }
 
-    public class MaasBetItemDto
-    {
-        public string Token { get; set; }
+        public MaasBetDto()
+        {
+        }
+
+        public MaasBetDto(Dictionary<string, EligibilityBet> bets, long lastBet, bool higherMaxBet, long originalMaxBet)
+        {
+            Bets = bets;
+            LastBet = lastBet;
+            HigherMaxBet = higherMaxBet;
+            OriginalMaxBet = originalMaxBet;
+        }
     }
 
     // The spin's winning combinations; ReelCount is set by the caller from the view reels.
