@@ -33,7 +33,7 @@ namespace TelmeRia.Shared.Services.ExtraWin
             return new ExtraWinModel
             {
                 WinType = extraWin.WinType.ParseValuedEnum<Core.ReelNetAPI.ExtraWinType>(),
-                RequestGUID = requestGuid
+                RequestGUID = requestGuid.ToString()
             };
         }
     }

@@ -6,9 +6,9 @@ namespace TelmeRia.Shared.Maas.Api.Model
     public class LevelInfoModel
     {
         public int Level { get; set; }
-        public long Experience { get; set; }
-        public long PrevLevelExperience { get; set; }
-        public long NextLevelExperience { get; set; }
+        public double Experience { get; set; }
+        public double PrevLevelExperience { get; set; }
+        public double NextLevelExperience { get; set; }
     }
 
     // What a spin changed in the user's level, with the level-up rewards when the level went up.
@@ -18,6 +18,18 @@ namespace TelmeRia.Shared.Maas.Api.Model
         public long NextLevelReward { get; set; }
         public bool LevelUp { get; set; }
         public UserLevelUpdateRewardsInfoModel LevelUpdateRewards { get; set; } = UserLevelUpdateRewardsInfoModel.Empty;
+
+        /// <summary>The level update that only sets the level as the level service gave it (no multiplier, no rewards).</summary>
+        public static LevelUpdateModel FromInfo(LevelInfoModel info)
+        {
+            return new LevelUpdateModel
+            {
+                Level = info.Level,
+                Experience = info.Experience,
+                PrevLevelExperience = info.PrevLevelExperience,
+                NextLevelExperience = info.NextLevelExperience
+            };
+        }
     }
 
     public class UserLevelUpdateRewardsInfoModel
