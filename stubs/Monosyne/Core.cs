@@ -263,8 +263,10 @@ namespace Monosyne
         }
         public void Dispose() => Stop();
 
-        public static Task Wait(float ms, IFramePulse pulse = null, CancellationToken cancellationToken = default(CancellationToken))
-            => cancellationToken.IsCancellationRequested ? Task.FromCanceled(cancellationToken) : Task.CompletedTask;
+        /// <summary>(The code names the token either way.)</summary>
+        public static Task Wait(float ms, IFramePulse pulse = null, CancellationToken cancellationToken = default(CancellationToken), CancellationToken token = default(CancellationToken))
+            => cancellationToken.IsCancellationRequested ? Task.FromCanceled(cancellationToken)
+                : token.IsCancellationRequested ? Task.FromCanceled(token) : Task.CompletedTask;
         public static Task Wait(TimeSpan time, IFramePulse pulse = null, CancellationToken cancellationToken = default(CancellationToken))
             => Wait((float)time.TotalMilliseconds, pulse, cancellationToken);
     }

@@ -43,6 +43,8 @@ namespace Monosyne.Events
         public Monosyne.Input.Touch MoveTouch => Touch;
         public Monosyne.Input.Touch UpTouch => Touch;
         public bool FilterEvent<T>() where T : AbstractTouchEvent => this is T;
+        /// <summary>Calls the action when this is an event of that kind.</summary>
+        public bool FilterEvent<T>(Action action) where T : AbstractTouchEvent { if (!(this is T)) return false; action?.Invoke(); return true; }
     }
     public class TouchEvent : AbstractTouchEvent { public TouchEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
     public class DownEvent : AbstractTouchEvent { public DownEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
@@ -50,6 +52,7 @@ namespace Monosyne.Events
     public class MoveEvent : AbstractTouchEvent { public MoveEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
     public class ClickEvent : AbstractTouchEvent { public ClickEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
     public class CancelTouchEvent : AbstractTouchEvent { public CancelTouchEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
+    public class LongTouchEvent : AbstractTouchEvent { public LongTouchEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
 }
 
 namespace Monosyne.Events.Filters
@@ -260,6 +263,8 @@ namespace Monosyne.Fsm
 
         public new void SendEvent(string eventName) => SendEvent(new ParamEvent<string>(eventName));
         public new void SendEvent(Event e) => Post(e);
+        /// <summary>Sends the event, then calls back (the stand-in's states are entered at once).</summary>
+        public void SendEvent(string eventName, Action done) { SendEvent(eventName); done?.Invoke(); }
         public void SendEvent<T>(T param) => SendEvent(new ParamEvent<T>(param));
         public void PostEvent(string eventName) => SendEvent(eventName);
         public void PostEvent(Event e) => SendEvent(e);

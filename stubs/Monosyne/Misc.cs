@@ -94,7 +94,6 @@ namespace Monosyne.Components
 {
     /// <summary>How a child is removed: the members that dispose the child have the value of Dispose.</summary>
     public enum ComponentRemoveMode { AllowGarbaging, Asynchronous, Blind, CacheAllGeometryData, CallOnRemoved, Component, Default, Deferred, Detach, DetachFromParent, EraseOnly, ExceptChildren, ExceptSelf, GraphicsNode, IgnoreMarker, Immediate, Keep, KeepParent, MODE_IMMEDIATE, Manual, None, ParentNull, RELEASE, Release, Remove, RemoveFromList, RemoveFromScene, RemoveMode, RemoveNull, Return, Safe, Self, Simple, SingleLevel, SupressEvents, TakeCareOfChildren, TransferToScene, Unlink, Unmapped, Used, WithDetach, Dispose = 1000, All = Dispose, DefaultDispose = Dispose, Destroy = Dispose, DestroyChild = Dispose, DestroyChildRecursive = Dispose, DestroyComponents = Dispose, DestroyComponentsAndSceneObjects = Dispose, DestroyIfOrphaned = Dispose, DisposeAndClearTexture = Dispose, DisposeAndFreeContent = Dispose, DisposeChild = Dispose, DisposeImmediately = Dispose, DisposeRecursively = Dispose, DisposeThis = Dispose, Free = Dispose, FreeResources = Dispose, Full = Dispose, GoToGarbage = Dispose, ImmidiateDestroy = Dispose, NodeWithChildren = Dispose, Recursive = Dispose, ReleaseResourcesAndDispose = Dispose, RemoveAndDestroy = Dispose, RemoveAndDispose = Dispose }
-    public enum BoundsCalculateOption { SelfOnly, LocalToWorld, Accumulate }
 }
 
 namespace Monosyne.Content
@@ -262,8 +261,12 @@ namespace Monosyne.Ext.Scene
 {
     public class FadeWidgetNode : Monosyne.Scene.V3.Widgets.WidgetNode
     {
+        public FadeWidgetNode() { }
+        public FadeWidgetNode(IGame game, float fade) : base(game) { Fade = fade; }
         /// <summary>0 (gone) .. 1 (shown).</summary>
         public float Fade { get; set; } = 1;
+        /// <summary>Loads what the fade draws (the stand-in draws nothing, so it is ready at once).</summary>
+        public global::System.Threading.Tasks.Task InitializeAsync() => global::System.Threading.Tasks.Task.CompletedTask;
     }
 }
 

@@ -239,10 +239,12 @@ namespace Monosyne.Components
         public void PostStateMachineEvent(string eventName) => StateMachine.SendEvent(eventName);
         public void PostToStateMachine(string eventName) => StateMachine.SendEvent(eventName);
         public void PostToStateMachine(Event e) => StateMachine.SendEvent(e);
-        public Task PostStateMachineEventAsync(string eventName, CancellationToken token = default(CancellationToken))
+        /// <summary>Sends the event; the state's animation ends at once. (The code names the token either way.)</summary>
+        public Task PostStateMachineEventAsync(string stateMachineInEvent, CancellationToken cancellationToken = default(CancellationToken), CancellationToken actionCancellationToken = default(CancellationToken))
         {
-            if (token.IsCancellationRequested) return Task.FromCanceled(token);
-            StateMachine.SendEvent(eventName);
+            if (cancellationToken.IsCancellationRequested) return Task.FromCanceled(cancellationToken);
+            if (actionCancellationToken.IsCancellationRequested) return Task.FromCanceled(actionCancellationToken);
+            StateMachine.SendEvent(stateMachineInEvent);
             return Task.CompletedTask;
         }
         public Task PostStateMachineEventSafeAsync(string eventName, CancellationToken token = default(CancellationToken))
@@ -283,7 +285,7 @@ namespace Monosyne.Components
 
         // --- actions
         public void StartAction(AbstractAction action) => FramePulse.StartAction(action);
-        public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionAsync(action, token);
+        public Task StartActionAsync(AbstractAction action, CancellationToken cancellationToken = default(CancellationToken)) => FramePulse.StartActionAsync(action, cancellationToken);
         public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionSafeAsync(action, token);
 
         // --- geometry
@@ -329,6 +331,8 @@ namespace Monosyne.Components
 
 namespace Monosyne.Scene.V3
 {
+    public enum BoundsCalculateOption { SelfOnly, LocalToWorld, Accumulate }
+
     /// <summary>A scene node.</summary>
     public abstract class AbstractNode : GameComponent
     {
@@ -493,7 +497,8 @@ namespace Monosyne.Scene.V3
         public float Max { get; set; } = 1;
         public float Value { get => _value; set { _value = value; ValueChanged?.Invoke(value); } }
         public event Action<float> ValueChanged;
-        public void SetValues(float min, float max, float value) { Min = min; Max = max; Value = value; }
+        /// <summary>The range's start (the minimum), the value, and the maximum.</summary>
+        public void SetValues(float from, float to, float max) { Min = from; Max = max; Value = to; }
         public void SetValues(float min, float max) { Min = min; Max = max; }
     }
 }

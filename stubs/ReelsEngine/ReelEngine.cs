@@ -56,6 +56,13 @@ namespace ReelsEngine
         public EntityComponent<Vector2D> MaxVelocity { get; }
     }
 
+    /// <summary>A reel's entities, top line first (read as a list or, by Length, as an array).</summary>
+    public class ReelEntities : List<Entity>
+    {
+        public ReelEntities(IEnumerable<Entity> entities) : base(entities) { }
+        public int Length => Count;
+    }
+
     /// <summary>The reel entities by cell: [reel, line], and a reel's entities top line first: [reel].</summary>
     public class EntityCache : IEntityCache
     {
@@ -65,7 +72,9 @@ namespace ReelsEngine
             get => _cells.TryGetValue((reel, line), out var e) ? e : null;
             set => _cells[(reel, line)] = value;
         }
-        public List<Entity> this[int reel] => _cells.Where(c => c.Key.Item1 == reel).OrderBy(c => c.Key.Item2).Select(c => c.Value).ToList();
+        public ReelEntities this[int reel] => new ReelEntities(_cells.Where(c => c.Key.Item1 == reel).OrderBy(c => c.Key.Item2).Select(c => c.Value));
+        /// <summary>The cell's entity, if there is one.</summary>
+        public bool TryGet(int reel, int line, out Entity entity) => _cells.TryGetValue((reel, line), out entity);
         public bool TryGet<T>(int id, out T value)
         {
             var e = _cells.Values.FirstOrDefault(c => c.Id == id);
