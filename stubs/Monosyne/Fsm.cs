@@ -31,8 +31,8 @@ namespace Monosyne.Events
 
     public abstract class AbstractEventFilter
     {
-        /// <summary>True when the filter took the event.</summary>
-        public abstract bool FilterEvent(IEventListener listener, Event e);
+        /// <summary>True when the filter took the event (a filter that does not say takes none).</summary>
+        public virtual bool FilterEvent(IEventListener listener, Event e) => false;
     }
 
     public abstract class AbstractTouchEvent : Event

@@ -1,6 +1,7 @@
 using Monosyne;
 using Monosyne.MVC;
 using Monosyne.Models;
+using AbstractModel = Monosyne.Models.AbstractModel;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common.Utils;

@@ -5,7 +5,7 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GameEnvironment;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.BaseGame.GenericSwitchGameState;
-using TelmeRia.Core.ReelEngine;
+using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.GenericStates;
 using TelmeRia.Shared.Slot.MiscComponents.AnticipatorActivators;

@@ -1,4 +1,4 @@
-using TelmeRia.Core.ReelEngine;
+using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;

@@ -11,10 +11,11 @@ using Slots.Common.Screen;
 using ZALVETIA.Common.Model.Promotions.Types;
 using ZALVETIA.Common.UserInterface.TopPanel;
 using ZALVETIA.Common.UI.UserInterface.TopPanel;
-using Widgets = Monosyne.Scene.V3.Widgets;
 
 namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization
 {
+	using Widgets = Monosyne.Scene.V3.Widgets;
+
 	public abstract class TopPanelBaseV2 : UiControl, ITopPanel, IVault2TopPanelWidget, IDisposable
 	{
 		private const int GemsBalanceDisplayThreshold = 6;

@@ -10,6 +10,8 @@ using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot361.Landing
 {
+    using ReelEngine = TelmeRia.Core.ReelEngine;
+
     internal class Slot361ParametricLandingAnimationComponent :
         ParametricLandingAnimationComponent<Slot361ReferenceAnimationLandingAnimator>
     {

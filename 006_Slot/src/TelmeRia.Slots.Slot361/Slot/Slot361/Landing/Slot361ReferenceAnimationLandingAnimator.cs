@@ -13,6 +13,8 @@ using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot361.Landing
 {
+    using ReelEngine = TelmeRia.Core.ReelEngine;
+
     internal class Slot361ReferenceAnimationLandingAnimator : ParametricLandingAnimator
     {
         private readonly ISlotFastSpinConditionProvider _fastSpinConditionProvider;

@@ -17,6 +17,8 @@ using System.Collections.Generic;
 
 namespace TelmeRia.Slot.Slot.Slot401.Landing
 {
+    using ReelEngine = TelmeRia.Core.ReelEngine;
+
     internal class Slot401LandingAnimator : ParametricLandingAnimator
     {
         private readonly Slot401SlotShakeAnimationProvider _shakeAnimationProvider;

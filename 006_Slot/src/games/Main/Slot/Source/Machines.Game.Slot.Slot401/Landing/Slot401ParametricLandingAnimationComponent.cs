@@ -16,6 +16,8 @@ using System.Collections.Generic;
 
 namespace TelmeRia.Slot.Slot.Slot401.Landing
 {
+    using ReelEngine = TelmeRia.Core.ReelEngine;
+
     internal class Slot401ParametricLandingAnimationComponent : ParametricLandingAnimationComponent<Slot401LandingAnimator>
     {
         private readonly Slot401SlotShakeAnimationProvider _shakeAnimationProvider;
