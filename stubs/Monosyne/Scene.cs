@@ -101,6 +101,26 @@ namespace Monosyne.Components
 {
     using Monosyne.Scene.V3;
 
+    /// <summary>A node's children in draw order.</summary>
+    public class SortedComponents
+    {
+        public SortedComponents(IEnumerable<AbstractNode> children)
+        {
+            Components = new ComponentCollection(children.OrderBy(c => c.DrawOrder));
+            VisibleComponents = new ComponentCollection(Components.Collection.Where(c => c.Active));
+        }
+        public ComponentCollection Components { get; }
+        /// <summary>The active ones.</summary>
+        public ComponentCollection VisibleComponents { get; }
+    }
+
+    public class ComponentCollection
+    {
+        public ComponentCollection(IEnumerable<AbstractNode> components) { Collection = components.ToArray(); }
+        public AbstractNode[] Collection { get; }
+        public int Count => Collection.Length;
+    }
+
     /// <summary>The base of every scene object: tree, id, transform, visibility, state machine.</summary>
     public abstract class GameComponent : IEventListener, IDisposable
     {
@@ -118,6 +138,8 @@ namespace Monosyne.Components
         public string GetName() => Id;
         public AbstractNode Parent { get; internal set; }
         public List<AbstractNode> Children => _children;
+        /// <summary>The children in draw order.</summary>
+        public SortedComponents SortedChildren => new SortedComponents(_children);
         public TransformModel TransformModel { get; set; } = new TransformModel();
         public Rectangle BoundingRect { get; set; } = new Rectangle();
         public int DrawOrder { get; set; }
