@@ -84,7 +84,6 @@ namespace Monosyne.Ext.Collections { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Collections.Deque { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Components { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Data.Serialization { internal static class NamespaceMarker { } }
-namespace Monosyne.Ext.Layouts { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Managers { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Scene.Behaviors { internal static class NamespaceMarker { } }
 namespace Monosyne.Ext.Scene.Renderers { internal static class NamespaceMarker { } }

@@ -1,6 +1,6 @@
-// Stand-in for Monosyne's widget and layout nodes (Monosyne.Scene.V3.Widgets, Monosyne.Scene.V3.Layout, Monosyne.Layouts).
-// Plain: a button's Click raises Clicked (unless disabled); check boxes keep Checked; scroll areas keep content and
-// offset; layout groups keep their elements in order.
+// Stand-in for Monosyne's widget and layout nodes (Monosyne.Scene.V3.Widgets, Monosyne.Scene.V3.Layout, Monosyne.Layouts,
+// Monosyne.Ext.Layouts) and scroll behaviours (Monosyne.Scene). Plain: a button's Click raises Clicked (unless disabled);
+// check boxes keep Checked; scroll areas keep content and offset; layout groups keep their elements in order.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -284,6 +284,43 @@ namespace Monosyne.Scene.V3.Layout
                 e.TransformModel.Position = Vertical ? new Vector2D(p.X, offset) : new Vector2D(offset, p.Y);
                 offset += (Vertical ? e.BoundingRect.Height + LinearLayoutGroup.VerticalSpacing : e.BoundingRect.Width + LinearLayoutGroup.HorizontalSpacing);
             }
+        }
+    }
+}
+
+namespace Monosyne.Ext.Layouts
+{
+    /// <summary>Lays its children out one after the other, down or to the right; its bounds become their extent.</summary>
+    public class LinearLayout : ControlNode
+    {
+        public enum Direction { Vertical, Horizontal, Down = Vertical, Right = Horizontal }
+
+        public LinearLayout() { }
+        public LinearLayout(IGame game, Direction direction = Direction.Vertical) : base(game) { LayoutDirection = direction; }
+        public Direction LayoutDirection { get; set; }
+
+        public void Add(AbstractNode node) => AddChild(node);
+
+        public void Layout()
+        {
+            float offset = 0, breadth = 0;
+            foreach (var child in Children.Where(c => c.Active))
+            {
+                var p = child.TransformModel.Position;
+                if (LayoutDirection == Direction.Vertical)
+                {
+                    child.TransformModel.Position = new Vector2D(p.X, offset);
+                    offset += child.BoundingRect.Height;
+                    breadth = global::System.Math.Max(breadth, child.BoundingRect.Width);
+                }
+                else
+                {
+                    child.TransformModel.Position = new Vector2D(offset, p.Y);
+                    offset += child.BoundingRect.Width;
+                    breadth = global::System.Math.Max(breadth, child.BoundingRect.Height);
+                }
+            }
+            BoundingRect = LayoutDirection == Direction.Vertical ? new Rectangle(0, 0, breadth, offset) : new Rectangle(0, 0, offset, breadth);
         }
     }
 }
