@@ -2,9 +2,9 @@ using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Slot.Slot.Slot336.Configs;
 using System.Linq;
 using ReelsEngine;
-using Evtero;
+using Monosyne;
 using Slots.Common.Utils;
-using Evtero.Scene.V3;
+using Monosyne.Scene.V3;
 using System.Collections.Generic;
 
 namespace TelmeRia.Slot.Slot.Slot336.CashIcons

@@ -5,9 +5,9 @@ using ZALVETIA.Common.UserInterface.Popups.Buy.Stamps;
 using ZALVETIA.Common.UserInterface.Screen.ChestItems;
 using ZALVETIA.Common.UserInterface.Screen.Spinner;
 using ZALVETIA.Common.Utils;
-using Evtero.Ext;
-using Evtero.Fsm;
-using Evtero.Scene.V3;
+using Monosyne.Ext;
+using Monosyne.Fsm;
+using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Utils;
@@ -15,8 +15,8 @@ using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UserInterface.Popups.Buy.Coins
 {
-    using Event = Evtero.Events.Event;
-    using ParamEvent = Evtero.Events.ParamEvent;
+    using Event = Monosyne.Events.Event;
+    using ParamEvent = Monosyne.Events.ParamEvent;
     using Log = XLog.Log;
 
     [NotUniquePerMoment(18)]
@@ -299,7 +299,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.Buy.Coins
         public void SetChestIcon(int chestType, int chestRareness, int chestItemsCount, UiControl uiControl)
         {
             _minValue.TextRenderer.Text = chestItemsCount.ToString();
-            _statesTxt1.StateMachine.SendEvent(new Evtero.Events.ParamEvent<string>($"{chestRareness}stars"));
+            _statesTxt1.StateMachine.SendEvent(new Monosyne.Events.ParamEvent<string>($"{chestRareness}stars"));
             _iconHolder.AddChild(uiControl);
             SetRootSize();
         }
@@ -307,7 +307,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.Buy.Coins
         public void SetCraftBoxIcon(int boxRareness, int boxItemsCount, int boxItemsTotalCount, UiControl uiControl)
         {            
             _minValueBox.TextRenderer.Text = boxItemsCount.ToString();
-            _statesTxtBox.StateMachine.SendEvent(new Evtero.Events.ParamEvent<string>($"{boxRareness}rarity"));
+            _statesTxtBox.StateMachine.SendEvent(new Monosyne.Events.ParamEvent<string>($"{boxRareness}rarity"));
             UIUtils.SetTipCount(_amountBubbleStates, _amountBubble, boxItemsTotalCount, true);
             _iconHolder.AddChild(uiControl);
             SetRootSize();
