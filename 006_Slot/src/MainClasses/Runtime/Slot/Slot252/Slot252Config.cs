@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using TelmeRia.Shared.Slot.Config;
+
+namespace TelmeRia.Slot.SlotCommon.Slot252
+{
+    /// <summary>
+    /// The custom config of slot 252 (and the slots built on it): the regular game, the respins and the slot modes.
+    /// The values given in the slot's config replace these.
+    /// </summary>
+    public class Slot252Config : ICustomGameConfig
+    {
+        public Slot252RegularConfig Regular { get; set; } = new Slot252RegularConfig();
+
+        public Slot252RespinsConfig Respins { get; set; } = new Slot252RespinsConfig();
+
+        [JsonIgnore]
+        public ISlot252SlotSwitcherConfig Switcher { get; set; } = new Slot252SwitcherConfig();
+
+        public void Load(JObject json)
+        {
+            if (json == null)
+            {
+                return;
+            }
+
+            using (var reader = json.CreateReader())
+            {
+                JsonSerializer.CreateDefault().Populate(reader, this);
+            }
+        }
+    }
+
+    /// <summary>The regular game of slot 252: its size and the icons its reels show.</summary>
+    public class Slot252RegularConfig
+    {
+        public int ReelCount { get; set; } = 5;
+
+        public int LineCount { get; set; } = 3;
+
+        public List<int> RegularIconsIds { get; set; } = new List<int>();
+
+        public IList<int> GiantFreeSpinsIconIds { get; set; } = new List<int>();
+    }
+
+    /// <summary>
+    /// The respins of slot 252: the empty icons, the locked zones (and the engines of each), the mega jackpot
+    /// progressives, and the game stage of the giant respins.
+    /// </summary>
+    public class Slot252RespinsConfig
+    {
+        public int EmptyIconId { get; set; }
+
+        public int GiantEmptyIconId { get; set; }
+
+        public int GiantRespinsGameStage { get; set; }
+
+        public int RespinFirstLockedZoneId { get; set; } = 1;
+
+        public SortedDictionary<int, IList<int>> EnginesByZoneId { get; set; } = new SortedDictionary<int, IList<int>>
+        {
+            { 0, new List<int> { 2 } },
+            { 1, new List<int> { 3 } },
+            { 2, new List<int> { 4 } },
+        };
+
+        public IList<int> MegaJackpotProgressiveIds { get; set; } = new List<int>();
+    }
+
+    /// <summary>
+    /// The slot modes of slot 252: the regular slot, the free spins (with the giant reel), the respins field and the
+    /// respins field with the giant reel.
+    /// </summary>
+    public class Slot252SwitcherConfig : ISlot252SlotSwitcherConfig
+    {
+        public int RegularSlotMode => 0;
+
+        public int FreeSpinSlotMode => 1;
+
+        public int RespinSlotMode => 2;
+
+        public int RespinGiantReelSlotMode => 3;
+
+        public IList<int> GetModeEngineIndexes(int mode) => SlotModeEngineIndexes[mode];
+
+        public IDictionary<int, IList<int>> SlotModeEngineIndexes { get; } = new Dictionary<int, IList<int>>
+        {
+            { 0, new List<int> { 0 } },
+            { 1, new List<int> { 0, 1 } },
+            { 2, new List<int> { 2, 3, 4 } },
+            { 3, new List<int> { 2, 3, 4, 5 } },
+        };
+    }
+}
