@@ -1,3 +1,5 @@
+using Monosyne;
+
 namespace TelmeRia.Core.BaseGame
 {
     /// <summary>
@@ -22,6 +24,9 @@ namespace TelmeRia.Core.BaseGame
 
         /// <summary>Position on the reels counted line by line: line * reelCount + reel.</summary>
         public int GetPosition(int reelCount) => Line * reelCount + Reel;
+
+        /// <summary>The icon's cell on the reels: X is its reel, Y its line.</summary>
+        public Point AsPoint() => new Point(Reel, Line);
 
         public override bool Equals(object obj) => obj is IconIndex o && o.Reel == Reel && o.Line == Line && o.DrawableIndex == DrawableIndex;
         public override int GetHashCode() => (Reel * 397 ^ Line) * 397 ^ DrawableIndex;

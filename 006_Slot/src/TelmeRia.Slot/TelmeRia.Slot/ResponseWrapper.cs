@@ -1,0 +1,18 @@
+using TelmeRia.Core.ReelNetAPI;
+
+namespace TelmeRia.Slot
+{
+    /// <summary>
+    /// Holds the responses of the game server a slot runs on: the start game response it was started (or
+    /// recovered) with, and the last spin response.
+    /// </summary>
+    public class ResponseWrapper
+    {
+        public StartGameResponse REStartGameResponse { get; set; }
+
+        public SpinResponse LastResponse { get; set; }
+
+        /// <summary>The response the reels show now: the last spin's, or before any spin the start game's.</summary>
+        public SpinResponse CurrentResponse => LastResponse ?? REStartGameResponse?.SpinResponse;
+    }
+}
