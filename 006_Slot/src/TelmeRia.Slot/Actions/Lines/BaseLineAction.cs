@@ -53,8 +53,13 @@ namespace TelmeRia.Slot.Actions.Lines
         {
             var reel = position % ReelCount;
             var line = position / ReelCount;
-            var iconId = ViewReels != null ? ViewReels[reel][line] : Engine.GetStopedIconIndex(reel, line);
-            return new IconIndex(reel, line, iconId, true);
+            return new IconIndex(reel, line, GetDrawId(reel, line), true);
+        }
+
+        /// <summary>The icon drawn at a cell: the response's, or the one the reel stopped on.</summary>
+        protected virtual int GetDrawId(int reelIndex, int lineIndex)
+        {
+            return ViewReels != null ? ViewReels[reelIndex][lineIndex] : Engine.GetStopedIconIndex(reelIndex, lineIndex);
         }
 
         /// <summary>Every win line: a pay line as the line model draws it, scatter icons framed in yellow.</summary>
@@ -105,10 +110,16 @@ namespace TelmeRia.Slot.Actions.Lines
         /// </summary>
         protected virtual AbstractIntervalAction AllLineBlinkAction(bool isRepeating = true)
         {
+            return BlinkAllLines(GetColoringLines(), isRepeating ? BlinkIterations : 1);
+        }
+
+        /// <summary>These lines drawn with every win icon animated, blinking for as long as the longest animation.</summary>
+        protected AbstractIntervalAction BlinkAllLines(IEnumerable<ColoringLine> lines, int blinkIterations)
+        {
             var icons = WinLines.SelectMany(line => line.IconsIndexes).Distinct().Select(GetIconInfo).ToList();
-            var actions = new List<AbstractIntervalAction> { ActionPlans.Line.AddLinesToDraw(LineRenderer, GetColoringLines()) };
+            var actions = new List<AbstractIntervalAction> { ActionPlans.Line.AddLinesToDraw(LineRenderer, lines) };
             actions.AddRange(icons.Select(icon => StartAnimationOnIcon(icon.Reel, icon.Line)));
-            actions.Add(BlinkFor(icons, Animation, isRepeating ? BlinkIterations : 1));
+            actions.Add(BlinkFor(icons, Animation, blinkIterations));
             actions.AddRange(icons.Select(icon => StopAnimationOnIcon(icon.Reel, icon.Line)));
             actions.Add(ActionPlans.Line.ClearLines(LineRenderer));
             return new SequenceInterval(actions);

@@ -34,17 +34,20 @@ namespace TelmeRia.Slot.Actions.Lines
             var actions = new List<AbstractIntervalAction> { ActionPlans.Sounds.Play(WinSound) };
             if (WinLines.Any(line => line.LineIndex != 0))
             {
-                actions.Add(AllLineBlinkAction(false));
+                actions.Add(AllLinesBlinkAction());
             }
 
             actions.Add(ActionPlans.Sounds.Stop(WinSound));
-            actions.Add(new SingleLineSoundBlinkAction(Engine, WinLines, CreateBonusAnimationItem(), Enumerable.Empty<int>(), null, LineModel,
+            actions.Add(new SingleLineSoundBlinkAction(Engine, WinLines, CreateAnimationItem(), Enumerable.Empty<int>(), null, LineModel,
                 LineRenderer, Config, Animation));
             return new SequenceInterval(actions);
         }
 
+        /// <summary>The win lines at once, their icons animated.</summary>
+        protected virtual AbstractIntervalAction AllLinesBlinkAction() => AllLineBlinkAction(false);
+
         /// <summary>The bonus icons of the win lines of LineIndex 0 (all their icons when no bonus icon is named), framed in yellow.</summary>
-        protected virtual AnimationLinesDataItem CreateBonusAnimationItem()
+        protected virtual AnimationLinesDataItem CreateAnimationItem()
         {
             var item = new AnimationLinesDataItem();
             var positions = WinLines.Where(line => line.LineIndex == 0).SelectMany(line => line.IconsIndexes).Distinct();

@@ -10,7 +10,7 @@ using TelmeRia.Core.ReelsSceneObjects;
 
 namespace TelmeRia.Slot.Actions.Lines
 {
-    /// <summary>The win lines of a free spin (and of an auto spin): every line at once, with the win sound, and the spins go on.</summary>
+    /// <summary>The win lines of a free spin: every line at once, with the win sound, and the spins go on.</summary>
     public class FreeSpinLineAction : BaseLineAction
     {
         protected readonly SoundPlayerNode WinSound;
@@ -31,8 +31,13 @@ namespace TelmeRia.Slot.Actions.Lines
 
             return new SequenceInterval(
                 ActionPlans.Sounds.Play(WinSound),
-                AllLineBlinkAction(),
+                AllLineBlinkAction(GetColoringLines()),
                 ActionPlans.Sounds.Stop(WinSound));
+        }
+
+        protected virtual AbstractIntervalAction AllLineBlinkAction(IEnumerable<ColoringLine> lines)
+        {
+            return BlinkAllLines(lines, BlinkIterations);
         }
     }
 }

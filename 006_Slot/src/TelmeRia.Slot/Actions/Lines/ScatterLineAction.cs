@@ -38,13 +38,16 @@ namespace TelmeRia.Slot.Actions.Lines
             if (WinLines.Any(line => line.LineIndex != 0))
             {
                 actions.Add(ActionPlans.Sounds.Play(WinLinesSound));
-                actions.Add(AllLineBlinkAction(false));
+                actions.Add(AllLinesBlinkAction());
                 actions.Add(ActionPlans.Sounds.Stop(WinLinesSound));
             }
 
             actions.Add(CreateSingleLineSoundBlinkAction(CreateAnimationItem()));
             return new SequenceInterval(actions);
         }
+
+        /// <summary>The win lines at once, their icons animated.</summary>
+        protected virtual AbstractIntervalAction AllLinesBlinkAction() => AllLineBlinkAction(false);
 
         /// <summary>The win line of the scatter icons: the first of LineIndex 0 that holds one (any of LineIndex 0 when none is named).</summary>
         protected virtual Line GetScatterLine(int reelCount)
