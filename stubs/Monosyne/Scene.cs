@@ -102,7 +102,7 @@ namespace Monosyne.Components
     using Monosyne.Scene.V3;
 
     /// <summary>The base of every scene object: tree, id, transform, visibility, state machine.</summary>
-    public abstract class GameComponent : IEventListener, IDisposable
+    public abstract partial class GameComponent : IEventListener, IDisposable
     {
         public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[0];
         protected GameComponent() { }
