@@ -1,4 +1,5 @@
 using ZALVETIA.Common.Analytics.CrashSender;
+using ApiCommunication.Network;
 using Core.Http;
 using Core.Storage;
 using Monosyne.Ext;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,8 @@ namespace Core.Storage
     {
         string Path { get; }
         bool Exists { get; }
+        /// <summary>When the file was created (UTC).</summary>
+        DateTime CreationTime { get; }
         Stream Open(XFileMode mode);
         void Delete();
     }
@@ -64,6 +67,7 @@ namespace Core.Storage
 
         public string Path { get; }
         public bool Exists => System.IO.File.Exists(Path);
+        public DateTime CreationTime => System.IO.File.GetCreationTimeUtc(Path);
 
         public Stream Open(XFileMode mode)
         {

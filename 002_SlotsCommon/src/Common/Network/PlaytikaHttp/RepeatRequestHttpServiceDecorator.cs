@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
-using Core.Http;
+using IClientHttpSettings = Core.Http.IClientHttpSettings;
 using Core.Network;
 using Playtika.Http;
 using Playtika.Http.Exceptions;
