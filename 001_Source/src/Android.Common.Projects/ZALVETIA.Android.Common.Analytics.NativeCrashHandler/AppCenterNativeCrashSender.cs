@@ -185,7 +185,7 @@ public class AppCenterNativeCrashSender
 	{
 		var httpRequest = new HttpRequest(
 			HttpMethod.Post,
-			"https://in.appcenter.ms/logs?Api-Version=1.0.0",
+			AppCenterCrashSender.CrashCollectorUrl,
 			request,
 			RequestPlacement.Body,
 			o => JsonConvert.SerializeObject(o),
