@@ -8,6 +8,7 @@ using Slots.Common.API.Model.Reward;
 using Slots.Common.API.Model.SkuData;
 using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Payments.Model;
+using PaymentPageType = Slots.Common.API.Model.Payments.PaymentPageType;
 using Slots.Common.PaymentsV2;
 using Slots.Common.RewardsCommon;
 using Slots.Common.RewardsCommon.SkuModel;

@@ -5,6 +5,7 @@ using Slots.Common.API.Model.Payments;
 using Slots.Common.API.Model.Reward;
 using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Payments.Model;
+using PaymentPageType = Slots.Common.API.Model.Payments.PaymentPageType;
 using Slots.Common.PaymentsV2;
 using Slots.Common.RewardsCommon;
 using Slots.Common.RewardsCommon.SkuModel;
@@ -12,14 +13,14 @@ using System.Collections.Generic;
 
 namespace Slots.Common.Payments.Builders
 {
-  public class SkuRewardsLegacyPaymentPageBuilder : ISkuRewardsPaymentPageBuilder<PaymentPage<object>>
+  public class SkuRewardsLegacyPaymentPageBuilder : ISkuRewardsPaymentPageBuilder<API.Model.Payments.PaymentPage<object>>
   {
     private readonly IRewardsReader _rewardsReader;
 
     public SkuRewardsLegacyPaymentPageBuilder(IRewardsReader rewardsReader) => _rewardsReader = rewardsReader;
 
     public async Task<PaymentPageLppcModel> BuildAsync(
-      PaymentPage<object> paymentPage,
+      API.Model.Payments.PaymentPage<object> paymentPage,
       CancellationToken cancellationToken,
       PaymentPageType paymentPageType = PaymentPageType.Unknown)
     {

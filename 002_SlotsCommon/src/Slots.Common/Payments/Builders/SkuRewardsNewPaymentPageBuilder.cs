@@ -7,6 +7,7 @@ using Slots.Common.API.Model.SkuData;
 using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Managers.TotalRewardSocial;
 using Slots.Common.Payments.Model;
+using PaymentPageType = Slots.Common.API.Model.Payments.PaymentPageType;
 using Slots.Common.PaymentsV2;
 using Slots.Common.RewardsCommon;
 using Slots.Common.RewardsCommon.SkuModel;

@@ -2,6 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.Payments;
 using Slots.Common.Payments.Model;
+using PaymentPageType = Slots.Common.API.Model.Payments.PaymentPageType;
 using Slots.Common.PaymentsV2;
 
 namespace Slots.Common.Payments.Builders

@@ -1,7 +1,5 @@
 using Core.Events;
 using Monosyne.Utils.ContentCollections;
-using Slots.Common.API.Model.PersonalOffers;
-using TimerServices;
 
 namespace Slots.Common.API.Model.PersonalOffers2
 {
