@@ -626,7 +626,7 @@ namespace Slots.Common.Utils
 
         public static bool IsRegisteredState(this AuthenticationState authenticationState)
         {
-            return authenticationState > AuthenticationState.NotRegistered;
+            return authenticationState > AuthenticationState.Standalone;
         }
 
         public static string ToRpcStyleString(this Uri uri)

@@ -1,4 +1,3 @@
-using Slots.Common.Loading;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using Slots.Common.DeviceInfo;
 using Core.Utils;
 
