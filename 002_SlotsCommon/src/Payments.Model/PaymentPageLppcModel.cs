@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Slots.Common.API.Model.Payments;
 using Slots.Common.Lobby.Model.Payments;
+using PaymentAdditionalData = Slots.Common.API.Model.Payments.PaymentAdditionalData;
 
 namespace Slots.Common.Payments.Model
 {

@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using Slots.Common.Helpers;
+using Core.Utils;
 
 namespace Slots.Common.Cache
 {

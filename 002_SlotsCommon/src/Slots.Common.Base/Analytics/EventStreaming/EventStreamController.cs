@@ -16,7 +16,6 @@ using Slots.Common.Analytics.EventStreaming.Enums;
 using Slots.Common.Analytics.EventStreaming.Events;
 using Slots.Common.API;
 using Slots.Common.Authentication.Flow;
-using Slots.Common.BrowserInfo;
 using Slots.Common.Config;
 using Slots.Common.DeviceInfo;
 using Slots.Common.FeatureChecker;

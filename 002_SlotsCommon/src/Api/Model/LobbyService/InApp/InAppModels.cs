@@ -556,6 +556,8 @@ namespace Slots.Common.API.Model.LobbyService.InApp
 
         OpenLoyaltyStoreDirectly = 173,
 
-        OpenBonusCenter = 174
+        OpenBonusCenter = 174,
+
+        CloseStandardPopup = 0
     }
 }

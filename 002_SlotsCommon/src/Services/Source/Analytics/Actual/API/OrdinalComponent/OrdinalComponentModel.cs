@@ -2,7 +2,6 @@ using Monosyne.Ext;
 using Monosyne.Ext.Data.Serialization;
 using Monosyne.Scene.Common;
 using Monosyne.Utils.ContentCollections;
-using Slots.Common.API.Analytics.OrdinalComponent;
 
 namespace Slots.Common.Analytics
 {
