@@ -9,7 +9,7 @@ namespace Slots.Common.RewardsCommon.SkuModel
         public object RewardResultData { get; }
         public double Multiplier { get; }
 
-        public FilledSkuModel(SkuId skuId, object data, double multiplier, object rewardResultData = null)
+        public FilledSkuModel(SkuId skuId, object data, double multiplier = 1, object rewardResultData = null)
         {
             SkuId = skuId;
             Data = data;
