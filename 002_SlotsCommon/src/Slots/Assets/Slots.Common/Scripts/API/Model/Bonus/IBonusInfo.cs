@@ -1,7 +1,0 @@
-namespace Slots.Common.API.Model.Bonus
-{
-    /// <summary>The time bonus info of a user (BonusInfo).</summary>
-    public interface IBonusInfo
-    {
-    }
-}
