@@ -93,6 +93,8 @@ namespace Android
             result.StoppedAt = step;
             result.Error = error;
             Log?.Invoke($"start stopped at: {step}: {error.GetType().Name}: {error.Message}");
+            for (var inner = error.InnerException; inner != null; inner = inner.InnerException)
+                Log?.Invoke($"  because: {inner.GetType().Name}: {inner.Message}");
             return result;
         }
 

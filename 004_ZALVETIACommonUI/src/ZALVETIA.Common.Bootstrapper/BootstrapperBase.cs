@@ -8,6 +8,8 @@ using Monosyne;
 using Monosyne.Platform;
 
 using Slots.Common;
+using Slots.Common.Analytics.EventStreaming;
+using Slots.Common.Analytics.EventStreaming.Enums;
 using Slots.Common.DeepLinks;
 using Slots.Common.DeviceInfo;
 
@@ -74,6 +76,9 @@ namespace ZALVETIA.Common.Bootstrapper
         protected virtual void RegisterCommonServices(ContainerBuilder builder, BrivaRixGame game)
         {
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
+            builder.RegisterType<UserSettings>().SingleInstance();
+            builder.Register(c => ApplicationTechnologyType.CS);
+            builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
         }
 
         protected abstract void RegisterVendorServices(ContainerBuilder builder, Game game);
