@@ -7,13 +7,22 @@ using BrivaRix;
 using Monosyne;
 using Monosyne.Platform;
 
+using Newtonsoft.Json.Linq;
+
 using Slots.Common;
+using Slots.Common.API;
+using Slots.Common.Analytics;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.EventStreaming.Enums;
+using Slots.Common.Config;
 using Slots.Common.DeepLinks;
 using Slots.Common.DeviceInfo;
+using Slots.Common.FeatureChecker;
+using Slots.Common.Managers;
+using Slots.Common.Managers.TotalRewardSocial;
 
 using ZALVETIA.Common.DeepLinks;
+using ZALVETIA.Common.Managers.TotalRewardSocial;
 
 namespace ZALVETIA.Common.Bootstrapper
 {
@@ -62,6 +71,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterInstance(_earlyBootstrapper).As<EarlyBootstrapper>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper.DeviceInfo).As<ILantavexDeviceInfo>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper.Settings).As<IKeyValueStorage>().ExternallyOwned();
+            if (_earlyBootstrapper.Settings is IConsistentKeyValueStorage consistentSettings)
+                builder.RegisterInstance(consistentSettings).As<IConsistentKeyValueStorage>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper.RootEventAggregator).ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper.EarlyHttpClientFactory).ExternallyOwned();
 
@@ -78,7 +89,71 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<UserSettings>().SingleInstance();
             builder.Register(c => ApplicationTechnologyType.CS);
+
+            builder.RegisterType<DynamicConfigJsonParser>().As<IDynamicConfigParser>().SingleInstance();
+            builder.Register(c => new DynamicConfig(c.Resolve<IDynamicConfigParser>(), CreateDynamicConfig()))
+                .AsSelf()
+                .As<IDynamicConfig>()
+                .SingleInstance();
+
+            builder.RegisterType<ExperienceController>().As<IExperienceController>().SingleInstance();
+            builder.RegisterType<GameSession>().As<IGameSession>().SingleInstance();
+            builder.RegisterType<LobbyV2Checker>().As<ILobbyV2Checker>().SingleInstance();
+            builder.RegisterType<TrsController>().As<ITrsController>().SingleInstance();
+
+            builder.RegisterType<AssetsPhpApi>().SingleInstance();
+            builder.RegisterType<EventStreamApi>().SingleInstance();
+            builder.RegisterType<EventSender>().SingleInstance();
+            builder.RegisterType<CachedConfigController>().As<ICachedConfigController>().SingleInstance();
+            builder.RegisterType<BrowserInfoAwarener>().As<IBrowserInfoAwarener>().SingleInstance();
             builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
+        }
+
+        /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>
+        public const string ServerUrlSetting = "LANTAVEX_SERVER_URL";
+
+        /// <summary>The servers' address when the setting names none: this machine.</summary>
+        public const string DefaultServerUrl = "http://127.0.0.1:18080/";
+
+        public static string ServerUrl
+        {
+            get
+            {
+                var url = Environment.GetEnvironmentVariable(ServerUrlSetting);
+                url = string.IsNullOrWhiteSpace(url) ? DefaultServerUrl : url.Trim();
+                return url.EndsWith("/") ? url : url + "/";
+            }
+        }
+
+        /// <summary>
+        /// The game's dynamic config (DynamicConfig): its common servers (the API and PHP servers, the
+        /// resources) at the address that the server setting names, the social and other sections, one stage.
+        /// </summary>
+        protected virtual string CreateDynamicConfig()
+        {
+            var serverUrl = ServerUrl;
+
+            return new JObject
+            {
+                ["common"] = new JObject
+                {
+                    ["servers"] = new JObject
+                    {
+                        ["api_server"] = serverUrl,
+                        ["php_server"] = serverUrl,
+                        ["resources_server"] = serverUrl
+                    },
+                    ["social"] = new JObject(),
+                    ["other"] = new JObject
+                    {
+                        ["one_reward_url"] = serverUrl + "onereward"
+                    }
+                },
+                ["stage_specific"] = new JObject
+                {
+                    ["Prod"] = new JObject()
+                }
+            }.ToString();
         }
 
         protected abstract void RegisterVendorServices(ContainerBuilder builder, Game game);

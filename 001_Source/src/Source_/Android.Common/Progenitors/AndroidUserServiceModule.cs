@@ -42,6 +42,7 @@ namespace BrivaRix.Android.CompositionModules
 
             builder.RegisterType<AndroidAuthenticationContextProvider>()
                 .As<IAuthenticationContextProvider<IAndroidAuthenticationContext>>()
+                .As<IDeviceGuidProvider>()
                 .SingleInstance();
 
             builder.RegisterType<AndroidDeleteAccountStrategy>()
