@@ -1,0 +1,52 @@
+using System.Reflection;
+using Android;
+using BrivaRix.Android;
+using BrivaRix.Android.Common;
+using Slots.Common.DeepLinks;
+using Xunit;
+using ZALVETIA.Common.Bootstrapper;
+using ZALVETIA.Common.DeepLinks;
+
+namespace Lantavex.Tests.Start
+{
+    // The start as stubs/Launcher runs it: Android's launcher drives the game assembly's application and
+    // MainLauncher activity through their lifecycle, in this process.
+    public class StartTests
+    {
+        private static readonly Assembly Game = typeof(MainActivity).Assembly;
+
+        [Fact]
+        public void StartRunsThroughTheLifecycleToOnDestroy()
+        {
+            var result = AndroidLauncher.Run(Game);
+
+            Assert.True(result.Completed, $"stopped at {result.StoppedAt}: {result.Error}");
+            Assert.Contains("MainLantavexProActivity.OnResume", result.Steps);
+            Assert.Equal("MainLantavexProActivity.OnDestroy", result.Steps[result.Steps.Count - 1]);
+        }
+
+        [Fact]
+        public void DeepLinkGivenToTheStartReachesTheGamesDeepLinkHandler()
+        {
+            const string uri = "brivarix://lobby?feature=start_test";
+
+            var result = AndroidLauncher.Run(Game, uri);
+
+            Assert.True(result.Completed, $"stopped at {result.StoppedAt}: {result.Error}");
+            Assert.True(result.IntentMatched);
+            Assert.Contains("MainLantavexProActivity.OnNewIntent " + uri, result.Steps);
+
+            // The program's handler took the link as a deep link of the running game and kept it in the settings.
+            var handler = (AndroidDeepLinkHandler)typeof(MainActivity)
+                .GetField("DeepLinkHandler", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(result.Activity);
+            Assert.Equal(uri, handler.LastLink.Link);
+            Assert.Equal(DeepLinkSources.DeepLink, handler.LastLink.Source);
+
+            var earlyBootstrapper = (EarlyBootstrapper)typeof(MainActivity)
+                .GetField("_earlyBootstrapper", BindingFlags.Static | BindingFlags.NonPublic)
+                .GetValue(null);
+            Assert.Equal(uri, earlyBootstrapper.Settings.Get<string>(DeepLinkHandler.LastLinkKey));
+        }
+    }
+}
