@@ -4,6 +4,9 @@ using Autofac;
 
 using BrivaRix;
 
+using Core.Http;
+using Core.Network;
+
 using Monosyne;
 using Monosyne.Platform;
 
@@ -89,6 +92,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
             builder.RegisterType<UserSettings>().SingleInstance();
             builder.Register(c => ApplicationTechnologyType.CS);
+            builder.RegisterType<NetworkStatusMonitor>().As<INetworkStatusMonitor>().SingleInstance();
+            builder.RegisterType<HttpService>().As<IHttpService>().SingleInstance();
 
             builder.RegisterType<DynamicConfigJsonParser>().As<IDynamicConfigParser>().SingleInstance();
             builder.Register(c => new DynamicConfig(c.Resolve<IDynamicConfigParser>(), CreateDynamicConfig()))
