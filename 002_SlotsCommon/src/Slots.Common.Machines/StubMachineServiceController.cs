@@ -1,5 +1,3 @@
-using Slots.Common.Machines.Cheats;
-
 namespace Slots.Common.Machines
 {
     public class StubMachineServiceController : IMachineCheatServiceController
