@@ -28,7 +28,7 @@ namespace TelmeRia.Core.ReelNetAPI
     {
         public int Id { get; set; }
         public GameFeatureType Type { get; set; }
-        public double Value { get; set; }
+        public long Value { get; set; }
         public int LevelId { get; set; }
     }
 
