@@ -54,6 +54,16 @@ namespace TelmeRia.Shared.Slot.Events
             }
         }
 
+        public class ProgressiveBonusCompleted
+        {
+            public Slots.Common.API.Model.Machine.StartGameResponse StartGame { get; }
+
+            public ProgressiveBonusCompleted(Slots.Common.API.Model.Machine.StartGameResponse startGame)
+            {
+                StartGame = startGame;
+            }
+        }
+
         public class BonusFinished
         {
             public int BonusId { get; set; }
