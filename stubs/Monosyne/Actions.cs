@@ -119,13 +119,6 @@ namespace Monosyne.Actions.Interval
         protected override float StepSize => System.Math.Max(1f, DurationInMilliseconds);
     }
 
-    /// <summary>Waits until Skip is set (the stand-in gives up after its step limit, so awaiting code goes on).</summary>
-    public class WaitAction : AbstractIntervalAction
-    {
-        public bool Skip { get; set; }
-        protected override bool Update(float elapsedTime, float lastUpdateTime) => Skip;
-    }
-
     public class EmptyIntervalAction : AbstractIntervalAction
     {
         public EmptyIntervalAction() { }
