@@ -1,3 +1,5 @@
+using Monosyne;
+
 namespace TelmeRia.Shared.Slot.Config
 {
     /// <summary>A size in cells of the reels, as the slot configs give it.</summary>
@@ -5,5 +7,7 @@ namespace TelmeRia.Shared.Slot.Config
     {
         public int Width { get; set; }
         public int Height { get; set; }
+
+        public Size ToMonosyneSize() => new Size(Width, Height);
     }
 }
