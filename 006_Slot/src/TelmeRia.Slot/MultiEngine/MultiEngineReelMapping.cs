@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
+using Monosyne;
+
+namespace TelmeRia.Slot.MultiEngine
+{
+    /// <summary>
+    /// The part of the response's view reels that one reel engine shows: the cells inside Bounds (X, Y: the first reel and
+    /// line; Width reels, Height lines), laid out reel by reel into the engine's own size (ViewReelsSize: Width reels,
+    /// Height lines), its win lines (<see cref="WinLinesMapping"/>), and the detector that says whether the engine is active.
+    /// </summary>
+    public class MultiEngineReelMapping
+    {
+        public readonly Rectangle Bounds;
+        public readonly Size ViewReelsSize;
+        public readonly WinLinesMapping WinLines;
+        public readonly IActivityEngineDetector ActivityDetector;
+
+        public MultiEngineReelMapping(Rectangle bounds, Size viewReelsSize, WinLinesMapping winLines, IActivityEngineDetector activityDetector)
+        {
+            Bounds = bounds;
+            ViewReelsSize = viewReelsSize;
+            WinLines = winLines;
+            ActivityDetector = activityDetector;
+        }
+
+        public virtual bool IsActive(List<List<int>> viewReels, SpinResponse current, SpinResponse previous)
+        {
+            return ActivityDetector == null || ActivityDetector.IsActive(viewReels, current, previous);
+        }
+
+        public virtual List<List<int>> ExtractSubViewReels(List<List<int>> viewReels)
+        {
+            var cells = new List<int>(Bounds.Width * Bounds.Height);
+            var firstReel = (int)Bounds.X;
+            var firstLine = (int)Bounds.Y;
+            for (var reel = firstReel; reel < firstReel + Bounds.Width; reel++)
+            {
+                for (var line = firstLine; line < firstLine + Bounds.Height; line++)
+                {
+                    var hasCell = viewReels != null && reel < viewReels.Count && viewReels[reel] != null && line < viewReels[reel].Count;
+                    cells.Add(hasCell ? viewReels[reel][line] : -1);
+                }
+            }
+
+            var result = new List<List<int>>(ViewReelsSize.Width);
+            var index = 0;
+            for (var reel = 0; reel < ViewReelsSize.Width; reel++)
+            {
+                var icons = new List<int>(ViewReelsSize.Height);
+                for (var line = 0; line < ViewReelsSize.Height; line++)
+                {
+                    icons.Add(index < cells.Count ? cells[index] : -1);
+                    index++;
+                }
+                result.Add(icons);
+            }
+            return result;
+        }
+
+        public virtual List<Line> ExtractSubWinLines(List<Line> winLines)
+        {
+            if (winLines == null || WinLines == null)
+            {
+                return new List<Line>(0);
+            }
+
+            return winLines
+                .Where(line => WinLines.Contains(line.LineIndex))
+                .Select(line => new Line
+                {
+                    LineIndex = WinLines.ToEngineLine(line.LineIndex),
+                    IconsIndexes = line.IconsIndexes,
+                    WinAmount = line.WinAmount,
+                    IsScatter = line.IsScatter,
+                    FreeSpinsCount = line.FreeSpinsCount
+                })
+                .ToList();
+        }
+    }
+}
