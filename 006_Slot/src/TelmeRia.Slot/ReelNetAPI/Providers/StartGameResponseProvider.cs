@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core.ReelNetAPI;
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot.ReelNetAPI.Providers
+{
+    /// <summary>
+    /// Reads the server's start game answer into the slot's <see cref="Core.ReelNetAPI.StartGameResponse"/>: the last
+    /// spin (the reels shown at start, free spins or respins to recover), the reel strips to spin, the bets, the lines
+    /// count and the pay table. A slot that changes the start view derives and overrides ConvertObject.
+    /// </summary>
+    public class StartGameResponseProvider : IProvider<Slots.Common.API.Model.Machine.StartGameResponse, Core.ReelNetAPI.StartGameResponse>
+    {
+        public virtual Core.ReelNetAPI.StartGameResponse ConvertObject(Slots.Common.API.Model.Machine.StartGameResponse gameResponse)
+        {
+            var spinResponse = SpinResponseProvider.Convert(gameResponse.lastSpinResult);
+            if (spinResponse.LinesCount == 0)
+            {
+                spinResponse.LinesCount = gameResponse.linesCount;
+            }
+
+            return new Core.ReelNetAPI.StartGameResponse
+            {
+                SpinResponse = spinResponse,
+                InitialReels = spinResponse.ViewReels.Select(reel => new List<int>(reel)).ToList(),
+                SpinedReels = gameResponse.reelsToSpin?.Select(reel => new List<int>(reel)).ToList(),
+                Paytable = ConvertPaytable(gameResponse.payTable),
+                GameFeatures = gameResponse.gameFeatures?.Select(ConvertGameFeature).ToList() ?? new List<GameFeatureModel>(),
+                LinesCount = gameResponse.linesCount,
+                TypedBetValue = gameResponse.typedBetValue,
+                HasBonus = !gameResponse.bonusGameCompleted
+            };
+        }
+
+        private static IReadOnlyDictionary<int, PayTableItem> ConvertPaytable(List<PaytableItem> payTable)
+        {
+            var result = new Dictionary<int, PayTableItem>();
+            if (payTable == null)
+            {
+                return result;
+            }
+
+            foreach (var item in payTable)
+            {
+                result[item.id] = new PayTableItem
+                {
+                    Prizes = item.prizes?.Select(prize => (long)prize).ToList() ?? new List<long>()
+                };
+            }
+            return result;
+        }
+
+        private static GameFeatureModel ConvertGameFeature(GameFeature feature)
+        {
+            GameFeatureType type;
+            var typeName = (feature.type ?? string.Empty).Replace("_", string.Empty);
+            if (!Enum.TryParse(typeName, true, out type))
+            {
+                type = GameFeatureType.UserSpecific;
+            }
+
+            return new GameFeatureModel
+            {
+                Id = feature.id,
+                Type = type,
+                Value = feature.value,
+                LevelId = feature.levelId
+            };
+        }
+    }
+}
