@@ -26,6 +26,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public double FreeSpinsAmount { get; set; }
         public int freeSpinModeId { get; set; }
         public int IncreasingFreeSpinMultiplier { get; set; }
+        public double FreeSpinsMultiplier { get; set; }
 
         public int ReSpinCount { get; set; }
         public int TotalReSpins { get; set; }

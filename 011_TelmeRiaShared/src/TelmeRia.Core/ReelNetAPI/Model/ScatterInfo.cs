@@ -6,6 +6,9 @@ namespace TelmeRia.Core.ReelNetAPI.Model
     public class ScatterInfo
     {
         public int Id { get; set; }
+        public int FreeSpinCount { get; set; }
+        public int FreeSpinsMultiplier { get; set; }
+        public int BetMultiplier { get; set; }
         public int ReSpinCount { get; set; }
         public int ProgressiveMultiplier { get; set; }
         public bool Bonus { get; set; }

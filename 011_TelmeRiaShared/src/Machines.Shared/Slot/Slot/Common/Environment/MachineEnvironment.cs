@@ -1,10 +1,7 @@
 using System.Threading;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.BaseGameParams;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.Managers.MachnieUi.Factory;
-using TelmeRia.Core.Multiplier;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Footer;
@@ -17,7 +14,6 @@ using Slots.Common.Machines;
 using Slots.Common.Machines.Resources;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
-using TelmeRia.Slot.SlotCommon.IntroSequence;
 using TelmeRia.Shared.Slot.Common.Environment;
 using TelmeRia.Slot.Common.Infra;
 

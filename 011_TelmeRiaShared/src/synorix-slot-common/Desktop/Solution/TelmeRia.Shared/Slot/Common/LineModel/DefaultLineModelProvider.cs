@@ -10,6 +10,8 @@ using Slots.Common.Machines.Resources;
 
 namespace TelmeRia.Slot.Common.LineModel
 {
+    using LineModel = TelmeRia.Slot.LineAllocator.Builders.LineModel;
+
     public class DefaultLineModelProvider : ILineModelProvider
     {
         public virtual ILineModel Create(ContainerNode scene, IResourceFactory resourceFactory, IResourceNameConvention resourceConvention)
