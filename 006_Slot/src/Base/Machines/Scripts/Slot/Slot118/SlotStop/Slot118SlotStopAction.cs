@@ -17,7 +17,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.WildIconAnimators;
 using TelmeRia.Slot.Helpers.FastMode;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.GameZone;
 
 namespace TelmeRia.Slot.Slot.Slot118
 {

@@ -2,7 +2,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.GameZone;
 using Monosyne.Events;
 using Monosyne.Fsm;
 

@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Spin;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.GameZone;
 using Monosyne.Events;
 using Monosyne.Fsm;
 
