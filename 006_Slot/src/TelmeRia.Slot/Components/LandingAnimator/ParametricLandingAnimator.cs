@@ -29,9 +29,12 @@ namespace TelmeRia.Slot.Components.LandingAnimator
             _maxIconsOnReel = maxIconsOnReel;
         }
 
+        /// <summary>How many win icons win.</summary>
+        protected virtual int MinIconsToWin => _minIconsToWin;
+
         // Made on first use: a derived slot's calculator may need what its own constructor sets.
         protected LandingCalculator LandingCalculator =>
-            _landingCalculator ?? (_landingCalculator = CreateLandingCalculator(_maxIconsOnReel, _iconsIds, _minIconsToWin));
+            _landingCalculator ?? (_landingCalculator = CreateLandingCalculator(_maxIconsOnReel, _iconsIds, MinIconsToWin));
 
         protected virtual LandingCalculator CreateLandingCalculator(IList<int> maxLandingIconsOnReels, IList<int> iconsIds, int minIconsToWin)
         {
