@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using TelmeRia.Slot.Slot.Slot182.Bugs;
-using TelmeRia.Slot.Slot.Slot182.Bugs.Sherlock;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 

@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot182.Bugs.Sherlock;
 
 namespace TelmeRia.Slot.Slot.Slot214.Progress
 {

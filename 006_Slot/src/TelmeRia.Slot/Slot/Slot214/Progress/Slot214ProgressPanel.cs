@@ -10,7 +10,6 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Slot.Slot.Slot182.Bugs.Sherlock;
 using TelmeRia.Slot.Slot.Slot187.Backgrounds;
 using Monosyne;
 using Monosyne.Actions;
