@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.ReelNetAPI.Providers;
-using TelmeRia.Slot.ReelNetAPI.Providers.HelpProviders;
 using TelmeRia.Slot.Slot.Slot170.Helpers;
 using Slots.Common.API.Model.Machine;
 

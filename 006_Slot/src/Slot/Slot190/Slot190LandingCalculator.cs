@@ -1,7 +1,6 @@
 using TelmeRia.Core.Icons;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot190;
-using TelmeRia.Slot.Slot.Slot90.Animations;
 using Monosyne.Entities;
 using ReelsEngine.Components;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Common.Events;
 using TelmeRia.Slot.Events.Jackpot;
-using TelmeRia.Slot.SlotCommon.Slot166;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot170.Jackpot

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot148

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 using ReelsEngine;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.ResponseProcessors;
-using TelmeRia.Slot.SlotCommon.Slot159;
 using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot159.Response

@@ -1,7 +1,6 @@
 using Autofac;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Api.Dto.Progression;
-using TelmeRia.Shared.Maas.Extensions;
 using TelmeRia.Shared.Maas.Providers;
 using TelmeRia.Shared.SharedServices;
 using TelmeRia.Slot.Slot.VellaTix.Api.Dto;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Components.Progress.Accumulator;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot237.Progress.Data;
 using TelmeRia.Slot.SlotCommon.Slot237;

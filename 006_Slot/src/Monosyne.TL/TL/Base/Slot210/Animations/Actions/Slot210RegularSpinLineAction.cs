@@ -6,7 +6,6 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Slot.Slot119.Animations;
 using TelmeRia.Slot.Slot.Slot196.Animations;
-using TelmeRia.Slot.Slot.Slot90.Animations.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 

@@ -4,7 +4,6 @@ using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.BaseGame.Actions;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.Actions.Lines;
 using Monosyne.Scene.V3;

@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot214.Switcher;
 
 namespace TelmeRia.Slot.Slot.Slot214.Moving {
 	internal class Slot214SherlokWalkingWildComponent : Slot214WalkingWildComponentBase {
