@@ -5,15 +5,14 @@ using TelmeRia.Core;
 namespace TelmeRia.Slot.Components.LandingAnimator
 {
     /// <summary>
-    /// A landing animator that shows the landing of its icons only on the reels where it can still lead to a win:
-    /// the most icons each reel can stop with and the count that wins are its parameters, the reels are told by a
-    /// <see cref="LandingCalculator"/> (made when first needed, so that a derived animator may make its own).
+    /// A landing animator that shows the landing of the win icons only where it can still lead to a win: its
+    /// <see cref="LandingCalculator"/> (made from the most icons each reel can hold and the count that wins) tells for each
+    /// reel of the coming view reels whether the landing is shown. A slot may give its own calculator.
     /// </summary>
     public class ParametricLandingAnimator : BaseLandingAnimator
     {
-        protected readonly int _minimumIconsToWin;
-        protected readonly int[] _maxIconsOnReel;
-
+        private readonly int _minIconsToWin;
+        private readonly int[] _maxIconsOnReel;
         private LandingCalculator _landingCalculator;
 
         public ParametricLandingAnimator(ReelEngine reelEngine,
@@ -26,12 +25,16 @@ namespace TelmeRia.Slot.Components.LandingAnimator
             params int[] iconsIds)
             : base(reelEngine, engineIndex, gameSubTypeId, viewReelsGetter, playLandingAfterStopPressed, iconsIds)
         {
-            _minimumIconsToWin = minIconsToWin;
+            _minIconsToWin = minIconsToWin;
             _maxIconsOnReel = maxIconsOnReel;
         }
 
+        /// <summary>How many win icons win.</summary>
+        protected virtual int MinIconsToWin => _minIconsToWin;
+
+        // Made on first use: a derived slot's calculator may need what its own constructor sets.
         protected LandingCalculator LandingCalculator =>
-            _landingCalculator ??= CreateLandingCalculator(_maxIconsOnReel, _iconsIds, _minimumIconsToWin);
+            _landingCalculator ?? (_landingCalculator = CreateLandingCalculator(_maxIconsOnReel, _iconsIds, MinIconsToWin));
 
         protected virtual LandingCalculator CreateLandingCalculator(IList<int> maxLandingIconsOnReels, IList<int> iconsIds, int minIconsToWin)
         {
