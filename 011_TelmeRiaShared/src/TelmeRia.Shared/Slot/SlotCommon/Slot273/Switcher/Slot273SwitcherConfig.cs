@@ -1,0 +1,21 @@
+namespace TelmeRia.Shared.Slot.SlotCommon.Slot273.Switcher
+{
+    /// <summary>
+    /// The slot modes of slot 273: the slot objects' name pattern (formatted with the engine index), the first free
+    /// spins engine and the number of free spins sizes; and the feature bet indicator with its states.
+    /// </summary>
+    public class Slot273SwitcherConfig : ISlot273FeatureBetIndicatorConfig, ISlot273IndicatorStatesConfig
+    {
+        public string SlotObjectNamePattern { get; set; }
+
+        public int FreeSpinSlotMode { get; set; }
+
+        public int FreeSpinSizesCount { get; set; }
+
+        public string IndicatorNodeName { get; set; }
+
+        public string Activate { get; set; }
+
+        public string Deactivate { get; set; }
+    }
+}
