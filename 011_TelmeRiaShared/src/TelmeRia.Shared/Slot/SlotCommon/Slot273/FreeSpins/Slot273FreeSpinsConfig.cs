@@ -28,6 +28,11 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins
         /// <summary>The engine index of each free spins game zone.</summary>
         public Dictionary<int, int> FreeSpinsIndexMapping { get; set; } = new Dictionary<int, int>();
 
+        /// <summary>The engines of the free spins modes, and the icons that play a landing animation on them.</summary>
+        public int[] ReelEngineIndexes { get; set; } = new int[0];
+
+        public IList<int> LandingIcons { get; set; } = new List<int>();
+
         public string CounterComponentName { get; set; }
 
         public string CounterTextNodeCurrent { get; set; }
