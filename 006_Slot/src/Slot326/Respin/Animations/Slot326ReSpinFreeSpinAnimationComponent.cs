@@ -2,7 +2,6 @@ using System.Linq;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.BaseGame.GameEnvironment;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.BaseGame.GenericSwitchGameState;
 using TelmeRia.Core;

@@ -14,7 +14,6 @@ using Index = Monosyne.Entities.Index;
 using Monosyne.Events;
 using ReelsEngine.Components;
 using Monosyne.Ext.Utils;
-using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot322
 {

@@ -14,7 +14,7 @@ using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot313.Progressive
 {
-    public class Slot313IconTransitionProgress : IProgress<Slot237ProgressData>
+    public class Slot313IconTransitionProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>
     {
         private readonly IList<ISlot237ProgressAccumulatorProgressData> _accumulators;
         private readonly IMultiReelEngine _multiReelEngine;

@@ -4,7 +4,7 @@ namespace TelmeRia.Slot.Slot.Slot290.FeatureBet
 {
     public interface ISlot290FeatureBetIndicatorButtonListener
     {
-        event Action Pressed;
+        event System.Action Pressed;
 
         void ListenButton();
         void StopListenButton();

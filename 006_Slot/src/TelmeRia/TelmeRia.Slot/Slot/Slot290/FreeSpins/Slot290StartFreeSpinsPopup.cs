@@ -9,7 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot290.FreeSpins
     public class Slot290StartFreeSpinsPopup : StartFreeSpinsPopup
     {
         private int TimeoutMilliseconds;
-        public event Action? Timeout;
+        public event System.Action? Timeout;
         public Slot290StartFreeSpinsPopup(ContainerNode node) : base(node)
         {
         }

@@ -17,7 +17,6 @@ using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using static TelmeRia.Shared.Utils;
 using static TelmeRia.Shared.Slot.ReelEngineInfra.ReelEngineExtensions;
-using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot286.FreeSpins
 {

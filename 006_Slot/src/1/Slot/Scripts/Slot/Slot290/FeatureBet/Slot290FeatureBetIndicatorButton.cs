@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot290.FeatureBet
         private readonly Lazy<ButtonNode> _indicatorButton;
         private bool _subscribed;
 
-        public event Action Pressed;
+        public event System.Action Pressed;
 
         public Slot290FeatureBetIndicatorButton(ISlotSceneProvider slotSceneProvider, ISlot290IndicatorButtonConfig buttonConfig)
         {

@@ -18,7 +18,7 @@ using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot286.Progressive
 {
-    public class Slot286FlyProgress : IProgress<Slot237ProgressData>
+    public class Slot286FlyProgress : TelmeRia.Shared.Slot.Components.ProgressAccumulator.IProgress<Slot237ProgressData>
     {
         private readonly Slot286ProgressiveConfig _accumulatorConfig;
         private readonly IList<ISlot237ProgressAccumulatorProgressData> _accumulators;

@@ -24,7 +24,6 @@ using Monosyne.Ext.Actions.Move;
 using Monosyne.Ext.Actions.Scale;
 using Slots.Common.Helpers;
 using Monosyne;
-using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot286.JackpotProgression
 {

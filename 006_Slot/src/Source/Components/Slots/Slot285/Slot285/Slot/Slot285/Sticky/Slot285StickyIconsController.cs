@@ -13,7 +13,6 @@ namespace TelmeRia.Slot.Slot.Slot285.Sticky
     using ReelsEngine.Components;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils;
-    using Index = Monosyne.Entities.Index;
 
     public class Slot285StickyIconsController
     {
