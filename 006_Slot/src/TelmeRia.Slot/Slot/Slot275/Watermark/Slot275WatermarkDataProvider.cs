@@ -18,7 +18,7 @@ public class Slot275WatermarkDataProvider : IWatermarkDataProvider<Slot270WaterI
 
     public Slot270WaterItem CreateInfo(int watermarkIconId)
     {
-        return new Slot270WaterItem(isUsed: 0);
+        return new Slot270WaterItem(0);
     }
 
     public bool GetInitialWatermarksState()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;

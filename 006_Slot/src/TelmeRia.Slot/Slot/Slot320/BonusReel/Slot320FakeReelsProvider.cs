@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Slot.Slot.Slot320.Configs;
 

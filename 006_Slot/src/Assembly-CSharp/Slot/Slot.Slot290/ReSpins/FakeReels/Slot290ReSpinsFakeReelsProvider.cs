@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Slot.Slot290.ReSpins.Paytable;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Slot.Slot.Slot290.Config.FakeReels;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot278.Configuration;

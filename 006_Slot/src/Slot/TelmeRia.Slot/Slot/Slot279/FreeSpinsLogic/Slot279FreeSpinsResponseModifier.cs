@@ -7,6 +7,7 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils.Machines;
 using System.Collections.Generic;
 using System.Linq;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 
 namespace TelmeRia.Slot.Slot.Slot279.FreeSpinsLogic;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Shared.Slot.Components;
+using TelmeRia.Shared.Slot.Components.Jackpot;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.Configs

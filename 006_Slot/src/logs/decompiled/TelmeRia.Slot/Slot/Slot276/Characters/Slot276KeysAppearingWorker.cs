@@ -16,7 +16,7 @@ public class Slot276KeysAppearingWorker : IWorker
 
     public Task DoWorkAsync(CancellationToken token)
     {
-        _progressPanelsViewController.Enable(enable: true);
+        _progressPanelsViewController.Enable(isEnable: true);
         return Task.CompletedTask;
     }
 }

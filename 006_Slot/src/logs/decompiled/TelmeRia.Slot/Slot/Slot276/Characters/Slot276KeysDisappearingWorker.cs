@@ -22,7 +22,7 @@ public class Slot276KeysDisappearingWorker : IWorker
     {
         if (_isFreeSpinsNow.IsSatisfied())
         {
-            _progressPanelsViewController.Enable(enable: false);
+            _progressPanelsViewController.Enable(isEnable: false);
         }
         return Task.CompletedTask;
     }

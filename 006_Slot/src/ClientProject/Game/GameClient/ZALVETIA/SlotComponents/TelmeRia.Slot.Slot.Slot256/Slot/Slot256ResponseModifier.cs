@@ -5,6 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using Slots.Common.API.Model.Machine;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 
 namespace TelmeRia.Slot.Slot.Slot256
 {

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
 using Slots.Common.BlockingAction;
+using Monosyne;
 
 // ReSharper disable once CheckNamespace
 namespace TelmeRia.Slot.Slot.Slot315.Popups

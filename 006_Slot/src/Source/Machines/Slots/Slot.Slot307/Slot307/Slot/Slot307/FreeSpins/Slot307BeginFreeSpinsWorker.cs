@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot307.FreeSpins
             _counterController = counterController;
             _superFreeSpinsController = superFreeSpinsController;
             _progressController = progressController;
-            _superFreeSpinsCondition = conditionProvider.GetCondition<ICondition>(nameof(Slot307Condition.IsSuperFreeSpinsMode));
+            _superFreeSpinsCondition = conditionProvider.GetCondition<ICondition>(nameof(Slot307ConditionConstants.IsSuperFreeSpinsMode));
         }
 
         #region Methods
