@@ -29,9 +29,10 @@ namespace TelmeRia.Core.ReelNetAPI
         AllCatchedJackpot
     }
 
-    public static class ExtraWinTypeExtensions
+    public static class ExtraWinHelper
     {
-        /// <summary>True for a big, mega or super win (a win with its own celebration).</summary>
+        /// <summary>True for a big, mega or super win (a win with its own celebration). Callers use both forms:
+        /// <c>winType.IsAnyExtraWin()</c> and <c>ExtraWinHelper.IsAnyExtraWin(winType)</c>.</summary>
         public static bool IsAnyExtraWin(this ExtraWinType type)
         {
             return type == ExtraWinType.BigWin || type == ExtraWinType.MegaWin || type == ExtraWinType.SZ_SUPERWIN;
