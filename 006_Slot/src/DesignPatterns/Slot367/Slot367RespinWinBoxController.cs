@@ -12,7 +12,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Helpers;
 using Slots.Common.Utils;
-using TelmeRia.Slot.Slot.Slot367.PayTableScene;
 
 namespace TelmeRia.Slot.Slot.Slot367.Features.Respins.Winbox
 {

@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot336.ReSpin.Workers
                 _reSpinConfig.ReSpinInfos.FirstOrDefault(x => x.ReSpinModeId == _responseProvider.Current.ReSpinModeId)
                     ?.BaseReSpinType ?? "BLUE";
 
-            return _reSpinProcessors[reSpinBaseType].ProcessAsync(token);
+            return _reSpinProcessors[reSpinBaseType].ProcessAsync(token, false);
         }
     }
 }

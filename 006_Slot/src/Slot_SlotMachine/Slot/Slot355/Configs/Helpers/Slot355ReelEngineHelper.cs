@@ -2,7 +2,6 @@ using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot355.Configs;
-using TelmeRia.Slot.Slot.Slot355.Configs.ParamsConfig;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

@@ -104,7 +104,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Providers.Respins
                 target.ProgressUpdate = _progressUpdateProvider.ConvertObject(source.Progressions);
             }
 
-            target.RespinMode = source.RespinMode != null ? (Slot367RespinMode) source.RespinMode.Id : Slot367RespinMode.Normal;
+            target.RespinMode = source.RespinMode != null ? (Slot367RespinMode) source.RespinMode.Id : Slot367RespinMode.None;
 
             if (source.SocialJackpot != null && !source.SocialJackpot.SocialJackpots.IsNullOrEmpty())
             {

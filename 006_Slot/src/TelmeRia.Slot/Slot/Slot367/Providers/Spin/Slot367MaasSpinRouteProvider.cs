@@ -76,7 +76,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Providers.Spin
                 target.ScatValues = _scatValuesProvider.Convert(source.ScatIcons);
             }
 
-            target.RespinMode = source.RespinMode != null ? (Slot367RespinMode)source.RespinMode.Id : Slot367RespinMode.Normal;
+            target.RespinMode = source.RespinMode != null ? (Slot367RespinMode)source.RespinMode.Id : Slot367RespinMode.None;
         }
     }
 }

@@ -7,7 +7,6 @@ using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
-using TelmeRia.Slot.Slot.Slot141.FreeSpins;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 

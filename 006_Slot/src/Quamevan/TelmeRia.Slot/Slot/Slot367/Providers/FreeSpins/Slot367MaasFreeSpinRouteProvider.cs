@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Providers.FreeSpins
             if (source.Progressions != null)
                 target.ProgressUpdate = _progressUpdateProvider.ConvertObject(source.Progressions);
 
-            target.RespinMode = (Slot367RespinMode)(source.RespinMode?.Id ?? (int)Slot367RespinMode.Default);
+            target.RespinMode = (Slot367RespinMode)(source.RespinMode?.Id ?? (int)Slot367RespinMode.None);
 
             if (source.ReSpins != null && !source.ReSpins.Counters.IsNullOrEmpty())
             {

@@ -42,8 +42,8 @@ namespace TelmeRia.Slot.Slot.Slot356.Actions.ReSpins.Double
         {
             return new Slot356RsStartSpinAction(
                 engineIndex,
-                isLineFullTag: "IsLineFullForDoubleRs",
-                isIconExistsTag: "IsIconExistsOnPositionDoubleRs",
+                isLineFull: "IsLineFullForDoubleRs",
+                isIconExistsOnPositionConditionName: "IsIconExistsOnPositionDoubleRs",
                 _conditionProvider,
                 _multiReelEngine.ReelEngines[engineIndex],
                 null,

@@ -1,5 +1,4 @@
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot237.Utils;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

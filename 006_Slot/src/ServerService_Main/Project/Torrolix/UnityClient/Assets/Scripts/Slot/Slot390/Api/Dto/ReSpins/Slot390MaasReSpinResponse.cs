@@ -7,6 +7,7 @@ using TelmeRia.Shared.Maas.Features.SkuReward;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.ReSpin;
 using TelmeRia.Slot.Slot.Slot366.Model.ReSpin;
 using TelmeRia.Slot.Slot.Slot367.Api.Dto.Spin;
+using Slot367SocialJackpotDto = TelmeRia.Slot.Slot.Slot367.Api.Dto.ReSpin.Slot367SocialJackpotDto;
 using TelmeRia.Slot.Slot.Slot390.Api.Dto.ReSpins.TopWheel;
 using TelmeRia.Slot.Slot.Slot390.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.VellaTix.Api.Dto;
