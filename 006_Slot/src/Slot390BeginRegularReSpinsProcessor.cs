@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.RespinsSlot.ReSpinsWithModes;
 using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.Slot.Slot273.Icons;
 using TelmeRia.Slot.Slot.Slot307.FreeSpins;
 using TelmeRia.Slot.Slot.Slot390.Conditions;
 using TelmeRia.Slot.Slot.Slot390.Model;

@@ -1,4 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot361.KnightFrame;
+using System.Threading;
+using System.Threading.Tasks;
 
 using Monosyne.Ext;
 using Slots.Common.Helpers;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.Components.Boosters;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.Slot.FakeReels.Respins;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Coefficients;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
-using TelmeRia.Shared.Slot.Features;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot333.Anticipation;
 using TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers;

@@ -1,4 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot361.Jackpot;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 using Configs;
 using Core.Conditions;

@@ -1,4 +1,5 @@
 namespace TelmeRia.Slot.Slot.Slot361.Jackpot;
+using System.Collections.Generic;
 
 using Shared.Popups.Jackpot.Mapping;
 

@@ -1,4 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot361.Jackpot;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
 
 using Footer;
 using Core.ReelNetAPI;

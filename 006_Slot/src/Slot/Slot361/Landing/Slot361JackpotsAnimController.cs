@@ -1,4 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot361.Landing;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
 
 using System.Collections.Generic;
 using Configs;

@@ -1,4 +1,8 @@
 namespace TelmeRia.Slot.Slot.Slot361.Landing;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 using Configs;
 using IconAnimations;

@@ -1,4 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot361.Landing;
+using System;
+using System.Collections.Generic;
 
 using Core.ReelNetAPI;
 using Shared.Managers;

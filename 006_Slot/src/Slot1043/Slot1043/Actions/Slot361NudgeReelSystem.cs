@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Core.Nudging;
 using TelmeRia.Slot.Slot.Slot221;
 using TelmeRia.Slot.Slot.Slot361.Configs;

@@ -7,7 +7,6 @@ using Monosyne.Entities;
 using Index = Monosyne.Entities.Index;
 using Monosyne.Ext.Utils;
 using ReelsEngine.Components;
-using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot348.FreeSpins
 {

@@ -4,7 +4,6 @@ using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Logic.Model;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
 using TelmeRia.Slot.Slot.Slot390.Api.Dto.Spin;
-using MonosyneJson;
 using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot408.Model

@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Threading.Tasks;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Monosyne;

@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;

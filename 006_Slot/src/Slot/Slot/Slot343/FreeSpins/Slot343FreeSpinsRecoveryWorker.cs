@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot286.FreeSpins;
 using TelmeRia.Slot.Slot.Slot309.WalkingIcons;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;

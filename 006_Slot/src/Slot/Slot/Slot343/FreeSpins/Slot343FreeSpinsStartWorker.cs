@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Threading.Tasks;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot261.ScatterGame;

@@ -4,6 +4,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 using TelmeRia.Slot.Slot.Slot237.Progress.Data;
 using TelmeRia.Slot.Slot.Slot237.Progress;
+using TelmeRia.Slot.Slot.Slot336.Features.Progression.Workers;
 using TelmeRia.Slot.Slot.Slot366.Features.Progression;
 using TelmeRia.Slot.Slot.Slot366.Features.Progression.Fly;
 

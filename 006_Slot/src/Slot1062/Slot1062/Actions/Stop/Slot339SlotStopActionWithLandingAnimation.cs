@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame.Config;

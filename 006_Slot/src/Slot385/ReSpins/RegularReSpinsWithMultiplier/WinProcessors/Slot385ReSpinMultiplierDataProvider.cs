@@ -1,3 +1,4 @@
+using TelmeRia.Slot.Slot.Slot385.IconExtractor;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Machines.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI;
 using Model;
 using Model.Spin;
 using Api.Dto.Spin;

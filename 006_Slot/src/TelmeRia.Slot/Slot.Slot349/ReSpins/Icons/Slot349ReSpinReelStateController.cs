@@ -1,10 +1,10 @@
 namespace TelmeRia.Slot.Slot.Slot349.ReSpins.Icons;
 
 using System;
-using Machines.Core;
-using Machines.Shared.Slot.MultiEngine;
+using TelmeRia.Core;
+using TelmeRia.Shared.Slot.MultiEngine;
 using Configs;
-using Machines.Shared.Slot.ReelEngineInfra;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
 
 public class Slot349ReSpinReelStateController(
     IMultiReelEngine multiReelEngine,

@@ -2,8 +2,8 @@ namespace TelmeRia.Slot.Slot.Slot349.ReSpins.Icons;
 
 using System.Threading;
 using System.Threading.Tasks;
-using Machines.Core.BaseGame;
-using Machines.Shared.Slot.Components.StickyIcons;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Shared.Slot.Components.StickyIcons;
 using Configs;
 using CashIcons;
 using Ui;

@@ -1,7 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot349.ReSpins.Icons.Ui;
 
 using System.Collections.Generic;
-using Machines.Shared.Slot.Components.MovableIcons;
+using TelmeRia.Shared.Slot.Components.MovableIcons;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Renderers;

@@ -1,3 +1,4 @@
+using Monosyne.Actions;
 using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;

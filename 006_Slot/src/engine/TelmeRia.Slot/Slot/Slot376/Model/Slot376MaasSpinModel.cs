@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Api.Dto;
@@ -22,14 +23,14 @@ public class Slot376MaasSpinModel :
     IUserBalanceResponse,
     IBuyBonusTriggeredModel
 {
-    public required string NextRoute { get; set; }
-    public required GameField GameField { get; set; }
-    public required List<List<int>> ViewReels { get; set; }
-    public required List<Line> WinLines { get; set; }
-    public required long WinAmount { get; set; }
-    public required ExtraWinType WinType { get; set; }
-    public required long BalanceInCoins { get; set; }
-    public required long Bet { get; set; }
+    public string NextRoute { get; set; }
+    public GameField GameField { get; set; }
+    public List<List<int>> ViewReels { get; set; }
+    public List<Line> WinLines { get; set; }
+    public long WinAmount { get; set; }
+    public ExtraWinType WinType { get; set; }
+    public long BalanceInCoins { get; set; }
+    public long Bet { get; set; }
     public int CurrentFreeSpinCount { get; set; }
     public int TotalFreeSpinCount { get; set; }
     public bool IsAnyFreeSpins { get; set; }
@@ -40,14 +41,14 @@ public class Slot376MaasSpinModel :
     public Slot376MysteryIconReplacementsModel? MysteryIconReplacements { get; set; }
     
     public Shared.Maas.Model.Progress.MaasProgressUpdateModel ProgressUpdate { get; set; }
-    public required Shared.Maas.Model.Progress.MaasProgressStateModel ProgressState { get; set; }
+    public Shared.Maas.Model.Progress.MaasProgressStateModel ProgressState { get; set; }
 
-    public required int FreeSpinModeId { get; set; }
-    public required int GreenMultiplier { get; set; }
+    public int FreeSpinModeId { get; set; }
+    public int GreenMultiplier { get; set; }
     public Slot376RedFreeSpinProgressionModel? RedFreeSpinProgression { get; set; }
     public Slot376RedFreeSpinJackpotsModel? RedFreeSpinJackpots { get; set; }
     public Slot376SocialJackpotDto? SocialJackpot { get; set; }
     public Slot376FreeSpinRetriggerData? FreeSpinRetrigger { get; set; }
     
-    public required bool IsBuyBonusTriggered { get; set; }
+    public bool IsBuyBonusTriggered { get; set; }
 }

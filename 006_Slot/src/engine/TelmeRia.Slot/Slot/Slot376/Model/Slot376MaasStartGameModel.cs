@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Shared.Maas.Api.Dto.FreeSpin;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Maas.Model.Bet;
@@ -20,36 +21,36 @@ public class Slot376MaasStartGameModel :
     IBuyBonusStartGameModel,
     ITypedBetModel
 {
-    public required string NextRoute { get; set; }
+    public string NextRoute { get; set; }
 
-    public required long BalanceInCoins { get; set; }
+    public long BalanceInCoins { get; set; }
 
-    public required double AverageBet { get; set; }
-    public required bool IsAnyFreeSpins { get; set; }
-    public required IList<long> Bets { get; set; }
-    public required DynamicMaxBetModel DynamicMaxBet { get; set; }
-    public required long LastBet { get; set; }
-    public required IList<long> EligibleBets { get; set; }
+    public double AverageBet { get; set; }
+    public bool IsAnyFreeSpins { get; set; }
+    public IList<long> Bets { get; set; }
+    public DynamicMaxBetModel DynamicMaxBet { get; set; }
+    public long LastBet { get; set; }
+    public IList<long> EligibleBets { get; set; }
 
-    public required List<List<int>> ViewReels { get; set; }
+    public List<List<int>> ViewReels { get; set; }
 
-    public required long AccumulatedWin { get; set; }
-    public required List<Slots.Common.API.Model.Machine.PaytableItem> PayTable { get; set; }
-    public required int TotalFreeSpinAmount { get; set; }
-    public required FreeSpinsDto? FreeSpins { get; set; }
+    public long AccumulatedWin { get; set; }
+    public List<Slots.Common.API.Model.Machine.PaytableItem> PayTable { get; set; }
+    public int TotalFreeSpinAmount { get; set; }
+    public FreeSpinsDto? FreeSpins { get; set; }
 
     public Slot376BetProgressionDto? WildReelsByBet { get; set; }
     
-    public required Shared.Maas.Model.Progress.MaasProgressStateModel ProgressState { get; set; }
+    public Shared.Maas.Model.Progress.MaasProgressStateModel ProgressState { get; set; }
 
-    public required int FreeSpinModeId { get; set; }
-    public required int GreenMultiplier { get; set; }
+    public int FreeSpinModeId { get; set; }
+    public int GreenMultiplier { get; set; }
     public Slot376RedFreeSpinProgressionModel? RedFreeSpinProgression { get; set; }
 
-    public required Slot376MaasJackpots Jackpots { get; set; }
+    public Slot376MaasJackpots Jackpots { get; set; }
     public CommunalJackpotsBonusModel? CommunalJackpotsBonusModel { get; set; }
-    public required bool IsFirstOpen { get; set; }
-    public required BuyBonusStartGameModel? BuyBonusModel { get; set; }
-    public required TypedBetModel? BetModel { get; set; }
-    public required TypedBetDto? TypedBet { get; set; }
+    public bool IsFirstOpen { get; set; }
+    public BuyBonusStartGameModel? BuyBonusModel { get; set; }
+    public TypedBetModel? BetModel { get; set; }
+    public TypedBetDto? TypedBet { get; set; }
 }

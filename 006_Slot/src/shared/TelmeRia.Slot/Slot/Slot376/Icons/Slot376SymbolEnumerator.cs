@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot376.Icons;

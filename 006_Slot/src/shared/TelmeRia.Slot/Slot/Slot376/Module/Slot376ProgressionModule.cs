@@ -7,6 +7,7 @@ using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 using TelmeRia.Slot.Slot.Slot237.Progress.Data;
 using TelmeRia.Slot.Slot.Slot376.Features.Progression;
 using TelmeRia.Slot.Slot.Slot376.Features.Progression.Fly;
+using TelmeRia.Slot.Slot.Slot376.Features.Progression.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot376.Module;
 

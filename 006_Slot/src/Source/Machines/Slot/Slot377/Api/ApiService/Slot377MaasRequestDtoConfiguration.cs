@@ -4,9 +4,9 @@ using Dto.Spin;
 using Dto.FreeSpins;
 using Dto.PickBonus;
 
-using Machines.Shared.Maas.Request.Builder;
-using Machines.Shared.Maas.Request.DtoConfiguration;
-using Machines.Shared.Managers;
+using TelmeRia.Shared.Maas.Request.Builder;
+using TelmeRia.Shared.Maas.Request.DtoConfiguration;
+using TelmeRia.Shared.Managers;
 
 using Providers.PickBonus;
  

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace TelmeRia.Slot.Slot.Slot376.Model.MysteryReplacement;
 
 public class Slot376MysteryIconReplacementsModel

@@ -1,3 +1,4 @@
+using System;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Slot.Footer;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot376.Model.FreeSpins.RedFreeSpin.Jackpots;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot376.Api.Dto.FreeSpins;
 
 namespace TelmeRia.Slot.Slot.Slot376.Model.FreeSpins.RedFreeSpin.Progression;
