@@ -3,6 +3,7 @@ using ApiCommunication.Network;
 using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.Model.Challenges;
 using Slots.Common.Network;
+using Slots.Common.API.Abstract;
 
 namespace Slots.Common.API
 {

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Slots.Common.API.Model.Dto;
 using Newtonsoft.Json;
 using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.RequestConveyor;

@@ -1,4 +1,3 @@
-using Slots.Common.Machines.Cheats;
 
 namespace Slots.Common.Machines
 {

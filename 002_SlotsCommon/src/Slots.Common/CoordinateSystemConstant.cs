@@ -1,6 +1,4 @@
 using Slots.Common.Config;
-using Slots.Common.Model.BankAndReels;
-using Slots.Common.Model.BonusGame;
 
 namespace Slots.Common
 {

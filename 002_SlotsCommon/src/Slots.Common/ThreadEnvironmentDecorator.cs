@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Core.Threading;
 using Monosyne.Threading;
 
 namespace Slots.Common

@@ -1,5 +1,4 @@
 using Slots.Common.API.Model.NewBonus;
-using Slots.Common.RemoteResource.Bonus.Model;
 
 namespace Slots.Common.Events
 {

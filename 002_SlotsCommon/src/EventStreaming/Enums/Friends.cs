@@ -1,6 +1,5 @@
 using Slots.Common.API.Model.TelraniaSocialNetwork;
 using Slots.Common.Lobby.Model.Games;
-using Slots.Common.NetworkV2.Model.UpdateHistory;
 using EventStreaming;
 using System.Linq;
 

@@ -1,9 +1,6 @@
 using System.Threading.Tasks;
 using ApiCommunication.Network;
 using Core.Http;
-using ZALVETIA.Common.Protobuf;
-using ZALVETIA.Common.Protobuf.CoinDozer;
-using ZALVETIA.Common.Protobuf.Module;
 using Newtonsoft.Json;
 using Slots.Common.API.Abstract;
 using Slots.Common.API.Infra.Communicators;

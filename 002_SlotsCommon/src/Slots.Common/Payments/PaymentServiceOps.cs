@@ -6,6 +6,7 @@ using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.Events;
 using Slots.Common.Lobby;
 using Slots.Common.Lobby.Model.Payments;
+using Slots.Common.API.Model.Payments;
 
 namespace Slots.Common.Payments
 {

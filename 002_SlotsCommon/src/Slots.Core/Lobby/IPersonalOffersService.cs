@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using Slots.Common.Events;
 using Slots.Common.Lobby.Model.PersonalOffers;
 using Slots.Common.Payments;
+using UserOffer = Slots.Common.API.Model.PersonalOffer.UserOffer;
+using GameOffer = Slots.Common.API.Model.PersonalOffer.GameOffer;
 
 namespace Slots.Common.Lobby
 {

@@ -2,7 +2,6 @@ using Core;
 using Slots.Common.Events.RemoteAssets;
 using Slots.Common.Helpers;
 using Slots.Common.Machines;
-using Slots.Common.Machines.DownloadManager;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

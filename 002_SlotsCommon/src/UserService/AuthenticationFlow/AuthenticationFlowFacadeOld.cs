@@ -12,6 +12,7 @@ using Slots.Common.DeviceInfo;
 using Slots.Common.Events;
 using Slots.Common.Exceptions;
 using XLog;
+using AuthenticationResultResponse = Slots.Common.API.Model.UserService.AuthenticationResultResponse;
 
 namespace Slots.Common.Authentication.Flow
 {

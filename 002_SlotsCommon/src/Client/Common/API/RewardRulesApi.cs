@@ -6,6 +6,7 @@ using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.Model.RewardRules;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Network;
+using Slots.Common.API.Model.Collectibles;
 
 namespace Slots.Common.API
 {

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Slots.Common.API.Abstract;
 using Slots.Common.API.Infra.Communicators;
-using Slots.Common.API.Model.ScfCheats;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Network;
 

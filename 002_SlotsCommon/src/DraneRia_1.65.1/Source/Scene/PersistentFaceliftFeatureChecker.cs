@@ -3,7 +3,6 @@ using Monosyne.Events;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Events;
 using Slots.Common.FeatureChecker;
-using Slots.Common.GameState;
 
 namespace Slots.Common.Scene.Resources
 {

@@ -5,7 +5,6 @@ using Slots.Common.Lobby.Model.Contests.Response;
 using Slots.Common.Lobby.Model.DepositBox;
 using Slots.Common.Lobby.Model.DOS;
 using Slots.Common.Plugin.Model;
-using Slots.Common.Plugin.Model.Packets;
 using Slots.Common.Network.ApiResponses;
 using Slots.Common.Network.Amf;
 using XLog;

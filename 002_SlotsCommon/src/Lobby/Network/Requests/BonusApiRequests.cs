@@ -1,6 +1,5 @@
 using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.Lobby.Model.Bonus;
-using Slots.Common.Lobby.Model.Bonus.MGAP;
 
 namespace Slots.Common.Network.ApiRequests
 {

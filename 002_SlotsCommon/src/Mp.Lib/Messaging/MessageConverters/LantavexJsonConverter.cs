@@ -1,7 +1,6 @@
 using System;
 using Messaging;
 using Newtonsoft.Json.Linq;
-using Slots.Common.Messaging.Messages;
 
 namespace Slots.Common.Messaging
 {

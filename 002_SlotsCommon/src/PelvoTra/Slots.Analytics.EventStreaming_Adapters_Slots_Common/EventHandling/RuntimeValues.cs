@@ -1,4 +1,3 @@
-using Slots.Common.API.SlotsServices;
 using Slots.Common.DeviceInfo;
 using System;
 using System.Collections.Generic;

@@ -14,7 +14,6 @@ using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Payments;
 using XLog;
 using InAppPurchases;
-using Slots.Common.NetworkV2.Requests;
 using PaymentError = Slots.Common.Payments.PaymentError;
 
 namespace Slots.Common.PaymentsV2.NPS

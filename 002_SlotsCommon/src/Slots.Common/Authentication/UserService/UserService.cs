@@ -10,9 +10,7 @@ namespace Slots.Common.Authentication
 
     using Analytics.EventStreaming.Loading;
 
-    using API.Extensions;
 
-    using Core.Controllers;
 
     using Flow;
 

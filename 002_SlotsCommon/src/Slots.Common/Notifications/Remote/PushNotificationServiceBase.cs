@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using XLog;
 using Slots.Common.Events;
-using Slots.Common.ExternalNotifications.Remote;
 
 namespace Slots.Common.Notifications.Remote
 {

@@ -1,4 +1,4 @@
-using Slots.Common.Lobby.Model;
+using UserInfo = Slots.Common.API.Model.UserInfo;
 using Slots.Common.Network;
 
 namespace Slots.Common.Plugin.Model

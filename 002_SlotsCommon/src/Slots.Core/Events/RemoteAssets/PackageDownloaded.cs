@@ -1,4 +1,5 @@
 using Slots.Common.Machines;
+using Slots.Common.RemoteResource.Assets.Model;
 
 namespace Slots.Common.Events.RemoteAssets
 {

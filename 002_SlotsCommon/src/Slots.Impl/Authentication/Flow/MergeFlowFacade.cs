@@ -3,18 +3,17 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Ext;
 using Psf.Api.Exceptions;
-using Slots.Common.API.Model.Auth;
 using Slots.Common.API.Model.UserService;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Authentication.Model;
 using Slots.Common.Authentication.OneConnect;
 using Slots.Common.Authentication.SocialNetwork;
-using Slots.Common.Authentication.User;
 using Slots.Common.DeviceInfo;
 using UserService;
 using UserService.API.Exceptions;
 using UserService.Authenticators;
 using XLog;
+using GetMergeInfoApiResponse = Slots.Common.API.Model.UserService.GetMergeInfoApiResponse;
 
 namespace Slots.Common.Authentication.Flow
 {

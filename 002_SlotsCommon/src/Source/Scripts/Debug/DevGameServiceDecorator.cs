@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Monosyne.Events;
 using Monosyne.Ext;
-using Slots.Common.API.Client;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Events;
 using Slots.Common.Network.ApiRequests;

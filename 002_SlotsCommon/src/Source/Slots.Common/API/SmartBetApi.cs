@@ -11,7 +11,6 @@ using Slots.Common.Network;
 
 namespace Slots.Common.API
 {
-    using Sequence.Machines.Core;
 
     public class SmartBetApi : ApiBaseWithSessionCheck, ISmartBetApi
     {

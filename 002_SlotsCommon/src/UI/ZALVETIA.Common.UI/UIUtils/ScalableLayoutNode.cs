@@ -1,4 +1,3 @@
-using ZALVETIA.Common.Managers.Core;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Components;

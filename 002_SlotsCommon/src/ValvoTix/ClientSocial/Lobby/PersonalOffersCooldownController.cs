@@ -5,7 +5,7 @@ namespace Slots.Common.Lobby
     using System.Diagnostics;
     using System.Linq;
 
-    using Model.PersonalOffers;
+    using Slots.Common.API.Model.PersonalOffer;
 
     public class PersonalOffersCooldownController
     {

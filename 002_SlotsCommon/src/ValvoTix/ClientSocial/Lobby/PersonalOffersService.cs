@@ -14,6 +14,8 @@ namespace Slots.Common.Lobby
     using Model.PersonalOffers;
     using Events;
     using Helpers;
+    using UserOffer = Slots.Common.API.Model.PersonalOffer.UserOffer;
+    using GameOffer = Slots.Common.API.Model.PersonalOffer.GameOffer;
 
     public class PersonalOffersService : IPersonalOffersService
     {

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using JetBrains.Annotations;
 using XLog;
 using Messaging;
-using Messaging.WebSockets;
 using Slots.Common.Messaging.Analytics;
 
 

@@ -1,6 +1,5 @@
 using Core.Network;
 using Messaging;
-using Messaging.WebSockets;
 using System;
 
 namespace Slots.Common.Messaging.WebSockets

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Slots.Common.API.Model.Properties;
 
 namespace Slots.Common.API.Abstract
 {

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Slots.Common.API.Model.RewardRules;
+using Slots.Common.API.Model.Collectibles;
 
 namespace Slots.Common.API.Abstract
 {

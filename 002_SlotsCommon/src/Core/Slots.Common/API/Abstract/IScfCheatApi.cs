@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Slots.Common.API.Model.ScfCheats;
 
 namespace Slots.Common.API.Abstract
 {

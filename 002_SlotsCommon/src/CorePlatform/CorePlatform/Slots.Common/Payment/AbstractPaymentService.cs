@@ -1,7 +1,6 @@
 using Slots.Common.Lobby.Model.Payments;
 using System;
 using System.Threading.Tasks;
-using PaymentService.Model;
 
 namespace Slots.Common.Payments
 {

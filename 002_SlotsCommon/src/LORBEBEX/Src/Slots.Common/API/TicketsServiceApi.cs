@@ -37,50 +37,50 @@ namespace Slots.Common.API
         public Task<TicketsSummaryResponse> GetTicketsSummaryResponseAsync()
         {
             return RequestConveyor.MakeRequestAsync<TicketsSummaryResponse>(_getUserBalance, CreateAuthenticatedRequest, 
-                null, FormContentType);
+                null, Communication.FormContentType);
         }
         
         public Task<TicketsSummaryResponse> GetTicketsQuantityResponseAsync()
         {
             return RequestConveyor.MakeRequestAsync<TicketsSummaryResponse>(_getUserBalanceQuantity, CreateAuthenticatedRequest, 
-                null, FormContentType);
+                null, Communication.FormContentType);
         }
 
         public Task<TicketsRewardResponse> GetPackagesInfoAsync(IList<long> packageIds)
         {
             return RequestConveyor.MakeRequestAsync<TicketsRewardResponse>(_getPackagesInfo, 
                 () => CreateAuthenticatedRequest<TicketsRewardRequest>(request => request.packageIds = string.Join(",", packageIds)), 
-                null, FormContentType);
+                null, Communication.FormContentType);
         }
 
         public Task<IList<PackageTypeResponse>> GetPackageTypesResponseAsync()
         {
             return RequestConveyor.MakeRequestAsync<IList<PackageTypeResponse>>(_getPackagesTypesInfo, 
-                CreateAuthenticatedRequest, null, FormContentType);
+                CreateAuthenticatedRequest, null, Communication.FormContentType);
         }
 
         public Task<TicketTutorialsStateResponse> GetTicketTutorialsStateAsync()
         {
             return RequestConveyor.MakeRequestAsync<TicketTutorialsStateResponse>(_getTutorialsState, 
-                CreateAuthenticatedRequest, null, FormContentType);
+                CreateAuthenticatedRequest, null, Communication.FormContentType);
         }
 
         public Task<ServerResponseBase> PostFinishLobbyTutorialAsync()
         {
             return RequestConveyor.MakeRequestAsync<ServerResponseBase>(_postLobbyTutorShown, CreateAuthenticatedRequest, 
-                null, FormContentType);
+                null, Communication.FormContentType);
         }
 
         public Task<ServerResponseBase> PostFinishInGameTutorialAsync()
         {
             return RequestConveyor.MakeRequestAsync<ServerResponseBase>(_postInGameTutorShown, CreateAuthenticatedRequest, 
-                null, FormContentType);
+                null, Communication.FormContentType);
         }
 
         public Task<TicketsTimerResponse> GetFeatureTimerAsync()
         {
             return RequestConveyor.MakeRequestAsync<TicketsTimerResponse>(_getFeatureTimer, CreateAuthenticatedRequest, 
-                null, FormContentType);
+                null, Communication.FormContentType);
         }
     }
 }

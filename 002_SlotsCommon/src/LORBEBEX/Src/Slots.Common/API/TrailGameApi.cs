@@ -19,14 +19,14 @@ namespace Slots.Common.API
         {
             var address = CreateAddressGet($"public/game/{gameId}/info/");
             return RequestConveyor.MakeRequestAsync<TrailGameInfoResponse>(
-                address, CreateAuthenticatedRequest, null, FormContentType);
+                address, CreateAuthenticatedRequest, null, Communication.FormContentType);
         }
 
         public Task<TrailThrowDiceResponse> GetTrailThrowDice(int gameId)
         {
             var address = CreateAddressGet($"public/game/{gameId}/throw-dice/");
             return RequestConveyor.MakeRequestAsync<TrailThrowDiceResponse>(
-                address, CreateAuthenticatedRequest, null, FormContentType);
+                address, CreateAuthenticatedRequest, null, Communication.FormContentType);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Slots.Common.API
         public async Task<GetTrailProgressInfoResponse> GetTrailProgressInfo()
         {
             return await RequestConveyor.MakeRequestAsync<GetTrailProgressInfoResponse>(
-                _getProgressesInfo, CreateAuthenticatedRequest, null, FormContentType);
+                _getProgressesInfo, CreateAuthenticatedRequest, null, Communication.FormContentType);
         }
     }
 }

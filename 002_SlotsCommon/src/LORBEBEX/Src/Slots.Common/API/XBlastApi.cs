@@ -31,7 +31,7 @@ namespace Slots.Common.API
                 _getBlastGameInfo, () => CreateAuthenticatedRequest<XBlastGameBoardInfoRequest>(request =>
                 {
                     request.blastGameId = blastGameId;
-                }), null, FormContentType);
+                }), null, Communication.FormContentType);
         }
 
         public async Task<XBlastGameProgressResponse> GetBlastGameProgress(long blastGameId)
@@ -40,7 +40,7 @@ namespace Slots.Common.API
                 _getBlastGameProgress, () => CreateAuthenticatedRequest<XBlastGameBoardInfoRequest>(request =>
                 {
                     request.blastGameId = blastGameId;
-                }), null, FormContentType);
+                }), null, Communication.FormContentType);
         }
 
         public async Task<XBlastGamePickItemResponse> PickItem(long blastGameId, int itemPosition)
@@ -50,7 +50,7 @@ namespace Slots.Common.API
                 {
                     request.blastGameId = blastGameId;
                     request.itemPosition = itemPosition;
-                }), null, FormContentType);
+                }), null, Communication.FormContentType);
         }
     }
 }

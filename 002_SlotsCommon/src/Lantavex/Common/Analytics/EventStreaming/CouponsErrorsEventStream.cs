@@ -1,6 +1,4 @@
 using Slots.Common.Analytics.EventStreaming.Events;
-using Slots.Common.Coupons.Analytics;
-using Slots.Common.Gifts.Analytics;
 
 namespace Slots.Common.Analytics.EventStreaming
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using CampaignMetrics.Providers;
 using Slots.Common.DeviceInfo;
 
 namespace Slots.Common.Analytics.Firebase

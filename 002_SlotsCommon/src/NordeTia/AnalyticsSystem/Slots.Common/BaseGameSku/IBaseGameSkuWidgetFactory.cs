@@ -1,5 +1,4 @@
 using Monosyne.Scene.V3;
-using Slots.Common.Widget;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

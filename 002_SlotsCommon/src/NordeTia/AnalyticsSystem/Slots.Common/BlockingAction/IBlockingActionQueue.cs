@@ -1,4 +1,3 @@
-using Slots.Common.BlockingAction.Confirm;
 using Slots.Common.Controllers;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using Autofac;
 using Core;
 using Monosyne.Scene.V3;
-using Slots.Common.BubbleDrop.General;
 using Slots.Common.StagesBase;
 using System;
 using System.Threading.Tasks;

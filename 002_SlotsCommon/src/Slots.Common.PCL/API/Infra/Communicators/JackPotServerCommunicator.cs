@@ -2,7 +2,6 @@ using System;
 using ApiCommunication.Network;
 using Newtonsoft.Json;
 using Slots.Common.API.Model;
-using Slots.Common.API.Infra.Json;
 
 namespace Slots.Common.API.Infra.Communicators
 {
@@ -28,7 +27,7 @@ namespace Slots.Common.API.Infra.Communicators
 			return new UniformResponse<T>(jackPotResponseDto.data);
 		}
 
-		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate)
+		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate, System.Net.HttpStatusCode? httpStatusCode = null)
 		{
 			var jackPotServerErrorResponse =
 				(JackPotServerErrorResponseDto) responseDataDelegate(typeof(JackPotServerErrorResponseDto));

@@ -10,6 +10,9 @@ using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Payments;
 using Slots.Common.PaymentsV2;
 using Slots.Common.PaymentsV2.NPS;
+using PaymentExtra = Slots.Common.PaymentsV2.NPS.PaymentExtra;
+using PaymentInfo = Slots.Common.PaymentsV2.PaymentInfo;
+using PaymentStatusV2 = Slots.Common.PaymentsV2.PaymentStatusV2;
 
 namespace Slots.Common.Analytics.EventStreaming.Payments
 {

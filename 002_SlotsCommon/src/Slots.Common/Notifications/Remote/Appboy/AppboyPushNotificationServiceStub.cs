@@ -1,4 +1,3 @@
-using Slots.Common.ExternalNotifications.Remote;
 using System.Threading.Tasks;
 
 namespace Slots.Common.Notifications.Remote.Appboy

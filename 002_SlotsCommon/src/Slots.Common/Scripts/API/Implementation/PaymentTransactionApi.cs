@@ -1,12 +1,7 @@
 using Slots.Common.API.Abstract;
-using Slots.Common.API.Common;
 using Slots.Common.API.Model.Payments;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.DeviceInfo;
-using Slots.Common.Json;
-using Slots.Common.Logger;
-using Slots.Common.Models.CustomParameters;
-using Slots.Common.Network.Constants;
 using ApiCommunication.Network;
 using ApiCommunication.API.Infra.Communicators;
 using Server = Slots.Common.Network.ServerType;
@@ -15,7 +10,6 @@ using Slots.Common.Payments;
 using Slots.Common.Payments.EPayments;
 using Slots.Common.Payments.Model;
 using Slots.Common.PaymentsV2;
-using Slots.Common.Protobuf.CampaignService;
 using Slots.Common.Utils;
 using Slots.Common.API.Infra.Communicators;
 

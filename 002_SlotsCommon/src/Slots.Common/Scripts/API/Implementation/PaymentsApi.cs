@@ -1,18 +1,12 @@
 using ApiCommunication.Network;
 using Slots.Common.API.Abstract;
-using Slots.Common.API.Common;
 using Slots.Common.API.Model.Payments;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.DeviceInfo;
-using Slots.Common.Json;
-using Slots.Common.Logger;
-using Slots.Common.Models.CustomParameters;
-using Slots.Common.Network.Constants;
 using Server = Slots.Common.Network.ServerType;
 using Newtonsoft.Json;
 using Slots.Common.Payments;
-using Slots.Common.Payments.Model;
-using Slots.Common.Protobuf.CampaignService;
+using BillingPaymentMethod = Slots.Common.Payments.Model.BillingPaymentMethod;
 using Slots.Common.Utils;
 
 namespace Slots.Common.API

@@ -1,17 +1,11 @@
 using ApiCommunication.Network;
 using Monosyne.Ext;
 using Slots.Common.API.Abstract;
-using Slots.Common.API.Common;
 using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.Model.PersonalOffer;
 using Slots.Common.API.Model.PersonalOffers2;
-using Slots.Common.API.Model.Search;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.DeviceInfo;
-using Slots.Common.Json;
-using Slots.Common.Logger;
-using Slots.Common.Models.CustomParameters;
-using Slots.Common.Network.Constants;
 using Slots.Common.Utils;
 using Newtonsoft.Json;
 using Server = Slots.Common.Network.ServerType;

@@ -1,8 +1,8 @@
 using Slots.Common.Lobby.Model.Payments;
-using Slots.Common.Lobby.Model.Users;
 
 using System;
 using System.Text;
+using Slots.Common.API.Model.Mgap;
 
 namespace Slots.Common.Payments {
 	#region Public Classes

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using CampaignMetrics;
 using XLog;
 
 namespace Slots.Common.Analytics.Firebase

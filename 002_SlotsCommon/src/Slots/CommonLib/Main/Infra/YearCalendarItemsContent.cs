@@ -1,4 +1,3 @@
-using Slots.Common.API.Model.ExtendedUserInfo;
 
 namespace Slots.Common.Infra
 {

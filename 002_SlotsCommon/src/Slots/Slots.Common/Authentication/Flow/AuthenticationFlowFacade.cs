@@ -22,6 +22,7 @@ using UserService.API.Login.Models;
 using UserService.Authenticators;
 using UserService.Authorization;
 using UserServiceAuthenticator = UserService.Authenticators.StandaloneUserAuthenticator;
+using AuthenticationResultResponse = Slots.Common.API.Model.UserService.AuthenticationResultResponse;
 
 namespace Slots.Common.Authentication.Flow
 {

@@ -5,7 +5,6 @@ using InAppPurchases;
 using Slots.Common.API;
 using Slots.Common.Payments;
 using XLog;
-using Slots.Common.ClientLibraries;
 using Slots.Common.API.Model.InternalPurchase;
 using Slots.Common.Payments.Model;
 using Slots.Common.DeviceInfo;

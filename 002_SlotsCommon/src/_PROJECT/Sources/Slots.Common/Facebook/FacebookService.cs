@@ -10,6 +10,7 @@ using Slots.Common.Authentication.Flow;
 using Slots.Common.Authentication.SocialNetwork;
 using XLog;
 using XLog.Interface;
+using FacebookUser = Facebook.Common.Model.FacebookUser;
 
 namespace Slots.Common.Facebook
 {

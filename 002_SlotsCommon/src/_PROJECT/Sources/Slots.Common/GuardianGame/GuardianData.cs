@@ -1,4 +1,3 @@
-using ZALVETIA.Common.GuardianGame;
 using Slots.Common.API.Model.GuardianGame;
 using Slots.Common.API.Model.MonsterMiniGame;
 using Slots.Common.RewardsCommon.SkuModel;

@@ -23,12 +23,12 @@ namespace Slots.Common.API
         public Task<PromoScheduleResponse> GetPromoScheduleStatus(string promotionType)
         {
             return RequestConveyor.MakeRequestAsync<PromoScheduleResponse>(_getPromoStateForUser,
-                () => new PromoScheduleRequest{promoTypes = promotionType}, content_type: "application/x-www-form-urlencoded");
+                () => new PromoScheduleRequest{promoTypes = promotionType}, contentType: "application/x-www-form-urlencoded");
         }
         public Task UpdatePromotionsScheduleStatus(IEnumerable<string> promotionTypes)
         {
             return RequestConveyor.MakeRequestAsync<PromoScheduleResponse>(_getPromotionsStateForUser,
-                () => new PromoScheduleRequest {promoTypes = string.Join(",", promotionTypes)}, content_type: "application/x-www-form-urlencoded");
+                () => new PromoScheduleRequest {promoTypes = string.Join(",", promotionTypes)}, contentType: "application/x-www-form-urlencoded");
         }
     }
 }

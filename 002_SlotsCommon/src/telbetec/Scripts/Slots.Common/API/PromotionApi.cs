@@ -21,7 +21,7 @@ namespace Slots.Common.API
 
         public async Task<PromotionDto[]> GetPromotions()
         {
-            return await RequestConveyor.MakeRequestAsync<PromotionDto[]>(_promotionAddress, () => new { }, content_type: "application/x-www-form-urlencoded").ConfigureAwait(false);
+            return await RequestConveyor.MakeRequestAsync<PromotionDto[]>(_promotionAddress, () => new { }, contentType: "application/x-www-form-urlencoded").ConfigureAwait(false);
         }
     }
 }

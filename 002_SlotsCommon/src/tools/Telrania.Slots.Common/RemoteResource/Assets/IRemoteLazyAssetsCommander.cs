@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Slots.Common.RemoteResource.Assets.Model;
 using Slots.Common.Screen;
-using Slots.Common.Screen.Overlays;
 
 namespace Slots.Common.RemoteResource.Assets
 {

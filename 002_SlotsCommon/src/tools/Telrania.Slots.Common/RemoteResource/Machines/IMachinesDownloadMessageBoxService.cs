@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Slots.Common.Screen.Overlays.Loading;
 
 namespace Slots.Common.RemoteResource.Machines
 {

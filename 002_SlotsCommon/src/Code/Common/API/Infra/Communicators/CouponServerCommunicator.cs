@@ -18,7 +18,7 @@ namespace Slots.Common.API.Infra.Communicators
 			return new UniformResponse<T>(result);
 		}
 
-		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate)
+		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate, System.Net.HttpStatusCode? httpStatusCode = null)
 		{
 			var errorResult = (CouponServerErrorResponseDto) responseDataDelegate.Invoke(typeof (CouponServerErrorResponseDto));
 			if (errorResult.code != null && errorResult.code.Value != 0)

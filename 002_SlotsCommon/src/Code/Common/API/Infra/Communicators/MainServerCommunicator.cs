@@ -47,7 +47,7 @@ namespace Slots.Common.API.Infra.Communicators
 			return new UniformResponse<T> (result.Result);
 		}
 
-		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate)
+		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate, System.Net.HttpStatusCode? httpStatusCode = null)
 		{
 			var errorResult = (SlotsServerErrorResponseDto)responseDataDelegate.Invoke(typeof(SlotsServerErrorResponseDto));
 

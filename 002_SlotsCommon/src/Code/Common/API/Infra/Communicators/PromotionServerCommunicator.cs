@@ -18,7 +18,7 @@ namespace Slots.Common.API.Infra.Communicators
 			return new UniformResponse<T>(result);
 		}
 
-		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate)
+		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate, System.Net.HttpStatusCode? httpStatusCode = null)
 		{
 			throw new InvalidResponseException("Response couldn't be deserialized for indicators");
 		}

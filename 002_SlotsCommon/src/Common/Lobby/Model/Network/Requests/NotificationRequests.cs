@@ -1,4 +1,5 @@
 using Slots.Common.Lobby.Model;
+using Slots.Common.API.Model.UserService;
 
 namespace Slots.Common.Network.ApiRequests
 {

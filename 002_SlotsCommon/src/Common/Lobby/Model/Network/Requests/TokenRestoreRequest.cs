@@ -1,5 +1,4 @@
 using System;
-using Slots.Common.Lobby.Model.AccountRestoration;
 
 namespace Slots.Common.Network.ApiRequests
 {

@@ -1,6 +1,5 @@
 using Core.Events;
 
-using MachineState.LantavexVegas.Application.Utils;
 
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Events;

@@ -22,13 +22,13 @@ namespace Slots.Common.API.Model
         public Task<AutoCollectStatusResponse> GetStatusAsync()
         {
             return RequestConveyor.MakeRequestAsync<AutoCollectStatusResponse>(
-                _statusAddressGet, CreateAuthenticatedRequest, null, FormContentType);
+                _statusAddressGet, CreateAuthenticatedRequest, null, Communication.FormContentType);
         }
         
         public Task ActivateAsync()
         {
             return RequestConveyor.MakeRequestAsync<AutoCollectActivateResponse>(
-                _activateAddressPost, CreateAuthenticatedRequest, null, FormContentType);
+                _activateAddressPost, CreateAuthenticatedRequest, null, Communication.FormContentType);
         }
     }
 }

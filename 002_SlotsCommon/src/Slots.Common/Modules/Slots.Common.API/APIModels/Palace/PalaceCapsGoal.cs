@@ -1,4 +1,3 @@
-using Slots.Common.Settings.Currency;
 
 namespace Slots.Common.API.Model.Palace
 {

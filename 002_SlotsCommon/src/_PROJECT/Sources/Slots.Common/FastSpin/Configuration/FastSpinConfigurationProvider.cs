@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Slots.Callbacks.Intergames;
 
 namespace Slots.Common.FastSpin.Configuration
 {

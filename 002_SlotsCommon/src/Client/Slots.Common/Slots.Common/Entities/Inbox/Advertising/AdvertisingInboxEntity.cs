@@ -1,5 +1,4 @@
 using Monosyne;
-using Slots.Common.Advertising;
 using Slots.Common.Utils;
 
 namespace Slots.Common.Entities.Inbox.Advertising

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Slots.Common.API.Abstract;
 using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.Model;
-using Slots.Common.API.Model.EventsGateway;
 using Slots.Common.API.Model.Tournaments;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Network;

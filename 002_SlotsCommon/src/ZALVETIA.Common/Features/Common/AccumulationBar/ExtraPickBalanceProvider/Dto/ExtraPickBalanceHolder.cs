@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ZALVETIA.Common.Core.Extensions;
 using Slots.Common.API.Model.ExtraPick;
 
 namespace ZALVETIA.Common.AccumulationBarPanel.Dto

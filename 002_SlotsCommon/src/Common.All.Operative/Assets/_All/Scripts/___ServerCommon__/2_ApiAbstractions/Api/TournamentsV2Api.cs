@@ -29,7 +29,7 @@ namespace Slots.Common.API
 	                    limit = limit.ToString()
 	                },
 	                JsonConvert.SerializeObject,
-	                Constants.ContentTypeDefault);
+	                ContentTypeProvider.Json);
 	    }
 
 	    public Task<TournamentsPlayersWithRewardsResponse> GetPlayersWithRewards(string runId, int offset, int limit)
@@ -45,7 +45,7 @@ namespace Slots.Common.API
 	                    limit = limit.ToString()
 	                },
 	                JsonConvert.SerializeObject,
-	                Constants.ContentTypeDefault);
+	                ContentTypeProvider.Json);
 	    }
 
 	    public Task<TournamentsTriggerScoreResponse> GetScoreConfiguration(string runIds)
@@ -60,7 +60,7 @@ namespace Slots.Common.API
 	                    runIds = runIds
 	                },
 	                JsonConvert.SerializeObject,
-	                Constants.ContentTypeDefault);
+	                ContentTypeProvider.Json);
 	    }
 	}
 }

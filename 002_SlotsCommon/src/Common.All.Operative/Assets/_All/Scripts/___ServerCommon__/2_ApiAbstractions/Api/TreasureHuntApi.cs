@@ -16,13 +16,13 @@ namespace Slots.Common.API
 		public Task<GameInfoResponse> GetGameInfoAsync(long gameId)
 		{
 			return RequestConveyor.MakeRequestAsync<GameInfoResponse>(CreateAddressGet(BaseUrl + $"{gameId}/info/"),
-				() => new { }, contentType: Constants.ContentTypeFormUrlEncoded);
+				() => new { }, contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<GameMoveResponse> GameMoveAsync(long gameId)
 		{
 			return RequestConveyor.MakeRequestAsync<GameMoveResponse>(CreateAddressPost(BaseUrl + $"{gameId}/move/"),
-				() => new { }, contentType: Constants.ContentTypeFormUrlEncoded);
+				() => new { }, contentType: ContentTypeProvider.UrlEncoded);
 		}
     }
 }

@@ -35,7 +35,7 @@ namespace Slots.Common.API
 					platform = PlatformType.WP8
 				},
 				JsonConvert.SerializeObject,
-				Constants.ContentTypeDefault);
+				ContentTypeProvider.Json);
 		}
 	}
 }

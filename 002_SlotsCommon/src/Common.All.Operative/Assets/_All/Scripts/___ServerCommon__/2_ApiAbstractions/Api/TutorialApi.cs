@@ -33,13 +33,13 @@ namespace Slots.Common.API
 				{
 					type = tutorialType
 				},
-				contentType: Constants.ContentTypeFormUrlEncoded);
+				contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<AvailableTutorialsResponse> GetAvailableTutorials()
 		{
 			return RequestConveyor.MakeRequestAsync<AvailableTutorialsResponse>(_availableTutorialsAddress,
-				() => new {}, contentType: Constants.ContentTypeFormUrlEncoded);
+				() => new {}, contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<TutorialStepResponse> GetTutorialStep(string tutorialType)
@@ -49,7 +49,7 @@ namespace Slots.Common.API
 				{
 					type = tutorialType
 				},
-				contentType: Constants.ContentTypeFormUrlEncoded);
+				contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<IList<TutorialStepResponse>> GetTutorialSteps(string tutorialType)
@@ -59,7 +59,7 @@ namespace Slots.Common.API
 				{
 					type = tutorialType
 				},
-				contentType: Constants.ContentTypeFormUrlEncoded);
+				contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<TutorialProceedResponse> MoveToNextStep(string tutorialType)
@@ -69,7 +69,7 @@ namespace Slots.Common.API
 				{
 					type = tutorialType
 				},
-				contentType: Constants.ContentTypeFormUrlEncoded);
+				contentType: ContentTypeProvider.UrlEncoded);
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace Slots.Common.API
                 _userInfoAddress = CreateAddressGet(UserInfoUrl);
             }
 
-            return RequestConveyor.MakeRequestWithWrapExceptionAsync<GetUserInfoResponse>(_userInfoAddress, () => new { }, contentType: Constants.ContentTypeFormUrlEncoded);
+            return RequestConveyor.MakeRequestWithWrapExceptionAsync<GetUserInfoResponse>(_userInfoAddress, () => new { }, contentType: ContentTypeProvider.UrlEncoded);
         }
     }
 }

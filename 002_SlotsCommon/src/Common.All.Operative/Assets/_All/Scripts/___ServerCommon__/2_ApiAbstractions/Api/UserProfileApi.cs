@@ -26,7 +26,7 @@ namespace Slots.Common.API
 				() =>
 				{
 					return request;
-				}, JsonConvert.SerializeObject, Constants.ContentTypeDefault);
+				}, JsonConvert.SerializeObject, ContentTypeProvider.Json);
 		}
 
 		public Task<UpdateUserProfileResponse> UpdateUserProfileAsync(UpdateUserProfileRequest request)
@@ -37,7 +37,7 @@ namespace Slots.Common.API
 				() =>
 				{
 					return request;
-				}, JsonConvert.SerializeObject, Constants.ContentTypeDefault);
+				}, JsonConvert.SerializeObject, ContentTypeProvider.Json);
 		}
 	}
 }

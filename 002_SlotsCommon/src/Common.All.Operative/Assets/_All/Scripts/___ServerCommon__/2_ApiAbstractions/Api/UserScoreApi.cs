@@ -36,7 +36,7 @@ namespace Slots.Common.API
 		{
 			var response = await RequestConveyor.MakeRequestAsync<ServerResponseWithDataDto<UserLevelInfoResponse>>(_userLevelInfo,
 				() => new { },
-				contentType: Constants.ContentTypeFormUrlEncoded);
+				contentType: ContentTypeProvider.UrlEncoded);
 			return response.data;
 		}
 
@@ -44,7 +44,7 @@ namespace Slots.Common.API
 		{
 			var response = await RequestConveyor.MakeRequestAsync<ServerResponseWithDataDto<UserBalanceInfoResponse>>(_userBalanceInfo,
 				() => new { },
-				contentType: Constants.ContentTypeFormUrlEncoded);
+				contentType: ContentTypeProvider.UrlEncoded);
 			return response.data;
 		}
 
@@ -62,7 +62,7 @@ namespace Slots.Common.API
 					{
 						level = level
 					},
-					contentType: Constants.ContentTypeDefault);
+					contentType: ContentTypeProvider.Json);
 			}
 			catch (Exception)
 			{
@@ -85,7 +85,7 @@ namespace Slots.Common.API
 					{
 						coins = coins
 					},
-					contentType: Constants.ContentTypeDefault);
+					contentType: ContentTypeProvider.Json);
 			}
 			catch (Exception)
 			{

@@ -23,7 +23,7 @@ namespace Slots.Common.API
             return _requestConveyor.MakeRequestAsync<SessionTokenResponse>(
                 _getSessionToken,
                 () => new object(),
-                contentType: Constants.ContentTypeSimpleJson);
+                contentType: ContentTypeProvider.Json);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Slots.Common.API
 				() => new GetUserSettingsInfoRequest
 				{
 					settingName = settingNames,
-				}, contentType: Constants.ContentTypeFormUrlEncoded);
+				}, contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task SetUserSettingInfoAsync(string settingName, string value)
@@ -61,7 +61,7 @@ namespace Slots.Common.API
 					[settingName] = value
 				},
 				JsonConvert.SerializeObject,
-				Constants.ContentTypeSimpleJson);
+				ContentTypeProvider.Json);
 		}
 	}
 }

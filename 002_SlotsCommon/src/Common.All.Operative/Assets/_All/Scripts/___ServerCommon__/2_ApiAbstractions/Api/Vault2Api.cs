@@ -23,13 +23,13 @@ namespace Slots.Common.API
 		public Task<InfoResponse> GetInfoAsync()
 		{
 			return RequestConveyor.MakeRequestAsync<InfoResponse>(_infoAddress, () => { return new { }; },
-					contentType: Constants.ContentTypeFormUrlEncoded);
+					contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<OpenResponse> OpenAsync()
 		{
 			return RequestConveyor.MakeRequestAsync<OpenResponse>(_openAddress, () => { return new { }; },
-					contentType: Constants.ContentTypeFormUrlEncoded);
+					contentType: ContentTypeProvider.UrlEncoded);
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace Slots.Common.API
 					{
 						currencyIds = string.Join(",", currencyIds)
 					};
-				}, contentType: Constants.ContentTypeFormUrlEncoded);
+				}, contentType: ContentTypeProvider.UrlEncoded);
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace Slots.Common.API.WheelApi
 
 		private Task<WheelStateResponse> GetUserStateInternalAsync()
 		{
-			return RequestConveyor.MakeRequestAsync<WheelStateResponse>(_stateAddress, () => new { }, contentType: Constants.ContentTypeFormUrlEncoded);
+			return RequestConveyor.MakeRequestAsync<WheelStateResponse>(_stateAddress, () => new { }, contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public async Task<IList<WheelStateResponseWheel>> GetUserStatesByTypeAsync(WheelType[] types)
@@ -57,7 +57,7 @@ namespace Slots.Common.API.WheelApi
 
 		public Task<WheelStateResponseWheel> GetWheelAsync(WheelType type, long wheelId)
 		{
-			return RequestConveyor.MakeRequestAsync<WheelStateResponseWheel>(CreateAddressGet(string.Format(_wheelMethod, wheelId)), () => new { }, contentType: Constants.ContentTypeFormUrlEncoded);
+			return RequestConveyor.MakeRequestAsync<WheelStateResponseWheel>(CreateAddressGet(string.Format(_wheelMethod, wheelId)), () => new { }, contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<IList<WheelStateResponseWheel>> GetWheelsAsync(WheelType type, IEnumerable<long> wheelIds)
@@ -65,7 +65,7 @@ namespace Slots.Common.API.WheelApi
 			return RequestConveyor.MakeRequestAsync<IList<WheelStateResponseWheel>>(_wheelsAddress, () => new WheelsBatchRequest
 			{
 				wheelIds = string.Join(",", wheelIds)
-			}, contentType: Constants.ContentTypeFormUrlEncoded);
+			}, contentType: ContentTypeProvider.UrlEncoded);
 		}
 
 		public Task<WheelSpinResponse> SpinAsync(WheelType type, long wheelId)
@@ -79,7 +79,7 @@ namespace Slots.Common.API.WheelApi
 					sessionId = _gameSession.SessionInfo.sessionId
 				},
 				JsonConvert.SerializeObject,
-				Constants.ContentTypeDefault);
+				ContentTypeProvider.Json);
 
 		}
 
@@ -93,7 +93,7 @@ namespace Slots.Common.API.WheelApi
 					userId = _gameSession.SessionInfo.userDbId.ToString(),
 					sessionId = _gameSession.SessionInfo.sessionId
 				},
-				contentType: Constants.ContentTypeFormUrlEncoded);
+				contentType: ContentTypeProvider.UrlEncoded);
 
 		}
 	}

@@ -1,6 +1,6 @@
 using FluorineFx.Mapping;
 using Slots.Common.Network;
-using Slots.Common.Lobby.Model.Bonus.Info;
+using Slots.Common.API.Model.Bonus;
 
 namespace Slots.Common.Lobby.Model.Bonus
 {

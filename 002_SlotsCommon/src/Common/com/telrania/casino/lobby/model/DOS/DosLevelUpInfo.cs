@@ -1,6 +1,7 @@
 using FluorineFx.Mapping;
 using Slots.Common.Plugin.Model;
 using Slots.Common.Lobby.Model.UserInfo;
+using Slots.Common.API.Model.UserInfo;
 
 namespace Slots.Common.Lobby.Model.DOS
 {

@@ -1,5 +1,4 @@
 using System;
-using Slots.Common.Util;
 using FluorineFx.Mapping;
 
 namespace Slots.Common.Lobby.Model.InApp

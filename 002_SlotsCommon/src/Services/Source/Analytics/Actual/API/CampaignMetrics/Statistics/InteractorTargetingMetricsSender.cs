@@ -1,5 +1,4 @@
 using Monosyne.Utils.ContentCollections;
-using Slots.Common.Analytics.CampaignMetrics.Trigger;
 
 namespace Slots.Common.Analytics
 {

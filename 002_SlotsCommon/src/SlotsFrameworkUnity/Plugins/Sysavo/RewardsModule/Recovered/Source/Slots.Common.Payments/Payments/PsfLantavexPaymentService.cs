@@ -6,17 +6,14 @@ using Slots.Common.API.Model.Payments;
 using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Analytics.EventStreaming;
-using Slots.Common.Analytics.EventStreaming.Model.Purchases;
 using Slots.Common.Payments.Abstract;
 using Slots.Common.PaymentsV2;
 using Slots.Common.PaymentsV2.NPS;
-using Slots.Common.PurchaseEvents;
-using Slots.Common.CommonData;
 using Slots.Common.Payments.Model;
 using System;
 using System.Threading.Tasks;
 using Slots.Common.Payments.Model.Payment;
-using Slots.Common.Sessions;
+using PaymentExtra = Slots.Common.PaymentsV2.NPS.PaymentExtra;
 
 namespace Slots.Common.Payments
 {

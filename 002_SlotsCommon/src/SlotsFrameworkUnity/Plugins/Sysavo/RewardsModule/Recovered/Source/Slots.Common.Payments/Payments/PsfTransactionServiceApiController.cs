@@ -7,7 +7,6 @@ using Slots.Common.Payments.GroupedSku.Parsing;
 using Slots.Common.Payments.GroupedSku.Register;
 using Slots.Common.Payments.Model.Payment;
 using Slots.Common.PaymentsV2;
-using Slots.Common.CommonData;
 using Slots.Common.Payments.Model;
 using Slots.Common.RewardsCommon.SkuModel;
 using Slots.Common.Utils;

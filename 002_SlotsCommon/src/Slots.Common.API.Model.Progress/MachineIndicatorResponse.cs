@@ -1,0 +1,9 @@
+namespace Slots.Common.API.Model.Progress
+{
+    /// <summary>
+    /// The machine indicator server's public state (IMachineIndicatorApi.GetIndicatorsStateAsync).
+    /// </summary>
+    public class MachineIndicatorResponse
+    {
+    }
+}
