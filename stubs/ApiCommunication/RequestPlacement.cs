@@ -7,6 +7,7 @@ namespace ApiCommunication.Network
         QueryString,
         Query,
         Url,
+        URI,
         PostBody,
         Body,
         Content,

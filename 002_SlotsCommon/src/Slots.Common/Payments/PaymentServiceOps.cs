@@ -6,7 +6,6 @@ using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.Events;
 using Slots.Common.Lobby;
 using Slots.Common.Lobby.Model.Payments;
-using Slots.Common.API.Model.Payments;
 
 namespace Slots.Common.Payments
 {

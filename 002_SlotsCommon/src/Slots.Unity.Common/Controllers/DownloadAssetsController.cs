@@ -6,6 +6,8 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using XLog;
+using Slots.Common.RemoteResource.Assets.Logic;
+using Slots.Common.RemoteResource.Assets.Model;
 
 namespace Slots.Common
 {

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Slots.Common.API.Abstract;
 using Slots.Common.API.Infra.Communicators;
+using Slots.Common.API.Model.Referrals;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Network;
 

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Slots.Common.API.Model.Referrals;
 
 namespace Slots.Common.API.Abstract
 {

@@ -4,7 +4,7 @@ namespace Slots.Common.Helpers
 {
     public static class TaggedLockExtensions
     {
-        public static TaggedLock LockTagged(object lockedObject, [CallerFilePath] string filePath = "", [CallerMemberName] string functionName = "")
+        public static TaggedLock LockTagged(this object lockedObject, [CallerFilePath] string filePath = "", [CallerMemberName] string functionName = "")
         {
             return new TaggedLock(TagHelper.GetTag(filePath, functionName), lockedObject);
         }

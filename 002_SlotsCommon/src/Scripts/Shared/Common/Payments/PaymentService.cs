@@ -9,7 +9,6 @@ using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.DeviceInfo;
 using Slots.Common.Lobby;
 using Slots.Common.Lobby.Model.Payments;
-using Slots.Common.API.Model.Payments;
 
 namespace Slots.Common.Payments
 {

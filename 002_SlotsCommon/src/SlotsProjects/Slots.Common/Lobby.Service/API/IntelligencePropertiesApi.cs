@@ -1,5 +1,6 @@
 using Slots.Common.API.Abstract;
 using Slots.Common.API.Infra.Communicators;
+using Slots.Common.API.Model.Properties;
 using Slots.Common.Network;
 using Slots.Common.API.RequestConveyor;
 using System;

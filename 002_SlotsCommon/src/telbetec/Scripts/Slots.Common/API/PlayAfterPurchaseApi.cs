@@ -21,7 +21,7 @@ namespace Slots.Common.API
         public Task<PlayAfterPurchaseResponse> GetRecentlyPurchasedBenefit(SkuId skuId, double percent) {
             var infoFormattedAddress = string.Format(CultureInfo.InvariantCulture, _infoAddress, percent, skuId.String());
             var infoAddress = CreateAddressGet(infoFormattedAddress);
-            return RequestConveyor.MakeRequestAsync<PlayAfterPurchaseResponse>(infoAddress, () => new { }, content_type: "application/x-www-form-urlencoded");
+            return RequestConveyor.MakeRequestAsync<PlayAfterPurchaseResponse>(infoAddress, () => new { }, contentType: "application/x-www-form-urlencoded");
         }
 
     }
