@@ -146,6 +146,9 @@ namespace Playtika.Http.Request
 
         public string Method { get; }
         public string Url { get; set; }
+        // the names that other versions of the library give the method and the URL
+        public string HttpMethod => Method;
+        public string Uri => Url;
         public RequestContent Content { get; set; }
         public TimeSpan? Timeout { get; set; }
         public IDictionary<string, ICollection<string>> Headers { get; } = new Dictionary<string, ICollection<string>>(StringComparer.OrdinalIgnoreCase);

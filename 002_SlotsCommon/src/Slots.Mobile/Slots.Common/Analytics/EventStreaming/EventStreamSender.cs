@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using Monosyne;
 using Newtonsoft.Json;
+using Core.Http;
 
 namespace Slots.Common.Analytics.EventStreaming
 {

@@ -10,6 +10,6 @@ namespace Slots.Common.API.Model.PersonalOffer
         public double maxValue { get; set; }
         public string equalValue { get; set; }
 
-        public FilterType FilterType => offerFilterTypeId.ParseValuedEnum(FilterType.MinimalLevel);
+        public FilterType FilterType => offerFilterTypeId.ParseValuedEnum(FilterType.Level);
     }
 }
