@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Core.Http
 {
-    /// <summary>Reads the query of a link (a deep link, a notification's link) as its parameters.</summary>
+    /// <summary>Reads the query of a link (a deep link, a notification's link) as its parameters, and escapes values for one.</summary>
     public static class UriUtil
     {
         /// <summary>
@@ -36,6 +36,17 @@ namespace Core.Http
             }
 
             return parameters;
+        }
+
+        /// <summary>
+        /// The value escaped for a URL (a query parameter's value); spaces become '+' when spaceAsPlus, else "%20".
+        /// </summary>
+        public static string Encode(string value, bool spaceAsPlus)
+        {
+            if (string.IsNullOrEmpty(value))
+                return string.Empty;
+            var escaped = Uri.EscapeDataString(value);
+            return spaceAsPlus ? escaped.Replace("%20", "+") : escaped;
         }
 
         private static string Unescape(string value) => Uri.UnescapeDataString(value.Replace('+', ' '));
