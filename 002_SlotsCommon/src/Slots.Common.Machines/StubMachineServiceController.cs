@@ -1,3 +1,4 @@
+
 namespace Slots.Common.Machines
 {
     public class StubMachineServiceController : IMachineCheatServiceController

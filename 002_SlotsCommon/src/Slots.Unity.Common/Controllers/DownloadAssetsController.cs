@@ -2,11 +2,12 @@ using Core;
 using Slots.Common.Events.RemoteAssets;
 using Slots.Common.Helpers;
 using Slots.Common.Machines;
-using Slots.Common.Machines.DownloadManager;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 using XLog;
+using Slots.Common.RemoteResource.Assets.Logic;
+using Slots.Common.RemoteResource.Assets.Model;
 
 namespace Slots.Common
 {
