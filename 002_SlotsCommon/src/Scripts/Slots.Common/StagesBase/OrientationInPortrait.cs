@@ -4,6 +4,8 @@ namespace Slots.Common.StagesBase
     {
         Landscape,
 
-        Portrait
+        Portrait,
+
+        False
     }
 }

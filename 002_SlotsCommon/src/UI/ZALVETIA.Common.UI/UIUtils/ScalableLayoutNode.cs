@@ -1,4 +1,3 @@
-using ZALVETIA.Common.Managers.Core;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Components;
@@ -26,7 +25,7 @@ namespace ZALVETIA.Common.UI.UserInterface
         {
 
             _layout.LayoutElement.MinimumFromPreffered =
-                ((SlotsGame)Game).DeviceScreen.ScreenAspectRatio >= Screen.AspectRatio.Aspect3X2.Ratio;
+                ((SlotsGame)Game).DeviceScreen.ScreenAspectRatio >= Slots.Common.Screen.AspectRatio.Aspect3X2.Ratio;
         }
 
         protected override void OnDeinitialize()
