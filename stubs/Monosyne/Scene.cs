@@ -89,7 +89,11 @@ namespace Monosyne.Renderers
         public Monosyne.Graphics.Texture2D Texture { get; set; }
     }
 
-    public class SpriteRenderer
+    public abstract class AbstractSpriteRenderer
+    {
+    }
+
+    public class SpriteRenderer : AbstractSpriteRenderer
     {
         public Size Size { get; set; }
         public string SpriteName { get; set; }

@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 using Monosyne.Events;
 using Monosyne.Events.Filters;
 using Newtonsoft.Json;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.DailyPage
 {

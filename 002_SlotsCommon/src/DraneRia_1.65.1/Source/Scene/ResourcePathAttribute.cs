@@ -11,10 +11,17 @@ namespace Slots.Common.Scene.Resources
 
     public class SceneResourceAttribute : ResourcePathAttribute
     {
-        public string ResourcePath { get; protected set; }
+        public string ResourcePath { get; set; }
+
+        public AsyncStates LoadingType { get; set; }
+
+        public SceneResourceAttribute()
+        {
+        }
 
         public SceneResourceAttribute(string resourcePath, AsyncStates asyncStates = AsyncStates.No)
         {
+            LoadingType = asyncStates;
             ResourcePath = Regex.Replace(resourcePath, "^game\\d+/", string.Empty);
         }
 

@@ -6,6 +6,14 @@ namespace Slots.Common.StagesBase
 
         Portrait,
 
-        False
+        False,
+
+        Footer,
+
+        AlignCenter,
+
+        Required,
+
+        Vertical
     }
 }

@@ -10,6 +10,7 @@ using Slots.Common;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Utils;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 //Monosyne Generator 2.0
 namespace ZALVETIA.Common.UI.UserInterface.GameRoom
 {

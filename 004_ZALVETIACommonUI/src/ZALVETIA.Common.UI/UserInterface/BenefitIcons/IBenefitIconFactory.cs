@@ -1,7 +1,6 @@
 using ZALVETIA.Common.Model.BenefitIcons;
 using ZALVETIA.Common.Model.BoostMode;
 using ZALVETIA.Common.Model.BoostMode.Model;
-using ZALVETIA.Common.Model.Roomboard;
 using ZALVETIA.Common.Model.StatusRacingMode;
 using ZALVETIA.Common.Model.VipCounter;
 using ZALVETIA.Common.Model.VipDailyBonus;

@@ -10,6 +10,7 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 // ReSharper disable ConvertPropertyToExpressionBody
 namespace ZALVETIA.Common.UI.UserInterface.QuestsIndicator

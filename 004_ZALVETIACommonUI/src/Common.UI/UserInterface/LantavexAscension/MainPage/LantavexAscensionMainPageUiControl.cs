@@ -14,6 +14,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LantavexAscension.MainPage
     using Slots.Common.Scene.Resources;
     using Slots.Common.Utils;
     using UserInterface.CollectiblesCommon.Album;
+    using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
     [DynamicSceneResource("{LantavexAscension}/Album/albumPage.object", AsyncStates.Background)]
     public class LantavexAscensionMainPageUiControl : AlbumUiControlBase

@@ -15,6 +15,7 @@ using Slots.Common.Screen;
 using Slots.Common.Utils;
 using Monosyne.Tools;
 using Monosyne.Utils;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.ReelTravelers.SidePanel
 {

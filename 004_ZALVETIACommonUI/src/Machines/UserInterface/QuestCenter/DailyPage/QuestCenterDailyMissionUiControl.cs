@@ -11,6 +11,7 @@ using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Monosyne.Events.Filters;
 using System.Threading;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.DailyPage
 {

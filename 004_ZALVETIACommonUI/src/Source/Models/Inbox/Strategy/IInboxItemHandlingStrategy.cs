@@ -13,6 +13,7 @@ using ZALVETIA.Common.UserInterface.UserCenter.Inbox;
 using ZALVETIA.Common.Model.Inbox.ItemManagers;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls;
 using Slots.Common.Entities.Inbox;
+using IInboxTabContentPane = Slots.Common.Inbox.IInboxTabsPopupController;
 
 namespace ZALVETIA.Common.UI.Model.Inbox
 {

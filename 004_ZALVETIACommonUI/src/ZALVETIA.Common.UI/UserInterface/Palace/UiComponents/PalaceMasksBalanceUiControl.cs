@@ -13,6 +13,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.UiComponents
     using Slots.Common;
     using Slots.Common.Scene.Resources;
     using Slots.Common.Screen;
+    using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
     [SceneResource("Palace/UiComponents/masksBalanceBar.object", AsyncStates.None)]
     public class PalaceMasksBalanceUiControl : UiControl

@@ -11,6 +11,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.QuestsIndicator
 {

@@ -8,6 +8,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
     using Slots.Common;
     using Slots.Common.Scene.Resources;
     using Slots.Common.Screen;
+    using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
     [NotUniquePerMoment(30)]
     [SceneResource("Popups/General/rewardAnimHolder.object")]
