@@ -4,6 +4,16 @@ namespace Slots.Common.StagesBase
     {
         Landscape,
 
-        Portrait
+        Portrait,
+
+        False,
+
+        Footer,
+
+        AlignCenter,
+
+        Required,
+
+        Vertical
     }
 }
