@@ -131,7 +131,11 @@ namespace Servers
                 }
 
                 string body;
-                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                // A body sent gzip-compressed (the native crash sender's) is read unpacked.
+                var input = string.Equals(context.Request.Headers["Content-Encoding"], "gzip", StringComparison.OrdinalIgnoreCase)
+                    ? new System.IO.Compression.GZipStream(context.Request.InputStream, System.IO.Compression.CompressionMode.Decompress)
+                    : context.Request.InputStream;
+                using (var reader = new StreamReader(input, Encoding.UTF8))
                 {
                     body = await reader.ReadToEndAsync().ConfigureAwait(false);
                 }

@@ -22,6 +22,7 @@ namespace BrivaRix.Android
             : base(deviceInfo)
         {
             _androidActivity = activity;
+            Slots.Common.FileUtils.ApplicationFolder = Slots.Common.FileUtils.PersonalFolder = GetGameDir();
         }
 
         public override string GetGameDir()

@@ -27,7 +27,7 @@ namespace ZALVETIA.Android.Common.ANRs
 
         public AndroidAnrStorage()
         {
-            _directory = XFileStorage.Provider.OpenDirectory(Path.Combine(FileUtils.GetFolderPath(FolderType.Application) + AnrReportsFolderName));
+            _directory = XFileStorage.Provider.OpenDirectory(Path.Combine(FileUtils.GetFolderPath(FolderType.Application), AnrReportsFolderName));
         }
 
         #region Public protocol

@@ -39,6 +39,11 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
             _touchDebugger.TouchActionEnded -= OnTouchActionEnded;
         }
 
+        // The component manager names a touch by its guid and its event.
+        private void OnTouchActionStarted(Guid guid, Monosyne.Events.Event e) => OnTouchActionStarted(e?.GetType().Name, guid.ToString());
+
+        private void OnTouchActionEnded(Guid guid) => OnTouchActionEnded(null, guid.ToString());
+
         private void OnTouchActionStarted(string tag, string guid)
         {
             lock (_lock)

@@ -21,7 +21,7 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
         {
             _featuresChecker.OnFeatureStatusChanged += OnFeatureStatusChanged;
 
-            if (_featuresChecker.IsEnabled(FeatureType.EsTouchDataCollectionFeature))
+            if (_featuresChecker.IsEnabled(FeatureType.AnrTrackingTouches))
             {
                 Subscribe();
             }
@@ -29,7 +29,7 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
 
         private void OnFeatureStatusChanged(FeatureType featureType, FeatureStatus oldStatus, FeatureStatus newStatus)
         {
-            if (featureType != FeatureType.EsTouchDataCollectionFeature)
+            if (featureType != FeatureType.AnrTrackingTouches)
             {
                 return;
             }

@@ -57,7 +57,7 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
 
             var log = builder.ToString();
             _logger.Info(log);
-            _eventStream?.Write(EsEvents.InputTimeout(log));
+            _eventStream?.Write(EsEvents.InputTimeout(log, null, null, null));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace ZALVETIA.Android.Common.Analytics
 
 		public AndroidCpuUsageTrackerService()
 		{
-			_timer = new GameTimer(UpdateIntervalMs);
+			_timer = new GameTimer(UpdateIntervalMs, GameTimer.TimerMode.Repeat);
 			_timer.Elapsed += UpdateData;
 			_timer.Stop();
 		}

@@ -306,6 +306,9 @@ namespace BrivaRix.Android
             _androidAnrHandler = Bootstrapper.Container.Resolve<AndroidAnrHandler>();
 
             _androidAnrHandler.Initialize();
+
+            // The store app's bootstrapper registers the native crash handler (SelectBootstrapper).
+            Bootstrapper.Container.ResolveOptional<ZALVETIA.Android.Common.Analytics.NativeCrashHandler.AndroidNativeCrashHandler>()?.Initialize();
         }
 
         private void SetupActivityToApplication(bool setup)

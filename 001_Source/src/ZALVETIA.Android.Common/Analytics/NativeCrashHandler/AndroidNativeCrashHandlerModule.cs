@@ -32,6 +32,12 @@ namespace ZALVETIA.Android.Common.Analytics.NativeCrashHandler
 				.Named<IDirectory>(NativeCrashLogsDirectory)
 				.SingleInstance();
 
+			// The sender posts the native crash logs through the plain HTTP service.
+			builder.RegisterType<Core.Http.HttpService>()
+				.As<Core.Http.IHttpService>()
+				.IfNotRegistered(typeof(Core.Http.IHttpService))
+				.SingleInstance();
+
 			builder.RegisterType<CrashPlatformInfoFactory>()
 				.WithParameter(TypedParameter.From(_androidContext))
 				.ExternallyOwned();
