@@ -26,7 +26,7 @@ namespace Monosyne.Graphics
     [Flags]
     public enum ClearPlane { None = 0, Color = 1, Depth = 2, Stencil = 4 }
 
-    public class DeviceContext
+    public partial class DeviceContext
     {
         public ClearPlane ClearedPlanes { get; private set; }
         public Color ClearColor { get; private set; }

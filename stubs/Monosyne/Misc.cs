@@ -44,7 +44,7 @@ namespace Monosyne.Utils
 namespace Monosyne
 {
     /// <summary>Animates a value on a frame pulse; the stand-in sets the end value at once.</summary>
-    public class Animator : IDisposable
+    public partial class Animator : IDisposable
     {
         public Animator(IFramePulse framePulse = null) { FramePulse = framePulse; }
         public IFramePulse FramePulse { get; }
@@ -149,7 +149,7 @@ namespace Monosyne.Graphics
         public DeviceContext DeviceContext { get; set; } = new DeviceContext();
         public object BatchStateManager { get; set; }
         public object QuadBatch { get; set; }
-        public object GraphicsDevice { get; set; }
+        public GraphicsDevice GraphicsDevice { get; set; } = new GraphicsDevice();
     }
 }
 

@@ -34,11 +34,11 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
                 return;
             }
 
-            if (oldStatus == FeatureStatus.Unlocked && newStatus == FeatureStatus.Enabled)
+            if (oldStatus == FeatureStatus.Disable && newStatus == FeatureStatus.Enable)
             {
                 Subscribe();
             }
-            else if (oldStatus == FeatureStatus.Enabled && newStatus == FeatureStatus.Unlocked)
+            else if (oldStatus == FeatureStatus.Enable && newStatus == FeatureStatus.Disable)
             {
                 Unsubscribe();
             }

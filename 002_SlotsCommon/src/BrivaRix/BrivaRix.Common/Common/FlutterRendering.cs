@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection.Emit;
-using Slots.Common.API.Model.Flutter.Uniform;
 using Monosyne.Ext;
 using Monosyne.Graphics;
 using MonosyneRectangle = Monosyne.Scene.Positioning.Rectangle;

@@ -28,7 +28,7 @@ namespace ZALVETIA.Android.ShareableSlots
             textureUnits.Add(new TextureModel()
             {
                target = i,
-               texture = GetGlInt(GetPName.Texture2DBinding)
+               texture = GetGlInt(GetPName.TextureBinding2D)
             });
          }
 

@@ -1,4 +1,5 @@
 using Monosyne.Actions.Interval;
+using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Fsm;

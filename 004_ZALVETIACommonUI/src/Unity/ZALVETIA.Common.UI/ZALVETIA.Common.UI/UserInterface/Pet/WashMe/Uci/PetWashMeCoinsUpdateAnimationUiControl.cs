@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Fsm;
