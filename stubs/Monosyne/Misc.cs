@@ -142,6 +142,8 @@ namespace Monosyne.Graphics
         public Texture2D(int width, int height) { Width = width; Height = height; }
         public int Width { get; }
         public int Height { get; }
+        public SurfaceFormat Format { get; set; } = SurfaceFormat.Color;
+        public bool PremultipliedAlpha { get; set; } = true;
     }
 
     public class RenderContext

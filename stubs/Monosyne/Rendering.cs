@@ -65,12 +65,46 @@ namespace Monosyne.Graphics
     {
         BlendState BlendState { get; }
         RasterizerContext RasterizerContext { get; }
+        ProjectionState ProjectionState { get; set; }
+        /// <summary>Reads a part of a texture back into memory (the stand-in's textures are blank).</summary>
+        void CopyToDataBlock(Texture2D texture, Monosyne.Rectangle rectangle, DataBlock dataBlock);
     }
 
     public class ImmediateContext : IImmediateContext
     {
         public BlendState BlendState { get; set; } = new BlendState();
         public RasterizerContext RasterizerContext { get; } = new RasterizerContext();
+        public ProjectionState ProjectionState { get; set; } = new ProjectionState(new ProjectionDescription());
+        public void CopyToDataBlock(Texture2D texture, Monosyne.Rectangle rectangle, DataBlock dataBlock) => Array.Clear(dataBlock.Data, 0, dataBlock.Data.Length);
+    }
+
+    public enum SurfaceFormat { Color, Rgb565, Alpha8 }
+
+    /// <summary>A block of pixel bytes.</summary>
+    public class DataBlock
+    {
+        public DataBlock(int length) { Data = new byte[length]; }
+        public byte[] Data { get; }
+    }
+
+    /// <summary>The part of the scene the screen shows (its planes).</summary>
+    public class ProjectionDescription
+    {
+        public Monosyne.RectangleF Planes { get; set; }
+        public static ProjectionDescription Orthogonal(Monosyne.RectangleF planes) => new ProjectionDescription { Planes = planes };
+    }
+
+    public class ProjectionState
+    {
+        public ProjectionState(ProjectionDescription description) { Description = description; }
+        public ProjectionDescription Description { get; }
+    }
+
+    /// <summary>The render states a node sets for its children.</summary>
+    public class RenderStates
+    {
+        public BlendState BlendState { get; set; }
+        public ProjectionState ProjectionState { get; set; }
     }
 
     public class GraphicsDevice
@@ -89,12 +123,14 @@ namespace Monosyne.Graphics
     public partial class DeviceContext
     {
         public RenderTargetView CurrentTargetView { get; set; } = new RenderTargetView(0, 0);
+        public ProjectionState ProjectionState { get; set; } = new ProjectionState(new ProjectionDescription());
     }
 
-    /// <summary>What the renderer gives the game's nodes: its blend states.</summary>
+    /// <summary>What the renderer gives the game's nodes: its blend states and the default projection.</summary>
     public class RenderSupport
     {
         public BlendStatesManager BlendStatesManager { get; } = new BlendStatesManager();
+        public ProjectionState DefaultProjectionState { get; set; } = new ProjectionState(new ProjectionDescription());
     }
 }
 
@@ -103,7 +139,21 @@ namespace Monosyne
     public partial class Game
     {
         private Monosyne.Graphics.RenderSupport _renderSupport;
-        public Monosyne.Graphics.RenderSupport RenderSupport => _renderSupport ?? (_renderSupport = new Monosyne.Graphics.RenderSupport());
+        private Monosyne.Graphics.GraphicsDevice _graphicsDevice;
+        private readonly System.Collections.Generic.List<Monosyne.Components.GameComponent> _components = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
+        public Monosyne.Graphics.RenderSupport RenderSupport => _renderSupport ?? (_renderSupport = new Monosyne.Graphics.RenderSupport { DefaultProjectionState = new Monosyne.Graphics.ProjectionState(Monosyne.Graphics.ProjectionDescription.Orthogonal(GetCurrentProjection())) });
+        public Monosyne.Graphics.GraphicsDevice GraphicsDevice => _graphicsDevice ?? (_graphicsDevice = new Monosyne.Graphics.GraphicsDevice());
+        public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment => Platform?.GameThreadEnvironment;
+        /// <summary>How fast game time runs (0: paused).</summary>
+        public float TimeScale { get; set; } = 1;
+        /// <summary>The components drawn on the game's screen, in order.</summary>
+        public System.Collections.Generic.IReadOnlyList<Monosyne.Components.GameComponent> Components => _components;
+        public void AddComponent(Monosyne.Components.GameComponent component) { if (component != null && !_components.Contains(component)) _components.Add(component); }
+        public void RemoveComponent(Monosyne.Components.GameComponent component, Monosyne.Components.ComponentRemoveMode mode = Monosyne.Components.ComponentRemoveMode.Default)
+        {
+            if (component == null || !_components.Remove(component)) return;
+            if (mode == Monosyne.Components.ComponentRemoveMode.Dispose) (component as IDisposable)?.Dispose();
+        }
     }
 
     public partial class Animator
@@ -141,7 +191,11 @@ namespace Monosyne.Images
     /// <summary>An image of pixels read back from a texture.</summary>
     public class BitmapImage : Image
     {
-        public BitmapImage(int width, int height) : base(width, height) { }
+        public BitmapImage(int width, int height) : base(width, height) { DataBlock = new Monosyne.Graphics.DataBlock(Data.Length); }
+        public BitmapImage(Monosyne.Graphics.SurfaceFormat format, int width, int height, bool premultipliedAlpha) : this(width, height) { Format = format; PremultipliedAlpha = premultipliedAlpha; }
+        public Monosyne.Graphics.SurfaceFormat Format { get; }
+        public bool PremultipliedAlpha { get; }
+        public Monosyne.Graphics.DataBlock DataBlock { get; }
     }
 }
 
@@ -184,6 +238,46 @@ namespace Monosyne.Events
     }
 
     public class TapEvent : AbstractTouchEvent { public TapEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
+}
+
+namespace Monosyne.Renderers
+{
+    public enum ClearMode { None, Color, ColorAndDepth }
+
+    public partial class RenderTargetRenderer
+    {
+        public ClearMode ClearMode { get; set; } = ClearMode.Color;
+    }
+}
+
+namespace Monosyne.Scene.V3
+{
+
+    public partial class RenderStatesNode
+    {
+        public Monosyne.Graphics.RenderStates RenderStates { get; } = new Monosyne.Graphics.RenderStates();
+    }
+
+    public partial class RenderTargetNode
+    {
+        public Monosyne.Graphics.RenderStates RenderStates { get; } = new Monosyne.Graphics.RenderStates();
+    }
+
+    /// <summary>Draws a texture (the node of a texture renderer).</summary>
+    public class TextureRendererNode : ControlNode
+    {
+        public TextureRendererNode() { }
+        public TextureRendererNode(IGame game) : base(game) { }
+        public Monosyne.Renderers.TextureRenderer TextureRenderer { get; } = new Monosyne.Renderers.TextureRenderer();
+    }
+}
+
+namespace Monosyne
+{
+    public partial struct RectangleF
+    {
+        public Vector2D Position() => new Vector2D(X, Y);
+    }
 }
 
 namespace Monosyne.Scene.V2

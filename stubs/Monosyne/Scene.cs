@@ -70,7 +70,7 @@ namespace Monosyne.Renderers
     public enum RenderTargetRendererMode { Static, Lazy, Dynamic }
 
     /// <summary>The texture a render-target node draws into, and when it does.</summary>
-    public class RenderTargetRenderer
+    public partial class RenderTargetRenderer
     {
         public RenderTargetRendererMode Mode { get; set; }
         /// <summary>The texture's size in pixels.</summary>
@@ -417,7 +417,7 @@ namespace Monosyne.Scene.V3
         public ControlNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
     }
 
-    public class RenderStatesNode : ControlNode
+    public partial class RenderStatesNode : ControlNode
     {
         public RenderStatesNode() { }
         public RenderStatesNode(IGame game) : base(game) { }
@@ -426,7 +426,7 @@ namespace Monosyne.Scene.V3
     public class RasterizerNode : ControlNode { }
 
     /// <summary>Draws its children into a texture (the stand-in draws nothing; its texture is blank).</summary>
-    public class RenderTargetNode : ControlNode
+    public partial class RenderTargetNode : ControlNode
     {
         public RenderTargetNode() { }
         public RenderTargetNode(IGame game) : base(game) { }
