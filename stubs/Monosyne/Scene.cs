@@ -47,7 +47,7 @@ namespace Monosyne.Renderers
     }
 
     /// <summary>Keeps the text (and number) a text node shows.</summary>
-    public class TextRenderer : ITextRenderer
+    public partial class TextRenderer : ITextRenderer
     {
         private string _text = string.Empty;
         public string Text

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Monosyne.Storage
 {
-    public partial interface IFileStorage
+    public partial interface IFileStorage : IStorage
     {
         Stream OpenStream(string path);
         bool StreamExists(string path);

@@ -3,6 +3,7 @@ using System.IO;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Graphics;
+using Monosyne.Renderers;
 using Monosyne.Storage;
 
 using Color = Monosyne.Color;
