@@ -44,7 +44,7 @@ namespace Monosyne.Utils
 namespace Monosyne
 {
     /// <summary>Animates a value on a frame pulse; the stand-in sets the end value at once.</summary>
-    public class Animator : IDisposable
+    public partial class Animator : IDisposable
     {
         public Animator(IFramePulse framePulse = null) { FramePulse = framePulse; }
         public IFramePulse FramePulse { get; }
@@ -142,6 +142,8 @@ namespace Monosyne.Graphics
         public Texture2D(int width, int height) { Width = width; Height = height; }
         public int Width { get; }
         public int Height { get; }
+        public SurfaceFormat Format { get; set; } = SurfaceFormat.Color;
+        public bool PremultipliedAlpha { get; set; } = true;
     }
 
     public class RenderContext
@@ -149,7 +151,7 @@ namespace Monosyne.Graphics
         public DeviceContext DeviceContext { get; set; } = new DeviceContext();
         public object BatchStateManager { get; set; }
         public object QuadBatch { get; set; }
-        public object GraphicsDevice { get; set; }
+        public GraphicsDevice GraphicsDevice { get; set; } = new GraphicsDevice();
     }
 }
 

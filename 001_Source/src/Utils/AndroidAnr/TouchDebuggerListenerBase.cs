@@ -21,7 +21,7 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
         {
             _featuresChecker.OnFeatureStatusChanged += OnFeatureStatusChanged;
 
-            if (_featuresChecker.IsEnabled(FeatureType.EsTouchDataCollectionFeature))
+            if (_featuresChecker.IsEnabled(FeatureType.AnrTrackingTouches))
             {
                 Subscribe();
             }
@@ -29,16 +29,16 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
 
         private void OnFeatureStatusChanged(FeatureType featureType, FeatureStatus oldStatus, FeatureStatus newStatus)
         {
-            if (featureType != FeatureType.EsTouchDataCollectionFeature)
+            if (featureType != FeatureType.AnrTrackingTouches)
             {
                 return;
             }
 
-            if (oldStatus == FeatureStatus.Unlocked && newStatus == FeatureStatus.Enabled)
+            if (oldStatus == FeatureStatus.Disable && newStatus == FeatureStatus.Enable)
             {
                 Subscribe();
             }
-            else if (oldStatus == FeatureStatus.Enabled && newStatus == FeatureStatus.Unlocked)
+            else if (oldStatus == FeatureStatus.Enable && newStatus == FeatureStatus.Disable)
             {
                 Unsubscribe();
             }
