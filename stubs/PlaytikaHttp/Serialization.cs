@@ -41,7 +41,8 @@ namespace Playtika.Serialization.NewtonsoftJson
 {
     using Playtika.Serialization.Attributes;
 
-    public class JsonDtoFormatter : IDtoFormatter
+    // Also the formatter that the Nucleus messaging client (stubs/Nucleus) takes: the same three members.
+    public class JsonDtoFormatter : IDtoFormatter, Nucleus.Serialization.IDtoFormatter
     {
         private readonly JsonSerializerSettings _settings;
 

@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+
+using ApiCommunication.API.Infra;
+using ApiCommunication.API.Infra.Conveyor;
+using ApiCommunication.Network;
 
 using Autofac;
 
@@ -14,6 +19,8 @@ using Newtonsoft.Json.Linq;
 
 using Slots.Common;
 using Slots.Common.API;
+using Slots.Common.API.Analytics;
+using Slots.Common.API.RequestConveyor;
 using Slots.Common.Analytics;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.EventStreaming.Enums;
@@ -23,9 +30,14 @@ using Slots.Common.DeviceInfo;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Managers;
 using Slots.Common.Managers.TotalRewardSocial;
+using Slots.Common.Network;
+using Slots.Common.NetworkV2.Json;
+using Slots.Common.Utils;
 
 using ZALVETIA.Common.DeepLinks;
 using ZALVETIA.Common.Managers.TotalRewardSocial;
+
+using XLog;
 
 namespace ZALVETIA.Common.Bootstrapper
 {
@@ -36,6 +48,8 @@ namespace ZALVETIA.Common.Bootstrapper
     /// </summary>
     public abstract class BootstrapperBase : IDisposable
     {
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(BootstrapperBase));
+
         protected readonly EarlyBootstrapper _earlyBootstrapper;
 
         protected BootstrapperBase(EarlyBootstrapper earlyBootstrapper)
@@ -106,12 +120,45 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<LobbyV2Checker>().As<ILobbyV2Checker>().SingleInstance();
             builder.RegisterType<TrsController>().As<ITrsController>().SingleInstance();
 
+            RegisterApiServices(builder);
+
             builder.RegisterType<AssetsPhpApi>().SingleInstance();
+            builder.RegisterType<GameSettingsApi>().As<IGameSettingsApi>().SingleInstance();
             builder.RegisterType<EventStreamApi>().SingleInstance();
             builder.RegisterType<EventSender>().SingleInstance();
             builder.RegisterType<CachedConfigController>().As<ICachedConfigController>().SingleInstance();
             builder.RegisterType<BrowserInfoAwarener>().As<IBrowserInfoAwarener>().SingleInstance();
             builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
+        }
+
+        /// <summary>
+        /// The APIs' request conveyor (IRequestConveyorWithAnalytics): the RPC goes through ApiCommunication's
+        /// conveyor (its HTTP status and logging steps) and request manager to the URI that RequestUriResolver
+        /// gives from the dynamic config's servers, as the machines' Maas modules build it.
+        /// </summary>
+        private static void RegisterApiServices(ContainerBuilder builder)
+        {
+            builder.RegisterType<RequestUriResolver>()
+                .WithParameter(TypedParameter.From(VideoFileType.Mp4))
+                .As<IUriResolver>()
+                .As<IApiUriResolver>()
+                .SingleInstance();
+            builder.RegisterType<JsonFormatter>().As<IDtoFormatter>().SingleInstance();
+            builder.Register(c => new ApiRequestManager(c.Resolve<IApiUriResolver>())).SingleInstance();
+            builder.RegisterType<HttpStatusRequestConveyorStep>().SingleInstance();
+            builder.RegisterType<LoggingRequestConveyorStep>().SingleInstance();
+            builder.Register(c => new RequestConveyor(c.Resolve<ApiRequestManager>())
+                {
+                    Steps = new List<IRequestConveyorStep>
+                    {
+                        c.Resolve<HttpStatusRequestConveyorStep>(),
+                        c.Resolve<LoggingRequestConveyorStep>()
+                    }
+                })
+                .As<IRequestConveyor>()
+                .SingleInstance();
+            builder.RegisterType<ClientServerErrorEventStream>().As<IClientServerErrorEventStream>().SingleInstance();
+            builder.RegisterType<PauseResumeController>().As<IPauseResumeController>().SingleInstance();
         }
 
         /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>
@@ -146,7 +193,10 @@ namespace ZALVETIA.Common.Bootstrapper
                     {
                         ["api_server"] = serverUrl,
                         ["php_server"] = serverUrl,
-                        ["resources_server"] = serverUrl
+                        ["resources_server"] = serverUrl,
+                        ["casino_service_path"] = "casino/",
+                        ["assets_php_service_path"] = string.Empty,
+                        ["event_stream_service_path"] = "eventstream/"
                     },
                     ["social"] = new JObject(),
                     ["other"] = new JObject
@@ -177,6 +227,24 @@ namespace ZALVETIA.Common.Bootstrapper
 
         protected virtual void CreateGlobalServices(IContainer container, BrivaRixGame game)
         {
+            InitializeEventStream(container.Resolve<IEventStream>());
+        }
+
+        /// <summary>
+        /// The event stream starts with the config included in the build (or the one cached), then takes the
+        /// server's; events written before wait for it.
+        /// </summary>
+        private static async void InitializeEventStream(IEventStream eventStream)
+        {
+            try
+            {
+                await eventStream.EarlyInitializeAsync();
+                await eventStream.InitializeAsync();
+            }
+            catch (Exception e)
+            {
+                Log.Warn("Event stream was not initialized", e);
+            }
         }
 
         public virtual void Dispose()

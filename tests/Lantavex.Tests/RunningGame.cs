@@ -1,0 +1,75 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using Android;
+using Android.App;
+using Autofac;
+using BrivaRix.Android;
+using BrivaRix.Android.Common;
+using Servers;
+using Xunit;
+using ZALVETIA.Common.Bootstrapper;
+
+// The launcher, the main looper and the settings are the process's own: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Lantavex.Tests
+{
+    // The game as the start runs it (stubs/Launcher), against the servers' stand-in on a free port of this machine
+    // that the setting LANTAVEX_SERVER_URL names: a job runs on the game's container while the activity is resumed.
+    public static class RunningGame
+    {
+        public static StandInServer StartServers()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            var server = new StandInServer(port).Start();
+            Environment.SetEnvironmentVariable(StandInServer.UrlSetting, server.BaseUrl);
+            return server;
+        }
+
+        public static void WhileResumed(Action<IContainer> job)
+        {
+            Exception failure = null;
+            var ran = false;
+            var log = AndroidLauncher.Log;
+            AndroidLauncher.Log = line =>
+            {
+                log?.Invoke(line);
+                if (ran || !line.EndsWith(".OnResume"))
+                    return;
+                ran = true;
+                try
+                {
+                    var activity = ((MainApplication)Application.Context).MainActivity;
+                    var bootstrapper = (BootstrapperBase)typeof(MainActivity)
+                        .GetField("_bootstrapper", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(activity);
+                    job(bootstrapper.Container);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            };
+
+            try
+            {
+                var result = AndroidLauncher.Run(typeof(MainActivity).Assembly);
+                Assert.True(result.Completed, $"stopped at {result.StoppedAt}: {result.Error}");
+            }
+            finally
+            {
+                AndroidLauncher.Log = log;
+            }
+
+            Assert.True(ran, "the activity was not resumed");
+            if (failure != null)
+                throw new Exception("the job failed while the game ran", failure);
+        }
+    }
+}
