@@ -6,6 +6,7 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using Monosyne.Graphics.States;
 
 namespace Monosyne.Graphics
 {
@@ -87,19 +88,6 @@ namespace Monosyne.Graphics
         public byte[] Data { get; }
     }
 
-    /// <summary>The part of the scene the screen shows (its planes).</summary>
-    public class ProjectionDescription
-    {
-        public Monosyne.RectangleF Planes { get; set; }
-        public static ProjectionDescription Orthogonal(Monosyne.RectangleF planes) => new ProjectionDescription { Planes = planes };
-    }
-
-    public class ProjectionState
-    {
-        public ProjectionState(ProjectionDescription description) { Description = description; }
-        public ProjectionDescription Description { get; }
-    }
-
     /// <summary>The render states a node sets for its children.</summary>
     public class RenderStates
     {
@@ -141,7 +129,7 @@ namespace Monosyne
         private Monosyne.Graphics.RenderSupport _renderSupport;
         private Monosyne.Graphics.GraphicsDevice _graphicsDevice;
         private readonly System.Collections.Generic.List<Monosyne.Components.GameComponent> _components = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
-        public Monosyne.Graphics.RenderSupport RenderSupport => _renderSupport ?? (_renderSupport = new Monosyne.Graphics.RenderSupport { DefaultProjectionState = new Monosyne.Graphics.ProjectionState(Monosyne.Graphics.ProjectionDescription.Orthogonal(GetCurrentProjection())) });
+        public Monosyne.Graphics.RenderSupport RenderSupport => _renderSupport ?? (_renderSupport = new Monosyne.Graphics.RenderSupport { DefaultProjectionState = new ProjectionState(ProjectionDescription.Orthogonal(GetCurrentProjection())) });
         public Monosyne.Graphics.GraphicsDevice GraphicsDevice => _graphicsDevice ?? (_graphicsDevice = new Monosyne.Graphics.GraphicsDevice());
         public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment => Platform?.GameThreadEnvironment;
         /// <summary>How fast game time runs (0: paused).</summary>

@@ -34,10 +34,4 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot264
         public IList<int> RespinEnginesStartIndexes { get; set; } = new List<int>();
         public int AlreadyTrasformedIconId { get; set; }
     }
-
-    /// <summary>For each reel, the most anticipated icons it can stop with.</summary>
-    public class Slot264AnticipationMaxIconForWinConfig : ISlot222AnticipationMaxIconForWinConfig
-    {
-        public IList<int> AnticipationMaxIconForWin { get; set; } = new List<int>();
-    }
 }
