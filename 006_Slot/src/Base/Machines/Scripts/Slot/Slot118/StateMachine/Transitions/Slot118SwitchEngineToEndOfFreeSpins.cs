@@ -1,7 +1,6 @@
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.Spin;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Events;
 using Monosyne.Fsm;
