@@ -28,7 +28,7 @@ namespace Slots.Common.StagesBase
             _framePulse = framePulse;
         }
 
-        public NodeShowingProcessorsBuilder WithFade(float fade)
+        public NodeShowingProcessorsBuilder WithFade(float fade = 0.8f)
         {
             _fadeProcessor = new FadeProcessor(_framePulse, MathHelper.Clamp(fade, 0, 1));
             return this;

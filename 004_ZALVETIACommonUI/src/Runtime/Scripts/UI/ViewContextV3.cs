@@ -10,7 +10,6 @@ using Slots.Common.LowPerformanceMode;
 using Slots.Common.Navigation;
 using Slots.Common.Scene.Components;
 using Slots.Common.StagesBase;
-using ZALVETIA.Common.UI.UserInterface.Canvases;
 using Monosyne;
 
 namespace ZALVETIA.Common.UserInterface {
@@ -57,7 +56,7 @@ namespace ZALVETIA.Common.UserInterface {
             builder ??= new NodeShowingProcessorsBuilder(_framePulse).WithFade()
                 .WithScale(FaceLiftOpenAnimation).WithHideScale(FaceLiftCloseAnimation);
 
-            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.RightHalf), cts.Token, builder.Get());
+            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.ModalSnapshot), cts.Token, builder.Get());
         }
 
         public async Task<T> ShowModalSnapshotPopupV3Async<T>(IContentViewWithResult<T> popup,
@@ -94,7 +93,7 @@ namespace ZALVETIA.Common.UserInterface {
             builder ??= new NodeShowingProcessorsBuilder(_framePulse).WithFade()
                 .WithScale(FaceLiftOpenAnimation).WithHideScale(FaceLiftCloseAnimation);
 
-            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.LeftLower), cts.Token,
+            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.Normal), cts.Token,
                 builder.Get());
         }
 
@@ -113,7 +112,7 @@ namespace ZALVETIA.Common.UserInterface {
 
             builder ??= new NodeShowingProcessorsBuilder(_framePulse).WithCanvas();
 
-            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.RightHalf), cts.Token,
+            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.ModalSnapshot), cts.Token,
                 builder.Get());
         }
 
@@ -131,7 +130,7 @@ namespace ZALVETIA.Common.UserInterface {
             builder ??= new NodeShowingProcessorsBuilder(_framePulse).WithFade().WithScale(FaceLiftOpenAnimation)
                 .WithHideScale(FaceLiftCloseAnimation);
 
-            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.ModalReactDisabled), cts.Token,
+            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.Modal), cts.Token,
                 builder.Get());
         }
 
