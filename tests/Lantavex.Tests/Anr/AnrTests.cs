@@ -34,8 +34,9 @@ namespace Lantavex.Tests.Anr
             var events = new RecordingEventStream();
 
             new AndroidAnrHandler(activity, events, settings, new EventAggregator()).Initialize();
-            for (var i = 0; i < 50 && !(Directory.Exists(anrFolder) && Directory.GetFiles(anrFolder, "*.anr").Any()); i++)
+            for (var i = 0; i < 50 && !(Directory.Exists(anrFolder) && Directory.GetFiles(anrFolder, "*.anr").Any(f => new FileInfo(f).Length > 0)); i++)
                 await Task.Delay(100);
+            await Task.Delay(200);
 
             new AndroidAnrHandler(activity, events, settings, new EventAggregator()).Initialize();
 
