@@ -90,7 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot354.Providers.StartGame
                 ret.Jackpots.Add(new JackpotItemMessage
                 {
                     Id = item.JackpotId,
-                    Value = item.Multiplier
+                    Value = (long) item.Multiplier
                 });
             }
             

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.ApiHelpers;
 using Newtonsoft.Json;
 
 namespace TelmeRia.Slot.Slot.Slot349.Api.Dto.StartGame

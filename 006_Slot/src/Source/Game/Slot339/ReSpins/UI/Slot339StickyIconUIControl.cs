@@ -6,7 +6,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Loader;
 using Monosyne.Ext;
 using Monosyne.Resources;
-using Slots.Common.Configuration;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;

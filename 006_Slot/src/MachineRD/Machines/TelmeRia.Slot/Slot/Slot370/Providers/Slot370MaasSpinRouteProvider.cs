@@ -51,7 +51,7 @@ public class Slot370MaasSpinRouteProvider : IProvider<Slot370MaasSpinResponse, S
         target.NewFreeSpinCount = source.FreeSpinWon?.Amount ?? 0;
 
         target.AverageBet = source.AverageBet;
-        target.Bet = source.Bet;
+        target.Bet = (long) source.Bet;
         target.CurrentFreeSpinCount = source.FreeSpins?.CurrentFreeSpinAmount ?? 0;
         target.TotalFreeSpinCount = source.FreeSpins?.TotalFreeSpinAmount ?? 0;
         target.IsAnyFreeSpins = source.FreeSpins != null && (target.TotalFreeSpinCount > 0);

@@ -111,7 +111,7 @@ namespace TelmeRia.Slot.Slot.Slot379.Providers.StartGame
                 target.Jackpots.Add(new JackpotItemMessage
                 {
                     Id = item.JackpotId,
-                    Value = item.Multiplier
+                    Value = (long) item.Multiplier
                 });
             }
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
-using TelmeRia.Slot.Manager;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

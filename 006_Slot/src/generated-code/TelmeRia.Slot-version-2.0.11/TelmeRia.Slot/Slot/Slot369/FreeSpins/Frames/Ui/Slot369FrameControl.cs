@@ -5,7 +5,6 @@ using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;
-using Slots.Common.StateMachine;
 using Slots.Common.Utils;
 using System.Threading;
 using System.Threading.Tasks;
