@@ -9,6 +9,8 @@ using BrivaRix.Android.CompositionModules;
 using Monosyne;
 using Monosyne.Platform.Android;
 
+using Slots.Android.Common;
+using Slots.Common;
 using Slots.Common.Analytics.SoundVolume;
 
 using ZALVETIA.Android.Common;
@@ -62,6 +64,10 @@ namespace BrivaRix.Android
 
             builder.RegisterType<AndroidAnrHandler>()
                 .AsSelf()
+                .SingleInstance();
+
+            builder.RegisterType<AndroidIdService>()
+                .As<IIdService>()
                 .SingleInstance();
 
             builder.Register(c => new OneRewardWidget(PlaytikaRewardPlatformId))

@@ -129,6 +129,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<CachedConfigController>().As<ICachedConfigController>().SingleInstance();
             builder.RegisterType<BrowserInfoAwarener>().As<IBrowserInfoAwarener>().SingleInstance();
             builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
+            builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
+            builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
         }
 
         /// <summary>
