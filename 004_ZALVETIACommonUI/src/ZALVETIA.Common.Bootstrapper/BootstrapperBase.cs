@@ -6,6 +6,7 @@ using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 
 using Autofac;
+using Slots.Common.Machines;
 
 using BrivaRix;
 
@@ -161,6 +162,8 @@ namespace ZALVETIA.Common.Bootstrapper
                 .SingleInstance();
             builder.RegisterType<ClientServerErrorEventStream>().As<IClientServerErrorEventStream>().SingleInstance();
             builder.RegisterType<PauseResumeController>().As<IPauseResumeController>().SingleInstance();
+            builder.RegisterType<StubMachineServiceController>().As<IMachineCheatServiceController>().SingleInstance();
+            builder.RegisterType<RequestConveyorWithAnalytics>().As<IRequestConveyorWithAnalytics>().SingleInstance();
         }
 
         /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>

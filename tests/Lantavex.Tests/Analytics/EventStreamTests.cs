@@ -16,7 +16,7 @@ namespace Lantavex.Tests.Analytics
     // of a lobby request; EventSender sends it through EventStreamApi to the event collector's stand-in.
     public class EventStreamTests
     {
-        [Fact(Skip = "Needs RequestConveyorWithAnalytics.cs, ApiExceptionWrapper.cs and StubMachineServiceController.cs in the build (they compile: build-set) and BootstrapperBase.RegisterApiServices registering them as IRequestConveyorWithAnalytics and IMachineCheatServiceController")]
+        [Fact]
         public void RequestTimeEventReachesTheEventCollector()
         {
             AssetManager.Root = Path.Combine(Path.GetTempPath(), "lantavex-assets-" + Guid.NewGuid().ToString("N"));

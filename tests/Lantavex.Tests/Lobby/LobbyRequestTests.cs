@@ -11,7 +11,7 @@ namespace Lantavex.Tests.Lobby
     // answer comes back.
     public class LobbyRequestTests
     {
-        [Fact(Skip = "Needs RequestConveyorWithAnalytics.cs, ApiExceptionWrapper.cs and StubMachineServiceController.cs in the build (they compile: build-set) and BootstrapperBase.RegisterApiServices registering them as IRequestConveyorWithAnalytics and IMachineCheatServiceController")]
+        [Fact]
         public void GameSettingsRequestIsAnsweredByTheLobbyServer()
         {
             using var server = RunningGame.StartServers();

@@ -1,0 +1,17 @@
+using ZALVETIA.Common.Model.BenefitIcons.IconStateModels;
+
+namespace ZALVETIA.Common.UI.Model.BenefitIcons.IconStateModels
+{
+    /// <summary>
+    /// The tiles a benefit gives.
+    /// </summary>
+    public class StdTilesBenefitIconState : BenefitIconStateBase
+    {
+        public long Amount { get; set; }
+
+        public override void Accept(IBenefitIconsStateVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+    }
+}
