@@ -1,5 +1,6 @@
 // Stand-in for Android's part at start (ActivityThread): finds the [Application] class and the MainLauncher
-// [Activity] in the game assembly, creates them and drives OnCreate, OnStart, OnResume, an intent through
+// [Activity] in the game assembly, creates them and drives OnCreate, OnStart, OnResume, some frames of the
+// engine's game (16 ms each, with what the code posts to the main looper run between them), an intent through
 // OnNewIntent, OnPause, OnStop, OnDestroy, running what the code posts to the main looper after each step.
 // The run stops at the first step that fails, or at a class that the game assembly does not hold, and names it.
 using System;
@@ -29,8 +30,10 @@ namespace Android
     public static partial class AndroidLauncher
     {
         public static Action<string> Log { get; set; } = Console.WriteLine;
+        public const int DefaultFrames = 60;
+        public static readonly TimeSpan FrameLength = TimeSpan.FromMilliseconds(16);
 
-        public static LaunchResult Run(Assembly game, string uri = null)
+        public static LaunchResult Run(Assembly game, string uri = null, int frames = DefaultFrames)
         {
             var result = new LaunchResult();
             Looper.PrepareMainLooper();
@@ -55,6 +58,7 @@ namespace Android
             if (!Step(result, activityType.Name + ".OnCreate", () => activity.PerformCreate(null))) return result;
             if (!Step(result, activityType.Name + ".OnStart", activity.PerformStart)) return result;
             if (!Step(result, activityType.Name + ".OnResume", activity.PerformResume)) return result;
+            if (!Step(result, frames + " frames", () => RunFrames(activity, frames))) return result;
 
             if (uri != null)
             {
@@ -69,6 +73,17 @@ namespace Android
             if (!Step(result, activityType.Name + ".OnStop", activity.PerformStop)) return result;
             Step(result, activityType.Name + ".OnDestroy", activity.PerformDestroy);
             return result;
+        }
+
+        // The engine's frame loop: the game the activity runs ticks once a frame, the main looper's work between.
+        private static void RunFrames(Activity activity, int frames)
+        {
+            var game = (activity as Monosyne.Platform.Android.AndroidActivity)?.Game;
+            for (var i = 0; i < frames && game != null; i++)
+            {
+                game.Tick(FrameLength);
+                Looper.MainLooper.RunPending();
+            }
         }
 
         private static bool Step(LaunchResult result, string name, Action action)

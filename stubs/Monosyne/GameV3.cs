@@ -10,9 +10,19 @@ namespace Monosyne
 {
     public class GameV3 : Game
     {
+        private readonly Action<float> _renderFrame;
+
         public GameV3(IPlatform platform) : base(platform)
         {
-            FramePulse.FramePulsate += _ => OnRenderFrame(RenderContext);
+            _renderFrame = _ => OnRenderFrame(RenderContext);
+            FramePulse.FramePulsate += _renderFrame;
+        }
+
+        // The frame pulse may outlive the game (the default pulse): the game stops rendering when torn down.
+        public override void Dispose()
+        {
+            FramePulse.FramePulsate -= _renderFrame;
+            base.Dispose();
         }
 
         public FolderContentManager ContentManager { get; } = new FolderContentManager("Content");

@@ -114,6 +114,7 @@ namespace ZALVETIA.Common.Bootstrapper
                 .AsSelf()
                 .As<IDynamicConfig>()
                 .SingleInstance();
+            builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
 
             builder.RegisterType<ExperienceController>().As<IExperienceController>().SingleInstance();
             builder.RegisterType<GameSession>().As<IGameSession>().SingleInstance();

@@ -10,7 +10,8 @@ using ZALVETIA.Common.DeepLinks;
 namespace Lantavex.Tests.Start
 {
     // The start as stubs/Launcher runs it: Android's launcher drives the game assembly's application and
-    // MainLauncher activity through their lifecycle, in this process.
+    // MainLauncher activity through their lifecycle, in this process (on the device the jobs' tests share).
+    [Collection("Device")]
     public class StartTests
     {
         private static readonly Assembly Game = typeof(MainActivity).Assembly;
@@ -22,7 +23,13 @@ namespace Lantavex.Tests.Start
 
             Assert.True(result.Completed, $"stopped at {result.StoppedAt}: {result.Error}");
             Assert.Contains("MainLantavexProActivity.OnResume", result.Steps);
+            Assert.Contains(AndroidLauncher.DefaultFrames + " frames", result.Steps);
             Assert.Equal("MainLantavexProActivity.OnDestroy", result.Steps[result.Steps.Count - 1]);
+
+            // The frames ran: the game (SlotsGame.OnRenderFrame) cleared the screen each frame.
+            var game = ((Monosyne.Platform.Android.AndroidActivity)result.Activity).Game;
+            Assert.Equal(Monosyne.Graphics.ClearPlane.Color | Monosyne.Graphics.ClearPlane.Depth | Monosyne.Graphics.ClearPlane.Stencil,
+                game.RenderContext.DeviceContext.ClearedPlanes);
         }
 
         [Fact]

@@ -307,6 +307,10 @@ namespace BrivaRix.Android
 
             _androidAnrHandler.Initialize();
 
+            var pauseResumeController = Bootstrapper.Container.Resolve<IPauseResumeController>();
+            game.Paused += pauseResumeController.GamePaused;
+            game.Resumed += pauseResumeController.GameResumed;
+
             // The store app's bootstrapper registers the native crash handler (SelectBootstrapper).
             Bootstrapper.Container.ResolveOptional<ZALVETIA.Android.Common.Analytics.NativeCrashHandler.AndroidNativeCrashHandler>()?.Initialize();
         }
