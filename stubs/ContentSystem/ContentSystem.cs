@@ -33,7 +33,7 @@ namespace ContentSystem
 
     // Gives the content of a folder under Root (the game's content folder by default), reading what a
     // folder lacks from the parent content manager.
-    public class ContentProvider : IContentProvider
+    public partial class ContentProvider : IContentProvider
     {
         public ContentProvider(string root = "Content", IContentManager parent = null)
         {
@@ -44,11 +44,13 @@ namespace ContentSystem
         public string Root { get; }
         public IContentManager Parent { get; }
 
-        public ContentNode Get(string path) =>
-            new ContentNode(path, new FolderContentManager(System.IO.Path.Combine(Root ?? string.Empty, path ?? string.Empty), Parent));
+        public ContentNode Get(string path) => _hierarchy != null
+            ? new ContentNode(path, _hierarchy.Root?.ContentManager)
+            : new ContentNode(path, new FolderContentManager(System.IO.Path.Combine(Root ?? string.Empty, path ?? string.Empty), Parent));
 
         public void Dispose()
         {
+            _hierarchy?.Dispose();
         }
     }
 

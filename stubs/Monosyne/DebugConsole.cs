@@ -46,8 +46,8 @@ namespace Monosyne
 
 namespace Monosyne.Storage
 {
-    /// <summary>A storage that assets are read from.</summary>
-    public interface IStorage
+    /// <summary>A storage that assets are read from; disposing it closes what it holds open.</summary>
+    public interface IStorage : IDisposable
     {
     }
 }

@@ -34,6 +34,7 @@ namespace Monosyne.Models
         /// <summary>Local to parent: scale, then move (angle is kept, not applied).</summary>
         public TransformModel WorldTransform => this;
         public TransformModel CalculateWorldParams() => this;
+        public Vector2D InvertTransformVector(ref Vector2D v) => InvertTransformVector(v);
         public Vector2D InvertTransformVector(Vector2D v) => new Vector2D((v.X - Position.X) / (Scale.X == 0 ? 1 : Scale.X), (v.Y - Position.Y) / (Scale.Y == 0 ? 1 : Scale.Y));
         public Vector2D TransformVector(Vector2D v) => new Vector2D(v.X * Scale.X + Position.X, v.Y * Scale.Y + Position.Y);
     }
@@ -63,7 +64,7 @@ namespace Monosyne.Renderers
         public int MaxLength { get; set; }
         public bool Clip { get; set; }
         public bool IsWaterMarked { get; set; }
-        public object StretchMode { get; set; }
+        public StretchMode StretchMode { get; set; }
         public event Action TextChanged;
     }
 

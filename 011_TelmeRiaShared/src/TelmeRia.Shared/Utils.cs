@@ -345,7 +345,8 @@ namespace TelmeRia.Shared
         /// <param name="node">The specified node</param>
         public static Vector2D GetPositionRelativeTo(this AbstractNode source, AbstractNode node)
         {
-            return source.Parent.TransformModel.InvertTransformVector(ref node.TransformModel.WorldTransform.Position);
+            var position = node.TransformModel.WorldTransform.Position;
+            return source.Parent.TransformModel.InvertTransformVector(ref position);
         }
 
         /// <summary>
