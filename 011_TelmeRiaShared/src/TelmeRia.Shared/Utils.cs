@@ -132,13 +132,13 @@ namespace TelmeRia.Shared
             return result;
         }
 
-        public static void AddGameControlHandler(WidgetNode btn, GameButton gameBtnId)
+        public static void AddGameControlHandler(this WidgetNode btn, GameButton gameBtnId)
         {
             var manager = GameControlsProvider.Instance.Manager;
             manager?.AddGameButtonListener(btn, gameBtnId);
         }
 
-        public static void RemoveGameControlHandler(WidgetNode btn)
+        public static void RemoveGameControlHandler(this WidgetNode btn)
         {
             var manager = GameControlsProvider.Instance.Manager;
             manager?.RemoveGameButtonListener(btn);
@@ -150,7 +150,7 @@ namespace TelmeRia.Shared
             manager?.RemoveAllListeners();
         }
 
-        public static void AddBtnPressHandlers(GameComponent button, Action longPress, Action press)
+        public static void AddBtnPressHandlers(this GameComponent button, Action longPress, Action press)
         {
             switch (button)
             {
@@ -200,7 +200,7 @@ namespace TelmeRia.Shared
             });
         }
 
-        public static void FixTextScale(BitmapTextNode textScObj)
+        public static void FixTextScale(this BitmapTextNode textScObj)
         {
             if (textScObj.TextLineRenderer.StretchMode != StretchMode.Clip)
             {
