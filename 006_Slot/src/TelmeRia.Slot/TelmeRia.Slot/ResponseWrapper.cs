@@ -12,6 +12,11 @@ namespace TelmeRia.Slot
 
         public SpinResponse LastResponse { get; set; }
 
+        /// <summary>The game server's result of the last spin (or of the start game), as the machine's own result type.</summary>
+        public Slots.Common.API.Model.Machine.SpinResult SpinResult { get; set; }
+
+        public Slots.Common.API.Model.Machine.SpinResult GetSpinResult() => SpinResult;
+
         /// <summary>The response the reels show now: the last spin's, or before any spin the start game's.</summary>
         public SpinResponse CurrentResponse => LastResponse ?? REStartGameResponse?.SpinResponse;
     }

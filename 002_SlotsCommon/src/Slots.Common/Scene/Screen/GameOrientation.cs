@@ -6,6 +6,8 @@ namespace Slots.Common.Screen
 
         LandscapeLac,
 
-        Portrait
+        Portrait,
+
+        Vertical = Portrait
     }
 }

@@ -58,6 +58,7 @@ namespace TelmeRia.Slot.Footer
         private bool _isPaysBothWaysEnabled;
         private FooterType _footerType;
         private int _lastFreeSpinsValue;
+        private long _lastTotalFreeSpinsValue;
         private IFreeSpinsPanelStrategy _freeSpinsPanelStrategy;
 
         protected long _totalBet;
@@ -276,7 +277,7 @@ namespace TelmeRia.Slot.Footer
             _freeSpinsPanelStrategy.SetSlotFooter(SlotFooter);
 
             _freeSpinsPanelStrategy.EnableFreeSpins(IsFreeSpinCounterEnabled);
-            _freeSpinsPanelStrategy.UpdateFreeSpinsCounter(_lastFreeSpinsValue);
+            _freeSpinsPanelStrategy.UpdateFreeSpinsCounter(_lastFreeSpinsValue, _lastTotalFreeSpinsValue);
         }
 
         protected virtual void OnMaxLinesClicked()
@@ -383,6 +384,7 @@ namespace TelmeRia.Slot.Footer
         public virtual void SetFreeSpinsCounter(int counter, long totalFreeSpins, int increasingFreeSpinMultiplier = 1)
         {
             _lastFreeSpinsValue = counter;
+            _lastTotalFreeSpinsValue = totalFreeSpins;
             _freeSpinsPanelStrategy.UpdateFreeSpinsCounter(counter, totalFreeSpins, increasingFreeSpinMultiplier);
         }
 
