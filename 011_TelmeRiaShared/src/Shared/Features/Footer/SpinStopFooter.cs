@@ -102,7 +102,7 @@ namespace TelmeRia.Slot.Footer
             if (footer.SkinButton != null)
                 _controls.Add(footer.SkinButton);
 
-            AddGameControlHandler(footer.PaytableButton, GameButton.Options);
+            footer.PaytableButton.AddGameControlHandler(GameButton.Options);
             _controls.Add(footer.PaytableButton);
         }
 
@@ -116,7 +116,7 @@ namespace TelmeRia.Slot.Footer
                     () => _eventAggregator.SendMessageAsync<LinesIncreaseMaxPressed>(),
                     () => _eventAggregator.SendMessageAsync<LinesIncreasePressed>());
 
-                AddGameControlHandler(footer.LinesIncreaseButton, GameButton.IncereaseLines);
+                footer.LinesIncreaseButton.AddGameControlHandler(GameButton.IncereaseLines);
                 _controls.Add(footer.LinesIncreaseButton);
             }
 
@@ -126,7 +126,7 @@ namespace TelmeRia.Slot.Footer
                     () => _eventAggregator.SendMessageAsync<LinesDecreaseMaxPressed>(),
                     () => _eventAggregator.SendMessageAsync<LinesDecreasePressed>());
 
-                AddGameControlHandler(footer.LinesDecreaseButton, GameButton.DecreaseLines);
+                footer.LinesDecreaseButton.AddGameControlHandler(GameButton.DecreaseLines);
                 _controls.Add(footer.LinesDecreaseButton);
             }
         }
@@ -138,11 +138,11 @@ namespace TelmeRia.Slot.Footer
 
             var context = footer.RootComponent.Game.Platform.GameThreadEnvironment.SynchronizationContext;
             footer.BetIncreaseButton.AddBtnPressHandlers(GetBetIncreaseMaxAction(footer.BetIncreaseButton), OnIncreaseClicked);
-            AddGameControlHandler(footer.BetIncreaseButton, GameButton.IncreaseBet);
+            footer.BetIncreaseButton.AddGameControlHandler(GameButton.IncreaseBet);
             _controls.Add(footer.BetIncreaseButton);
 
             footer.BetDecreaseButton.AddBtnPressHandlers(GetBetDecreaseMaxAction(footer.BetDecreaseButton), OnDecreaseClicked);
-            AddGameControlHandler(footer.BetDecreaseButton, GameButton.DecreaseBet);
+            footer.BetDecreaseButton.AddGameControlHandler(GameButton.DecreaseBet);
             _controls.Add(footer.BetDecreaseButton);
         }
 
