@@ -121,6 +121,7 @@ namespace Monosyne.Content
             var path = Path.Combine(Root ?? string.Empty, assetName ?? string.Empty);
             if (typeof(T) == typeof(string)) return File.Exists(path) ? (T)(object)File.ReadAllText(path) : default(T);
             if (typeof(T) == typeof(byte[])) return File.Exists(path) ? (T)(object)File.ReadAllBytes(path) : default(T);
+            if (typeof(T) == typeof(Monosyne.Audio.SoundResource)) return File.Exists(path) ? (T)(object)new Monosyne.Audio.SoundResource(assetName) : default(T);
             var node = Placeholder.Make(typeof(T), Path.GetFileNameWithoutExtension(assetName));
             return node is T t ? t : default(T);
         }
