@@ -476,6 +476,12 @@ namespace Monosyne.Scene.V3
 
     public class SpriteNode : ControlNode
     {
+        public SpriteNode() { }
+        /// <summary>A sprite whose image the content manager gives (the stand-in keeps the manager; nothing is drawn).</summary>
+        public SpriteNode(Monosyne.Game game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+        public Monosyne.Game Game { get; }
+        public Monosyne.Content.IContentManager ContentManager { get; }
+        public string SpriteName { get => SpriteRenderer.SpriteName; set => SpriteRenderer.SpriteName = value; }
         public SpriteRenderer SpriteRenderer { get; } = new SpriteRenderer();
         public SpriteRenderer NormalSpriteRenderer => SpriteRenderer;
     }

@@ -17,14 +17,18 @@ namespace Core.Http
             _handlerConfigurator = handlerConfigurator;
         }
 
-        public HttpClient Create()
+        public HttpClient Create() => Create(null);
+
+        /// <summary>A client whose requests go through the given handler first (then the configured one).</summary>
+        public HttpClient Create(DelegatingHandler outerHandler)
         {
             var settings = _settingsProvider?.GetHttpSettings() ?? new HttpSettings();
             var handler = new HttpClientHandler();
             if (settings.IsCompressionGzipEnabled) handler.AutomaticDecompression |= DecompressionMethods.GZip;
             if (settings.IsCompressionDeflateEnabled) handler.AutomaticDecompression |= DecompressionMethods.Deflate;
             _handlerConfigurator?.Configure(handler);
-            return new HttpClient(handler, true) { Timeout = settings.HttpTimeout };
+            if (outerHandler != null) outerHandler.InnerHandler = handler;
+            return new HttpClient((HttpMessageHandler)outerHandler ?? handler, true) { Timeout = settings.HttpTimeout };
         }
     }
 }
