@@ -93,8 +93,12 @@ namespace Monosyne.Renderers
     {
     }
 
+    /// <summary>How a renderer fits its content into its size.</summary>
+    public enum StretchMode { None, Fill, Both, Clip, Crop, ToFill }
+
     public class SpriteRenderer : AbstractSpriteRenderer
     {
+        public StretchMode StretchMode { get; set; }
         public Size Size { get; set; }
         public string SpriteName { get; set; }
         public Color Color { get; set; } = Color.White;

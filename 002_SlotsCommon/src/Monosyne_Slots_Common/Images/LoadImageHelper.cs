@@ -54,7 +54,7 @@ namespace Slots.Common.Images
 				_httpContentManager.ItemDownloadCompleted += OnContentDownloadOnItemDownloadCompleted;
 				_httpContentManager.CancellationToken = cancellationToken;
 				icon =
-					await _dispatcher.InvokeAsync(()=> new SpriteNode(_game, _httpContentManager) {SpriteName = url});
+					await _dispatcher.ToGameThreadAsync(()=> new SpriteNode(_game, _httpContentManager) {SpriteName = url});
 
 				_httpContentManager.ItemDownloadCompleted -= OnContentDownloadOnItemDownloadCompleted;
 				if (errorLoadingIcon || container.IsDisposed)
@@ -69,7 +69,7 @@ namespace Slots.Common.Images
 					icon.BoundingRect = container.BoundingRect;
 				}
 
-				await _dispatcher.InvokeAsync(() =>
+				await _dispatcher.ToGameThreadAsync(() =>
 				{
 					icon.DrawOrder = container.DrawOrder + 1;
 					icon.Initialize();
