@@ -290,6 +290,21 @@ namespace Slots.Common.Utils
             return ToShortenedString((long) value, digits, digitsFloor, format, roundingMode);
         }
 
+        public static string ToShortenedString(this long value, int digits, string formatString)
+        {
+            return ToShortenedString(value, digits, 1, formatString);
+        }
+
+        public static string ToShortenedString(this double value, int digits, string formatString)
+        {
+            return ToShortenedString((long) value, digits, 1, formatString);
+        }
+
+        public static string ToShortenedString(this int value, int digits, string formatString)
+        {
+            return ToShortenedString((long) value, digits, 1, formatString);
+        }
+
         public static string ToShortenedStringWithZero(this long value, int digits = 4, int digitsFloor = 1, string format = "#,0", RoundingMode roundingMode = RoundingMode.None)
         {
             if (value == 0)

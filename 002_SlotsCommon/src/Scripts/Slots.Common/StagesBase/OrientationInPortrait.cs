@@ -14,6 +14,20 @@ namespace Slots.Common.StagesBase
 
         Required,
 
-        Vertical
+        Vertical,
+
+        ByWidth,
+
+        PortraitPresented,
+
+        NotRotated,
+
+        Variant1,
+
+        default_orientation,
+
+        Bottom,
+
+        FullWidth
     }
 }

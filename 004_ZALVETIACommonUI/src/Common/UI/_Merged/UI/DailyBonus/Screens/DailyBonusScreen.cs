@@ -199,7 +199,7 @@ namespace ZALVETIA.Common.UserInterface.DailyBonus
 
             if (friendsCount != -1)
             {
-                _dailyTxt.TextRenderer.Text = dailyBonusAmount.ToShortenedString(intPartLen: 4, fracPartPrecision: 2);
+                _dailyTxt.TextRenderer.Text = dailyBonusAmount.ToShortenedString(digits: 4, digitsFloor: 2);
             }
 
             SetScoreBarValues(dailyBonusAmount,
@@ -230,13 +230,13 @@ namespace ZALVETIA.Common.UserInterface.DailyBonus
         {
             if (friendsCount >= 0)
             {
-                _friendsTxt.TextRenderer.Text = friendsBonusAmount.ToShortenedString(intPartLen: 4, fracPartPrecision: 2);
+                _friendsTxt.TextRenderer.Text = friendsBonusAmount.ToShortenedString(digits: 4, digitsFloor: 2);
             }
 
-            _houseBonusTxt.TextRenderer.Text = houseBonusAmount.ToShortenedString(intPartLen: 4,
-                                                                                   fracPartPrecision: 2);
+            _houseBonusTxt.TextRenderer.Text = houseBonusAmount.ToShortenedString(digits: 4,
+                                                                                   digitsFloor: 2);
             _multiplierTxt.TextRenderer.Text = multiplier.ToString();
-            _totalText.TextRenderer.Text = totalWinAmount.ToShortenedString(intPartLen: 4, fracPartPrecision: 2);
+            _totalText.TextRenderer.Text = totalWinAmount.ToShortenedString(digits: 4, digitsFloor: 2);
         }
 
         public void Update(GameTime time)
@@ -324,7 +324,7 @@ namespace ZALVETIA.Common.UserInterface.DailyBonus
             for (var i = 0; i < _dailyBonusSegments.Count; i++)
             {
                 _sectors.FindById<BitmapTextNode>("sector" + i).TextRenderer.Text =
-                    _dailyBonusSegments[i].WinAmount.ToShortenedString(intPartLen: 4, fracPartPrecision: 2, format: "{#.##}");
+                    _dailyBonusSegments[i].WinAmount.ToShortenedString(digits: 4, digitsFloor: 2, format: "{#.##}");
             }
 
             await GameTimer.Wait(arrowAppearanceDelay);
