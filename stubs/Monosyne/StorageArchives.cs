@@ -91,12 +91,6 @@ namespace Monosyne.Storage
     }
 }
 
-namespace Monosyne.Renderers
-{
-    /// <summary>How a renderer fits its content into its size.</summary>
-    public enum StretchMode { None, Clip, Crop, Fill, ToFill, Both }
-}
-
 namespace Monosyne.Input
 {
     /// <summary>The touch panel that the game's touches come from.</summary>
