@@ -22,7 +22,7 @@ namespace ZALVETIA.Common.Analytics.CrashSender
 
         private const string WrapperSdkName = "custom.managed";
 
-        public static readonly string CrashCollectorUrl =
+        public static string CrashCollectorUrl =>
             Environment.GetEnvironmentVariable("LANTAVEX_CRASH_COLLECTOR_URL") ?? "http://127.0.0.1:18080/crashes/logs?Api-Version=1.0.0";
 
         private readonly string _appId;
