@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading.Tasks;
 using Android;
 using BrivaRix.Android;
@@ -20,9 +21,11 @@ namespace Lantavex.Tests.Crashes
             _device = device;
         }
 
-        [Fact(Skip = "Fails in about half of the full runs (passes alone): the collected crash is sometimes not among the reports sent; not found yet")]
+        [Fact]
         public async Task CollectedCrashReachesTheCrashCollector()
         {
+            // A new process: MainActivity takes crashes only in the process's first activity, and other tests ran some.
+            typeof(MainActivity).GetField("InitialInstanceOfActivity", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             var run = AndroidLauncher.Run(typeof(MainActivity).Assembly);
             Assert.Contains("MainLantavexProActivity.OnCreate", run.Steps);
 
