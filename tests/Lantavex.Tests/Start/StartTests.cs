@@ -1,8 +1,12 @@
 using System.Reflection;
 using Android;
+using Autofac;
 using BrivaRix.Android;
 using BrivaRix.Android.Common;
+using Slots.Common;
 using Slots.Common.DeepLinks;
+using Slots.Common.Events;
+using Slots.Common.Utils;
 using Xunit;
 using ZALVETIA.Common.Bootstrapper;
 using ZALVETIA.Common.DeepLinks;
@@ -54,6 +58,30 @@ namespace Lantavex.Tests.Start
                 .GetField("_earlyBootstrapper", BindingFlags.Static | BindingFlags.NonPublic)
                 .GetValue(null);
             Assert.Equal(uri, earlyBootstrapper.Settings.Get<string>(DeepLinkHandler.LastLinkKey));
+        }
+
+        [Fact]
+        public void GamesPauseReachesThePauseResumeControllerAndTheGamesListeners()
+        {
+            var listener = new PauseListener();
+            IPauseResumeController pauseResumeController = null;
+
+            RunningGame.WhileResumed(container =>
+            {
+                pauseResumeController = container.Resolve<IPauseResumeController>();
+                container.Resolve<IEventAggregator>().AddListener(listener, true);
+            });
+
+            // The launcher paused the activity, and with it the game, after the frames.
+            Assert.True(pauseResumeController.IsGamePaused);
+            Assert.Equal(1, listener.Paused);
+        }
+
+        private sealed class PauseListener : IListener<GamePausedEvent>
+        {
+            public int Paused;
+
+            public void Handle(GamePausedEvent message) => Paused++;
         }
     }
 }

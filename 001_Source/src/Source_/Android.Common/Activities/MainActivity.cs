@@ -308,8 +308,17 @@ namespace BrivaRix.Android
             _androidAnrHandler.Initialize();
 
             var pauseResumeController = Bootstrapper.Container.Resolve<IPauseResumeController>();
-            game.Paused += pauseResumeController.GamePaused;
-            game.Resumed += pauseResumeController.GameResumed;
+            var eventAggregator = Bootstrapper.Container.Resolve<IEventAggregator>();
+            game.Paused += () =>
+            {
+                pauseResumeController.GamePaused();
+                eventAggregator.SendMessage(new GamePausedEvent());
+            };
+            game.Resumed += () =>
+            {
+                pauseResumeController.GameResumed();
+                eventAggregator.SendMessage(new GameResumedEvent());
+            };
 
             // The store app's bootstrapper registers the native crash handler (SelectBootstrapper).
             Bootstrapper.Container.ResolveOptional<ZALVETIA.Android.Common.Analytics.NativeCrashHandler.AndroidNativeCrashHandler>()?.Initialize();
