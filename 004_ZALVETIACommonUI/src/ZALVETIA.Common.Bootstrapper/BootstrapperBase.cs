@@ -25,10 +25,12 @@ using Slots.Common.API.RequestConveyor;
 using Slots.Common.Analytics;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.EventStreaming.Enums;
+using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.Config;
 using Slots.Common.DeepLinks;
 using Slots.Common.DeviceInfo;
 using Slots.Common.FeatureChecker;
+using Slots.Common.GoogleAdWords;
 using Slots.Common.Managers;
 using Slots.Common.Managers.TotalRewardSocial;
 using Slots.Common.Network;
@@ -133,6 +135,16 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
             builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
+
+            // What the game starts once it is up (MainActivity): the deep-link controller, through the late initializer.
+            builder.RegisterType<DeepLinkController>().As<IDeepLinkController>().SingleInstance();
+            builder.Register(c => new LateInitializerBase(
+                    c.ResolveOptional<ISocialService>(),
+                    c.Resolve<UserSettings>(),
+                    c.ResolveOptional<IGoogleAdWords>(),
+                    c.Resolve<IDeepLinkController>()))
+                .As<ILateInitializer>()
+                .SingleInstance();
         }
 
         /// <summary>

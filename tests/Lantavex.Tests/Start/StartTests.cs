@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using Android;
 using Autofac;
@@ -58,6 +59,24 @@ namespace Lantavex.Tests.Start
                 .GetField("_earlyBootstrapper", BindingFlags.Static | BindingFlags.NonPublic)
                 .GetValue(null);
             Assert.Equal(uri, earlyBootstrapper.Settings.Get<string>(DeepLinkHandler.LastLinkKey));
+        }
+
+        [Fact]
+        public void DeepLinkGivenToTheStartReachesTheDeepLinkController()
+        {
+            const string uri = "brivarix://lobby?feature=deep_link_controller";
+
+            var result = AndroidLauncher.Run(Game, uri);
+
+            Assert.True(result.Completed, $"stopped at {result.StoppedAt}: {result.Error}");
+
+            // The late initializer started the deep-link controller, which told the game it was launched from the link.
+            var earlyBootstrapper = (EarlyBootstrapper)typeof(MainActivity)
+                .GetField("_earlyBootstrapper", BindingFlags.Static | BindingFlags.NonPublic)
+                .GetValue(null);
+            var launchedFrom = new List<string>();
+            earlyBootstrapper.RootEventAggregator.LaunchedFromDeeplink.Subscribe(launchedFrom.Add);
+            Assert.Contains(uri, launchedFrom);
         }
 
         [Fact]

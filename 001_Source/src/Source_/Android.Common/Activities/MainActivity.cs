@@ -322,6 +322,9 @@ namespace BrivaRix.Android
 
             // The store app's bootstrapper registers the native crash handler (SelectBootstrapper).
             Bootstrapper.Container.ResolveOptional<ZALVETIA.Android.Common.Analytics.NativeCrashHandler.AndroidNativeCrashHandler>()?.Initialize();
+
+            // The deferred start of the game's services: the deep-link controller takes the links from here on.
+            Bootstrapper.Container.Resolve<ILateInitializer>().Initialize();
         }
 
         private void SetupActivityToApplication(bool setup)
