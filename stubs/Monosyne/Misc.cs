@@ -336,6 +336,7 @@ namespace Monosyne.Entities
         public Entity AddComponent<T>(object key, T value) => Set(key, value);
         public bool Has(object key) => _components.ContainsKey(Key(key));
         public bool Remove(object key) => _components.Remove(Key(key));
+        public bool Remove<T>(object key) => Remove(key);
         public void Register() { if (IsRegistered) return; IsRegistered = true; Engine?.AddEntity(this); }
         public void Unregister() { if (!IsRegistered) return; IsRegistered = false; Engine?.RemoveEntity(this); }
     }
@@ -353,18 +354,19 @@ namespace Monosyne.Entities
         public Func<Entity, bool> Predicate { get; }
     }
 
-    public class EntityComponentCollection : List<object> { }
-
     public interface IArrayHolder<T>
     {
         T[] Array { get; }
         int Count { get; }
     }
 
+    /// <summary>An array as it is now (a filter's holder reads the engine's entities each time).</summary>
     public class ArrayHolder<T> : IArrayHolder<T>
     {
-        public ArrayHolder(T[] array) { Array = array; }
-        public T[] Array { get; }
+        private readonly Func<T[]> _read;
+        public ArrayHolder(T[] array) { _read = () => array; }
+        public ArrayHolder(Func<T[]> read) { _read = read; }
+        public T[] Array => _read();
         public int Count => Array.Length;
     }
 
@@ -381,8 +383,14 @@ namespace Monosyne.Entities
         public Entity CreateEntity() { var e = new Entity(this) { Id = _entities.Count + 1 }; AddEntity(e); return e; }
         public void AddEntity(Entity entity) { entity.Engine = this; if (!_entities.Contains(entity)) _entities.Add(entity); if (!entity.IsRegistered) entity.Register(); }
         public void RemoveEntity(Entity entity) { if (_entities.Remove(entity) && entity.IsRegistered) entity.Unregister(); }
-        public IArrayHolder<Entity> GetAllEntities() => new ArrayHolder<Entity>(_entities.ToArray());
-        public IArrayHolder<Entity> GetEntities(Filter filter) => new ArrayHolder<Entity>(_entities.Where(filter.Predicate).ToArray());
+        private readonly List<AbstractSystem> _systems = new List<AbstractSystem>();
+        public IArrayHolder<Entity> GetAllEntities() => new ArrayHolder<Entity>(() => _entities.ToArray());
+        /// <summary>The entities that pass the filter, read anew each time.</summary>
+        public IArrayHolder<Entity> GetEntities(Filter filter) => new ArrayHolder<Entity>(() => _entities.Where(filter.Predicate).ToArray());
+        public void AddSystem(AbstractSystem system) { if (!_systems.Contains(system)) _systems.Add(system); }
+        public void RemoveSystem(AbstractSystem system) => _systems.Remove(system);
+        /// <summary>Runs the registered systems in their update order.</summary>
+        public void Update(GameTime time) { foreach (var system in _systems.OrderBy(s => s.UpdateOrder).ToList()) system.Update(time); }
         /// <summary>Entities that have all these components.</summary>
         public Filter GetFilterByIndex(params Index[] indexes) => new Filter(e => indexes.All(i => e.Has(i)));
         public Filter GetFilterByIndex(int index) => GetFilterByIndex(new Index(index));
@@ -392,11 +400,16 @@ namespace Monosyne.Entities
         public void RemoveEntitiesByFilter(Filter filter) { foreach (var e in _entities.Where(filter.Predicate).ToList()) RemoveEntity(e); }
     }
 
+    /// <summary>A system of the entities engine: once registered, the engine runs it each tick, in update order.</summary>
     public abstract class AbstractSystem
     {
         protected AbstractSystem() { }
         protected AbstractSystem(Engine engine) { Engine = engine; }
         public Engine Engine { get; }
+        public int UpdateOrder { get; set; }
+        public bool IsRegistered { get; private set; }
+        public void Register() { IsRegistered = true; Engine?.AddSystem(this); }
+        public void Unregister() { IsRegistered = false; Engine?.RemoveSystem(this); }
         public virtual void Update(GameTime time) { }
     }
 }

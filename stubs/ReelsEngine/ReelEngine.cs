@@ -14,8 +14,13 @@ using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.Components;
 using ReelsEngine.ReelsSceneObjects;
+using ReelsEngine.EntityTools;
+using ReelsEngine.Systems;
+using Monosyne.Actions.Interval;
+using Monosyne.Utils;
+using TelmeRia.Core.Nudging;
 
-namespace ReelsEngine
+namespace ReelsEngine.EntityTools
 {
     /// <summary>A component of the reel entities, typed: its index in the entities engine.</summary>
     public class EntityComponent<T>
@@ -32,19 +37,30 @@ namespace ReelsEngine
         public static int Get(this Entity entity, Index index) => entity.Get<int>(index);
     }
 
-    /// <summary>The typed components every reel entity has.</summary>
-    public class EntityComponents
+    /// <summary>The typed components of the reel entities.</summary>
+    public class EntityComponentCollection
     {
-        public EntityComponents(Engine engine)
+        public EntityComponentCollection(Engine engine)
         {
-            DrawableIndex = new EntityComponent<int>(engine.GetComponentIndex(ComponentNames.DrawableIndex));
-            ReelIndex = new EntityComponent<int>(engine.GetComponentIndex(ComponentNames.ReelIndex));
-            LineIndex = new EntityComponent<int>(engine.GetComponentIndex(ComponentNames.LineIndex));
-            Position = new EntityComponent<Vector2D>(engine.GetComponentIndex(ComponentNames.Position));
-            Visible = new EntityComponent<bool>(engine.GetComponentIndex(ComponentNames.Visible));
-            EnumerationIndex = new EntityComponent<uint>(engine.GetComponentIndex(ComponentNames.EnumerationIndex));
-            Velocity = new EntityComponent<Vector2D>(engine.GetComponentIndex(ComponentNames.Velocity));
-            MaxVelocity = new EntityComponent<Vector2D>(engine.GetComponentIndex(ComponentNames.MaxVelocity));
+            EntityComponent<T> Of<T>(string name) => new EntityComponent<T>(engine.GetComponentIndex(name));
+            DrawableIndex = Of<int>(ComponentNames.DrawableIndex);
+            ReelIndex = Of<int>(ComponentNames.ReelIndex);
+            LineIndex = Of<int>(ComponentNames.LineIndex);
+            Position = Of<Vector2D>(ComponentNames.Position);
+            Visible = Of<bool>(ComponentNames.Visible);
+            EnumerationIndex = Of<uint>(ComponentNames.EnumerationIndex);
+            Velocity = Of<Vector2D>(ComponentNames.Velocity);
+            MaxVelocity = Of<Vector2D>(ComponentNames.MaxVelocity);
+            AccelerationInterpolate = Of<VelocityInterpolation>(ComponentNames.AccelerationInterpolate);
+            BrakingInterpolate = Of<VelocityInterpolation>(ComponentNames.BrakingInterpolate);
+            BrakingCalculationInfo = Of<BrakingCalculationInfo>(ComponentNames.BrakingCalculationInfo);
+            NudgeCalculationInfo = Of<NudgeCalculationInfo>(ComponentNames.NudgeCalculationInfo);
+            CalculationReady = Of<bool>(ComponentNames.CalculationReadyFlag);
+            PositionInReel = Of<int>(ComponentNames.PositionInReel);
+            FinalPosition = Of<Vector2D>(ComponentNames.FinalPosition);
+            FinalEnumerationIndex = Of<uint>(ComponentNames.FinalEnumerationIndex);
+            ProcessAnimation = Of<SetArray<AbstractIntervalAction>>(ComponentNames.ProcessAnimation);
+            DrawAnimation = Of<AbstractIntervalAction>(ComponentNames.DrawAnimation);
         }
         public EntityComponent<int> DrawableIndex { get; }
         public EntityComponent<int> ReelIndex { get; }
@@ -54,8 +70,23 @@ namespace ReelsEngine
         public EntityComponent<uint> EnumerationIndex { get; }
         public EntityComponent<Vector2D> Velocity { get; }
         public EntityComponent<Vector2D> MaxVelocity { get; }
+        public EntityComponent<VelocityInterpolation> AccelerationInterpolate { get; }
+        public EntityComponent<VelocityInterpolation> BrakingInterpolate { get; }
+        public EntityComponent<BrakingCalculationInfo> BrakingCalculationInfo { get; }
+        public EntityComponent<NudgeCalculationInfo> NudgeCalculationInfo { get; }
+        public EntityComponent<bool> CalculationReady { get; }
+        public EntityComponent<int> PositionInReel { get; }
+        public EntityComponent<Vector2D> FinalPosition { get; }
+        public EntityComponent<uint> FinalEnumerationIndex { get; }
+        /// <summary>The animations the icons play now (on the animation entity).</summary>
+        public EntityComponent<SetArray<AbstractIntervalAction>> ProcessAnimation { get; }
+        /// <summary>The animation an icon entity draws.</summary>
+        public EntityComponent<AbstractIntervalAction> DrawAnimation { get; }
     }
+}
 
+namespace ReelsEngine
+{
     /// <summary>A reel's entities, top line first (read as a list or, by Length, as an array).</summary>
     public class ReelEntities : List<Entity>
     {
@@ -103,7 +134,7 @@ namespace TelmeRia.Core
         IReelsConfig ReelConfig { get; }
         InternalReelsConfig InternalConfig { get; }
         Engine EntitiesEngine { get; }
-        EntityComponents EntityComponents { get; }
+        EntityComponentCollection EntityComponents { get; }
         EntityCache EntityCache { get; }
         IIconModel IconModel { get; }
         IIconEnumerator IconEnumerator { get; }
@@ -144,16 +175,31 @@ namespace TelmeRia.Core
         {
             Game = game; IconRenderObject = iconRenderObject; AnimIconRenderObject = animIconRenderObject;
             IconModel = iconModel; _config = config; IconEnumerator = iconEnumerator; FixFirstLineShift = fixFirstLineShift;
-            EntitiesEngine = new Engine();
-            EntityComponents = new EntityComponents(EntitiesEngine);
+            var entitiesEngine = new ReelEntitiesEngine();
+            entitiesEngine.EntityStopped += e => EntityStoped?.Invoke(e);
+            EntitiesEngine = entitiesEngine;
+            EntityComponents = new EntityComponentCollection(EntitiesEngine);
         }
+
+        // --- the inner systems (ReelsEngine.Systems), made by CreateSystems; engines for other reels replace them
+        public MovementSystem MovementSystemSystem { get; protected set; }
+        public AccelerationSystem AccelerationSystem { get; protected set; }
+        public BrakingSystem BrakingSystem { get; protected set; }
+        public AbstractSystem BrakingCalculationSystem { get; protected set; }
+        public AfterBrakingSystem AfterBrakingSystem { get; protected set; }
+        public AnimationSystem AnimationSystem { get; protected set; }
+        public RenderSystem RenderSystem { get; protected set; }
+        public CommandSystem CommandSystem { get; protected set; }
+        public NudgeReelSystem NudgeSystem { get; protected set; }
+        /// <summary>An entity has stopped (at its line).</summary>
+        public event Action<Entity> EntityStoped;
 
         public Game Game { get; }
         public bool FixFirstLineShift { get; }
         public IReelsConfig ReelConfig => InternalConfig ?? _config;
         public InternalReelsConfig InternalConfig { get; protected set; }
         public Engine EntitiesEngine { get; }
-        public EntityComponents EntityComponents { get; }
+        public EntityComponentCollection EntityComponents { get; }
         public EntityCache EntityCache { get; } = new EntityCache();
         public IIconModel IconModel { get; }
         public IIconEnumerator IconEnumerator { get; }
@@ -162,9 +208,7 @@ namespace TelmeRia.Core
         public bool Active { get; set; } = true;
 
         /// <summary>The frame tick. The stand-in's reels stop and animate at once, so a tick has nothing to move.</summary>
-        public virtual void Update(GameTime gameTime)
-        {
-        }
+        public virtual void Update(GameTime gameTime) => EntitiesEngine.Update(gameTime);
 
         /// <summary>The reels now spinning.</summary>
         public IReadOnlyCollection<int> SpinningReels => _spinning;
@@ -197,7 +241,33 @@ namespace TelmeRia.Core
                     EntityCache[reel, line] = CreateCellEntity(reel, line, IconEnumerator?.GetInitial(reel, (uint)line) ?? 0);
         }
 
-        protected virtual void CreateSystems() { }
+        protected virtual void CreateSystems()
+        {
+            MovementSystemSystem = new MovementSystem(EntitiesEngine, InternalConfig, EntityComponents) { UpdateOrder = 600 };
+            AccelerationSystem = new AccelerationSystem(EntitiesEngine, EntityComponents) { UpdateOrder = 700 };
+            AccelerationSystem.EntityAccelerated += OnEntityAccelerated;
+            BrakingSystem = new BrakingSystem(EntitiesEngine, EntityComponents) { UpdateOrder = 400 };
+            BrakingSystem.DirectionChange += OnReelDirectionChange;
+            BrakingCalculationSystem = new BrakingCalculationSystem(EntitiesEngine, InternalConfig, IconEnumerator) { UpdateOrder = 701 };
+            AfterBrakingSystem = new AfterBrakingSystem(EntitiesEngine, EntityCache) { UpdateOrder = 800 };
+            AnimationSystem = new AnimationSystem(EntitiesEngine, IconModel, EntityComponents) { UpdateOrder = 900 };
+            AnimationSystem.OnAnimStopped += OnAnimationStopped;
+            RenderSystem = new RenderSystem(EntitiesEngine, IconRenderObject, EntityComponents) { UpdateOrder = 1100 };
+            CommandSystem = new CommandSystem(EntitiesEngine, AnimationSystem, BrakingSystem, AccelerationSystem, RenderSystem) { UpdateOrder = 100 };
+            NudgeSystem = CreateNudgeSystem();
+            foreach (var system in new AbstractSystem[] { MovementSystemSystem, AccelerationSystem, BrakingSystem, BrakingCalculationSystem, AfterBrakingSystem, AnimationSystem, RenderSystem, CommandSystem, NudgeSystem })
+                system?.Register();
+        }
+
+        protected virtual NudgeReelSystem CreateNudgeSystem() => new NudgeReelSystem(EntitiesEngine, IconEnumerator, ReelConfig, EntityComponents) { UpdateOrder = 500 };
+
+        protected virtual void OnEntityAccelerated(Entity entity) { }
+        protected virtual void OnReelDirectionChange(int reelIndex) => ReelDirectionChange?.Invoke(reelIndex);
+        protected virtual void OnAnimationStarted(Entity entity) { }
+        protected virtual void OnAnimationStopped(Entity entity) { if (entity != null) _animations.Remove(entity); }
+
+        /// <summary>A velocity per second as the distance of one frame (60 frames a second).</summary>
+        protected Vector2D ToVectorInFrames(Vector2D velocity) => velocity / 60f;
 
         private Entity CreateCellEntity(int reel, int line, int iconId)
         {
@@ -230,6 +300,7 @@ namespace TelmeRia.Core
                 (EntityCache[reelIndex, line] ?? (EntityCache[reelIndex, line] = CreateCellEntity(reelIndex, line, tapes[line])))
                     .Set(EntityComponents.DrawableIndex.Index, tapes[line]);
             _velocities[reelIndex] = new Vector2D(0, 0);
+            foreach (var entity in EntityCache[reelIndex]) EntityStoped?.Invoke(entity);
             ReelDirectionChange?.Invoke(reelIndex);
             var wasSpinning = _spinning.Remove(reelIndex);
             ReelStoped?.Invoke(reelIndex);
@@ -240,7 +311,9 @@ namespace TelmeRia.Core
         public virtual void NudgeReel(int reelIndex, uint offset, IEnumerable<int> winTape, Vector2D velocity)
         {
             _velocities[reelIndex] = velocity;
-            Stop(reelIndex, winTape);
+            var tape = winTape?.ToList() ?? new List<int>();
+            NudgeSystem?.NugdeReel(reelIndex, offset, tape, velocity);
+            Stop(reelIndex, tape);
         }
 
         public virtual void ChangeVelocity(int reelIndex, Vector2D velocity, float time) => _velocities[reelIndex] = velocity;

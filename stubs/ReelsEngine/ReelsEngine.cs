@@ -57,6 +57,8 @@ namespace ReelsEngine
         public Vector2D SlotSize { get => slotSize; set => slotSize = value; }
         public Vector2D SlotPosition { get => slotPosition; set => slotPosition = value; }
         public Vector2D Offset { get => offset; set => offset = value; }
+        /// <summary>How a reel slows down to its stop (a time function on 0..1; plain: evenly).</summary>
+        public virtual Func<float, float> GetStopEasing(int reelIndex) => t => t;
     }
 
     public class DefaultReelsConfig : InternalReelsConfig { }
@@ -233,6 +235,8 @@ namespace ReelsEngine.Components
         public const string CalculationReadyFlag = "CalculationReadyFlag";
         public const string RelocatedFlag = "RelocatedFlag";
         public const string ProcessAnimation = "ProcessAnimation";
+        public const string DrawAnimation = "DrawAnimation";
+        public const string NudgeCalculationInfo = "NudgeCalculationInfo";
     }
 }
 
