@@ -130,7 +130,8 @@ namespace Monosyne
         private Monosyne.Graphics.GraphicsDevice _graphicsDevice;
         private readonly System.Collections.Generic.List<Monosyne.Components.GameComponent> _components = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
         public Monosyne.Graphics.RenderSupport RenderSupport => _renderSupport ?? (_renderSupport = new Monosyne.Graphics.RenderSupport { DefaultProjectionState = new ProjectionState(ProjectionDescription.Orthogonal(GetCurrentProjection())) });
-        public Monosyne.Graphics.GraphicsDevice GraphicsDevice => _graphicsDevice ?? (_graphicsDevice = new Monosyne.Graphics.GraphicsDevice());
+        /// <summary>The platform's graphics device (one of the game's own when it has no platform).</summary>
+        public Monosyne.Graphics.GraphicsDevice GraphicsDevice => Platform?.GraphicsDevice ?? _graphicsDevice ?? (_graphicsDevice = new Monosyne.Graphics.GraphicsDevice());
         public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment => Platform?.GameThreadEnvironment;
         /// <summary>How fast game time runs (0: paused).</summary>
         public float TimeScale { get; set; } = 1;

@@ -75,6 +75,8 @@ namespace Monosyne.Scene.V3
         }
 
         public AbstractNode DrawObject { get; }
+        /// <summary>The animations of the node's states, by state id.</summary>
+        public System.Collections.Generic.IDictionary<string, Monosyne.Actions.Interval.AbstractIntervalAction> ActionsCollection => Actions;
     }
 }
 

@@ -72,9 +72,10 @@ namespace Monosyne.Scene.V3.Widgets
     public class ScrollBehaviour
     {
         public event Action ScrollFinished;
-        public Vector2D Position { get; private set; }
+        public Vector2D Position { get; protected set; }
         public bool IsScrolling { get; private set; }
         public void ChangePosition(Vector2D position) { Position = position; ScrollFinished?.Invoke(); }
+        protected void OnScrollFinished() => ScrollFinished?.Invoke();
         public virtual void Down(Vector2D position) { Position = position; IsScrolling = true; }
         public virtual void Move(Vector2D position, float dx, float dy, float dt) => Position = position + new Vector2D(dx, dy);
         public virtual void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ScrollFinished?.Invoke(); }
@@ -182,7 +183,7 @@ namespace Monosyne.Scene
     }
 
     /// <summary>A drag scroll that bounces back at the edges (the stand-in keeps its settings only).</summary>
-    public class BounceableScrollBehavior : Monosyne.Scene.V3.Widgets.ScrollBehaviour
+    public class BounceableScrollBehavior : ScrollBehavior
     {
         public BounceableScrollBehavior(IFramePulse framePulse) { FramePulse = framePulse; }
         public IFramePulse FramePulse { get; }

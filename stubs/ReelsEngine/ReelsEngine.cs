@@ -182,6 +182,9 @@ namespace ReelsEngine
     public interface IEntityCache
     {
         bool TryGet<T>(int id, out T value);
+        /// <summary>The entity of a cell (reel, line).</summary>
+        Monosyne.Entities.Entity this[int reel, int line] { get; set; }
+        bool TryGet(int reel, int line, out Monosyne.Entities.Entity entity);
     }
 
     /// <summary>A reel engine that keeps its entities in an entity cache.</summary>

@@ -12,6 +12,28 @@ namespace Monosyne.Platform
         Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
         Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
         Monosyne.Storage.IFileSystem FileSystem { get; }
+        /// <summary>The device's on-screen keyboard.</summary>
+        ISoftInput SoftInput { get; }
+        Monosyne.Graphics.GraphicsDevice GraphicsDevice { get; }
+    }
+
+    /// <summary>The on-screen keyboard: shown and hidden by the code (the stand-in has no screen to show it on).</summary>
+    public interface ISoftInput
+    {
+        bool IsShown { get; }
+        event Action ShowingKeyboard;
+        event Action HidingKeyboard;
+        void Show();
+        void Hide();
+    }
+
+    public class SoftInput : ISoftInput
+    {
+        public bool IsShown { get; private set; }
+        public event Action ShowingKeyboard;
+        public event Action HidingKeyboard;
+        public void Show() { if (IsShown) return; IsShown = true; ShowingKeyboard?.Invoke(); }
+        public void Hide() { if (!IsShown) return; IsShown = false; HidingKeyboard?.Invoke(); }
     }
 
     public partial interface IGameView
@@ -54,6 +76,8 @@ namespace Monosyne.Platform
         public Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
         public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
         public Monosyne.Storage.IFileSystem FileSystem { get; } = new Monosyne.Storage.PlatformFileSystem();
+        public ISoftInput SoftInput { get; } = new SoftInput();
+        public Monosyne.Graphics.GraphicsDevice GraphicsDevice { get; } = new Monosyne.Graphics.GraphicsDevice();
 
         public Platform(PlatformOptions options)
         {

@@ -1,4 +1,4 @@
-using Monosyne.SceneV2.Resource;
+using Monosyne.Resource.Scene.V2;
 
 namespace BrivaRix.Common.Utils
 {

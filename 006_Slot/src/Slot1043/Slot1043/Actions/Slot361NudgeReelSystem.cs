@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using TelmeRia.Core.Nudging;
 using TelmeRia.Slot.Slot.Slot221;
@@ -19,7 +20,7 @@ public class Slot361NudgeReelSystem : NudgeReelSystem
         Engine engine,
         IIconEnumerator enumerator,
         IReelsConfig config,
-        EntityTools.EntityComponentCollection components,
+        EntityComponentCollection components,
         IDynamicNudgingIconEnumerator nudgingIconEnumerator,
         IEntityCache entityCache,
         Slot361ParamsConfig paramsConfig

@@ -1,7 +1,6 @@
 using System;
 using Monosyne;
 using Monosyne.Entities;
-using Index = Monosyne.Entities.Index;
 using Monosyne.Utils;
 using ReelsEngine;
 using ReelsEngine.Components;
