@@ -21,6 +21,7 @@ namespace Monosyne
         public float LengthSquared() => X * X + Y * Y;
         public static float Distance(Vector2D a, Vector2D b) => (a - b).Length();
         public static Vector2D Multiply(Vector2D a, float f) => a * f;
+        public static void Multiply(ref Vector2D a, float f, out Vector2D result) => result = a * f;
         public static Vector2D Multiply(Vector2D a, Vector2D b) => new Vector2D(a.X * b.X, a.Y * b.Y);
         public static Vector2D Divide(Vector2D a, float f) => a / f;
         public static Vector2D Divide(Vector2D a, Vector2D b) => new Vector2D(a.X / b.X, a.Y / b.Y);

@@ -158,7 +158,7 @@ namespace Monosyne.Graphics
 
 namespace Monosyne.Sprite
 {
-    public class SpriteFrameSheet
+    public partial class SpriteFrameSheet
     {
         public string Name { get; set; }
         public List<string> Frames { get; } = new List<string>();

@@ -272,7 +272,7 @@ namespace Monosyne
 namespace Monosyne.Scene.V2
 {
     /// <summary>An object of a scene (the older scene graph): a node that is initialized before it is shown.</summary>
-    public class SceneObject : Monosyne.Scene.V3.ContainerNode
+    public partial class SceneObject : Monosyne.Scene.V3.ContainerNode
     {
         public bool IsInitialized { get; private set; }
         public virtual void Initialize() { IsInitialized = true; }

@@ -88,6 +88,7 @@ namespace Monosyne.Renderers
     public class TextureRenderer
     {
         public Monosyne.Graphics.Texture2D Texture { get; set; }
+        public Size Size { get; set; }
     }
 
     public abstract class AbstractSpriteRenderer
@@ -100,7 +101,8 @@ namespace Monosyne.Renderers
     public class SpriteRenderer : AbstractSpriteRenderer
     {
         public StretchMode StretchMode { get; set; }
-        public Size Size { get; set; }
+        /// <summary>A field, so that the code can set its width or height alone.</summary>
+        public Size Size;
         public string SpriteName { get; set; }
         public Color Color { get; set; } = Color.White;
     }

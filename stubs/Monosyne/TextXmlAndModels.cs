@@ -2,7 +2,7 @@
 // (Monosyne.Renderers, Monosyne.TtfFont), the XML reader (Monosyne.Xml, over System.Xml.Linq), the older scene
 // resources (Monosyne.Resource.Scene.V2), the table model (Monosyne.MVC), the older text edit and text line,
 // stream sources, the layered text and sprite layout nodes, the older drag-scroll behaviour and the polyline
-// excluder, the skippable series of actions. Plain: they keep what the code sets; the XML reader reads for real.
+// excluder, the skippable series of actions, the property animations (and the older scene text object). Plain: they keep what the code sets; the XML reader reads for real.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -171,5 +171,55 @@ namespace Monosyne.Ext.Actions
     {
         public SkippableSeriesAction(params Monosyne.Actions.AbstractAction[] actions) : base(actions) { }
         public SkippableSeriesAction(IEnumerable<Monosyne.Actions.AbstractAction> actions) : base(actions) { }
+    }
+}
+
+namespace Monosyne.Ext.Actions
+{
+    /// <summary>Moves a value from a start to an end over the action's time, setting it on the way; the stand-in's
+    /// action sets the end value at once. A subclass tells how a value is reached (GetNewValue) and set (SetValue).</summary>
+    public abstract class AnimatePropertyAction<T> : Monosyne.Actions.Interval.AbstractIntervalAction
+    {
+        public T StartValue { get; set; }
+        public T EndValue { get; set; }
+        public T Delta { get; set; }
+        public bool IsDecrementing { get; set; }
+
+        /// <summary>The value at this point of the action (its elapsed time).</summary>
+        protected abstract T GetNewValue(float elapsedTime);
+        protected abstract int Compare(T v1, T v2);
+        protected abstract void SetValue(T value);
+        /// <summary>What GetNewValue is given: the elapsed time.</summary>
+        protected virtual float ValueArgument(float elapsedTime) => elapsedTime;
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            if (elapsedTime >= DurationInMilliseconds)
+            {
+                SetValue(EndValue);
+                return true;
+            }
+            var value = GetNewValue(ValueArgument(elapsedTime));
+            var passed = IsDecrementing ? Compare(value, EndValue) <= 0 : Compare(value, EndValue) >= 0;
+            SetValue(passed ? EndValue : value);
+            return passed;
+        }
+    }
+}
+
+namespace Monosyne.Scene.V2
+{
+    /// <summary>A text object of the older scene graph: keeps its text.</summary>
+    public class TextRendererSceneObject : SceneObject
+    {
+        public Monosyne.Renderers.TextRenderer TextRenderer { get; } = new Monosyne.Renderers.TextRenderer();
+    }
+
+    /// <summary>The older scene graph's property animation: GetNewValue is given the part (0..1) of the time gone.</summary>
+    public abstract class AnimatePropertyAction<T> : Monosyne.Ext.Actions.AnimatePropertyAction<T>
+    {
+        /// <summary>The distance from the start value to the end value.</summary>
+        protected T _delta { get => Delta; set => Delta = value; }
+        protected override float ValueArgument(float elapsedTime) => DurationInMilliseconds <= 0 ? 1 : elapsedTime / DurationInMilliseconds;
     }
 }
