@@ -2,7 +2,8 @@
 // (Monosyne.Renderers, Monosyne.TtfFont), the XML reader (Monosyne.Xml, over System.Xml.Linq), the older scene
 // resources (Monosyne.Resource.Scene.V2), the table model (Monosyne.MVC), the older text edit and text line,
 // stream sources, the layered text and sprite layout nodes, the older drag-scroll behaviour and the polyline
-// excluder, the skippable series of actions, the property animations (and the older scene text object). Plain: they keep what the code sets; the XML reader reads for real.
+// excluder, the skippable series of actions, the property animations (and the older scene text object), the mask and
+// projection-size nodes. Plain: they keep what the code sets; the XML reader reads for real.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -222,4 +223,25 @@ namespace Monosyne.Scene.V2
         protected T _delta { get => Delta; set => Delta = value; }
         protected override float ValueArgument(float elapsedTime) => DurationInMilliseconds <= 0 ? 1 : elapsedTime / DurationInMilliseconds;
     }
+}
+
+namespace Monosyne.Models
+{
+    /// <summary>A mask's setting: whether it clips.</summary>
+    public class MaskModel : AbstractModel
+    {
+        public bool Enable { get; set; } = true;
+    }
+}
+
+namespace Monosyne.Scene.V3
+{
+    /// <summary>A node that masks its children (the stand-in keeps the mask's setting; nothing is drawn).</summary>
+    public class MaskModelNode : ControlNode
+    {
+        public Monosyne.Models.MaskModel MaskModel { get; } = new Monosyne.Models.MaskModel();
+    }
+
+    /// <summary>A node sized to the projection (the screen); it keeps its children.</summary>
+    public class ProjectionSizeNode : ControlNode { }
 }

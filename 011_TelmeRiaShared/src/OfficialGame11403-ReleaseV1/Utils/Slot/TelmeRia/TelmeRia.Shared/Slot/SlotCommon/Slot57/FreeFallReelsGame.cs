@@ -12,7 +12,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon.Slot57.Transitions;
 using Monosyne;
 using Monosyne.Actions;
-using Monosyne.Event;
+using Monosyne.Events;
 
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot57
 {
