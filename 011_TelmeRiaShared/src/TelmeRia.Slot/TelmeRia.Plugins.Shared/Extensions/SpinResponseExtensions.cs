@@ -10,7 +10,7 @@ namespace TelmeRia.Slot
 	public static class SpinResponseExtensions
 	{
 		public static RateStatus GetRateStatus(this TelmeRia.Core.ReelNetAPI.SpinResponse response) {
-			return (RateStatus?) response.RateStatusEnum ?? RateStatus.NONE;
+			return (RateStatus?) response.RateStatusEnum ?? RateStatus.Undefined;
 		}
 
 		public static IList<IconIndex> FindIcons(this global::TelmeRia.Core.ReelNetAPI.SpinResponse response, IList<int> icons)
