@@ -17,6 +17,16 @@ namespace TelmeRia.Slot
 
         public Slots.Common.API.Model.Machine.SpinResult GetSpinResult() => SpinResult;
 
+        /// <summary>The game server's start game answer the slot was started (or recovered) with: its last spin, pay table, features.</summary>
+        public Slots.Common.API.Model.Machine.StartGameResponse GameResponse { get; private set; }
+
+        /// <summary>Keeps the server's start game answer and its last spin result.</summary>
+        public void ParseResponse(Slots.Common.API.Model.Machine.StartGameResponse response)
+        {
+            GameResponse = response;
+            SpinResult = response?.lastSpinResult;
+        }
+
         /// <summary>The response the reels show now: the last spin's, or before any spin the start game's.</summary>
         public SpinResponse CurrentResponse => LastResponse ?? REStartGameResponse?.SpinResponse;
     }

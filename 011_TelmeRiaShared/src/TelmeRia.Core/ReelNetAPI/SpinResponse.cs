@@ -17,6 +17,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public ExtraWinType WinType { get; set; }
         public Bet Bet { get; set; } = new Bet();
         public int LinesCount { get; set; }
+        public long? BetMultiplier { get; set; }
         public double AverageBet { get; set; }
 
         public FreeSpin FreeSpins { get; set; } = new FreeSpin();

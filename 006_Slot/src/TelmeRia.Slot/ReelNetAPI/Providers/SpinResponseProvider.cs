@@ -41,6 +41,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.FreeSpinsMinimalWin = source.freeSpinsMinimalWin;
             response.Bet = ConvertBet(source.bet);
             response.LinesCount = source.linesCount;
+            response.BetMultiplier = source.betMultiplier?.value;
             response.AverageBet = source.averageBet;
 
             response.FreeSpins = new FreeSpin
