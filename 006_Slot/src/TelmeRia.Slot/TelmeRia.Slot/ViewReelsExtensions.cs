@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Core.BaseGame;
 
-namespace TelmeRia.Core.BaseGame
+namespace TelmeRia.Slot
 {
     /// <summary>
     /// Reads the view reels of a response (reels[reel][line] = icon). A position counts line by line: line * reelCount + reel.
