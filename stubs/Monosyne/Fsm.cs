@@ -241,6 +241,7 @@ namespace Monosyne.Fsm
         }
         public T AddTransition<T>(T transition) where T : AbstractTransition { _transitions.Add(transition); return transition; }
         public Transition AddTransition(AbstractState source, AbstractState target, string eventName) => AddTransition(new Transition(source, target, eventName));
+        public bool RemoveTransition(AbstractTransition transition) => _transitions.Remove(transition);
 
         public T GetState<T>(string id) where T : AbstractState => AllStates().OfType<T>().FirstOrDefault(s => s.Id == id);
         public T GetTransition<T>() where T : AbstractTransition => AllTransitions().OfType<T>().FirstOrDefault();

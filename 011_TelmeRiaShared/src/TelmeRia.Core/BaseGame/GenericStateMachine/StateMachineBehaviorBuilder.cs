@@ -21,6 +21,10 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
     {
         ITransitionsBuilder MakeTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition;
         ITransitionBuilder BuildTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition;
+        /// <summary>Takes the transition of that type to that state out of the machine.</summary>
+        ITransitionsBuilder RemoveTransitionTo<T>(string targetStateId) where T : AbstractTransition;
+        /// <summary>Puts the transition of that type to that state after the others, so it is tried last.</summary>
+        ITransitionsBuilder RefreshTransitionTo<T>(string targetStateId) where T : AbstractTransition;
     }
 
     public interface ITransitionBuilder
@@ -73,6 +77,15 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         internal T FindTransition<T>(string from, string to) where T : AbstractTransition =>
             AllTransitions(_root).OfType<T>().FirstOrDefault(t => t.Source?.Id == from && t.Target?.Id == to);
 
+        internal void RemoveTransition<T>(string from, string to, bool addAgain) where T : AbstractTransition
+        {
+            var transition = FindTransition<T>(from, to);
+            if (transition == null) return;
+            var owner = new[] { _root }.Concat(_root.AllStates().OfType<ExclusiveState>()).First(s => s.Transitions.Contains(transition));
+            owner.RemoveTransition(transition);
+            if (addAgain) owner.AddTransition(transition);
+        }
+
         internal static IEnumerable<AbstractTransition> AllTransitions(ExclusiveState state) =>
             state.Transitions.Concat(state.States.OfType<ExclusiveState>().SelectMany(AllTransitions));
 
@@ -95,6 +108,18 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
 
             public ITransitionBuilder BuildTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition =>
                 new TransitionBuilder(_owner, this, _owner.AddTransition(_from, targetStateId, factory));
+
+            public ITransitionsBuilder RemoveTransitionTo<T>(string targetStateId) where T : AbstractTransition
+            {
+                _owner.RemoveTransition<T>(_from, targetStateId, false);
+                return this;
+            }
+
+            public ITransitionsBuilder RefreshTransitionTo<T>(string targetStateId) where T : AbstractTransition
+            {
+                _owner.RemoveTransition<T>(_from, targetStateId, true);
+                return this;
+            }
         }
 
         private class TransitionBuilder : ITransitionBuilder

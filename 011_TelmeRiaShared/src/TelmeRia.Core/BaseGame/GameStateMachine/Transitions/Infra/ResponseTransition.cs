@@ -15,6 +15,8 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
         AbstractState SourceState { get; }
         AbstractState TargetState { get; }
         event Action<Event> Triggered;
+        /// <summary>The transition fired and its animation ended.</summary>
+        event Action Finished;
 
         /// <summary>The animation, made from the response the transition fires on.</summary>
         void SetLazyAnimation(Func<TResponse, AbstractIntervalAction> animation);
