@@ -13,7 +13,7 @@ namespace TelmeRia.Shared.Slot.MultiEngine
     {
         public IList<ReelsEngineConfig> GetMultiConfigs(Game game, int subGameId)
         {
-            if (LoadDefaultConfig(game, subGameId, failOnError: true))
+            if (LoadDefaultConfig(game, subGameId, force: true))
                 throw new SlotConfigLoadingExeption($"Default config loading failed for {subGameId}!");
 
             return LoadMultiConfigs(game, subGameId);
