@@ -59,7 +59,17 @@ namespace ReelsEngine
         public Vector2D Offset { get => offset; set => offset = value; }
     }
 
-    public class DefaultReelsConfig : InternalReelsConfig { }
+    public class DefaultReelsConfig : InternalReelsConfig
+    {
+        public DefaultReelsConfig() { }
+
+        /// <summary>The reels of a slot at slotPosition, slotSize big, each cell symbolSize big.</summary>
+        public DefaultReelsConfig(Vector2D slotPosition, Vector2D slotSize, Vector2D symbolSize, int reelCount, int lineCount)
+        {
+            this.slotPosition = slotPosition; this.slotSize = slotSize; this.symbolSize = symbolSize;
+            this.reelCount = reelCount; this.lineCount = lineCount;
+        }
+    }
 
     /// <summary>Gives the icon at each place a reel passes; at the stop it gives the reel's given symbols.</summary>
     public interface IIconEnumerator

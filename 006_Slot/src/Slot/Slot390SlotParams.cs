@@ -7,7 +7,7 @@ using TelmeRia.Slot.Slot.Slot390.Config;
 using TelmeRia.Slot.Slot.Slot390.Icons;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using Monosyne;
 using ReelsEngine;
 

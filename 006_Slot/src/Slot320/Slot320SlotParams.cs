@@ -7,7 +7,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Bonus;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.Common.Behaviours;

@@ -4,7 +4,7 @@ using ReelsEngine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot384.Configs;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.Config;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot401.Configs;
 using TelmeRia.Slot.Slot.Slot401.ReelEngine;

@@ -92,7 +92,7 @@ namespace TelmeRia.Slot.SlotCommon
             return new DefaultResourceNameConvention();
         }
 
-        public virtual GameOrientation InitialSlotOrientation => GameOrientation.LandscapeType;
+        public virtual GameOrientation InitialSlotOrientation => GameOrientation.Landscape;
 
         public virtual IReelsConfig CreateReelConfig(ContainerNode so)
         {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot280.Lines;

@@ -3,7 +3,7 @@ using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot280.Lines;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne;

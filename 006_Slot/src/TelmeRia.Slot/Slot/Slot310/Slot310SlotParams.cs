@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.Slot.Slot290.Icons;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot370.Configs;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;

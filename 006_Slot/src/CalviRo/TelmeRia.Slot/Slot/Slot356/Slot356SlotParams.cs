@@ -3,7 +3,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;

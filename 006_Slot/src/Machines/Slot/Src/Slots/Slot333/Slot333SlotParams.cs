@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;

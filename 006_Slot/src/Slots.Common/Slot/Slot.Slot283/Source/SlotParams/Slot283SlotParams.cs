@@ -6,7 +6,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.Regular;
 using Monosyne;

@@ -4,7 +4,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelEngineBase;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Shared.Slot.SlotCommon.DefaultGame.Slot323;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282.Regular;
 using TelmeRia.Shared.Slot.SlotCommon.Slot323.Regular;

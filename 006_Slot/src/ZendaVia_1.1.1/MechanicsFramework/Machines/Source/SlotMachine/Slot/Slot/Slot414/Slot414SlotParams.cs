@@ -8,7 +8,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot367.Configs;
 using TelmeRia.Slot.Slot.Slot379;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot367.Icons;
 using TelmeRia.Slot.Slot.Slot414.Configs;

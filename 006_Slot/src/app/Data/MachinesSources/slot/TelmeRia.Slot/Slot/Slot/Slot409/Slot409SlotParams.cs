@@ -3,7 +3,7 @@ using Monosyne;
 using ReelsEngine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.MultiEngine.ActivityDetectors;
+using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using static TelmeRia.Shared.Utils;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm.Controllers;
