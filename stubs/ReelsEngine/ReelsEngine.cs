@@ -61,7 +61,17 @@ namespace ReelsEngine
         public virtual Func<float, float> GetStopEasing(int reelIndex) => t => t;
     }
 
-    public class DefaultReelsConfig : InternalReelsConfig { }
+    public class DefaultReelsConfig : InternalReelsConfig
+    {
+        public DefaultReelsConfig() { }
+
+        /// <summary>The reels of a slot at slotPosition, slotSize big, each cell symbolSize big.</summary>
+        public DefaultReelsConfig(Vector2D slotPosition, Vector2D slotSize, Vector2D symbolSize, int reelCount, int lineCount)
+        {
+            this.slotPosition = slotPosition; this.slotSize = slotSize; this.symbolSize = symbolSize;
+            this.reelCount = reelCount; this.lineCount = lineCount;
+        }
+    }
 
     /// <summary>Gives the icon at each place a reel passes; at the stop it gives the reel's given symbols.</summary>
     public interface IIconEnumerator
