@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Common.Infra;
-using TelmeRia.Slot.Components.Bonus;
 using TelmeRia.Slot.Components.StateMachine;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;

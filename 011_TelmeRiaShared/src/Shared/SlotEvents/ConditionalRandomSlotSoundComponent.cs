@@ -4,8 +4,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotEvents;
-using SmartContent.Common.EventCommon;
 using Slots.Common;
 
 namespace TelmeRia.Shared.Slot.SoundsComponents

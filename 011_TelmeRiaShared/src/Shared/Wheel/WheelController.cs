@@ -1,4 +1,3 @@
-using ZALVETIA.Common.Helpers;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Utils.Tweeners;
@@ -12,7 +11,6 @@ using Monosyne.Actions.Generic;
 using Monosyne.Utils;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
-using Slots.Common.Utils.Settings;
 
 namespace TelmeRia.Slot.Wheel
 {

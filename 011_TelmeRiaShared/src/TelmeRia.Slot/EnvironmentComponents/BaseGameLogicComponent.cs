@@ -5,7 +5,6 @@ using System;
 using TelmeRia.Core.Sounds;
 using Monosyne.Actions.Interval;
 using ReelsEngine.Messages;
-using TelmeRia.Slot.Helpers;
 
 namespace TelmeRia.Slot.EnvironmentComponents
 {

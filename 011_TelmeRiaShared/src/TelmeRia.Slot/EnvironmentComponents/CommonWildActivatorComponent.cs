@@ -8,7 +8,6 @@ using Monosyne.Scene.V3;
 using ReelsEngine;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Machines.Resources.SceneFactory;
 using System.Collections.Generic;
 using System.Linq;
 

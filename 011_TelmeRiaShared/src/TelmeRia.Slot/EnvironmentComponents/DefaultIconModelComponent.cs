@@ -3,7 +3,6 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Machines.Resources.SceneFactory;
 using Monosyne.Utils;
 
 namespace TelmeRia.Slot.EnvironmentComponents

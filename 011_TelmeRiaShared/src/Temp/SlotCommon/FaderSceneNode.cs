@@ -6,7 +6,6 @@ using Monosyne.Graphics.Effects;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common;
-using Slots.Common.Graphics.SlotRenderData;
 using Point = Monosyne.Point;
 using Vector2D = Monosyne.Vector2D;
 

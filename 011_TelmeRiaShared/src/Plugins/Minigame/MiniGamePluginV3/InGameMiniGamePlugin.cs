@@ -1,8 +1,4 @@
 using TelmeRia.Shared;
-using MinigameEngine.Core.Config;
-using MinigameEngine.Core.Messaging;
-using MinigameEngine.Core.Sounds;
-using MinigameEngine.Infrastructure.Messaging;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.GUI.V3;
@@ -10,7 +6,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Extensions;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Game;
 using TelmeRia.Shared.Slot.Events;
 using Monosyne.Scene.V3.Iso;
 using Slots.Common.Machines;

@@ -5,12 +5,10 @@ using TelmeRia.Shared.Maas.Request;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators.AbstractProviderDecorator;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using TelmeRia.Shared.Slot.ResponseUpdater;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using Monosyne.Ext;
-using Slots.Common.CommunicationCommon.FeatureStorage;
 using Slots.Common.Network.ApiRequests;
 using Slots.Common.StagesBase;
 

@@ -7,7 +7,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using Monosyne;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.BlockingAction;
-using Slots.Common.CommunicationCommon.FeatureStorage;
 using Slots.Common.Exceptions;
 using Slots.Common.StagesBase;
 

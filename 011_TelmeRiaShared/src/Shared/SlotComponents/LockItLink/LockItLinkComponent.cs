@@ -18,7 +18,7 @@ using SpinResponse = TelmeRia.Core.ReelNetAPI.SpinResponse;
 
 namespace TelmeRia.Shared.Slot.Components.LockItLink
 {
-    using Machines.Slot;
+    using TelmeRia.Slot;
 
     public abstract class LockItLinkComponent<TItem>:
         ListenerSlotComponent,

@@ -11,7 +11,6 @@ using TelmeRia.Slot.SlotCommon;
 
 using Slots.Common.Machines.Resources;
 using System.Threading;
-using Machines.Slot.Feature;
 
 internal interface IPaytableController
 {

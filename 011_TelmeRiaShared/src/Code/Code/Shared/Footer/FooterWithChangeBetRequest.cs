@@ -1,8 +1,6 @@
 using System;
-using TelmeRia.Core.Extensions;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Events;
-using TelmeRia.Slot.Events.ClientServer;
 using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.SlotCommon;

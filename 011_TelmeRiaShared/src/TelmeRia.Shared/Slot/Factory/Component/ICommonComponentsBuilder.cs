@@ -11,7 +11,6 @@ using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;
-using Machines.Slot.Feature;
 using Monosyne.Logging;
 using ReelsEngine;
 using Slots.Common.Machines;

@@ -6,8 +6,6 @@ namespace TelmeRia.Shared.Slot.Components.BackgroundSound
     using TelmeRia.Slot.Components;
     using Slots.Common;
     using Slots.Common.Controllers;
-    using Slots.Common.Infrastructure;
-    using Slots.Common.Infrastructure.Factories;
     using Slots.Common.Scene;
     using Slots.Common.Scene.Resources;
     using Slots.Common.StagesBase;

@@ -3,10 +3,8 @@ using TelmeRia.Slot.Components;
 namespace TelmeRia.Shared.Slot.Components.BackgroundSound
 {
     using TelmeRia.Slot.Common.Infra;
-    using TelmeRia.Slot.Reels;
     using System.Threading.Tasks;
     using Slots.Common;
-    using Slots.Common.Infrastructure;
     using Slots.Common.Scene;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils;

@@ -3,10 +3,8 @@ namespace TelmeRia.Slot.Footer
   using System;
   using TelmeRia.Core.BaseGame;
   using TelmeRia.Core.EventArgs.FreeSpins;
-  using TelmeRia.Core.Extensions;
   using TelmeRia.Slot.Events;
   using TelmeRia.Slot.Events.FooterEvents;
-  using TelmeRia.Slot.Events.Idle;
   using TelmeRia.Slot.Events.ReelsEvents;
   using TelmeRia.Slot.Factory;
   using TelmeRia.Slot.SlotCommon;

@@ -2,7 +2,7 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
 {
     using TelmeRia.Shared.Slot.EnvironmentComponents;
 
-    using ProgressPanelViewParameters = Machines.Slot.Components.ProgressPanel.ProgressPanelViewParameters;
+    using ProgressPanelViewParameters = TelmeRia.Slot.Components.ProgressPanel.ProgressPanelViewParameters;
 
     class PuzzleProgressPanelViewParameters : ProgressPanelViewParameters
     {

@@ -1,14 +1,10 @@
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Slot.Components.Interfaces;
-using TelmeRia.Shared.Slot.Components.SpinFormatter.FormattedResult;
 using Monosyne.Actions;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Formatting.Numbers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Machines.Scene.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

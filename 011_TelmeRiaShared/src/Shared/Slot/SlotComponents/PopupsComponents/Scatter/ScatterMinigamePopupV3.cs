@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Slot.Components.Interfaces;
-using TelmeRia.Shared.Slot.Components.SpinFormatter.FormattedResult;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Ext.ActionsBus;
@@ -13,9 +11,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Listener;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Formatting.Numbers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Machines.Scene.Extensions;
 
 namespace TelmeRia.Shared.Slot.Components.PopupsComponents.Scatter
 {

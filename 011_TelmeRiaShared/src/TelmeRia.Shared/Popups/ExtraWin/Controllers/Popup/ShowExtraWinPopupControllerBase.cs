@@ -1,13 +1,11 @@
 using System;
 using TelmeRia.Core.ReelNetAPI;
 using ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin;
-using ZALVETIA.Common.UI.UserInterface.Popups.PopupBox;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Tools;
 using Monosyne.Tools.V3;
 using Slots.Common.Controllers;
-using Slots.Common.Screen.PopupTypes;
 using Slots.Common.StagesBase;
 
 namespace TelmeRia.Shared.Popups.ExtraWin.Controllers.Popup

@@ -18,7 +18,6 @@ using Monosyne.Utils;
 using ReelsEngine;
 
 using Slots.Common;
-using Slots.Common.Frame;
 using Slots.Common.Machines.Resources;
 using Slots.Common.SlotUi;
 using Slots.Common.Utils;

@@ -16,7 +16,6 @@ using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PopupsComponents;
-using TelmeRia.Slot.Components.Profile;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.FooterEvents;
@@ -32,7 +31,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Ext;
 using Slots.Common.ShiftedCounter;
 using Slots.Common.Utils;
 

@@ -1,7 +1,6 @@
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene.V3;
 using Slots.Common;
-using Slots.Common.SlotUi.Manager;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
 

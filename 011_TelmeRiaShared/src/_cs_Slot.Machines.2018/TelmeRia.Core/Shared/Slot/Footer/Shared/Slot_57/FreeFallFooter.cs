@@ -1,7 +1,4 @@
-using TelmeRia.Core.BaseGame.Buttons;
-using TelmeRia.Core.Layout;
 using TelmeRia.Slot.SlotCommon;
-using ZALVETIA.MGDI.Components;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Scene.Resources;

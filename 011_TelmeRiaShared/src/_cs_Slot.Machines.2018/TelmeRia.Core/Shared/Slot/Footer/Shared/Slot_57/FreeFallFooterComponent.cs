@@ -6,7 +6,6 @@ using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.SlotCommon;
-using ZALVETIA.MGDI.Components;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Scene.Resources;
@@ -14,9 +13,6 @@ using Slots.Common.Screen;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
 using FreeSpinEnd = TelmeRia.Core.EventArgs.FreeSpins.End;
-using TelmeRia.Core.Layout;
-using TelmeRia.Slot.Layouts;
-using ZALVETIA.MGDI.Components.Factory;
 
 namespace TelmeRia.Slot.Footer
 {

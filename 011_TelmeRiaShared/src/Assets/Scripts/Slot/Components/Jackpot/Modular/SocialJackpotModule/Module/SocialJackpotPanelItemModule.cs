@@ -1,6 +1,5 @@
 using Autofac;
 using Autofac.Core;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Configuration;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
@@ -8,14 +7,11 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Anticipation;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.ChangeValue;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Win;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Component;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Item.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Logic;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Logic.Value;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.SocialJackpotBonus;
 using Slots.Common.API.Model.SocialJackpot;
-using Slots.Common.BonusGame;
 using Slots.Common.Machines.SocialJackpot.Ticker;
 
 namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module

@@ -5,14 +5,11 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Transitions;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Workers;
 using TelmeRia.Slot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon.Slot57.Transitions;
 using Monosyne;
 using Monosyne.Actions;
-using Monosyne.Event;
 
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot57
 {

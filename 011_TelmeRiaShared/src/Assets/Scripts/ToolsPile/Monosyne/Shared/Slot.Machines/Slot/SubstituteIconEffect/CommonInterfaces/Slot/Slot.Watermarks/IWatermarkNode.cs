@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Slot.Watermarks;
 
 namespace TelmeRia.Shared.Slot.Watermarks
 {
