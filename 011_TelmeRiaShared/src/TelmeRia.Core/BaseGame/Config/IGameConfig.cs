@@ -46,6 +46,9 @@ namespace TelmeRia.Core.BaseGame.Config
         int NoWinDelay { get; }
         int ContinueDuration { get; }
         bool UseAnticipation { get; }
+        /// <summary>How much a scaling win node grows (0.1 = 10%), and the share of a blink it holds still at its largest.</summary>
+        float ScaleEffectDelta { get; }
+        float ScaleEffectFreezeCoef { get; }
     }
 
     /// <summary>Plain settings, as read from a slot's configuration.</summary>
@@ -74,6 +77,8 @@ namespace TelmeRia.Core.BaseGame.Config
         public int NoWinDelay { get; set; }
         public int ContinueDuration { get; set; }
         public bool UseAnticipation { get; set; }
+        public float ScaleEffectDelta { get; set; }
+        public float ScaleEffectFreezeCoef { get; set; }
     }
 
     public class StaticConfig : IStaticConfig
