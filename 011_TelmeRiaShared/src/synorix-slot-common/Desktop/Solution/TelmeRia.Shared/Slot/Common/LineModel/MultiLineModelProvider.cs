@@ -13,6 +13,8 @@ using Slots.Common.Machines.Resources;
 
 namespace TelmeRia.Slot.Common.LineModel
 {
+    using LineModel = TelmeRia.Slot.LineAllocator.Builders.LineModel;
+
     public class MultiLineProvider : DefaultLineModelProvider
     {
         private readonly int _enginesCount;
