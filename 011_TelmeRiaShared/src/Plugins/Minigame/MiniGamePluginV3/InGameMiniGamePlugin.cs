@@ -1,3 +1,5 @@
+using MinigameEngine.Infrastructure.Messaging;
+using MinigameEngine.Core.Messaging;
 using TelmeRia.Shared;
 using Monosyne;
 using Monosyne.Actions.Interval;

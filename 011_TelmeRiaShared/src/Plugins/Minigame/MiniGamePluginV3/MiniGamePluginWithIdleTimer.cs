@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MinigameEngine.Core.Messaging;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 using TelmeRia.Shared;
+using MinigameEngine.Infrastructure.Messaging;
 using TelmeRia.Shared.Slot.Config;
 
 namespace TelmeRia.Minigame

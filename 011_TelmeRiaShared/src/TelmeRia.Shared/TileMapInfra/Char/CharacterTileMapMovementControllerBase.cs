@@ -2,6 +2,7 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3.Iso;
 using Slots.Common.Screen;
+using TelmeRia.Shared.TileMapInfra.Ext;
 using System.Threading;
 using System.Threading.Tasks;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
  using System.Linq;
  using Monosyne.Actions.Interval;
  using TelmeRia.Core.ReelNetAPI;
+ using TelmeRia.Slot.Actions.NoWinLines.Actions.Wilds;
  
  namespace TelmeRia.Slot.Actions.NoWinLines.Animations.Wilds
  {

@@ -1,6 +1,7 @@
 using Autofac;
 using TelmeRia.Shared.Slot.Footer.Sounds;
 using TelmeRia.Shared.Slot.Footer.WinAmount;
+using TelmeRia.Shared.Slot.Footer.Worker;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;

@@ -1,6 +1,7 @@
 using TelmeRia.Core.Lines;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.PolylineSheetInfra.Loader;
+using TelmeRia.Slot.SlotCommon.Slot49;
 using Monosyne.Polyline;
 using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;

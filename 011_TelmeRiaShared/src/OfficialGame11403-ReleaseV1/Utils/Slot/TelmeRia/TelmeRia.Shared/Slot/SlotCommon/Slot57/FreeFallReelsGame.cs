@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.SlotCommon.Slot57.Workers;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

@@ -1,6 +1,7 @@
 using Autofac;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SplitedPopups.Start;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
+using TelmeRia.Shared.Popups.ReSpins.Controllers.SplitedPopups;
 using System;
 
 namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups
