@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Core.Interfaces;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;

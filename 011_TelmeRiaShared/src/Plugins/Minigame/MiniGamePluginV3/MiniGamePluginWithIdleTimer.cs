@@ -5,7 +5,6 @@ using MinigameEngine.Core.Messaging;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Game;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 using TelmeRia.Shared;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.SlotCommon.Slot57.Workers;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
@@ -5,8 +6,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Transitions;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Workers;
 using TelmeRia.Slot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon.Slot57.Transitions;
