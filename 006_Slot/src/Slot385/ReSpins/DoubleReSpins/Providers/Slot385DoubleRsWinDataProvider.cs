@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot385.ReSpins.DoubleReSpins.Providers
             };
         }
 
-        public (Slot356WinProcessModel First, Slot356WinProcessModel Second) GetWinData()
+        public (Slot356WinProcessModel, Slot356WinProcessModel) GetWinData()
         {
             if (_responseProvider.Current.GetGridWinProcessOrder().Indexes.First() == 0)
             {

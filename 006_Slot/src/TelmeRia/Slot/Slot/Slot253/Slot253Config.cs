@@ -7,7 +7,7 @@ using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
 
 namespace TelmeRia.Slot.Slot.Slot253
 {
-    public class Slot253Config : ICustomGameConfig, ILandingIconsConfig, ICashIconConfig
+    public partial class Slot253Config : ICustomGameConfig, ILandingIconsConfig, ICashIconConfig
     {
         public int EmptyIconId { get; set; }
         public IList<int> RegularIconIds { get; set; }

@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.BonusReels
             };
         }
 
-        public (Slot356WinProcessModel left, Slot356WinProcessModel right) GetWinData()
+        public (Slot356WinProcessModel, Slot356WinProcessModel) GetWinData()
         {
             if (_responseProvider.Current.GetGridWinProcessOrder().Indexes.First() == 0)
             {
