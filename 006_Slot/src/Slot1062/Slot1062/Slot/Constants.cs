@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace TelmeRia.Slot.Slot.Slot99;
 
 internal static class Slot99Constants

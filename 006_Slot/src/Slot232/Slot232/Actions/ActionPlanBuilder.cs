@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;

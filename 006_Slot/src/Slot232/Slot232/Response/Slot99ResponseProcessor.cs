@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot99.Response;

@@ -1,3 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Slot.Slot270.StickyWatermarks;
+using Monosyne;
+using Monosyne.Scene.V3;
+using Slots.Common.Helpers;
+using Slots.Common.Machines.Resources;
 using TelmeRia.Core;
 namespace TelmeRia.Slot.Slot.Slot292.StickyIcons;
 

@@ -1,3 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.MultiEngine;
+using Monosyne.Ext;
+using Monosyne.Scene.V3;
+using Slots.Common.Helpers;
 namespace TelmeRia.Slot.Slot.Slot292.StickyIcons;
 
 public class Slot292TemporaryStickyIconsController : IDisposable

@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot321.Character;

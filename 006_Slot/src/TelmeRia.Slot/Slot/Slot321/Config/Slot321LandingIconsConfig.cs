@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Slot.Components.LandingAnimator;
 
 namespace TelmeRia.Slot.Slot.Slot321.Config;

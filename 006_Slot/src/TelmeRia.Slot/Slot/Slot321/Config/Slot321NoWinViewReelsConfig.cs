@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace TelmeRia.Slot.Slot.Slot321.Config;
 
 public class Slot321NoWinViewReelsConfig

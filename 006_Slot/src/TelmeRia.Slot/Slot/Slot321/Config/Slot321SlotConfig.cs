@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot321.Config;

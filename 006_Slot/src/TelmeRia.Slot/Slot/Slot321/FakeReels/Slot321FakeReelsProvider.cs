@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Slot.Commons.WildMultiplier;

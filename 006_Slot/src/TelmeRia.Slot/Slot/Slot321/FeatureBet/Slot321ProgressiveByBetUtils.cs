@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.Commons.Extensions;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
