@@ -7,6 +7,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
+using TelmeRia.Slot.Slot.Slot349.Api.Dto.FreeSpins;
 using TelmeRia.Slot.Slot.Slot349.Api.Dto.ReSpin;
 using TelmeRia.Slot.Slot.Slot349.Features.FreeSpins.Data;
 using TelmeRia.Slot.Slot.Slot349.Features.FreeSpins.Ui;

@@ -1,3 +1,4 @@
+using System;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;

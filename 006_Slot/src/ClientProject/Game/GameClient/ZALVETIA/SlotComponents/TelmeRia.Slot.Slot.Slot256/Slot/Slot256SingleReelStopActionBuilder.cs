@@ -5,6 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Slot.Slot256.Config;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
 
