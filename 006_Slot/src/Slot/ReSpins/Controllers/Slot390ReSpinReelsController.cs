@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Slot.Slot390.Config;
 using TelmeRia.Slot.Slot.Slot390.Icons;
-using TelmeRia.Slot.Slot.Slot390.ReSpins.Helpers;
 using Monosyne.Actions.Interval;
 using Monosyne;
 using TelmeRia.Core.BaseGame;

@@ -2,7 +2,6 @@ using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
-using TelmeRia.Slot.Slot.Slot253.Config;
 using TelmeRia.Slot.Slot.Slot270;
 using TelmeRia.Slot.Slot.Slot270.Configs;
 using Newtonsoft.Json.Linq;

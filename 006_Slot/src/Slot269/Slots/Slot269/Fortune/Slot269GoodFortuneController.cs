@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot269.Resources;
 
 using Monosyne.Scene.V3;
 

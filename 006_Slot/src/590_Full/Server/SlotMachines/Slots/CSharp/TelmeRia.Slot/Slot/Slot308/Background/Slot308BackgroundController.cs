@@ -1,6 +1,5 @@
 using System;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot77.Background;
 using JetBrains.Annotations;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
