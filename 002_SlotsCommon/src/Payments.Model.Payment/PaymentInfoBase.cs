@@ -4,6 +4,9 @@ using Slots.Common.PaymentsV2;
 
 namespace Slots.Common.Payments.Model.Payment
 {
+    using ProductType = Slots.Common.PaymentsV2.ProductType;
+    using PaymentError = Slots.Common.PaymentsV2.PaymentError;
+
     public class PaymentInfoBase
     {
         public ProductType ProductType { get; set; }

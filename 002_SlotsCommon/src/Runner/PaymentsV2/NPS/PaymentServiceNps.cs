@@ -15,10 +15,11 @@ using Slots.Common.Payments;
 using XLog;
 using InAppPurchases;
 using PaymentError = Slots.Common.Payments.PaymentError;
+using PaymentInfo = Slots.Common.Payments.PaymentInfo;
 
 namespace Slots.Common.PaymentsV2.NPS
 {
-    public class PaymentServiceNps : ILantavexPaymentService
+    public class PaymentServiceNps : Slots.Common.Payments.ILantavexPaymentService
     {
         private readonly IPaymentService<PaymentExtra> _paymentService;
         private readonly IPaymentServiceApi _paymentServiceApi;

@@ -17,10 +17,12 @@ using Slots.Common.Payments.Abstract;
 using Slots.Common.Payments.Model;
 using Slots.Common.PaymentsV2;
 using Slots.Common.PaymentsV2.NPS;
+using PaymentExtra = Slots.Common.PaymentsV2.NPS.PaymentExtra;
+using PaymentPageType = Slots.Common.API.Model.Payments.PaymentPageType;
 
 namespace Slots.Common.Payments
 {
-    public abstract class LantavexPaymentServiceBase : ILantavexPaymentService
+    public abstract class LantavexPaymentServiceBase : PaymentsV2.ILantavexPaymentService
     {
         private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger("LantavexPaymentServiceBase");
 
@@ -77,7 +79,7 @@ namespace Slots.Common.Payments
             }
         }
 
-        public async Task<PaymentInfo> Buy(ProductType productType, int paymentPageId,
+        public async Task<PaymentsV2.PaymentInfo> Buy(PaymentsV2.ProductType productType, int paymentPageId,
             CurrencyInfoBase currencyInfo, TransactionSource transactionSource,
             PaymentPageType paymentType, long userDbId, string tranFunnelId,
             BillingPaymentMethod billingPaymentMethod = BillingPaymentMethod.Default)
@@ -93,7 +95,7 @@ namespace Slots.Common.Payments
                 billingPaymentMethod);
         }
 
-        public async Task<PaymentInfo> Buy(ProductType productType, int paymentPageId,
+        public async Task<PaymentsV2.PaymentInfo> Buy(PaymentsV2.ProductType productType, int paymentPageId,
             CurrencyInfoBase currencyInfo, TransactionSource transactionSource,
             PaymentType paymentType, long userDbId, string tranFunnelId,
             BillingPaymentMethod billingPaymentMethod = BillingPaymentMethod.Default)
@@ -133,7 +135,7 @@ namespace Slots.Common.Payments
                 var paymentWriter = _esWritersFactory.CreatePaymentsWriter(null);
                 paymentWriter.PostPaymentRecoveryFailEvent(payment);
                 _eventAggregator.SendMessage(new PurchaseRestoreFailedEvent(null,
-                    new PaymentInfo
+                    new PaymentsV2.PaymentInfo
                     {
                         ProductType = payment.Extra.ProductType
                     }));
@@ -186,20 +188,20 @@ namespace Slots.Common.Payments
         protected abstract Task<CreateTransactionResult> CreateTransactionAsync(
             long paymentPageId, long paymentOptionId, long pageAttributeId, TransactionSource transactionSource, string tranFunnelId, BillingPaymentMethod billingPaymentMethod = BillingPaymentMethod.Default);
 
-        private async Task<PaymentInfo> Buy(ProductType productType, int paymentPageId,
+        private async Task<PaymentsV2.PaymentInfo> Buy(PaymentsV2.ProductType productType, int paymentPageId,
             CurrencyInfoBase currencyInfo, long userDbId, string tranFunnelId,
             TransactionSource transactionSource, BillingPaymentMethod billingPaymentMethod)
         {
             var paymentInfo = await CreateTransaction(
             productType, paymentPageId, currencyInfo, transactionSource, userDbId, tranFunnelId, billingPaymentMethod);
 
-            if (paymentInfo.Error != PaymentError.None)
+            if (paymentInfo.Error != PaymentsV2.PaymentError.None)
             {
                 return paymentInfo;
             }
 
             var resultPaymentInfo = await Buy(paymentInfo, tranFunnelId, billingPaymentMethod);
-            if (resultPaymentInfo.Error == PaymentError.PrevPurchaseNotConsumed)
+            if (resultPaymentInfo.Error == PaymentsV2.PaymentError.PrevPurchaseNotConsumed)
             {
                 if(billingPaymentMethod == BillingPaymentMethod.EPayment)
                 {
@@ -216,18 +218,18 @@ namespace Slots.Common.Payments
             return resultPaymentInfo;
         }
 
-        protected async Task<PaymentInfo> CreateTransaction(ProductType productType, int paymentPageId,
+        protected async Task<PaymentsV2.PaymentInfo> CreateTransaction(PaymentsV2.ProductType productType, int paymentPageId,
             CurrencyInfoBase currencyInfo, TransactionSource transactionSource,
             long userDbId, string tranFunnelId, BillingPaymentMethod billingPaymentMethod = BillingPaymentMethod.Default)
         {
             _socialService.LogFBEvent("Initiated check out");
-            var paymentInfo = new PaymentInfo();
+            var paymentInfo = new PaymentsV2.PaymentInfo();
             try
             {
                 var transactionResult = await CreateTransactionAsync(paymentPageId, currencyInfo.optionId, currencyInfo.pageAttributeId, transactionSource, tranFunnelId, billingPaymentMethod);
                 if (string.IsNullOrEmpty(transactionResult.TransactionId))
                 {
-                    paymentInfo.Error = PaymentError.CreateTransactionError;
+                    paymentInfo.Error = PaymentsV2.PaymentError.CreateTransactionError;
                     paymentInfo.ErrorDescription = "Unexpected create transaction result";
                 }
 
@@ -252,7 +254,7 @@ namespace Slots.Common.Payments
             }
             catch (Exception ex)
             {
-                paymentInfo.Error = PaymentError.CreateTransactionError;
+                paymentInfo.Error = PaymentsV2.PaymentError.CreateTransactionError;
                 paymentInfo.ErrorDescription = ex.GetType().FullName + ": " + ex.Message;
                 var paymentWriter = _esWritersFactory.CreatePaymentsWriter(tranFunnelId);
                 paymentWriter.PostTransactionFailedEvent(paymentInfo.TransactionId);
@@ -262,7 +264,7 @@ namespace Slots.Common.Payments
             return paymentInfo;
         }
 
-        public async Task<PaymentInfo> Buy(PaymentInfo paymentInfo, string tranFunnelId, BillingPaymentMethod billingPaymentMethod = BillingPaymentMethod.Default)
+        public async Task<PaymentsV2.PaymentInfo> Buy(PaymentsV2.PaymentInfo paymentInfo, string tranFunnelId, BillingPaymentMethod billingPaymentMethod = BillingPaymentMethod.Default)
         {
             var extra = new PaymentExtra
             {
@@ -292,7 +294,7 @@ namespace Slots.Common.Payments
                 await Task.WhenAny(popupTask, payTask);
                 if (popupTask.IsCompleted)
                 {
-                    return new PaymentInfo
+                    return new PaymentsV2.PaymentInfo
                     {
                         Status = PaymentStatusV2.UserCanceled
                     };
@@ -322,8 +324,8 @@ namespace Slots.Common.Payments
                 Log.Error($"Payment/PURCHASE_FAILED: {payment}");
                 paymentInfo.Status = PaymentStatusV2.None;
                 paymentInfo.Error = payment.Error == InAppPurchases.PaymentError.BuyIsNotInProcess
-                    ? PaymentError.BuyIsNotInProcess
-                    : PaymentError.PurchaseIsNull;
+                    ? PaymentsV2.PaymentError.BuyIsNotInProcess
+                    : PaymentsV2.PaymentError.PurchaseIsNull;
                 var paymentWriter = _esWritersFactory.CreatePaymentsWriter(tranFunnelId);
                 paymentWriter.PostPaymentFailedEvent(paymentInfo);
             }
@@ -351,19 +353,19 @@ namespace Slots.Common.Payments
                         paymentInfo.Status = PaymentStatusV2.None;
                         Log.Error($"Payment/LOST: {payment}");
                         paymentInfo.Error = payment.Extra.RewardFailed
-                            ? PaymentError.RewardFailed
-                            : PaymentError.ConfirmFailedWithBadResponse;
+                            ? PaymentsV2.PaymentError.RewardFailed
+                            : PaymentsV2.PaymentError.ConfirmFailedWithBadResponse;
                     }
 
                     if (payment.VerifyStatus == VerifyStatus.NeedsRetry)
                     {
                         Log.Error($"Payment/NeedsRetry: {payment}");
-                        paymentInfo.Error = PaymentError.ConfirmFailedWithException;
+                        paymentInfo.Error = PaymentsV2.PaymentError.ConfirmFailedWithException;
                     }
 
                     if (payment.VerifyStatus == default(VerifyStatus))
                     {
-                        paymentInfo.Error = PaymentError.ConfirmFailedWithException;
+                        paymentInfo.Error = PaymentsV2.PaymentError.ConfirmFailedWithException;
                     }
 
                     paymentInfo.Status = PaymentStatusV2.None;
@@ -383,7 +385,7 @@ namespace Slots.Common.Payments
             {
                 Log.Info($"Payment/PURCHASE_TERMS_AND_CONDITIONS_INTERRUPTED: {payment}");
                 paymentInfo.Status = PaymentStatusV2.None;
-                paymentInfo.Error = PaymentError.AppStoreTermsAndConditionsError;
+                paymentInfo.Error = PaymentsV2.PaymentError.AppStoreTermsAndConditionsError;
                 paymentInfo.ErrorDescription = payment.Purchase?.ErrorDescription;
                 var paymentWriter = _esWritersFactory.CreatePaymentsWriter(tranFunnelId);
                 paymentWriter.PostPaymentFailedEvent(paymentInfo);
@@ -392,7 +394,7 @@ namespace Slots.Common.Payments
             {
                 Log.Error($"Payment/PURCHASE_FAILED: {payment}");
                 paymentInfo.Status = PaymentStatusV2.None;
-                paymentInfo.Error = PaymentError.PurchaseFailedWithException;
+                paymentInfo.Error = PaymentsV2.PaymentError.PurchaseFailedWithException;
                 paymentInfo.ErrorDescription = payment.Purchase?.ErrorDescription;
                 var paymentWriter = _esWritersFactory.CreatePaymentsWriter(tranFunnelId);
                 paymentWriter.PostPaymentFailedEvent(paymentInfo);
@@ -413,7 +415,7 @@ namespace Slots.Common.Payments
             return payment;
         }
 
-        protected virtual void TransactionCompletedPostProcess(PaymentInfo paymentInfo, IPayment<PaymentExtra> payment)
+        protected virtual void TransactionCompletedPostProcess(PaymentsV2.PaymentInfo paymentInfo, IPayment<PaymentExtra> payment)
         {
         }
     }

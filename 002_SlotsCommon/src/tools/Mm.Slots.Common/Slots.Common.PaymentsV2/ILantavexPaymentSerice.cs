@@ -3,6 +3,7 @@ using Slots.Common.API.Model.Payments;
 using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Payments;
 using Slots.Common.Payments.Model;
+using PaymentPageType = Slots.Common.API.Model.Payments.PaymentPageType;
 
 namespace Slots.Common.PaymentsV2
 {

@@ -31,6 +31,9 @@ namespace Slots.Common.PaymentsV2
         PaymentTransactionFailedRecoverable,
         PurchaseFailed,
         PurchaseForbidden,
-        OtherException
+        OtherException,
+        BuyIsNotInProcess,
+        PurchaseIsNull,
+        ConfirmFailedWithBadResponse
     }
 }

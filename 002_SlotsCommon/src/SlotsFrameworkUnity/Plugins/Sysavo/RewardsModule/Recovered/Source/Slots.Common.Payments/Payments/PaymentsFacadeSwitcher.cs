@@ -8,12 +8,12 @@ namespace Slots.Common.Payments
     {
         private readonly IFeaturesChecker _featuresChecker;
         private readonly Func<PsfLantavexPaymentService> _psfPaymentServiceFunc;
-        private readonly Func<ILantavexPaymentService> _capiPaymentServiceFunc;
-        private ILantavexPaymentService _activePaymentService;
+        private readonly Func<PaymentsV2.ILantavexPaymentService> _capiPaymentServiceFunc;
+        private PaymentsV2.ILantavexPaymentService _activePaymentService;
 
         public PaymentsFacadeSwitcher(IFeaturesChecker featuresChecker,
             Func<PsfLantavexPaymentService> psfPaymentServiceFunc,
-            Func<ILantavexPaymentService> capiPaymentServiceFunc)
+            Func<PaymentsV2.ILantavexPaymentService> capiPaymentServiceFunc)
         {
             _featuresChecker = featuresChecker;
             _psfPaymentServiceFunc = psfPaymentServiceFunc;
@@ -21,7 +21,7 @@ namespace Slots.Common.Payments
             _featuresChecker.OnFeatureStatusChanged += OnFeatureStatusChanged;
         }
 
-        public ILantavexPaymentService GetActiveService()
+        public PaymentsV2.ILantavexPaymentService GetActiveService()
         {
             if (_activePaymentService == null)
             {
