@@ -15,11 +15,10 @@ using Slots.Common.Payments;
 using XLog;
 using InAppPurchases;
 using PaymentError = Slots.Common.Payments.PaymentError;
-using PaymentInfo = Slots.Common.Payments.PaymentInfo;
 
 namespace Slots.Common.PaymentsV2.NPS
 {
-    public class PaymentServiceNps : Slots.Common.Payments.ILantavexPaymentService
+    public class PaymentServiceNps : ILantavexPaymentService
     {
         private readonly IPaymentService<PaymentExtra> _paymentService;
         private readonly IPaymentServiceApi _paymentServiceApi;
