@@ -1,5 +1,5 @@
 // Stand-in for the maker's WebSockets library: a WebSocket client over System.Net.WebSockets,
-// its messages, and the handshake error that says where the connect failed.
+// its messages, its close statuses, and the handshake error that says where the connect failed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,6 +11,14 @@ using System.Threading.Tasks;
 
 namespace WebSockets
 {
+    public enum WebSocketCloseStatus
+    {
+        NormalClosure = 1000,
+        EndpointUnavailable = 1001,
+        ProtocolError = 1002,
+        InternalServerError = 1011
+    }
+
     public class WebSocketMessage
     {
         public WebSocketMessage(string text)
@@ -71,6 +79,17 @@ namespace WebSockets
     {
         private readonly ClientWebSocket _socket = new ClientWebSocket();
 
+        public WebSocketClient()
+        {
+        }
+
+        // Pings the server every keepAliveInterval; the socket fails when a pong does not come within as long.
+        public WebSocketClient(TimeSpan keepAliveInterval)
+        {
+            _socket.Options.KeepAliveInterval = keepAliveInterval;
+            _socket.Options.KeepAliveTimeout = keepAliveInterval;
+        }
+
         public WebSocketState State => _socket.State;
 
         public async Task ConnectAsync(Uri uri, IDictionary<string, string> headers, CancellationToken cancellationToken)
@@ -119,11 +138,13 @@ namespace WebSockets
             }
         }
 
-        public async Task CloseAsync(CancellationToken cancellationToken)
+        public Task CloseAsync(CancellationToken cancellationToken) => CloseAsync(WebSocketCloseStatus.NormalClosure, cancellationToken);
+
+        public async Task CloseAsync(WebSocketCloseStatus closeStatus, CancellationToken cancellationToken)
         {
             if (_socket.State == WebSocketState.Open)
             {
-                await _socket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, cancellationToken).ConfigureAwait(false);
+                await _socket.CloseAsync((System.Net.WebSockets.WebSocketCloseStatus)closeStatus, string.Empty, cancellationToken).ConfigureAwait(false);
             }
         }
 

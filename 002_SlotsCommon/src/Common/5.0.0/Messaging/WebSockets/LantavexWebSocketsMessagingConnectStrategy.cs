@@ -112,7 +112,7 @@ namespace Slots.Common.Messaging.WebSockets
         {
             Log.Info("Messaging listener disconnected");
 
-            _eventProvider.Disconnected(messagingDisconnectedEventArgs);
+            _eventProvider.Disconnected();
         }
 
         private void LogConnectAttemptCanceled()
