@@ -23,6 +23,7 @@ namespace Messaging
         private IReadOnlyDictionary<string, string> _headers;
         private bool _hasConnectData;
         private bool _disconnectRequested;
+        private int _reconnecting;
 
         protected MessagingConnectStrategyBase(
             AmbientTaskFactory<Task<bool>> ambientTaskFactory,
@@ -51,11 +52,24 @@ namespace Messaging
 
         public async Task<bool> ReconnectAsync()
         {
-            if (!_hasConnectData || _disconnectRequested || _connection.IsConnected)
+            // One reconnect at a time: a lost socket can be reported both as closed and as a pong timeout.
+            if (!_hasConnectData || _disconnectRequested || _connection.IsConnected || Interlocked.Exchange(ref _reconnecting, 1) == 1)
             {
                 return _connection.IsConnected;
             }
 
+            try
+            {
+                return await ReconnectWithBackoffAsync().ConfigureAwait(false);
+            }
+            finally
+            {
+                Interlocked.Exchange(ref _reconnecting, 0);
+            }
+        }
+
+        private async Task<bool> ReconnectWithBackoffAsync()
+        {
             OnReconnecting();
 
             var errors = new List<Exception>();
