@@ -4,7 +4,6 @@ using ZALVETIA.Common.UI.UserInterface.GameIconFactory.SceneItems;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Crafting;
-using Slots.Common.API.Screen;
 
 namespace ZALVETIA.Common.UserInterface.GameIconFactory.SceneItems
 {

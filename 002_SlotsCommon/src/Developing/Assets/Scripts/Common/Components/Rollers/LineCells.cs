@@ -9,6 +9,7 @@ using System.Linq;
 
 using Monosyne.Ext;
 using Monosyne.Ext.Actions;
+using TelmeRia.Slot.Actions;
 
 namespace Slots.Common.ShiftedCounter
 {
