@@ -6,9 +6,7 @@ using ZALVETIA.Common.UI.UserInterface.BenefitIcons.SpecialItems;
 using Slots.Common.API.Model.Crafting;
 using Slots.Common.RemoteResource.Assets;
 using Slots.Common.RemoteResource.Assets.Model;
-using Slots.Common.RemoteResource.Assets.Tools;
 using Slots.Common.Screen;
-using Slots.Common.Scene.Tools.Extensions;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
 

@@ -21,7 +21,6 @@ using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.UI.SlotsFtue;
 using Slots.Common.Utils;
 using Slots.Common.Widgets;
 using XLog;

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups.StampCard;
-using ZALVETIA.Common.UI.UserInterface.Promotions;
-using ZALVETIA.Common.UI.Model.ExtraFeatures;
 using ZALVETIA.Common.UI.Model.PromotionWheel;
 using ZALVETIA.Common.UI.UserInterface.BenefitIcons.Factory;
 using ZALVETIA.Common.UI.UserInterface.BenefitIcons.Icons;

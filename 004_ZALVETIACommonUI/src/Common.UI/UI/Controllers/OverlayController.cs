@@ -264,7 +264,7 @@ namespace ZALVETIA.Common.UI.Model.Rooms.OverlayControllers
             CancellationToken token)
         {
             return AddOverlayAsync(overlayHolder, type,
-                async () => await _craftingBadgeFactory.GetSpecialItemBadgeAsync(CraftingBoxResourceRarity.Common,
+                async () => await _craftingBadgeFactory.GetSpecialItemBadgeAsync(CraftingBoxResourceRarity.Regular,
                     token), token);
         }
 

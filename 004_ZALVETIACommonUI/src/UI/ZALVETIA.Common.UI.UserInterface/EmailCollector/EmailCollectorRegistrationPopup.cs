@@ -14,7 +14,6 @@ using Monosyne;
 using Monosyne.Events;
 using Monosyne.Events.Filters;
 using Monosyne.Scene;
-using Slots.Common.Popup;
 
 namespace ZALVETIA.Common.UI.UserInterface.EmailCollector
 {

@@ -8,7 +8,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting.SpecialItems
 {
     public interface ICraftingSpecialItemBadgeFactory
     {
-        Task<CraftingSpecialItemBadgeUiControl> GetSpecialItemBadgeAsync(CraftingBoxResourceRarity craftingBoxResourceRarity = CraftingBoxResourceRarity.Ingredient,
+        Task<CraftingSpecialItemBadgeUiControl> GetSpecialItemBadgeAsync(CraftingBoxResourceRarity craftingBoxResourceRarity = CraftingBoxResourceRarity.Regular,
             CancellationToken cancellationToken = default);
     }
 }

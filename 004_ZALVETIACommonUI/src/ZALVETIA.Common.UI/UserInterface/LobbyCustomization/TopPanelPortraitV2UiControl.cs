@@ -4,7 +4,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Monosyne.Fsm;
 using Monosyne.Ext;
-using ZALVETIA.Common.UI.Coins;
 
 namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization
 {

@@ -14,7 +14,6 @@ using Slots.Common.Authentication.OneConnect;
 using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.Scene.Resources;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using Slots.Common.Social.Facebook;
 using Slots.Common.Authentication.Flow;
 
 namespace ZALVETIA.Common.UserInterface.Popups.Merge

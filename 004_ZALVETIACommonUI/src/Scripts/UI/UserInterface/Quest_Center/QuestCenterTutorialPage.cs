@@ -5,7 +5,6 @@ using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Content;
-using Slots.Common.Content.Cache.Preload;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

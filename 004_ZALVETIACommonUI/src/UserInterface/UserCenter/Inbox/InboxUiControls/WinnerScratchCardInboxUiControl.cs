@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.Images;
 using ZALVETIA.Common.UI.Model.Inbox;
-using ZALVETIA.Common.UI.Resources;
 using Monosyne.Fsm;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;

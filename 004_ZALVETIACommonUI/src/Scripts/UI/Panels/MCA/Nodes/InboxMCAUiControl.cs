@@ -1,13 +1,10 @@
-using ZALVETIA.Common.UserInterface.Messages;
 using ZALVETIA.Common.UserInterface.Panels.Mca;
-using TelmeRia.Core.Common.UI.Components.McaFactory;
 using Monosyne.Components;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Tasks;
 using Slots.Common.API.Model.LobbyService.InApp;
-using Slots.Common.Global.Utils.Telemetry;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using ZALVETIA.Common.UserInterface.Components.Layout;
 using Monosyne.Tasks;
 using Slots.Common.API.Model.LobbyService.InApp;
 using Slots.Common.Scene.Resources;

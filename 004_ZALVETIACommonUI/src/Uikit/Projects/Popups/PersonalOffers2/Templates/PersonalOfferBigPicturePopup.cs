@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using ZALVETIA.Common.Model.BenefitIcons.IconStateModels;
-using ZALVETIA.Common.Model.BenefitIcons.ModelDataConverters;
 using ZALVETIA.Common.Model.BoostMode.Model;
 using ZALVETIA.Common.UserInterface.BoostMode.Indicator;
 using ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Assets;

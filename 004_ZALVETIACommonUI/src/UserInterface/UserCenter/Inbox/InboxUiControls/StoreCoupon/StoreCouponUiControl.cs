@@ -2,7 +2,6 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.Model.Inbox;
-using ZALVETIA.Common.UI.Resources;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Timer;

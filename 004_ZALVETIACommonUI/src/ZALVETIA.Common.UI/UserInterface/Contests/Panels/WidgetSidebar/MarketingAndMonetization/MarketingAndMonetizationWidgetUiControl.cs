@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using ZALVETIA.Common.UI.UserInterface.Scenes;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Fsm;
@@ -8,10 +7,8 @@ using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Extensions;
 using Slots.Common.Images;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Scene.V3;
 using XLog;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.MarketingAndMonetization

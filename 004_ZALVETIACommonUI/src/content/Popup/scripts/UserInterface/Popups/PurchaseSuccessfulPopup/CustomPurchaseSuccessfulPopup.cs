@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.StandardAlerts;
 using Monosyne.Actions;
 using Monosyne.Components;
 using Monosyne.Ext.Utils;

@@ -5,7 +5,6 @@ using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.Cashback;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.LanriroBonus;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.Coins;
-using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.ExternalBonusGame;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.Promocodes;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.StoreCoupon;
 using Monosyne;
