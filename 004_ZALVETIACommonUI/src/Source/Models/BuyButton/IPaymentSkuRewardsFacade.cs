@@ -4,6 +4,7 @@ using Slots.Common.Lobby.Model.Payments;
 using Slots.Common.Payments;
 using Slots.Common.Payments.Model.Payment;
 using Slots.Common.PaymentsV2;
+using ProductType = Slots.Common.PaymentsV2.ProductType;
 using System.Threading.Tasks;
 
 
