@@ -10,6 +10,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Tools;
 using Monosyne.Utils;
 using Slots.Common.API;
+using Slots.Common.Analytics.SessionTracking;
 using Slots.Common.Models;
 using Slots.Common.Screen;
 using ZALVETIA.Common.UI.UserInterface.GameIconFactory.SceneItems;
