@@ -15,6 +15,8 @@ namespace Monosyne
         /// <summary>The game on a platform (the running game) runs on the default frame pulse.</summary>
         public IFramePulse FramePulse => _framePulse ?? (_framePulse = Platform != null ? Monosyne.FramePulse.Default : new FramePulse());
         public GameTime GameTime { get; } = new GameTime();
+        /// <summary>The time the game has run, over its frames.</summary>
+        public TimeSpan TotalTime => GameTime.TotalTime;
         public Monosyne.Graphics.RenderContext RenderContext { get; } = new Monosyne.Graphics.RenderContext();
 
         /// <summary>One frame of the given length.</summary>

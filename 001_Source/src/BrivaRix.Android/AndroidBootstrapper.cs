@@ -11,10 +11,12 @@ using Monosyne.Platform.Android;
 
 using Slots.Android.Common;
 using Slots.Common;
+using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.SoundVolume;
 
 using ZALVETIA.Android.Common;
 using ZALVETIA.Android.Common.ANRs;
+using ZALVETIA.Android.Common.Analytics;
 using ZALVETIA.Common.Analytics.ANRs.Settings;
 using ZALVETIA.Common.Bootstrapper;
 using ZALVETIA.Common.Managers.TotalRewardSocial;
@@ -24,8 +26,8 @@ namespace BrivaRix.Android
     /// <summary>
     /// The bootstrapper of the Android apps: registers the activity (with its lifecycle and its event aggregator),
     /// the application context and the Android services: ANR handling, the audio volume tracker, the OneReward
-    /// widget; and the Android modules (the user service). The store app (vendor) adds its own services, UI
-    /// services and notifications.
+    /// widget, the sign-in's tracking; and the Android modules (the user service, Facebook). The store app
+    /// (vendor) adds its own services, UI services and notifications.
     /// </summary>
     public abstract class AndroidBootstrapper : BootstrapperBase
     {
@@ -70,6 +72,10 @@ namespace BrivaRix.Android
                 .As<IIdService>()
                 .SingleInstance();
 
+            builder.RegisterType<AndroidPlatformLoginTracking>()
+                .As<IPlatformLoginTracking>()
+                .SingleInstance();
+
             builder.Register(c => new OneRewardWidget(PlaytikaRewardPlatformId))
                 .As<IOneRewardWidget>()
                 .SingleInstance();
@@ -80,6 +86,7 @@ namespace BrivaRix.Android
             base.RegisterPlatformModules(builder, game);
 
             builder.RegisterModule(new AndroidUserServiceModule(_activity));
+            builder.RegisterModule(new AndroidFacebookModule(game.Platform.MainThreadEnvironment.TaskScheduler, DynamicConfig));
         }
     }
 }

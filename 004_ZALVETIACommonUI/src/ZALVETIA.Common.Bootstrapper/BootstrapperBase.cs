@@ -30,11 +30,13 @@ using Slots.Common.Config;
 using Slots.Common.DeepLinks;
 using Slots.Common.DeviceInfo;
 using Slots.Common.FeatureChecker;
+using Slots.Common.Lobby;
 using Slots.Common.GoogleAdWords;
 using Slots.Common.Managers;
 using Slots.Common.Managers.TotalRewardSocial;
 using Slots.Common.Network;
 using Slots.Common.NetworkV2.Json;
+using Slots.Common.Notifications.Analytics;
 using Slots.Common.Utils;
 
 using ZALVETIA.Common.DeepLinks;
@@ -62,11 +64,16 @@ namespace ZALVETIA.Common.Bootstrapper
 
         public IContainer Container { get; private set; }
 
+        /// <summary>The game's dynamic config, there before the container (the modules that read it take it).</summary>
+        public DynamicConfig DynamicConfig { get; private set; }
+
         /// <summary>The platform's name at the reward service (OneReward).</summary>
         protected abstract string PlaytikaRewardPlatformId { get; }
 
         public IContainer Build(BrivaRixGame game)
         {
+            DynamicConfig = new DynamicConfig(new DynamicConfigJsonParser(), CreateDynamicConfig());
+
             var builder = new ContainerBuilder();
 
             RegisterEarlyServices(builder, game);
@@ -113,10 +120,10 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<HttpService>().As<IHttpService>().SingleInstance();
 
             builder.RegisterType<DynamicConfigJsonParser>().As<IDynamicConfigParser>().SingleInstance();
-            builder.Register(c => new DynamicConfig(c.Resolve<IDynamicConfigParser>(), CreateDynamicConfig()))
+            builder.RegisterInstance(DynamicConfig)
                 .AsSelf()
                 .As<IDynamicConfig>()
-                .SingleInstance();
+                .ExternallyOwned();
             builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
 
             builder.RegisterType<ExperienceController>().As<IExperienceController>().SingleInstance();
@@ -135,6 +142,9 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
             builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
+            builder.RegisterType<DynamicConfigController>().As<IDynamicConfigController>().SingleInstance();
+            builder.RegisterType<NotificationsEventStreamController>().SingleInstance();
+            builder.RegisterType<DeeplinkEventStream>().As<IDeeplinkEventStream>().SingleInstance();
 
             // What the game starts once it is up (MainActivity): the deep-link controller, through the late initializer.
             builder.RegisterType<DeepLinkController>().As<IDeepLinkController>().SingleInstance();
@@ -177,6 +187,10 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<PauseResumeController>().As<IPauseResumeController>().SingleInstance();
             builder.RegisterType<StubMachineServiceController>().As<IMachineCheatServiceController>().SingleInstance();
             builder.RegisterType<RequestConveyorWithAnalytics>().As<IRequestConveyorWithAnalytics>().SingleInstance();
+            builder.RegisterType<RequestConveyorWithSessionCheck>().As<IRequestConveyorWithSessionCheck>().SingleInstance();
+            builder.RegisterType<UserInfoApi>().As<IUserInfoApi>().SingleInstance();
+            builder.RegisterType<LobbyServiceApi>().As<ILobbyServiceApi>().SingleInstance();
+            builder.RegisterType<LobbyService>().As<ILobbyService>().SingleInstance();
         }
 
         /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>

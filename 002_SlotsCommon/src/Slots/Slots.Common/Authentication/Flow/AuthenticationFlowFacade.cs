@@ -314,7 +314,7 @@ namespace Slots.Common.Authentication.Flow
         
         public void MigrateAppleUserInfoStorageRecords()
         {
-            if (_deviceInfo.PlatformType == PlatformType.iOS)
+            if (_deviceInfo.PlatformType == PlatformType.IOS)
             {
                 _authUserContext.MigrateAppleUserInfoStorageRecords();
             }

@@ -26,7 +26,7 @@ namespace Slots.Common.Analytics.EventStreaming.Loading
         private readonly IDynamicConfigController _dynamicConfigController;
         private readonly ILantavexDeviceInfo _deviceInfo;
         private IAppsFlyerService _appsFlyerService;
-        private Analytics.Network.IPlatformNetworkConnectionManager _networkManager;
+        private Network.IPlatformNetworkConnectionManager _networkManager;
         private IEventStream _eventStream;
         private INetworkStatusMonitor _networkStatusMonitor;
         private readonly ISegmentationClientController _segmentationClientController;
@@ -60,7 +60,7 @@ namespace Slots.Common.Analytics.EventStreaming.Loading
             IEventStream eventStream,
             INetworkStatusMonitor networkStatusMonitor,
             IAppsFlyerService appsFlyerService,
-            Analytics.Network.IPlatformNetworkConnectionManager networkConnectionManager)
+            Network.IPlatformNetworkConnectionManager networkConnectionManager)
         {
             _eventStream = eventStream;
             _networkStatusMonitor = networkStatusMonitor;
