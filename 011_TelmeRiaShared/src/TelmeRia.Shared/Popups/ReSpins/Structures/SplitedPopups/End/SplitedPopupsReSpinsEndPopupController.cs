@@ -72,7 +72,7 @@ namespace TelmeRia.Shared.Popups.ReSpins.Structures.SplitedPopups.End
             }
             catch (Exception e)
             {
-                SetException(e);
+                Fail(e);
             }
         }
 

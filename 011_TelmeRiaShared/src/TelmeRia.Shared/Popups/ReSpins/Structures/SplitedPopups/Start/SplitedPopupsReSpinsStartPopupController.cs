@@ -77,7 +77,7 @@ namespace TelmeRia.Shared.Popups.ReSpins.Structures.SplitedPopups.Start
             }
             catch (Exception e)
             {
-                SetException(e);
+                Fail(e);
             }
         }
 
