@@ -33,7 +33,7 @@ using TelmeRia.Slot.Slot.Slot377.FakeReels;
 using TelmeRia.Slot.Slot.Slot377.Footer;
 using TelmeRia.Slot.Slot.Slot377.Icons;
 using TelmeRia.Slot.Slot.Slot377.Platform;
-using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
+using SlotBootstrapper = TelmeRia.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
 using TelmeRia.Slot.Slot.Slot377.Components;

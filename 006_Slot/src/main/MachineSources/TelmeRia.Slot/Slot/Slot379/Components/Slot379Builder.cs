@@ -37,7 +37,7 @@ using TelmeRia.Slot.SpecialComponents;
 using TelmeRia.Slot.Slot.Slot5;
 using TelmeRia.Slot.Slot.Slot364.Features.Jackpot;
 using TelmeRia.Slot.SlotCommon;
-using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
+using SlotBootstrapper = TelmeRia.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot5.Module;

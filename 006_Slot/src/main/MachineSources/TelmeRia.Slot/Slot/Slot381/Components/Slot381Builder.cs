@@ -23,7 +23,7 @@ using TelmeRia.Slot.Slot.Slot356;
 using TelmeRia.Slot.Slot.Slot356.CashIcons;
 using TelmeRia.Slot.Factory.Components;
 using TelmeRia.Slot.SlotCommon;
-using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
+using SlotBootstrapper = TelmeRia.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using Slots.Common.FeatureChecker;
 using TelmeRia.Minigame.Slot395.Component;

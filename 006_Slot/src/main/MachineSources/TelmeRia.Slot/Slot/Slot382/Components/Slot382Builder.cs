@@ -36,7 +36,7 @@ using TelmeRia.Slot.Slot.Slot287.FreeSpins;
 using TelmeRia.Slot.Slot.Slot287.ReSpins;
 using TelmeRia.Slot.Slot.Slot287.Progress;
 using TelmeRia.Slot.SlotCommon;
-using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
+using SlotBootstrapper = TelmeRia.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.Slot.Slot204.Icon;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;

@@ -17,7 +17,7 @@ using Slots.Common.FeatureChecker;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot5;
-using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
+using SlotBootstrapper = TelmeRia.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
 using TelmeRia.Slot.Slot.Slot383.Module;

@@ -34,7 +34,7 @@ using TelmeRia.Slot.Slot.Slot317.ReSpins.StickyIcons;
 using TelmeRia.Slot.Slot.Slot356.ReSpins.RegularReSpins.Counter;
 using TelmeRia.Slot.Slot.Slot356.ReSpins.WinAnimation;
 using TelmeRia.Shared.Slot.Components.StartBuyBonusTooltip;
-using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
+using SlotBootstrapper = TelmeRia.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.Components.ExperienceRewards.RepeatableBase;
 using TelmeRia.Shared.Slot.SoundsComponents;

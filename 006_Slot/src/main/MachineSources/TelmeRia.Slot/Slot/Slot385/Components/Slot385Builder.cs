@@ -45,7 +45,7 @@ using Slots.Common;
 using Slots.Common.CreativeCrafts;
 using Slots.Common.FeatureChecker;
 using SlotsMachines.Configuration.General.Slots.Slot385;
-using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
+using SlotBootstrapper = TelmeRia.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.Slot.Slot385;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
