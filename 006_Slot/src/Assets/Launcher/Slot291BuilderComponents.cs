@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.Jackpot.Components;
 using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Shared.Slot.SoundsComponents.Bonus;
 using TelmeRia.Shared.Meters;
-using TelmeRia.Shared.MultiEngine;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Slot.BootstrapperModules;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.MultiEngine;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Slot.Factory.Components;

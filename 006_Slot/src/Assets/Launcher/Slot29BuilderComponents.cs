@@ -36,7 +36,6 @@ using TelmeRia.Slot.Slot.Slot29.Totals;
 using TelmeRia.Slot.Slot.Slot29.Winlines.Framing;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SoundsComponents;
-using TelmeRia.Shared.MultiEngine;
 using TelmeRia.Slot.SlotCommon.Behaviours;
 using TelmeRia.Slot.Actions.Lines.FreeSpins;
 using TelmeRia.Slot.Factory.Components.Extensions;

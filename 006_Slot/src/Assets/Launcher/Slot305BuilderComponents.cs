@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Counters;
 using TelmeRia.Shared.Jackpot;
 using TelmeRia.Shared.Jackpot.Components;
-using TelmeRia.Shared.MultiEngine;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.GoToBonus;
 using TelmeRia.Shared.Popups.Paytable;

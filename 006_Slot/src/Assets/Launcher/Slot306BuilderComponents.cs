@@ -1,7 +1,6 @@
 using TelmeRia.Shared.History;
 using TelmeRia.Shared.Jackpot;
 using TelmeRia.Shared.Jackpot.Components;
-using TelmeRia.Shared.MultiEngine;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.Anticipation;

@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Counters;
 using TelmeRia.Shared.Jackpot;
-using TelmeRia.Shared.MultiEngine;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;

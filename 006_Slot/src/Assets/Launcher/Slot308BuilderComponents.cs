@@ -1,6 +1,5 @@
 using TelmeRia.Shared.History;
 using TelmeRia.Shared.Meters;
-using TelmeRia.Shared.MultiEngine;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;

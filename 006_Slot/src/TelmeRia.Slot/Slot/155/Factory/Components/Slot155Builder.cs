@@ -9,7 +9,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot155;
-using DynamicGameStateMachine;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -12,7 +12,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot159.Collect;
 using TelmeRia.Slot.Slot.Slot159.ExtraWin;
 using TelmeRia.Slot.Slot.Slot159.Towers;
-using DynamicGameStateMachine;
 
 namespace TelmeRia.Slot.Factory.Components
 {

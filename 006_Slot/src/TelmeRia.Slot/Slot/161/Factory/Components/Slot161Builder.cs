@@ -14,7 +14,6 @@ using TelmeRia.Slot.Slot.Slot147;
 using TelmeRia.Slot.Slot.Slot147.Jackpot;
 using TelmeRia.Slot.Slot.Slot147.LandingAnimators;
 using TelmeRia.Slot.Slot.Slot161;
-using DynamicGameStateMachine;
 
 namespace TelmeRia.Slot.Factory.Components
 {

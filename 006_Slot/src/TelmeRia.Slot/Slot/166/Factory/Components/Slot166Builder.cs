@@ -13,7 +13,6 @@ using TelmeRia.Slot.Slot.Slot144;
 using TelmeRia.Slot.Slot.Slot166;
 using TelmeRia.Slot.Slot.Slot166.Jackpot;
 using TelmeRia.Slot.Slot.Slot166.Progress;
-using DynamicGameStateMachine;
 using System;
 
 namespace TelmeRia.Slot.Factory.Components

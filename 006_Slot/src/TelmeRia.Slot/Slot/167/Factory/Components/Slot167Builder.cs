@@ -15,7 +15,6 @@ using TelmeRia.Slot.Slot.Slot167.Events;
 using TelmeRia.Slot.Slot.Slot167.Jackpot;
 using TelmeRia.Slot.Slot.Slot167.Popups;
 using TelmeRia.Slot.Slot.Slot167.SlotSwitch;
-using DynamicGameStateMachine;
 
 namespace TelmeRia.Slot.Factory.Components
 {

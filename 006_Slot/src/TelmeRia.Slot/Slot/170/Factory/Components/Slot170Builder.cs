@@ -15,7 +15,6 @@ using TelmeRia.Slot.Slot.Slot170;
 using TelmeRia.Slot.Slot.Slot170.Animations;
 using TelmeRia.Slot.Slot.Slot170.Jackpot;
 using TelmeRia.Slot.Slot.Slot170.Respins;
-using DynamicGameStateMachine;
 using System;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot129;
 using TelmeRia.Slot.Slot.Slot171;
 using TelmeRia.Slot.Slot.Slot171.BreakingTiles;
-using DynamicGameStateMachine;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -3,7 +3,6 @@ using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Descriptions;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot125;

@@ -15,7 +15,6 @@ using TelmeRia.Slot.Components.PreloaderScreen;
 using TelmeRia.Slot.Components.Reels;
 using TelmeRia.Slot.Components.Reels.NudgeDown.Minus;
 using TelmeRia.Slot.Configuration;
-using TelmeRia.Slot.Descriptions;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;

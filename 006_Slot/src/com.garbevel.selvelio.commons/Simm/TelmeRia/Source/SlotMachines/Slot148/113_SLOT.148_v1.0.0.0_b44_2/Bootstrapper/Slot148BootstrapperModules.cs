@@ -6,7 +6,6 @@ using TelmeRia.Shared.Slot.Serializer;
 using TelmeRia.Slot.Booster;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PreloaderScreen;
-using TelmeRia.Slot.Descriptions;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot148;

@@ -3,7 +3,6 @@ using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Booster;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Descriptions;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot133;

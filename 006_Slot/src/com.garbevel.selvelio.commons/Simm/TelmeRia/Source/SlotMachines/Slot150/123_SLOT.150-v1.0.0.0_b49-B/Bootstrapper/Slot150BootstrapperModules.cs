@@ -15,7 +15,6 @@ using TelmeRia.Slot.Booster;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PreloaderScreen;
 using TelmeRia.Slot.Configuration;
-using TelmeRia.Slot.Descriptions;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Reels.Configuration;

@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Descriptions;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;

@@ -6,7 +6,6 @@ using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.NudgingFreeSpins.Service.Param;
 using TelmeRia.Slot.Components.Reels.Scatter.Model;
-using TelmeRia.Slot.Descriptions;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot154.BreakingTiles;
