@@ -3,7 +3,6 @@ using Autofac.Core;
 using TelmeRia.Shared.Slot.WorkersInfra;
 using TelmeRia.Slot.Slot.Slot318.Animations;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using TelmeRia.Slot.Slot.Slot290.Animations;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

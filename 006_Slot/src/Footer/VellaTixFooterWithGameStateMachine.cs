@@ -1,8 +1,6 @@
 using TelmeRia.Core.Conditions;
-using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Footer.Anticipation;
 using TelmeRia.Slot.Slot.Slot277.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;

@@ -1,7 +1,6 @@
 using Autofac;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.Utils;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Slot.Components.LandingAnimator;

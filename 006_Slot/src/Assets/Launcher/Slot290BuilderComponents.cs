@@ -3,7 +3,6 @@ using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.Jackpot;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;

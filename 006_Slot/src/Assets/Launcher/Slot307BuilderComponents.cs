@@ -1,28 +1,21 @@
-using TelmeRia.Shared.Counters;
-using TelmeRia.Shared.Jackpot;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.Components.CashIcons;
-using TelmeRia.Shared.Slot.Components.MultiMode;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SoundsComponents;
 using TelmeRia.Slot.BootstrapperModules;
-using TelmeRia.Slot.Actions.Additionals;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot218;
-using TelmeRia.Slot.Slot.Slot305.Rng;
 using TelmeRia.Slot.Slot.Slot307;
 using TelmeRia.Slot.Slot.Slot307.CashIcons;
 using TelmeRia.Slot.Slot.Slot307.FreeSpins;
 using TelmeRia.Slot.Slot.Slot307.Jackpot;
-using TelmeRia.Slot.Slot.Slot307.Rng;
 using TelmeRia.Slot.Slot.Slot307.StartSlot;
-using TelmeRia.Slot.Winnings.Components;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Factory.Components.Extensions;
 using TelmeRia.Slot.Slot.Slot218;
 using TelmeRia.Slot.Slot.Slot307.CashIcons;
 using TelmeRia.Slot.Slot.Slot307.FreeSpins;

@@ -1,10 +1,7 @@
 using Autofac;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.Localization;
-using TelmeRia.Slot.Actions.Lines.WinLines.AnimationManagers.LinesAnimationManager.LinesIconAnimationManager;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.EnvironmentComponents.ReelEngine.Conditions;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;

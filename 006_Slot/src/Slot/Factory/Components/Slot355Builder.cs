@@ -3,7 +3,6 @@ using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Popups.StartSlot.DynamicClose.Component;
 using TelmeRia.Shared.Slot.Anticipation;
-using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine.Maas;
 using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotCommon;

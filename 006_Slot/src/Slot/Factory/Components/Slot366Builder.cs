@@ -12,7 +12,6 @@ using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotControllerBaseInfra;
 using TelmeRia.Shared.Slot.SoundsComponents;
-using TelmeRia.Shared.Slot.TypedBet;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.NetworkRequests;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Factory;
 using TelmeRia.Shared.Slot.Factory.Components;

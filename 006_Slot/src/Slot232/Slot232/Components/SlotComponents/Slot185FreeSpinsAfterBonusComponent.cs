@@ -1,10 +1,5 @@
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Core.StateMachines;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Events.BonusEndEvents;
-using TelmeRia.Slot.Slot.Bonus;
-using TelmeRia.Slot.Slot.Bonus.Enum;
-using TelmeRia.Slot.Slot.Bonus.Logic;
 using Slots.Common;
 
 namespace TelmeRia.Slot.SlotCommon;

@@ -15,7 +15,6 @@ using TelmeRia.Slot.Slot.Slot178;
 using TelmeRia.Slot.Slot.Slot245;
 using TelmeRia.Slot.Slot.Slot288.Sound;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Components;
-using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Shared.Slot.Anticipation;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Popups.ExtraWin.Components;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Workers;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;

@@ -1,8 +1,6 @@
 using TelmeRia.Shared.Popups.ExtraWin.Components;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Workers;
 using TelmeRia.Shared.Slot.SlotEventSenders;
-using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;

@@ -1,6 +1,4 @@
-using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.Components.Background;
-using TelmeRia.Shared.Slot.Components.Winnings;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SoundsComponents;
@@ -14,7 +12,6 @@ using TelmeRia.Slot.Slot.Slot214.Animations;
 using TelmeRia.Slot.Slot.Slot214.Features;
 using TelmeRia.Slot.Slot.Slot214.Moving;
 using TelmeRia.Slot.Slot.Slot214.Progress;
-using TelmeRia.Slot.Slot.Slot214.Switcher;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Factory.Components

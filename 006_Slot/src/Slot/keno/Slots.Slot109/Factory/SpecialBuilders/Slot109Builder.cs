@@ -4,8 +4,6 @@ using TelmeRia.Slot.Components.StartSlot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine.UI;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.StickyIcons;
 using TelmeRia.Slot.Slot.Slot109;
 using TelmeRia.Slot.SlotCommon;

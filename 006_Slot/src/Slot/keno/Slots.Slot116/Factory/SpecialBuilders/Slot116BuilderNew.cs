@@ -5,7 +5,6 @@ using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.InteractiveLayer;
 using TelmeRia.Slot.Slot.Slot94;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotEventSenders;

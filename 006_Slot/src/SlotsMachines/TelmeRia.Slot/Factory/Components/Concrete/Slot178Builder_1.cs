@@ -11,14 +11,11 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot170.Animations;
-using TelmeRia.Slot.Slot.Slot170.Respins;
 using TelmeRia.Slot.Slot.Slot178;
 using TelmeRia.Slot.Slot.Slot178.Animation;
 using TelmeRia.Slot.Slot.Slot178.Animation.Reference;
 using TelmeRia.Slot.Slot.Slot178.Denomination;
 using TelmeRia.Slot.Slot.Slot178.Denomination.Popup;
-using TelmeRia.Slot.Slot.Slot178.Jackpot;
-using TelmeRia.Slot.Slot.Slot178.Scatter;
 using TelmeRia.Slot.SlotCommon;
 
 

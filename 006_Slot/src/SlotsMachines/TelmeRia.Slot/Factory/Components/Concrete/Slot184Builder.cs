@@ -8,8 +8,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot184;
 using TelmeRia.Slot.Slot.Slot184.Jackpot;
 using TelmeRia.Slot.Slot.Slot184.Progressive;
-using TelmeRia.Slot.Slot.Slot184.Upgrade;
-using TelmeRia.Slot.Slot.Slot184.WheelOfFortune;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -8,7 +8,6 @@ using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot185.FarmMarket;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Market;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot185;
 using TelmeRia.Slot.Components.LandingAnimator;

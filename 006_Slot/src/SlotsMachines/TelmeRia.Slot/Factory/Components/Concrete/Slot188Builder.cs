@@ -4,7 +4,6 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot171.BreakingTiles;
 using TelmeRia.Slot.Slot.Slot188;
-using TelmeRia.Slot.Slot.Slot188.BigMegaWin;
 using TelmeRia.Slot.Slot.Slot188.Bingo;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Factory;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -17,7 +17,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
-using TelmeRia.Slot.Slot.Slot376.Features.CashIcons;
 using TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet;
 using TelmeRia.Slot.Slot.Slot376.Module;
 using Slots.Common.FeatureChecker;

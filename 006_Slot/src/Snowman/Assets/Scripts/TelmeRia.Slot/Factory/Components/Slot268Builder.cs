@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components.LandingAnimator;
@@ -9,9 +8,6 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Progressive;
-using TelmeRia.Slot.Slot.Slot268.Moving;
-using TelmeRia.Slot.Slot.Slot268.ReSpinsBackground;
-using TelmeRia.Slot.Slot.Slot268.ReSpinsPanel;
 
 namespace TelmeRia.Slot.Factory.Components
 {

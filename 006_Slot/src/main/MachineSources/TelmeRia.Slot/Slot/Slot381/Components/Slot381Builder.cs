@@ -1,23 +1,13 @@
-using TelmeRia.Shared.Layers;
 using TelmeRia.Shared.OutOfcoins;
-using TelmeRia.Shared.Popups.CommonGcParams;
-using TelmeRia.Shared.Popups.GcPopups.Api;
 using TelmeRia.Shared.Popups.Paytable;
-using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
-using TelmeRia.Shared.Slot.Components.Jackpot.Fake;
-using TelmeRia.Shared.Slot.Footer.MeterAnimation;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotControllerBaseInfra;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.EnvironmentComponents.Backgrounds.WinBackground;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Slot.Slot5;
-using TelmeRia.Slot.Slot.Slot64;
-using TelmeRia.Slot.Slot.Slot72;
 using TelmeRia.Slot.Slot.Slot381;
 using TelmeRia.Slot.Slot.Slot356;
 using TelmeRia.Slot.Slot.Slot356.CashIcons;
@@ -26,9 +16,6 @@ using TelmeRia.Slot.SlotCommon;
 using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using Slots.Common.FeatureChecker;
-using TelmeRia.Minigame.Slot395.Component;
-using TelmeRia.Shared.Slot.Components.ExperienceRewards.Minigame;
-using TelmeRia.Slot.Slot.Slot5.Module;
 
 namespace TelmeRia.Slot.Factory.Components
 {

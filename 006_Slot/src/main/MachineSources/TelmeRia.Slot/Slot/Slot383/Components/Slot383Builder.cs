@@ -1,22 +1,12 @@
-using ZALVETIA.Common.UI.Popups;
-using TelmeRia.Shared.ForceCommand;
 using TelmeRia.Shared.OutOfcoins;
-using TelmeRia.Shared.Popups.CommonGcParams;
-using TelmeRia.Shared.Popups.GcPopups.Api;
 using TelmeRia.Shared.Popups.Paytable;
-using TelmeRia.Shared.Slot.AsyncCommunication.Components;
-using TelmeRia.Shared.Slot.Components.Jackpot.Fake;
-using TelmeRia.Shared.Slot.CreativeCrafts;
 using TelmeRia.Shared.Slot.Footer.FastStop;
-using TelmeRia.Shared.Slot.Footer.MeterAnimation;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotControllerBaseInfra;
-using TelmeRia.Shared.Slot.StateMachine.Reels.Components;
 using Slots.Common.FeatureChecker;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Slot.Slot5;
 using SlotBootstrapper = TelmeRia.Shared.Slot.Factory.Components.SlotBootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
@@ -29,19 +19,13 @@ using TelmeRia.Slot.Slot.Slot383.Wheel;
 using TelmeRia.Slot.Slot.Slot383.Footer;
 using TelmeRia.Slot.Slot.Slot383.Scatters;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.SocialJackpotBonus;
-using TelmeRia.Shared.Popups.SocialJackpotWin.LevelProgressWithDoors;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular;
 using TelmeRia.Slot.Slot.Slot383.FreeSpins;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.TypedBet;
-using TelmeRia.Slot.EnvironmentComponents.Backgrounds.WinBackground;
-using TelmeRia.Shared.Slot.SlotCommon.CleanUp;
-using TelmeRia.Shared.Slot.Components.AfterStopDelayAction;
 using Monosyne.ContentActivator;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
-using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Actions;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -7,7 +7,6 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.Slot.Slot249;
 using TelmeRia.Slot.Slot.Slot249.Bonus;
-using TelmeRia.Slot.Slot.Slot249.FeatureBet;
 using TelmeRia.Shared.Slot.SoundsComponents;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -1,17 +1,9 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.WebSocket.API;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.Serializer;
-using TelmeRia.Slot.Booster;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Components.PreloaderScreen;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot148;
-using TelmeRia.Slot.Slot.Slot148.RandomWild;
-using TelmeRia.Slot.Slot.Slot148.Reels;
-using TelmeRia.Slot.Slot.Slot148.Scatter;
 using TelmeRia.Slot.Slot.Slot148.Sticky;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;

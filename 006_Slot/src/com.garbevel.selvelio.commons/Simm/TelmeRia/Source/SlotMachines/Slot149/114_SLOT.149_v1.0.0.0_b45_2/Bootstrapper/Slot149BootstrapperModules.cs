@@ -1,15 +1,11 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot.Actions.Lines.Animations;
-using TelmeRia.Slot.Booster;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Slot.Slot133;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot149.Animations;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Visitors;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Iso;

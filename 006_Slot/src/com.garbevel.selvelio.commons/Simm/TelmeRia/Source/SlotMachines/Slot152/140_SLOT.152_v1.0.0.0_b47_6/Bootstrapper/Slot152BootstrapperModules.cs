@@ -1,9 +1,7 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Factory.Bootstrappers.Parameters;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Components.MultiEngineHelper;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Actions.Lines.Animations;
@@ -13,8 +11,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot119;
 using TelmeRia.Slot.Slot.Slot119.Jackpot;
-using TelmeRia.Slot.Slot.Slot119.Panel;
-using TelmeRia.Slot.Slot.Slot119.Puzzle;
 using TelmeRia.Slot.Slot.Slot152;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;

@@ -1,37 +1,20 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Components.Sounds;
-using TelmeRia.Shared.Slot.Components.WildSound;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Components.NudgingFreeSpins.Service.Param;
-using TelmeRia.Slot.Components.Reels.Scatter.Model;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot154.BreakingTiles;
-using TelmeRia.Slot.Slot.Slot154.Scatter;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Iso;
-using TelmeRia.Shared.Slot.Components.CollapseIcons;
 using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
-using TelmeRia.Shared.Slot.Components.OpenPrizes.BonusOpen.PickAndClick;
-using TelmeRia.Shared.Slot.Components.Reels.DynamicReel;
 using TelmeRia.Shared.Slot.SlotEventSenders;
-using TelmeRia.Slot.Configuration;
-using TelmeRia.Slot.Reels.Configuration;
-using TelmeRia.Slot.Serialization;
-using TelmeRia.Slot.Serializer;
 using TelmeRia.Slot.Slot.Slot122;
 using TelmeRia.Slot.Slot.Slot144;
-using TelmeRia.Slot.Slot.Slot154.FeatureBlast;
-using TelmeRia.Slot.SlotCommon.Slot123;
-using TelmeRia.Slot.SlotCommon.Slot154;
-using TelmeRia.Slot.Visitors;
-using TelmeRia.Slot.Visitors.Configuration;
 
 namespace TelmeRia.Slot.Factory.Components
 {

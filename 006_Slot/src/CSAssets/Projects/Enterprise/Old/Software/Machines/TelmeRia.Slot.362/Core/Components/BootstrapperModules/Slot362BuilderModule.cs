@@ -1,8 +1,5 @@
 using Autofac;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Slot.Slot.Slot332.Progress;
-using TelmeRia.Slot.Slot.Slot332.Progress.Controllers;
-using TelmeRia.Slot.Slot.Slot332.Progress.UI;
 using TelmeRia.Slot.Slot.Slot261.Progress;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress.Controller;
 using TelmeRia.Slot.Slot.Slot309.Progress;
