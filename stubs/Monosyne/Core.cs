@@ -22,6 +22,9 @@ namespace Monosyne
         public static float Distance(Vector2D a, Vector2D b) => (a - b).Length();
         public static Vector2D Multiply(Vector2D a, float f) => a * f;
         public static void Multiply(ref Vector2D a, float f, out Vector2D result) => result = a * f;
+        public Point ToPoint() => new Point((int)X, (int)Y);
+        /// <summary>The vector's direction, in degrees from the X axis.</summary>
+        public double CalculateToAngle() => System.Math.Atan2(Y, X) * 180.0 / System.Math.PI;
         public static Vector2D Multiply(Vector2D a, Vector2D b) => new Vector2D(a.X * b.X, a.Y * b.Y);
         public static Vector2D Divide(Vector2D a, float f) => a / f;
         public static Vector2D Divide(Vector2D a, Vector2D b) => new Vector2D(a.X / b.X, a.Y / b.Y);

@@ -162,6 +162,8 @@ namespace Monosyne.Sprite
     {
         public string Name { get; set; }
         public List<string> Frames { get; } = new List<string>();
+        /// <summary>The sheet's texture (blank in the stand-in).</summary>
+        public Monosyne.Graphics.Texture2D Texture { get; set; }
     }
 }
 

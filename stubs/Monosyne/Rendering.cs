@@ -133,6 +133,9 @@ namespace Monosyne
         /// <summary>The platform's graphics device (one of the game's own when it has no platform).</summary>
         public Monosyne.Graphics.GraphicsDevice GraphicsDevice => Platform?.GraphicsDevice ?? _graphicsDevice ?? (_graphicsDevice = new Monosyne.Graphics.GraphicsDevice());
         public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment => Platform?.GameThreadEnvironment;
+        private readonly System.Diagnostics.Stopwatch _totalTime = System.Diagnostics.Stopwatch.StartNew();
+        /// <summary>The time since the game was made.</summary>
+        public TimeSpan TotalTime => _totalTime.Elapsed;
         /// <summary>How fast game time runs (0: paused).</summary>
         public float TimeScale { get; set; } = 1;
         /// <summary>The components drawn on the game's screen, in order.</summary>
@@ -147,6 +150,15 @@ namespace Monosyne
 
     public partial class Animator
     {
+        /// <summary>Goes from one value to another along an interpolation (the stand-in sets the last value at once).</summary>
+        public Task InterpolateAsync<T>(float durationMs, T from, T to, Action<T> setter, Func<T, T, float, T> interpolation,
+            Func<float, float> timeFunction = null, CancellationToken token = default(CancellationToken))
+        {
+            if (token.IsCancellationRequested) return Task.FromCanceled(token);
+            setter?.Invoke(to);
+            return Task.CompletedTask;
+        }
+
         /// <summary>Goes from one whole number to another (the stand-in sets the last value at once).</summary>
         public Task LinearInterpolationAsync(float durationMs, long from, long to, Action<long> setter, Func<float, float> timeFunction = null, CancellationToken token = default(CancellationToken))
         {

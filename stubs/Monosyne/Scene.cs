@@ -104,6 +104,7 @@ namespace Monosyne.Renderers
         /// <summary>A field, so that the code can set its width or height alone.</summary>
         public Size Size;
         public string SpriteName { get; set; }
+        public Monosyne.Sprite.SpriteFrameSheet SpriteFrameSheet { get; set; } = new Monosyne.Sprite.SpriteFrameSheet();
         public Color Color { get; set; } = Color.White;
     }
 }
@@ -497,6 +498,9 @@ namespace Monosyne.Scene.V3
     public class TexturedSkinnerNode : TexturedMeshNode { }
     public class VideoSpriteNode : SpriteNode
     {
+        /// <summary>The decoded frame shown, and its number (the stand-in decodes none).</summary>
+        public Monosyne.Video.VideoFrame VideoFrame { get; set; }
+        public int Frame { get; set; }
         public bool IsPlaying { get; private set; }
         public void Play() => IsPlaying = true;
         public void Stop() => IsPlaying = false;
@@ -516,7 +520,7 @@ namespace Monosyne.Scene.V3
         public void Stop() => IsPlaying = false;
         public AbstractIntervalAction GetPlaySoundAnimation() => new FuncIntervalAction(Play);
     }
-    public class SoundNode : SoundPlayerNode { }
+    public class SoundNode : SoundPlayerNode { public string SoundName { get; set; } }
 
     public class ProgressBarNode : ControlNode
     {

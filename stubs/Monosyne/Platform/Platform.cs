@@ -15,6 +15,10 @@ namespace Monosyne.Platform
         /// <summary>The device's on-screen keyboard.</summary>
         ISoftInput SoftInput { get; }
         Monosyne.Graphics.GraphicsDevice GraphicsDevice { get; }
+        /// <summary>The touch screen the game's touches come from.</summary>
+        Monosyne.Input.TouchPanel TouchPanel { get; }
+        /// <summary>Where loading work runs (the stand-in has one thread: the game's).</summary>
+        Monosyne.Threading.IThreadEnvironment LoadingThreadEnvironment { get; }
     }
 
     /// <summary>The on-screen keyboard: shown and hidden by the code (the stand-in has no screen to show it on).</summary>
@@ -78,6 +82,8 @@ namespace Monosyne.Platform
         public Monosyne.Storage.IFileSystem FileSystem { get; } = new Monosyne.Storage.PlatformFileSystem();
         public ISoftInput SoftInput { get; } = new SoftInput();
         public Monosyne.Graphics.GraphicsDevice GraphicsDevice { get; } = new Monosyne.Graphics.GraphicsDevice();
+        public Monosyne.Input.TouchPanel TouchPanel { get; } = new Monosyne.Input.TouchPanel();
+        public Monosyne.Threading.IThreadEnvironment LoadingThreadEnvironment => GameThreadEnvironment;
 
         public Platform(PlatformOptions options)
         {
