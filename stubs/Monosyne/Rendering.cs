@@ -257,6 +257,8 @@ namespace Monosyne.Scene.V3
     public partial class RenderStatesNode
     {
         public Monosyne.Graphics.RenderStates RenderStates { get; } = new Monosyne.Graphics.RenderStates();
+        /// <summary>The same render states, under the name the older code reads.</summary>
+        public Monosyne.Graphics.RenderStates RenderStatesComponent => RenderStates;
     }
 
     public partial class RenderTargetNode

@@ -299,6 +299,8 @@ namespace Monosyne.Ext.Layouts
         public LinearLayout() { }
         public LinearLayout(IGame game, Direction direction = Direction.Vertical) : base(game) { LayoutDirection = direction; }
         public Direction LayoutDirection { get; set; }
+        /// <summary>Puts the node among the layout's elements at the index.</summary>
+        public void Insert(int index, AbstractNode node) => InsertChild(index, node);
 
         public void Add(AbstractNode node) => AddChild(node);
 
