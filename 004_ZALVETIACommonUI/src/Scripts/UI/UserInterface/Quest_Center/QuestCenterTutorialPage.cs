@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne.Ext;
@@ -73,7 +74,7 @@ namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.Tutorial
             {
                 if (_pageUrls.TryGetValue(pageIndex.ToString(), out string placeholderImageUrl) && !placeholderImageUrl.IsNullOrEmpty())
                 {
-                    await _imageHelper.LoadImageAsync(pageUi.PlaceholderPage, placeholderImageUrl);
+                    await _imageHelper.LoadImageAsync(pageUi.PlaceholderPage, placeholderImageUrl, CancellationToken.None);
                 }
                 else
                 {
