@@ -1,5 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
+using JetBrains.Annotations;
 using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Renderers;
