@@ -306,9 +306,12 @@ namespace UserService.Authorization
         Task<string> GetSessionTokenAsync();
     }
 
+    // Before a sign-in (and after the context is removed) the context is there, without a session token.
     public class AuthorizationContextProvider : IAuthorizationContextProvider
     {
-        public AuthorizationContext AuthorizationContext { get; private set; }
+        private static AuthorizationContext Empty => new AuthorizationContext(new SessionToken(null), null, null);
+
+        public AuthorizationContext AuthorizationContext { get; private set; } = Empty;
 
         public void SetContext(AuthorizationContext context) => AuthorizationContext = context;
 
@@ -321,6 +324,6 @@ namespace UserService.Authorization
             }
         }
 
-        public void RemoveContext() => AuthorizationContext = null;
+        public void RemoveContext() => AuthorizationContext = Empty;
     }
 }

@@ -20,6 +20,7 @@ using Newtonsoft.Json.Linq;
 
 using Slots.Common;
 using Slots.Common.API;
+using Slots.Common.API.Abstract;
 using Slots.Common.API.Analytics;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Analytics;
@@ -113,7 +114,7 @@ namespace ZALVETIA.Common.Bootstrapper
         /// <summary>The services every platform shares.</summary>
         protected virtual void RegisterCommonServices(ContainerBuilder builder, BrivaRixGame game)
         {
-            builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
+            builder.RegisterType<EventAggregator>().As<IEventAggregator>().As<IEventPublisher>().SingleInstance();
             builder.RegisterType<UserSettings>().SingleInstance();
             builder.Register(c => ApplicationTechnologyType.CS);
             builder.RegisterType<NetworkStatusMonitor>().As<INetworkStatusMonitor>().SingleInstance();
@@ -191,6 +192,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<UserInfoApi>().As<IUserInfoApi>().SingleInstance();
             builder.RegisterType<LobbyServiceApi>().As<ILobbyServiceApi>().SingleInstance();
             builder.RegisterType<LobbyService>().As<ILobbyService>().SingleInstance();
+            builder.RegisterType<FeaturesCheckerApi>().As<IFeaturesCheckerApi>().SingleInstance();
+            builder.RegisterType<FeaturesChecker>().As<IFeaturesChecker>().SingleInstance();
         }
 
         /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>
