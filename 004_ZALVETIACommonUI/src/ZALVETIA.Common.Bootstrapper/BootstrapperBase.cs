@@ -26,6 +26,7 @@ using Slots.Common.API.RequestConveyor;
 using Slots.Common.Analytics;
 using Slots.Common.Analytics.EventStreaming;
 using Slots.Common.Analytics.EventStreaming.Enums;
+using Slots.Common.Analytics.EventStreaming.Loading;
 using Slots.Common.Authentication.SocialNetwork;
 using Slots.Common.Config;
 using Slots.Common.DeepLinks;
@@ -144,6 +145,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
             builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
             builder.RegisterType<DynamicConfigController>().As<IDynamicConfigController>().SingleInstance();
+            builder.RegisterType<GameLoadingEventStream>().As<IGameLoadingEventStream>().SingleInstance();
             builder.RegisterType<NotificationsEventStreamController>().SingleInstance();
             builder.RegisterType<DeeplinkEventStream>().As<IDeeplinkEventStream>().SingleInstance();
 

@@ -46,9 +46,16 @@ namespace ZALVETIA.Common.BootstrapperModules
             builder.RegisterType<OneConnectClient>().As<IOneConnect>().SingleInstance();
             builder.RegisterType<AppleAuthContextStub>().As<IAppleAuthContext>().SingleInstance();
             builder.RegisterType<GoogleAuthContextStub>().As<IGoogleAuthContext>().SingleInstance();
+            builder.RegisterType<SocialServicePreAuthenticator>().SingleInstance();
+            builder.RegisterType<AuthenticationUserContext>().SingleInstance();
 
             builder.RegisterType<SessionManager>().SingleInstance();
             builder.RegisterType<SessionValidationController>().As<ISessionValidationController>().SingleInstance();
+
+            builder.RegisterType<AuthenticationFlowFacade>()
+                .AsSelf()
+                .As<IAuthenticationFlowFacade>()
+                .SingleInstance();
         }
     }
 }

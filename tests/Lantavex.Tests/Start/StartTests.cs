@@ -96,6 +96,28 @@ namespace Lantavex.Tests.Start
             Assert.Equal(1, listener.Paused);
         }
 
+        [Fact]
+        public void GameSignsInAgainstTheServerAndAsksTheLobbysData()
+        {
+            using var server = RunningGame.StartServers();
+            var loaded = false;
+
+            RunningGame.WhileResumed(container =>
+            {
+                // The game's loading (BrivaRixGame): the sign-in flow against the user service, then the lobby's
+                // requests (the user's info, the games).
+                loaded = ((BrivaRix.BrivaRixGame)container.Resolve<Monosyne.Game>()).Loading.Wait(System.TimeSpan.FromSeconds(20));
+
+                Assert.NotNull(container.Resolve<IGameSession>().SessionInfo);
+            });
+
+            Assert.True(loaded, "the loading did not end");
+            Assert.Contains(server.Requests, r => r.Path.EndsWith("/user-service/login"));
+            Assert.Contains(server.Requests, r => r.Path.EndsWith("/user-service/user/info"));
+            Assert.Contains(server.Requests, r => r.Path.EndsWith("/user-info"));
+            Assert.Contains(server.Requests, r => r.Path.EndsWith("/game-types"));
+        }
+
         private sealed class PauseListener : IListener<GamePausedEvent>
         {
             public int Paused;
