@@ -3,6 +3,7 @@ namespace Slots.Common.DeviceInfo
     using System;
     using Slots.Common.Authentication.Flow;
     using Slots.Common.Authentication.OneConnect;
+    using Slots.Common.Authentication.SocialNetwork;
 
     /// <summary>The user's settings and sign-in records, kept in the key-value storage across runs.</summary>
     public class UserSettings
@@ -74,6 +75,8 @@ namespace Slots.Common.DeviceInfo
         public GoogleUserInfo GoogleUserInfo { get => Get<GoogleUserInfo>(nameof(GoogleUserInfo)); set => Set(nameof(GoogleUserInfo), value); }
 
         public OneConnectUserInfo OneConnectUserInfo { get => Get<OneConnectUserInfo>(nameof(OneConnectUserInfo)); set => Set(nameof(OneConnectUserInfo), value); }
+
+        public SocialNetworkUserInfo SocialNetworkUserInfo { get => Get<SocialNetworkUserInfo>(nameof(SocialNetworkUserInfo)); set => Set(nameof(SocialNetworkUserInfo), value); }
 
         /// <summary>Records where a package was downloaded from, and the local file it is kept in.</summary>
         public void SetPackageUrl(string fileName, string url)

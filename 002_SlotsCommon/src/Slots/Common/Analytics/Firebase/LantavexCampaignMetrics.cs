@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using XLog;
+using CampaignMetrics;
 
 namespace Slots.Common.Analytics.Firebase
 {
