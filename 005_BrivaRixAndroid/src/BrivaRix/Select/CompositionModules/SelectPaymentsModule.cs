@@ -69,6 +69,20 @@ namespace BrivaRix.Android.Select.CompositionModules
                 .As<InAppPurchases.IPaymentService>()
                 .SingleInstance();
 
+            // The game's payment facade (PaymentsV2): a buy goes through IPaymentService<PaymentExtra> above; no
+            // e-payments service of its own here (the web store's purchases come through the payment flow below).
+            builder.RegisterType<PaymentAwaiterStub>().As<IPaymentAwaiter>().SingleInstance();
+            builder.RegisterType<Slots.Common.Payments.BillingPaymentAwaiter>().As<IBillingPaymentAwaiter>().SingleInstance();
+            builder.RegisterType<CapiLantavexPaymentService>()
+                .WithParameter(new NamedParameter("epaymentService", null))
+                .As<Slots.Common.PaymentsV2.ILantavexPaymentService>()
+                .SingleInstance();
+            builder.RegisterType<Slots.Common.Payments.PsfLantavexPaymentService>()
+                .WithParameter(new NamedParameter("epaymentService", null))
+                .AsSelf()
+                .SingleInstance();
+            builder.RegisterType<Slots.Common.Payments.PaymentsFacadeSwitcher>().SingleInstance();
+
             builder.RegisterInstance(_earlyBootstrapper.PrasConfig);
 
             builder.RegisterType<GoogleUpdateTransactionRequestProvider>()
