@@ -9,6 +9,7 @@ namespace InAppPurchases
         None,
         Verified,
         Successful = Verified,
+        Success = Verified,
         NeedRetry,
         NeedsRetry = NeedRetry,
         Retry = NeedRetry,
@@ -30,7 +31,8 @@ namespace InAppPurchases
     public enum PaymentWarning
     {
         None,
-        AlreadyProvided
+        AlreadyProvided,
+        Duplicate = AlreadyProvided
     }
 
     public interface IPayment<TExtra>

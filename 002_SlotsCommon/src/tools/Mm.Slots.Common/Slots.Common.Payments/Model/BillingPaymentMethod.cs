@@ -6,6 +6,8 @@ namespace Slots.Common.Payments.Model
         /// Default is CC payment
         /// </summary>
         Default = 0,
-        EPayment = 1
+        EPayment = 1,
+        PX = 2,
+        Braintree = 3
     }    
 }
