@@ -34,6 +34,8 @@ namespace BrivaRix.Android.Select.CompositionModules
 {
     public class SelectPaymentsModule : PaymentModuleBase<PrasPurchase>
     {
+        private const string PaymentsFileName = "payments.json";
+
         private readonly SelectEarlyBootstrapper _earlyBootstrapper;
 
         public SelectPaymentsModule(EarlyBootstrapper earlyBootstrapper)
@@ -71,6 +73,13 @@ namespace BrivaRix.Android.Select.CompositionModules
 
             // The game's payment facade (PaymentsV2): a buy goes through IPaymentService<PaymentExtra> above; no
             // e-payments service of its own here (the web store's purchases come through the payment flow below).
+            builder.Register(c => new NpsFileKeyValueStorage(System.IO.Path.Combine(_earlyBootstrapper.GetGameDir(), PaymentsFileName)))
+                .AsSelf()
+                .SingleInstance();
+            builder.RegisterType<LantavexPaymentStorage<PrasPurchase>>().As<InAppPurchases.IPaymentStorage<PrasPurchase, PaymentExtra>>().SingleInstance();
+            builder.RegisterType<LantavexPaymentFactory<PrasPurchase>>().As<InAppPurchases.IPaymentFactory<PrasPurchase, PaymentExtra>>().SingleInstance();
+            builder.RegisterType<LantavexPaymentSettings>().AsSelf().SingleInstance();
+            builder.RegisterType<Slots.Common.Payments.EPayments.EpaymentMethodProvider>().As<IPaymentMethodProvider>().SingleInstance();
             builder.RegisterType<PaymentAwaiterStub>().As<IPaymentAwaiter>().SingleInstance();
             builder.RegisterType<Slots.Common.Payments.BillingPaymentAwaiter>().As<IBillingPaymentAwaiter>().SingleInstance();
             builder.RegisterType<CapiLantavexPaymentService>()
