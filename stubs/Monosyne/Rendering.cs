@@ -133,9 +133,6 @@ namespace Monosyne
         /// <summary>The platform's graphics device (one of the game's own when it has no platform).</summary>
         public Monosyne.Graphics.GraphicsDevice GraphicsDevice => Platform?.GraphicsDevice ?? _graphicsDevice ?? (_graphicsDevice = new Monosyne.Graphics.GraphicsDevice());
         public Monosyne.Threading.IThreadEnvironment GameThreadEnvironment => Platform?.GameThreadEnvironment;
-        private readonly System.Diagnostics.Stopwatch _totalTime = System.Diagnostics.Stopwatch.StartNew();
-        /// <summary>The time since the game was made.</summary>
-        public TimeSpan TotalTime => _totalTime.Elapsed;
         /// <summary>How fast game time runs (0: paused).</summary>
         public float TimeScale { get; set; } = 1;
         /// <summary>The components drawn on the game's screen, in order.</summary>
