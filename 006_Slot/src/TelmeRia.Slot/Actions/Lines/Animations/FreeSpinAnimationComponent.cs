@@ -23,6 +23,13 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
                 CreateSlotStopAction(response, MachineEnvironment.GameConfig.FreeSpinConfig, MachineEnvironment.FreeSpinSoundModel));
             GameStateMachine.StopToFreeSpin.SetLazyAnimation(CreateFreeSpinAnimation);
             GameStateMachine.StopToBeginFreeSpin.SetLazyAnimation(CreateScatterAnimation);
+            GameStateMachine.BeginFreeSpins.StateEnterAction = GetBeginFreeSpinsEnterAction();
+        }
+
+        /// <summary>What runs as the free spins begin: waiting for the reels to stop.</summary>
+        protected virtual AbstractIntervalAction GetBeginFreeSpinsEnterAction()
+        {
+            return new WaitForSlotStop(MachineEnvironment.ReelEngine);
         }
 
         protected virtual AbstractIntervalAction CreateStartSpinAnimation(ISpinConfig spinConfig)
