@@ -1,0 +1,66 @@
+// Stand-in for the reel engine's (ReelsEngine) default icon model and icon name convention: icons are the nodes of
+// the icons scene named by the convention ("icon_{0}", "anim_icon_{0}"), sounds the nodes of the sound scene.
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Scene.V3;
+
+namespace ReelsEngine
+{
+    /// <summary>Icon node names from the static and animated patterns (format strings with the icon id).</summary>
+    public class DefaultIconNameConvention : IIconNameConvention
+    {
+        private readonly string _staticPattern;
+        private readonly string _animatedPattern;
+
+        public DefaultIconNameConvention(string staticPattern, string animatedPattern)
+        {
+            _staticPattern = staticPattern;
+            _animatedPattern = animatedPattern;
+        }
+
+        /// <summary>The static name without its id (the name's prefix).</summary>
+        public string StaticIconPattern => _staticPattern.Replace("{0}", string.Empty);
+        public string AnimatedIconPattern => _animatedPattern.Replace("{0}", string.Empty);
+        public string GetName(int iconId) => string.Format(_staticPattern, iconId);
+        public string GetAnimatedName(int iconId) => string.Format(_animatedPattern, iconId);
+        public string GetSoundName(int iconId) => "sound_" + GetName(iconId);
+    }
+
+    /// <summary>The icons (static and animated) and their sounds, looked up by the name convention.</summary>
+    public class DefaultIconModel : IIconModel
+    {
+        private readonly ContainerNode _icons;
+        private readonly ContainerNode _sounds;
+        private readonly IIconNameConvention _nameConvention;
+
+        public DefaultIconModel(ContainerNode icons, ContainerNode sounds, IIconNameConvention nameConvention, IList<IconDescr> longIcons, string[] animationNames)
+        {
+            _icons = icons;
+            _sounds = sounds;
+            _nameConvention = nameConvention;
+            LongIcons = longIcons;
+            AnimationNames = animationNames;
+        }
+
+        public IList<IconDescr> LongIcons { get; }
+        public string[] AnimationNames { get; }
+
+        public AbstractNode Icon(int iconId, bool animated = false, int reelIndex = 0)
+        {
+            var name = (animated ? _nameConvention.AnimatedIconPattern : _nameConvention.StaticIconPattern) + iconId;
+            return _icons.Descendants().FirstOrDefault(node => node.Id == name);
+        }
+
+        public SoundPlayerNode GetIconSound(int iconId) =>
+            _sounds?.Descendants().OfType<SoundPlayerNode>().FirstOrDefault(node => node.Id == _nameConvention.GetSoundName(iconId));
+    }
+}
+
+namespace Monosyne.Utils
+{
+    /// <summary>Stand-in for the engine's node release: a released node is deinitialized.</summary>
+    public static class NodeReleaseExtensions
+    {
+        public static void Release(this AbstractNode node) => node.Deinitialize();
+    }
+}
