@@ -3,7 +3,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.ReelsProbe;
 
 namespace TelmeRia.Slot.Slot.Slot377.Icons
 {

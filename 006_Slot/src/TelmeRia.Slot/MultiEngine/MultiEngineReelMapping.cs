@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.MultiEngine
             ActivityDetector = activityDetector;
         }
 
-        public virtual bool IsActive(List<List<int>> viewReels, SpinResponse current, SpinResponse previous)
+        public virtual bool IsActive(List<List<int>> viewReels, SpinResponse current, SpinResponse previous = null)
         {
             return ActivityDetector == null || ActivityDetector.IsActive(viewReels, current, previous);
         }
