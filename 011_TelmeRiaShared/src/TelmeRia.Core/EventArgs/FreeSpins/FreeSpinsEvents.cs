@@ -1,7 +1,7 @@
 namespace TelmeRia.Core.EventArgs.FreeSpins
 {
     /// <summary>Free spins began: how many were left before, how many in all, how many now, and the free spins mode.</summary>
-    public class Started
+    public class Started : Base
     {
         public Started(int previousFreeSpins, int totalFreeSpins, int currentFreeSpins, int freeSpinModeId = 0)
         {
@@ -12,8 +12,6 @@ namespace TelmeRia.Core.EventArgs.FreeSpins
         }
 
         public int PreviousFreeSpins { get; }
-        public int TotalFreeSpins { get; }
-        public int CurrentFreeSpins { get; }
         public int Count => CurrentFreeSpins;
         public int FreeSpinModeId { get; }
     }
@@ -62,28 +60,26 @@ namespace TelmeRia.Core.EventArgs.FreeSpins
 
 namespace TelmeRia.Core.EventArgs.FreeSpins
 {
-    /// <summary>Free spins start; listeners that need time take a reference on the awaiter and release it when done.</summary>
-    public class Start
+    /// <summary>Free spins start: the free spins played so far, how many in all, and how many the scatter gave (FreeSpinsAmount);
+    /// listeners that need time take a reference on the awaiter and release it when done.</summary>
+    public class Start : Base
     {
-        public Start(Awaiter awaiter, int previousFreeSpins, int totalFreeSpins, int currentFreeSpins, int freeSpinModeId = 0)
+        public Start(Awaiter awaiter, int currentFreeSpins, int totalFreeSpins, double freeSpinsAmount = 0, int freeSpinModeId = 0)
         {
             Awaiter = awaiter;
-            PreviousFreeSpins = previousFreeSpins;
-            TotalFreeSpins = totalFreeSpins;
             CurrentFreeSpins = currentFreeSpins;
+            TotalFreeSpins = totalFreeSpins;
+            FreeSpinsAmount = freeSpinsAmount;
             FreeSpinModeId = freeSpinModeId;
         }
 
         public Awaiter Awaiter { get; }
-        public int PreviousFreeSpins { get; }
-        public int TotalFreeSpins { get; }
-        public int CurrentFreeSpins { get; }
         public int Count => CurrentFreeSpins;
         public int FreeSpinModeId { get; }
     }
 
     /// <summary>Free spins end; listeners may hold the awaiter while they show the result.</summary>
-    public class End
+    public class End : Base
     {
         public End() : this(new Awaiter()) { }
 
@@ -92,7 +88,25 @@ namespace TelmeRia.Core.EventArgs.FreeSpins
             Awaiter = awaiter;
         }
 
+        /// <summary>Free spins end with what they won in all (FreeSpinsAmount).</summary>
+        public End(Awaiter awaiter, double freeSpinsAmount, int totalFreeSpins, int freeSpinModeId = 0)
+        {
+            Awaiter = awaiter;
+            FreeSpinsAmount = freeSpinsAmount;
+            TotalFreeSpins = totalFreeSpins;
+            FreeSpinModeId = freeSpinModeId;
+        }
+
         public Awaiter Awaiter { get; }
+        public int FreeSpinModeId { get; }
+    }
+
+    /// <summary>What the free spins Start, Started and End events carry: the free spins played, in all, and the amount.</summary>
+    public abstract class Base
+    {
+        public int CurrentFreeSpins { get; protected set; }
+        public int TotalFreeSpins { get; protected set; }
+        public double FreeSpinsAmount { get; protected set; }
     }
 
     /// <summary>The free spins mode changed (e.g. the player picked one).</summary>
