@@ -19,7 +19,7 @@ using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 namespace Slots.Common.SlotUi.Footer.Landscape
 {
     [DynamicSceneResource("FooterInSlot/FooterInSlot/scene{Skinable}.object", AsyncStates.No)]
-    public class FooterUiControl : UiControl, ISlotFooter, IWheelIconFooter, ISkinableFooter, ISkinEntranceUi, IUltraBetFooter, IFooterFeaturesUi, IBetIndexWalkthroughFooter
+    public class FooterUiControl : UiControl, ISlotFooterBase, ISlotFooter, IWheelIconFooter, ISkinableFooter, ISkinEntranceUi, IUltraBetFooter, IFooterFeaturesUi, IBetIndexWalkthroughFooter
     {
         public static class States
         {
