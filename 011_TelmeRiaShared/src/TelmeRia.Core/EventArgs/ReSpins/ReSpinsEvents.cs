@@ -32,6 +32,23 @@ namespace TelmeRia.Core.EventArgs.ReSpins
         public double WinAmount { get; }
     }
 
+    /// <summary>The last re-spin is played (its popup shows); listeners may hold the awaiter.</summary>
+    public class Last
+    {
+        public Last(Awaiter awaiter, int totalReSpins, int reSpinCount, double winAmount)
+        {
+            Awaiter = awaiter;
+            TotalReSpins = totalReSpins;
+            ReSpinCount = reSpinCount;
+            WinAmount = winAmount;
+        }
+
+        public Awaiter Awaiter { get; }
+        public int TotalReSpins { get; }
+        public int ReSpinCount { get; }
+        public double WinAmount { get; }
+    }
+
     /// <summary>The game resumes in re-spins.</summary>
     public class Recovery
     {
