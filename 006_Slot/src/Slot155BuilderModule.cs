@@ -38,7 +38,7 @@ using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
-    public class Slot155BuilderModule : Machines.Shared.BootstrapperModules.MultiEngineComponentsBuilderModule
+    public class Slot155BuilderModule : Shared.BootstrapperModules.MultiEngineComponentsBuilderModule
     {
         protected virtual int SubGameId => 155;
 
