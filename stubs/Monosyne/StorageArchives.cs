@@ -64,7 +64,7 @@ namespace Monosyne.Storage
 namespace Monosyne.Scene.V3
 {
     /// <summary>A container node standing for the node it refers to (held as its child).</summary>
-    public class ReferenceNode : ContainerNode
+    public class ReferenceNode : ControlNode
     {
         public ReferenceNode(IGame game) : base(game) { }
 

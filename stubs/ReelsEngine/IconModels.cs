@@ -1,7 +1,9 @@
 // Stand-in for the reel engine's (ReelsEngine) default icon model and icon name convention: icons are the nodes of
-// the icons scene named by the convention ("icon_{0}", "anim_icon_{0}"), sounds the nodes of the sound scene.
+// the icons scene named by the convention ("icon_{0}", "anim_icon_{0}"), sounds the nodes of the sound scene; and the
+// base of the engine's icon models (IconModelBase: an icon wrapped in a reference node, its animations collected by name).
 using System.Collections.Generic;
 using System.Linq;
+using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 
 namespace ReelsEngine
@@ -53,6 +55,41 @@ namespace ReelsEngine
 
         public SoundPlayerNode GetIconSound(int iconId) =>
             _sounds?.Descendants().OfType<SoundPlayerNode>().FirstOrDefault(node => node.Id == _nameConvention.GetSoundName(iconId));
+    }
+}
+
+namespace ReelsEngine
+{
+    /// <summary>
+    /// The base of an icon model: each icon node is wrapped in a reference node (which holds it and is what the reels
+    /// draw), and the animations of an animated icon are collected by their names.
+    /// </summary>
+    public abstract class IconModelBase
+    {
+        /// <summary>The collected animations, by icon index (-1 when none was given) and animation name.</summary>
+        protected readonly Dictionary<int, Dictionary<string, AbstractIntervalAction>> _iconActions =
+            new Dictionary<int, Dictionary<string, AbstractIntervalAction>>();
+
+        /// <summary>The icon wrapped in a reference node; the icon becomes the reference node's child.</summary>
+        protected ReferenceNode WrapIcon(AbstractNode icon)
+        {
+            var wrapper = new ReferenceNode(icon.Game, icon) { Id = icon.Id };
+            return wrapper;
+        }
+
+        /// <summary>Collects the icon's animation of that name (the animation of its state of that name), if it has one.</summary>
+        protected void CollectActions(ControlNode icon, string actionFileName, int index = -1)
+        {
+            if (actionFileName == null || !icon.Actions.TryGetValue(actionFileName, out var action))
+            {
+                return;
+            }
+            if (!_iconActions.TryGetValue(index, out var actions))
+            {
+                _iconActions[index] = actions = new Dictionary<string, AbstractIntervalAction>();
+            }
+            actions[actionFileName] = action;
+        }
     }
 }
 

@@ -11,6 +11,7 @@ using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Shared.BootstrapperModules
@@ -28,7 +29,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             RegisterComponents(builder);
 
             builder.RegisterType<DefaultGraphicsSlotParams>().As<IGraphicsSlotParams>().InstancePerLifetimeScope();
-            builder.RegisterType<ProviderFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
+            builder.RegisterType<NetAPIProviderFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
+            builder.RegisterType<CommonProviderRegistrar>().As<IProviderRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<NullMaasRequestDtoConfiguration>().As<IMaasRequestDtoConfiguration>().InstancePerLifetimeScope();
         }
 
