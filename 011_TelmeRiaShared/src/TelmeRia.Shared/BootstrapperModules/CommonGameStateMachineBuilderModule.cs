@@ -1,10 +1,14 @@
 using Autofac;
+using Monosyne;
+using Slots.Common.Utils;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Request.DtoConfiguration;
 using TelmeRia.Shared.Popups.ExtraWin.Components;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotControllerBaseInfra;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot;
@@ -61,6 +65,9 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<SpinAvailableEventSenderComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SlotStateListenerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ControllerBaseLauncherComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new ScaleComponent(c.Resolve<DeviceScreen>(), default(Vector2D), Vector2D.One)).InstancePerLifetimeScope();
+            builder.RegisterType<TransitionComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<StateMachineStateComponent>().InstancePerLifetimeScope();
         }
     }
 }
