@@ -1,0 +1,11 @@
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.SlotCommon;
+
+namespace TelmeRia.Shared.Slot.EnvironmentComponents.Decorators
+{
+    /// <summary>The slot's spin facade as a service, read from the machine environment.</summary>
+    public class SpinFacadeDecoratorComponent : SlotComponent, ISpinFacadeProvider
+    {
+        public ISpinFacade SpinFacade => MachineEnvironment.SpinFacade;
+    }
+}
