@@ -1,5 +1,5 @@
 // Stand-in for Monosyne's extension helpers (Monosyne.Ext, Monosyne.Ext.Utils): number formatting, enum texts,
-// reel-matrix transposing, task cancellation, random picks. They do the real work.
+// reel-matrix transposing, task cancellation, random picks, one-time event handlers. They do the real work.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -109,6 +109,21 @@ namespace Monosyne.Ext.Utils
     {
         /// <summary>Rows become columns: [reel][line] -> [line][reel].</summary>
         public static List<List<int>> Transpose(this List<List<int>> matrix) => Monosyne.Ext.CollectionExtensions.Transpose(matrix);
+    }
+
+    /// <summary>Events handled once: the handler runs at the first raise, then it is taken off.</summary>
+    public static class EventUtils
+    {
+        public static void SubscribeFireOnceEvent(Action<Action> onSubscribe, Action<Action> onUnSubscribe, Action onEvent)
+        {
+            Action handler = null;
+            handler = () =>
+            {
+                onUnSubscribe(handler);
+                onEvent?.Invoke();
+            };
+            onSubscribe(handler);
+        }
     }
 
     /// <summary>The engine's random numbers: one shared generator.</summary>

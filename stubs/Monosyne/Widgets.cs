@@ -53,6 +53,8 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public ButtonNode() { }
         public ButtonNode(IGame game) : base(game) { }
+        /// <summary>Lets the button take clicks, or not.</summary>
+        public void EnableControl(bool enable) => Disabled = !enable;
     }
 
     [Flags]

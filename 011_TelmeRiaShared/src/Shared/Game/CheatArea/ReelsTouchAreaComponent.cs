@@ -6,7 +6,6 @@ using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.CheatArea.Factory;
 using TelmeRia.Shared.Slot.CheatArea.Template;
 using TelmeRia.Slot.CheatArea.Area;
-using TelmeRia.Slot.CheatArea.Master;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Events.FooterEvents;

@@ -5,6 +5,7 @@ using TelmeRia.Shared.SharedSlot.Events;
 using Newtonsoft.Json;
 using Slots.Common;
 using Slots.Common.Controllers;
+using XLog;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 {

@@ -16,12 +16,12 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         AbstractState GetActiveState();
         bool ActiveStateIs(string state);
         T GetState<T>(string id) where T : AbstractState;
+        T GetTransition<T>(string from, string to) where T : class;
     }
 
     public interface IGameStateMachine<TResponse> : IGameStateMachine
     {
         ResponseHolder<TResponse> ResponseHolder { get; }
         void DoStart(TResponse response);
-        T GetTransition<T>(string from, string to) where T : class;
     }
 }

@@ -18,6 +18,7 @@ using Slots.Common.RemoteResource.Assets.Model;
 using Slots.Common.Screen;
 using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using XLog;
 
 namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 {

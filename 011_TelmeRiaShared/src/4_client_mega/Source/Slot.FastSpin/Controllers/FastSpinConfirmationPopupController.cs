@@ -8,6 +8,7 @@ using Slots.Common.RemoteResource.Assets;
 using Slots.Common.RemoteResource.Assets.Model;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
+using XLog;
 
 namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 {

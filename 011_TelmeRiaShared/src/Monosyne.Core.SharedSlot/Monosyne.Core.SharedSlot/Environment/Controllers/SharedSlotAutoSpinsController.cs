@@ -15,6 +15,7 @@ using Slots.Common.Events;
 using AutoSpinEvents = TelmeRia.Slot.Events.AutoSpinEvents;
 using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 using ReelsEvents = TelmeRia.Slot.Events.ReelsEvents;
+using XLog;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 {

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.SharedSlot.Sdk;
 using Slots.Common.Controllers;
 using Slots.Common.Utils;
+using XLog;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 {

@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using Slots.Common;
 using Slots.Common.Controllers;
 using Slots.Common.StagesBase;
+using XLog;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 {

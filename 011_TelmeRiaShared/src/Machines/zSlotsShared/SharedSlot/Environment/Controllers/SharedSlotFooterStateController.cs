@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.SharedSlot.Environment.Footer;
 using Slots.Common;
 using Slots.Common.Controllers;
+using XLog;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 {
