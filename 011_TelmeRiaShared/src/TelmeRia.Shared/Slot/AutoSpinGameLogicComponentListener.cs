@@ -32,7 +32,7 @@ namespace TelmeRia.Shared.Slot
         {
         }
 
-        public override void Load(SlotCommon.LoadContext context)
+        public override void Load(TelmeRia.Slot.SlotCommon.LoadContext context)
         {
             base.Load(context);
             _slotState = context.SlotState;
