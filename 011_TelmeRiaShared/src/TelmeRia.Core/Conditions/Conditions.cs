@@ -80,5 +80,8 @@ namespace TelmeRia.Core.Conditions
     public class CompositeResponseCondition<TResponse> : CompositeCondition<TResponse, TResponse>, IResponseCondition<TResponse>
     {
         public CompositeResponseCondition(bool isAnyMatch, params ICondition<TResponse, TResponse>[] conditions) : base(isAnyMatch, conditions) { }
+
+        /// <summary>Satisfied when all of its conditions are.</summary>
+        public CompositeResponseCondition(params ICondition<TResponse, TResponse>[] conditions) : base(false, conditions) { }
     }
 }

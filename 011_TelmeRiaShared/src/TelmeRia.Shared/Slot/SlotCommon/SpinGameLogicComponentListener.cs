@@ -109,7 +109,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon
             }
         }
 
-        /// <summary>Auto spins are run by <see cref="TelmeRia.Shared.Slot.AutoSpinGameLogicComponentListener"/>.</summary>
+        /// <summary>Auto spins are run by AutoSpinGameLogicComponentListener.</summary>
         public virtual void Handle(AutoSpinEvents.Start message)
         {
         }
