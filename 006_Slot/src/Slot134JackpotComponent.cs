@@ -2,7 +2,6 @@ using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Minigame.FeatureBuy.Components;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper;

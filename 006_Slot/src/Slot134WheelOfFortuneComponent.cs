@@ -6,8 +6,6 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Slot.Core;
-using TelmeRia.Slot.SlotCommon.ActionTimer;
 using TelmeRia.Slot.SlotCommon.Slot106;
 using Monosyne;
 using Monosyne.Ext;
@@ -17,7 +15,6 @@ using Slots.Common;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.Popups;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot134.Scatter

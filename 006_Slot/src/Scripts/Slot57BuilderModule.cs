@@ -1,17 +1,13 @@
 using Autofac;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.StateMachine.StartGameMultistepTransition;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.GameState;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Condition;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.ExplodeModule;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57.StateMachine;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Components;

@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Slot.Slot59;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;
 using Slots.Common.Utils;

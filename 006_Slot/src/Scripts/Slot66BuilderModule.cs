@@ -3,7 +3,6 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.Stack;
-using TelmeRia.Slot.Components.Validators;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot66;
 using TelmeRia.Slot.SlotCommon;

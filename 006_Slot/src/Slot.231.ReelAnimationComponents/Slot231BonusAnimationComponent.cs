@@ -2,7 +2,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Slot.Actions.Lines.AnticipationSounds;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;

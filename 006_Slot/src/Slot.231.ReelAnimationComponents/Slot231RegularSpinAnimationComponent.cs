@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Slot.Actions.Lines.AnticipationSounds;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
@@ -11,6 +10,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using System.Collections.Generic;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot231.ReelAnimationComponents
 {

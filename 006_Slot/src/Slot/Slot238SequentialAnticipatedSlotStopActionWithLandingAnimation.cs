@@ -4,7 +4,6 @@ using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Actions.Stop;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;

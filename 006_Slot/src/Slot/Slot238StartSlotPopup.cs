@@ -1,5 +1,6 @@
 using ZALVETIA.Common.UI.UserInterface.Popups.StartSlot.V3;
 using Monosyne.Scene.V3;
+using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot238
 {

@@ -1,12 +1,3 @@
-using Slots.Slot124.Bootstrapper;
-using Slots.Slot124.Bootstrapper.ViewModels.BottomPanel;
-using Slots.Slot124.Components;
-using Slots.Slot124.Components.Background;
-using Slots.Slot124.Components.ViewModels;
-using Slots.Slot124.Config;
-using Slots.Slot124.Footer.Common;
-using Slots.Slot124.Sound.Winning;
-using Slots.Slot124.TotalWin;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot;
@@ -26,8 +17,6 @@ using Monosyne.Scene.Common.Reels;
 using Monosyne.Scene.Common.System;
 using Monosyne.Scene.V3.Coastline;
 using Monosyne.Scene.V3.Coastline.Prefab.Bank.Entity;
-using Slots.Slot124.Sound.Essential;
-using Slots.Slot124.Sticky;
 
 #pragma warning disable 1591
 namespace TelmeRia.Slot.Factory.Components {

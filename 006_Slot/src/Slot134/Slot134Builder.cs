@@ -1,45 +1,20 @@
-using Slots.Slot134.Bootstrapper;
-using Slots.Slot134.Bootstrapper.ViewModels.Background;
-using Slots.Slot134.Common.UI.Model.TotalWin;
-using Slots.Slot134.Components;
-using TelmeRia.Shared.Common.UI.TotalWinAnimation;
-using TelmeRia.Shared.Slot.Actions.Sound;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.CheatArea.Component;
-using TelmeRia.Slot.Components.Background;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.FreeSpinKit.Factory.Components.SceneProvider;
-using TelmeRia.Slot.Ioc;
-using TelmeRia.Slot.Ioc.Host;
-using TelmeRia.Slot.Ioc.ViewModels.Background;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultipleEngineRule;
-using TelmeRia.Slot.Multipliers;
-using TelmeRia.Slot.Multipliers.Multiplier.WinMultiplier;
-using TelmeRia.Slot.Rule;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot134.Collectible;
-using TelmeRia.Slot.Slot.Slot134.CollectionMeter;
-using TelmeRia.Slot.Slot.Slot134.CollectionMeter.Win;
-using TelmeRia.Slot.Slot.Slot134.FreeSpins;
-using TelmeRia.Slot.Slot.Slot134.FreeSpins.Components;
 using TelmeRia.Slot.Slot.Slot134.Jackpot;
-using TelmeRia.Slot.Slot.Slot134.RespinsBonus;
 using TelmeRia.Slot.Slot.Slot134.Scatter;
 using TelmeRia.Slot.Slot.Slot134.StickyWild;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
-using TelmeRia.Slot.Slot.Slot134.Win;
-using TelmeRia.Slot.StickyUpFeatureKit.Factory;
 using Monosyne.Scene.Common.ContentVisibility;
 using Monosyne.Scene.Common.EngineProvider;
 using Monosyne.Scene.Common.Fx;
-using V3.Common.Audio;
 
 #pragma warning disable 1591
 namespace TelmeRia.Slot.Factory.Components {

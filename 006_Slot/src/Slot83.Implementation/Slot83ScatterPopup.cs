@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Ext;

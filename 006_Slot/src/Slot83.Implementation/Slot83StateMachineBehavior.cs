@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot83.Respin.Transitions;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot83
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Core.UI.Presenters.SlotSettings;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;

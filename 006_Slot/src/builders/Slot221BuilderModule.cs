@@ -15,7 +15,6 @@ using TelmeRia.Slot.Slot.Slot221.FeatureBet;
 using TelmeRia.Slot.Slot.Slot221.Jackpot;
 using TelmeRia.Slot.Slot.Slot221.ScatterPay;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Footer;

@@ -5,7 +5,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Slot.AnimationCompleteActions.Slot118;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot118.Events;
 using TelmeRia.Slot.MultiEngine;

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine.CheatProtection;
-using Slots.Common.Jackpot.GoldenJackpot.Components;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.SlotEventSenders;

@@ -1,4 +1,3 @@
-using Slots.Common.Utils.Enums;
 using System.Linq;
 using Slots.Common.Machines;
 using TelmeRia.Slot.SlotCommon;

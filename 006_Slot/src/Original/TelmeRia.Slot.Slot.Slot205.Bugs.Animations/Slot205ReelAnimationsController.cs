@@ -9,7 +9,6 @@ using Slots.Common.Machines.Resources;
 using Slots.Common.Utils;
 using TelmeRia.Slot.Components.RandomFeature;
 using Slots.Common.API.Model.Machine;
-using TelmeRia.Slot.Slot.Slot205.Bugs.Animations.Jackpot;
 using Slots.Common.Utils.Machines;
 
 namespace TelmeRia.Slot.Slot.Slot205.Bugs.Animations

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Utils;
-using TelmeRia.Slot.Slot.Slot205.Bugs.Animations.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot205.Bugs.Animations
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.Notifications;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot118;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.GenericStateMachine.States;
-using TelmeRia.Core.BaseGame.Notifications;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -20,6 +20,7 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Actions.Stop;
+using TelmeRia.Core.BaseGame.Config;
 
 namespace TelmeRia.Slot.Slot.Slot231
 {

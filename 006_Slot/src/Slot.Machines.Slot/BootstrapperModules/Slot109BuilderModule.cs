@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
-using TelmeRia.Core.Components.Lines.Results;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.StartSlot;
-using TelmeRia.Slot.Components.Transition;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReferenceAnticipators;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Autofac;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.ReelNetAPI.Module;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Actions.ExpandableWilds;

@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Popups.ExtraWin.Modules;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.StartSlot;

@@ -7,7 +7,6 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Condition;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57.StateMachine;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Components;

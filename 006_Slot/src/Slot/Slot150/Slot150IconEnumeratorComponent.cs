@@ -1,4 +1,3 @@
-using TelmeRia.Slot.SlotCommon.Slot150;
 using TelmeRia.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot150

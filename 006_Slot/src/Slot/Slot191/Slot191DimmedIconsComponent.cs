@@ -2,29 +2,16 @@ using TelmeRia.Core;
 using TelmeRia.Core.Awaiter;
 using TelmeRia.Core.EventArgs.ReSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Serializers;
-using TelmeRia.Slot.Animation.SpinStopActions;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.AnimationSkip;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Components.SpinAnimations.Strategy;
-using TelmeRia.Slot.Components.WinManager;
-using TelmeRia.Slot.Models.Icon;
-using TelmeRia.Slot.Scene.Objects.Icons;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot190;
-using TelmeRia.Slot.Slot.Slot85;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils.Logging;
 using Slots.Common;
-using Slots.Common.CommonHelpers;
-using Slots.Common.Log;
-using Slots.Common.Scene.SceneObject;
-using Slots.Common.VM;
 using System;
 using System.Collections.Generic;
-using TelmeRia.Slot.Components.DelayedSpinResults;
 
 namespace TelmeRia.Slot.Slot.Slot191
 {

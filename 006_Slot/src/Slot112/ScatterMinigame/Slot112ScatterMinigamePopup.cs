@@ -1,8 +1,5 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.Scatter;
-using TelmeRia.Slot.Components.LinesManager;
-using TelmeRia.Slot.Components.PopupsComponents.Scatter;
-using TelmeRia.Slot.IntervalActions;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

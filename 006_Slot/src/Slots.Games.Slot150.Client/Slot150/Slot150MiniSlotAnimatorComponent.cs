@@ -7,7 +7,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Slot.Slot118;
 using TelmeRia.Slot.Slot.Slot118.Events;
-using TelmeRia.Slot.Slot.Slot118.Extensions;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

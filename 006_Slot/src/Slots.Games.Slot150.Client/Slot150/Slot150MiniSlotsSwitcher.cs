@@ -15,7 +15,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.InnerTickableJackpot;
 using TelmeRia.Slot.Slot.Slot118;
-using TelmeRia.Slot.Slot.Slot118.Extensions;
 
 namespace TelmeRia.Slot.Slot.Slot150
 {

@@ -16,14 +16,11 @@ using TelmeRia.Slot.Slot.Slot184;
 using TelmeRia.Slot.Slot.Slot184.Jackpot;
 using TelmeRia.Slot.Slot.Slot184.Landing;
 using TelmeRia.Slot.Slot.Slot184.Progressive;
-using TelmeRia.Slot.Slot.Slot184.Upgrade;
-using TelmeRia.Slot.Slot.Slot184.WheelOfFortune;
 using TelmeRia.Slot.SlotCommon;
 using DeviceScreen = Slots.Common.Utils.DeviceScreen;
 using Monosyne;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.Components.Footer;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -9,7 +9,6 @@ using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.Slot185.Config;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components;
@@ -21,8 +20,6 @@ using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.Slot.Slot163.StateMachine;
 using TelmeRia.Slot.Slot.Slot185;
 using TelmeRia.Slot.Slot.Slot185.FarmMarket;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Animations;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Market;
 using TelmeRia.Slot.Slot.Slot185.Progress;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotMarket;
@@ -31,7 +28,6 @@ using Slots.Common.Slot;
 using Slots.Common.StagesBase;
 using DeviceScreen = Slots.Common.Utils.DeviceScreen;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.Components.Footer;
 using Slots.Common;
 
 namespace TelmeRia.Slot.BootstrapperModules

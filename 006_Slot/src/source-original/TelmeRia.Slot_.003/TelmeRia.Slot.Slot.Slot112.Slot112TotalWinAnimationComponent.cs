@@ -1,6 +1,6 @@
+using TelmeRia.Slot.Footer;
 namespace TelmeRia.Slot.Slot.Slot112;
 
-using Core.BaseGame.GameStateMachine.GameData;
 using Core.ReelNetAPI;
 using Core.BaseGame.GameStateMachine.Events;
 using Core.BaseGame.GenericStateMachine;

@@ -1,6 +1,5 @@
 using System.Linq;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Components.FeatureBet;
 using Slots.Common;
 using Slots.Common.API.Model.Machine.Features;

@@ -1,9 +1,7 @@
 using System;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Slots.Common.Codegen;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Scene.Resources.Nodes;
 using TelmeRia.Slot.Components.FeatureBet;
 using Slots.Common.Utils;
 

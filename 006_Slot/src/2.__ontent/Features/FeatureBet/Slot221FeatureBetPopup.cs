@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Slots.Common.Codegen;
 using Slots.Common.Scene.Resources.Slot;
 using Monosyne.Scene.V3.Widgets;
 using ZALVETIA.Common.UI.UserInterface.Popups;

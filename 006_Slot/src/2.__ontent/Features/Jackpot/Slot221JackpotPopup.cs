@@ -1,7 +1,6 @@
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using TelmeRia.Slot;
 using Monosyne.Scene.V3;
-using Slots.Common.Codegen;
 using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot221.Jackpot

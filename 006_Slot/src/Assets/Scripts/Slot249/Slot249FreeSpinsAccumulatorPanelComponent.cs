@@ -9,7 +9,6 @@ using TelmeRia.Shared.SlotGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Events.BetEvents;
-using TelmeRia.Slot.Slot.Slot249.Events;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Ext;
 using Slots.Common;

@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Actions.Lines.Animations;
@@ -19,11 +18,7 @@ using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot155;
 using TelmeRia.Slot.Slot.Slot180;
 using TelmeRia.Slot.Slot.Slot189;
-using TelmeRia.Slot.Slot.Slot189.Animations;
-using TelmeRia.Slot.Slot.Slot189.Progressive;
-using TelmeRia.Slot.Slot.Slot189.ScatterGame;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Slot189;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Components.Spin;
 using TelmeRia.Slot.Slot.Slot118;
 using TelmeRia.Slot.Slot.Slot118.Events;
 using TelmeRia.Core;
@@ -11,7 +10,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
-using TelmeRia.Slot.MultiEngine.Actions.Reels;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 

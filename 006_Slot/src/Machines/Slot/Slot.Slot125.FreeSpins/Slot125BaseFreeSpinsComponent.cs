@@ -1,9 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.Infra;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Slot.SlotCommon.GameStateRobot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.SoundEvents;
 using Slots.Common;

@@ -8,7 +8,6 @@ using TelmeRia.Core;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
-using TelmeRia.Slot.SlotData;
 using Slots.Common;
 using Monosyne.Entities;
 using Slots.Common.Utils;

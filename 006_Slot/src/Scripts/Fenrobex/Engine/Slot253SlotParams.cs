@@ -1,12 +1,10 @@
+using Monosyne;
 namespace TelmeRia.Slot.Slot.Slot253
 {
 	using System.Collections.Generic;
 	using System.Linq;
-	using Core.Extensions;
-	using Engine;
 	using MultiEngine;
 	using MultiEngine.ActivityDetectors;
-	using Ext.Utils;
 	using ReelsEngine;
 	using SlotCommon;
 	using static MultiEngine.WinLinesMapping;

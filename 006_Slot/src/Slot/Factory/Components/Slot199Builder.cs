@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
@@ -13,7 +12,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot199;
 using TelmeRia.Slot.Slot.Slot199.Components;
-using TelmeRia.Slot.Slot.Slot199.WheelOfFortune;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.MultiEngineInfra;
-using TelmeRia.Shared.Slot.MultiEngineInfra.SlotSwitchStrategies;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
-using TelmeRia.Slot.MultiEngine.Start;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -9,8 +9,6 @@ namespace TelmeRia.Slot.Slot.Slot270
     using TelmeRia.Shared.Slot.MultiEngine;
     using TelmeRia.Shared.Slot.ReelEngineInfra;
     using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
-    using TelmeRia.Shared.Slot.ReelEngineInfra.View;
-    using TelmeRia.Shared.Slot.ReelEngineInfra.View.ViewBehaviors;
     using TelmeRia.Slot.Components.LandingAnimator;
 
     using TelmeRia.Slot.Actions.Lines;
@@ -25,7 +23,6 @@ namespace TelmeRia.Slot.Slot.Slot270
     using ReelsEngine.Container.Utils;
     using ReelsEngine.Icons;
     using ReelsEngine.Mapping;
-    using Slots.Common.Machines.Model;
 
     using Slots.Common.Utils;
     using static ReelsEngine.Utilites.IndexesUtils;

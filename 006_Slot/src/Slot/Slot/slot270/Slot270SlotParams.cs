@@ -2,19 +2,16 @@ namespace TelmeRia.Slot.Slot.Slot270
 {
     using System.Collections.Generic;
     using TelmeRia.Core.Lines;
-    using TelmeRia.Core.Machine;
     using TelmeRia.Shared.Slot.MultiEngine;
     using TelmeRia.Slot.Actions.Lines;
     using TelmeRia.Slot.MultiEngine;
     using TelmeRia.Slot.MultiEngine.ActivityDetectors;
     using TelmeRia.Slot.SlotCommon;
     using ReelsEngine;
-    using Slots.Common.Lines;
     using Slots.Common.Machines.Resources;
     using Monosyne;
     using Monosyne.Scene;
     using ReelsEngine.Machines;
-    using Slots.Common.Spin;
     using Monosyne.Scene.V3;
 
     internal class Slot270SlotParams : MultiEngineSlotParams

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Slot.Slot141.WildReel;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Sounds;
@@ -14,6 +13,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot141.Animation
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI;
-using ZALVETIA.Common.UI.Views;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;

@@ -3,7 +3,6 @@ using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Slot.Spin.AnimationActivators;
 using Monosyne.Actions.Interval;
 using Slots.Common;
 using Transform = Monosyne.Scene.V3.Transform;

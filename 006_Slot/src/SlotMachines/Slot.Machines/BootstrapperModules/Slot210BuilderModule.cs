@@ -17,7 +17,6 @@ using TelmeRia.Slot.Slot.Slot210;
 using TelmeRia.Slot.Slot.Slot210.Config;
 using TelmeRia.Slot.Slot.Slot210.IdleIconsAnimation;
 using TelmeRia.Slot.Slot.Slot210.ReelAnticipator;
-using TelmeRia.Slot.Slot.Slot210.Response;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ReponseModifiers;

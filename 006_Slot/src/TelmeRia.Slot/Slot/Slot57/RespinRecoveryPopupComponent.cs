@@ -13,7 +13,6 @@ using TelmeRia.Slot.SlotCommon.Slot57.Transitions;
 using TelmeRia.Slot.Components;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Modularity;
 
 namespace TelmeRia.Slot.Slot.Slot57
 {

@@ -18,7 +18,6 @@ using Newtonsoft.Json;
 using Slots.Common;
 using Slots.Common.API;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Modularity;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 

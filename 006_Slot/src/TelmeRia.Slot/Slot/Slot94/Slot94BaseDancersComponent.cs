@@ -11,7 +11,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.SlotGame;
-using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;

@@ -8,7 +8,6 @@ using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.SlotGame;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
 using TelmeRia.Slot.Events;

@@ -10,6 +10,7 @@ using Slots.Common;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.EventArgs.ReSpins;
 using TelmeRia.Shared.SlotGame;
+using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Slot.Slot94
 {

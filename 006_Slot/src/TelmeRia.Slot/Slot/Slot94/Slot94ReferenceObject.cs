@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Shared;
-using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 using Monosyne;
 using Monosyne.Scene.V3;
 namespace TelmeRia.Slot.Slot.Slot94

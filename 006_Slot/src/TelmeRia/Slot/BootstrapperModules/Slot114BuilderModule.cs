@@ -1,7 +1,6 @@
 using Autofac;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.BigIcon.Module;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.Slot.Slot94;

@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.Components.LockItLink.Events;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Slot.Slot190.Events;
 using TelmeRia.Slot.Events;
 using Slots.Common;
 

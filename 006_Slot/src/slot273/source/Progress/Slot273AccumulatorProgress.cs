@@ -12,7 +12,6 @@ using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
 
 using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 using TelmeRia.Slot.Slot.Slot237.Progress.Data;
-using TelmeRia.Slot.Slot.Slot237.Progress.State;
 using TelmeRia.Slot.Slot.Slot273.Progress.Accumulator;
 using Slots.Common.Helpers;
 using Slots.Common.StagesBase;

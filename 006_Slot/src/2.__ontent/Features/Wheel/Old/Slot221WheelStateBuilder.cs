@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Shared.Slot.Wheel;
 using TelmeRia.Slot.Wheel.WheelStates;
 using TelmeRia.Slot.Wheel.WheelStates.Builder;
+using TelmeRia.Slot.Wheel;
 
 namespace TelmeRia.Slot.Slot.Slot221.Wheel
 {

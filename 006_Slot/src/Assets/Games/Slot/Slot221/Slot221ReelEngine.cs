@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Core.IdentificationManager;
 using TelmeRia.Core.Nudging;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne;

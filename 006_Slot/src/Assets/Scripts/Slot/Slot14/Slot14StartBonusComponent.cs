@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Minigame.Minigame.MiniGame14;
 using TelmeRia.Slot.Components;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot148.RandomWild;
 using TelmeRia.Slot.Scene;
 using Monosyne.Scene.V3;
 using ReelsEngine;

@@ -9,22 +9,14 @@ using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Header;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Slot118;
 using TelmeRia.Slot.Components.InnerTickableJackpot;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot118;
-using TelmeRia.Shared.Expiration;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Core.Api;
-using TelmeRia.Slot.Slot.Slot96.UI;
-using TelmeRia.Shared.Slot.Components.ExposedRandom;
-using TelmeRia.Slot.Slot.Slot118.Engine.Virtual;
 using TelmeRia.Shared.Popups.StartSlot;
-using TelmeRia.Slot.InteractiveLayer;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 
 namespace TelmeRia.Slot.Factory.Components

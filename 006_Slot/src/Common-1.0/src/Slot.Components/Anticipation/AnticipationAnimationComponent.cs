@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ZALVETIA.Common.Sound;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Common.Infra;
@@ -7,7 +6,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot231.ReelAnimationComponents;
 using Monosyne.Actions.Interval;
-using Slots.Common.Screen.SceneV3.Screen;
 
 namespace TelmeRia.Slot.Slot.Slot257
 {

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
-using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot256.Jackpot

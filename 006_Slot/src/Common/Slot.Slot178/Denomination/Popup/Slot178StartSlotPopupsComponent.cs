@@ -2,8 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Minigame.Common;
-using TelmeRia.Shared.Slot.Components.Popups;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Slot.Slot125.Popups;
 

@@ -23,11 +23,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Graphics.Primitives.Meshes;
-using TelmeRia.Slot.Minigame;
-using TelmeRia.Shared.Slot.Components.ActionPlans;
 using Monosyne.Actions.Interval.Wrappers;
-using TelmeRia.Shared.Drawables;
-using TelmeRia.Core.Awaiters;
 using Monosyne.Poolable.MeasureMemory;
 using Debug = XLog.Debug;
 using Monosyne.Core;
@@ -46,7 +42,6 @@ using System.Diagnostics;
 using Monosyne.Scene.V3.Iso;
 using Monosyne.UI;
 using GameObject = Monosyne.Scene.V3.Iso.GameObject;
-using TelmeRia.Core.ReelSceneObjects.Wrappers;
 using Slots.Common.Utils.Machines;
 
 namespace TelmeRia.Slot.Slot.Slot109 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.ModelUpdate.Events;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
-using TelmeRia.Shared.Slot.SlotCommon.Slot104.Scene;
-using TelmeRia.Slot.Common.Elements;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -19,7 +19,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57;
-using TelmeRia.Shared.Slot.SlotCommon.Slot57.Condition;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57.StateMachine;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using Monosyne;

@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.SlotCommon.Slot118;
 using System;
 
 namespace TelmeRia.Slot.Slot.Slot118

@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot270.Rewards.Interfaces;
 using TelmeRia.Shared.Slot.Book;
 using ZALVETIA.Common.UserInterface.Popups;
 using System;
@@ -12,9 +11,6 @@ using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Slot;
 using Slots.Common.StagesBase;
-using Slots.Common.Views.ScreenItems;
-using Slots.Common.Views.UiAdapter;
-using Slots.Localization;
 
 namespace TelmeRia.Slot.Slot.Slot270.Book
 {

@@ -20,7 +20,6 @@ using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
-using Slots.Common.State;
 
 namespace TelmeRia.Slot.Slot.Slot112.Footer
 {

@@ -1,6 +1,4 @@
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Shared.Slot.Components.StateMachine.Simple;
-using TelmeRia.Shared.Slot.Components.StateMachine.Structure;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot236.RandomWild;

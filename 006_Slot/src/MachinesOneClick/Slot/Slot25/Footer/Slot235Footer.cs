@@ -3,7 +3,6 @@ using Slots.Common.Scene.Resources;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Footer;
 using Monosyne.Ext;
-using Slots.Common.LogicExtensions;
 
 namespace TelmeRia.Slot.Slot.Slot235
 {

@@ -1,4 +1,3 @@
-using TelmeRia.Core.WinLine.MapCalculations;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
@@ -7,7 +6,6 @@ using ReelsEngine;
 using System.Collections.Generic;
 using TelmeRia.Slot.SlotCommon.Slot252;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot252.ActivityDetectors;
 using TelmeRia.Slot.Slot.Slot252.DataProviders.FakeReels;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Slot.Slot141.Engine;

@@ -7,10 +7,8 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Components;
     using ReelsEngine;
     using Slots.Common;
-    using Shared.BootstrapperModules;
     using Shared.Slot.ScatterGame;
     using Shared.Slot.SlotCommon;
-    using Shared.Slot.Actions.Lines.Animations;
     using EnvironmentComponents;
     using Footer;
     using Slot.Slot3;

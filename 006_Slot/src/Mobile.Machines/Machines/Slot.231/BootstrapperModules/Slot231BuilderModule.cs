@@ -3,7 +3,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Autofac;
     using Footer;
     using SlotCommon;
-    using Shared.Slot.SlotCommon.Slot231.Config;
     using Components;
     using Components.LandingAnimator;
     using Core.BaseGame.GameStateMachine;
@@ -12,13 +11,9 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Monosyne;
     using MultiEngine;
     using Shared;
-    using Shared.BootstrapperModules;
     using Shared.Slot.MultiEngine;
-    using Shared.Slot.MultiEngine.IconModel;
     using Shared.Slot.RespinsSlot;
-    using Shared.Slot.RespinsSlot.ExtraWin;
     using ReelsEngine;
-    using Slot.Slot203.Landing;
     using Slot.Slot214.StateMachine;
     using Slot.Slot231;
     using Slot.Slot231.DataProvider;

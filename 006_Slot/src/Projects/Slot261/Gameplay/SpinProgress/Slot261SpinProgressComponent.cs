@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Shared.Logs;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;

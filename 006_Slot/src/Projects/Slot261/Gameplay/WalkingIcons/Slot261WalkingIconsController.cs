@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Logs;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.WalkingIcons;
 using TelmeRia.Slot.Scene;

@@ -4,19 +4,13 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.BigIcon;
 using TelmeRia.Slot.Components.BigIcon.Calculator;
-using TelmeRia.Slot.Components.BigIcon.Model;
-using TelmeRia.Slot.Components.BigIcon.Module;
-using TelmeRia.Slot.Components.SlotPosition;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot121;
 using TelmeRia.Slot.Slot.Slot121.BigIcon;
-using TelmeRia.Slot.Slot.Slot121.Animations;
 using TelmeRia.Slot.Slot.Slot121.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Contexts.Dynamic;
 using Monosyne;
-using TelmeRia.Shared.Config;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.BootstrapperModules

@@ -1,22 +1,18 @@
+using Monosyne.Actions.Interval;
 namespace TelmeRia.Slot.Slot.Slot253.Transitions
 {
-	using Actions.Interval;
 	using Core.ReelNetAPI;
-	using Core.Machine;
 	using Core.BaseGame.GenericStateMachine;
 	using TelmeRia.Slot.RespinsSlot.Transitions;
 	using MultiEngine.SlotSwitch;
 	using Footer;
 	using Actions;
-	using Core.Extensions;
 	using Animations;
 	using Respin;
 	using Jackpot;
 	using SlotCommon;
 	using Shared.Slot.SlotCommon.GameStateMachine.Transitions;
-	using Slots.Common.Scene.Iso.Controls;
 	using Slots.Common.Screen;
-	using Simple;
 	using Slots.Common.Scene;
 	using Sticky;
 	using SlotSwitcher;

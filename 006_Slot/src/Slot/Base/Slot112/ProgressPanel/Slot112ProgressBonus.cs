@@ -11,6 +11,7 @@ using Slots.Common.API.Model.Machine;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using TelmeRia.Slot.Slot.Slot112.ScatterMinigame;
 
 namespace TelmeRia.Slot.Slot.Slot112.ProgressPanel
 {

@@ -6,7 +6,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Slot.Components.Utils;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using ReelsEngine.Components;
 using Monosyne;
@@ -16,7 +15,6 @@ using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using Monosyne.Scene.V3;
 using Slots.Common;
-using Slots.Common.ProgressBar;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 

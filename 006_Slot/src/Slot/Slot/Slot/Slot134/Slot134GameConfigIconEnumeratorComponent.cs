@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
 using System;

@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 
 using TelmeRia.Shared.Slot.Events.Jackpot;
 using System.Threading;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.UI;
 using TelmeRia.Shared.Slot.Common.Events;
 using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;

@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot252.SlotSwitcher;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.StagesBase;

@@ -9,8 +9,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.Common.Events;
-using TelmeRia.Shared.Slot.Common.Ext;
-using TelmeRia.Shared.Slot.Cristal;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
@@ -30,6 +28,7 @@ using ReelsEngine.Components;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Slot;
+using TelmeRia.Core;
 
 namespace TelmeRia.Slot.Slot.Slot83
 {

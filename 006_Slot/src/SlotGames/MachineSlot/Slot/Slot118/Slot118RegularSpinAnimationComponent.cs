@@ -9,7 +9,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.Slot.Slot118.Events;
 using TelmeRia.Slot.Slot.Slot118.Transitions;
-using TelmeRia.Slot.Slot.Slot83.Transitions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using TelmeRia.Slot.MultiEngine;

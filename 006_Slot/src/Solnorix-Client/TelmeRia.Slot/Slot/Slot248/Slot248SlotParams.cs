@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using TelmeRia.Slot.MultiEngine.DynamicMapping;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;
 using Size = Monosyne.Size;

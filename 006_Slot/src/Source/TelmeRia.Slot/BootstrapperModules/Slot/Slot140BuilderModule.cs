@@ -13,15 +13,10 @@ using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.SoundsComponent;
-using TelmeRia.Slot.SlotCommon.Animation;
-using TelmeRia.Slot.SlotCommon.Features;
 using TelmeRia.Slot.Slot.Slot129;
 using TelmeRia.Slot.Slot.Slot129.NonAnticipator;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot140;
-using TelmeRia.Slot.Slot.Slot140.Shortcut;
-using TelmeRia.Slot.SlotCommon.Setup;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.BonusLevelResponseExtensions;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Shared.Slot.Events.Jackpot;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;

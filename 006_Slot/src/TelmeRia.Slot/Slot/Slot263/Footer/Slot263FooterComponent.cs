@@ -4,7 +4,6 @@ using TelmeRia.Slot.Slot.Slot253.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
-using Slots.Common.IUtils;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.SpinSkin;

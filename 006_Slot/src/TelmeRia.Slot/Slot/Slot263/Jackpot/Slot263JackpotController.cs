@@ -1,15 +1,12 @@
 using System.Threading.Tasks;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.Componentes.Slot253;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Scene;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.Machine;
 using System.Collections.Generic;
-using TelmeRia.Core.ReelNetAPI.Components;
 using TelmeRia.Shared.Slot.SlotCommon;
 using Monosyne.Scene;
-using Slots.Common.IUtils;
 
 namespace TelmeRia.Slot.Slot.Slot263.Jackpot
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.SlotParams;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;
 

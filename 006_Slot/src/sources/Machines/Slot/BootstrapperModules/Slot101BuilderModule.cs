@@ -4,14 +4,9 @@ namespace TelmeRia.Slot.BootstrapperModules
     using System.Linq;
     using Autofac;
     using Shared.Popups.ExtraWin.Components;
-    using Shared.Popups.ExtraWin.Modules;
-    using Shared.BootstrapperModules;
     using Shared.Managers;
     using Shared.Popups.FreeSpins.Modules.Infra;
-    using Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
-    using Shared.Popups.Paytable;
     using Shared.Popups.StartSlot;
-    using Shared.Slot.Components.Sounds;
     using Shared.Slot.Components.DrawOrder;
     using Shared.Slot.SlotCommon;
     using Shared.Slot.SlotEventSenders;
@@ -23,8 +18,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.Slot.Slot101.Jackpot;
     using TelmeRia.Slot.Slot.Slot101.MysteryWilds;
     using TelmeRia.Slot.Slot.Slot101.Wilds;
-    using Machines.Slot.Components;
-    using Machines.Slot.SlotCommon;
 
     public class Slot101BuilderModule : DynamicGameStateMachineBuilderModule
     {

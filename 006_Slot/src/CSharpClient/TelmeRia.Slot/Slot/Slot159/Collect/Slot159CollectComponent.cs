@@ -7,7 +7,6 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.Slot.Slot159.Popups;
-using TelmeRia.Slot.SlotCommon.Slot159;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

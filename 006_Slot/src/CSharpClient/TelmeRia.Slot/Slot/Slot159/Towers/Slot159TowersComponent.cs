@@ -8,7 +8,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Slot.Slot159.Collect;
-using TelmeRia.Slot.SlotCommon.Slot159;
 using TelmeRia.Shared.Slot.Events;
 using Monosyne;
 using Slots.Common;

@@ -2,24 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Json.LocalResources;
 using ZALVETIA.Common.UI.UserInterface;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using TelmeRia.Core;
-using TelmeRia.Core.BaseProbability;
-using TelmeRia.Core.Modes;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.ReelEngineInfra;
-using TelmeRia.Slot.Slot.Slot112.Jackpot;
-using TelmeRia.Shared.Slot.Base;
-using TelmeRia.Shared.Slot.Base.Json;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
-using TelmeRia.Slot.Slot.Old.Jackpot;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
@@ -37,11 +29,7 @@ using ReelsEngine.Utils;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Screen;
-using TelmeRia.Slot.Events.EnvironmentEvents;
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Slot.EnvironmentComponents.Jackpot.Old;
-using TelmeRia.Slot.EnvironmentComponents.Jackpots.Old;
-using TelmeRia.Core.EventArgs.SpinResult;
 
 namespace TelmeRia.Slot.Slot.Slot119.Jackpot
 {

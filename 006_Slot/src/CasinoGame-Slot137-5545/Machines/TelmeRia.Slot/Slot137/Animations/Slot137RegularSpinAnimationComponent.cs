@@ -9,7 +9,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Actions.Lines;
-using TelmeRia.Slot.Base;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;

@@ -7,6 +7,7 @@ using Monosyne.Scene.V3.Nodes.Visual;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Screen;
+using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot235.Characters
 {

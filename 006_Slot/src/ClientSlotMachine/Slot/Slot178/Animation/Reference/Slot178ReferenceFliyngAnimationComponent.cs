@@ -2,11 +2,8 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {
     using TelmeRia.Core;
     using TelmeRia.Core.ReelNetAPI.Model;
-    using TelmeRia.Shared.Slot.Common.ReferenceObjects;
     using TelmeRia.Slot.EnvironmentComponents;
-    using TelmeRia.Slot.Payout;
     using TelmeRia.Slot.ReferenceAnticipators;
-    using TelmeRia.Slot.Slot.Slot120.Payout;
     using Monosyne;
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;

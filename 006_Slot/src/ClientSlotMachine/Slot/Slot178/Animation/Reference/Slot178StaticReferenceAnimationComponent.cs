@@ -4,7 +4,6 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
     using TelmeRia.Core;
     using TelmeRia.Shared;
     using TelmeRia.Shared.Slot.MultiEngine;
-    using TelmeRia.Shared.Slot.ReferenceAnticipators;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.ReferenceAnticipators;
     using TelmeRia.Slot.SlotCommon;

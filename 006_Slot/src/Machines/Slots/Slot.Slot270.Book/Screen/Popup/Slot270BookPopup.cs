@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot270.Book.Popups;
 using TelmeRia.Slot.Slot.Slot270.Popups;
 using TelmeRia.Shared.Slot.Book;
-using TelmeRia.Slot.Slot.Slot270.Rewards;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
 using Monosyne.Ext;
@@ -15,7 +14,6 @@ using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
-using Slots.Localization;
 
 namespace TelmeRia.Slot.Slot.Slot270.Book
 {

@@ -6,7 +6,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Core.Wager;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.BreakingTiles;
 using TelmeRia.Slot.Events.FeatureBlastEvents;

@@ -1,12 +1,10 @@
 using TelmeRia.Core;
-using TelmeRia.Core.Events;
 using TelmeRia.Slot.Components;
 using Monosyne.Scene.V3;
 using Slots.Common.Utils;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Slot.Machines.DynamicSLot.Model;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Slot.Slot.Slot223.Progressive.Quest;

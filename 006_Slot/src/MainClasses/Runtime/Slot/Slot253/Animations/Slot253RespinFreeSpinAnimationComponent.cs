@@ -3,7 +3,6 @@ using Monosyne.Actions.Interval;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Slot.Slot214.Animations;
-using TelmeRia.Shared.Animation;
 using TelmeRia.Core.ReelNetAPI;
 using System.Collections.Generic;
 using TelmeRia.Slot.Components.LandingAnimator;

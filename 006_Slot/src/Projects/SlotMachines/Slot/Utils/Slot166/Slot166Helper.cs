@@ -5,6 +5,7 @@ using global::Monosyne.Actions.Interval;
 using global::Monosyne.Scene.V3.Widgets;
 using global::Monosyne.Utils;
 using Slots.Common.API.Model.Machine;
+using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot166
 {

@@ -7,7 +7,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Slot.Anticipation;
-using TelmeRia.Shared.Slot.Anticipation.BaseAnticipator.Factory;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Scene;
@@ -15,9 +14,7 @@ using TelmeRia.Slot.Slot.Slot256.Anticipation;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common;
-using Slots.Common.API.Model.Machine.Spin;
 using Slots.Common.Machines.Resources;
-using Slots.Common.ReelNetAPI.Model;
 using Slots.Common.Screen;
 
 namespace TelmeRia.Slot.Slot.Slot261.Anticipation

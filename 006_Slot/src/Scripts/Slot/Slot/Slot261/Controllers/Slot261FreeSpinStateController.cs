@@ -1,11 +1,9 @@
 using TelmeRia.Core.Actions;
-using TelmeRia.Slot.Slot.Slot230.AnimationManagers;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Slot.Slot.Slot236.Animations;
 using TelmeRia.Shared.Slot.WalkingIcons;
 using Monosyne.Actions.Interval;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.StageEvents;
 using XLog;
 
 namespace TelmeRia.Slot.Slot.Slot261.Controllers

@@ -2,7 +2,6 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Popups.ExtraWin.Components;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Background;
-using TelmeRia.Shared.Slot.Components.Winnings;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SoundsComponents;
@@ -12,7 +11,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.Slot.Slot211;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.ReelEngine;
 using TelmeRia.Slot.Components.LandingAnimator;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -2,7 +2,6 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Popups.ExtraWin.Components;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.Components.Winnings;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SoundsComponents;

@@ -7,11 +7,8 @@ using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components.StartSlot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Minigames;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Slot105;
 using TelmeRia.Slot.Slot.Slot105;
-using TelmeRia.Slot.InteractiveLayer;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 

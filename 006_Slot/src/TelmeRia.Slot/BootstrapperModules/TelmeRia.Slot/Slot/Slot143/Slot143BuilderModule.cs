@@ -1,14 +1,10 @@
 using Autofac;
-using TelmeRia.Core.BaseGame.BaseGameEvents;
 using TelmeRia.Core.BaseGame.GameStateMachine;
-using TelmeRia.Core.BaseGame.SlotStateListeners;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.WheelOfFortune.Model;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.Components.MultiEngineHelper;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Shared.Slot.SlotEventSenders;
@@ -24,18 +20,12 @@ using TelmeRia.Slot.Slot.Slot143.Animations;
 using TelmeRia.Slot.Slot.Slot143.Request;
 using TelmeRia.Slot.Slot.Slot143.SlotSwitching;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Parameters;
 using ReelsEngine;
 using Slots.Common;
 using Slots.Common.Utils;
 using System.Collections.Generic;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Actions.ExpandableWilds.Helper;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
-using TelmeRia.Slot.Slot.Slot143.WildReel.Helpers;
-using TelmeRia.Slot.Slot.Slot143.WildReel;
-using TelmeRia.Slot.Slot.Slot143.Jackpot;
-using TelmeRia.Slot.Slot.GamesMigration.Slot149.Jackpot;
 using TelmeRia.Slot.Footer;
 
 namespace TelmeRia.Slot.BootstrapperModules

@@ -1,6 +1,5 @@
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.Actions;
-using TelmeRia.Shared.Slot.Animations;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.BootstrapperModules;

@@ -1,9 +1,7 @@
 using TelmeRia.Shared.Slot.Actions;
-using TelmeRia.Shared.Slot.Animations;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
-using TelmeRia.Shared.UfoController.Components;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

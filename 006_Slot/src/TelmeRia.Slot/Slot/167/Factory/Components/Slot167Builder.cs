@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.Actions;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.UfoController.Components;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

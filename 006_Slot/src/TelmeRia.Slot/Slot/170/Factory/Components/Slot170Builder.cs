@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Actions;
-using TelmeRia.Shared.Slot.Animations;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.BootstrapperModules;
@@ -14,7 +13,6 @@ using TelmeRia.Slot.Slot.Slot166.Progress;
 using TelmeRia.Slot.Slot.Slot170;
 using TelmeRia.Slot.Slot.Slot170.Animations;
 using TelmeRia.Slot.Slot.Slot170.Jackpot;
-using TelmeRia.Slot.Slot.Slot170.Respins;
 using System;
 
 namespace TelmeRia.Slot.Factory.Components

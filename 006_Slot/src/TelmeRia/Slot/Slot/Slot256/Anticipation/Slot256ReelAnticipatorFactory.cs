@@ -4,7 +4,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
-using TelmeRia.Shared.Slot.Components.PaylineLoopAnimator;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Scene;
 using Monosyne;

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.Bet;
-using TelmeRia.Shared.Slot.Components.BetLabel;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Scene;

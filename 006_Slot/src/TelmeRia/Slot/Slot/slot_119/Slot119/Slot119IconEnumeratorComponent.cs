@@ -9,13 +9,10 @@ using TelmeRia.Shared.Slot.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.EnvironmentComponent;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.Slot;
-using TelmeRia.Slot.ServicesConfiguration;
 using TelmeRia.Slot.SlotCommon;
 
 using Monosyne.Scene.V3;

@@ -8,7 +8,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Slot.SlotCommon;
-using Slots.Common.Utils.LinqEnumerableExt;
 
 namespace TelmeRia.Slot.Slot.Slot119
 {

@@ -7,7 +7,6 @@ using Monosyne.Scene.V3.SceneExtensions;
 using Newtonsoft.Json;
 using Slots.Common.Utils;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Stage;
 
 namespace TelmeRia.Slot.Slot.Slot262.ReelMultiplier
 {

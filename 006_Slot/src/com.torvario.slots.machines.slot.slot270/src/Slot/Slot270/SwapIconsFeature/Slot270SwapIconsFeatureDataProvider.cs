@@ -1,6 +1,5 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.EnvironmentComponents.CommonData;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.Footer;
     using TelmeRia.Slot.SlotCommon;
     using TelmeRia.Slot.Slot.Slot105;
-    using Machines.Slot.Components;
 
     public class Slot105BuilderModule : CommonGameStateMachineBuilderModule
     {

@@ -9,7 +9,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.SlotCommon;
     using TelmeRia.Slot.Slot.Slot108;
     using TelmeRia.Slot.Slot.Slot94;
-    using Machines.Slot.Components;
 
     public class Slot108BuilderModule : CommonGameStateMachineBuilderModule
     {

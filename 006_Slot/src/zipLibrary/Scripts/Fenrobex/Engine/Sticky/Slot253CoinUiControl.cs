@@ -1,11 +1,10 @@
+using Monosyne.Actions.Interval;
+using Slots.Common.Scene.Resources;
+using Slots.Common.Scene.Resources.Slot;
+using Slots.Common.Screen;
 namespace TelmeRia.Slot.Slot.Slot253.Sticky
 {
-	using Actions.Interval;
 	using Monosyne.Scene.V3;
-	using Scene.Resources;
-	using Common.Screen;
-	using Scene.Resources.Slot;
-	using Utils;
 
 	[NotUniquePerMoment(30)]
 	[SlotResource("slot/stickyicons/scene.object")]

@@ -9,13 +9,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Actions.Spin;
-using TelmeRia.Slot.Components.AnticipationAnimator;
-using TelmeRia.Slot.Components.IconAnimators;
-using TelmeRia.Slot.Components.IconAnimators.States;
-using TelmeRia.Slot.Components.IconSetting;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Components.WildIconAnimators;
-using TelmeRia.Slot.Helpers.FastMode;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Slot.Slot118

@@ -9,7 +9,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
-using TelmeRia.Slot.MultiEngine.Lines;
 using TelmeRia.Slot.Slot.Slot196.Animations;
 using TelmeRia.Slot.Slot.Slot211.Animations.Actions;
 

@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Minigame;
-using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.States.RegularGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;
 using Monosyne.Actions;

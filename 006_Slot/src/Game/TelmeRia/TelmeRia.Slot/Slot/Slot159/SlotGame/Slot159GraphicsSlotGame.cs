@@ -1,15 +1,12 @@
 using System;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.Exceptions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.ServiceFacade;
-using TelmeRia.Shared.Slot.SlotCommon.SlotResources;
 using TelmeRia.Slot.Factory.Components;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot159;
-using TelmeRia.Slot.SlotCommon.Slot159;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines;

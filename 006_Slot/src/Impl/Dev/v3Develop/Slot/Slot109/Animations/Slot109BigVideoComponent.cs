@@ -9,8 +9,6 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine;
-using Slots.Common.Resources;
-using Slots.Common.Scene.CachedResources;
 using Slots.Common.Utils.Machines;
 using System.Threading.Tasks;
 

@@ -1,6 +1,5 @@
 using ReelsEngine;
 using TelmeRia.Slot.Slot.Slot179.Progressive;
-using TelmeRia.Slot.SlotCommon.Slot179;
 
 namespace TelmeRia.Slot.Slot.Slot179
 {

@@ -5,20 +5,13 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Components.Respins;
 using TelmeRia.Slot.Slot.Slot129.NonAnticipator;
-using TelmeRia.Slot.Slot.Slot163.Minigame;
 using Monosyne.Actions.Interval;
 using Slots.Common;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Core.Animation;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Events;
-using TelmeRia.Slot.Actions.Interval;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Slot.BaseGame.Services;
-using TelmeRia.Slot.Components.Bonus.Events;
-using TelmeRia.Slot.Slot.Slot163.Minigame.Services;
 
 namespace TelmeRia.Slot.Slot.Slot180.Animations
 {

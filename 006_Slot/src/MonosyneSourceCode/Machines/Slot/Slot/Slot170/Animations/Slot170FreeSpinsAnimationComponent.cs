@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
-using ZALVETIA.Common.PopupService.Options;
 using TelmeRia.Slot.Slot.Slot137.Animations;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;

@@ -1,5 +1,4 @@
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Slot.SlotCommon.Slot159;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;
 using Monosyne.Ext;

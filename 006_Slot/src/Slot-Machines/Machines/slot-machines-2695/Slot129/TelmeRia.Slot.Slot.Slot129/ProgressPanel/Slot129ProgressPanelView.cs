@@ -3,7 +3,6 @@ using System.Linq;
 using ReelsEngine.Components;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.ReelEngine;
 using ReelsEngine.Paylines.Model;
 using Monosyne.Math;
 using Monosyne.Scene.V3;

@@ -9,6 +9,7 @@ using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.ScatterGameSelector;
 using Slots.Common.API.Model.Machine;
 using Task = System.Threading.Tasks.Task;
+using TelmeRia.Shared.Slot.EnvironmentComponents;
 
 namespace TelmeRia.Slot.Slot.Slot135.ProgressBonus
 {

@@ -1,8 +1,8 @@
 using TelmeRia.Core;
-using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 using TelmeRia.Slot.Components;
 using Monosyne;
 using Monosyne.Scene.V3;
+using TelmeRia.Slot.Components.ReferenceAnimation;
 
 namespace TelmeRia.Slot.Slot.Slot135.ReferenceAnimation
 {

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 using TelmeRia.Slot.ReferenceAnticipators;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using TelmeRia.Slot.Components.ReferenceAnimation;
 
 namespace TelmeRia.Slot.Slot.Slot135.ReferenceAnimation
 {

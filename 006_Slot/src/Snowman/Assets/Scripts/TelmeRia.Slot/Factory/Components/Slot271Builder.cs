@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Slot.BootstrapperModules;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -4,13 +4,10 @@ using System.Linq;
 
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.SlotColumns;
 using TelmeRia.Slot;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.EnvironmentComponent;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.Slot;
 using TelmeRia.Slot.SlotCommon;
 
 using Monosyne;
@@ -22,7 +19,6 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.Sounds;
 
 using AnimationRequest = TelmeRia.Slot.SlotCommon.AnimationRequest;
-using TelmeRia.Slot.Tools.AnimationControl.Actions;
 using ReelsEngine;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
@@ -31,12 +27,11 @@ using DataResources = Slots.Common.DataResource;
 using BaseJackpotComponent = TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.BaseJackpotComponent;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 
-using TelmeRia.Core.Configs.ElementAnimation;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Shared.Slot.SlotCommon.GameEvent;
 using TelmeRia.Shared.Slot.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
+using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot119.Jackpot
 {

@@ -4,7 +4,6 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Slot.Slot78;
-    using Machines.Slot.SlotCommon;
 
     public class Slot78Builder : CommonGameStateMachineBuilderNew<Slot78BuilderModule>
     {

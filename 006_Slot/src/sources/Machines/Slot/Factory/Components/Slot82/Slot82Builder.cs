@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Footer;
     using TelmeRia.Slot.Slot.Slot82;
-    using Machines.Slot.Components.StartSlot;
 
     public class Slot82Builder<T> : DynamicGameStateMachineIocBuilder<T> where T : Slot82BuilderModule, new()
     {

@@ -7,8 +7,6 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.Footer;
     using TelmeRia.Slot.Slot.Slot83;
     using TelmeRia.Slot.Slot.Slot83.Praise;
-    using Machines.Slot.Components.StartSlot;
-    using Machines.Slot.SlotCommon;
 
     public class Slot83Builder : CommonGameStateMachineBuilderNew<Slot83BuilderModule>
     {

@@ -4,8 +4,6 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Slot.Slot91;
-    using Machines.Slot.Components.StartSlot;
-    using Machines.Slot.SlotCommon;
 
     public class Slot91Builder : CommonGameStateMachineBuilderNew<Slot91BuilderModule>
     {

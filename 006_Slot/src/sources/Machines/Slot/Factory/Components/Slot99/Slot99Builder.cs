@@ -1,11 +1,9 @@
 namespace TelmeRia.Slot.Factory.Components
 {
-    using Shared.Slot.SlotCommon.Slot57.Workers;
     using Shared.Slot.Factory.Components;
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Slot.Slot57;
-    using Machines.Slot.SlotCommon;
 
     public class Slot99Builder : CommonGameStateMachineBuilderNew<Slot99BuilderModule>
     {

@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.EventArgs.ReSpins;
 using TelmeRia.Shared.Slot.SlotCommon.Slot199;
 using TelmeRia.Slot.Actions.Stop;
-using TelmeRia.Slot.Components.Animators;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.RespinsSlot;
@@ -12,6 +11,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Utils;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot199.Components
 {

@@ -1,5 +1,4 @@
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using TelmeRia.Slot.MultiEngine;
 using Monosyne.Actions.Interval;
 using System.Collections.Generic;

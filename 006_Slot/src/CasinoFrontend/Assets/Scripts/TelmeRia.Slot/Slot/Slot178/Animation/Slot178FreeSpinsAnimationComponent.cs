@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.UserInterface.Components.Animations.Counters;
-using ZALVETIA.Common.UI.UserInterface.Popups.BasePopups;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
@@ -18,7 +16,6 @@ using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Common.Denomination;
-using TelmeRia.Slot.Components.FooterFacade;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Components.ReelsEffects;
@@ -33,9 +30,6 @@ using TelmeRia.Slot.RespinsSlot;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot137.Animations;
 using TelmeRia.Slot.Slot.Slot137.Respins;
-using TelmeRia.Slot.Slot.Slot178.Effects;
-using TelmeRia.Slot.Slot.Slot178.ReSpin;
-using TelmeRia.Slot.Slot.Slot178.Sounds;
 
 namespace TelmeRia.Slot.Slot.Slot178.Animation
 {

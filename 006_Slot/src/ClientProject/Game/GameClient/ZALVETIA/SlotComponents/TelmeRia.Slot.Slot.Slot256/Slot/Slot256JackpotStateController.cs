@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.Reel.Response;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.Actions;

@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Common.EnvironmentComponents.Footer;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;

@@ -9,7 +9,6 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot248.Train;
 using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.Slot.Slot248;
 using TelmeRia.Slot.Slot.Slot218;

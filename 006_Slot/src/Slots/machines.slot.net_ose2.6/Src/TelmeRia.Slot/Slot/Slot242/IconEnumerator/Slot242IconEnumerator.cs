@@ -1,4 +1,3 @@
-using TelmeRia.Slot.SlotCommon.Slot242;
 using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot242.IconEnumerator

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Slot.SlotMarket;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Shared.Slot.Book;
 
 namespace TelmeRia.Slot.Slot.Slot270.Book
 {

@@ -4,7 +4,6 @@ using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.BigIcon.Calculator;
 using TelmeRia.Slot.Components.BigIcon.Controller;
-using TelmeRia.Slot.Components.BigIcon.Module;
 using TelmeRia.Slot.Components.BigIcon.Processor;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;

@@ -4,9 +4,9 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.StateMachines.States.Base.Stop;
 using Slots.Common.API.Model.Machine;
 using Monosyne.Scene.V3;
+using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot119.FreeSpins
 {

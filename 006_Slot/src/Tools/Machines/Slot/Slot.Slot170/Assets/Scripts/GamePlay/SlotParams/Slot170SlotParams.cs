@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Config;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;

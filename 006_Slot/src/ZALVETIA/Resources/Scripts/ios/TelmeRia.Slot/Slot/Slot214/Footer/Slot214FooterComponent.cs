@@ -1,15 +1,9 @@
-using ZALVETIA.Common.UI.UserInterface.Help;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Events.DoubleDice;
-using TelmeRia.Shared.Slot.Events.Spin;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot214.Moving;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot182.Audio;
-using ZALVETIA.Common.UI.UserInterface.Slot.Old;
-using TelmeRia.Slot.Slot.Slot182.Help;
 using Monosyne.Scene.V3.Iso;
 using Slots.Common;
 using Slots.Common.FeatureChecker;

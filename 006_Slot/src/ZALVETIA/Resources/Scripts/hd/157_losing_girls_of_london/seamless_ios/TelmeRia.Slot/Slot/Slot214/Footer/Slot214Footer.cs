@@ -1,6 +1,5 @@
 using Monosyne.Scene.V3;
 using Slots.Common;
-using Slots.Common.IoC;
 using Slots.Common.Scene.Resources;
 using Slot = TelmeRia.Slot.Slot;
 

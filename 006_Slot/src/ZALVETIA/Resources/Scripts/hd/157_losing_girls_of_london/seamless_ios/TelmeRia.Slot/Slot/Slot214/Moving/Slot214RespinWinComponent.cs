@@ -4,8 +4,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Slot.Events.Spin;
-using TelmeRia.Slot.Slot.Slot214.Switcher;
 using System;
 
 namespace TelmeRia.Slot.Slot.Slot214.Moving {

@@ -4,7 +4,6 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
     using System.Linq;
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Managers;
-    using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
     using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
     using Slots.Common;
     using Slots.Common.API.Model.Machine;
