@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.SlotCommon.Slot179;
 using TelmeRia.Slot.SlotMarket;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

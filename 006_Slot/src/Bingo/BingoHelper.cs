@@ -2,6 +2,8 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Popups;
+using TelmeRia.Slot.SlotCommon.Slot171;
+using TelmeRia.Slot.SlotCommon.Slot188;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
 using Slots.Common;

@@ -9,6 +9,7 @@ using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;

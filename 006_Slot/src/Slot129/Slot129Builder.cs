@@ -1,17 +1,36 @@
+using Slots.Slot129.Bootstrapper;
+using Slots.Slot129.Bootstrapper.ViewModels.Background;
+using Slots.Slot129.Components.ProgressPanel;
+using TelmeRia.Shared.Common.UI.Components.ViewModels.BonusFeatureHighlight.SubUi;
+using TelmeRia.Shared.Common.UI.Components.ViewModels.FreeSpin;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Factory.Components;
+using TelmeRia.Shared.Slot.Utils;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.BootstrapperModules;
+using TelmeRia.Slot.Components.Background;
+using TelmeRia.Slot.Components.CustomGameMap;
 using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Components.Rules;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.Ioc;
+using TelmeRia.Slot.Ioc.Host;
+using TelmeRia.Slot.Ioc.ViewModels.Background;
+using TelmeRia.Slot.Multipliers;
+using TelmeRia.Slot.Rule;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot129;
+using TelmeRia.Slot.Slot.Slot129.CollectionMeter;
+using TelmeRia.Slot.Slot.Slot129.CollectionMeter.Win;
+using TelmeRia.Slot.Slot.Slot129.FreeSpins;
 using TelmeRia.Slot.Slot.Slot129.ProgressPanel;
 using Monosyne.Core;
 using Monosyne.Scene.Common.ContentVisibility;
 using Monosyne.Scene.Common.EngineProvider;
 using Monosyne.Scene.Common.Reels;
+using V3.Common.Audio;
 
 #pragma warning disable 1591
 namespace TelmeRia.Slot.Factory.Components {

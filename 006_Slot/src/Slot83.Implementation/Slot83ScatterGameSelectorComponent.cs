@@ -1,3 +1,5 @@
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
+using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Slot.ScatterGameSelector;
 using TelmeRia.Slot.Slot.Slot83;
 using Slots.Common.Screen;

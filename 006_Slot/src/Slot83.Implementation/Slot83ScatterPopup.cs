@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Ext;

@@ -1,5 +1,6 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.ReferenceAnticipators;
+using TelmeRia.Slot.Slot.Slot101.View.Scene;
 
 namespace TelmeRia.Slot.Slot.Slot101
 {

@@ -4,6 +4,7 @@ using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Slot.Slot261.ScatterGame;
 using Newtonsoft.Json.Linq;
 
 namespace TelmeRia.Slot.Slot.Slot261

@@ -9,6 +9,7 @@ using Slots.Common.Machines.Resources;
 using Slots.Common.Utils;
 using TelmeRia.Slot.Components.RandomFeature;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Slot.Slot.Slot205.Bugs.Animations.Jackpot;
 using Slots.Common.Utils.Machines;
 
 namespace TelmeRia.Slot.Slot.Slot205.Bugs.Animations

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Utils;
+using TelmeRia.Slot.Slot.Slot205.Bugs.Animations.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot205.Bugs.Animations
 {

@@ -5,6 +5,8 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.ScatterGameSelector;
 using TelmeRia.Slot.SlotCommon.Slot203;
+using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Slot.Slot.Slot203.Progressive;
 using ReelsEngine.Components;
 using Slots.Common;

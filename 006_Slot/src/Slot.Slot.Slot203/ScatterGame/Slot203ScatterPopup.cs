@@ -5,6 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.ScatterGameSelector;
 using TelmeRia.Shared.Slot.ScatterGameSelector;
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Slot.Slot.Slot203.Progressive;
 using TelmeRia.Slot.SlotCommon.Slot203;
 using Monosyne;

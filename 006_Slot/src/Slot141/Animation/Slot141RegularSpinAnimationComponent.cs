@@ -8,6 +8,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
+using TelmeRia.Slot.Slot.Slot141.WildReel;
 using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot141.Animation

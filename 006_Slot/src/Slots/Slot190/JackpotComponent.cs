@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot137.Jackpot;
+using TelmeRia.Slot.Slot.Slot190.Events;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using TelmeRia.Slot.Events.BetEvents;

@@ -4,6 +4,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
+using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.Scatter;
 using TelmeRia.Slot.ScatterGameSelector;
 using Monosyne;

@@ -1,4 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.SlotCommon.Slot179;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using Slots.Common.API.Model.Machine;
 using ScatterGameResponse=TelmeRia.Core.ReelNetAPI.Model.ScatterResponse;

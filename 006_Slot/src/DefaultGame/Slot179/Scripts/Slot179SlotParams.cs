@@ -5,6 +5,7 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using ReelsEngine;
 using TelmeRia.Slot.Slot.Slot179.Progressive;
+using TelmeRia.Slot.SlotCommon.Slot179;
 
 namespace TelmeRia.Slot.Slot.Slot179
 {

@@ -1,10 +1,13 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Infra;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Actions.Scatter;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot125.Animations

@@ -5,6 +5,7 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot125.Animations

@@ -1,4 +1,5 @@
 using TelmeRia.Shared.Popups.ExtraWin.Components;
+using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
@@ -13,6 +14,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot190;
+using TelmeRia.Slot.Slot.Slot190.InGameBonus;
 using TelmeRia.Slot.Slot.Slot190.ProgressPanel;
 using TelmeRia.Slot.SlotCommon;
 using LandedIconComponent = TelmeRia.Slot.Components.LandingAnimator.LandedIconComponent;

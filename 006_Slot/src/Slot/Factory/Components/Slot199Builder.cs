@@ -1,4 +1,5 @@
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
@@ -12,6 +13,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot199;
 using TelmeRia.Slot.Slot.Slot199.Components;
+using TelmeRia.Slot.Slot.Slot199.WheelOfFortune;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.Slot.Slot141.WildReel;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Sounds;

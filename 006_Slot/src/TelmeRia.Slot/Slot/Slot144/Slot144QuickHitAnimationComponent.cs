@@ -3,6 +3,7 @@ using System.Linq;
 using TelmeRia.Core;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.SlotCommon.Slot144.SlotEvents;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

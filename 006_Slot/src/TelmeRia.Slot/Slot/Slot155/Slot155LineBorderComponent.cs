@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using ZALVETIA.Common.UI.Blurring.BlurrableScene;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelsSceneObjects;

@@ -8,6 +8,8 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot124;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Slot.States;
+using Ext;
 using Monosyne.Components;
 using Monosyne.Ext;
 

@@ -1,5 +1,6 @@
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot57
 {

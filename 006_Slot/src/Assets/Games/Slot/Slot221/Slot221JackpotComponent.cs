@@ -1,6 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Shared.Slot.Events.Jackpot;
 using TelmeRia.Slot.Components;

@@ -1,5 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
+using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;

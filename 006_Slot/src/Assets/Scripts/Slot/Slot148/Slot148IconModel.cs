@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.Icons;
+using TelmeRia.Slot.Slot.Slot148.RandomWild;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 

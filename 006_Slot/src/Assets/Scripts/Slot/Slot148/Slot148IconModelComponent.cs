@@ -1,4 +1,5 @@
 using TelmeRia.Shared.Slot.SlotCommon;
+using TelmeRia.Slot.Slot.Slot148.RandomWild;
 using TelmeRia.Slot.Scene;
 using Monosyne.Scene.V3;
 using ReelsEngine;

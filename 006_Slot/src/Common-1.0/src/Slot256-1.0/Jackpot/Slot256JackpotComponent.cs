@@ -1,4 +1,5 @@
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot256.Jackpot

@@ -1,4 +1,5 @@
 using TelmeRia.Slot.Slot.Slot178.Animation;
+using TelmeRia.Slot.SlotCommon.Slot179;
 
 namespace TelmeRia.Slot.Slot.Slot179.RandomWild
 {

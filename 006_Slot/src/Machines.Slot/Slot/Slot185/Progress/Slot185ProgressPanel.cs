@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using TelmeRia.Shared.ModelUpdate.Events;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.SlotCommon.Slot179;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.ProgressPanel;
 using Slots.Common;

@@ -1,6 +1,7 @@
 using Monosyne.Actions.Interval;
 namespace TelmeRia.Slot.Slot.Slot253.Transitions
 {
+	using Actions.Interval;
 	using Core.ReelNetAPI;
 	using Slots.Common.StagesBase;
 	using Core.Actions;

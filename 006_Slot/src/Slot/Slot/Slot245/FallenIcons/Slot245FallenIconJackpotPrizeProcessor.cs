@@ -1,5 +1,6 @@
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data.Panel;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.UI;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.Events.Jackpot;
 using TelmeRia.Shared.Slot.Footer;

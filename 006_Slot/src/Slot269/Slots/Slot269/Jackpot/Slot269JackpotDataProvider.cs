@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI.APIExtension;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;

@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Slot.ScatterGame;
+using MinigameEngine.Core.Messaging;
+using MinigameEngine.Infrastructure.Messaging;
 using Slots.Common.Machines.Resources;
 
 namespace TelmeRia.Slot.Slot.Slot30.Scatter;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.Sounds;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -1,4 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Minigame.ReelEnginesCache;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Maas.Request;
 using TelmeRia.Shared.Slot;
@@ -7,6 +8,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Shared.Slot.SlotCommon.IconEnumerator;
+using TelmeRia.Shared.Slot.SlotCommon.ReelEngineSpinRequestor;
 using TelmeRia.Slot.MultiEngine;
 using Slots.Common.StagesBase;
 

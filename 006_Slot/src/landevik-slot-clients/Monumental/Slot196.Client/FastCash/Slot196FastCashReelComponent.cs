@@ -7,6 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
+using TelmeRia.Slot.SlotCommon.Slot196;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;

@@ -11,6 +11,7 @@ using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.Slot196;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.Actions.NWays;
 using TelmeRia.Slot.Slot.Slot155.Animations.Actions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

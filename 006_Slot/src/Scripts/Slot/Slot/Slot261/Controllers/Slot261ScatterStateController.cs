@@ -1,6 +1,7 @@
 using System.Threading;
 using TelmeRia.Core.Actions;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
+using TelmeRia.Slot.Slot.Slot261.ScatterGame;
 using Monosyne.Actions.Interval;
 using Slots.Common.StagesBase;
 

@@ -1,8 +1,12 @@
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
+using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Shared.Slot.SlotCommon.Slot262.Config;
 using TelmeRia.Slot.ScatterGameSelector;
+using TelmeRia.Slot.Stage;
+using TelmeRia.Slot.Stage.States.ScatterGameSelector;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -1,6 +1,7 @@
 using Monosyne.Actions.Interval;
 namespace TelmeRia.Slot.Slot.Slot253.Transitions
 {
+	using Actions.Interval;
 	using Core.ReelNetAPI;
 	using Slots.Common.StagesBase;
 	using Core.Actions;
@@ -11,6 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Transitions
 	using Actions;
 	using System.Collections.Generic;
 	using Slot214.Animations;
+	using Core.Events.Slot;
 	using Shared.Slot.Events.SlotEvents;
 	using Jackpot;
 	using Respin;

@@ -1,6 +1,7 @@
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot109.Response;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot109

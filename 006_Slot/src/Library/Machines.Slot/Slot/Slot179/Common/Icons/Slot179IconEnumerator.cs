@@ -1,5 +1,6 @@
 using ReelsEngine;
 using TelmeRia.Slot.Slot.Slot179.Progressive;
+using TelmeRia.Slot.SlotCommon.Slot179;
 
 namespace TelmeRia.Slot.Slot.Slot179
 {

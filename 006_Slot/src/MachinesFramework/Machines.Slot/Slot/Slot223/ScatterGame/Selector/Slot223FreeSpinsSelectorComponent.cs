@@ -1,8 +1,10 @@
 using TelmeRia.Core.EventArgs;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.ScatterGameSelector;
+using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using Slots.Common;
 using Slots.Common.Scene.Resources.Slot;

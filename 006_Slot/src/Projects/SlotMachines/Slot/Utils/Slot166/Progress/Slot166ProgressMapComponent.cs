@@ -6,6 +6,7 @@ using Slots.Common;
 using System;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.ScatterGameSelector;
+using TelmeRia.Slot.SlotCommon.Slot166;
 
 namespace TelmeRia.Slot.Slot.Slot166.Progress
 {

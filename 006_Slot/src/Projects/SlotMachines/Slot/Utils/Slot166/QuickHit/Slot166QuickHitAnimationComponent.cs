@@ -4,6 +4,7 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Slot.Slot144;
 using TelmeRia.Slot.Slot.Slot166.Jackpot;
+using TelmeRia.Slot.SlotCommon.Slot166;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

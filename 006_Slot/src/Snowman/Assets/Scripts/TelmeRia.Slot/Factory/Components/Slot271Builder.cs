@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Slot.BootstrapperModules;
 
 namespace TelmeRia.Slot.Factory.Components

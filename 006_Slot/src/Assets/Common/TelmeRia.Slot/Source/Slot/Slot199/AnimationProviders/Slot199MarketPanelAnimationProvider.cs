@@ -1,4 +1,6 @@
 using System;
+using TelmeRia.Slot.Slot.Slot199.Mapping;
+using TelmeRia.Slot.Sounds;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

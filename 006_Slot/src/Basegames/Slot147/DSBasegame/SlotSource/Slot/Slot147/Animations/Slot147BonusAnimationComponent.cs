@@ -1,4 +1,5 @@
 using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using TelmeRia.Slot.MultiEngine;
 using Monosyne.Actions.Interval;
 using System.Collections.Generic;

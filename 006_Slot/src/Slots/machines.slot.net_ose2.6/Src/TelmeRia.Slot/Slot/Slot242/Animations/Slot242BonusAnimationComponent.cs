@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.ReelEngineSwitcher;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using TelmeRia.Slot.Actions.Stop;

@@ -6,6 +6,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Slot.Slot137.Footer;
+using TelmeRia.Slot.SlotCommon.Slot242;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot242.Footer

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot242.Popups;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.Slot242;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
 using Monosyne.Ext;

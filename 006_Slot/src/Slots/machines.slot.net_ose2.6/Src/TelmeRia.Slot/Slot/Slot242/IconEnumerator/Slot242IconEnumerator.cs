@@ -1,3 +1,4 @@
+using TelmeRia.Slot.SlotCommon.Slot242;
 using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot242.IconEnumerator

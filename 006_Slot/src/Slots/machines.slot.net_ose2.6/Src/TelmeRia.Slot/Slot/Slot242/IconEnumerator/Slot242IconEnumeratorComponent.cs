@@ -1,5 +1,6 @@
 using System;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.SlotCommon.Slot242;
 
 namespace TelmeRia.Slot.Slot.Slot242.IconEnumerator
 {

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Slot.Slot.Slot137.Jackpot;
+using TelmeRia.Slot.SlotCommon.Slot242;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 

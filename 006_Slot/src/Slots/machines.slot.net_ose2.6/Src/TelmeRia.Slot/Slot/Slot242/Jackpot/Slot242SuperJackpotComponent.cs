@@ -6,6 +6,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Cell;
 using TelmeRia.Slot.Slot.Slot211;
 using TelmeRia.Slot.Slot.Slot242.Popups;
 using TelmeRia.Slot.Slot.Slot242.Sticky;
+using TelmeRia.Slot.SlotCommon.Slot242;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.ShiftedCounter;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot242.Sticky;
+using TelmeRia.Slot.SlotCommon.Slot242;
 using Monosyne.Actions.Interval;
 using Slots.Common;
 using Range = TelmeRia.Range;

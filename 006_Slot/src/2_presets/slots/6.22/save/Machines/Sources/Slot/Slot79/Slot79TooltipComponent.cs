@@ -5,6 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.NoWinLineTooltips;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;

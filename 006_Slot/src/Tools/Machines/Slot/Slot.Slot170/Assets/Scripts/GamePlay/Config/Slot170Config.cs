@@ -2,6 +2,7 @@ using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
+using TelmeRia.Slot.SlotCommon.Slot166;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using Newtonsoft.Json.Linq;
 

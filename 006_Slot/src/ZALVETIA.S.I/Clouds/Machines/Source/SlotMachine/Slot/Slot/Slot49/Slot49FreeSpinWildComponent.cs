@@ -5,6 +5,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.Slot49;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Events;

@@ -4,6 +4,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
     using System.Linq;
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Managers;
+    using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
     using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
     using Slots.Common;
     using Slots.Common.API.Model.Machine;
