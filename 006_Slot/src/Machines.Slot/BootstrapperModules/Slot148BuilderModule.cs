@@ -18,7 +18,7 @@ using TelmeRia.Slot.Slot.Slot129;
 using TelmeRia.Slot.Slot.Slot148.Sticky;
 using Slots.Common;
 using Slots.Common.Utils;
-using IResourceNameConvention = TelmeRia.Slot.SlotCommon.IResourceNameConvention;
+using IResourceNameConvention = TelmeRia.Slot.IResourceNameConvention;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

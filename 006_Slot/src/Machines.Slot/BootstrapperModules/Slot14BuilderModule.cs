@@ -23,7 +23,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using ReelsEngine;
 using Slots.Common;
-using IResourceNameConvention = TelmeRia.Slot.SlotCommon.IResourceNameConvention;
+using IResourceNameConvention = TelmeRia.Slot.IResourceNameConvention;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -11,7 +11,7 @@ using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SoundsComponents;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.FeatureBet;

@@ -4,7 +4,7 @@ using Monosyne.Entities;
 using Index = Monosyne.Entities.Index;
 using Monosyne.Utils;
 using TelmeRia.Core;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using ReelsEngine;
 using ReelsEngine.Components;
 using ReelsEngine.ReelsSceneObjects;

@@ -5,7 +5,7 @@ using Monosyne.Ext;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
-using TelmeRia.Core.Awaiter;
+using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot190

@@ -1,5 +1,5 @@
 using TelmeRia.Core;
-using TelmeRia.Core.Awaiter;
+using TelmeRia.Core;
 using TelmeRia.Core.EventArgs.ReSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;

@@ -6,7 +6,7 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.FallenIcons;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Footer;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Scene;
 using Monosyne;

@@ -1,5 +1,5 @@
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.BaseGame.GameEnvironment;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Core;

@@ -1,7 +1,7 @@
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Slot.Slot118.Events;

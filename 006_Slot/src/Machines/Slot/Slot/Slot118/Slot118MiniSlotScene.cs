@@ -1,5 +1,5 @@
 using System;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
 using Monosyne.Actions.Interval;

@@ -12,7 +12,7 @@ using TelmeRia.Shared.Slot.ScatterGameSelector;
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup.Abstract.V3;
 using TelmeRia.Slot.ScatterGameSelector;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.LoadContext;
+using TelmeRia.Slot.SlotCommon;
 using MinigameEngine.Infrastructure.Executor.Extensions;
 using Monosyne.Ext;
 using Monosyne.Ext.Scene;

@@ -1,11 +1,11 @@
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Components.InnerJackpot;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Components.ProgressPanel;
-using Monosyne.Unit;
+using Monosyne;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using System.Collections.Generic;

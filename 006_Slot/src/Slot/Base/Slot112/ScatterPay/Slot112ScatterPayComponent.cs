@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.ScatterGame;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Components.ProgressPanel;
 
 namespace TelmeRia.Slot.Slot.Slot112.ScatterPay

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Common.Infra;
 using Monosyne.Actions.Interval;
+using GenericStateMachine = TelmeRia.Core.BaseGame.GenericStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot261.Controllers
 {

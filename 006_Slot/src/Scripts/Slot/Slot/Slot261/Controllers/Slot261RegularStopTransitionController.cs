@@ -14,6 +14,7 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot166;
 using Monosyne.Actions.Interval;
 using Slots.Common.StagesBase;
+using GenericStateMachine = TelmeRia.Core.BaseGame.GenericStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot261.Controllers
 {

@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Transitions
 	using System.Collections.Generic;
 	using Slot214.Animations;
 	using Core.Events.Slot;
-	using Shared.Slot.Events.SlotEvents;
+	using Shared.Slot.Events;
 	using Jackpot;
 	using Respin;
 	using Shared.Slot.SlotCommon.GameStateMachine.Transitions;

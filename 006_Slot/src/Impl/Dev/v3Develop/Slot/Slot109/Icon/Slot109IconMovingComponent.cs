@@ -14,7 +14,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Monosyne.Utils.Tweeners;
 using ReelsEngine;
-using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot109
 {

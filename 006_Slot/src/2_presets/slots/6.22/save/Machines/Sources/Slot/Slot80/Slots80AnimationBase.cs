@@ -17,7 +17,6 @@ using TelmeRia.Core;
 using TelmeRia.Shared;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
-using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot80
 {

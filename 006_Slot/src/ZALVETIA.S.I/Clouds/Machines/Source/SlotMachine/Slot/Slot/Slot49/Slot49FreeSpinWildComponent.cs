@@ -12,6 +12,7 @@ using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Utils;
+using GenericStateMachine = TelmeRia.Core.BaseGame.GenericStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot49
 {

@@ -3,6 +3,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Components;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
+using GenericStateMachine = TelmeRia.Core.BaseGame.GenericStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot49
 {
