@@ -26,6 +26,7 @@ using TelmeRia.Slot.SlotCommon.Slot203;
 using Slots.Common.Utils;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

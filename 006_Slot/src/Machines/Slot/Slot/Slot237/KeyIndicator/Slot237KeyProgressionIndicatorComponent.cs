@@ -27,6 +27,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using static Monosyne.GameTimer;
 using TelmeRia.Slot.SlotCommon.Slot237;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 
 namespace TelmeRia.Slot.Slot.Slot237.KeyIndicator
 {

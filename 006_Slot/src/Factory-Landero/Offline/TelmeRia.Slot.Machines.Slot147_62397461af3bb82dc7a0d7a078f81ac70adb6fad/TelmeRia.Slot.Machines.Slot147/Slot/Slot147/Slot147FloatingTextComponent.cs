@@ -12,6 +12,8 @@ using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot147
 {
+    using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
+
     internal class Slot147FloatingTextComponent : ListenerSlotComponent,
         IListener<SlotEvents.BonusFinished>,
         IListener<Slot147Events.GoodFortuneStart>,

@@ -13,6 +13,8 @@ using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot147
 {
+    using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
+
     internal class Slot147GoodFortuneComponent : SlotComponent
     {
         private readonly int _probability;
