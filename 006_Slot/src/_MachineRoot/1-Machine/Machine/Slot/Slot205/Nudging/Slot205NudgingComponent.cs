@@ -6,6 +6,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot175;
+using TelmeRia.Slot.Slot.Slot205.Nudging.Animation;
 using Monosyne;
 using Monosyne.Ext;
 using Slots.Common;
