@@ -17,6 +17,7 @@ using Monosyne.Ext;
 using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using ReelsEngine.ReelsSceneObjects;
+using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot178
 {

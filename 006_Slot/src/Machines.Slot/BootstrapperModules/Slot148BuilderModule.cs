@@ -1,43 +1,24 @@
 using Autofac;
-using TelmeRia.Core.OpenText.Providers;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.Background.Providers;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.OpenText;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.Slot52.EnvironmentComponents;
-using TelmeRia.Shared.Slot.WorkersInfra.Managers;
-using TelmeRia.Slot.SlotCommon.OpenText;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using TelmeRia.Shared.Slot.Managers;
-using TelmeRia.Slot.Slot.Slot120;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.SlotCommon.Background.Providers;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.OpenText.Interfaces;
-using TelmeRia.Shared.Slot.OutOfCoins.Components.HelpButtons;
 using TelmeRia.Slot.Slot.Slot148;
-using TelmeRia.Slot.Slot.Slot148.Scatter;
 using TelmeRia.Slot.Slot.Slot179;
-using TelmeRia.Slot.Slot.Slot176.OutOfCoins;
-using TelmeRia.Shared.Slot.Components.Sounds;
-using TelmeRia.Slot.Actions.ScatterSticky.EnvironmentComponents;
-using TelmeRia.Slot.Slot.Slot148.Animation;
 using TelmeRia.Slot.Slot.Slot134.SubstituteWild;
-using TelmeRia.Slot.Slot.Slot148.RandomWild;
-using TelmeRia.Slot.Slot.Slot148.Reels;
-using TelmeRia.Slot.Slot.Slot141.Reels;
 using TelmeRia.Slot.Slot.Slot129;
 using TelmeRia.Slot.Slot.Slot148.Sticky;
 using Slots.Common;
 using Slots.Common.Utils;
-using IResourceNameConvention = TelmeRia.Slot.SlotCommon.IResourceNameConvention;
+using IResourceNameConvention = TelmeRia.Slot.IResourceNameConvention;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -6,10 +6,7 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers ;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.ButtonInputs.Buttons;
-using TelmeRia.Shared.Slot.Popups.HugeWinPopup;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
@@ -20,18 +17,13 @@ using TelmeRia.Slot.Slot.Slot14;
 using TelmeRia.Slot.Slot.Slot4;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Actions.Lines.Animations;
-using TelmeRia.Shared.Components.Pay;
-using TelmeRia.Shared.Slot.Buttons;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using TelmeRia.Shared.Slot.Managers;
-using TelmeRia.Slot.SlotCommon.Background.Providers;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.Actions.Lines.Evaluators.FreeSpares;
 using ReelsEngine;
 using Slots.Common;
-using IResourceNameConvention = TelmeRia.Slot.SlotCommon.IResourceNameConvention;
+using IResourceNameConvention = TelmeRia.Slot.IResourceNameConvention;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

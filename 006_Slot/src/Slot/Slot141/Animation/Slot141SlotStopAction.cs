@@ -14,6 +14,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot141.Animation
 {

@@ -1,3 +1,4 @@
+using Monosyne.Actions.Interval;
 namespace TelmeRia.Slot.Slot.Slot253.Transitions
 {
 	using Actions.Interval;

@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
@@ -16,12 +15,9 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using TelmeRia.Slot.Slot.Slot141;
 using TelmeRia.Slot.Slot.Slot178.Animation;
 using TelmeRia.Slot.Slot.Slot203;
-using TelmeRia.Slot.Slot.Slot203.Animations;
-using TelmeRia.Slot.Slot.Slot203.Landing;
 using TelmeRia.Slot.Slot.Slot203.Progressive;
 using TelmeRia.Slot.Slot.Slot203.ScatterGame;
 using TelmeRia.Slot.Slot.Slot234.Progressive;
@@ -30,6 +26,7 @@ using TelmeRia.Slot.SlotCommon.Slot203;
 using Slots.Common.Utils;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

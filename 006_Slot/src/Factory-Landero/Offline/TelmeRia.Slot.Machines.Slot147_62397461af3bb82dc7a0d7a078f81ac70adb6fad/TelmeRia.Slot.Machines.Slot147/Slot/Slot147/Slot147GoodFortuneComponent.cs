@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Minigame;
-using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.States.RegularGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;
 using Monosyne.Actions;
@@ -14,6 +13,8 @@ using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot147
 {
+    using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
+
     internal class Slot147GoodFortuneComponent : SlotComponent
     {
         private readonly int _probability;

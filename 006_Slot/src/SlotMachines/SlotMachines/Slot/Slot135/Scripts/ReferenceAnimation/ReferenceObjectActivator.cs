@@ -5,6 +5,7 @@ using TelmeRia.Slot.ReferenceAnticipators;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using TelmeRia.Slot.Components.ReferenceAnimation;
 
 namespace TelmeRia.Slot.Slot.Slot135.ReferenceAnimation
 {
