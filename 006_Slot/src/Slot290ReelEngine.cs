@@ -1,9 +1,7 @@
 using Monosyne;
-using TelmeRia.Slot.Common.Game;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Slot.Slot.Engine.System;
 using ReelsEngine;
 using ReelsEngine.EntityTools;
 using Monosyne.Entities;

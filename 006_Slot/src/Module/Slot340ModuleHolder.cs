@@ -4,8 +4,6 @@ using Autofac.Core;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
-using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
@@ -13,7 +11,6 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
@@ -28,7 +25,6 @@ using TelmeRia.Slot.Slot.Slot336.Features.Footer.Worker;
 using TelmeRia.Slot.Slot.Slot336.FreeSpins;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.Fly;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins;
-using TelmeRia.Slot.Slot.Slot340.Animations;
 
 namespace TelmeRia.Slot.Slot.Slot336.Module
 {

@@ -3,7 +3,6 @@ using Autofac;
 using Autofac.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;

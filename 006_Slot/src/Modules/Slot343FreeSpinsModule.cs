@@ -6,7 +6,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;

@@ -1,34 +1,24 @@
 using System.Collections.Generic;
-using TelmeRia.Core.ContainerFactory;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using TelmeRia.Slot.Bonus;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot141.Engine;
-using TelmeRia.Slot.Common.Behaviours;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Common.LineModel;
 using Monosyne;
 using TelmeRia.Core.Lines;
 using System.Collections.ObjectModel;
-using Slots.Common.Machines.Reels.Winlines;
 using Slots.Common.Machines.Resources;
 using Monosyne.Scene.V3;
 using ReelsEngine;
-using TelmeRia.Slot.Common.Win;
-using TelmeRia.Shared.Slot.Controllers.Wins;
 using TelmeRia.Slot.Slot.Slot221;
-using TelmeRia.Core.ReelNetAPI.NetAPIController;
 using TelmeRia.Slot.Slot.Slot320.RespinsCounter;
-using TelmeRia.Minigame.Common.UI;
-using TelmeRia.Minigame.Common;
 using Monosyne.Common.Content;
 using Monosyne.Scene.Common;
-using TelmeRia.Shared.FreeSpins;
 
 namespace TelmeRia.Slot.Slot.Slot320
 {

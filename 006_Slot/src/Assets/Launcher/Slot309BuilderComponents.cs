@@ -1,5 +1,4 @@
 using TelmeRia.Shared.OutOfcoins;
-using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Components.CashIcons;

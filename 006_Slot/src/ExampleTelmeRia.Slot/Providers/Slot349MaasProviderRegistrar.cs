@@ -1,6 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Maas.Services.Routes.Balance;
-using TelmeRia.Maas.Services.Routes.StartGame;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;

@@ -3,7 +3,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Core.ReelEngineAdapter;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.NoWinLines.Animations;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.ReelNetAPI.Modifiers;
-using TelmeRia.Shared.Slot.ReelNetAPI.Providers;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using Slots.Common.API.Model.Machine;
 

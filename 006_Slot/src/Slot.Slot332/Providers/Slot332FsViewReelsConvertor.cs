@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot332.Configs;
-using TelmeRia.Shared.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot332.Providers
 {

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using Monosyne;

@@ -1,5 +1,4 @@
 using System;
-using TelmeRia.Shared.IconEnumerator.Slot280Nested;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot305.Config;
 using TelmeRia.Slot.Slot.Slot305.SlotSwitcher;

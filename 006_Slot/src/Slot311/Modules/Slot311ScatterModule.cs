@@ -7,7 +7,6 @@ using TelmeRia.Slot.Slot.Slot290.ReSpins.StickyIcons;
 using TelmeRia.Slot.Slot.Slot290.Utils.Node;
 using TelmeRia.Slot.Slot.Slot290.Utils.Sound;
 using TelmeRia.Slot.Slot.Slot237.Progress.Substitute;
-using TelmeRia.Slot.Slot.Slot311.Scatter.Component;
 using TelmeRia.Slot.Slot.Slot311.Scatter.Icon;
 
 namespace TelmeRia.Slot.Slot.Slot311.Modules

@@ -1,10 +1,8 @@
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Slot.Constants;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
-using TelmeRia.Slot.Payment;
 using TelmeRia.Slot.Slot.Slot269.Respin;
 using TelmeRia.Slot.Slot.Slot326.Sticky;
 using TelmeRia.Slot.Slot.Slot333.Respins;

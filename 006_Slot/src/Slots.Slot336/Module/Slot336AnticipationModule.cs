@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Autofac;
-using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Coins;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot349.Configs;

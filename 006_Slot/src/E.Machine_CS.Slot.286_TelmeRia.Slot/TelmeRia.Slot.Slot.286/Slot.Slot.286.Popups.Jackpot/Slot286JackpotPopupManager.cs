@@ -4,7 +4,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot286.Jackpot;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Animation;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using Monosyne;

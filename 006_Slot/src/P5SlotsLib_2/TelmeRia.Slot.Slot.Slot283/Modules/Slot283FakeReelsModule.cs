@@ -1,6 +1,5 @@
 using Autofac;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Shared.Slot.SlotCommon.AutoSpin;
 using TelmeRia.Slot.Slot.Slot283.Configs;
 using TelmeRia.Slot.Slot.Slot283.FakeReels;
 

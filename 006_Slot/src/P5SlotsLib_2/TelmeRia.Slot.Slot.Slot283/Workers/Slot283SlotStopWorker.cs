@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using TelmeRia.Slot.Slot.Slot261.Animations;
 using TelmeRia.Slot.Slot.Slot283.Animations;
 using Monosyne;
 using Monosyne.Actions.Interval;

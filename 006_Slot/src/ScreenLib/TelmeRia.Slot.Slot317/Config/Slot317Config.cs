@@ -6,7 +6,6 @@ using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Slot.Slot.Slot290.Config.Anticipation;
 using TelmeRia.Slot.Slot.Slot305.Config;
 using TelmeRia.Slot.SlotCommon.Slot252;
-using TelmeRia.Slot.BasicConfigs.Fs;
 
 namespace TelmeRia.Slot.Slot.Slot317.Config
 {

@@ -14,12 +14,9 @@ using TelmeRia.Slot.Slot.Slot317.Config;
 using TelmeRia.Slot.Slot.Slot305.Sounds;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Slot.Slot317.HoldScat;
-using TelmeRia.Slot.Common.Holdscatter;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Core.ReelNetAPI.FreeSpins;
 using Monosyne.Ext;
-using TelmeRia.Slot.Slot.Slot305.Actions;
 using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot317.FreeSpins

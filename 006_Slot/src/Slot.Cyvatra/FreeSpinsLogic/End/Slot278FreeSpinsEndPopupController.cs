@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Slot.Slot278.FreeSpinsLogic.End.Data;
 using Monosyne.Components;
 using Monosyne.Scene.V3;

@@ -2,7 +2,6 @@ using Autofac;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.Slot.Slot320.StateMachine;
 

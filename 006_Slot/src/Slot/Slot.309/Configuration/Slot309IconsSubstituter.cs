@@ -8,7 +8,6 @@ using TelmeRia.Slot.Slot.Slot283;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Systems.Components;
 using ReelsEngine.Components;
 using TelmeRia.Shared.Slot.ReelEngineTools;
 using TelmeRia.Core.BaseGame;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.Extensions;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.SlotCommon.Slot277.Switcher;

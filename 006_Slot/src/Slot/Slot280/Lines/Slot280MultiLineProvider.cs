@@ -1,4 +1,3 @@
-using TelmeRia.Core.ImageMappings;
 using TelmeRia.Core.Lines;
 using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.LineAllocator.Configs;

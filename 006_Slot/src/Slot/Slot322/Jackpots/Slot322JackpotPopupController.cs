@@ -1,8 +1,6 @@
 using System;
-using ZALVETIA.Common.Networking.Async;
 using System.Threading.Tasks;
 using TelmeRia.Shared;
-using TelmeRia.Slot.Slot.Slot322.Resources;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Popups;
 using Monosyne;
 using Monosyne.Utils;

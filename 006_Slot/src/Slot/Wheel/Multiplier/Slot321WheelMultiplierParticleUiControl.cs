@@ -4,7 +4,6 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Helpers;
-using Slots.Common.Scene.ObjectProviders;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 using TelmeRia.Slot.Slot.Slot278.Configuration;
 using ReelsEngine.Components;
 using System;

@@ -3,7 +3,6 @@ using System.Linq;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
-using TelmeRia.Slot.FeatureBetView;
 using TelmeRia.Slot.Slot.Slot321.FeatureBet;
 
 namespace TelmeRia.Slot.Slot.Slot321.Anticipation

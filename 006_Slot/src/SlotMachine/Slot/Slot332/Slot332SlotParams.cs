@@ -1,17 +1,12 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Camera;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Shared.SlotCommon;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using TelmeRia.Shared.Legal.Slot;
 using System.Linq;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Shared.Summary;
 using Monosyne;
 using ReelsEngine;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Movers;
 using TelmeRia.Slot.Slot.Slot332.Configs;
 
 namespace TelmeRia.Slot.Slot.Slot332

@@ -8,7 +8,6 @@ using TelmeRia.Slot.Components.BigIcon.Factory;
 using TelmeRia.Slot.Components.BigIcon.Controller;
 using TelmeRia.Slot.Slot.Slot311.BigIcon;
 using TelmeRia.Slot.Slot.Slot311.StakedIcons;
-using TelmeRia.Slot.Components.BigIcon.Module;
 
 namespace TelmeRia.Slot.Slot.Slot311.Modules
 {

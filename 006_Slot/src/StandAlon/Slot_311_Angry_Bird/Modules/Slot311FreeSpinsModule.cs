@@ -1,7 +1,6 @@
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins;
 using TelmeRia.Slot.Slot.Slot311.FreeSpins;
 

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using Slots.Common.API.Model.Machine.FreeSpins.Common;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Slot.SlotCommon.Slot277.FreeSpins;
 

@@ -1,6 +1,5 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Conditions;
 using TelmeRia.Shared.ExternalBonusGame;
 using TelmeRia.Shared.Popups.ExtraWin.DataProviders;
 using TelmeRia.Shared.Slot.Denomination;

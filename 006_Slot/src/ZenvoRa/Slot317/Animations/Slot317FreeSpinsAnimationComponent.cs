@@ -1,4 +1,3 @@
-using TelmeRia.MinigameEngine;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
@@ -8,7 +7,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
-using TelmeRia.Slot.ReelsBackground;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 

@@ -1,16 +1,12 @@
-using TelmeRia.MinigameEngine;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Animation.Spawn;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Animations;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
-using TelmeRia.Slot.ReelsBackground;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Actions.Composite;

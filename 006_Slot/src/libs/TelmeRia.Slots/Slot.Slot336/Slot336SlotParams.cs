@@ -1,9 +1,7 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
-using TelmeRia.Shared.ReelNetAPI;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using TelmeRia.Shared.Slot.Reel;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;
-using Slots.Common.Log;
 
 namespace TelmeRia.Slot.Slot.Slot287.ReSpins {
     internal class Slot287EndReSpinsPopupDataProvider : IEndReSpinsPopupDataProvider {

@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Minigame.Configs.Deserialization;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot287.Config;
 using TelmeRia.Slot.Slot.Slot287.ReSpins;

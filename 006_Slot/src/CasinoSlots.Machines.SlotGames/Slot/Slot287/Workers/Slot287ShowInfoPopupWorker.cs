@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Slot.RespinsSlot.Info.Popups;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot287.Config;
 using Monosyne;

@@ -1,9 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Slot.Controllers.StagePopup.Factories.Initializers;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Config;
 using TelmeRia.Slot.Slot.Slot242.Sticky;
 using TelmeRia.Slot.Slot.Slot287.Config;
 using Monosyne;

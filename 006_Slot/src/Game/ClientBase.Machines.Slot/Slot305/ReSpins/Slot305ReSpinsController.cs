@@ -12,14 +12,12 @@ namespace TelmeRia.Slot.Slot.Slot305.ReSpins
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Anticipation;
     using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
     using TelmeRia.Shared.Slot.Events;
-    using TelmeRia.Shared.Utils;
     using TelmeRia.Slot.Actions;
     using TelmeRia.Slot.Common.Infra;
     using TelmeRia.Slot.Events;
     using TelmeRia.Slot.Footer;
     using TelmeRia.Slot.Scene;
     using TelmeRia.Slot.Slot.Slot137;
-    using TelmeRia.Slot.Slot.Slot252.SlotSwitcher;
     using TelmeRia.Slot.Slot.Slot280.Footer;
     using TelmeRia.Slot.Slot.Slot280.ReSpins;
     using TelmeRia.Slot.Slot.Slot280.ReSpins.Controller;
@@ -37,7 +35,6 @@ namespace TelmeRia.Slot.Slot.Slot305.ReSpins
 
     using Slots.Common;
     using Slots.Common.Helpers;
-    using Slots.Common.Sound;
 
     [Obsolete("Do not reuse this controller. Use single worker approach.")]
     internal class Slot305ReSpinsController : ISlot280ReSpinsController

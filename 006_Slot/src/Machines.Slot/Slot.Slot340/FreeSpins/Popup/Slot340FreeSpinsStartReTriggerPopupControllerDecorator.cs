@@ -3,7 +3,6 @@ namespace TelmeRia.Slot.Slot.Slot340.FreeSpins.Popup
     using System.Threading;
     using System.Threading.Tasks;
     using TelmeRia.Core.Conditions;
-    using TelmeRia.Shared.Popups.FreeSpins.Conditions;
     using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 
     public class Slot340FreeSpinsStartReTriggerPopupControllerDecorator : IFreeSpinStartPopupController

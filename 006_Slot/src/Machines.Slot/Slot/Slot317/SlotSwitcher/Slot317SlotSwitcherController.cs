@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot252.SlotSwitcher;
 using TelmeRia.Slot.SlotCommon.Slot252;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

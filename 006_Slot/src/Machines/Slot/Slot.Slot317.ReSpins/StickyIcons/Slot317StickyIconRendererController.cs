@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Minigame.Slots.Common.Specific.Slot317ArithmeticEngine.Dto;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;

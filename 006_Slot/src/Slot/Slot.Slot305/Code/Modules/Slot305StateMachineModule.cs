@@ -4,8 +4,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Slot.Slot.Slot305.StateMachine;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 

@@ -8,7 +8,6 @@ using TelmeRia.Core.Actions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using Core.Utils;
-using TelmeRia.Shared.Slot.Actions.Flow;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;

@@ -8,7 +8,6 @@ using TelmeRia.Core.Sounds;
 using Core.Utils;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.Services.StartSpin.Holder;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.MultiEngine;

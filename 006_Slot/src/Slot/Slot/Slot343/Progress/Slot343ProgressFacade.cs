@@ -2,11 +2,9 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Slot.State;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress.Controller;
-using TelmeRia.Slot.WinLines;
 using Slots.Common.Helpers;
 using Slots.Common.StagesBase;
 

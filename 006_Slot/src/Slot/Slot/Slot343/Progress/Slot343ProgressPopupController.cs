@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot343.Popups;
-using TelmeRia.Slot.Utility;
 using Slots.Common.API.Model.Machine.Features;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;

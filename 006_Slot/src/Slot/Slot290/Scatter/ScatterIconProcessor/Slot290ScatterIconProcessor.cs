@@ -3,10 +3,8 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
-using TelmeRia.Slot.Frame;
 using TelmeRia.Slot.Slot.Slot280.Frame;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.Models.Ui;
 using TelmeRia.Slot.Slot.Slot290.ReSpins.StickyIcons;
 using TelmeRia.Slot.Slot.Slot290.Scatter.Counter;
 using TelmeRia.Slot.Slot.Slot290.Scatter.Icon;
@@ -23,7 +21,6 @@ using Slots.Common.Screen;
 using TelmeRia.Slot.Slot.Slot290.Config.FreeSpins;
 using TelmeRia.Slot.Slot.Slot290.Config.Regular;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins.Counter;
-using TelmeRia.Slot.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot290.Scatter
 {

@@ -5,7 +5,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI.Model;
-using TelmeRia.Core.ReelsEngine;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Actions.Lines;
 using Monosyne;

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Networking.Async;
 using TelmeRia.Shared;
-using TelmeRia.Slot.Slot.Slot322.Resources;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Controllers;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Shared.Legal.Slot;
 using TelmeRia.Shared.Maas.Model.Progress;
 using TelmeRia.Slot.Slot.Slot332.Configs;
 using TelmeRia.Core.ReelNetAPI;

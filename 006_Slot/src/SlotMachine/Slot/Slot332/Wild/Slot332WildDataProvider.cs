@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using TelmeRia.Shared.Legal.Slot;
 using TelmeRia.Shared.Maas.Model.Progress;
 using TelmeRia.Shared.Slot.Actions.Win;
 using TelmeRia.Slot.Slot.Slot332.Configs;

@@ -7,8 +7,6 @@ using TelmeRia.Shared.Slot.Actions.Win;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.SlotCommon.SoundsCommon.FsSounds;
-using TelmeRia.Slot.SlotCommon.SoundsCommon.FsSounds.IconWins.AnimationProvider;
 using TelmeRia.Slot.Slot.Slot332.FreeSpins;
 using TelmeRia.Slot.Slot.Slot332.ActionProvider;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.SpinResult;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Maas.Model.Bet;
 using TelmeRia.Slot.Slot.Slot332.Model;
 using Monosyne.Ext;
 using Slots.Common;
-using Slots.Common.API.Extensions.Machine;
 using Slots.Common.API.Model.Machine;
 using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.API.Model.SmartBet;

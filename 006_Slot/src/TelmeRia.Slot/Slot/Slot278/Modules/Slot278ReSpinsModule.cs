@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.ExternalBonusGame;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
@@ -13,12 +12,10 @@ using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.RespinsSlot.Transitions;
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Slot.Slot253.Respin;
 using TelmeRia.Slot.Slot.Slot278.Animations;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Controllers;
-using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot278.Modules
 {

@@ -7,7 +7,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Reels.ReelStopAction;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

@@ -1,7 +1,6 @@
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.SlotCommon.IconEnumerator;
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 
 namespace TelmeRia.Slot.Slot.Slot293.ReSpins
 {

@@ -1,7 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Slot.Slot311.Config.Puzzle;
 namespace TelmeRia.Slot.Slot.Slot311.Conditions

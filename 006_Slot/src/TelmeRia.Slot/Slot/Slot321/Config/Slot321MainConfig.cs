@@ -2,8 +2,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Config;
-using TelmeRia.Slot.Config.Jackpot;
 using Monosyne;
 using Newtonsoft.Json.Linq;
 

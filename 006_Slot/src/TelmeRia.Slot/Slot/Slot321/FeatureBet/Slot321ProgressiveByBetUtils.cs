@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Shared.Slot.Commons.Extensions;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Slot.Slot.Slot321.Config;
 using Monosyne;

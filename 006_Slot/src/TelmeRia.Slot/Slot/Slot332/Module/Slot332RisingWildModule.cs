@@ -2,8 +2,6 @@ using Autofac;
 using Autofac.Core;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Maas.Modules;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot.Actions;

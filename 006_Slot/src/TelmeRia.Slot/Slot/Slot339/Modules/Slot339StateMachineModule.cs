@@ -1,15 +1,9 @@
 using System;
 using Autofac;
-using TelmeRia.Core.BaseGame.GenericSlot.StateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.StateMachine;
-using TelmeRia.Core.Reels.Reelset;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
-using TelmeRia.Shared.Slot.RespinsSlot.SlotIcons;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
-using TelmeRia.Shared.Slot.Win.FakeFreeSpinsWin.Strategy;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot339.FreeSpins;

@@ -7,7 +7,6 @@ using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WalkingIcons;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot278.Configuration;
 using Monosyne.Components;

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.TileMapInfra.DataProvider;
 using TelmeRia.Shared.TileMapInfra.Models.MovementTileMap;
 using Monosyne.Ext;
-using Slots.Common.API.Model.Feature.TileMap;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.TileMap;
 using Slots.Common.API.Model.Machine.TileMapMovement;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.MultiEngine;

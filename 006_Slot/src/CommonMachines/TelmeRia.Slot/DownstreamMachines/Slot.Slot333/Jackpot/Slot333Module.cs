@@ -1,6 +1,5 @@
 using Autofac;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 
 namespace TelmeRia.Slot.Slot.Slot333.Jackpot {

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Common.Models;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Slot.Slot.Slot339.Progress.Panel.Data;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.Machine.ReSpin;
 
 namespace TelmeRia.Slot.Slot.Slot339.CashIcons
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot339.Progress.Panel.Data;
-using Slots.Common.API.Model.Machine.ReSpin;
 
 namespace TelmeRia.Slot.Slot.Slot339.Conditions
 {

@@ -6,7 +6,6 @@ namespace TelmeRia.Slot.Slot.Slot305.ReSpins.StickyIcons
 
     using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
     using TelmeRia.Shared.Slot.MultiEngine;
-    using TelmeRia.Shared.Utils;
     using TelmeRia.Slot.MultiEngine;
     using TelmeRia.Slot.Scene;
     using TelmeRia.Slot.Slot.Slot280.Slots.WildHowl.StickyIcons.Sticky;

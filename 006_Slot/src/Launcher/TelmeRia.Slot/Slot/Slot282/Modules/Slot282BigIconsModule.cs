@@ -3,7 +3,6 @@ using TelmeRia.Shared.Slot.SlotCommon.Slot282.Regular;
 using TelmeRia.Slot.Common.SuperStack;
 using TelmeRia.Slot.Components.BigIcon;
 using TelmeRia.Slot.Components.BigIcon.Factory;
-using TelmeRia.Slot.Components.BigIcon.Module;
 using TelmeRia.Slot.Slot.Slot282.StackedIcons;
 using Monosyne.Ext;
 

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Slot.Slot.Slot273.FreeSpins;
-using TelmeRia.Slot.Slot.Slot273.FreeSpins.Controllers;
 using TelmeRia.Slot.Slot.Slot283.FreeSpins;
 using Monosyne;
 using Monosyne.Components;

@@ -9,7 +9,6 @@ using Slots.Common.Machines.Resources;
 using Slots.Common.Scene;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
-using Slots.Common.Utils.Scene3;
 using System;
 using System.Collections.Generic;
 using System.Linq;

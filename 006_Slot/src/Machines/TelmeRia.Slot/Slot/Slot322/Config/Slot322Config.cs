@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot286.Jackpot;
-using TelmeRia.Slot.Slot.Slot301.Config;
 using Monosyne.Utils;
 using Newtonsoft.Json.Linq;
 using System;

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Slot.Slot.Slot332.Api.Dto;
 using Newtonsoft.Json;
 using Slots.Common.API.Abstract;
-using Slots.Common.API.Extensions;
 using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Network;

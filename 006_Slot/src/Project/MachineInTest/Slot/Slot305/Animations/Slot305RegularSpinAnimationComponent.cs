@@ -2,7 +2,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Core.Sounds;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -1,7 +1,6 @@
 using TelmeRia.Slot.Common;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using Slots.Common;
-using Slots.Common.GameState;
 using TelmeRia.Core;
 using TelmeRia.Core.EventArgs;
 using TelmeRia.Core.Conditions;

@@ -1,6 +1,5 @@
 namespace TelmeRia.Slot.Slot.Slot349.Switcher
 {
-    using TelmeRia.Core.Scene.SceneContent.Nodes;
     using TelmeRia.Shared.Slot.MultiEngine;
     using TelmeRia.Slot.MultiEngine.SlotSwitch;
     using TelmeRia.Slot.Scene;

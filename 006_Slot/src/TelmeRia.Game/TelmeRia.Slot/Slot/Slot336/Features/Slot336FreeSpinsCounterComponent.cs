@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.Lifecycle;
 using TelmeRia.Slot.Scene;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

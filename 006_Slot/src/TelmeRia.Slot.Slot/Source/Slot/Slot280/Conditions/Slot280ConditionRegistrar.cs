@@ -3,7 +3,6 @@
 using System;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Slot.Slot.Slot280.Config.GoodFortune;
 using TelmeRia.Slot.Slot.Slot280.GoodFortune;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;

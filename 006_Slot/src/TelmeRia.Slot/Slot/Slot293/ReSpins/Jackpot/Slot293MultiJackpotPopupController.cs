@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot253.Footer;
 using TelmeRia.Slot.Slot.Slot275.Jackpot;
-using TelmeRia.Slot.Slot.Slot292.Jackpot;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot293.ReSpins.Jackpot

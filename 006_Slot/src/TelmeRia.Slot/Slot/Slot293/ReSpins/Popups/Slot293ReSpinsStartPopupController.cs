@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.SplitedPopups.Start;
-using TelmeRia.Resources;
 using Monosyne;
 using Monosyne.Components;
 using Slots.Common;

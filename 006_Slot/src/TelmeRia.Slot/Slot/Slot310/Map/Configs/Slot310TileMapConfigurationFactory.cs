@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.TileMapInfra.Config;
 using TelmeRia.Shared.TileMapInfra.DataProvider;
 using TelmeRia.Shared.TileMapInfra.Models.TileMap;
-using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Tiles;
 using Monosyne.Components;
 using Monosyne.Scene.V3.Iso;
 using Slots.Common.Machines.Resources;

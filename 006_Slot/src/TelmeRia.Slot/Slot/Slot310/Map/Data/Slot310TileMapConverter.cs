@@ -1,4 +1,3 @@
-using TelmeRia.Shared.TileMapInfra.Ext;
 using TelmeRia.Shared.TileMapInfra.Models.MovementTileMap;
 using TelmeRia.Shared.TileMapInfra.Models.TileMap;
 using TelmeRia.Slot.Slot.Slot310.Map.Configs;

@@ -1,10 +1,7 @@
-using TelmeRia.Shared.TileMapInfra.ApiModels;
 using TelmeRia.Shared.TileMapInfra.Converters;
-using TelmeRia.Shared.TileMapInfra.Ext;
 using TelmeRia.Shared.TileMapInfra.DataProvider;
 using TelmeRia.Shared.TileMapInfra.Enums;
 using TelmeRia.Shared.TileMapInfra.Models;
-using TelmeRia.Shared.TileMapInfra.Tiles;
 using Monosyne.Output;
 using Monosyne.Scene.V3.Iso;
 using Slots.Common;

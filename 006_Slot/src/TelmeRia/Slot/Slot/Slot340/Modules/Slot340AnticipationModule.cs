@@ -4,7 +4,6 @@ using Autofac;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
-using TelmeRia.Slot.Slot.Slot340.Anticipation.Factory;
 using TelmeRia.Slot.Slot.Slot340.Anticipation;
 using TelmeRia.Slot.Slot.Slot340.Configs;
 using TelmeRia.Slot.Slot.Slot340.Frenzy.Config;

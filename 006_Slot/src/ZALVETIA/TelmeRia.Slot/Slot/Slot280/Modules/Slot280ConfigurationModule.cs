@@ -8,10 +8,6 @@ using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot4;
 using TelmeRia.Slot.Slot.Slot280.ReelCopier;
 using TelmeRia.Slot.Slot.Slot280.SlotConfiguration;
 using TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations;
-using TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations.BaseGame;
-using TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations.FreeSpins;
-using TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations.Helpers;
-using TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations.ReSpins;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes.ModeHolders;
 using TelmeRia.Slot.SlotCommon;
 

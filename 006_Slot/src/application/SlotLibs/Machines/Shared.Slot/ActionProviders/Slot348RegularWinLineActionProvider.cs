@@ -10,7 +10,6 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.ReelEngineTools;
 using TelmeRia.Shared.Slot.SlotCommon.SlotParams;
-using TelmeRia.Slot.Slot.Slot141.FreeSpins;
 using TelmeRia.Slot.Slot.Slot348.ResponseCache;
 using TelmeRia.Slot.Slot.Slot348.SpinLineAction;
 using Monosyne.Actions;

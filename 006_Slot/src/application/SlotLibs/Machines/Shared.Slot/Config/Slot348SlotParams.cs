@@ -7,7 +7,6 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.Slot.Slot348.CashIcons;
 using TelmeRia.Slot.Slot.Slot348.Enumerator;
-using TelmeRia.Slot.Slot.Slot348.Respins.IconHolders;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Monosyne.Ext.Utils;

@@ -5,7 +5,6 @@ using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.Slot.Slot270;
-using TelmeRia.Slot.Slot.Slot277.Providers;
 using TelmeRia.Slot.Slot.Slot280.Lines;
 using TelmeRia.Slot.Slot.Slot286.Switcher;
 using TelmeRia.Slot.SlotCommon;

@@ -2,7 +2,6 @@ using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.TileMapInfra.DataProvider;
 using TelmeRia.Shared.TileMapInfra.MiniMap;
-using TelmeRia.Slot.Slot.Slot310.ChangeBet;
 
 namespace TelmeRia.Slot.Slot.Slot310.Modules
 {

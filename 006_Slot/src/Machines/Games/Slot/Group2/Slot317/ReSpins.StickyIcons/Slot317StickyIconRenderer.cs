@@ -10,7 +10,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Utils;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot317.ReSpins.StickyIcons.Ui;

@@ -4,7 +4,6 @@ using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Shared.Slot.Wheel;
 using TelmeRia.Slot.Slot.Slot245.LockItLink;
 using TelmeRia.Slot.Wheel;
-using TelmeRia.Slot.Wheel.Model;
 using Core.Utils;
 using Slots.Common.Helpers;
 using Monosyne;

@@ -8,7 +8,6 @@ namespace TelmeRia.Slot.Slot.Slot286.Animations
     using TelmeRia.Core.ReelNetAPI.Model;
     using TelmeRia.Core.ReelsSceneObjects;
     using TelmeRia.Core.Sounds;
-    using TelmeRia.Shared.Slot.Debug;
     using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
     using TelmeRia.Shared.Slot.MultiEngine;
     using TelmeRia.Shared.Slot.WorkersInfra.Workers;

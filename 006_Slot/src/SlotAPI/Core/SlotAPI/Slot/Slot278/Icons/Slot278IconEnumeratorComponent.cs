@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Components.IconEnumerators;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot278.Configuration;
 using TelmeRia.Slot.SlotCommon;

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
-using TelmeRia.Core.BaseGame.ReelStopControl;
-using TelmeRia.Core.Engines.Reels.StopController;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Decorator.Limitations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using Slots.Common;

@@ -6,7 +6,6 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Slot.Slot326.Progressive;
 using TelmeRia.Slot.Slot.Slot326.Resources;
 using TelmeRia.Slot.Slot.Slot336.Configs;
-using TelmeRia.Slot.Slot.Slot336.Features.Progression.Resources;
 using Monosyne.Models;
 using Slots.Common.Machines.Resources;
 

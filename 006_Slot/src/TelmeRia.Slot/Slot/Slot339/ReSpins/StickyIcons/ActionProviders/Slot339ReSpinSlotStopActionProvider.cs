@@ -7,11 +7,9 @@ using TelmeRia.Core.Actions;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Resources.Sounds.Impl;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine;
-using Core.Network.Request;
 using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot339.ReSpins.StickyIcons.ActionProviders;

@@ -10,7 +10,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Slot.Slot339.Features;
 using TelmeRia.Slot.Slot.Slot339.ReSpins.Panel;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -6,7 +6,6 @@ using TelmeRia.Slot.Slot.Slot326.Sticky;
 using TelmeRia.Slot.Slot.Slot336.Sticky;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Shared.Slot.Footer.WinAmount;
-using TelmeRia.Shared.Utils;
 using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Components;

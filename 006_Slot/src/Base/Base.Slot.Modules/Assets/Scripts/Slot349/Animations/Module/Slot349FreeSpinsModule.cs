@@ -2,7 +2,6 @@ using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;

@@ -8,8 +8,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.StateMachine;
-using TelmeRia.Slot.StateMachine.Resources;
 using Monosyne;
 using Monosyne.Ext;
 using Slots.Common;

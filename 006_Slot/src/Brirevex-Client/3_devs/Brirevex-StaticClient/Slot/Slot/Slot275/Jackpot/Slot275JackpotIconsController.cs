@@ -8,7 +8,6 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
-using ZALVETIA.Common.UI.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources.Slot;

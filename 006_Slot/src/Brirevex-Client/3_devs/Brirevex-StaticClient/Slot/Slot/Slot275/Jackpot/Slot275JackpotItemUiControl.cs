@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.Ext;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

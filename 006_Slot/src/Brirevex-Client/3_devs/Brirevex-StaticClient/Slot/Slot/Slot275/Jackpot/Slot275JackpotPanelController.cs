@@ -4,7 +4,6 @@ using System.Linq;
 using TelmeRia.Slot.Slot.Slot275.Config;
 using TelmeRia.Slot.Scene;
 using Monosyne.Scene.V3;
-using ZALVETIA.Common.UI.Ext;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot275.Jackpot

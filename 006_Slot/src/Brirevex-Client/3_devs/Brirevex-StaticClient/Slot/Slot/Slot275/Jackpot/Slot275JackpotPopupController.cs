@@ -6,7 +6,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Helpers;
-using Slots.Common.Helpers.Utils;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Utils;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Slot.Slot320.Jackpot;
 

@@ -8,7 +8,6 @@ using TelmeRia.Slot.Slot.Slot326.Conditions;
 using TelmeRia.Slot.Slot.Slot326.Respin;
 using TelmeRia.Slot.Slot.Slot326.Sticky;
 using TelmeRia.Slot.Slot.Slot326.SlotSwitcher;
-using TelmeRia.Slot.Slot.Slot326.SlotSwitcher.Extension;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Core.API.Model.Multipliers;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot290.Character;
 using TelmeRia.Slot.Slot.Slot290.Config.ReSpinFeature;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Components.StickyIcons.View;
 using TelmeRia.Slot.Slot.Slot320.Response;
 using TelmeRia.Slot.Slot.Slot336.Configs;
 using TelmeRia.Slot.Slot.Slot336.Model.ReSpin;

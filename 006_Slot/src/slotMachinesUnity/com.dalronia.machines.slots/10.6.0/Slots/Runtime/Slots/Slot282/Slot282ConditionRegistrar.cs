@@ -3,7 +3,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using Monosyne.Scene.V3;
 namespace TelmeRia.Slot.Slot.Slot282
 {

@@ -1,8 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.ReelEngineBase;
-using TelmeRia.Slot.Components.CustomFeatureProgress;
-using TelmeRia.Slot.Slot.Slot333.Progressive;
 using Monosyne;
 using Monosyne.Scene.V3;
 namespace TelmeRia.Slot.Slot.Slot282

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots.Popup;
 using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.WinBox;
 using Monosyne;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Model.Machine.ReelNetAPI.SpinResult;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots;
 

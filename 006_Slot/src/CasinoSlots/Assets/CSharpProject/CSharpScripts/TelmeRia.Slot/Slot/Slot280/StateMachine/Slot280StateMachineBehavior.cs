@@ -6,7 +6,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Slot.Slot252.Transitions;
 using Monosyne.Fsm;

@@ -2,7 +2,6 @@ namespace TelmeRia.Slot.Slot.Slot285.Sticky
 {
     using TelmeRia.Core.Conditions;
     using TelmeRia.Core.ReelNetAPI;
-    using TelmeRia.Shared.Popups.FreeSpins.Conditions;
     using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
     using TelmeRia.Slot.Components;
     using TelmeRia.Core.BaseGame.GenericStateMachine;

@@ -14,7 +14,6 @@ namespace TelmeRia.Slot.Slot.Slot307.Jackpot
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
-    using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Win;
     using TelmeRia.Slot.Slot.Slot290.Jackpot;
     using TelmeRia.Slot.Slot.Slot307.AverageBet;
 

@@ -18,7 +18,6 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Collector
     using TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Config;
     using TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Controller.Icon;
     using TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Footer;
-    using TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Util;
     using global::Core.Utils;
     using Monosyne;
     using Monosyne.Actions;

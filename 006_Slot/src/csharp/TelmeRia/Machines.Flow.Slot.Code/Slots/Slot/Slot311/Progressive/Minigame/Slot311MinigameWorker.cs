@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Slot.Slot311.Progressive.Minigame.Other.Models.Responses;
 using TelmeRia.Slot.Slot.Slot311.Progressive.MinigameResult;
 using TelmeRia.Slot.Slot.Slot311.Progressive.StatePopup;
 using Core;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.TileMapInfra.Config;
 using TelmeRia.Shared.TileMapInfra.Enums;
-using TelmeRia.Shared.TileMapInfra.Ext;
 using TelmeRia.Shared.TileMapInfra.ItemFactory;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3.Iso;

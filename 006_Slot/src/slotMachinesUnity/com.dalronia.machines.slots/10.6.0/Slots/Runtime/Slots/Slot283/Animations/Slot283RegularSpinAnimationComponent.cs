@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.CommandLine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions;
@@ -16,7 +15,6 @@ using Monosyne.Actions.Interval;
 using Slots.Common.Scene;
 using Monosyne.Core.GameStateMachine;
 using Monosyne.Core.GameStateMachine.Model;
-using TelmeRia.Slot.Slot.Slot151.Animations;
 namespace TelmeRia.Slot.Slot.Slot283.Animations
 {
     internal class Slot283RegularSpinAnimationComponent : MultiEngineRegularSpinAnimationComponent, ISlotActionProvider

@@ -1,6 +1,5 @@
 using System;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Alchemist.Animations;
 using JetBrains.Annotations;
 using Slots.Common.Machines.Resources;
 using Monosyne.Scene.V3;

@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
-using TelmeRia.Core.Data;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
@@ -8,11 +7,8 @@ using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Actions.NoWinLines.Actions;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Spin.Requests;
-using TelmeRia.Shared.Common;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using JetBrains.Annotations;
-using JetBrains.Utils;
 using Monosyne.Actions.Interval;
 using Slots.Common.StagesBase;
 using Monosyne.Scene.V3;
@@ -20,7 +16,6 @@ using Monosyne.Ext;
 using System.Linq;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Slot.Spin.States.WinLines;
 using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot308.Animations;

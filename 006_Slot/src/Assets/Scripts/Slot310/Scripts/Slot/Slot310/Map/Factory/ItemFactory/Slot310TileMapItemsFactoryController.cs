@@ -2,15 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.Tutorial;
 using TelmeRia.Shared.TileMapInfra;
 using TelmeRia.Shared.TileMapInfra.Config;
 using TelmeRia.Shared.TileMapInfra.Enums;
-using TelmeRia.Shared.TileMapInfra.Ext;
 using TelmeRia.Shared.TileMapInfra.ItemFactory;
-using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Overlay;
-using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Prizes;
-using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Tiles;
 using Monosyne.Scene.V3.Iso;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.Factory.ItemFactory

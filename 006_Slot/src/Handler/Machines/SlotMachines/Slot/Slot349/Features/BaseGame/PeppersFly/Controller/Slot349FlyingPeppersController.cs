@@ -17,7 +17,6 @@ using ReelsEngine.Components;
 using Slots.Common.Machines.Resources;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot349.Configs;
-using TelmeRia.Slot.Slot.Slot349.Ui;
 using Slots.Common.Helpers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
@@ -26,7 +25,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers.Data;
 using TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers.Ui;
-using TelmeRia.Slot.Slot.Slot349.Ui.Res;
 using Slots.Common.Screen;
 
 namespace TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers.Controller

@@ -1,6 +1,5 @@
 using Monosyne;
 using ZALVETIA.Common.UI;
-using TelmeRia.Slot.Slot.Slot349.Ui;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

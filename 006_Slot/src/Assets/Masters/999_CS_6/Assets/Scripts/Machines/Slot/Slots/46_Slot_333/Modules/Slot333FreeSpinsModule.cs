@@ -2,7 +2,6 @@ using Autofac;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Calculator;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 
 namespace TelmeRia.Slot.Slot.Slot333.Modules
 {

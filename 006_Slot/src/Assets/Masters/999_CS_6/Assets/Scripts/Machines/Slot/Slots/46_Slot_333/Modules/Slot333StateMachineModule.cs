@@ -3,10 +3,8 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Slot.Slot333.StateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot333.Modules

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Common;
 using Monosyne;
 using Slots.Common.BlockingAction;
 using Slots.Common.Controllers;

@@ -1,10 +1,7 @@
 using Autofac;
 using Autofac.Core;
-using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups;
-using TelmeRia.Shared.Popups.ReSpins.Controllers.SplitedPopups;
 using TelmeRia.Shared.Slot.RespinsSlot.Info;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
@@ -49,7 +46,6 @@ using TelmeRia.Slot.Components.ReelsEffects;
 using TelmeRia.Slot.RespinsSlot;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot190;
-using TelmeRia.Slot.Slot.Slot190.InGameBonus;
 using TelmeRia.Slot.Slot.Slot253.Respin;
 using TelmeRia.Slot.Slot.Slot280.Jackpot;
 using TelmeRia.Slot.Slot.Slot280.ReSpins.StickyIcons.Frame;

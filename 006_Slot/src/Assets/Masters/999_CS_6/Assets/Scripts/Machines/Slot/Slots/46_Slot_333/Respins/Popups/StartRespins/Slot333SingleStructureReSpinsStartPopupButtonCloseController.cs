@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.Base;
-using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.Data;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 

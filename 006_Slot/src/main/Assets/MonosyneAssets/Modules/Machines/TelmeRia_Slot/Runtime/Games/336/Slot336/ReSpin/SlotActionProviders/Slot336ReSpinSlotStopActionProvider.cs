@@ -9,7 +9,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot336.CashIcons;
 using TelmeRia.Slot.Slot.Slot336.Configs;
-using TelmeRia.Slot.Slot.Slot336.Features.AccumulativeCounter0;
 using TelmeRia.Slot.Slot.Slot336.Model.ReSpin;
 using TelmeRia.Slot.Slot.Slot336.Model.Spin;
 using TelmeRia.Slot.Slot.Slot336.Model.StartGame;
