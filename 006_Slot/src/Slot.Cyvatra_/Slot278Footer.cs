@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Footer;
 using Monosyne.Ext;

@@ -10,7 +10,7 @@ using Slots.Common.Screen;
 namespace TelmeRia.Slot.Slot.Slot321.Scatters
 {
     [SlotResource("slot/scatter/scene.object")]
-    [NotUniquePerMoment(initialCount: 30)]
+    [NotUniquePerMoment(30)]
     public class Slot321ScatterIcon : UiControl
     {
         private ControlNode _controlNode;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 namespace TelmeRia.Slot.Slot.Slot321.FeatureBet;
 

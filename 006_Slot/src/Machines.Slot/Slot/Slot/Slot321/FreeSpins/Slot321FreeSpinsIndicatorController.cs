@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot321.Config;
 using TelmeRia.Slot.Utils;

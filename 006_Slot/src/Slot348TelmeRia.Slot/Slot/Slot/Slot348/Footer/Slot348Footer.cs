@@ -6,7 +6,6 @@ using TelmeRia.Slot.SlotUi.Computerized;
 using TelmeRia.Slot.SlotUi.MiniReels;
 using TelmeRia.Slot.SlotUi.Vertigo;
 using Monosyne.Ext;
-using TelmeRia.Shared.Utils;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Scene.Resources;

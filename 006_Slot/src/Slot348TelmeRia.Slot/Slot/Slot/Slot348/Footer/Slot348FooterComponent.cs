@@ -12,7 +12,6 @@ using TelmeRia.Slot.SlotUi.Vertigo;
 using TelmeRia.Slot.Slot.Slot348.Progress.Events;
 using TelmeRia.Slot.Slot.Slot348.SpinStates;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.Utils;
 using TelmeRia.Shared.ReelNetAPI;
 using Slots.Common;
 using Slots.Common.Constants;

@@ -5,7 +5,7 @@ using TelmeRia.Shared.TileMapInfra.Models.MovementTileMap;
 using TelmeRia.Shared.TileMapInfra.Models.TileMap;
 using TelmeRia.Slot.Slot.Slot310.Map.Configs;
 using Slots.Common;
-using MoveType = TelmeRia.Shared.TileMapInfra.Enums.MoveType;
+using MoveType = TelmeRia.Shared.TileMapInfra.Models.MovementTileMap.OutOfBoundsType;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.Factory
 {

@@ -31,8 +31,8 @@ namespace TelmeRia.Slot.Slot.Slot305.Config
         {
             return new AnticipationCalculatorConfig
             {
-                IconCountLimit = new Machines.Range(2, 2),
-                ReelIndexLimit = new Machines.Range(1,3)
+                IconCountLimit = new Range(2, 2),
+                ReelIndexLimit = new Range(1,3)
             };
         }
     }

@@ -9,7 +9,7 @@ using static Monosyne.Fsm.BaseStateExtension;
 
 namespace TelmeRia.Slot.Slot.Slot305.Anticipation.Ui
 {
-    [SceneResource("game305/slot/anticipators/scene.object"), NotUniquePerMoment(count: 5)]
+    [SceneResource("game305/slot/anticipators/scene.object"), NotUniquePerMoment(5)]
     public class Slot305AnticipatorUiControl : UiControl, IReelAnticipator
     {
         public Slot305AnticipatorUiControl(AbstractNode rootNode) : base(rootNode)
