@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot332.Configs;
 using TelmeRia.Slot.Slot.Slot332.Providers;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.SomethingWentWrong;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Slot.Slot.Slot332.StickyIcons;
 using TelmeRia.Slot.Slot.Slot332.Wild.RisingWild;

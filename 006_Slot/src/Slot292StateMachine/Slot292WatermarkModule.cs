@@ -1,4 +1,5 @@
 using Autofac;
+using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Slot.Slot.Slot270.StickyWatermarks;
 using TelmeRia.Slot.Slot.Slot270.Watermark;
 using TelmeRia.Slot.Slot.Slot270.Configs;

@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SplitedPopups.End;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SplitedPopups.Start;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;

@@ -13,6 +13,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.Slot.Slot73.Worker;
 using TelmeRia.Slot.Slot.Slot290.ReSpins.Worker;
 using TelmeRia.Slot.Slot.Slot311.Actions;
 using TelmeRia.Slot.Slot.Slot311.Actions.Component;

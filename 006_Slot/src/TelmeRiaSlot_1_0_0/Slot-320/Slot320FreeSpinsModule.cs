@@ -1,5 +1,6 @@
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.Start;
 using TelmeRia.Shared.Slot.Components.Bonus.AfterBonus;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins.Counter;
 using TelmeRia.Slot.Slot.Slot320.FreeSpinsCounter;

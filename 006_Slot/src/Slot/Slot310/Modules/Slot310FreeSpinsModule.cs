@@ -1,6 +1,7 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.End;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins.Counter;

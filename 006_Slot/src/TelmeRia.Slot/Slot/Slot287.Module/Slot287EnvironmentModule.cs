@@ -3,6 +3,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.OutOfcoins;
+using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
@@ -19,6 +20,7 @@ using TelmeRia.Slot.Slot.Slot287.FreeSpins;
 
 using System.Collections.Generic;
 using System.Linq;
+using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using TelmeRia.Slot.Common.Denomination;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Factory;
@@ -28,6 +30,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
+using TelmeRia.Slot.Slot.Slot137.ReelsEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot125;
 using Slots.Common;
@@ -36,8 +39,10 @@ using Slots.Common.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
 using TelmeRia.Slot.Slot.Slot137.Animations;
+using TelmeRia.Slot.Slot.Slot137.DrawOrder;
 using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot137.IconEnumerator;
+using TelmeRia.Slot.Slot.Slot137.Jackpot;
 using TelmeRia.Slot.Slot.Slot137.Respins;
 
 namespace TelmeRia.Slot.Slot.Slot287.Module

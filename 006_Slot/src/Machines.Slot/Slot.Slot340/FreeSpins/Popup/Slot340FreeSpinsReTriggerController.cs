@@ -6,6 +6,7 @@ namespace TelmeRia.Slot.Slot.Slot340.FreeSpins.Popup
     using TelmeRia.Shared.Popups;
     using TelmeRia.Shared.Popups.FreeSpins.Controllers;
     using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
+    using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.ReTrigger;
     using TelmeRia.Slot.Components.LandingAnimator;
     using TelmeRia.Slot.Slot.Slot340.Configs;
     using Monosyne;

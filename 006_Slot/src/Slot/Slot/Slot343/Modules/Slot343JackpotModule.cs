@@ -8,6 +8,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Slot.Slot.Slot290.Jackpot;
 using TelmeRia.Slot.Slot.Slot290.Jackpot.Component;
 using TelmeRia.Slot.Slot.Slot343.Jackpot;

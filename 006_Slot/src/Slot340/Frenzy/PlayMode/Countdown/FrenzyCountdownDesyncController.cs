@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.SomethingWentWrong;
 using Monosyne;
 using Monosyne.Components;
 using Slots.Common;

@@ -1,6 +1,7 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
@@ -9,6 +10,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot305.Config;

@@ -1,6 +1,7 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Popups.Jackpot.Mapping;
+using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
@@ -10,6 +11,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Slot.Slot.Slot348.Config;
 using TelmeRia.Slot.Slot.Slot348.Jackpots.Config;
 using PopupClosingStructureType = TelmeRia.Shared.Popups.PopupClosingStructureType;

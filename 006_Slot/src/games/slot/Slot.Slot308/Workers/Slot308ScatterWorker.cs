@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.ReTrigger;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using Monosyne;
 using Slots.Common.API.Model.Machine;

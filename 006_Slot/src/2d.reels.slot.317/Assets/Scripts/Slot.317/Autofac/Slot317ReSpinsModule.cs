@@ -3,6 +3,7 @@ using Autofac.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups;
 using TelmeRia.Shared.Slot.RespinsSlot.Info;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;

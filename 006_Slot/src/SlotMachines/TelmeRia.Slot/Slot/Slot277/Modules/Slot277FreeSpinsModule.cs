@@ -23,6 +23,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.Slot.Slot119.Animations;
 using TelmeRia.Slot.Slot.Slot277.FreeSpins;
 using TelmeRia.Slot.Slot.Slot277.FreeSpins.Workers;
 using TelmeRia.Slot.Slot.Slot277.Icons;

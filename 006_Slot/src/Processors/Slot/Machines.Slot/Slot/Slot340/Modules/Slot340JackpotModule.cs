@@ -2,12 +2,14 @@ namespace TelmeRia.Slot.Slot.Slot340.Modules
 {
     using System.Collections.Generic;
     using Autofac;
+    using TelmeRia.Shared.Popups.Jackpot.Modules;
     using TelmeRia.Shared.Slot.Components.Jackpot;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Counting.Props;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
+    using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
     using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
     using TelmeRia.Slot.Slot.Slot340.Configs;

@@ -1,6 +1,7 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
@@ -11,6 +12,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Slot.Slot.Slot305.Jackpot;
 using TelmeRia.Slot.Slot.Slot317.Config;

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.SomethingWentWrong;
 using TelmeRia.Slot.Slot.Slot270.ResponseValidator;
 using Monosyne;
 using Slots.Common.BlockingAction;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.SomethingWentWrong;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Controller;

@@ -6,6 +6,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.DynamicAssets.End;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Events;
 using Monosyne.Ext;

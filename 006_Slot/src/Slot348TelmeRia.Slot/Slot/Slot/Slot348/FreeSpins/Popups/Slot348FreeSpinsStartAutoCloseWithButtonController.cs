@@ -6,6 +6,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.DynamicAssets.Start;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Events;
 using Monosyne.Ext;

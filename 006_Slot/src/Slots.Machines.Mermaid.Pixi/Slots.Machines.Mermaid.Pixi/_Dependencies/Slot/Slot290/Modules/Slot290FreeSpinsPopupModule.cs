@@ -1,4 +1,5 @@
 using Autofac;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Overlay;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.SomethingWentWrong;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot311.Config.MiniGame;

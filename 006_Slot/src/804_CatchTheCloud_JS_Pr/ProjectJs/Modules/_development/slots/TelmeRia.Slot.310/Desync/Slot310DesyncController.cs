@@ -1,6 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot310.Desync
 {
     using TelmeRia.Shared.Popups;
+    using TelmeRia.Shared.Popups.SomethingWentWrong;
     using TelmeRia.Shared.TileMapInfra.DataProvider;
     using TelmeRia.Slot.Slot.Slot310.Map.Factory;
     using Monosyne;

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Maas.Services;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.SomethingWentWrong;
 using TelmeRia.Slot.Slot.Slot336.Api;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.FreeSpin;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.ReSpin;

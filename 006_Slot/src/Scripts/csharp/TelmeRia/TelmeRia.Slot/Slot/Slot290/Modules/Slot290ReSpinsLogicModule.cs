@@ -1,6 +1,7 @@
 using Autofac;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SplitedPopups.End;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.FakeReels;

@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.ReTrigger;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;

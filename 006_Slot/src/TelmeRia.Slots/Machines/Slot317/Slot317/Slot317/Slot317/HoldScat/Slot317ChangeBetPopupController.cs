@@ -2,6 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Slot.Slot.Slot211.ChangeBet;
 using Slots.Common.BlockingAction;
 
 

@@ -1,12 +1,14 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Popups;
+using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Anticipation;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot339.Jackpot.Worker;
 using System.Collections.Generic;

@@ -15,6 +15,7 @@ using Monosyne.Actions.Interval;
 using Slots.Common.Scene;
 using Monosyne.Core.GameStateMachine;
 using Monosyne.Core.GameStateMachine.Model;
+using TelmeRia.Slot.Slot.Slot151.Animations;
 namespace TelmeRia.Slot.Slot.Slot283.Animations
 {
     internal class Slot283RegularSpinAnimationComponent : MultiEngineRegularSpinAnimationComponent, ISlotActionProvider

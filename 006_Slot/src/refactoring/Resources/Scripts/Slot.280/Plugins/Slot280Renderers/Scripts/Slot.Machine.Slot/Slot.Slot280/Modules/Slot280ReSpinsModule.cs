@@ -1,7 +1,9 @@
 using Autofac;
 using Autofac.Core;
+using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups;
 using TelmeRia.Shared.Slot.RespinsSlot.Info;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
