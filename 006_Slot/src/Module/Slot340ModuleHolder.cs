@@ -4,7 +4,6 @@ using Autofac.Core;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
@@ -28,7 +27,6 @@ using TelmeRia.Slot.Slot.Slot336.Features.Footer.Worker;
 using TelmeRia.Slot.Slot.Slot336.FreeSpins;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.Fly;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins;
-using TelmeRia.Slot.Slot.Slot340.Animations;
 
 namespace TelmeRia.Slot.Slot.Slot336.Module
 {

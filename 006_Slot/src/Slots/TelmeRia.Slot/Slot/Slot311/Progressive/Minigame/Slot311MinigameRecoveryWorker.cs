@@ -7,7 +7,6 @@ using TelmeRia.Shared.Popups.SomethingWentWrong;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot311.Config.MiniGame;
-using TelmeRia.Slot.Slot.Slot311.EntityState;
 using TelmeRia.Slot.Slot.Slot311.Progressive.MinigameResult;
 using TelmeRia.Slot.Slot.Slot311.Progressive.Progress;
 using Core;

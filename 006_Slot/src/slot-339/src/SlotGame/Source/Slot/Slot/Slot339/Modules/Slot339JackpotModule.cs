@@ -1,8 +1,5 @@
 using Autofac;
 using Autofac.Core;
-using TelmeRia.Core.BaseGame.GameStateMachine.GameStates;
-using TelmeRia.Core.Resources;
-using TelmeRia.Core.ResponseUtils.ParserResourceController;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
@@ -13,12 +10,9 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animat
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using TelmeRia.Slot.Jackpots.Common.Modules;
 using TelmeRia.Slot.Slot.Slot339.Jackpot.Worker;
 using System.Collections.Generic;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.SlotCommon.MultiConditionProvider.Binding;
-using TelmeRia.Shared.Popups.PopupClosingStructure;
 
 namespace TelmeRia.Slot.Slot.Slot339.Modules
 {
