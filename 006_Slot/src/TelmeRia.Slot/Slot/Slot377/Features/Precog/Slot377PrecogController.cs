@@ -3,6 +3,8 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.Slot377.Conditions;
+using TelmeRia.Slot.Slot.Slot377.Configs;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
@@ -16,14 +18,10 @@ namespace TelmeRia.Slot.Slot.Slot377.Features.Precog
     /// </summary>
     public class Slot377PrecogController
     {
-        private const string PrecogId = "precog_animation";
-        private const string AnimationState = "animation";
-        private const int Probability = 50;
-        private const int MinimalWinMultiplier = 12;
-
         private readonly Lazy<ControlNode> _precogNode;
         private readonly IResponseProvider<SpinResponse> _responseProvider;
         private readonly GameFeatureManager _featureManager;
+        private readonly ISlot377PrecogConfig _precogConfig;
         private readonly Random _random = new Random();
 
         private readonly ICondition _isFreeSpinsStart;
@@ -33,14 +31,16 @@ namespace TelmeRia.Slot.Slot.Slot377.Features.Precog
             ISlotSceneProvider slotScene,
             IResponseProvider<SpinResponse> responseProvider,
             IConditionProvider conditionProvider,
-            GameFeatureManager featureManager)
+            GameFeatureManager featureManager,
+            ISlot377PrecogConfig precogConfig)
         {
             _responseProvider = responseProvider;
             _featureManager = featureManager;
+            _precogConfig = precogConfig;
 
-            _precogNode = new Lazy<ControlNode>(() => slotScene.SlotScene.FindById<ControlNode>(PrecogId));
+            _precogNode = new Lazy<ControlNode>(() => slotScene.SlotScene.FindById<ControlNode>(precogConfig.PrecogId));
             _isFreeSpinsStart = conditionProvider.GetCondition<ICondition>("IsFreeSpinsStart");
-            _isPickBonusStart = conditionProvider.GetCondition<ICondition>(Conditions.Slot377ConditionConstants.IsPickBonusStart);
+            _isPickBonusStart = conditionProvider.GetCondition<ICondition>(Slot377ConditionConstants.IsPickBonusStart);
         }
 
         public AbstractIntervalAction GetAction()
@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Features.Precog
                 return new EmptyIntervalAction();
             }
 
-            return new SeriesAction(_precogNode.Value.GetAnimation(AnimationState));
+            return new SeriesAction(_precogNode.Value.GetAnimation(_precogConfig.AnimationState));
         }
 
         protected virtual bool IsStartPrecogAnimation()
@@ -61,12 +61,12 @@ namespace TelmeRia.Slot.Slot.Slot377.Features.Precog
 
         protected virtual bool IsStartByProbability()
         {
-            return _random.Next(0, 100) < Probability;
+            return _random.Next(0, 100) < _precogConfig.Probability;
         }
 
         protected virtual bool IsStartByWinAmount()
         {
-            return _responseProvider.Current.WinAmount > _featureManager.FeatureValue * MinimalWinMultiplier;
+            return _responseProvider.Current.WinAmount > _featureManager.FeatureValue * _precogConfig.WinMultiplier;
         }
     }
 }
