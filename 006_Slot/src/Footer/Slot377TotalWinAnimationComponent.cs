@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.WinsCalculator;
 using Monosyne.Components;
 using Monosyne.Scene;
 using Monosyne.Scene.V3;

@@ -1,11 +1,9 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.Huge;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Events.ReelsEvents;
-using TelmeRia.Slot.Slot.BarOFun1.Game;
 using TelmeRia.Slot.Slot.Slot377.Features;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Events;

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.ReelNetAPI.Huge;
-using TelmeRia.Slot.Slot.BarOFun1.Game;
 using TelmeRia.Slot.Slot.Slot377.Configs;
 using Monosyne.Context;
 using Monosyne.Ext.Utils;
 using ReelsEngine;
-using Slots.Common.Context;
 
 namespace TelmeRia.Slot.Slot.Slot377.Icons
 {

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using TelmeRia.Shared.Feature.Maas.Api;
 using TelmeRia.Slot.Slot.Slot383.Api.Dto.FreeSpins;
 using TelmeRia.Slot.Slot.Slot383.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.Slot383.Api.Dto.StartGame;

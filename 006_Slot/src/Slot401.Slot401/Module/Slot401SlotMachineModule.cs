@@ -20,7 +20,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Slot.Slot401.ActionProviders;
-using TelmeRia.Slot.Slot.Slot401.Config;
 using TelmeRia.Slot.Slot.Slot401.Features.FlyingCoins;
 using TelmeRia.Slot.Slot.Slot401.Features.FlyingCoins.Controller;
 using TelmeRia.Slot.Slot.Slot401.Features.Respins.Counter;

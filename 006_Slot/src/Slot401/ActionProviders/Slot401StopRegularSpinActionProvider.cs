@@ -6,7 +6,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Helpers;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot401.Configs;
 using TelmeRia.Shared.Slot.Anticipation;
@@ -16,9 +15,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Common.Infra;
-using TelmeRia.Shared.Slot.Configs;
-using TelmeRia.Shared.Slot.GameSpecific.ACL;
-using TelmeRia.Shared.Slot.Utils.ResponseStrategies;
 
 namespace TelmeRia.Slot.Slot.Slot401.ActionProviders
 {

@@ -1,5 +1,4 @@
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.ReelEngineV2;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Shared.Slot.Footer.WinAmount;

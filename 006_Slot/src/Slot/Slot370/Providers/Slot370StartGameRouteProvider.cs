@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Maas.Gaming.Currency.Providers;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Maas.Providers;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.SocialJackpotBonus;

@@ -3,7 +3,6 @@ using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Slot.Slot.Slot390.Config;
 using Monosyne.Scene.V3;
 using ReelsEngine;
-using Slots.Common.Controllers.Machines.DragonJewels.Features.CashIcons;
 
 namespace TelmeRia.Slot.Slot.Slot390.CashIcons
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using ApiCommunication.ContentCommon.Model;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Model.Bet;
-using TelmeRia.Slot.Components.Jackpot.Native.SocialJackpot.SocialJackpotBonus.Model;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
 using TelmeRia.Slot.Slot.Slot336.Model;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.StartGame;

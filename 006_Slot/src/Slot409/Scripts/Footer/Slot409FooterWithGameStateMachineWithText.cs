@@ -12,7 +12,6 @@ using Slots.Common.Scene.Resources;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.Screen;
 using Slots.Common.SpinSkin;
-using Slots.Common.UI.Screen.SlotUi.SpinButton;
 using FreeSpinsEvents = TelmeRia.Core.EventArgs.FreeSpins;
 
 namespace TelmeRia.Slot.Slot.Slot409.Footer

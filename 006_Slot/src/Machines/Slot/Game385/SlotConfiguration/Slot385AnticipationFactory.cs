@@ -25,11 +25,9 @@ using Slots.Common.Helpers;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.WaitingAnimation;
 
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Visitors;
 
 using TelmeRia.Slot.Slot.Slot356.Configs;
 

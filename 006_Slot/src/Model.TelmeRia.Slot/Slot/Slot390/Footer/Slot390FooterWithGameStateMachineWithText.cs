@@ -2,7 +2,6 @@ using System;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Events;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;

@@ -1,7 +1,6 @@
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
-using og.Reels.ReelNetAPI;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
@@ -18,7 +17,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Common.Infra;
-using TelmeRia.Slot.Feature.FreeSpins.WalkingFrame.Components;
 using TelmeRia.Slot.Slot.Slot355.Configs;
 using TelmeRia.Slot.Slot.Slot379.Configs;
 using TelmeRia.Slot.Slot.Slot379.Features.FreeSpins.Shapes;

@@ -1,6 +1,5 @@
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
-using og.Reels.ReelNetAPI;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
@@ -13,7 +12,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Feature.FreeSpins.WalkingFrame.Components;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot355;
 using TelmeRia.Slot.Slot.Slot355.Configs;

@@ -5,7 +5,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.Actions.ActionBuilders;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Slot.Slot377.Actions;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Slot.Slot390.Config;
 using Monosyne.Actions.Interval;

@@ -7,8 +7,6 @@ using System.Linq;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne.Actions.Interval;
-using TelmeRia.Slot.Actions.LandingAnimations;
-using TelmeRia.Slot.Slot.Slot377.Actions.Stop;
 
 namespace TelmeRia.Slot.Slot.Slot390.ActionProviders
 {

@@ -1,18 +1,14 @@
 using TelmeRia.Core.Sounds;
 using TelmeRia.Core.ReelsSceneObjects;
-using TelmeRia.Core.SceneObject.Reels;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Slot.Results.WinLines.WinLinesRenderer;
 using TelmeRia.Slot.Slot.Slot390.Mystery;
-using TelmeRia.Slot.Slot.Slot390.WinLines;
 using TelmeRia.Slot.Slot.Slot384.Features.BowlMilestones;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Actions.ActionBuilders;
 using TelmeRia.Slot.Slot.Slot390.Conditions;
 using TelmeRia.Slot.Slot.Slot390.Providers;
 using Monosyne.Actions;
@@ -20,7 +16,6 @@ using Monosyne.Actions.Interval;
 using Monosyne.Loggers;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Shared.Slot.SlotStageAnimations;
 
 namespace TelmeRia.Slot.Slot.Slot390.ActionProviders
 {

@@ -12,7 +12,6 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animat
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Actions.Winline;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot401.Configs;
 using TelmeRia.Slot.Slot.Slot401.Model;

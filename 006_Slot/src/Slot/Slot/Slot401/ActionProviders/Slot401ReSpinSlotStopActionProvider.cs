@@ -6,7 +6,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Actions;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot355.Model;

@@ -2,13 +2,11 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.Filters;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Actions;
 using TelmeRia.Slot.Actions.Sounds;
 using Slots.Common.Utils;
 

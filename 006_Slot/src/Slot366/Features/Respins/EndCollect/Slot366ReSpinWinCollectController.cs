@@ -8,12 +8,9 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Respins.EndCollect
     using Shared.Popups.Jackpot;
     using Shared.Popups.Jackpot.Data;
     using Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
-    using Shared.Slot.Components.ProgressAccumulator.Controller.WonChips;
     using Shared.Slot.Components.SkippableToken;
     using Shared.Slot.Components.StickyIcons;
     using Shared.Slot.Footer.WinAmount;
-    using Slot237.Progress.Controller;
-    using Slot237.Progress.Model.Data;
     using Slot336.CashIcons;
     using Slots.Common.API.Model.Machine;
     using Slot364;
@@ -39,7 +36,6 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Respins.EndCollect
 
     using Monosyne;
 
-    using TelmeRia.Shared.Slot.Components.ProgressAccumulator.Controller.WonChips;
 
     public class Slot366ReSpinCollectorController : ISlot336ChipsValueCollection, IDisposable
     {

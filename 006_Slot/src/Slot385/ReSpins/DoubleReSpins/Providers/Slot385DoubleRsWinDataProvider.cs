@@ -4,7 +4,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot356.Configs;
 using TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.BonusReels;
-using TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Providers;
 using TelmeRia.Slot.Slot.Slot385.IconExtractor;
 using TelmeRia.Shared.Slot.SlotMode;
 

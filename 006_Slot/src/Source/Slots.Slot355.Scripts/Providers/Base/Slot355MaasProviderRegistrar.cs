@@ -3,7 +3,6 @@ using TelmeRia.Slot.Slot.Slot355.Api.Dto.PowerPlay;
 using TelmeRia.Slot.Slot.Slot355.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.Slot355.Api.Dto.StartGame;
 using TelmeRia.Slot.Slot.Slot355.Model;
-using TelmeRia.Slot.Slot.Slot355.Providers.Credits;
 using TelmeRia.Slot.Slot.Slot355.Providers.FreeSpins;
 using TelmeRia.Slot.Slot.Slot355.Providers.PowerPlay;
 using TelmeRia.Slot.Slot.Slot355.Providers.Replacements;

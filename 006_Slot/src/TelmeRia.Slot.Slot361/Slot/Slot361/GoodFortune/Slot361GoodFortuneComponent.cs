@@ -5,7 +5,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.GameStateMachine;
 using TelmeRia.Slot.Slot.Slot147;
 using TelmeRia.Slot.Slot.Slot361.Model;
 using TelmeRia.Slot.Slot.Slot361.Precog;

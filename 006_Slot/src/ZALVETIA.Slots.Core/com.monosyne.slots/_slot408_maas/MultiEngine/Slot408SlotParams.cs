@@ -6,7 +6,6 @@ using TelmeRia.Slot.Slot.Slot408.Configs;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Model;
 using Monosyne;
 using ReelsEngine;
 

@@ -3,7 +3,6 @@ namespace TelmeRia.Slot.Slot.Slot390.Module
     using Autofac;
 
     using TelmeRia.Core.ReelNetAPI;
-    using TelmeRia.Shared.Maas.Configuration;
     using TelmeRia.Shared.Maas.Model;
     using TelmeRia.Shared.Maas.Request.Configuration;
     using TelmeRia.Slot.Slot.Slot390.Api;

@@ -1,6 +1,5 @@
 using Monosyne.Actions.Interval;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelProtocol.Conventions;
 using TelmeRia.Slot.Actions.Lines.Animations;
 
 namespace TelmeRia.Slot.Slot.Slot383.Actions.Scatter;

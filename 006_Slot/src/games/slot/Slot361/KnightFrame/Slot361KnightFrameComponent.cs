@@ -9,22 +9,18 @@ using TelmeRia.Slot.Components;
 using Monosyne.Scene.V3;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Actions.WinLines;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using Monosyne.Ext;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Scene.Resources.Slot;
-using Slots.Common.Scene.Resources.Slot.Resources;
-using Slots.Common.Systems;
 using Monosyne.Components;
 using Monosyne.Scene.AI;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using TelmeRia.Core.Actions;
-using TelmeRia.Core.ReelsSceneObjects.Configuraion;
 
 namespace TelmeRia.Slot.Slot.Slot361.KnightFrame
 {

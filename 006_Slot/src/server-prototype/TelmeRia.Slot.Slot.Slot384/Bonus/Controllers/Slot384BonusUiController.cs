@@ -4,17 +4,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.ExternalBonusGame;
 using ZALVETIA.Common.UserInterface;
-using TelmeRia.Bonus.Controller;
-using TelmeRia.Bonus.Event;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Event;
-using TelmeRia.Slot.GameLogic.Data;
-using TelmeRia.Slot.Menu.View.Events;
 using TelmeRia.Slot.Slot.Slot384.Api.Dto.Bonus;
-using TelmeRia.Slot.Slot.Slot384.Bonus.Controllers.States;
 using TelmeRia.Slot.Slot.Slot384.Bonus.DataProviders;
 using TelmeRia.Slot.Slot.Slot384.Bonus.Events;
-using TelmeRia.Slot.Slot.Slot384.Bonus.Features.BoardNoGoItems;
 using TelmeRia.Slot.Slot.Slot384.Bonus.Ui;
 using TelmeRia.Slot.Slot.Slot384.Configs;
 using TelmeRia.Slot.Slot.Slot384.Features.BowlMilestones.Controller;
@@ -27,7 +20,6 @@ using Slots.Common.Controllers;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Symbols;
 
 namespace TelmeRia.Slot.Slot.Slot384.Bonus.Controllers
 {

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.Actions.SlotStop.Anticipation;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Slot.Slot.Slot379.Features.Album.Data;
 using TelmeRia.Slot.Slot.Slot379.Features.Album.Data.Model;
-using TelmeRia.Slot.Slot.Slot379.Features.Album.UI;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

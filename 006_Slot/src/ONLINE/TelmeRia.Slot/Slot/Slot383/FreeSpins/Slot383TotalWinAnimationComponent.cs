@@ -10,7 +10,6 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne.Fsm;
 using Monosyne.Ext;
 using Slots.Common;
-using Slots.Common.Extensions;
 using Slots.Common.Scene.Resources;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Slot.Slot.Slot407.Api.Dto;
 
 namespace TelmeRia.Slot.Slot.Slot408.Progression;
 

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Common.Slot.SpinButtons.AutoSpin;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Footer.SpinButtons.AutoSpin;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
-using TelmeRia.Shared.Popups.ReSpins.ScreenViews;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Switcher;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;

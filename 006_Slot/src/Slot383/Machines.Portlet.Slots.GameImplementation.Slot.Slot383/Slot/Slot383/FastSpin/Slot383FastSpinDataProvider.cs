@@ -1,7 +1,6 @@
 using TelmeRia.Shared.SharedServices;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
-using TelmeRia.Shared.SlotFastSpin.Utils;
 using Slots.Common;
 using Slots.Common.FastSpin.Configuration;
 using Slots.Common.FeatureChecker;

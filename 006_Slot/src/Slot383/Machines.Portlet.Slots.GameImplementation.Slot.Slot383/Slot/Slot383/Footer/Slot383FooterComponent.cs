@@ -1,12 +1,9 @@
 using TelmeRia.Core.Conditions;
-using TelmeRia.Mobile.Slots.SlotCommon.Footer.AutoSpinCounter;
 using TelmeRia.Shared.Slot.Footer;
-using TelmeRia.Shared.Slot.Footer.SpinButtons.Regular;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Slot.Slot360.Footer;
 using TelmeRia.Slot.Slot.Slot361.Footer;
 using Slots.Common;
 using Slots.Common.FeatureChecker;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.Actions;
 using TelmeRia.Shared.Slot.Actions.ActionBuilders;
 using TelmeRia.Shared.Slot.Anticipation;
-using TelmeRia.Shared.Slot.Components.ResponseProcessor;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Scene;
 using Monosyne.Actions;

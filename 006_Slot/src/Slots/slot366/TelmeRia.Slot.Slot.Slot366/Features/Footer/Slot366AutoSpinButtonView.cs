@@ -1,7 +1,6 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Footer.SpinButtons.AutoSpin;
-using TelmeRia.Slot.SpinStates;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -4,22 +4,17 @@ using TelmeRia.Slot.Slot.Slot369.Config;
 using TelmeRia.Slot.Slot.Slot369.Wheel.Character;
 using TelmeRia.Slot.Slot.Slot369.Wheel.Container;
 using TelmeRia.Slot.Slot.Slot369.Wheel.Wheel;
-using TelmeRia.Slot.Slot.Slot369.Wheel.Title;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Common.FStop;
 using TelmeRia.Slot.Wheel;
 using Monosyne;
 using System.Threading.Tasks;
 using System.Threading;
 using System;
-using Core.Api;
 using Core.Utils;
 using Slots.Common.Utils;
 using Slots.Common.Helpers;
-using TelmeRia.Slot.Slot.Slot369.Settings;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Anticipation;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Api.Exceptions;
 using TelmeRia.Slot.Slot.Slot370.ErrorHandling;
 
 namespace TelmeRia.Slot.Slot.Slot369.Wheel

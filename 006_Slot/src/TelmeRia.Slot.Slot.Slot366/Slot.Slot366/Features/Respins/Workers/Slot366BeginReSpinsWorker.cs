@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Start;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;

@@ -7,7 +7,6 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
-using TelmeRia.Slot.Slot.Slot239.Commands;
 using TelmeRia.Slot.Slot.Slot290;
 using TelmeRia.Slot.Slot.Slot367.Configs;
 using TelmeRia.Slot.Slot.Slot367.Features;

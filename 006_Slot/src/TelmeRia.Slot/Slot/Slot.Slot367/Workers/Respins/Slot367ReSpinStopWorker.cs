@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
-using TelmeRia.Shared.Slot.Workers.Spin;
 using TelmeRia.Slot.Slot.Slot290;
 using TelmeRia.Slot.Slot.Slot367.Configs;
 using TelmeRia.Slot.Slot.Slot367.Features;

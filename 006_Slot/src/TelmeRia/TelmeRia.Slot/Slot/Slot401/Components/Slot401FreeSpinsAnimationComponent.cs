@@ -8,7 +8,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Actions.ActionBuilders;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Conditions;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using Monosyne.Actions;

@@ -6,7 +6,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Conditions;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using Monosyne.Actions;

@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot336.Providers.Spin;
 using TelmeRia.Slot.Slot.Slot336.Providers.StartGame;
-using TelmeRia.Slot.Slot.Slot343.Providers.Spin;
 using TelmeRia.Slot.Slot.Slot349.Providers.FreeSpins;
 using TelmeRia.Slot.Slot.Slot355.Providers.Sticky;
 using TelmeRia.Slot.Slot.Slot401.Api.Dto.FreeSpins;

@@ -1,11 +1,7 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Slot.FreeSpinsTrigger.Api;
 using Slots.Common;
 using Monosyne.Audio;
-using TelmeRia.Slot.Slot.Slot124.BonusSkuGames.SkuGame2;
-using TelmeRia.Slot.Slot.Slot127.BonusSkuGames.SkuGame2;
-using TelmeRia.Slot.Slot.Slot369.SoundSystem.Sounds;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Slot.Slot369

@@ -6,7 +6,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Core.ReelStopping;
 using Monosyne.Actions.Interval;
 using Monosyne.Components.ResourcesLinker;
 using TelmeRia.Shared.Slot.Anticipation;

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.BaseGame.GameObjects;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.MultiEngine;

@@ -10,7 +10,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Extensions;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Actions;
@@ -22,7 +21,6 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Slots.Common.ExceptionHandling;
 using Slots.Common.Helpers;
 
 #endregion

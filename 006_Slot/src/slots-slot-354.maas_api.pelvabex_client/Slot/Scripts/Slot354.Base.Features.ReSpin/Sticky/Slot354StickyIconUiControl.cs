@@ -14,7 +14,6 @@ using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;
-using Slots.Common.Screen.UI;
 using Slots.Common.Utils;
 using TelmeRia.Slot.Slot.Slot354.Model.ReSpin;
 

@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Actions;
-using Slots.Common.Scene.Node;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
@@ -9,7 +8,6 @@ using Slots.Common.Screen;
 using Monosyne.Scene.V3.Iso.Node;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
-using TelmeRia.Shared.Slot.Machines.Tools;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.WindMill.Ui

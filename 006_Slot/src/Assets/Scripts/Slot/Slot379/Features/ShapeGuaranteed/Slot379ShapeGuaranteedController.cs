@@ -3,10 +3,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
 using Slots.Common.Utils;
-using ZALVETIA.Common.Scene.Assets;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UserInterface.Popups;
-using ZALVETIA.Common.UserInterface.Services;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Input;
@@ -14,10 +12,8 @@ using Slots.Common;
 using Slots.Common.Controllers;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
-using Slots.Common.Scene.AssetsV3;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.ModalWindow;
 
 namespace TelmeRia.Slot.Slot.Slot379.Features.ShapeGuaranteed
 {

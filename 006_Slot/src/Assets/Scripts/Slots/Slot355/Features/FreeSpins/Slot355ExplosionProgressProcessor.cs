@@ -18,7 +18,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Shared.Slot.Components.ViewReels;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Scene;
 

@@ -9,7 +9,6 @@ namespace TelmeRia.Slot.Slot.Slot354.Switcher
 	using TelmeRia.Slot.Slot.Slot354.Configs;
 	using TelmeRia.Shared.Slot.MultiEngine;
 	using Monosyne.Scene.V3;
-	using Slots.Common.Machines.Switch;
 	using Slots.Common.Utils;
 
 	public class Slot354SlotSwitcher

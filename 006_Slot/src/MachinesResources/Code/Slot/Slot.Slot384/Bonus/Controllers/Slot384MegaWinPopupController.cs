@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Utilities.Extensions;
 using TelmeRia.Slot.Slot.Slot384.Bonus.Ui;
 using TelmeRia.Slot.Slot.Slot384.Configs;
 using Monosyne;

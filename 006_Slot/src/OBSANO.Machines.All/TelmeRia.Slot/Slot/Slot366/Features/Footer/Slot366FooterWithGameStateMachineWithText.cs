@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
-using TelmeRia.Slot.Slot.Slot360.Footer;
 using TelmeRia.Slot.Slot.Slot361.Footer;
 using TelmeRia.Slot.Slot.Slot364;
 using TelmeRia.Slot.SlotCommon;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine.ViewGenerator;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Shared.Slot.MultiEngine;

@@ -4,7 +4,6 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
-using TelmeRia.Slot.MultiEngine.ViewGenerator;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot356.Actions.ReSpins.Double;

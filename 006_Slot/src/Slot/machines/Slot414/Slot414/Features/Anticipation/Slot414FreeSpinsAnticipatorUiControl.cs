@@ -1,13 +1,9 @@
 using TelmeRia.Shared.Slot.Anticipation;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Slots.Common.Audio;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;
-using Slots.Common.Sounds;
-using Slots.Common.Sounds.Completion;
-using Slots.Common.Sounds.Parameters;
 using Slots.Common.Utils.Machines;
 using XLog;
 

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Progress;
 using TelmeRia.Slot.Slot.Slot343.Progress;
-using TelmeRia.Slot.Slot.Slot343.Progress.Config;
-using TelmeRia.Slot.Slot.Slot343.Progress.Models;
-using MinigameEngine.Storage;
 using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet

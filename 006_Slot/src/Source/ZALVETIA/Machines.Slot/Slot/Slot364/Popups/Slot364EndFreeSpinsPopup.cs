@@ -13,7 +13,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Controllers;
 using Slots.Common.Helpers;
-using Slots.Common.Machines.Primitives;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;

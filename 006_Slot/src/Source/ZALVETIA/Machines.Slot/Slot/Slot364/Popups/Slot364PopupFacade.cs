@@ -1,6 +1,4 @@
-using TelmeRia.Slot.Actions.AsyncPopup.OpenBehavior.ForegroundBehavior;
 using TelmeRia.Slot.Slot.Slot275.FreeSpins;
-using TelmeRia.Slot.Spins.Spin;
 using Monosyne;
 using Slots.Common.BlockingAction;
 using Slots.Common.StagesBase;

@@ -6,8 +6,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
-using TelmeRia.Shared.Configs;
-using TelmeRia.Shared.Slot.Components.Reelburn.Data;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.NoWinLines.Actions;
 using TelmeRia.Slot.Actions.Sounds;

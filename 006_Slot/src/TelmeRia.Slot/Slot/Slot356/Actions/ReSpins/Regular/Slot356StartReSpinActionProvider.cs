@@ -1,12 +1,10 @@
 namespace TelmeRia.Slot.Slot.Slot356.Actions.ReSpins.Regular
 {
     using TelmeRia.Slot.Actions;
-    using TelmeRia.Slot.Actions.Anticipations;
     using TelmeRia.Slot.Slot.Slot356.Actions.ReSpins.Double;
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using TelmeRia.Core.Conditions;
-    using TelmeRia.Core.ReelEngines;
     using TelmeRia.Core.ReelsSceneObjects;
     using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
     using TelmeRia.Shared.Slot.MultiEngine;

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Slot.Slot379.Configs;
 using TelmeRia.Slot.Slot.Slot379.Features.FreeSpins.Shapes;
 using TelmeRia.Slot.Slot.Slot379.Features.FreeSpins.WalkingFrame.StickyIcon;
 using TelmeRia.Slot.Slot.Slot379.Model;
-using TelmeRia.Slot.Utils;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

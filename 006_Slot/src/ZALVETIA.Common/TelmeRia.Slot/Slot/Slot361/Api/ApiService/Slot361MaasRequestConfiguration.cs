@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Maas.Decorators.Wrapper;
 using TelmeRia.Shared.Maas.Request.Builder;
 using TelmeRia.Shared.Maas.Request.Configuration;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.Spin;

@@ -1,8 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
-using TelmeRia.Slot.Footer.SpinStopButton;
-using TelmeRia.Slot.Slot.Slot23;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Scene.Resources;

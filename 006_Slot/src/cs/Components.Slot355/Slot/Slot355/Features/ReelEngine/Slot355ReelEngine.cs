@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Slot.Slot.Slot355.Utils;
 using Monosyne;
 using ReelsEngine;
 using ReelsEngine.ReelsSceneObjects;

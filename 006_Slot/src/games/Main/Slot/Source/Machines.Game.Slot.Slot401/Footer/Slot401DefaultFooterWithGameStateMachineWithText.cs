@@ -4,7 +4,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Factory;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
-using Slots.Common.Scene.Common;
 using Slots.Common.Screen;
 using Slots.Common.SlotUi;
 using Slots.Common.SlotUi.Footer;

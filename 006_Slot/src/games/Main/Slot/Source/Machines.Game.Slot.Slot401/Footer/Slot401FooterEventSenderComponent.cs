@@ -5,11 +5,7 @@ using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using TelmeRia.Slot.UiCommon;
-using TelmeRia.Slot.UiCommon.HandyComponents;
 using Slots.Common;
-using Slots.Common.Scene.Common;
-using Slots.Common.SlotUi.ButtonStates;
 using Win = TelmeRia.Shared.Slot.Events.SlotEvents.Win;
 
 namespace TelmeRia.Slot.Slot.Slot401.Footer

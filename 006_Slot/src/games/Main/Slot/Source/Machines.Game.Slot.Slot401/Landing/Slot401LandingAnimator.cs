@@ -1,7 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.WinAnalyzer;
-using TelmeRia.Core.IconManipulation;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot401.Features.Shake;
@@ -11,7 +9,6 @@ using Monosyne.Components;
 using Monosyne.Entities;
 using ReelsEngine;
 using Slots.Common.Machines;
-using Slots.Common.SlotEvents.Events;
 using System;
 using System.Collections.Generic;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.Compositions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
@@ -19,7 +18,6 @@ using TelmeRia.Slot.Slot.Slot377.Animations;
 using TelmeRia.Slot.Slot.Slot401.Configs;
 using TelmeRia.Slot.Slot.Slot401.WinLines;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot401.ActionProviders
 {

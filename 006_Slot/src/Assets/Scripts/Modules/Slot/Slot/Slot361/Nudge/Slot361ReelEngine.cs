@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot221;
-using TelmeRia.Slot.Slot.Slot340.ReelEngine;
 using TelmeRia.Slot.Slot.Slot355.Features.ReelEngine;
 using TelmeRia.Slot.Slot.Slot361.Configs;
 using Monosyne;

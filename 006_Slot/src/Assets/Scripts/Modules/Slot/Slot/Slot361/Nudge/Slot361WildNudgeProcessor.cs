@@ -6,8 +6,6 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot361.Anticipation;
 using TelmeRia.Slot.Slot.Slot361.IconAnimations;
-using TelmeRia.Slot.Slot.Slot361.IconAnimations.AnticipationScatter;
-using TelmeRia.Slot.Slot.Slot361.IconAnimations.Model;
 using TelmeRia.Slot.Slot.Slot361.Landing;
 using TelmeRia.Slot.Slot.Slot361.Model;
 using Monosyne;

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using TelmeRia.Shared.Slot.Sounds;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -21,7 +21,6 @@ using Monosyne.Actions;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.BlockingAction;
-using Slots.Common.Extensions;
 using Slots.Common.Helpers;
 using Slots.Common.StagesBase;
 using XLog;

@@ -6,7 +6,6 @@ using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Lines.Actions;
 using TelmeRia.Slot.Actions.NoWinLines.Actions;
 using TelmeRia.Slot.Actions.Sounds;
 using Monosyne.Actions;

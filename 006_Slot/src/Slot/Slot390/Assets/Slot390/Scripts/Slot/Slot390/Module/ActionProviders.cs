@@ -1,5 +1,4 @@
 using Monosyne;
-using Slots.Common.Visuals;
 
 namespace TelmeRia.Slot.Slot.Slot390.Module
 {

@@ -1,17 +1,12 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.WinAnalyzer;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Animation;
 using TelmeRia.Slot.Actions.Sounds;
-using TelmeRia.Slot.Configs;
-using TelmeRia.Slot.Machines.Slot384.Animation;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot304.Configs;
 using TelmeRia.Slot.Slot.Slot401.Configs;
 using TelmeRia.Slot.Slot.Slot401.Features.StickyTallWild.Ui;
 using TelmeRia.Slot.Slot.Slot401.Model;

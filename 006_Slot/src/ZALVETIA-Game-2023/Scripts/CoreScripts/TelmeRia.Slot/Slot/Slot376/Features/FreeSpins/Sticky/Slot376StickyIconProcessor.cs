@@ -2,7 +2,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Slot.Slot.Slot376.Configs;
-using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Count;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Scatter;
 using TelmeRia.Slot.Slot.Slot376.Model;
 using Monosyne;
