@@ -1,7 +1,7 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
 using TelmeRia.Slot.Slot.Slot361.Footer;

@@ -34,7 +34,7 @@ namespace TelmeRia.Shared.Slot.Anticipation
             }
         }
 
-        public async Task<IReelAnticipator> GetAnticipationAsync(int reelIndex, CancellationToken token)
+        public virtual async Task<IReelAnticipator> GetAnticipationAsync(int reelIndex, CancellationToken token)
         {
             if (!_reelResults.TryGetValue(reelIndex, out var reelResult))
             {

@@ -19,7 +19,7 @@ using Slots.Common.Controllers;
 
 namespace TelmeRia.Slot.Slot.Slot376.BuyBonus
 {
-    public class Slot376BuyBonusConfigurationModule : Module
+    public class Slot376BuyBonusConfigurationModule : Autofac.Module
     {
         protected override void Load(ContainerBuilder builder)
         {

@@ -14,7 +14,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
-using TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Slot.Slot367.Configs;
 using TelmeRia.Slot.Slot.Slot367.Features.Enums;
 using TelmeRia.Slot.Slot.Slot367.Features.Respins.Sticky;

@@ -8,7 +8,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Maas.Model;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot390.Config;
 using TelmeRia.Slot.Slot.Slot390.Model;

@@ -9,6 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot364
 	using Slots.Common;
 	using Slots.Common.Helpers;
 	using Slots.Common.Machines.Resources;
+	using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 	internal class Slot364JackpotPopupController : ISlot275JackpotPopupController
 	{

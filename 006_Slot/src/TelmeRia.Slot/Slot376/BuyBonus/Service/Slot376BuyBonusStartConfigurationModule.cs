@@ -3,7 +3,7 @@ using TelmeRia.Shared.Popups.StartSlot;
 
 namespace TelmeRia.Slot.Slot.Slot376.BuyBonus.Service;
 
-public class Slot376BuyBonusStartConfigurationModule : Module
+public class Slot376BuyBonusStartConfigurationModule : Autofac.Module
 {
     protected override void Load(ContainerBuilder builder)
     {

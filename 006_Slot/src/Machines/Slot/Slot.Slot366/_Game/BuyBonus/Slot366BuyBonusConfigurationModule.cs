@@ -17,7 +17,7 @@ using TelmeRia.Slot.Slot.Slot366.Model.Spin;
 
 namespace TelmeRia.Slot.Slot.Slot366.BuyBonus
 {
-	public class Slot366BuyBonusConfigurationModule : Module
+	public class Slot366BuyBonusConfigurationModule : Autofac.Module
 	{
 		protected override void Load(ContainerBuilder builder)
 		{

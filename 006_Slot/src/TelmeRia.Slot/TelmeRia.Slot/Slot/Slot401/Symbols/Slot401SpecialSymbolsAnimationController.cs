@@ -1,7 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.MultiEngine;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot401.Configs;

@@ -17,7 +17,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module
 
 namespace TelmeRia.Slot.Slot.Slot361.Jackpot
 {
-    public class Slot361JackpotsModule : Module
+    public class Slot361JackpotsModule : Autofac.Module
     {
         private readonly string _sjDependencyConstant;
         

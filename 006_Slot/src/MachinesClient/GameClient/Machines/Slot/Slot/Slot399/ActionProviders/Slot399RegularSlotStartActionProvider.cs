@@ -3,7 +3,7 @@ using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Utils;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Slot.Slot361;
 using TelmeRia.Slot.Slot.Slot361.ActionProviders;
 using TelmeRia.Slot.Slot.Slot361.Configs;
