@@ -160,6 +160,8 @@ namespace Monosyne.Components
         public bool IsInitialized { get; private set; }
         /// <summary>The game the node is in: the one it was given, its parent's, or the default game.</summary>
         public Game Game { get => _game ?? Parent?.Game ?? Monosyne.Game.Default; set => _game = value; }
+        /// <summary>The renderer's support of the node's game (blend states, default projection).</summary>
+        public Monosyne.Graphics.RenderSupport RenderSupport => Game.RenderSupport;
         public IFramePulse FramePulse => Game.FramePulse;
         public IFramePulse GetFramePulse() => FramePulse;
         public AbstractNode Root => Parent == null ? this as AbstractNode : Parent.Root;

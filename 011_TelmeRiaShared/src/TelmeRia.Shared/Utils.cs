@@ -39,7 +39,7 @@ namespace TelmeRia.Shared
         
         public static bool Is4X3 { get; set; }
 
-        public static void Add4x3Scale(TransformModel model)
+        public static void Add4x3Scale(this TransformModel model)
         {
             if (Is4X3)
             {

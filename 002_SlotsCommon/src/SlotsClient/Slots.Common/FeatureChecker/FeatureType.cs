@@ -790,5 +790,6 @@ namespace Slots.Common.FeatureChecker
         [Value("machines.fast-spin-fireworks-of-liberty")] FireworksofLibertyFastSpinFeature = 2010,
         [Value("apps-flyer.use-deep-link")] AppsFlyerUseDeepLink = 2011,
         [Value("spin-skin.dynamic-spin-skin")] DynamicSpinSkin = 2012,
+        Sale = 2013,
     }
 }

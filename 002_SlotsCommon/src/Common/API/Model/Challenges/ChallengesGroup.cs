@@ -33,6 +33,8 @@ namespace Slots.Common.API.Model.Challenges
         [Value("mystical_spirits_infinity")]
         MysticalSpiritsInfinity,
         [Value("undefined")]
-        Undefined
+        Undefined,
+        [Value("all")]
+        All
     }
 }

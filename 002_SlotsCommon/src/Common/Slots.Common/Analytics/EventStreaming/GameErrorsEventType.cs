@@ -154,5 +154,6 @@ namespace Slots.Common.Analytics.EventStreaming
         BetIndex,
         LoyaltyProgram,
         DtcPayments,
+        ErrorWhileCreatingOverlayIcon,
     }
 }

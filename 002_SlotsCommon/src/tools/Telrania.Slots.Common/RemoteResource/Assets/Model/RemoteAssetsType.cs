@@ -119,6 +119,7 @@ namespace Slots.Common.RemoteResource.Assets.Model
         BetIndex,
         LoyaltyProgram,
         Billing,
-        PrizePursuit
+        PrizePursuit,
+        MainPackage
     }
 }
