@@ -38,6 +38,7 @@ namespace Servers
         private readonly ConcurrentQueue<string> _crashReports = new ConcurrentQueue<string>();
         private readonly ConcurrentQueue<string> _acks = new ConcurrentQueue<string>();
         private readonly ConcurrentDictionary<long, string> _transactions = new ConcurrentDictionary<long, string>();
+        private JObject _lastSession;
         private long _nextTicket;
         private long _nextMessage;
 
@@ -172,7 +173,23 @@ namespace Servers
                 var userId = UserIdOf((string)json["credentialType"], (string)json["token"]);
                 var session = new JObject { ["sessionToken"] = Guid.NewGuid().ToString("N"), ["sessionId"] = Guid.NewGuid().ToString("N"), ["userId"] = userId, ["credentialType"] = json["credentialType"] };
                 _sessions[(string)session["sessionToken"]] = session;
+                _lastSession = session;
                 return (200, new JObject { ["result"] = session });
+            }
+
+            // The user service's token for the billing (getSessionToken.do): the signed-in session's ids, base64 JSON
+            // and a signature, as the store's SDK reads it.
+            if (path.EndsWith("/getSessionToken.do"))
+            {
+                var signedIn = _lastSession;
+                if (signedIn == null)
+                {
+                    return (200, new JObject { ["service"] = new JObject { ["statusCode"] = 10114 } });
+                }
+
+                var ids = new JObject { ["sessionId"] = signedIn["sessionId"], ["userId"] = signedIn["userId"] }.ToString(Formatting.None);
+                var authToken = Convert.ToBase64String(Encoding.UTF8.GetBytes(ids)) + "_" + signedIn["sessionToken"];
+                return (200, new JObject { ["result"] = new JObject { ["authToken"] = authToken }, ["service"] = new JObject { ["statusCode"] = 0 } });
             }
 
             if (path.Contains("/user-service/"))

@@ -233,7 +233,10 @@ namespace ZALVETIA.Common.Bootstrapper
                         ["resources_server"] = serverUrl,
                         ["casino_service_path"] = "casino/",
                         ["assets_php_service_path"] = string.Empty,
-                        ["event_stream_service_path"] = "eventstream/"
+                        ["event_stream_service_path"] = "eventstream/",
+                        ["user_service_path"] = "user-service/",
+                        ["payment_page_service_path"] = "paymentpage/",
+                        ["internal_purchase_service_path"] = "internalpurchase/"
                     },
                     ["social"] = new JObject(),
                     ["other"] = new JObject

@@ -20,6 +20,12 @@ using Slots.Common.PaymentsV2.NPS;
 using PaymentExtra = Slots.Common.PaymentsV2.NPS.PaymentExtra;
 
 using Slots.Common.Network;
+using Slots.Common.API;
+using Slots.Common.API.Abstract;
+using Slots.Common.Payments;
+using Slots.Common.Payments.GroupedSku.Parsing;
+using Slots.Common.Payments.GroupedSku.Register;
+using Slots.Common.Payments.InternalPurchase;
 
 using Playtika.Http;
 using Playtika.Serialization;
@@ -91,6 +97,23 @@ namespace BrivaRix.Android.Select.CompositionModules
                 .AsSelf()
                 .SingleInstance();
             builder.RegisterType<Slots.Common.Payments.PaymentsFacadeSwitcher>().SingleInstance();
+
+            // The payment server's API (payment pages, transactions, the session token the store authorizes with) and
+            // the purchase check: each purchase the store hands out is verified by updating its transaction at the
+            // payment server (or, for the game's own currencies, at the internal purchase server).
+            builder.RegisterType<GroupSkuIdRegistrar>().As<IGroupSkuIdProvider>().SingleInstance();
+            builder.RegisterType<GroupSkuTypeMapping>().As<IGroupSkuTypeProvider>().SingleInstance();
+            builder.RegisterType<GroupedSkuDataParsingService>().SingleInstance();
+            builder.RegisterType<Slots.Common.Payments.EPayments.EPaymentsUpdateTransactionRequestProvider>().As<IEpaymentsUpdateTransactionRequestProvider>().SingleInstance();
+            builder.RegisterType<PaymentTransactionApi>().As<IPaymentTransactionApi>().SingleInstance();
+            builder.RegisterType<PaymentsApi>().SingleInstance();
+            builder.RegisterType<UserServiceApi>().As<IUserServiceApi>().SingleInstance();
+            builder.RegisterType<PaymentServiceApiController>().As<IPaymentServiceApi>().As<ITransactionService>().SingleInstance();
+            builder.RegisterType<InternalPurchaseApi>().As<IInternalPurchaseApi>().SingleInstance();
+            builder.RegisterType<InternalUpdateTransactionApi>().SingleInstance();
+            builder.RegisterType<InternalPurchaseService>().As<IInternalPurchaseService>().SingleInstance();
+            builder.RegisterType<LantavexPaymentVerifier<PrasPurchase>>().As<InAppPurchases.IPaymentVerifier<PrasPurchase, PaymentExtra>>().SingleInstance();
+            builder.RegisterType<LantavexPaymentVerifier<InAppPurchases.Purchase>>().As<InAppPurchases.IPaymentVerifier<InAppPurchases.Purchase, PaymentExtra>>().SingleInstance();
 
             builder.RegisterInstance(_earlyBootstrapper.PrasConfig);
 

@@ -69,10 +69,10 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                     offer?.CoinsCost?.ToString(CultureInfo.InvariantCulture),
                     null, offer?.CoinsAmount?.ToString(CultureInfo.InvariantCulture),
                     null, null, null, null,
-                    null, isOffer2: 1,
+                    null, isUpsalePo: 1,
                     offer?.AssetId?.ToString(CultureInfo.InvariantCulture),
                     "2.0",
-                    layoutType: offer?.LayoutType));
+                    layouttype: offer?.LayoutType));
             }
             else
             {
@@ -82,10 +82,10 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                     offer?.CoinsCost?.ToString(CultureInfo.InvariantCulture),
                     null, offer?.CoinsAmount?.ToString(CultureInfo.InvariantCulture),
                     null, null, null, null,
-                    null, isOffer2: 1,
+                    null, isUpsalePo: 1,
                     offer?.AssetId?.ToString(CultureInfo.InvariantCulture),
                     "2.0",
-                    layoutType: offer?.LayoutType));
+                    layouttype: offer?.LayoutType));
             }
         }
 
@@ -97,7 +97,7 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                 isCompleted ? 1 : 0,
                 null,
                 offer?.CoinsAmount?.ToString(), null, null, null,
-                isOffer2: 1,
+                isUpsalePo: 1,
                 offer?.AssetId?.ToString(),
                 "2.0"));
         }
@@ -253,8 +253,8 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                 backgroundUrl, null, isCompleted ? 1 : 0,
                 cost?.ToString(CultureInfo.InvariantCulture), null, optionId?.ToString(CultureInfo.InvariantCulture),
                 quantityValue?.ToString(CultureInfo.InvariantCulture),
-                paymentPageOption: 1,
-                coinPresentation: null,
+                isQuickBuyPayment: 1,
+                skuAdditionalData: null,
                 pageId: pageId?.ToString(CultureInfo.InvariantCulture)));
         }
 
@@ -282,7 +282,7 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                 paymentInfo?.Error.ToString() ?? string.Empty,
                 paymentInfo?.ErrorDescription,
                 paymentInfo?.PurchaseData,
-                needClientVerifyStatus: true,
+                isNps: true,
                 paymentInfo is null ? 1 : (int)paymentInfo.PaymentOptionType));
         }
 
@@ -297,7 +297,7 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                 paymentInfo?.Error.ToString() ?? string.Empty,
                 paymentInfo?.ErrorDescription,
                 paymentInfo?.PurchaseData,
-                needClientVerifyStatus: true,
+                isNps: true,
                 paymentInfo is null ? 1 : (int)paymentInfo.PaymentOptionType));
         }
 
