@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Slots.Common.Utils
 {
@@ -10,6 +11,12 @@ namespace Slots.Common.Utils
         {
             foreach (var item in source)
                 action(item);
+        }
+
+        /// <summary>Whether the two sequences have an item in common.</summary>
+        public static bool HasIntersection<T>(this IEnumerable<T> source, IEnumerable<T> other)
+        {
+            return source.Intersect(other).Any();
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Slots.Common.API
                 ServerCommunicator, 
                 $"user-save/update?userId={_gameSession.SessionInfo.userDbId}&machineId={machineId}",
                 RequestPlacement.Body, 
-                HttpMethod.POST);
+                HttpMethod.Post);
 
             return RequestConveyor.MakeRequestAsync<object>(address, () => new { }, _ => userState, "application/json");
         }
@@ -36,7 +36,7 @@ namespace Slots.Common.API
                 ServerCommunicator,
                 $"user-save/update-shared-save?userId={_gameSession.SessionInfo.userDbId}&machineId={machineId}",
                 RequestPlacement.Body, 
-                HttpMethod.POST);
+                HttpMethod.Post);
             
             return RequestConveyor.MakeRequestAsync<object>(address, () => new { }, _ => userState, "application/json");
         }

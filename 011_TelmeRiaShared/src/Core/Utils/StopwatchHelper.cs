@@ -3,18 +3,18 @@ using System.Diagnostics;
 
 namespace Core.Utils
 {
-    /// <summary>Times a piece of work: Profile starts a measurement, disposing it stops it and reports it.</summary>
+    /// <summary>Times a piece of work: Profile starts a measurement, disposing it stops it and reports it (its log line).</summary>
     public static class StopwatchHelper
     {
-        public static Measurement Profile(string name, Action<Measurement> onDone = null) => new Measurement(name, onDone);
+        public static Measurement Profile(string name, Action<string> onDone = null) => new Measurement(name, onDone);
 
         public class Measurement : IDisposable
         {
             private readonly Stopwatch _stopwatch = Stopwatch.StartNew();
-            private readonly Action<Measurement> _onDone;
+            private readonly Action<string> _onDone;
             private bool _disposed;
 
-            public Measurement(string name, Action<Measurement> onDone = null)
+            public Measurement(string name, Action<string> onDone = null)
             {
                 Name = name;
                 _onDone = onDone;
@@ -30,7 +30,7 @@ namespace Core.Utils
                 if (_disposed) return;
                 _disposed = true;
                 _stopwatch.Stop();
-                _onDone?.Invoke(this);
+                _onDone?.Invoke(ToString());
             }
 
             public override string ToString() => $"{Name}: {Timing} ms";

@@ -73,8 +73,8 @@ namespace Slots.Common.Entities.Gifts
             _coupon = coupon;
             _sender = sender;
             State = _coupon.isGiftBackAllowed
-                ? GiftState.SendAllowed
-                : GiftState.AcceptAllowed;
+                ? GiftState.CanGiftBack
+                : GiftState.CanCollect;
         }
 
         public int CompareTo(IGiftEntity other)

@@ -15,7 +15,7 @@ namespace Slots.Common.Entities.Inbox
         public string SenderId => null;
         public string Name { get; }
 
-        public double Value => BonusDto.Amount;
+        public double Value => BonusDto.PickAmount;
 
         public bool IsAppliedByUser => State == InboxItemState.None;
 

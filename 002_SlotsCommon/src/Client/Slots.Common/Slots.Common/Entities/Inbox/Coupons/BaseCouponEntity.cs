@@ -30,7 +30,7 @@ namespace Slots.Common.Entities.Inbox.Coupons
             _coupon = coupon ?? throw new ArgumentNullException(nameof(coupon));
             Sender = sender;
 
-            State = _coupon.isGiftBackAllowed &&  _coupon.giftTypeId != CouponsGiftType.Infinity ? InboxItemState.GiveBack : InboxItemState.None;
+            State = _coupon.isGiftBackAllowed &&  _coupon.giftTypeId != CouponsGiftType.Infinity ? InboxItemState.CanGiftBack : InboxItemState.None;
         }
         
         public int CompareTo(IInboxEntity other)

@@ -20,7 +20,7 @@ namespace Slots.Common.API
 
 		public Task<GetUserProfileResponse> GetSelfUserProfileAsync(GetUserProfileRequest request)
 		{
-			var address = new RpcAddress(ServerCommunicator, _userProfileAddress ?? string.Empty, RequestPlacement.Data, Core.Http.HttpMethod.GET);
+			var address = new RpcAddress(ServerCommunicator, _userProfileAddress ?? string.Empty, RequestPlacement.Data, Core.Http.HttpMethod.Get);
 
 			return RequestConveyor.MakeRequestAsync<GetUserProfileResponse>(address,
 				() =>
@@ -31,7 +31,7 @@ namespace Slots.Common.API
 
 		public Task<UpdateUserProfileResponse> UpdateUserProfileAsync(UpdateUserProfileRequest request)
 		{
-			var address = new RpcAddress(ServerCommunicator, _userProfileAddress ?? string.Empty, RequestPlacement.Body, Core.Http.HttpMethod.PATCH);
+			var address = new RpcAddress(ServerCommunicator, _userProfileAddress ?? string.Empty, RequestPlacement.Body, Core.Http.HttpMethod.Patch);
 
 			return RequestConveyor.MakeRequestAsync<UpdateUserProfileResponse>(address,
 				() =>

@@ -55,7 +55,7 @@ namespace Slots.Common.API
 				var address = new RpcAddress(ServerCommunicator,
 					string.Format("internal/{0}/level", userId),
 					RequestPlacement.Data,
-					Core.Http.HttpMethod.PATCH);
+					Core.Http.HttpMethod.Patch);
 
 				await RequestConveyor.MakeRequestAsync<object>(address,
 					() => new LevelRequest
@@ -78,7 +78,7 @@ namespace Slots.Common.API
 				var address = new RpcAddress(ServerCommunicator,
 					string.Format("internal/{0}/coins", userId),
 					RequestPlacement.Data,
-					Core.Http.HttpMethod.PATCH);
+					Core.Http.HttpMethod.Patch);
 
 				await RequestConveyor.MakeRequestAsync<object>(address,
 					() => new BalanceRequest
