@@ -23,7 +23,7 @@ namespace Slots.Common.Utils.Http
         {
             HttpResponseHolder.HoldResponse(response);
 
-            if (!string.IsNullOrEmpty(response.Request.Uri) && _ignoreList.Any(s => response.Request.Uri.Contains(s)))
+            if (!string.IsNullOrEmpty(response.Request.Url) && _ignoreList.Any(s => response.Request.Url.Contains(s)))
             {
                 return;
             }
@@ -33,7 +33,7 @@ namespace Slots.Common.Utils.Http
 
         public void OnProcessed<T>(RpcAddress rpcAddress, object request, HttpResponse<string> response, UniformResponse<T> apiResponse)
         {
-            if (!string.IsNullOrEmpty(response.Request.Uri) && _ignoreList.Any(s => response.Request.Uri.Contains(s)))
+            if (!string.IsNullOrEmpty(response.Request.Url) && _ignoreList.Any(s => response.Request.Url.Contains(s)))
             {
                 return;
             }

@@ -19,7 +19,7 @@ namespace Slots.Common.Utils.Http
         
         public void HoldResponse(HttpResponse<string> response)
         {
-            if (!string.IsNullOrEmpty(response.Request.Uri) && _ignoreList.Any(s => response.Request.Uri.Contains(s)))
+            if (!string.IsNullOrEmpty(response.Request.Url) && _ignoreList.Any(s => response.Request.Url.Contains(s)))
             {
                 return;
             }

@@ -63,6 +63,12 @@ namespace Core.Events
             return subscription;
         }
 
+        /// <summary>Subscribes, handing the subscriber what was raised before (as Subscribe does).</summary>
+        public IDisposable SubscribeWithReplay(Action<T> handler) => Subscribe(handler);
+
+        public void SubscribeWithReplayWithCancellation(Action<T> handler, CancellationToken cancellationToken)
+            => SubscribeWithCancellation(handler, cancellationToken);
+
         public override void Raise(T value)
         {
             lock (Sync) _history.Add(value);

@@ -84,6 +84,7 @@ namespace Slots.Common.Facebook
                 AuthenticationToken = user.AuthToken.Token,
                 Email = user.Email,
                 FirstName = user.FirstName,
+                LastName = user.LastName,
                 Id = user.Id,
                 GameFriendsCount = user.FriendsInAppCount,
                 SocialGender = gender

@@ -13,6 +13,7 @@ namespace Slots.Common.Authentication.SocialNetwork
     {
         public SocialNetworkUserInfo() {}
         public string FirstName { get; set; }
+        public string LastName { get; set; }
         public string Email { get; set; }
         public string Id { get; set; }
         public string AccessToken { get; set; }
