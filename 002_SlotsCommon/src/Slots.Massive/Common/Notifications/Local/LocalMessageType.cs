@@ -11,6 +11,7 @@ namespace Slots.Common.Notifications.Local
 		CashbackMaxWin,
 		CashbackXLWins,
 		CashbackLeprechaun,
-		HatchingGifts
+		HatchingGifts,
+		VegasHeist
 	}
 }
