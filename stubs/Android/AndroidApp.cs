@@ -58,6 +58,18 @@ namespace Android.App
         public virtual void FinishAffinity() => IsFinishing = true;
         public virtual void FinishAndRemoveTask() => IsFinishing = true;
         public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
+
+        /// <summary>When the activity reported that its first usable screen is drawn (ReportFullyDrawn), else null.</summary>
+        public DateTime? FullyDrawnAt { get; private set; }
+        public event Action<Activity> FullyDrawn;
+
+        /// <summary>The app tells the system its first usable screen is drawn (the launch ends there); the first report counts.</summary>
+        public virtual void ReportFullyDrawn()
+        {
+            if (FullyDrawnAt != null) return;
+            FullyDrawnAt = DateTime.UtcNow;
+            FullyDrawn?.Invoke(this);
+        }
         public virtual void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
 
         // What Android's ActivityThread does: the launcher calls these.

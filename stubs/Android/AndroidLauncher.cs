@@ -2,7 +2,10 @@
 // [Activity] in the game assembly, creates them and drives OnCreate, OnStart, OnResume, some frames of the
 // engine's game (16 ms each, with what the code posts to the main looper run between them), an intent through
 // OnNewIntent, OnPause, OnStop, OnDestroy, running what the code posts to the main looper after each step.
-// The run stops at the first step that fails, or at a class that the game assembly does not hold, and names it.
+// As Android's launch does, it tells when the activity reports its first usable screen drawn (ReportFullyDrawn):
+// after the frames it keeps the frame loop going until then, for the time it is asked to wait, and says whether
+// the activity got there. The run stops at the first step that fails, or at a class that the game assembly does
+// not hold, and names it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +28,9 @@ namespace Android
         public Exception Error { get; set; }
         public bool IntentMatched { get; set; }
         public bool Completed => StoppedAt == null;
+        /// <summary>The activity reported its first usable screen drawn (ReportFullyDrawn), after FramesRun frames.</summary>
+        public bool FullyDrawn { get; set; }
+        public int FramesRun { get; set; }
     }
 
     public static partial class AndroidLauncher
@@ -33,7 +39,10 @@ namespace Android
         public const int DefaultFrames = 60;
         public static readonly TimeSpan FrameLength = TimeSpan.FromMilliseconds(16);
 
-        public static LaunchResult Run(Assembly game, string uri = null, int frames = DefaultFrames)
+        public static LaunchResult Run(Assembly game, string uri = null, int frames = DefaultFrames) => Run(game, uri, frames, TimeSpan.Zero);
+
+        /// <summary>Runs the start; after the frames, the frame loop goes on until the activity reports it is fully drawn, for up to the given time.</summary>
+        public static LaunchResult Run(Assembly game, string uri, int frames, TimeSpan waitForFullyDrawn)
         {
             var result = new LaunchResult();
             Looper.PrepareMainLooper();
@@ -58,7 +67,14 @@ namespace Android
             if (!Step(result, activityType.Name + ".OnCreate", () => activity.PerformCreate(null))) return result;
             if (!Step(result, activityType.Name + ".OnStart", activity.PerformStart)) return result;
             if (!Step(result, activityType.Name + ".OnResume", activity.PerformResume)) return result;
-            if (!Step(result, frames + " frames", () => RunFrames(activity, frames))) return result;
+            activity.FullyDrawn += a =>
+            {
+                result.FullyDrawn = true;
+                Log?.Invoke($"start: {activityType.Name} fully drawn after {result.FramesRun} frames");
+            };
+            if (!Step(result, frames + " frames", () => RunFrames(activity, frames, waitForFullyDrawn, result))) return result;
+            if (!result.FullyDrawn)
+                Log?.Invoke($"start: {activityType.Name} not fully drawn after {result.FramesRun} frames");
 
             if (uri != null)
             {
@@ -75,14 +91,27 @@ namespace Android
             return result;
         }
 
-        // The engine's frame loop: the game the activity runs ticks once a frame, the main looper's work between.
-        private static void RunFrames(Activity activity, int frames)
+        // The engine's frame loop: the game the activity runs ticks once a frame (16 ms), the main looper's work
+        // between; after the frames given, it goes on while the activity is not fully drawn and the wait lasts.
+        private static void RunFrames(Activity activity, int frames, TimeSpan waitForFullyDrawn, LaunchResult result)
         {
             var game = (activity as Monosyne.Platform.Android.AndroidActivity)?.Game;
-            for (var i = 0; i < frames && game != null; i++)
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            var waitUntil = TimeSpan.MaxValue;
+            while (game != null)
             {
+                if (result.FramesRun >= frames)
+                {
+                    if (waitUntil == TimeSpan.MaxValue) waitUntil = clock.Elapsed + waitForFullyDrawn;
+                    if (activity.FullyDrawnAt != null || clock.Elapsed >= waitUntil) break;
+                }
+
+                var frameStart = clock.Elapsed;
                 game.Tick(FrameLength);
                 Looper.MainLooper.RunPending();
+                result.FramesRun++;
+                var rest = FrameLength - (clock.Elapsed - frameStart);
+                if (rest > TimeSpan.Zero) System.Threading.Thread.Sleep(rest);
             }
         }
 

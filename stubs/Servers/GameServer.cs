@@ -4,7 +4,9 @@
 // that every server communicator of the game reads (data/result, service and result codes); and it plays
 // the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame): the bet is
 // taken from the player's balance, the reels are drawn from the request's GUID, and a line of equal icons
-// from the first reel wins, three scatters (the last icon) give free spins.
+// from the first reel wins, three scatters (the last icon) give free spins. The lobby's game catalog
+// (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
+// GameCatalog.json beside this file holds.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -55,6 +57,11 @@ namespace Servers
             }
 
             var method = segments[segments.Length - 1];
+            if (method == "game-types")
+            {
+                return (200, ListEnvelope(GameCatalog.Value));
+            }
+
             lock (player)
             {
                 JObject answer;
@@ -263,6 +270,26 @@ namespace Servers
             envelope["resultCode"] = 0;
             return envelope;
         }
+
+        // A list answer (the game catalog) under data and result, with zero codes.
+        private static JObject ListEnvelope(JArray data) => new JObject
+        {
+            ["data"] = data.DeepClone(),
+            ["result"] = data.DeepClone(),
+            ["service"] = new JObject { ["errorCode"] = 0, ["code"] = 0, ["statusCode"] = 0 },
+            ["code"] = 0,
+            ["resultCode"] = 0
+        };
+
+        // The games with their sub-games, as the lobby's game-types answer lists them (GameCatalog.json).
+        private static readonly Lazy<JArray> GameCatalog = new Lazy<JArray>(() =>
+        {
+            using (var stream = typeof(StandInServer).Assembly.GetManifestResourceStream("Servers.GameCatalog.json"))
+            using (var reader = new System.IO.StreamReader(stream))
+            {
+                return JArray.Parse(reader.ReadToEnd());
+            }
+        });
 
         private static JObject Error(long code, string description) => new JObject
         {

@@ -32,15 +32,25 @@ namespace Lantavex.Tests
             return server;
         }
 
-        public static void WhileResumed(Action<IContainer> job)
+        public static void WhileResumed(Action<IContainer> job) => RunAt(line => line.EndsWith(".OnResume"), TimeSpan.Zero, job);
+
+        /// <summary>
+        /// The job runs after the frames, while the activity is still resumed; the frames go on until the activity
+        /// reports its first screen fully drawn, for up to the time given.
+        /// </summary>
+        public static LaunchResult AfterFrames(TimeSpan waitForFullyDrawn, Action<IContainer> job) =>
+            RunAt(line => line == $"start: {AndroidLauncher.DefaultFrames} frames", waitForFullyDrawn, job);
+
+        private static LaunchResult RunAt(Func<string, bool> isStep, TimeSpan waitForFullyDrawn, Action<IContainer> job)
         {
             Exception failure = null;
             var ran = false;
+            LaunchResult result = null;
             var log = AndroidLauncher.Log;
             AndroidLauncher.Log = line =>
             {
                 log?.Invoke(line);
-                if (ran || !line.EndsWith(".OnResume"))
+                if (ran || !line.StartsWith("start: ") || !isStep(line))
                     return;
                 ran = true;
                 try
@@ -59,7 +69,7 @@ namespace Lantavex.Tests
 
             try
             {
-                var result = AndroidLauncher.Run(typeof(MainActivity).Assembly);
+                result = AndroidLauncher.Run(typeof(MainActivity).Assembly, null, AndroidLauncher.DefaultFrames, waitForFullyDrawn);
                 Assert.True(result.Completed, $"stopped at {result.StoppedAt}: {result.Error}");
             }
             finally
@@ -70,6 +80,7 @@ namespace Lantavex.Tests
             Assert.True(ran, "the activity was not resumed");
             if (failure != null)
                 throw new Exception("the job failed while the game ran", failure);
+            return result;
         }
     }
 }

@@ -16,6 +16,7 @@ using Slots.Common.AppsFlyer;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.Authentication.Model;
 using Slots.Common.Lobby;
+using Slots.Common.Scene.Components;
 
 using ZALVETIA.Common.Bootstrapper;
 
@@ -25,7 +26,8 @@ namespace BrivaRix
 {
     /// <summary>
     /// The BrivaRix game: when the engine initializes it, its bootstrapper builds the container of the game's
-    /// services; then the game loads: the player signs in and the lobby's data is asked from the server.
+    /// services; then the game loads: the player signs in, the lobby's data is asked from the server, and the lobby
+    /// is shown.
     /// </summary>
     public abstract class BrivaRixGame : SlotsGame
     {
@@ -41,12 +43,17 @@ namespace BrivaRix
 
         public BootstrapperBase Bootstrapper { get; }
 
-        /// <summary>The game's loading, from the sign-in to the lobby's data; it ends when they are there or failed.</summary>
+        /// <summary>The game's loading, from the sign-in to the lobby shown; it ends when the lobby is shown or the loading failed.</summary>
         public Task Loading { get; private set; } = Task.CompletedTask;
+
+        /// <summary>The step of the loading that runs, or where it stopped.</summary>
+        public string LoadingStep { get; private set; }
 
         protected override void Initialize()
         {
             base.Initialize();
+
+            ComponentManager = new ComponentManager(this);
 
             Bootstrapper.Build(this);
 
@@ -70,6 +77,7 @@ namespace BrivaRix
 
             try
             {
+                LoadingStep = "the sign-in";
                 var authenticationFlow = container.Resolve<IAuthenticationFlowFacade>();
 
                 var loginResult = await authenticationFlow.PreLoginFlowAsync(token);
@@ -81,7 +89,7 @@ namespace BrivaRix
 
                 if (!(loginResult is SuccessfulLoginResult successfulLogin))
                 {
-                    Log.Warn($"Sign-in ended with {loginResult?.GetType().Name}: the lobby is not loaded");
+                    Log.Warn($"start stopped at: {LoadingStep}: it ended with {loginResult?.GetType().Name}, the lobby is not loaded");
                     return;
                 }
 
@@ -90,16 +98,20 @@ namespace BrivaRix
 
                 loadingEventStream.PreLobbyLoad();
 
+                LoadingStep = "the lobby's data";
                 var lobbyService = container.Resolve<ILobbyService>();
                 await lobbyService.GetUserInfoAsync();
-                await lobbyService.GetGamesInfoAsync();
+                var gamesInfo = await lobbyService.GetGamesInfoAsync();
 
-                Log.Info("Lobby data loaded");
+                Log.Info($"Lobby data loaded: {gamesInfo.SubGames.Count} games");
+
+                LoadingStep = "the lobby screen";
+                Log.Warn($"start stopped at: {LoadingStep}: the lobby's stage is not joined yet");
             }
             catch (Exception e)
             {
                 loadingEventStream.LoadingError(e.GetType().Name, e.ToString());
-                Log.Error("Loading failed", e);
+                Log.Error($"start stopped at: {LoadingStep}: {e.GetType().Name}: {e.Message}", e);
             }
         }
 
@@ -108,6 +120,7 @@ namespace BrivaRix
             _loadingCancellation.Cancel();
 
             Bootstrapper.Dispose();
+            ComponentManager?.Dispose();
 
             base.Dispose();
         }

@@ -37,6 +37,7 @@ using Slots.Common.GoogleAdWords;
 using Slots.Common.Managers;
 using Slots.Common.Managers.TotalRewardSocial;
 using Slots.Common.Network;
+using Slots.Common.Scene.Components;
 using Slots.Common.NetworkV2.Json;
 using Slots.Common.Notifications.Analytics;
 using Slots.Common.Utils;
@@ -97,6 +98,8 @@ namespace ZALVETIA.Common.Bootstrapper
         {
             builder.RegisterInstance(game).As<BrivaRixGame>().As<SlotsGame>().As<Game>().ExternallyOwned();
             builder.RegisterInstance(game.Platform).As<IPlatform>().ExternallyOwned();
+            builder.RegisterInstance(game.FramePulse).As<IFramePulse>().ExternallyOwned();
+            builder.RegisterInstance(game.ComponentManager).As<IComponentManager>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper).As<EarlyBootstrapper>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper.DeviceInfo).As<ILantavexDeviceInfo>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper.Settings).As<IKeyValueStorage>().ExternallyOwned();

@@ -1,16 +1,23 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Android;
 using Autofac;
 using BrivaRix.Android;
 using BrivaRix.Android.Common;
 using Slots.Common;
+using Slots.Common.API.Model.LobbyService.Games;
+using Slots.Common.API.Model.Rooms;
+using Slots.Common.Lobby;
+using Slots.Common.Scene.Components;
+using Slots.Common.StagesBase;
 using Slots.Common.DeepLinks;
 using Slots.Common.Events;
 using Slots.Common.Utils;
 using Xunit;
 using ZALVETIA.Common.Bootstrapper;
 using ZALVETIA.Common.DeepLinks;
+using ZALVETIA.Common.UI.UserInterface.Lobby;
 
 namespace Lantavex.Tests.Start
 {
@@ -19,6 +26,7 @@ namespace Lantavex.Tests.Start
     [Collection("Device")]
     public class StartTests
     {
+        private static readonly System.TimeSpan LobbyWait = System.TimeSpan.FromSeconds(20);
         private static readonly Assembly Game = typeof(MainActivity).Assembly;
 
         [Fact]
@@ -100,22 +108,36 @@ namespace Lantavex.Tests.Start
         public void GameSignsInAgainstTheServerAndAsksTheLobbysData()
         {
             using var server = RunningGame.StartServers();
-            var loaded = false;
 
-            RunningGame.WhileResumed(container =>
+            RunningGame.AfterFrames(LobbyWait, container =>
             {
                 // The game's loading (BrivaRixGame): the sign-in flow against the user service, then the lobby's
                 // requests (the user's info, the games).
-                loaded = ((BrivaRix.BrivaRixGame)container.Resolve<Monosyne.Game>()).Loading.Wait(System.TimeSpan.FromSeconds(20));
-
                 Assert.NotNull(container.Resolve<IGameSession>().SessionInfo);
             });
 
-            Assert.True(loaded, "the loading did not end");
             Assert.Contains(server.Requests, r => r.Path.EndsWith("/user-service/login"));
             Assert.Contains(server.Requests, r => r.Path.EndsWith("/user-service/user/info"));
             Assert.Contains(server.Requests, r => r.Path.EndsWith("/user-info"));
             Assert.Contains(server.Requests, r => r.Path.EndsWith("/game-types"));
+        }
+
+        [Fact]
+        public void LobbyReceivesTheGameCatalog()
+        {
+            using var server = RunningGame.StartServers();
+            GameInfoData gamesInfo = null;
+
+            RunningGame.AfterFrames(LobbyWait, container =>
+            {
+                gamesInfo = container.Resolve<ILobbyService>().GetGamesInfoAsync(false).GetAwaiter().GetResult();
+            });
+
+            // The server's catalog: the games with their sub-games (machines of 006); the lobby's are the first game's.
+            Assert.Equal(2, gamesInfo.RawResponse.games.Count);
+            Assert.All(gamesInfo.RawResponse.games, game => Assert.NotEmpty(game.subGames));
+            Assert.Equal(new[] { 276, 290, 336, 366 }, gamesInfo.SubGames.Select(g => g.gameSubTypeId));
+            Assert.Equal("game290", gamesInfo.SubGames[1].ResourceName);
         }
 
         private sealed class PauseListener : IListener<GamePausedEvent>

@@ -7,6 +7,7 @@ namespace Slots.Common.Screen
     using System.Threading.Tasks;
     using Autofac;
     using Monosyne.Content;
+    using Monosyne.Layouts;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Layout;
     using Slots.Common.Scene.Resources;
@@ -16,7 +17,7 @@ namespace Slots.Common.Screen
     /// fill a dynamic path), builds the control on it with its other constructor arguments from the container
     /// (or from the values given, by type), then looks its nodes up and initializes it.
     /// </summary>
-    public class UiControlFactory
+    public class UiControlFactory : IUiControlFactory
     {
         private static readonly MethodInfo LoadMethod = typeof(IContentManager).GetMethods()
             .First(m => m.Name == nameof(IContentManager.Load) && m.IsGenericMethodDefinition && m.GetParameters().Length == 1);
@@ -48,7 +49,7 @@ namespace Slots.Common.Screen
             return control;
         }
 
-        public async Task<T> CreateAndInitializeAsync<T>(LinearLayoutGroupNode holder, params object[] attributeValues) where T : UiControl
+        public async Task<T> CreateAndInitializeAsync<T>(LinearLayoutGroupNode holder, params object[] attributeValues) where T : UiControl, ILayoutElementHolder
         {
             var control = await CreateAndInitializeAsync<T>(CancellationToken.None, attributeValues);
             holder?.AddLayoutElementAsChild(control);

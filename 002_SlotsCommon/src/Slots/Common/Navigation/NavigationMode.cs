@@ -11,5 +11,10 @@ namespace Slots.Common.Navigation
 		/// Backing to modal screen, e.g. to ItemList or Collectibles or Crafting
 		/// </summary>
 		Modal,
+
+		/// <summary>
+		/// A popup that the back button closes first, before the normal screens (NavigationStackService.HandleBack)
+		/// </summary>
+		PopupSoft,
 	}
 }

@@ -25,10 +25,10 @@ namespace ZALVETIA.Common.UserInterface {
         protected override GameComponent Canvas => _canvas;
 
         private bool FaceLiftOpenAnimation => FeaturesChecker.IsInitialized
-                                              && FeaturesChecker.IsEnabled(FeatureType.FaceliftPopup_OpenAnimation);
+                                              && FeaturesChecker.IsEnabled(FeatureType.FaceLiftOpenAnimation);
 
         private bool FaceLiftCloseAnimation => FeaturesChecker.IsInitialized
-                                               && FeaturesChecker.IsEnabled(FeatureType.FaceliftPopup_CloseAnimation);
+                                               && FeaturesChecker.IsEnabled(FeatureType.FaceLiftCloseAnimation);
 
         public ViewContextV3(GameComponent canvas, IComponentManager componentManager,
             IFeaturesChecker featuresChecker, IFramePulse framePulse,
