@@ -8,10 +8,12 @@ namespace BrivaRix.Android
 {
     /// <summary>
     /// The game on Android: built on the activity's platform with the Android bootstrapper; when the game asks
-    /// to end (not by the back button), the application exits through the activity's kill action.
+    /// to end (not by the back button), the application exits through the activity's kill action; when the lobby is
+    /// shown, the activity reports that it is fully drawn.
     /// </summary>
     public class AndroidSlotsGame : BrivaRixGame
     {
+        private readonly AndroidBootstrapper _bootstrapper;
         private readonly ApplicationExitWithoutBackButton _applicationExitWithoutBackButton;
         private readonly Action _killApplication;
 
@@ -22,8 +24,14 @@ namespace BrivaRix.Android
             Action killApplication)
             : base(platform, bootstrapper)
         {
+            _bootstrapper = bootstrapper;
             _applicationExitWithoutBackButton = applicationExitWithoutBackButton;
             _killApplication = killApplication;
+        }
+
+        protected override void OnLobbyShown()
+        {
+            _bootstrapper.Activity.ReportFullyDrawn();
         }
 
         public override void Exit()

@@ -15,8 +15,12 @@ using Slots.Common.Analytics.Network;
 using Slots.Common.AppsFlyer;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.Authentication.Model;
+using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.Lobby;
 using Slots.Common.Scene.Components;
+using Slots.Common.StagesBase;
+
+using ZALVETIA.Common.UI.UserInterface.Lobby;
 
 using ZALVETIA.Common.Bootstrapper;
 
@@ -106,13 +110,40 @@ namespace BrivaRix
                 Log.Info($"Lobby data loaded: {gamesInfo.SubGames.Count} games");
 
                 LoadingStep = "the lobby screen";
-                Log.Warn($"start stopped at: {LoadingStep}: the lobby's stage is not joined yet");
+                await ShowLobbyAsync(container, gamesInfo);
+
+                LoadingStep = "the lobby shown";
+                Log.Info("Lobby shown");
+                OnLobbyShown();
             }
             catch (Exception e)
             {
                 loadingEventStream.LoadingError(e.GetType().Name, e.ToString());
                 Log.Error($"start stopped at: {LoadingStep}: {e.GetType().Name}: {e.Message}", e);
             }
+        }
+
+        /// <summary>
+        /// The lobby's stage becomes the stage holder's current one, on the game's thread: it creates the lobby
+        /// screen, shows it with the games and runs until it is cancelled.
+        /// </summary>
+        private Task ShowLobbyAsync(IContainer container, GameInfoData gamesInfo)
+        {
+            return Task.Factory.StartNew(
+                    async () =>
+                    {
+                        var lobbyStage = container.Resolve<LobbyStage>();
+                        await container.Resolve<StageHolder>().StartStageAsync(lobbyStage, new LobbyStageParams { Games = gamesInfo.SubGames });
+                    },
+                    _loadingCancellation.Token,
+                    TaskCreationOptions.None,
+                    Platform.GameThreadEnvironment.TaskScheduler)
+                .Unwrap();
+        }
+
+        /// <summary>The first screen the player can use is shown.</summary>
+        protected virtual void OnLobbyShown()
+        {
         }
 
         public override void Dispose()

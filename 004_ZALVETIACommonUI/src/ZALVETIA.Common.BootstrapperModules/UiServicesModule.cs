@@ -1,15 +1,29 @@
 using Autofac;
 
+using Slots.Common.LowPerformanceMode;
+using Slots.Common.Navigation;
+using Slots.Common.Screen;
+using Slots.Common.StagesBase;
+
+using ZALVETIA.Common.UI.UserInterface.Lobby;
+
 namespace ZALVETIA.Common.BootstrapperModules
 {
     /// <summary>
-    /// The UI services of the game that depend on the platform: each platform registers its UI features (and the
+    /// The UI services of the game: the UI control factory, the stage holder and the lobby's stage, the back
+    /// button's navigation stack, the low performance mode; then each platform registers its UI features (and the
     /// UI services only it has).
     /// </summary>
     public abstract class UiServicesModule : Module
     {
         protected override void Load(ContainerBuilder builder)
         {
+            builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();
+            builder.RegisterType<StageHolder>().AsSelf().As<IStageHolder>().SingleInstance();
+            builder.RegisterType<LobbyStage>();
+            builder.RegisterType<NavigationStackService>().As<INavigationStackService>().SingleInstance();
+            builder.RegisterType<LowPerformanceModeProvider>().As<ILowPerformanceModeProvider>().SingleInstance();
+
             RegisterPlatformUiFeatures(builder);
         }
 

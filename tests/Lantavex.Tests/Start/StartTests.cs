@@ -92,16 +92,20 @@ namespace Lantavex.Tests.Start
         {
             var listener = new PauseListener();
             IPauseResumeController pauseResumeController = null;
+            var rootPaused = 0;
 
             RunningGame.WhileResumed(container =>
             {
                 pauseResumeController = container.Resolve<IPauseResumeController>();
                 container.Resolve<IEventAggregator>().AddListener(listener, true);
+                container.Resolve<RootEventAggregator>().Paused.Subscribe(() => rootPaused++);
             });
 
-            // The launcher paused the activity, and with it the game, after the frames.
+            // The launcher paused the activity, and with it the game, after the frames; the root event aggregator
+            // tells the game's pause too (its Paused listeners: the push notifications service).
             Assert.True(pauseResumeController.IsGamePaused);
             Assert.Equal(1, listener.Paused);
+            Assert.Equal(1, rootPaused);
         }
 
         [Fact]
@@ -138,6 +142,29 @@ namespace Lantavex.Tests.Start
             Assert.All(gamesInfo.RawResponse.games, game => Assert.NotEmpty(game.subGames));
             Assert.Equal(new[] { 276, 290, 336, 366 }, gamesInfo.SubGames.Select(g => g.gameSubTypeId));
             Assert.Equal("game290", gamesInfo.SubGames[1].ResourceName);
+        }
+
+        [Fact]
+        public void LobbyScreenIsShownWithTheGames()
+        {
+            using var server = RunningGame.StartServers();
+
+            var result = RunningGame.AfterFrames(LobbyWait, container =>
+            {
+                // The lobby's stage is the stage holder's current one; its screen is in the game's component manager.
+                var stageHolder = container.Resolve<IStageHolder>();
+                var lobbyStage = Assert.IsType<LobbyStage>(stageHolder.CurrentStage);
+                Assert.Same(lobbyStage.Screen, stageHolder.GetCurrentScreenFunc());
+                Assert.NotNull(lobbyStage.Screen);
+                Assert.True(container.Resolve<IComponentManager>().Contains(lobbyStage.LobbyScreen));
+
+                Assert.Equal(new[] { 276, 290, 336, 366 }, lobbyStage.LobbyScreen.ShownGames);
+                Assert.Equal(RoomName.Lobby, lobbyStage.LobbyScreen.CurrentRoom);
+            });
+
+            // The activity reported its first screen drawn once the lobby was shown.
+            Assert.True(result.FullyDrawn, "the activity did not report the lobby drawn");
+            Assert.Equal("the lobby shown", ((BrivaRix.BrivaRixGame)((Monosyne.Platform.Android.AndroidActivity)result.Activity).Game).LoadingStep);
         }
 
         private sealed class PauseListener : IListener<GamePausedEvent>

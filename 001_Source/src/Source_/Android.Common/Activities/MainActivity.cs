@@ -309,15 +309,18 @@ namespace BrivaRix.Android
 
             var pauseResumeController = Bootstrapper.Container.Resolve<IPauseResumeController>();
             var eventAggregator = Bootstrapper.Container.Resolve<IEventAggregator>();
+            var rootEventAggregator = _earlyBootstrapper.RootEventAggregator;
             game.Paused += () =>
             {
                 pauseResumeController.GamePaused();
                 eventAggregator.SendMessage(new GamePausedEvent());
+                rootEventAggregator.Paused.Raise();
             };
             game.Resumed += () =>
             {
                 pauseResumeController.GameResumed();
                 eventAggregator.SendMessage(new GameResumedEvent());
+                rootEventAggregator.Resumed.Raise();
             };
 
             // The store app's bootstrapper registers the native crash handler (SelectBootstrapper).

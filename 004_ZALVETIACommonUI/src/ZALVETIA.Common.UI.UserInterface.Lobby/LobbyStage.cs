@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne;
+using Slots.Common.API.Model.LobbyService.Games;
+using Slots.Common.API.Model.Rooms;
+using Slots.Common.FeatureChecker;
+using Slots.Common.LowPerformanceMode;
+using Slots.Common.Navigation;
+using Slots.Common.Scene.Components;
+using Slots.Common.Screen;
+using Slots.Common.StagesBase;
+using ZALVETIA.Common.UserInterface;
+
+namespace ZALVETIA.Common.UI.UserInterface.Lobby
+{
+    /// <summary>What the lobby stage shows: the games of the lobby (the sub-games of the game catalog).</summary>
+    public class LobbyStageParams : StageParamsBase
+    {
+        public IList<GameSubType> Games { get; set; }
+    }
+
+    /// <summary>
+    /// The lobby's stage: its preload creates the lobby screen on its scene, shows it in the game's component
+    /// manager with the games, in the lobby room, with its music; its screen (the view context that popups are
+    /// shown on) is the lobby screen's. It runs until it is cancelled; a sub-stage (a slot, a feature) runs on top
+    /// of it, and the lobby's music stops while the stage is paused.
+    /// </summary>
+    public class LobbyStage : IStage<LobbyStageParams, StageResultBase>
+    {
+        private readonly IUiControlFactory _uiControlFactory;
+        private readonly IComponentManager _componentManager;
+        private readonly IFeaturesChecker _featuresChecker;
+        private readonly IFramePulse _framePulse;
+        private readonly INavigationStackService _navigationStack;
+        private readonly ILowPerformanceModeProvider _lowPerformanceModeProvider;
+        private readonly CancellationTokenSource _cancellation = new CancellationTokenSource();
+        private readonly TaskCompletionSource<StageResultBase> _result = new TaskCompletionSource<StageResultBase>();
+
+        public LobbyStage(IUiControlFactory uiControlFactory, IComponentManager componentManager,
+            IFeaturesChecker featuresChecker, IFramePulse framePulse, INavigationStackService navigationStack,
+            ILowPerformanceModeProvider lowPerformanceModeProvider)
+        {
+            _uiControlFactory = uiControlFactory;
+            _componentManager = componentManager;
+            _featuresChecker = featuresChecker;
+            _framePulse = framePulse;
+            _navigationStack = navigationStack;
+            _lowPerformanceModeProvider = lowPerformanceModeProvider;
+        }
+
+        public event Action<IStage> StageClosed;
+
+        public IStage Parent { get; set; }
+
+        public IViewContext Screen { get; private set; }
+
+        public IStage CurrentSubStage { get; private set; }
+
+        public bool IsCompleted => _result.Task.IsCompleted;
+
+        public CancellationToken StageCancellationToken => _cancellation.Token;
+
+        public IBackgroundSound BackgroundSound => LobbyScreen;
+
+        public bool IsDisposed { get; private set; }
+
+        public LobbyScreen LobbyScreen { get; private set; }
+
+        private LobbyStageParams Parameters { get; set; }
+
+        public void Load(LobbyStageParams parameters, Dictionary<string, object> properties)
+        {
+            Parameters = parameters;
+        }
+
+        public async Task PreLoad(LobbyStageParams parameters)
+        {
+            LobbyScreen = await _uiControlFactory.CreateAndInitializeAsync<LobbyScreen>(_cancellation.Token);
+            _componentManager.Add(LobbyScreen.Node, ComponentOption.Normal);
+            Screen = new ViewContextV3(LobbyScreen, _componentManager, _featuresChecker, _framePulse, _navigationStack,
+                _cancellation.Token, _lowPerformanceModeProvider);
+
+            await LobbyScreen.Init();
+            LobbyScreen.ShowGames(parameters.Games ?? new List<GameSubType>());
+            LobbyScreen.EnterToRoom(RoomName.Lobby, false);
+            LobbyScreen.PlayMusic();
+        }
+
+        public Task<StageResultBase> Run()
+        {
+            return _result.Task;
+        }
+
+        public void Update(GameTime time)
+        {
+            LobbyScreen?.Update(time);
+            CurrentSubStage?.Update(time);
+        }
+
+        public void Pause()
+        {
+            LobbyScreen?.StopMusic();
+            CurrentSubStage?.Pause();
+        }
+
+        public void Resume()
+        {
+            CurrentSubStage?.Resume();
+            if (CurrentSubStage == null)
+            {
+                LobbyScreen?.PlayMusic();
+            }
+        }
+
+        public async Task<TResult> ShowSubStage<TParams, TResult>(IStage<TParams, TResult> subStage, TParams parameters)
+            where TParams : StageParamsBase
+            where TResult : StageResultBase
+        {
+            subStage.Parent = this;
+            CurrentSubStage = subStage;
+            LobbyScreen?.StopMusic();
+            try
+            {
+                subStage.Load(parameters, new Dictionary<string, object>());
+                await subStage.PreLoad(parameters);
+                return await subStage.Run();
+            }
+            finally
+            {
+                CurrentSubStage = null;
+                subStage.Unload();
+                LobbyScreen?.PlayMusic();
+            }
+        }
+
+        public void CancelStage()
+        {
+            if (_cancellation.IsCancellationRequested)
+            {
+                return;
+            }
+
+            _cancellation.Cancel();
+            CurrentSubStage?.CancelStage();
+            _result.TrySetCanceled();
+            StageClosed?.Invoke(this);
+        }
+
+        public void Unload()
+        {
+            if (LobbyScreen != null)
+            {
+                LobbyScreen.StopMusic();
+                _componentManager.Remove(LobbyScreen.Node);
+                LobbyScreen = null;
+            }
+
+            Screen = null;
+        }
+
+        public void Dispose()
+        {
+            if (IsDisposed)
+            {
+                return;
+            }
+
+            IsDisposed = true;
+            CancelStage();
+            Unload();
+            _cancellation.Dispose();
+        }
+    }
+}
