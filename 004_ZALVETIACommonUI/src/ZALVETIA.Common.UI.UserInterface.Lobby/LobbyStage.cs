@@ -68,7 +68,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
 
         public LobbyScreen LobbyScreen { get; private set; }
 
-        private LobbyStageParams Parameters { get; set; }
+        /// <summary>The parameters the stage was loaded with.</summary>
+        public LobbyStageParams Parameters { get; private set; }
 
         public void Load(LobbyStageParams parameters, Dictionary<string, object> properties)
         {
