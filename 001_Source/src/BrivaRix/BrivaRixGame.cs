@@ -15,7 +15,12 @@ using Slots.Common.Analytics.Network;
 using Slots.Common.AppsFlyer;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.Authentication.Model;
+using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.Lobby;
+using Slots.Common.Scene.Components;
+using Slots.Common.StagesBase;
+
+using ZALVETIA.Common.UI.UserInterface.Lobby;
 
 using ZALVETIA.Common.Bootstrapper;
 
@@ -25,7 +30,8 @@ namespace BrivaRix
 {
     /// <summary>
     /// The BrivaRix game: when the engine initializes it, its bootstrapper builds the container of the game's
-    /// services; then the game loads: the player signs in and the lobby's data is asked from the server.
+    /// services; then the game loads: the player signs in, the lobby's data is asked from the server, and the lobby
+    /// is shown.
     /// </summary>
     public abstract class BrivaRixGame : SlotsGame
     {
@@ -41,12 +47,17 @@ namespace BrivaRix
 
         public BootstrapperBase Bootstrapper { get; }
 
-        /// <summary>The game's loading, from the sign-in to the lobby's data; it ends when they are there or failed.</summary>
+        /// <summary>The game's loading, from the sign-in to the lobby shown; it ends when the lobby is shown or the loading failed.</summary>
         public Task Loading { get; private set; } = Task.CompletedTask;
+
+        /// <summary>The step of the loading that runs, or where it stopped.</summary>
+        public string LoadingStep { get; private set; }
 
         protected override void Initialize()
         {
             base.Initialize();
+
+            ComponentManager = new ComponentManager(this);
 
             Bootstrapper.Build(this);
 
@@ -70,6 +81,7 @@ namespace BrivaRix
 
             try
             {
+                LoadingStep = "the sign-in";
                 var authenticationFlow = container.Resolve<IAuthenticationFlowFacade>();
 
                 var loginResult = await authenticationFlow.PreLoginFlowAsync(token);
@@ -81,7 +93,7 @@ namespace BrivaRix
 
                 if (!(loginResult is SuccessfulLoginResult successfulLogin))
                 {
-                    Log.Warn($"Sign-in ended with {loginResult?.GetType().Name}: the lobby is not loaded");
+                    Log.Warn($"start stopped at: {LoadingStep}: it ended with {loginResult?.GetType().Name}, the lobby is not loaded");
                     return;
                 }
 
@@ -90,17 +102,48 @@ namespace BrivaRix
 
                 loadingEventStream.PreLobbyLoad();
 
+                LoadingStep = "the lobby's data";
                 var lobbyService = container.Resolve<ILobbyService>();
                 await lobbyService.GetUserInfoAsync();
-                await lobbyService.GetGamesInfoAsync();
+                var gamesInfo = await lobbyService.GetGamesInfoAsync();
 
-                Log.Info("Lobby data loaded");
+                Log.Info($"Lobby data loaded: {gamesInfo.SubGames.Count} games");
+
+                LoadingStep = "the lobby screen";
+                await ShowLobbyAsync(container, gamesInfo);
+
+                LoadingStep = "the lobby shown";
+                Log.Info("Lobby shown");
+                OnLobbyShown();
             }
             catch (Exception e)
             {
                 loadingEventStream.LoadingError(e.GetType().Name, e.ToString());
-                Log.Error("Loading failed", e);
+                Log.Error($"start stopped at: {LoadingStep}: {e.GetType().Name}: {e.Message}", e);
             }
+        }
+
+        /// <summary>
+        /// The lobby's stage becomes the stage holder's current one, on the game's thread: it creates the lobby
+        /// screen, shows it with the games and runs until it is cancelled.
+        /// </summary>
+        private Task ShowLobbyAsync(IContainer container, GameInfoData gamesInfo)
+        {
+            return Task.Factory.StartNew(
+                    async () =>
+                    {
+                        var lobbyStage = container.Resolve<LobbyStage>();
+                        await container.Resolve<StageHolder>().StartStageAsync(lobbyStage, new LobbyStageParams { Games = gamesInfo.SubGames });
+                    },
+                    _loadingCancellation.Token,
+                    TaskCreationOptions.None,
+                    Platform.GameThreadEnvironment.TaskScheduler)
+                .Unwrap();
+        }
+
+        /// <summary>The first screen the player can use is shown.</summary>
+        protected virtual void OnLobbyShown()
+        {
         }
 
         public override void Dispose()
@@ -108,6 +151,7 @@ namespace BrivaRix
             _loadingCancellation.Cancel();
 
             Bootstrapper.Dispose();
+            ComponentManager?.Dispose();
 
             base.Dispose();
         }
