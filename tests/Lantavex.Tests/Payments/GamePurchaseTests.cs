@@ -14,7 +14,7 @@ namespace Lantavex.Tests.Payments
     [Collection("PrasSdk")]
     public class GamePurchaseTests
     {
-        [Fact(Skip = "until build-set brings in EventStreamWritersFactory and EventStreamPaymentsWriter (they compile now) and SelectPaymentsModule registers the factory as IEventStreamWritersFactory")]
+        [Fact]
         public void PurchaseOfTheGameComesBackUnpaid()
         {
             using var server = RunningGame.StartServers();
