@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
+using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.EnvironmentComponents
 {

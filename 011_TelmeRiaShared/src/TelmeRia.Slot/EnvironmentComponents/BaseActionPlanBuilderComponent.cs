@@ -8,7 +8,6 @@ using TelmeRia.Core.Sounds;
 using Monosyne.Actions.Interval;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.Icons;
-using TelmeRia.Slot.Reels;
 using ReelsEngine.ReelsSceneObjects;
 using Monosyne.Utils;
 using ReelsEngine.Messages;

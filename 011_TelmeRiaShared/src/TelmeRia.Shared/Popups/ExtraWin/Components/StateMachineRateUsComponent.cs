@@ -38,7 +38,7 @@ namespace TelmeRia.Shared.Popups.ExtraWin.Components
         protected async void CheckAndProcessRateUsAsync()
         {
             var response = _responseProvider.Current;
-            if (response.GetRateStatus() == RateStatus.CanBeRated)
+            if (response.GetRateStatus() == RateStatus.NeedToShow)
             {
                 await ProcessRateUsAsync();
             }
