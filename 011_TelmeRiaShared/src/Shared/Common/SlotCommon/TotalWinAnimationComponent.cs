@@ -66,14 +66,14 @@ namespace TelmeRia.Slot.SlotCommon
 
 		protected virtual void SlotStateOnBeforeStopFreeSpins(SpinResponse spinResponse)
 		{
-			long amount = spinResponse.FreeSpinsAmount;
+			long amount = (long)spinResponse.FreeSpinsAmount;
 			MachineEnvironment.EventAggregator.SendMessageAsync(new SlotEvents.Win(amount, amount));
 		}
 
 		private void MakeRequestOnParamedEntered(SpinResponse current, SpinResponse previous)
 		{
 			if (current != null)
-				FreeSpinsAmount = current.FreeSpinsAmount;
+				FreeSpinsAmount = (long)current.FreeSpinsAmount;
 		}
 
 		private void OnStopGeneralFreeSpins(SpinResponse spinResponse)

@@ -56,14 +56,14 @@ namespace TelmeRia.Slot.SlotCommon
 
 		protected void SlotStateOnBeforeStopFreeSpins(SpinResponse spinResponse)
 		{
-			long amount = spinResponse.FreeSpinsAmount;
+			long amount = (long)spinResponse.FreeSpinsAmount;
 			MachineEnvironment.EventAggregator.SendMessageAsync(new SlotEvents.Win(amount, amount));
 		}
 
 		protected void MakeRequestOnParamedEntered(SpinResponse current, SpinResponse previous)
 		{
 			if (current != null)
-				FreeSpinsAmount = current.FreeSpinsAmount;
+				FreeSpinsAmount = (long)current.FreeSpinsAmount;
 		}
 
 		protected void OnStopGeneralFreeSpins(SpinResponse spinResponse)

@@ -17,10 +17,21 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
             }
         }
 
-        public AbstractIntervalAction TransitionAction { get; private set; }
+        private AbstractIntervalAction _transitionAction;
+
+        /// <summary>The animation the transition made when it last fired; set, it is the animation the transition plays.</summary>
+        public AbstractIntervalAction TransitionAction
+        {
+            get => _transitionAction;
+            set
+            {
+                _transitionAction = value;
+                SetLazyAnimation(value == null ? (Func<AbstractIntervalAction>)null : () => value);
+            }
+        }
 
         public new void SetLazyAnimation(Func<AbstractIntervalAction> animation) =>
-            base.SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => TransitionAction = animation());
+            base.SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => _transitionAction = animation());
 
         public override bool Test(Event e) => EventTest(e);
 
