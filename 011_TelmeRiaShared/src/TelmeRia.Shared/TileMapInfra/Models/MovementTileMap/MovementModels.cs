@@ -72,7 +72,7 @@ namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
     public class TileMapWithMovement
     {
         public TileMapModel Map { get; set; }
-        public List<CompletedMoves> CompletedMoves { get; set; } = new List<CompletedMoves>();
+        public IList<CompletedMoves> CompletedMoves { get; set; } = new List<CompletedMoves>();
         public string MovesResultType { get; set; }
         public TileIndex Start { get; set; }
         public PrizeInfo PrizeInfo { get; set; } = PrizeInfo.None;
