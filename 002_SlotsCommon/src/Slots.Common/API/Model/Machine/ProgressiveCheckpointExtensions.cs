@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 
 namespace Slots.Common.API.Model.Machine
 {
@@ -8,6 +9,16 @@ namespace Slots.Common.API.Model.Machine
         public static double ValueAsDouble(this ProgressiveCheckpoint checkpoint)
         {
             return double.Parse(checkpoint.value, CultureInfo.InvariantCulture);
+        }
+    }
+
+    public static class ProgressiveStateExtensions
+    {
+        /// <summary>The total bet multiplier of the progressive: the value of its checkpoint of that win type (1 without one).</summary>
+        public static double GetTotalBetMultiplier(this ProgressiveState state, string checkpointType = "COLLECT_TOTAL_BET_MULTIPLIER_PRIZE")
+        {
+            var checkpoint = state.checkpoints?.FirstOrDefault(c => c.winType == checkpointType);
+            return checkpoint == null ? 1d : checkpoint.ValueAsDouble();
         }
     }
 }
