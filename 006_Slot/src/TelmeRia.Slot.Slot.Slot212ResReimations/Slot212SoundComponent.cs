@@ -7,7 +7,7 @@ using TelmeRia.Shared.Slot.Events;
 
 namespace TelmeRia.Slot.Slot.Slot212
 {
-    internal sealed class Slot212SoundComponent : AutoSpinsFreeSpinsSoundComponent
+    internal class Slot212SoundComponent : AutoSpinsFreeSpinsSoundComponent
     {
         public Slot212SoundComponent(
             SlotStateListenerComponent stateListener,

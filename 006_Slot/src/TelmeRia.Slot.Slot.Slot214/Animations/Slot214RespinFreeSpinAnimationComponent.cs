@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace TelmeRia.Slot.Slot.Slot214.Animations
 {
-    internal sealed class Slot214RespinFreeSpinAnimationComponent : MultiEngineRespinFreeSpinAnimationComponent,
+    internal class Slot214RespinFreeSpinAnimationComponent : MultiEngineRespinFreeSpinAnimationComponent,
         ILineAnimator
     {
         private ActionLauncher _actionLauncher;

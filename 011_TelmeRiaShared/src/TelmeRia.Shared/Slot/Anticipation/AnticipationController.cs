@@ -21,7 +21,7 @@ namespace TelmeRia.Shared.Slot.Anticipation
             _anticipationProvider = anticipationProvider;
         }
 
-        public AnticipationResult CalculateAnticipation(List<List<int>> viewReels)
+        public virtual AnticipationResult CalculateAnticipation(List<List<int>> viewReels)
         {
             return new AnticipationResult(_calculator.Calculate(AnticipatedIconIds, viewReels));
         }

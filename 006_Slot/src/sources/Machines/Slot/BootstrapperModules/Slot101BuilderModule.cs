@@ -1,3 +1,4 @@
+using TelmeRia.Shared.BootstrapperModules;
 namespace TelmeRia.Slot.BootstrapperModules
 {
     using System.Collections.Generic;

@@ -9,6 +9,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using Slots.Common.Slot;
 using XLog;
 using SharedSlot179Events = TelmeRia.Shared.Slot.SlotCommon.Slot179.Slot179Events;
+using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot179
 {

@@ -28,6 +28,7 @@ using Monosyne.Scene.V3.Widgets;
 using static Monosyne.GameTimer;
 using TelmeRia.Slot.SlotCommon.Slot237;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
+using Touch = Monosyne.Input.Touch;
 
 namespace TelmeRia.Slot.Slot.Slot237.KeyIndicator
 {
