@@ -27,6 +27,7 @@ using TelmeRia.Slot.SlotMarket;
 using Slots.Common.Utils;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Slot.SlotCommon.Slot179;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

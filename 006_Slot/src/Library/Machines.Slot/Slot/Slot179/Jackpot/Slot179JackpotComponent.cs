@@ -15,6 +15,7 @@ using TelmeRia.Slot.Slot.Slot137.Jackpot;
 using Monosyne.Entities;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using BetEvents = TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.SlotCommon.Slot179;
 
 namespace TelmeRia.Slot.Slot.Slot179
 {

@@ -10,6 +10,7 @@ using Slots.Common.Slot;
 using XLog;
 using SharedSlot179Events = TelmeRia.Shared.Slot.SlotCommon.Slot179.Slot179Events;
 using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
+using TelmeRia.Slot.SlotCommon.Slot179;
 
 namespace TelmeRia.Slot.Slot.Slot179
 {
