@@ -32,6 +32,8 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using ReelsEngine.Components;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules {
     public class Slot248BuilderModule : MultiEngineComponentsBuilderModule {

@@ -28,6 +28,7 @@ using Slots.Common.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.SlotCommon.Slot179;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

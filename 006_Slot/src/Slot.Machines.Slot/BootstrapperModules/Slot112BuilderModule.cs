@@ -30,6 +30,8 @@ using TelmeRia.Slot.SoundsComponents;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

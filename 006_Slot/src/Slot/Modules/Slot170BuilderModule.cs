@@ -47,6 +47,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

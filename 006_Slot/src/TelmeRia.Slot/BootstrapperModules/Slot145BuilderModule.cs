@@ -43,6 +43,8 @@ using Monosyne;
 using Slots.Common.Utils;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using IGameStateMachine = TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 using IGenericGameStateMachine = TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 

@@ -42,6 +42,7 @@ using ReelsEngine;
 using Slots.Common;
 using Slots.Common.Utils;
 using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -24,6 +24,7 @@ using TelmeRia.Slot.Slot.Slot211.Animations;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.Slot;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -19,6 +19,7 @@ using TelmeRia.Slot.Slot.Slot188.Bingo;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using JetBrains.Annotations;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

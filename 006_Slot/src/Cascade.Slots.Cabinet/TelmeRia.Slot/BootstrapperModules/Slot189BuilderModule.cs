@@ -19,6 +19,7 @@ using TelmeRia.Slot.Slot.Slot155;
 using TelmeRia.Slot.Slot.Slot180;
 using TelmeRia.Slot.Slot.Slot189;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

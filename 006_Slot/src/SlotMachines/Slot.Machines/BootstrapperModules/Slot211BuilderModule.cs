@@ -27,6 +27,7 @@ using TelmeRia.Slot.SlotCommon.Slot211;
 using Slots.Common.Utils;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -22,6 +22,7 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common.Utils;
 using System.Linq;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -57,6 +57,8 @@ using TelmeRia.Slot.Slot.Slot269.Sticky;
 using TelmeRia.Slot.Slot.Slot269.SlotSwitcher;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

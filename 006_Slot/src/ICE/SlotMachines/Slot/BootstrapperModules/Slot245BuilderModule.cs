@@ -61,6 +61,8 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Components.Background;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules {
 	public class Slot245BuilderModule : MultiEngineComponentsBuilderModule {

@@ -20,6 +20,7 @@ using TelmeRia.Slot.Slot.Slot119.Animations;
 using TelmeRia.Slot.SoundsComponents;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -42,6 +42,7 @@ using TelmeRia.Slot.Slot.Slot74.StartPopup;
 using TelmeRia.Slot.Slot.Slot74.Wild;
 using TelmeRia.Shared.Slot.Footer;
 using Facebook.Common.View;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

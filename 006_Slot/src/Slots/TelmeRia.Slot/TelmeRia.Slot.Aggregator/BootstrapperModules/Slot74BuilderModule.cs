@@ -40,6 +40,7 @@ using TelmeRia.Slot.Slot.Slot74.Wild;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Icons;
 using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -24,6 +24,7 @@ using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot74.Animation;
 using TelmeRia.Slot.Slot.Slot74.StartPopup;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

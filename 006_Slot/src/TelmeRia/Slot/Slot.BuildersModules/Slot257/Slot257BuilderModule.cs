@@ -21,6 +21,8 @@ using TelmeRia.Slot.Slot.Slot231.ReelAnimationComponents;
 using TelmeRia.Slot.Slot.Slot257;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -27,6 +27,7 @@ using Slots.Common.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -54,6 +54,7 @@ using Monosyne;
 using Slots.Common.Utils;
 using Slots.Common.Machines.Resources;
 using ReelsEngine;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -26,6 +26,7 @@ using TelmeRia.Slot.Slot.Slot141.Jackpot;
 using TelmeRia.Slot.Slot.Slot141;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -27,6 +27,7 @@ using System.Collections.Generic;
 using TelmeRia.Slot.Components;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -42,6 +42,7 @@ using TelmeRia.Slot.Slot.Slot178.StateMachine;
 using Vector2D = Monosyne.Vector2D;
 using RegularSpinAnimationComponent = TelmeRia.Slot.Actions.Lines.Animations.RegularSpinAnimationComponent;
 using ScatterAnimationComponent = TelmeRia.Slot.Actions.Lines.Animations.ScatterAnimationComponent;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -27,6 +27,7 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules {
     public class Slot135BuilderModule : DynamicGameStateMachineBuilderModule {
