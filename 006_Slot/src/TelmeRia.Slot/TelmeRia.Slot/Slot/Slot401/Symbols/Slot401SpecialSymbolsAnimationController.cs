@@ -1,6 +1,7 @@
 using TelmeRia.Core;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.MultiEngine;
+using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Scene;

@@ -1,4 +1,5 @@
 using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
