@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace TelmeRia.Shared.Maas.Api.Dto
+{
+    /// <summary>
+    /// A spin request that also tells the server how the spin was made (a fast spin, the request time, ...).
+    /// </summary>
+    public class TrackableMaasSpinRequest : DefaultMaasSpinRequest
+    {
+        public Dictionary<TrackingDataType, object> trackingData { get; set; }
+    }
+}
