@@ -22,7 +22,7 @@ using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot399.ActionProviders
 {
-    public class Slot399RegularSlotStopActionProvider : global::Slot361RegularSlotStopActionProvider
+    public class Slot399RegularSlotStopActionProvider : Slot361RegularSlotStopActionProvider
     {
         
         private readonly ISlotFastSpinConditionProvider _fastSpinConditionProvider;
