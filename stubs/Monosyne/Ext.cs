@@ -1,5 +1,5 @@
 // Stand-in for Monosyne's extension helpers (Monosyne.Ext, Monosyne.Ext.Utils): number formatting, enum texts,
-// reel-matrix transposing, task cancellation, random picks. They do the real work.
+// reel-matrix transposing, task cancellation, random picks, fire-once event handlers. They do the real work.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,6 +37,8 @@ namespace Monosyne.Ext
         public static DateTime FromUnixTime(this long seconds) => DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
         /// <summary>"27:05:09" (hours may pass 24).</summary>
         public static string ToTimeWithTotalHoursString(this TimeSpan time) => ((int)time.TotalHours).ToString("00") + time.ToString(@"\:mm\:ss");
+        /// <summary>A timer's text, "hh:mm:ss" (hours may pass 24).</summary>
+        public static string ToTimeString(this TimeSpan time) => time.ToTimeWithTotalHoursString();
     }
 
     public static class MemorySizeExtensions
@@ -105,6 +107,21 @@ namespace Monosyne.Ext
 
 namespace Monosyne.Ext.Utils
 {
+    public static class EventUtils
+    {
+        /// <summary>Subscribes the handler so that it runs on the event's first raise only (it is unsubscribed then).</summary>
+        public static void SubscribeFireOnceEvent(Action<Action> subscribe, Action<Action> unsubscribe, Action handler)
+        {
+            Action once = null;
+            once = () =>
+            {
+                unsubscribe(once);
+                handler?.Invoke();
+            };
+            subscribe(once);
+        }
+    }
+
     public static class MatrixExtensions
     {
         /// <summary>Rows become columns: [reel][line] -> [line][reel].</summary>

@@ -250,6 +250,7 @@ namespace Monosyne.Fsm
             var state = AllStates().FirstOrDefault(s => s.Id == id);
             return state ?? AddState(new BaseState(id));
         }
+        public T FindStateById<T>(string id) where T : AbstractState => AllStates().OfType<T>().FirstOrDefault(s => s.Id == id) ?? FindStateById(id) as T;
         public IEnumerable<AbstractState> FindAllStatesById(string id) => AllStates().Where(s => s.Id == id);
         public IEnumerable<AbstractState> AllStates() => _states.SelectMany(s => new[] { s }.Concat(s is ExclusiveState e ? e.AllStates() : Enumerable.Empty<AbstractState>()));
         private IEnumerable<AbstractTransition> AllTransitions() => _transitions.Concat(_states.OfType<ExclusiveState>().SelectMany(s => s.AllTransitions()));

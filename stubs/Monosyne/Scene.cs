@@ -270,6 +270,8 @@ namespace Monosyne.Components
         public List<T> GetChildrenOfType<T>() => _children.OfType<T>().ToList();
         public List<T> GetChildrenOfTypeInOrder<T>() => _children.OfType<T>().ToList();
         public AbstractNode GetFirstChild() => _children.FirstOrDefault();
+        /// <summary>The first child of the type (null: none).</summary>
+        public T GetFirstChild<T>() => _children.OfType<T>().FirstOrDefault();
 
         // --- state machine
         public void PostStateMachineEvent(string eventName) => StateMachine.SendEvent(eventName);

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Monosyne.Scene.V3;
 using Slots.Common.Navigation;
 using Slots.Common.Screen;
@@ -12,10 +13,15 @@ namespace ZALVETIA.Common.UserInterface.Popups
     /// </summary>
     public abstract class PopupV3Base<T> : UiControl, IPopupV3<T>, INavigationBackSupport, IChangeOrientationSupport
     {
+        private readonly CancellationTokenSource _cancelationTokenSource = new CancellationTokenSource();
         private bool _closed;
+
+        /// <summary>Cancelled when the popup is disposed: the popup's state animations stop waiting then.</summary>
+        protected readonly CancellationToken _cancelationToken;
 
         protected PopupV3Base(ContainerNode node) : base(node)
         {
+            _cancelationToken = _cancelationTokenSource.Token;
         }
 
         public event Action OnOpened;
@@ -61,6 +67,7 @@ namespace ZALVETIA.Common.UserInterface.Popups
         {
             if (disposing)
             {
+                _cancelationTokenSource.Cancel();
                 OnOpened = null;
                 OnClosed = null;
             }

@@ -8,6 +8,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.QuestCenter
 {

@@ -8,6 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Fsm;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.QuestCenter {
     [SceneResource("QuestCenter/FlashPage/scene.object", AsyncStates.DoNotPreload)]

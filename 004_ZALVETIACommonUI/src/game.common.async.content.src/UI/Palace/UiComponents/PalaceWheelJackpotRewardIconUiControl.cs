@@ -3,6 +3,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace.UiComponents
 {

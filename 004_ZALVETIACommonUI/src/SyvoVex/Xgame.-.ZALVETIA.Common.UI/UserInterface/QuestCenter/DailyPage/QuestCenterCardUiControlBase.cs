@@ -7,6 +7,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using XLog;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.DailyPage
 {

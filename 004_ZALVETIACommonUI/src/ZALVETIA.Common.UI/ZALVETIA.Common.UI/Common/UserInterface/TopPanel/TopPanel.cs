@@ -27,7 +27,7 @@ namespace ZALVETIA.Common.UserInterface.TopPanel
 {
 	[SceneResource("Panels/Top/sceneLandscape.object")]
 	[Obsolete("This class will be replaced by TopPanelV2UiControl after LobbyCustomization goes live!")]
-	public partial class TopPanel : LayoutUiControl, ISkinableTopPanel, ITopPanel, IVault2TopPanelWidget, IDisposable, ISkinableHeader
+	public partial class TopPanel : LayoutUiControl, ITopPanel, IVault2TopPanelWidget, IDisposable, ISkinableHeader
 	{
 		private IGameSession _gameSession;
 		private Boolean _saleShown;

@@ -2,6 +2,7 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
 {

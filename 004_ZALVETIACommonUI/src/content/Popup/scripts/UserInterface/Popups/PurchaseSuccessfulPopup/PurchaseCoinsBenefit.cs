@@ -2,6 +2,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 using static Monosyne.Fsm.BaseStateExtension;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup

@@ -10,6 +10,7 @@ using Slots.Common;
 namespace ZALVETIA.Common.UI.UserInterface.Crafting
 {
     using Slots.Common.Scene.Resources;
+    using Slots.Common.Utils;
 
     [SceneResource("Crafting/WalkThrough/walkthrough.object", AsyncStates.Preload)]
     public class CraftingWalkthroughPageUiControl : CraftingPageUiControlBase
