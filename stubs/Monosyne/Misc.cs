@@ -169,8 +169,8 @@ namespace Monosyne.Sprite
 
 namespace Monosyne.MVC
 {
-    /// <summary>A view that shows one item of a data model.</summary>
-    public interface IScrollItem { }
+    /// <summary>A view that shows one item of a data model; the table disposes it when it drops it.</summary>
+    public interface IScrollItem : IDisposable { }
 
     /// <summary>A cell of a data model: row and column.</summary>
     public struct Index : IEquatable<Index>

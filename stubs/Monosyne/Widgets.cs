@@ -213,7 +213,7 @@ namespace Monosyne.Scene.V3.Layout
         public bool Ignore { get; set; }
     }
 
-    public class LayoutElementInfo
+    public class ElementInfo
     {
         public AbstractNode Node { get; set; }
         public Vector2D Position { get; set; }
@@ -242,15 +242,15 @@ namespace Monosyne.Scene.V3.Layout
         public Size VerticalPadding { get; set; }
         public bool Ignore { get; set; }
         /// <summary>The group as one element: the extent of its laid-out elements.</summary>
-        public LayoutElementInfo GetElementInfo()
+        public ElementInfo GetElementInfo()
         {
             var elements = LayoutElements.Where(e => e.Active).ToList();
             var width = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.X + e.BoundingRect.Width);
             var height = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.Y + e.BoundingRect.Height);
-            return new LayoutElementInfo { Node = _owner, Position = _owner.TransformModel.Position, Size = new Size(width, height) };
+            return new ElementInfo { Node = _owner, Position = _owner.TransformModel.Position, Size = new Size(width, height) };
         }
-        public void GetElementInfo(out LayoutElementInfo info) => info = GetElementInfo();
-        public LayoutElementInfo GetElementInfo(AbstractNode node) => new LayoutElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
+        public void GetElementInfo(out ElementInfo info) => info = GetElementInfo();
+        public ElementInfo GetElementInfo(AbstractNode node) => new ElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
     }
 
     public class BoundsLayoutElementNode : ControlNode, Monosyne.Layouts.ILayoutElementHolder
