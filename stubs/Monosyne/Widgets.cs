@@ -15,7 +15,9 @@ namespace Monosyne.Scene.V3.Widgets
         public WidgetNode(IGame game) : base(game) { }
         public Rectangle TouchableArea { get; set; } = new Rectangle();
         public bool AcceptTouch { get; set; } = true;
-        public bool AcceptAllTouchEvent { get; set; }
+        /// <summary>Whether the widget takes every touch (none passes on to the nodes under it).</summary>
+        public bool AcceptsAllTouchEvents { get; private set; }
+        public void AcceptAllTouchEvent() => AcceptsAllTouchEvents = true;
         public event Action<WidgetNode, AbstractTouchEvent> TouchEvent;
         public event Action<WidgetNode> StateChanged;
         public bool IsInPoint(Vector2D point) => TouchableArea.Contains(point);

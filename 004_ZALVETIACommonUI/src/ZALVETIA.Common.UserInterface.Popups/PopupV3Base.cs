@@ -28,6 +28,9 @@ namespace ZALVETIA.Common.UserInterface.Popups
 
         public event Action<T> OnClosed;
 
+        /// <summary>Raised when the back button closes the popup.</summary>
+        public event Action OnNavigatedBack;
+
         public ContainerNode Content => this;
 
         public virtual bool AutoDisposeAfterClose => true;
@@ -59,6 +62,7 @@ namespace ZALVETIA.Common.UserInterface.Popups
         /// <summary>Closes the popup; returns true as the back press is handled.</summary>
         public virtual bool OnNavigateBack()
         {
+            OnNavigatedBack?.Invoke();
             Close();
             return true;
         }
@@ -70,6 +74,7 @@ namespace ZALVETIA.Common.UserInterface.Popups
                 _cancelationTokenSource.Cancel();
                 OnOpened = null;
                 OnClosed = null;
+                OnNavigatedBack = null;
             }
 
             base.Dispose(disposing);

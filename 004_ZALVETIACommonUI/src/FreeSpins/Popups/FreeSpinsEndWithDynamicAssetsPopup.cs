@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Slots.Common.Scene.Resources;
 using Monosyne.Ext;
 using Monosyne.Fsm;
+using Slots.Common.Utils.Machines;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;

@@ -489,7 +489,7 @@ namespace ZALVETIA.Common.UserInterface.BenefitIcons
         {
             try
             {
-                if (!state.SkuBoxInfo.BoxModel.Transparent && state.SkuBoxInfo.BoxModel.Type != Slots.Common.API.Model.SkuBox.SkuBoxTypeEnum.None)
+                if (!state.SkuBoxInfo.BoxModel.Transparent && state.SkuBoxInfo.BoxModel.Type != Slots.Common.API.Model.SkuBox.SkuBoxTypeEnum.Unknown)
                 {
                     return;
                 }

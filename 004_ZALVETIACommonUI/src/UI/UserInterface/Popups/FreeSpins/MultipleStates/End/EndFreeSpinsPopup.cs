@@ -9,6 +9,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.StagesBase;
+using Slots.Common.Utils.Machines;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.MultipleStates.End
 {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using Core;
 using Core.SemaphoreUtils;
 
 namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Benefits

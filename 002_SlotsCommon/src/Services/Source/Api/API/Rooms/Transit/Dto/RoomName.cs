@@ -13,6 +13,7 @@ namespace Slots.Common.API.Model.Rooms
         [Value("Xmas4")] Xmas4 = 6,
         [Value("AllMine")] AllMine = 7,
         [Value("HighLimitRoom")] HighLimitRoom = 8,
-        [Value("AdventureQuest")] AdventureQuest = 9
+        [Value("AdventureQuest")] AdventureQuest = 9,
+        [Value("LobbyV2")] LobbyV2 = 10
     }
 }
