@@ -38,6 +38,18 @@ namespace Monosyne.Utils.Tweeners
         public static float EaseInOut(float t, float b, float c) => b + c * (float)(1 - System.Math.Cos(System.Math.PI * t)) / 2;
     }
 
+    public static class Elastic
+    {
+        /// <summary>Overshoots the end and settles on it in waves of the period (on [0, 1]).</summary>
+        public static float EaseOutOnUnitInterval(float t, float period)
+        {
+            if (t <= 0) return 0;
+            if (t >= 1) return 1;
+            return (float)(System.Math.Pow(2, -10 * t) * System.Math.Sin((t - period / 4) * (2 * System.Math.PI) / period) + 1);
+        }
+        public static float EaseOut(float t) => EaseOutOnUnitInterval(t, 0.3f);
+    }
+
     public static class Back
     {
         private const float S = 1.70158f;
