@@ -37,6 +37,8 @@ namespace Monosyne.Ext
         public static DateTime FromUnixTime(this long seconds) => DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
         /// <summary>"27:05:09" (hours may pass 24).</summary>
         public static string ToTimeWithTotalHoursString(this TimeSpan time) => ((int)time.TotalHours).ToString("00") + time.ToString(@"\:mm\:ss");
+        /// <summary>A timer's text, "hh:mm:ss" (hours may pass 24).</summary>
+        public static string ToTimeString(this TimeSpan time) => time.ToTimeWithTotalHoursString();
     }
 
     public static class MemorySizeExtensions
@@ -105,25 +107,25 @@ namespace Monosyne.Ext
 
 namespace Monosyne.Ext.Utils
 {
+    public static class EventUtils
+    {
+        /// <summary>Subscribes the handler so that it runs on the event's first raise only (it is unsubscribed then).</summary>
+        public static void SubscribeFireOnceEvent(Action<Action> subscribe, Action<Action> unsubscribe, Action handler)
+        {
+            Action once = null;
+            once = () =>
+            {
+                unsubscribe(once);
+                handler?.Invoke();
+            };
+            subscribe(once);
+        }
+    }
+
     public static class MatrixExtensions
     {
         /// <summary>Rows become columns: [reel][line] -> [line][reel].</summary>
         public static List<List<int>> Transpose(this List<List<int>> matrix) => Monosyne.Ext.CollectionExtensions.Transpose(matrix);
-    }
-
-    /// <summary>Events handled once: the handler runs at the first raise, then it is taken off.</summary>
-    public static class EventUtils
-    {
-        public static void SubscribeFireOnceEvent(Action<Action> onSubscribe, Action<Action> onUnSubscribe, Action onEvent)
-        {
-            Action handler = null;
-            handler = () =>
-            {
-                onUnSubscribe(handler);
-                onEvent?.Invoke();
-            };
-            onSubscribe(handler);
-        }
     }
 
     /// <summary>The engine's random numbers: one shared generator.</summary>
