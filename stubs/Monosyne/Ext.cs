@@ -110,15 +110,15 @@ namespace Monosyne.Ext.Utils
     public static class EventUtils
     {
         /// <summary>Subscribes the handler so that it runs on the event's first raise only (it is unsubscribed then).</summary>
-        public static void SubscribeFireOnceEvent(Action<Action> subscribe, Action<Action> unsubscribe, Action handler)
+        public static void SubscribeFireOnceEvent(Action<Action> onSubscribe, Action<Action> onUnSubscribe, Action onEvent)
         {
             Action once = null;
             once = () =>
             {
-                unsubscribe(once);
-                handler?.Invoke();
+                onUnSubscribe(once);
+                onEvent?.Invoke();
             };
-            subscribe(once);
+            onSubscribe(once);
         }
     }
 

@@ -114,7 +114,7 @@ namespace BrivaRix.Android.Select.CompositionModules
             builder.RegisterType<InternalPurchaseService>().As<IInternalPurchaseService>().SingleInstance();
             builder.RegisterType<LantavexPaymentVerifier<PrasPurchase>>().As<InAppPurchases.IPaymentVerifier<PrasPurchase, PaymentExtra>>().SingleInstance();
             builder.RegisterType<LantavexPaymentVerifier<InAppPurchases.Purchase>>().As<InAppPurchases.IPaymentVerifier<InAppPurchases.Purchase, PaymentExtra>>().SingleInstance();
-            builder.RegisterType<Slots.Common.Analytics.EventStreaming.EventStreamWritersFactory>().As<IEventStreamWritersFactory>().SingleInstance();
+            builder.RegisterType<Slots.Common.Analytics.EventStreaming.EventStreamWritersFactory>().As<Slots.Common.Analytics.EventStreaming.IEventStreamWritersFactory>().SingleInstance();
 
             builder.RegisterInstance(_earlyBootstrapper.PrasConfig);
 
