@@ -1,5 +1,6 @@
 namespace TelmeRia.Slot.RespinsSlot
 {
+    using TelmeRia.Core.BaseGame;
     using TelmeRia.Core.BaseGame.GameStateMachine;
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Slot.RespinsSlot;

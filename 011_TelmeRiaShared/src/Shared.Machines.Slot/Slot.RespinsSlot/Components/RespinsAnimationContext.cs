@@ -1,7 +1,6 @@
 namespace TelmeRia.Slot.RespinsSlot
 {
     using TelmeRia.Core.BaseGame;
-    using TelmeRia.Shared.Infra;
     using TelmeRia.Slot.SlotCommon;
     using Monosyne.Components;
     using Slots.Common.API.Model.Machine;
