@@ -35,6 +35,8 @@ namespace TelmeRia.Core.AnimationActivators
             _animIconHolder = animIconHolder;
         }
 
+        public ReelEngine Engine { get; set; }
+
         /// <summary>Whether the wild's icon node is named after the next icon id (the animated wild of a static one).</summary>
         protected virtual bool IsNeedIncrement => true;
 

@@ -16,6 +16,19 @@ namespace TelmeRia.Core.AnimationActivators
 
         public List<IReelAnimationActivator> WrapedActivators { get; }
 
+        /// <summary>The reel engine of every wrapped activator.</summary>
+        public ReelEngine Engine
+        {
+            get => WrapedActivators.Select(a => a.Engine).FirstOrDefault();
+            set
+            {
+                foreach (var activator in WrapedActivators)
+                {
+                    activator.Engine = value;
+                }
+            }
+        }
+
         public void Start(int reelNumber, int iconPosition, int iconIndex, int animationNumber)
         {
             foreach (var activator in WrapedActivators)

@@ -23,6 +23,8 @@ namespace TelmeRia.Core.AnimationActivators
             _nameConvention = nameConvention;
         }
 
+        public ReelEngine Engine { get; set; }
+
         public virtual void Start(int reelNumber, int iconPosition, int iconIndex, int animationNumber)
         {
             var wild = GetWild(reelNumber);
