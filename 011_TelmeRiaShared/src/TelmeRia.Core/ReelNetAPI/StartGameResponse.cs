@@ -20,6 +20,8 @@ namespace TelmeRia.Core.ReelNetAPI
     /// <summary>The prizes of one icon by the number of icons in a win.</summary>
     public class PayTableItem
     {
+        /// <summary>The icon id (the server's paytable item id, the key of <see cref="StartGameResponse.Paytable"/>).</summary>
+        public int Id { get; set; }
         public List<long> Prizes { get; set; } = new List<long>();
     }
 

@@ -46,6 +46,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             {
                 result[item.id] = new PayTableItem
                 {
+                    Id = item.id,
                     Prizes = item.prizes?.Select(prize => (long)prize).ToList() ?? new List<long>()
                 };
             }
