@@ -54,7 +54,7 @@ namespace Monosyne.Renderers
         public string Text
         {
             get => _text;
-            set { if (_text == value) return; _text = value ?? string.Empty; TextChanged?.Invoke(); }
+            set { if (_text == value) return; _text = value ?? string.Empty; TextChanged?.Invoke(_text); }
         }
         public long Number { get => long.TryParse(_text, out var n) ? n : 0; set => Text = value.ToString(Format ?? string.Empty); }
         public string Format { get; set; }
@@ -65,7 +65,7 @@ namespace Monosyne.Renderers
         public bool Clip { get; set; }
         public bool IsWaterMarked { get; set; }
         public StretchMode StretchMode { get; set; }
-        public event Action TextChanged;
+        public event Action<string> TextChanged;
     }
 
     public enum RenderTargetRendererMode { Static, Lazy, Dynamic }

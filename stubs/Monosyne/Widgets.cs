@@ -208,6 +208,13 @@ namespace Monosyne.Scene.V3.Layout
 {
     public enum Alignment { Start, Center, End, Stretch }
 
+    /// <summary>One element of a layout group, read as an element: its place and size.</summary>
+    public static class LayoutElementNodeExtensions
+    {
+        public static void GetElementInfo(this Monosyne.Scene.V3.AbstractNode node, out ElementInfo info)
+            => info = new ElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
+    }
+
     public class LayoutElement
     {
         public Alignment HAlignment { get; set; }
@@ -240,8 +247,8 @@ namespace Monosyne.Scene.V3.Layout
         private readonly AbstractNode _owner;
         public LayoutGroup(AbstractNode owner) { _owner = owner; }
         public List<AbstractNode> LayoutElements => _owner.Children.Where(c => !(c is BoundsLayoutElementNode b) || !b.LayoutElement.Ignore).ToList();
-        public float HorizontalSpacing { get; set; }
-        public float VerticalSpacing { get; set; }
+        public int HorizontalSpacing { get; set; }
+        public int VerticalSpacing { get; set; }
         public Size HorizontalPadding { get; set; }
         public Size VerticalPadding { get; set; }
         public bool Ignore { get; set; }

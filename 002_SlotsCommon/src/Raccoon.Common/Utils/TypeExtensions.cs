@@ -699,7 +699,15 @@ namespace Slots.Common.Utils
             None,
             Up,
             Down,
-            ConditionalDecimal
+            ConditionalDecimal,
+
+            // Names other callers give Up and Down
+            Ceiling = Up,
+            Floor = Down,
+            RoundDown = Down,
+            // None shows the value by its format: to the nearest, midpoint away from zero
+            Round = None,
+            MidpointAwayFromZero = None
         }
     }
 }

@@ -83,7 +83,7 @@ namespace ZALVETIA.Common.UI.UserInterface.SpotTheDiff
         {
             base.OnInitialize();
 
-            _swipeNode = new SwipeNode(_game, _islandsHolder.BoundingRect.Size());
+            _swipeNode = new SwipeNode(_game, _islandsHolder.BoundingRect.Size(), false);
 
             _swipeNode.SwipeNext += OnRightButtonClicked;
             _swipeNode.SwipePrevious += OnLeftButtonClicked;
@@ -334,7 +334,7 @@ namespace ZALVETIA.Common.UI.UserInterface.SpotTheDiff
                 return;
             }
 
-            if(_stageStatuses[index] == SpotTheDiffStageStatus.NotAvailable || _tilesCount < _stageCosts[index])
+            if(_stageStatuses[index] == SpotTheDiffStageStatus.Locked || _tilesCount < _stageCosts[index])
             {
                 PlayBtn_Dis();
                 return;

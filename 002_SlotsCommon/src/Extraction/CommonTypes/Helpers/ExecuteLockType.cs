@@ -4,6 +4,12 @@ namespace Slots.Common.Helpers {
         FirstAndLast = 0,
 
         // CoinTransfer case
-        FirstOnly = 1
+        FirstOnly = 1,
+
+        // Names other callers give the same two cases
+        WaitWithCancellation = FirstAndLast,
+        Replace = FirstAndLast,
+        Skip = FirstOnly,
+        SingleExecution = FirstOnly
     }
 }

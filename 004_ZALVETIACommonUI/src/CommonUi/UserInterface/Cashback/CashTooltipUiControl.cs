@@ -107,7 +107,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Cashback
                     TooltipContent_MaxWin();
                     break;
 
-                case CashbackType.XlWins:
+                case CashbackType.XLWins:
                     TooltipCash_Regular();
                     TooltipContent_XlWins();
                     break;

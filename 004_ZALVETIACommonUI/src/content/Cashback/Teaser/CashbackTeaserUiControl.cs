@@ -80,7 +80,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Cashback
         {
             switch (cashbackType)
             {
-                case CashbackType.None:
+                case CashbackType.Unknown:
                     break;
                 case CashbackType.PayBack:
                     TeaserIcon_PayBack();

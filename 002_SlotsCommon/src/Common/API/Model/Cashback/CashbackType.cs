@@ -9,5 +9,7 @@ namespace Slots.Common.API.Model.Cashback
         Leprechaun,
         PetWashMe,
         Lulu,
+        PayBack,
+        Identify,
     }
 }

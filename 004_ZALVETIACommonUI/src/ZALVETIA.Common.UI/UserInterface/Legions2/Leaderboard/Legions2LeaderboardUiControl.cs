@@ -91,7 +91,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2.Leaderboard
             _userIconCancellationTokenSource = new CancellationTokenSource();
             _userIconHolder.RemoveAllChildren();
 
-            if (avatarId.IsNullOrEmpty() && credentialType != CredentialType.Fb.String())
+            if (avatarId.IsNullOrEmpty() && credentialType != CredentialType.SocialNetwork.String())
             {
                 avatarId = defaultAvatarId;
             }

@@ -14,6 +14,6 @@ namespace ZALVETIA.Common.UI.Model.Legions.Common
 		public const int MissionEndsSlotDelayMs = 6000;
 
 		public static readonly NumberDisplayOptions DefaultRewardNumberOptions =
-			new NumberDisplayOptions(3, 1, "0.#", TypeExtensions.RoundingMode.FLOOR);
+			new NumberDisplayOptions(3, 1, "0.#", TypeExtensions.RoundingMode.Floor);
 	}
 }

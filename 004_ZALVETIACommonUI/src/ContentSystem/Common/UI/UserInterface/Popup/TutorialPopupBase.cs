@@ -60,7 +60,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            _swipeNode = new SwipeNode(_game, PagesHolder.BoundingRect.Size());
+            _swipeNode = new SwipeNode(_game, PagesHolder.BoundingRect.Size(), false);
             _swipeNode.SwipeNext += ClickNextButton;
             _swipeNode.SwipePrevious += ClickPreviousButton;
         }

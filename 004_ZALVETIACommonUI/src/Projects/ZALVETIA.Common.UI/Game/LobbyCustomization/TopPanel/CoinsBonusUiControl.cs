@@ -237,7 +237,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.TopPanel
 
         public void SetAutoCollectSummaryState(long coinsAmount, int collectCounts = 0)
         {
-            string coinsToString = coinsAmount.ToShortenedString(4, 1, roundingMode: TypeExtensions.RoundingMode.Ceil);
+            string coinsToString = coinsAmount.ToShortenedString(4, 1, roundingMode: TypeExtensions.RoundingMode.Ceiling);
             if (collectCounts > 1)
             {
                 _autoCollectSummaryTxt.TextRenderer.Text = $"  You've amassed {collectCounts} Coin Bonuses of {coinsToString}";

@@ -148,7 +148,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions.Leaderboard
             _userIconCancellationTokenSource.Cancel();
             _userIconCancellationTokenSource = new CancellationTokenSource();
             _userIconHolder.RemoveAllChildren();
-            if (CurrentUserInfo.AvatarId.IsNullOrEmpty() && CurrentUserInfo.CredentialType != CredentialType.Facebook.String())
+            if (CurrentUserInfo.AvatarId.IsNullOrEmpty() && CurrentUserInfo.CredentialType != CredentialType.SocialNetwork.String())
             {
                 CurrentUserInfo.AvatarId = CurrentUserInfo.DefaultAvatar;
             }

@@ -92,7 +92,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions.Leaderboard
 
             _userIconHolder.RemoveAllChildren();
 
-            if (avatarId.IsNullOrEmpty() && credentialType != CredentialType.Facebook.String())
+            if (avatarId.IsNullOrEmpty() && credentialType != CredentialType.SocialNetwork.String())
             {
                 avatarId = defaultAvatarId;
             }
