@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UiTools;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
@@ -8,6 +7,7 @@ using Slots.Common;
 using Slots.Common.Helpers;
 using System;
 using System.Threading.Tasks;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace ZALVETIA.Common.UI.UserInterface.Palace.Behaviors
 {
