@@ -253,7 +253,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2
 			_holder_avatar.RemoveAllChildren(ComponentRemoveMode.Dispose);
 			string avatarKey = userInfo.AvatarId;
 			string credentialValue = userInfo.CredentialValue;
-			if (userInfo.AvatarId.IsNullOrEmpty() && credentialValue != CredentialType.Twitter.String())
+			if (userInfo.AvatarId.IsNullOrEmpty() && credentialValue != CredentialType.SocialNetwork.String())
 			{
 				avatarKey = userInfo.DefaultAvatar;
 			}

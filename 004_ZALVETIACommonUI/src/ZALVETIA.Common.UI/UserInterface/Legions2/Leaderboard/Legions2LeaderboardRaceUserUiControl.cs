@@ -202,7 +202,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2.Leaderboard
             _userIconHolder.RemoveAllChildren(mode: ComponentRemoveMode.Destroy);
 
             if (CurrentUserInfo.AvatarId.IsNullOrEmpty() && 
-                CurrentUserInfo.CredentialType != CredentialType.AccountGuid.String())
+                CurrentUserInfo.CredentialType != CredentialType.SocialNetwork.String())
             {
                 CurrentUserInfo.AvatarId = CurrentUserInfo.DefaultAvatar;
             }
