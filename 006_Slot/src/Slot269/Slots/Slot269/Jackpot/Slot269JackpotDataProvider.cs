@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.APIExtension;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Slot.Slot253.Jackpot;

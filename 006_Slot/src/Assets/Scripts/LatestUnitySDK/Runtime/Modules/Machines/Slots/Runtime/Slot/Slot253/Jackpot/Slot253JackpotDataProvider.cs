@@ -5,6 +5,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Managers;
     using TelmeRia.Shared.Slot.Components.Jackpot;
+    using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
     using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
     using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
     using Slots.Common;
