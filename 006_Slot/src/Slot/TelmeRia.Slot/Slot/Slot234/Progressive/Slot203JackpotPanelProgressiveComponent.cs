@@ -27,7 +27,6 @@ using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.Slot.Slot203.Popups.BonusJackpot;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot203;
-using TelmeRia.Slot.SlotCommon.Slot203.Slot203Events;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using Monosyne;
 using Monosyne.Actions;
