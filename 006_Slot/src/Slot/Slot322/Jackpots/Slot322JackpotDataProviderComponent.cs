@@ -7,7 +7,6 @@ using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Slot.Slot322.Resources;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 
