@@ -3,7 +3,6 @@ namespace TelmeRia.Slot.Slot.Slot309.Progress
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using TelmeRia.Shared.GameProcessing;
     using Monosyne;
     using Monosyne.Ext.Utils;
     using Slots.Common.Machines.Resources;

@@ -3,7 +3,6 @@ namespace TelmeRia.Slot.Slot.Slot309.Progress
     using System;
     using System.Threading;
     using System.Threading.Tasks;
-    using ZALVETIA.Common.UI.CommonNode;
     using ZALVETIA.Common.UI.UserInterface.Popups;
     using ZALVETIA.Common.UserInterface;
     using Monosyne;
