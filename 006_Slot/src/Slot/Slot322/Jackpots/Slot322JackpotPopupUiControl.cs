@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.Animation.Utilities;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Popups;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.DisplayMode;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot321.Footer.Events;
 using Slots.Common;

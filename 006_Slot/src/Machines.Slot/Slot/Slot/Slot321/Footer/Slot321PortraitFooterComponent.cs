@@ -1,4 +1,3 @@
-using TelmeRia.Common.UI.InfoPanelData.Common.Utils;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
