@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using Autofac;
 using Monosyne;
 using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.API.Model.Rooms;
@@ -11,7 +12,10 @@ using Slots.Common.Navigation;
 using Slots.Common.Scene.Components;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
+using TelmeRia.Slot.Factory;
+using XLog;
 using ZALVETIA.Common.UserInterface;
+using ZALVETIA.Common.UserInterface.GameIconFactory;
 
 namespace ZALVETIA.Common.UI.UserInterface.Lobby
 {
@@ -25,10 +29,15 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
     /// The lobby's stage: its preload creates the lobby screen on its scene, shows it in the game's component
     /// manager with the games, in the lobby room, with its music; its screen (the view context that popups are
     /// shown on) is the lobby screen's. It runs until it is cancelled; a sub-stage (a slot, a feature) runs on top
-    /// of it, and the lobby's music stops while the stage is paused.
+    /// of it, and the lobby's music stops while the stage is paused. A click on a machine's icon opens the machine:
+    /// its components builder comes from the machine's builder factory (IComponentsBuilderFactory, keyed by the
+    /// machine's sub-game id), which builds the slot's components in the stage's scope.
     /// </summary>
     public class LobbyStage : IStage<LobbyStageParams, StageResultBase>
     {
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(LobbyStage));
+
+        private readonly ILifetimeScope _scope;
         private readonly IUiControlFactory _uiControlFactory;
         private readonly IComponentManager _componentManager;
         private readonly IFeaturesChecker _featuresChecker;
@@ -40,8 +49,9 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
 
         public LobbyStage(IUiControlFactory uiControlFactory, IComponentManager componentManager,
             IFeaturesChecker featuresChecker, IFramePulse framePulse, INavigationStackService navigationStack,
-            ILowPerformanceModeProvider lowPerformanceModeProvider)
+            ILowPerformanceModeProvider lowPerformanceModeProvider, ILifetimeScope scope)
         {
+            _scope = scope;
             _uiControlFactory = uiControlFactory;
             _componentManager = componentManager;
             _featuresChecker = featuresChecker;
@@ -71,6 +81,9 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         /// <summary>The parameters the stage was loaded with.</summary>
         public LobbyStageParams Parameters { get; private set; }
 
+        /// <summary>The step that the opening of the last machine clicked reached (where it stopped, if it did).</summary>
+        public string OpeningStep { get; private set; }
+
         public void Load(LobbyStageParams parameters, Dictionary<string, object> properties)
         {
             Parameters = parameters;
@@ -85,8 +98,48 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
 
             await LobbyScreen.Init();
             LobbyScreen.ShowGames(parameters.Games ?? new List<GameSubType>());
+            LobbyScreen.GameClicked += OnGameClicked;
             LobbyScreen.EnterToRoom(RoomName.Lobby, false);
             LobbyScreen.PlayMusic();
+        }
+
+        private void OnGameClicked(int gameSubTypeId, GameIconLocation location)
+        {
+            OpenGame(gameSubTypeId);
+        }
+
+        /// <summary>
+        /// Opens the machine: its builder factory creates the components builder on the stage's scope, which builds
+        /// the machine's config and components. The slot game that loads them (GraphicsSlotGame: the start-game
+        /// request, the slot's scene) is not created from the lobby in the sources, so the opening stops there.
+        /// </summary>
+        public void OpenGame(int gameSubTypeId)
+        {
+            OpeningStep = "the machine's builder factory";
+            Log.Info($"Opening machine {gameSubTypeId}");
+            try
+            {
+                var builderFactory = _scope.ResolveOptionalKeyed<IComponentsBuilderFactory>(gameSubTypeId);
+                if (builderFactory == null)
+                {
+                    Log.Warn($"slot open stopped at: {OpeningStep}: machine {gameSubTypeId} has no builder factory (IComponentsBuilderFactory keyed by its id) in the build");
+                    return;
+                }
+
+                OpeningStep = "the machine's components";
+                using (var componentsBuilder = builderFactory.Create(_scope))
+                {
+                    componentsBuilder.BuildCustomGameConfig(gameSubTypeId);
+                    componentsBuilder.BuildComponents();
+
+                    OpeningStep = "the slot game";
+                    Log.Warn($"slot open stopped at: {OpeningStep}: machine {gameSubTypeId} built {componentsBuilder.GetComponents().Length} components, nothing in the sources creates its slot game (GraphicsSlotGame) from the lobby");
+                }
+            }
+            catch (Exception e)
+            {
+                Log.Error($"slot open stopped at: {OpeningStep}: {e.GetType().Name}: {e.Message}", e);
+            }
         }
 
         public Task<StageResultBase> Run()
@@ -153,6 +206,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         {
             if (LobbyScreen != null)
             {
+                LobbyScreen.GameClicked -= OnGameClicked;
                 LobbyScreen.StopMusic();
                 _componentManager.Remove(LobbyScreen.Node);
                 LobbyScreen = null;
