@@ -167,6 +167,22 @@ namespace Lantavex.Tests.Start
             Assert.Equal("the lobby shown", ((BrivaRix.BrivaRixGame)((Monosyne.Platform.Android.AndroidActivity)result.Activity).Game).LoadingStep);
         }
 
+        [Fact]
+        public void ClickOnAMachineOpensItUpToWhereTheSourcesGo()
+        {
+            using var server = RunningGame.StartServers();
+
+            RunningGame.AfterFrames(LobbyWait, container =>
+            {
+                // The click on the catalog machine 276's icon reaches the lobby stage's opening of the machine; no
+                // builder factory of a catalog machine is in the build yet, so it stops at the machine's builder.
+                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
+                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game276").Click();
+
+                Assert.Equal("the machine's builder factory", lobbyStage.OpeningStep);
+            });
+        }
+
         private sealed class PauseListener : IListener<GamePausedEvent>
         {
             public int Paused;
