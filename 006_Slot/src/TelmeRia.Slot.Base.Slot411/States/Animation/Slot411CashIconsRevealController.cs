@@ -3,7 +3,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Shared.Slot.Footer.WinAmount;
-using TelmeRia.Shared.Slot.Helpers;
 using TelmeRia.Slot.Slot.Slot377.Configs;
 using TelmeRia.Slot.Slot.Slot377.Features;
 using TelmeRia.Slot.Slot.Slot377.Features.BowlCollect;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Controls.Logic;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
