@@ -105,7 +105,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Popups.Respins
 
 namespace TelmeRia.Slot.Slot.Slot367.Popups.Respins
 {
-    [DynamicSlotResource(formatString: "slot/popups/re_spins/{0}.object")]
+    [DynamicSlotResource("slot/popups/re_spins/{0}.object")]
     public class Slot367StartReSpinsPopup : StartReSpinsPopup
     {
         public Slot367StartReSpinsPopup(Monosyne.Scene.V3.ContainerNode node) : base(node)
