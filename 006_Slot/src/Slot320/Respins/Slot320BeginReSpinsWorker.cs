@@ -6,6 +6,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Events.RespinEvents;

@@ -12,6 +12,7 @@ using TelmeRia.Shared.Popups.ReSpins.Controllers;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.Footer.WinAmount;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Events.RespinEvents;

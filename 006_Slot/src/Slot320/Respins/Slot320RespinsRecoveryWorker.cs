@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.Footer;

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot409.Configs;
 using TelmeRia.Slot.Slot.Slot409.Icons;

@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot409.Configs;
 using TelmeRia.Slot.Slot.Slot409.Progressive;
