@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using TelmeRia.Core;
+using Monosyne.Components;
+using ReelsEngine;
+
+namespace TelmeRia.Slot.Components.LandingAnimator
+{
+    /// <summary>
+    /// A landing animation component whose animators are <see cref="ParametricLandingAnimator"/>s (or slots' own ones made
+    /// with the same parameters): each gets the count of win icons that wins and the most win icons each reel can hold.
+    /// </summary>
+    class ParametricLandingAnimationComponent<TLandingAnimator> : BaseLandingAnimationComponent<TLandingAnimator>
+        where TLandingAnimator : BaseLandingAnimator
+    {
+        private readonly int _minIconsToWin;
+        private readonly int[] _maxIconOnReel;
+
+        public ParametricLandingAnimationComponent(IList<int> enginesIndexes,
+            bool playLandingAfterStopPressed,
+            int minIconsToWin,
+            int[] maxIconOnReel = null,
+            params int[] iconsIds)
+            : base(enginesIndexes, playLandingAfterStopPressed, iconsIds)
+        {
+            _minIconsToWin = minIconsToWin;
+            _maxIconOnReel = maxIconOnReel;
+        }
+
+        protected override object[] GetParameters(ReelEngine reelEngine, int engineIndex, int gameSubTypeId,
+            Func<List<List<int>>> viewReelsGetter, GameComponent soundsScene, IIconModel iconModel,
+            bool playLandingAfterStopPressed, int[] iconsIds)
+        {
+            return new object[] { reelEngine, engineIndex, gameSubTypeId, viewReelsGetter, playLandingAfterStopPressed, _minIconsToWin, _maxIconOnReel, iconsIds };
+        }
+    }
+}
