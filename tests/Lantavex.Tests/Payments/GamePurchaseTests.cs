@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Threading;
 using Autofac;
 using InAppPurchases.Pras;
 using PrasBillingSdk;
@@ -43,6 +45,35 @@ namespace Lantavex.Tests.Payments
                 Assert.False(purchased);
                 Assert.Equal("coins_100", requested);
                 Assert.True(store.CanMakePayments);
+            });
+        }
+
+        // Only the test's own call makes the billing stand-in answer paid: the store's purchase flow (SelectPaymentsModule
+        // joins PurchaseRequested to it) buys the product, and the paid purchase comes to the game's payment service as
+        // restored, kept for the server's check (the servers' stand-in completes no store receipt: it stays unconsumed).
+        [Fact]
+        public void PaidPurchaseOfTheGameIsBoughtAtTheStoreAndHandedToTheGame()
+        {
+            using var server = RunningGame.StartServers();
+            PrasSdk.Reset();
+            PrasSdk.AnswerPaid("coins_100");
+
+            RunningGame.WhileResumed(container =>
+            {
+                var payments = container.Resolve<PaymentsFacadeSwitcher>().GetActiveService();
+                var kept = container.Resolve<InAppPurchases.IPaymentStorage<PrasPurchase, Slots.Common.PaymentsV2.NPS.PaymentExtra>>();
+
+                var result = payments.Buy(new PaymentInfo
+                {
+                    ProductType = ProductType.Coins,
+                    ProductName = "coins_100",
+                    TransactionId = 1002,
+                    UserDbId = 42
+                }, "funnel-2").GetAwaiter().GetResult();
+
+                Assert.NotEqual(Slots.Common.Payments.PaymentStatusV2.Completed, result.Status);
+                Assert.True(SpinWait.SpinUntil(() => kept.GetAll().Any(p => p.ProductName == "coins_100" && p.Purchase != null), 5000));
+                Assert.Empty(PrasSdk.ConsumedTokens);
             });
         }
     }

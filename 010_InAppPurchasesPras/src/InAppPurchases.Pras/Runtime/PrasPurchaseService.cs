@@ -172,6 +172,7 @@ namespace InAppPurchases.Pras
                 }
 
                 var tempPurchase = new PrasPurchase();
+                tempPurchase.ProductName = productName;
                 tempPurchase.PurchaseData = prasPurchase.PurchaseData;
                 tempPurchase.PurchaseSignature = prasPurchase.Signature;
                 tempPurchase.OrderId = prasPurchase.OrderId;

@@ -44,6 +44,8 @@ namespace BrivaRix.Android.Select.CompositionModules
 
         private readonly SelectEarlyBootstrapper _earlyBootstrapper;
 
+        private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger(nameof(SelectPaymentsModule));
+
         public SelectPaymentsModule(EarlyBootstrapper earlyBootstrapper)
             : base(earlyBootstrapper)
         {
@@ -66,7 +68,8 @@ namespace BrivaRix.Android.Select.CompositionModules
             builder.RegisterType<PrasPurchaseService>()
                 .As<InAppPurchases.EPayments.IEPaymentsPurchaseService<PrasPurchase>>()
                 .AsSelf()
-                .SingleInstance();
+                .SingleInstance()
+                .OnActivated(e => e.Instance.PurchaseRequested += productName => StartPrasPurchase(e.Instance, productName));
 
             builder.RegisterType<SelectPurchaseServiceDecorator>()
                 .As<InAppPurchases.IPurchaseService<PrasPurchase>>()
@@ -160,6 +163,25 @@ namespace BrivaRix.Android.Select.CompositionModules
             )
             .As<IEPaymentsApiService>()
             .SingleInstance();
+        }
+
+        // The store asks for a product it does not hold yet: the Pras SDK's purchase flow buys it, and a purchase paid
+        // there is handed to the game as restored (PrasPurchaseService.Purchase now finds it in the store).
+        private static async void StartPrasPurchase(PrasPurchaseService purchaseService, string productName)
+        {
+            try
+            {
+                await purchaseService.GetCurrentBillingService().PurchaseProduct(productName);
+                await purchaseService.Purchase(productName);
+            }
+            catch (PurchaseCanceledException)
+            {
+                Log.Info($"Purchase of '{productName}' cancelled.");
+            }
+            catch (System.Exception ex)
+            {
+                Log.Error($"Purchase of '{productName}' failed.", ex);
+            }
         }
     }
 }
