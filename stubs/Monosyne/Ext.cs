@@ -45,6 +45,7 @@ namespace Monosyne.Ext
     {
         /// <summary>A byte count in megabytes, as text.</summary>
         public static string BytesToMb(this int bytes) => (bytes / (1024f * 1024f)).ToString("0.##", global::System.Globalization.CultureInfo.InvariantCulture) + " MB";
+        public static string BytesToMb(this long bytes) => (bytes / (1024f * 1024f)).ToString("0.##", global::System.Globalization.CultureInfo.InvariantCulture) + " MB";
     }
 
     public static class StringExtensions

@@ -1,6 +1,6 @@
 using System;
 using ApiCommunication.API.Infra.Communicators;
-using ApiCommunication.API.Infra.Conveyor;
+using Slots.Common.API.RequestConveyor;
 using Slots.Common.API.Model;
 
 namespace Slots.Common.API
@@ -8,7 +8,7 @@ namespace Slots.Common.API
     [ObsoleteAttribute("Use AuthenticatedApi instead")]
     public class AuthenticatedApiOld : AuthenticatedApiBase<AuthenticatedRequestOld>
     {
-        protected AuthenticatedApiOld(IGameSession gameSession, IRequestConveyor requestConveyor, IServerCommunicator serverCommunicator)
+        protected AuthenticatedApiOld(IGameSession gameSession, IRequestConveyorWithAnalytics requestConveyor, IServerCommunicator serverCommunicator)
             : base(gameSession, requestConveyor, serverCommunicator)
         {
         }

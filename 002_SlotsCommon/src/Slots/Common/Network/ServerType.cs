@@ -182,5 +182,6 @@ namespace Slots.Common.Network
 		VegasHeist = 176,
 		XBlast = 177,
 		XBlastProgress = 178,
+		BoardGames = 179,
 	}
 }

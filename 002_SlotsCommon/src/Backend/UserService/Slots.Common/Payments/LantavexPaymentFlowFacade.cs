@@ -47,9 +47,9 @@ namespace Slots.Common.Payments
             _eventStream = eventStream;
         }
 
-        public async Task<PaymentInfo> Buy(CurrencyInfoBase currencyInfo, ProductType productType, TransactionSource transactionSource, long userDbId, string tranFunnelId)
+        public async Task<PaymentsV2.PaymentInfo> Buy(CurrencyInfoBase currencyInfo, ProductType productType, TransactionSource transactionSource, long userDbId, string tranFunnelId)
         {
-            var info = new PaymentInfo
+            var info = new PaymentsV2.PaymentInfo
             {
                 ProductType = productType,
                 ProductName = currencyInfo.productName,
@@ -157,7 +157,7 @@ namespace Slots.Common.Payments
             return info;
         }
 
-        private static void AddPurchaseInfo(PaymentInfo info, CurrencyInfoBase currencyInfo, PurchaseResult purchaseResult, long userDbId)
+        private static void AddPurchaseInfo(PaymentsV2.PaymentInfo info, CurrencyInfoBase currencyInfo, PurchaseResult purchaseResult, long userDbId)
         {
             info.CurrencyInfo = currencyInfo;
             info.TransactionId = purchaseResult.PaymentTransaction?.TransactionTicket ?? 0;
@@ -167,7 +167,7 @@ namespace Slots.Common.Payments
             info.RewardBundles = purchaseResult.PaymentTransaction?.Bundles?.ToRewardsBundles();
         }
 
-        private void HandleException(PaymentInfo paymentInfo, Exception flowEx, string tranFunnelId)
+        private void HandleException(PaymentsV2.PaymentInfo paymentInfo, Exception flowEx, string tranFunnelId)
         {
             Log.Info($"[Subscription] Error when trying to purchase: {paymentInfo.ProductName}, exception: {flowEx}.");
             _eventStream.LogFeatureError(GameErrorsEventType.Subscription, "Error on purchase flow using payment flow", flowEx);

@@ -5,6 +5,8 @@ using Slots.Common.Payments;
 
 namespace Slots.Common.Payments.Abstract
 {
+	using PaymentInfo = Slots.Common.PaymentsV2.PaymentInfo;
+
 	public interface ILantavexPaymentFlowFacade
 	{
 		Task<PaymentInfo> Buy(CurrencyInfoBase currencyInfo, ProductType productType, TransactionSource transactionSource, long userDbId, string tranFunnelId);

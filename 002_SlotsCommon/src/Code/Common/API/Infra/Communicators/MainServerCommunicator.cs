@@ -36,15 +36,15 @@ namespace Slots.Common.API.Infra.Communicators
 				result = (SlotsServerResponseDto<T>) responseDataDelegate.Invoke(typeof (SlotsServerResponseDto<T>));
 			}
 
-			if (result.Result == null && result.service == null)
+			if (result.ParsedResult == null && result.service == null)
 				throw new InvalidResponseException("Both result and service are null. Probably response is incorrectly formed");
 
 			errorCode = GetErrorCode(result);
 
 			if (errorCode != 0)
-				return new UniformResponse<T> (result.Result, errorCode);
+				return new UniformResponse<T> (result.ParsedResult, errorCode);
 
-			return new UniformResponse<T> (result.Result);
+			return new UniformResponse<T> (result.ParsedResult);
 		}
 
 		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate, System.Net.HttpStatusCode? httpStatusCode = null)
