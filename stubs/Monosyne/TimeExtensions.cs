@@ -1,5 +1,5 @@
 // Stand-in for the engine's time extensions (Monosyne.Ext): a server time in milliseconds since the Unix epoch as
-// a UTC DateTime.
+// a UTC DateTime, and back.
 using System;
 
 namespace Monosyne.Ext
@@ -8,5 +8,9 @@ namespace Monosyne.Ext
     {
         public static DateTime ToDateTime(this long unixTimeMilliseconds) =>
             DateTimeOffset.FromUnixTimeMilliseconds(unixTimeMilliseconds).UtcDateTime;
+
+        /// <summary>A UTC time as milliseconds since the Unix epoch.</summary>
+        public static long ToUnixTimeTotalMilliseconds(this DateTime time) =>
+            (long)(time.ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds;
     }
 }

@@ -18,5 +18,19 @@ namespace Slots.Common.Utils
         {
             return source.Intersect(other).Any();
         }
+
+        /// <summary>The index of the first item that matches, or -1.</summary>
+        public static int FirstIndexOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            var index = 0;
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                    return index;
+                index++;
+            }
+
+            return -1;
+        }
     }
 }
