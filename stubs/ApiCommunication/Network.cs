@@ -175,7 +175,7 @@ namespace ApiCommunication.Network
             var result = GetResult();
             if (result != null && !result.IsSuccessful)
             {
-                throw new ApiResponseException($"Error {result.ErrorCode} @ {RpcAddress}: {result.ErrorDescription}", result.ErrorCode);
+                throw new ApiResponseException($"Error {result.ErrorCode} @ {RpcAddress}: {result.ErrorDescription}", result.ErrorCode) { Response = HttpResponse?.Content };
             }
         }
     }
@@ -224,6 +224,9 @@ namespace ApiCommunication.Exceptions
         }
 
         public long ErrorCode { get; }
+
+        /// <summary>The server's answer, as text (when there was one).</summary>
+        public string Response { get; set; }
     }
 
     // The server could not be reached, or answered with a failed HTTP status and no readable body.
