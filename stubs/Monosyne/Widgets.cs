@@ -117,6 +117,7 @@ namespace Monosyne.Scene.V3.Widgets
         public WidgetNode HorizontalBar { get; set; }
         public void AddContent(AbstractNode node) => _content.AddChild(node);
         public void RemoveContent(AbstractNode node) => _content.RemoveChild(node);
+        public void RemoveContent(AbstractNode node, Monosyne.Components.ComponentRemoveMode mode) => _content.RemoveChild(node, mode);
         /// <summary>Scrolls to an offset through the scroll-to behaviour (the stand-in's gets there at once).</summary>
         public void ScrollTo(Vector2D offset)
         {

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 
 namespace TelmeRia.Slot.SlotCommon
 {
-	internal class ReelsProbe
+	internal static class ReelsProbe
 	{
 		/// <summary>
 		/// Trasform line reels to reel lines reelLine[lineIndex(RowIndex)][reelIndex] = reelLine[reelIndex][lineIndex(RowIndex)]
 		/// </summary>
-		public static List<List<int>> ToReelLine(List<List<int>> lineReel, int reelCount)
+		public static List<List<int>> ToReelLine(this List<List<int>> lineReel, int reelCount)
 		{
 			if (lineReel == null || lineReel.Count == 0)
 			{

@@ -51,14 +51,23 @@ namespace TelmeRia.Core.BaseGame
         public BaseReelsGame(IGameConfig gameConfig)
         {
             GameConfig = gameConfig;
+            GameLogic = new ReelsGameLogic(this);
         }
 
         public IGameConfig GameConfig { get; }
+
+        public ReelsGameLogic GameLogic { get; }
 
         public ReelEngine ReelEngine => GameEnvironment?.ReelEngine;
 
         /// <summary>Raised when every reel has stopped.</summary>
         public event Action OnSlotStop;
+
+        /// <summary>Raised when the game starts on a bonus game that was left unfinished (its recovery).</summary>
+        public event Action BonusRecovery;
+
+        /// <summary>Raised when a spin wins a bonus game.</summary>
+        public event Action Bonus;
 
         public override void StartGame(GameEnvironment environment, StartGameResponse startGameResp)
         {

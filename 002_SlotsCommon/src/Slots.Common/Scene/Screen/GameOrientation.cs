@@ -8,6 +8,14 @@ namespace Slots.Common.Screen
 
         Portrait,
 
-        Vertical = Portrait
+        Vertical = Portrait,
+
+        // the names other versions' machines give the same orientations
+        Default = Landscape,
+        Horizontal = Landscape,
+        HorizontalScreen = Landscape,
+        portrait = Portrait,
+        PORTRAIT = Portrait,
+        VERTICAL = Portrait
     }
 }

@@ -791,5 +791,7 @@ namespace Slots.Common.FeatureChecker
         [Value("apps-flyer.use-deep-link")] AppsFlyerUseDeepLink = 2011,
         [Value("spin-skin.dynamic-spin-skin")] DynamicSpinSkin = 2012,
         Sale = 2013,
+        C_Cheat_Panel = 2014,
+        C_Cheat_Slot = 2015,
     }
 }

@@ -32,7 +32,11 @@ namespace Slots.Common.Network.ApiRequests
             [Value("WIN_JACKPOT")] WinJackpot        = 11,
             [Value("SURPRISE_BONUS")] SurpriseBonus  = 12,
             [Value("FINISH_FRENZY_MODE")] FinishFrenzy = 13,
-            [Value("REPLICATION_CHEAT")] ReplicationCheat = 14
+            [Value("REPLICATION_CHEAT")] ReplicationCheat = 14,
+
+            // the names other versions give: no cheat; the custom reels that the cheat panel sets on this device
+            None = NoCheat,
+            CustomReelsCheat = CheatConfigFromDevice
         }
 
         public enum MaasCheat

@@ -17,6 +17,12 @@ namespace Slots.Common.SlotUi.Footer.Cheats
 
         public CheckBoxNode CheckBox => _item_chbx;
 
+        public bool Checked
+        {
+            get => _item_chbx.Checked;
+            set => _item_chbx.Checked = value;
+        }
+
         public CheatItemUiControl(AbstractNode rootSceneObject)
           : base(rootSceneObject)
         {
