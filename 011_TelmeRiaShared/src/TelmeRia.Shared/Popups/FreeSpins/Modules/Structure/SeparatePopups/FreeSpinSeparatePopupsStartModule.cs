@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using Autofac;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Start;
+
+namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
+{
+    /// <summary>
+    /// The free spins start popup as a popup of its own, closing as the machine's closing structure says.
+    /// </summary>
+    public class FreeSpinSeparatePopupsStartModule : Module
+    {
+        private readonly IDictionary<PopupClosingStructureType, Action<ContainerBuilder>> _closingStructuresRegistrationMapping;
+        private readonly PopupClosingStructureType _closingStructureType;
+
+        public FreeSpinSeparatePopupsStartModule(PopupClosingStructureType closingStructureType)
+        {
+            _closingStructureType = closingStructureType;
+
+            _closingStructuresRegistrationMapping = new Dictionary<PopupClosingStructureType, Action<ContainerBuilder>>
+            {
+                {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoCloseWithButtonStructure}
+            };
+        }
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            _closingStructuresRegistrationMapping[_closingStructureType].Invoke(builder);
+        }
+
+        private void RegisterButtonCloseStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<SeparatePopupsFreeSpinsStartPopupButtonCloseController>().ExternallyOwned();
+            builder.RegisterType<SeparatePopupsFreeSpinsStartController<SeparatePopupsFreeSpinsStartPopupButtonCloseController>>().As<IFreeSpinStartPopupController>().InstancePerLifetimeScope();
+        }
+
+        private void RegisterAutoCloseStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<SeparatePopupsFreeSpinsStartPopupAutoCloseController>().ExternallyOwned();
+            builder.RegisterType<SeparatePopupsFreeSpinsStartController<SeparatePopupsFreeSpinsStartPopupAutoCloseController>>().As<IFreeSpinStartPopupController>().InstancePerLifetimeScope();
+        }
+
+        private void RegisterAutoCloseWithButtonStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<SeparatePopupsFreeSpinsStartPopupAutoCloseWithButtonController>().ExternallyOwned();
+            builder.RegisterType<SeparatePopupsFreeSpinsStartController<SeparatePopupsFreeSpinsStartPopupAutoCloseWithButtonController>>().As<IFreeSpinStartPopupController>().InstancePerLifetimeScope();
+        }
+    }
+}
