@@ -7,7 +7,6 @@ using TelmeRia.Slot.Scene;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Slots.Common.Machines.Sound;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils.Machines;
 
