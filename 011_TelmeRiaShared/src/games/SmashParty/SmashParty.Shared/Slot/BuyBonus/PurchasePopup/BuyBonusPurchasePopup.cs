@@ -1,5 +1,6 @@
 using System;
 using ZALVETIA.Common.UserInterface.Popups;
+using ZALVETIA.Common.UI.UserInterface.Popups;
 using Slots.Common.Scene.Resources;
 using Monosyne;
 using Monosyne.Ext;
