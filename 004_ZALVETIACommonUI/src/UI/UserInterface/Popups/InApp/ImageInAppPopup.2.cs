@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Model.Utils.Static;
 using ZALVETIA.Common.UI.UserInterface.Popups.InApp;
 using ZALVETIA.Common.UI.UserInterface.Popups.InApp.Config;
 using Core;

@@ -98,7 +98,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls
         {
             switch (type)
             {
-                case  SkuBoxTypeEnum.SkinSpin:
+                case  SkuBoxTypeEnum.Skin:
                     Text_SkinSpin();
                     Title_SkinSpin();
                     break;
