@@ -93,6 +93,28 @@ namespace Monosyne.Ext
 
     public static class TextNodeExtensions
     {
+        /// <summary>
+        /// Shows the text, cut with "..." while it is wider than the node's text box less the margin
+        /// (the postfix always stays at the end); a text box of no width cuts nothing.
+        /// </summary>
+        public static void SetTrimmedText(this Monosyne.Scene.V3.BitmapTextNode node, string text, int margin = 25, string requiredPostfix = "")
+        {
+            if (string.IsNullOrWhiteSpace(text))
+                return;
+
+            var renderer = node.TextRenderer;
+            renderer.Text = text;
+            var maxWidth = renderer.Size.Width - margin;
+
+            while (maxWidth > 0 && maxWidth < renderer.TextBounds.Width && text.Length > requiredPostfix.Length + 1)
+            {
+                text = text.Remove(text.Length - 1 - requiredPostfix.Length);
+                renderer.Text = text + "...";
+            }
+
+            renderer.Text += requiredPostfix;
+        }
+
         /// <summary>An action counting the node's number up to the value; the stand-in shows the end value when run.</summary>
         public static Monosyne.Actions.Interval.AbstractIntervalAction GetAnimateTextLabelDigitActionV3(this Monosyne.Scene.V3.AbstractTextRendererNode node,
             long value, float durationInMilliseconds = 1000, Func<long, string> format = null)

@@ -21,6 +21,19 @@ namespace Slots.Common.Models
             AddChild(SpriteReferenceNode);
         }
 
+        /// <summary>A node for an image that the web image loader loads (in its queue, when asked).</summary>
+        public WebImageNode(IGame game, IWebImageLoader webImageLoader, bool loadInQueue) : this(game)
+        {
+            WebImageLoader = webImageLoader;
+            LoadInQueue = loadInQueue;
+        }
+
+        /// <summary>The loader of the node's image.</summary>
+        public IWebImageLoader WebImageLoader { get; }
+
+        /// <summary>Whether the image is loaded in the loader's queue.</summary>
+        public bool LoadInQueue { get; }
+
         /// <summary>The sprite node that draws the image.</summary>
         public SpriteNode SpriteReferenceNode { get; }
 

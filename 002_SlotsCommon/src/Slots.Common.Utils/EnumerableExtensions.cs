@@ -13,6 +13,14 @@ namespace Slots.Common.Utils
                 action(item);
         }
 
+        /// <summary>Runs the action on each item with its index, in order.</summary>
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T, int> action)
+        {
+            var index = 0;
+            foreach (var item in source)
+                action(item, index++);
+        }
+
         /// <summary>Whether the two sequences have an item in common.</summary>
         public static bool HasIntersection<T>(this IEnumerable<T> source, IEnumerable<T> other)
         {

@@ -12,5 +12,8 @@ namespace ZALVETIA.Common.UserInterface.Popups
         protected PopupV3(ContainerNode node) : base(node)
         {
         }
+
+        /// <summary>The sound manager that plays the popup's clicks (the popup's creator sets it).</summary>
+        public Slots.Common.ISoundManager SoundManager { get; set; }
     }
 }

@@ -254,7 +254,11 @@ namespace Slots.Common.API.Model.LobbyService.InApp
 		noValue = 0,
 		left = 1,
 		center = 2,
-		right = 3
+		right = 3,
+		Left = left,
+		Center = center,
+		Right = right,
+		TopRight = 4
 	}
 
 	public enum MessageFormation

@@ -138,7 +138,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.InApp {
 
             closeButton.DrawOrder = await GenerateCtaAreasAsync(sprite);
 
-		    if (_dynamicLabelsAvailable && _remoteAssetsCommander.IsDownloaded(RemoteAssetsType.Fonts) && _message.Data.Labels?.Count > 0) {
+		    if (_dynamicLabelsAvailable && _remoteAssetsCommander.IsDownloaded(RemoteAssetsType.DynamicInApp) && _message.Data.Labels?.Count > 0) {
 		        await AddLabelsAsync();
 		    }
 
@@ -220,11 +220,11 @@ namespace ZALVETIA.Common.UserInterface.Popups.InApp {
 
 	    private async Task AddExpirationTimer(Vector2D position) {
 
-	        if (!_remoteAssetsCommander.IsDownloaded(RemoteAssetsType.Fonts)) {
+	        if (!_remoteAssetsCommander.IsDownloaded(RemoteAssetsType.DynamicInApp)) {
 	            return;
 	        }
             
-	        var node = await _uiControlFactory.CreateAndInitializeAsync<DynamicInAppLabel>((int) DynamicLabelStyle.ExpTimer);
+	        var node = await _uiControlFactory.CreateAndInitializeAsync<DynamicInAppLabel>((int) DynamicLabelStyle.timer);
 
 	        var textNode = node;
             textNode.SetText(TimeSpan.Zero.ToTimeWithTotalDaysAndHoursString());

@@ -53,7 +53,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.BCAPopup
         public async Task<bool> LoadAsync(CancellationToken cancellation = default)
         {
             _cancellationToken = cancellation;
-            return await _loadImageHelper.LoadImageAsync(_imageHolder, _backgroundImageUrl, cancellation: cancellation);
+            return await _loadImageHelper.LoadImageAsync(_imageHolder, _backgroundImageUrl, cancellationToken: cancellation);
         }
 
         public void SetTimer(string time)
