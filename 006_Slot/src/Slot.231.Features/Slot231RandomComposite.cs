@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot231.Features
         private const int ProcessorsDelay = 400;
         private readonly ISlot231RandomFeatureProcessor[] _processors;
 
-        public Slot231RandomComposite(ISlot231RandomFeatureProcessor[] processors)
+        public Slot231RandomComposite(params ISlot231RandomFeatureProcessor[] processors)
         {
             _processors = processors;
         }

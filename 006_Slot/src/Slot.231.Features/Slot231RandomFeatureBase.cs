@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot231.Features
         protected void PlayLandingForIcon(int iconId)
         {
             var landingReelSoundName = $"icon_landing_{iconId}_sound";
-            Machines.Shared.Utils.PlaySound(_soundsScene.FindById<AbstractNode>(landingReelSoundName)
+            TelmeRia.Shared.Utils.PlaySound(_soundsScene.FindById<AbstractNode>(landingReelSoundName)
                 .ExtractSound());
         }
     }
