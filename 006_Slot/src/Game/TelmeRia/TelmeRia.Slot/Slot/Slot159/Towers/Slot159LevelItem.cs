@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot159.Towers
         public virtual void ChangeBet(long bet)
         {
             Prize = bet * _multiplier;
-            this._coins.SetText(Prize.ToShortenedString(maxDigits: 6, decimalDigits: 3));
+            this._coins.SetText(Prize.ToShortenedString(digits: 6, digitsFloor: 3));
         }
     }
 }
