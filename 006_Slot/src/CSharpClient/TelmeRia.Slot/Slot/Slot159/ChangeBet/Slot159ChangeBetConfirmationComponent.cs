@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot159.ChangeBet
 	{
 		private long _prize;
 		
-		protected override bool IsNeedShowPopup => TelmeRia.Slot.SlotCommon.Slot159.Slot159Helper.CanCollectPrize(_prize);
+		protected override bool IsNeedShowPopup => TelmeRia.Slot.Slot.Slot159.Slot159Helper.CanCollectPrize(_prize);
 
 		public Slot159ChangeBetConfirmationComponent(
 			FooterComponent footerComponent, 
