@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Monosyne.Scene.V3;
 
 namespace TelmeRia.Core.Sounds
@@ -15,24 +17,24 @@ namespace TelmeRia.Core.Sounds
         private readonly SoundPlayerNode _speedUp;
 
         public DefaultReelSoundModel(SoundPlayerNode reelStop, SoundPlayerNode slotStart, SoundPlayerNode win,
-            SoundPlayerNode[] anticipatorsSound, SoundPlayerNode speedUp)
+            IList<SoundPlayerNode> anticipatorsSound, SoundPlayerNode speedUp)
         {
             _reelStop = reelStop;
             _slotStart = slotStart;
             _win = win;
-            _anticipatorsSound = anticipatorsSound ?? new SoundPlayerNode[0];
+            _anticipatorsSound = anticipatorsSound?.ToArray() ?? new SoundPlayerNode[0];
             _speedUp = speedUp;
         }
 
-        public SoundPlayerNode GetStartSpinSound() => _slotStart;
+        public virtual SoundPlayerNode GetStartSpinSound() => _slotStart;
 
-        public SoundPlayerNode GetReelAccelerationSound() => _speedUp;
+        public virtual SoundPlayerNode GetReelAccelerationSound() => _speedUp;
 
-        public SoundPlayerNode GetStopReelSound() => _reelStop;
+        public virtual SoundPlayerNode GetStopReelSound() => _reelStop;
 
-        public SoundPlayerNode GetAnticipatorSound(int reel, int anticipator) =>
+        public virtual SoundPlayerNode GetAnticipatorSound(int reel, int anticipator) =>
             reel >= 0 && reel < _anticipatorsSound.Length ? _anticipatorsSound[reel] : null;
 
-        public SoundPlayerNode GetWinSound() => _win;
+        public virtual SoundPlayerNode GetWinSound() => _win;
     }
 }

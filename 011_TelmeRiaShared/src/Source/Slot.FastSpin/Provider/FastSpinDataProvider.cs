@@ -19,7 +19,7 @@ namespace TelmeRia.Shared.Slot.FastSpin.Provider
         private readonly IFastSpinConfigurationProvider _configurationProvider;
 
         protected bool _isFastSpinEnabled;
-        public virtual bool IsFastSpinFeatureEnabled => _isFastSpinEnabled && _featuresChecker.IsEnabled(FeatureType.FastSpin);
+        public virtual bool IsFastSpinFeatureEnabled => _isFastSpinEnabled && _featuresChecker.IsEnabled(FeatureType.FastSpinFeatureEnabled);
         public int TimeScale => _configurationProvider.GetFastSpinConfig(_currentSlotIdStorage.CurrentSlotId).SpinSpeedMultiplier;
 
         public FastSpinDataProvider(

@@ -25,4 +25,27 @@ namespace TelmeRia.Shared.Maas.Events
         public double CurrentLiquidPercent { get; }
         public PowerPlayNextRewardEvent(double currentLiquidPercent) { CurrentLiquidPercent = currentLiquidPercent; }
     }
+
+    /// <summary>What a slot tells the power play of the lobby: whether the machine is idle, and when its free spins start and end.</summary>
+    public static class PowerPlayEvents
+    {
+        public class MachineIdleStateChangedEvent
+        {
+            public int GameSubTypeId { get; }
+            public bool IsIdle { get; }
+            public MachineIdleStateChangedEvent(int gameSubTypeId, bool isIdle) { GameSubTypeId = gameSubTypeId; IsIdle = isIdle; }
+        }
+
+        public class FreeSpinStartedEvent
+        {
+            public int GameSubTypeId { get; }
+            public FreeSpinStartedEvent(int gameSubTypeId) { GameSubTypeId = gameSubTypeId; }
+        }
+
+        public class FreeSpinFinishedEvent
+        {
+            public int GameSubTypeId { get; }
+            public FreeSpinFinishedEvent(int gameSubTypeId) { GameSubTypeId = gameSubTypeId; }
+        }
+    }
 }

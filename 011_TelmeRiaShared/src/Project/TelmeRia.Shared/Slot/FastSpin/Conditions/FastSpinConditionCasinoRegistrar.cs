@@ -46,7 +46,7 @@ namespace TelmeRia.Shared.Slot.FastSpin.Conditions
             var fastSpinConfigAvailable = new FuncCondition(() => _dataProvider.IsFastSpinFeatureEnabled);
             conditionProvider.RegisterCondition(FastSpinConditionConstants.IsFastSpinEnabled, fastSpinConfigAvailable);
 
-            conditionProvider.RegisterCondition(FastSpinConditionConstants.IsFastSpinSegmentAvailable, new FuncCondition(() => _featuresChecker.IsEnabled(FeatureType.FastSpin)));
+            conditionProvider.RegisterCondition(FastSpinConditionConstants.IsFastSpinSegmentAvailable, new FuncCondition(() => _featuresChecker.IsEnabled(FeatureType.FastSpinFeatureEnabled)));
         }
     }
 }

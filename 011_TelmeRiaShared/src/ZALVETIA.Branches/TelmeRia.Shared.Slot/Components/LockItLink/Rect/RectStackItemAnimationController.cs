@@ -53,7 +53,7 @@ namespace TelmeRia.Slot.Components.LockItLink.Rect
 
         private void SetPosition()
         {
-            var position = _reelsConfig.SymbolSize * Stack.Bounds.Position();
+            var position = _reelsConfig.SymbolSize * Stack.Bounds.Position;
             BoundleRoot.TransformModel.Position = position;
         }
 

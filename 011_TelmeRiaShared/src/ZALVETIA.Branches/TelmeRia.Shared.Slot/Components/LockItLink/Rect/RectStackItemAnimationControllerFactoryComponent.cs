@@ -1,6 +1,5 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.LockItLink.Config;
-using TelmeRia.Slot.RequestHandlers;
 using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
