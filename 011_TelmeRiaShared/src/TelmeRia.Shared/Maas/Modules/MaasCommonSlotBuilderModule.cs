@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Autofac;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Shared.Maas.Api.Dto;
+using TelmeRia.Shared.Maas.Api.Dto.Progression;
+using TelmeRia.Shared.Maas.Model.Progress;
+using TelmeRia.Shared.Maas.Providers;
+using TelmeRia.Shared.Maas.Request;
+using TelmeRia.Shared.Maas.Request.DtoConfiguration;
+using TelmeRia.Shared.Maas.Response.Processing;
+using TelmeRia.Shared.Managers;
+
+namespace TelmeRia.Shared.Maas.Modules
+{
+    /// <summary>
+    /// What every Maas slot shares: its bet manager, the guid of its requests, the request dto registry, the
+    /// processing of the features of its raw responses and the converters of the Maas dtos to the slot's models.
+    /// A slot's own module registered after it replaces any of them.
+    /// </summary>
+    public class MaasCommonSlotBuilderModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<MaasDefaultBetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
+
+            builder.RegisterType<RequestGuidManager>().As<IRequestGuidManager>().InstancePerLifetimeScope();
+            builder.RegisterType<MaasRequestDtoProvider>().As<IMaasRequestDtoProvider>().As<IMaasRequestDtoRegistrar>().InstancePerLifetimeScope();
+            builder.RegisterType<RawResponseProcessor>().As<IRawResponseProcessor>().InstancePerLifetimeScope();
+
+            builder.RegisterType<DefaultSlotMysteryIconProvider>().As<ISlotMysteryIconProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<ViewReelsProvider>().As<IProvider<GameField, List<List<int>>>>().InstancePerLifetimeScope();
+            builder.RegisterType<WinLinesProvider>().As<IProvider<Combinations, List<Line>>>().InstancePerLifetimeScope();
+            builder.RegisterType<ProgressStateProvider>().As<IProvider<ProgressStateDto, MaasProgressStateModel>>().InstancePerLifetimeScope();
+            builder.RegisterType<ProgressUpdateProvider>().As<IProvider<ProgressUpdateDto, MaasProgressUpdateModel>>().InstancePerLifetimeScope();
+        }
+    }
+}
