@@ -233,6 +233,8 @@ namespace Monosyne.Actions.Interval
         public Func<T, T, float, T> InterpolateFunction { get => Interpolation; set => Interpolation = value; }
         public Func<float, float> TimeFunction { get; set; }
         public event Action<T> ValueChange;
+        /// <summary>The value the action interpolated last.</summary>
+        public T Value { get; protected set; }
         public InterpolateIntervalAction<T> WithParameters(float duration, T from, T to, Func<T, T, float, T> interpolation)
         {
             DurationInMilliseconds = duration; From = from; To = to; Interpolation = interpolation; return this;
@@ -249,7 +251,8 @@ namespace Monosyne.Actions.Interval
         protected override bool Update(float elapsedTime, float lastUpdateTime)
         {
             var t = TimeFunction?.Invoke(Progress) ?? Progress;
-            ValueChange?.Invoke(Interpolation != null ? Interpolation(From, To, t) : To);
+            Value = Interpolation != null ? Interpolation(From, To, t) : To;
+            ValueChange?.Invoke(Value);
             return t >= 1;
         }
     }

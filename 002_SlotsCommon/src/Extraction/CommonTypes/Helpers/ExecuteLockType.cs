@@ -8,6 +8,7 @@ namespace Slots.Common.Helpers {
 
         // Names other callers give the same two cases
         WaitWithCancellation = FirstAndLast,
+        WaitIfLocked = FirstAndLast,
         Replace = FirstAndLast,
         Skip = FirstOnly,
         SingleExecution = FirstOnly

@@ -58,6 +58,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
 
         public T GetState<T>(string id) where T : AbstractState => _builder.Find(id) as T;
 
+        public bool HasState(string id) => _builder.Find(id) != null;
+
         public T GetTransition<T>(string from, string to) where T : class =>
             StateMachineBehaviorBuilder<TResponse>.AllTransitions(Root).OfType<T>()
                 .FirstOrDefault(t => (t as AbstractTransition)?.Source?.Id == from && (t as AbstractTransition)?.Target?.Id == to);

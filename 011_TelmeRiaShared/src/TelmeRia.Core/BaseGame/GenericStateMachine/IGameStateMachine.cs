@@ -16,6 +16,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         AbstractState GetActiveState();
         bool ActiveStateIs(string state);
         T GetState<T>(string id) where T : AbstractState;
+        bool HasState(string id);
         T GetTransition<T>(string from, string to) where T : class;
     }
 
