@@ -59,12 +59,12 @@ namespace TelmeRia.Slot.Slot.Slot305.Config
 
     public class Slot305JackpotConfig
     {
-        public IDictionary<NamedJackpot, bool> JackpotCounting { get; set; } = new Dictionary<Machines.Shared.Slot.Components.Jackpot.NamedJackpot, bool>()
+        public IDictionary<NamedJackpot, bool> JackpotCounting { get; set; } = new Dictionary<NamedJackpot, bool>()
         {
-            { Machines.Shared.Slot.Components.Jackpot.NamedJackpot.JackpotMini, false },
-            { Machines.Shared.Slot.Components.Jackpot.NamedJackpot.JackpotMinor, false },
-            { Machines.Shared.Slot.Components.Jackpot.NamedJackpot.JackpotMajor, false },
-            { Machines.Shared.Slot.Components.Jackpot.NamedJackpot.JackpotGrand, true },
+            { NamedJackpot.Mini, false },
+            { NamedJackpot.Minor, false },
+            { NamedJackpot.Major, false },
+            { NamedJackpot.Grand, true },
         };
 
         public int JackpotDigitsBufferSize { get; set; } = 50;
