@@ -102,7 +102,7 @@ namespace TelmeRia.Slot.Slot.Slot290.ReSpins.Worker
 
             _footerWithTotalWinController.SetWin(
                 _responseProvider.Current.FreeSpins.Count > 0 ?
-                    _responseProvider.Current.FreeSpinsAmount : 
+                    (long)_responseProvider.Current.FreeSpinsAmount : 
                     _responseProvider.Current.CollapsingWinAmount
             );
             

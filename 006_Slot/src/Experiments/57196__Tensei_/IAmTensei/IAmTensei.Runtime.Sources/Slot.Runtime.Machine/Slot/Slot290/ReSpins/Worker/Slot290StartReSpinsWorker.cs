@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot290.ReSpins.Worker
             _paytableControler.Update();
             
             _fakeReelsController.UpdateFakeReels();
-            _footerWinAmount.SetAmount(_responseProvider.Current.FreeSpinsAmount);
+            _footerWinAmount.SetAmount((long)_responseProvider.Current.FreeSpinsAmount);
             _counterController.UpdateReSpins(_responseProvider.Current.ReSpinCount);
             _counterController.UpdateCurrentSpins(_responseProvider.Current.GetAscendingReSpinCountFeature()?.CurrentReSpinNumber ?? 1);
             _eventAggregator.SendMessage<Slot290Events.ChangeBackgroundReSpins>();
