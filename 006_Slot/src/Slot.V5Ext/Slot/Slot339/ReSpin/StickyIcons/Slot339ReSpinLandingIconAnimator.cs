@@ -15,14 +15,14 @@ namespace TelmeRia.Slot.Slot.Slot339.ReSpins.StickyIcons
         private readonly IFramePulse _framePulse;
         private readonly Slot339StickyIconsHolder _iconsHolder;
         private readonly Slot339IconsConfig _iconsConfig;
-        private readonly Footer.ISpinStopFooter _footer;
+        private readonly TelmeRia.Slot.Footer.ISpinStopFooter _footer;
         private readonly Shared.Managers.GameFeatureManager _betManager;
 
         public Slot339ReSpinLandingIconAnimator(
             IMultiReelEngine multiReelEngine, IFramePulse framePulse,
                 Slot339StickyIconsHolder iconsHolder,
                  Slot339IconsConfig iconsConfig,
-                 Footer.ISpinStopFooter footer,
+                 TelmeRia.Slot.Footer.ISpinStopFooter footer,
                  Shared.Managers.GameFeatureManager betManager
             )
         {

@@ -1,7 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
-using TelmeRia.Slot.Slot.Slot360.Footer;
 using TelmeRia.Slot.Slot.Slot361.Footer;
 using TelmeRia.Slot.Slot.Slot364;
 using TelmeRia.Slot.SlotCommon;
