@@ -135,10 +135,14 @@ namespace Monosyne.Ext.Actions
         private readonly string _template;
         public AnimateTextLabelLongValueAction(global::System.Collections.Generic.IEnumerable<Monosyne.Scene.V3.AbstractTextRendererNode> nodes, long to, float durationInMilliseconds, string template = null)
             : base(durationInMilliseconds) { _nodes = global::System.Linq.Enumerable.ToList(nodes); _to = to; _template = template; }
+        /// <summary>The format the value is written into ("{0}" when none was given).</summary>
+        protected string Template => string.IsNullOrEmpty(_template) ? "{0}" : _template;
+        /// <summary>The text shown for a value: the value comma-separated, in the template.</summary>
+        protected virtual string GetFormattedText(long value) => string.Format(Template, Monosyne.Ext.NumberFormatExtensions.ToCommaSeparatedString(value));
         protected override bool Update(float elapsedTime, float lastUpdateTime)
         {
-            var text = Monosyne.Ext.NumberFormatExtensions.ToCommaSeparatedString(_to);
-            foreach (var n in _nodes) n.TextRenderer.Text = string.IsNullOrEmpty(_template) ? text : string.Format(_template, text);
+            var text = GetFormattedText(_to);
+            foreach (var n in _nodes) n.TextRenderer.Text = text;
             return true;
         }
     }

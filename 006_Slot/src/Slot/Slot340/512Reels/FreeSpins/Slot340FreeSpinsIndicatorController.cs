@@ -1,5 +1,6 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot340.Configs;
 using Monosyne.Events;
@@ -17,6 +18,14 @@ namespace TelmeRia.Slot.Slot.Slot340.FreeSpins
         private readonly Lazy<ControlNode> _counterContainerNode;
         private readonly Lazy<AbstractTextRendererNode> _indicatorTxtNode;
         private readonly Lazy<SoundPlayerNode> _indicatorUpdateSound;
+
+        public void Dispose()
+        {
+            if (_stateMachine != null)
+            {
+                _stateMachine.GetFreeSpinToMakeRequest().Triggered -= OnFreeSpinToMakeRequest;
+            }
+        }
 
         public void PlayAddSound()
         {
