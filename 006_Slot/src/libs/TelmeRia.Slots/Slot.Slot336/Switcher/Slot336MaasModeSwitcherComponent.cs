@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot336.Switcher
 
         private void ClearCashIconSubstitutions()
         {
-            _substituteIconsController.ClearAlLSubstitutions();
+            _substituteIconsController.ClearAllSubstitutions();
         }
     }
 }
