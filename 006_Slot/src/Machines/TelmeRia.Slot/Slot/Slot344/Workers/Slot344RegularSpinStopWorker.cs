@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Minigame.Workers;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Common.Infra;
