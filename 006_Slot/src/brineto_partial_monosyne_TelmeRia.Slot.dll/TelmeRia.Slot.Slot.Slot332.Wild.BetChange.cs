@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot332.Wild.BetChange
         }
     }
 
-    [SceneResource("game332/slot/popups/change_bet/scene.object", 1)]
+    [SceneResource("game332/slot/popups/change_bet/scene.object", (AsyncStates)1)]
     public class Slot332ChangeBetPopup : PopupV3Layout<Unit>
     {
         public Slot332ChangeBetPopup(ContainerNode node)

@@ -254,7 +254,7 @@ namespace TelmeRia.Slot.Slot.Slot332.Wild.RisingWild
         }
     }
 
-    [SceneResource("game332/slot/popups/rising_wild/scene.object", 1)]
+    [SceneResource("game332/slot/popups/rising_wild/scene.object", (AsyncStates)1)]
     public class Slot332RisingWildPopup : PopupV3Layout<Unit>
     {
         private ControlNode _node;
