@@ -2,7 +2,6 @@ using Autofac;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
 using TelmeRia.Slot.Slot.Slot384.FakeReels;
-using TelmeRia.Slot.Slot.Slot384.FakeReels.Component;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot311.FakeReels;
 
