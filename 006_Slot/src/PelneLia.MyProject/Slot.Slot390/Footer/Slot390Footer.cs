@@ -6,7 +6,6 @@ using TelmeRia.Slot.Footer.SpinButtons.Regular;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
-using static TelmeRia.Core.Constants;
 
 namespace TelmeRia.Slot.Slot.Slot390.Footer
 {
