@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.VellaTix;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 
 namespace TelmeRia.Slot.Slot.Slot355.Module
