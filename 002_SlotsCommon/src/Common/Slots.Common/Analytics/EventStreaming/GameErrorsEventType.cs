@@ -155,5 +155,7 @@ namespace Slots.Common.Analytics.EventStreaming
         LoyaltyProgram,
         DtcPayments,
         ErrorWhileCreatingOverlayIcon,
+        Exceptions,
+        ImageUiComponent,
     }
 }
