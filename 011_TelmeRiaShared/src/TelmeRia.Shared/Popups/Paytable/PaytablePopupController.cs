@@ -42,8 +42,13 @@ namespace TelmeRia.Shared.Popups.Paytable
             {
                 var stage = StageHolder.CurrentStage;
                 await stage.Screen.ShowModalPopupV3Async(Popup, stage.StageCancellationToken);
+                OnPopupClosed();
             }
             Complete(Unit.Nothing);
+        }
+
+        protected virtual void OnPopupClosed()
+        {
         }
 
         protected override void OnStop()
