@@ -134,6 +134,7 @@ namespace Slots.Common.Analytics.EventStreaming
         EmailCollector,
         RoyalKitVipChat,
         MaasMachine,
+        Exceptions,
         StoreCoupon,
         HatchingGifts,
         SlotFactory,    
@@ -155,7 +156,9 @@ namespace Slots.Common.Analytics.EventStreaming
         LoyaltyProgram,
         DtcPayments,
         ErrorWhileCreatingOverlayIcon,
-        Exceptions,
+        FsPopupDynamicAssets_Error,
+        CanNotShowTooltipDynamicAssets,
         ImageUiComponent,
+        StartSlotPopupWithDynamicAssets,
     }
 }
