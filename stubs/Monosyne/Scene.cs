@@ -524,7 +524,13 @@ namespace Monosyne.Scene.V3
         public void Stop() => IsPlaying = false;
         public AbstractIntervalAction GetPlaySoundAnimation() => new FuncIntervalAction(Play);
     }
-    public class SoundNode : SoundPlayerNode { public string SoundName { get; set; } }
+    public class SoundNode : SoundPlayerNode
+    {
+        public SoundNode() { }
+        /// <summary>A sound whose file the content manager gives (kept; nothing is heard).</summary>
+        public SoundNode(Monosyne.Game game, Monosyne.Content.IContentManager contentManager) { Game = game; ContentManager = contentManager; }
+        public string SoundName { get; set; }
+    }
 
     public class ProgressBarNode : ControlNode
     {

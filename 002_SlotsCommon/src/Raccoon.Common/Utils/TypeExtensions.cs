@@ -629,6 +629,14 @@ namespace Slots.Common.Utils
             }
         }
 
+        /// <summary>The color of a hex text ("#RRGGBB" or "RRGGBB"), as transparent as the given part (0 opaque, 1 clear).</summary>
+        public static Monosyne.Color GetColorFromHex(string colorHex, double transparency)
+        {
+            var rgb = Convert.ToInt32(colorHex.TrimStart('#'), 16);
+
+            return new Monosyne.Color((rgb >> 16) & 0xFF, (rgb >> 8) & 0xFF, rgb & 0xFF, (int) Math.Round((1 - transparency) * 255));
+        }
+
         public static T[] ConvertToArray<T>(params T[] items)
         {
             return items;

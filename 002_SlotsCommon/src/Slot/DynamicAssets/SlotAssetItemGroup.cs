@@ -17,6 +17,15 @@ namespace Slots.Common.Slot.DynamicAssets
         Pages,
 
         [Value("font")]
-        Font
+        Font,
+
+        [Value("bg")]
+        Background = Bg,
+
+        // the groups of the dynamic-assets popups, named by their names
+        Common,
+        BaseElements,
+        StartSlot,
+        Free_Spins
     }
 }

@@ -155,5 +155,9 @@ namespace Slots.Common.Analytics.EventStreaming
         LoyaltyProgram,
         DtcPayments,
         ErrorWhileCreatingOverlayIcon,
+        FsPopupDynamicAssets_Error,
+        CanNotShowTooltipDynamicAssets,
+        ImageUiComponent,
+        StartSlotPopupWithDynamicAssets,
     }
 }

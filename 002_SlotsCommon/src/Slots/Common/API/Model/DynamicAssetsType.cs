@@ -150,6 +150,14 @@ namespace Slots.Common.API.Model {
     [Value("LoyaltyProgram_DRA")] LoyaltyProgramDRA,
     [Value("LoyaltyProgram_Assets")] LoyaltyProgram,
     
-    [Value("Rewards_PrizePursuitWidget")] Rewards_PrizePursuitWidget
+    [Value("Rewards_PrizePursuitWidget")] Rewards_PrizePursuitWidget,
+
+    // the slots' dynamic-assets popups, named by their names
+    FreeSpins_Popup,
+    FreeSpins_Popup_Base,
+    SlotInfoTooltip,
+    Paytable,
+    PaytableDefault,
+    StartSlotPopupBackground
   }
 }

@@ -16,6 +16,7 @@ namespace Slots.Common.RemoteResource.Assets
     public enum RemoteAssetsSilentMode
     {
         None = 0,
+        Off = None,
         Overlay = 1 << 0,
         ErrorPopup = 1 << 1,
         All = Overlay | ErrorPopup

@@ -2,6 +2,7 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Renderers;
 using Monosyne.TtfFont;
+using Slots.Common.Utils;
 
 namespace Slots.Common.Assets.Text
 {

@@ -120,6 +120,10 @@ namespace Slots.Common.RemoteResource.Assets.Model
         LoyaltyProgram,
         Billing,
         PrizePursuit,
-        MainPackage
+        MainPackage,
+        FreeSpins_Popup,
+        DynamicTooltipPopupController,
+        PaytableWithDynamicAssetsPopup,
+        JB_StartSlotPopupWithDynamicAssetsController
     }
 }

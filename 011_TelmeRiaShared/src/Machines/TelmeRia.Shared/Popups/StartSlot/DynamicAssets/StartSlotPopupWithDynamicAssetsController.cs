@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using XLog;
 using TelmeRia.Shared.Slot;
 using Monosyne;
 using Monosyne.Ext;

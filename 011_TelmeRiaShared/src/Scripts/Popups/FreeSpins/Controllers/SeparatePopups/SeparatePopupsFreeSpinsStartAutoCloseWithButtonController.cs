@@ -36,7 +36,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups
             _machineOpenPopupManager = machineOpenPopupManager;
             _responseProvider = responseProvider;
             _eventAggregator = eventAggregator;
-            _isDynamicPreloadingCompleted = conditionProvider.GetCondition<ICondition>(nameof(IsDynamicAssetsEnabled));
+            _isDynamicPreloadingCompleted = conditionProvider.GetCondition<ICondition>("IsDynamicAssetsEnabled");
             _currentSlotIdStorage = currentSlotIdStorage;
             _slotSupportedDynamicAssetTypesProvider = slotSupportedDynamicAssetTypesProvider;
             _dataProvider = dataProvider;

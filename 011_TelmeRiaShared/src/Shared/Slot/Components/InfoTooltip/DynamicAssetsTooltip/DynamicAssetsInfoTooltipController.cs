@@ -105,7 +105,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip.DynamicAssetsTooltip
         private void HandleException(Exception e, string errorMessage)
         {
             _featuresErrorsEventStream.LogFeatureError(GameErrorsEventType.CanNotShowTooltipDynamicAssets, errorMessage, e);
-            Dev.Log.Error(errorMessage);
+            Monosyne.Dev.Log.Error(errorMessage);
         }
 
         protected override void OnDispose()

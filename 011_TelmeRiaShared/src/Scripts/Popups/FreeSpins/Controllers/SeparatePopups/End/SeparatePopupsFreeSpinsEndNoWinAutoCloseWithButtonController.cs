@@ -35,7 +35,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End
             _endFreeSpinsPopupDataProvider = endFreeSpinsPopupDataProvider;
             _machineOpenPopupManager = machineOpenPopupManager;
             _eventAggregator = eventAggregator;
-            _isDynamicPreloadingCompleted = conditionProvider.GetCondition<ICondition>(nameof(IsDynamicAssetsEnabled));
+            _isDynamicPreloadingCompleted = conditionProvider.GetCondition<ICondition>("IsDynamicAssetsEnabled");
             _currentSlotIdStorage = currentSlotIdStorage;
             _slotSupportedDynamicAssetTypesProvider = slotSupportedDynamicAssetTypesProvider;
         }
