@@ -6,5 +6,10 @@ public enum FeaturedType
     Bonus,
     FreeSpins,
     Coins,
-    Respins
+    Respins,
+
+    // the names other machines give the same features
+    FreeSpin = FreeSpins,
+    FreeGames = FreeSpins,
+    ReSpin = Respins
 }
