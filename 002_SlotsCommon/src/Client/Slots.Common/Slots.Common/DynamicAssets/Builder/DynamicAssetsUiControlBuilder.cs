@@ -49,19 +49,19 @@ namespace Slots.Common.DynamicAssets.Builder
             return this;
         }
 
-        public DynamicAssetsUiControlBuilder<TUiControl> WithImage(string assetType, string itemGroup, string assetName, Action<TUiControl, SpriteNode> imageSetter)
+        public DynamicAssetsUiControlBuilder<TUiControl> WithImage(string assetType, string itemGroup, string itemKey, Action<TUiControl, SpriteNode> imageSetter)
         {
             var processor = new Processors.DynamicAssetsImageProcessor<TUiControl>(_assetsService, imageSetter);
-            processor.SetAssetsServiceDetails(_assetKey, _fallBackAssetKey, assetType, itemGroup, assetName);
+            processor.SetAssetsServiceDetails(_assetKey, _fallBackAssetKey, assetType, itemGroup, itemKey);
             _processors.Add(processor);
             return this;
         }
         
-        public DynamicAssetsUiControlBuilder<TUiControl> WithImages(string assetType, string itemGroup, string assetNameFormat, 
-            int startIndex, int count, Action<TUiControl, IDictionary<int, SpriteNode>> imageSetter)
+        public DynamicAssetsUiControlBuilder<TUiControl> WithImages(string assetType, string itemGroup, string itemKeyFormat, 
+            int fromPage, int toPage, Action<TUiControl, IDictionary<int, SpriteNode>> imageSetter)
         {
-            var processor = new Processors.DynamicAssetImageListProcessor<TUiControl>(_assetsService, startIndex, count, imageSetter);
-            processor.SetAssetsServiceDetails(_assetKey, _fallBackAssetKey, assetType, itemGroup, assetNameFormat);
+            var processor = new Processors.DynamicAssetImageListProcessor<TUiControl>(_assetsService, fromPage, toPage - fromPage + 1, imageSetter);
+            processor.SetAssetsServiceDetails(_assetKey, _fallBackAssetKey, assetType, itemGroup, itemKeyFormat);
             _processors.Add(processor);
             return this;
         }
@@ -74,7 +74,7 @@ namespace Slots.Common.DynamicAssets.Builder
             return this;
         }
         
-        public DynamicAssetsUiControlBuilder<TUiControl> WithSound(string assetType, Action<TUiControl, SoundNode> soundSetter, bool isRequired, bool isLooped = false)
+        public DynamicAssetsUiControlBuilder<TUiControl> WithSound(string assetType, Action<TUiControl, SoundNode> soundSetter, bool isRequired = false, bool isLooped = false)
         {
             var processor = new Processors.DynamicAssetSoundProcessor<TUiControl>(_assetsService, _soundFacade, soundSetter, isRequired, isLooped);
             processor.SetAssetsServiceDetails(_assetKey, _fallBackAssetKey, assetType, string.Empty, "ogg");
