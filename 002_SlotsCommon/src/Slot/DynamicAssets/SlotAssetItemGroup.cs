@@ -19,13 +19,13 @@ namespace Slots.Common.Slot.DynamicAssets
         [Value("font")]
         Font,
 
-        [Value("bg")]
-        Background = Bg,
-
         // the groups of the dynamic-assets popups, named by their names
         Common,
         BaseElements,
         StartSlot,
-        Free_Spins
+        Free_Spins,
+
+        [Value("bg")]
+        Background = Bg
     }
 }

@@ -79,22 +79,6 @@ namespace Slots.Common.Slot.DynamicAssets
         [Value("Config_ContentTemplates")]
         ContentTemplates,
 
-        // the names the popups' controllers give the same assets
-        [Value("Art_FreeSpinsEndPopup")]
-        FreeSpinsEndPopup = EndFreeSpinsPopup,
-
-        [Value("Art_FreeSpinsStartPopup")]
-        FreeSpinsStartPopup = StartFreeSpinsPopup,
-
-        [Value("Art_FreeSpinsStartPopup")]
-        FreeSpinsStart = StartFreeSpinsPopup,
-
-        [Value("Sound_PaytableOpenButtonClick")]
-        PopupOpenSound = PaytableOpenButtonClick,
-
-        [Value("Sound_PaytableCloseButtonClick")]
-        PopupCloseSound = PaytableCloseButtonClick,
-
         // asset types and the items of the dynamic-assets popups, named by their names
         FreeSpinsEndNoWin,
         StartButtonTemplate,
@@ -109,5 +93,21 @@ namespace Slots.Common.Slot.DynamicAssets
         FreeSpinsEnd_AmountMessage,
         FreeSpinsEnd_AppearSound,
         FreeSpinsEnd_CloseButtonClickSound,
+
+        // the names the popups' controllers give the same assets
+        [Value("Art_FreeSpinsEndPopup")]
+        FreeSpinsEndPopup = EndFreeSpinsPopup,
+
+        [Value("Art_FreeSpinsStartPopup")]
+        FreeSpinsStartPopup = StartFreeSpinsPopup,
+
+        [Value("Art_FreeSpinsStartPopup")]
+        FreeSpinsStart = StartFreeSpinsPopup,
+
+        [Value("Sound_PaytableOpenButtonClick")]
+        PopupOpenSound = PaytableOpenButtonClick,
+
+        [Value("Sound_PaytableCloseButtonClick")]
+        PopupCloseSound = PaytableCloseButtonClick
     }
 }
