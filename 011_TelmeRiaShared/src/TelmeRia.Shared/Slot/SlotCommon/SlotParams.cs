@@ -52,4 +52,5 @@ public enum FooterType
     Multiplier,
     BigButtons,
     WithoutLines,
+    Jackpot,
 }
