@@ -28,5 +28,6 @@ namespace Slots.Common.API.Model.Challenges
         Disco,
         [Value("CUSTOM")]
         Custom,
+        Unsupported,
     }
 }

@@ -40,7 +40,7 @@ namespace ZALVETIA.Common.UserInterface.BoostMode.BenefitsPopupItems
         {
             base.OnInitialize();
             _iconsViewDictionary.Add(BoostableFeature.LevelUp, BenefitsPopupIconsStates_LevelUpRewardsIcon);
-            _iconsViewDictionary.Add(BoostableFeature.PersonalOffer, BenefitsPopupIconsStates_PersonalOffersIcon);
+            _iconsViewDictionary.Add(BoostableFeature.PersonalOffers, BenefitsPopupIconsStates_PersonalOffersIcon);
             _iconsViewDictionary.Add(BoostableFeature.HourlyBonus, BenefitsPopupIconsStates_HourlyBonusIcon);
             _iconsViewDictionary.Add(BoostableFeature.BoostWheel, BenefitsPopupIconsStates_BoostWheelIcon);
         }

@@ -7,7 +7,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.UpgradeItemsPanel
     {
         private void SetButtonStyle(PalaceChapterType chapterType)
         {
-            if (chapterType == PalaceChapterType.Design)
+            if (chapterType == PalaceChapterType.DESIGN)
                 ItemBtnStates_Design();
             else
                 ItemBtnStates_Bonus();

@@ -93,7 +93,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
         {
             RestoreSoundSettings();
 
-            if(_soundsInSetting != SoundsInSetting.NotSet)
+            if(_soundsInSetting != SoundsInSetting.Unknown)
                 _userSettings.SoundsEnabled = _soundsInSetting == SoundsInSetting.Enabled;
 
             IsVideoPlaying = false;
@@ -211,7 +211,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
 
         private void RestoreSoundSettings()
         {
-            if(_soundsInSetting != SoundsInSetting.NotSet)
+            if(_soundsInSetting != SoundsInSetting.Unknown)
                 _userSettings.SoundsEnabled = _soundsInSetting == SoundsInSetting.Enabled;
         }
 

@@ -103,7 +103,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
 
             var initResult = await adaptiveBitRateVideoPlayer.LoadAsync(url, cancellationToken);
 
-            if (initResult == VideoPlayerInitResult.Success)
+            if (initResult == VideoPlayerInitResult.Successful)
             {
                 return adaptiveBitRateVideoPlayer;
             }
@@ -122,7 +122,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
             var regularVideoPlayer = new BikVideoView(game, webLoader, userSettings, _videoPlayerEventStream);
             var initResult = await regularVideoPlayer.LoadAsync(url, cancellationToken);
 
-            if (initResult == VideoPlayerInitResult.Success)
+            if (initResult == VideoPlayerInitResult.Successful)
             {
                 return regularVideoPlayer;
             }
