@@ -36,7 +36,7 @@ public class BaseGameSkuBenefitIconUiControl : UiControl
 
         try
         {
-            await _loadImageHelper.LoadImageAsync(_icon_placeholder, benefitInfo.BenefitIconUrl, token: _disposeToken.Token);
+            await _loadImageHelper.LoadImageAsync(_icon_placeholder, benefitInfo.BenefitIconUrl, cancellationToken: _disposeToken.Token);
         }
         catch (OperationCanceledException) { }
     }
