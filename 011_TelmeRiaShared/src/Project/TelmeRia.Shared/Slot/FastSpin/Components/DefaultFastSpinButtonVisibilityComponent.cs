@@ -10,7 +10,6 @@ using TelmeRia.Core.Conditions;
 using Monosyne;
 using Monosyne.Ext;
 using Slots.Common;
-using Slots.Common.ExtensionManager.Abstract;
 using Slots.Common.StagesBase;
 using Monosyne.Events;
 using Monosyne.Fsm;
