@@ -18,6 +18,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon
         IListener<AutoSpinEvents.Start>,
         IListener<AutoSpinEvents.Resume>,
         IListener<AutoSpinEvents.End>,
+        IListener<AutoSpinEvents.PlaySound>,
         IListener<FreeSpins.Started>,
         IListener<FreeSpins.Recovery>,
         IListener<FreeSpins.Ended>,
@@ -74,6 +75,30 @@ namespace TelmeRia.Shared.Slot.SlotCommon
         public void Handle(AutoSpinEvents.End message)
         {
             StopAutoSpinSound();
+        }
+
+        public virtual void Handle(AutoSpinEvents.PlaySound message)
+        {
+            if (!IsFreeSpins && !IsRespin)
+                PlayAutoSpinSound();
+        }
+
+        public override void Subscribe()
+        {
+            base.Subscribe();
+            GameStateMachine.Bonus.Exited += OnBonusExited;
+        }
+
+        public override void Unsubscribe()
+        {
+            base.Unsubscribe();
+            if (GameStateMachine != null)
+                GameStateMachine.Bonus.Exited -= OnBonusExited;
+        }
+
+        /// <summary>When the bonus game ends; the loops come back on <see cref="SlotEvents.BonusFinished"/>.</summary>
+        protected virtual void OnBonusExited()
+        {
         }
 
         public void Handle(FreeSpins.Started message)
