@@ -195,6 +195,12 @@ namespace Monosyne.Actions.Interval
         public override async Task RunToEndAsync() { Begin(); var a = _factory?.Invoke(); if (a != null) await a.RunToEndAsync(); IsDone = true; End(); }
     }
 
+    /// <summary>A lazy action that lets go of what it built once it is done (the engine's GC-friendly form).</summary>
+    public class GCFriendlyLazyAction : LazyAction
+    {
+        public GCFriendlyLazyAction(Func<AbstractIntervalAction> factory) : base(factory) { }
+    }
+
     /// <summary>Runs a task when run; done when the task is.</summary>
     public class LazyTaskAction : AbstractIntervalAction
     {

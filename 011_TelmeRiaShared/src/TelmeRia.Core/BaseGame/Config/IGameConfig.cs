@@ -46,6 +46,8 @@ namespace TelmeRia.Core.BaseGame.Config
         int NoWinDelay { get; }
         int ContinueDuration { get; }
         bool UseAnticipation { get; }
+        /// <summary>The icons the reels are filled with at start, picked at random (none: the start game's reels).</summary>
+        int[] InitialIcons { get; }
         /// <summary>How much a scaling win node grows (0.1 = 10%), and the share of a blink it holds still at its largest.</summary>
         float ScaleEffectDelta { get; }
         float ScaleEffectFreezeCoef { get; }
@@ -77,6 +79,7 @@ namespace TelmeRia.Core.BaseGame.Config
         public int NoWinDelay { get; set; }
         public int ContinueDuration { get; set; }
         public bool UseAnticipation { get; set; }
+        public int[] InitialIcons { get; set; }
         public float ScaleEffectDelta { get; set; }
         public float ScaleEffectFreezeCoef { get; set; }
     }

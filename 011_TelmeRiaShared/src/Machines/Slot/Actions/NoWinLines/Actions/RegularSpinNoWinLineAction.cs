@@ -9,7 +9,6 @@ using System.Collections.Generic;
  using TelmeRia.Core.ReelsSceneObjects;
  using TelmeRia.Slot.Actions.Lines;
  using TelmeRia.Slot.Actions.Sounds;
- using TelmeRia.Slot.NoWinLineTooltips;
  using Monosyne;
  using Monosyne.Actions;
  using Monosyne.Ext.Actions;
