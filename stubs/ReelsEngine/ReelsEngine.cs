@@ -160,10 +160,10 @@ namespace ReelsEngine
     /// <summary>An enumerator over reel strips of symbols that may cover several cells.</summary>
     public class SymbolEnumerator : DefaultIconEnumerator
     {
-        public SymbolEnumerator(int reelCount, int lineCount, List<Symbol> symbols, Func<int, int> correctFunction, int[][] symbolReels = null)
+        public SymbolEnumerator(int reelCount, int lineCount, List<Symbol> superSymbols, Func<int, int> correctFunction, int[][] symbolReels = null)
             : base(reelCount, lineCount)
         {
-            Symbols = symbols ?? new List<Symbol>();
+            Symbols = superSymbols ?? new List<Symbol>();
             CorrectFunction = correctFunction ?? (x => x);
             if (symbolReels != null) SetSpinedReels(symbolReels.Select(r => r.ToList()).ToList());
         }

@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot231
             ReelMappings.Add(new MultiEngineReelMapping(
                 new Rectangle(0, 0, 5, 3),
                 ViewReelsSize,
-                new WinLinesMapping(reelOffset: 1, iconMultiplier: 50),
+                new WinLinesMapping(1, 50),
                 new AlwaysActiveEngineDetector())
             );
         }

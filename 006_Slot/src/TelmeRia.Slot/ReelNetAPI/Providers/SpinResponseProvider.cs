@@ -67,6 +67,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.IsBonus = source.bonus;
             response.BonusRoom = source.bonusChoosenRoom;
             response.IsCollapsing = source.collapsing;
+            response.IsTutorialActive = source.tutorialActive;
             response.ProceedEvaluation = source.proceedEvaluation;
             response.PowerSpin = source.PowerSpin;
 

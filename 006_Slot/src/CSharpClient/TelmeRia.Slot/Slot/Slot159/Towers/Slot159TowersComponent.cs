@@ -90,7 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot159.Towers
 
 		private IList<Slot159TowerSpinData> GetTowersSpinData()
 		{
-			var progressiveStates = GameStateMachine.Stop.CurrentResponse.ProgressiveStates;
+			var progressiveStates = GameStateMachine.Stop.CurrentResponse.GetProgressiveStates();
 
 			var firstState = progressiveStates[0];
 			var jackpotTowerSpinData = new Slot159TowerSpinData(firstState, CurrentBet, Slot159Helper.IsJackpotActivated(firstState));
