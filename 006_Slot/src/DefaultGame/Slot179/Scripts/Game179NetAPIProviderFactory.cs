@@ -1,3 +1,4 @@
+using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon.Slot179;
 using TelmeRia.Slot.ReelNetAPI.Providers;

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+
+namespace TelmeRia.Slot.Slot.Slot242
+{
+    /// <summary>
+    /// Helpers of Slot242 that the slots made after it use as well: a random item of a list (the fake icons the
+    /// reels show while they spin).
+    /// </summary>
+    public static class Slot242Helper
+    {
+        private static readonly Random Random = new Random();
+
+        public static T GetRandomItem<T>(IList<T> items)
+        {
+            return items[Random.Next(items.Count)];
+        }
+    }
+}
