@@ -37,6 +37,8 @@ namespace TelmeRia.Shared.SlotGame.Paytable
         public ControlNode PrevButtonControlNode => _controlNode_prev;
         public ControlNode BackToGameControlNode => _controlNode_backtogame;
         public TransformModel TransformModelPaytable { get; }
+        protected SoundNode OpenSound { get; set; }
+        protected SoundNode CloseButtonClickSound { get; set; }
 
         public override OrientationInPortrait OrientationInPortrait => OrientationInPortrait.Vertical;
 
@@ -68,6 +70,26 @@ namespace TelmeRia.Shared.SlotGame.Paytable
             _nextBtn.Clicked += ClickNextButton;
             
             _nexPrev.Clicked += ClickPreviousButton;
+        }
+
+        public void SetOpenSoundClick(SoundNode sound)
+        {
+            RemoveChild(OpenSound);
+
+            OpenSound = sound;
+            AddChild(sound);
+            sound.Play();
+        }
+
+        public void SetCloseButtonClickSound(SoundNode soundNode)
+        {
+            RemoveChild(CloseButtonClickSound);
+            CloseButtonClickSound = soundNode;
+        }
+
+        private void OnCloseButtonClicked()
+        {
+            CloseButtonClickSound?.Play();
         }
 
         protected override List<IScrollControlsBehavior> GetScrollBehaviorControls()
@@ -158,6 +180,7 @@ namespace TelmeRia.Shared.SlotGame.Paytable
             _controlNode_background = _paytableRoot.FindById<ControlNode>("controlNode_background");
             _pagesPlaceholder = _paytableRoot.FindById<ContainerNode>("pagesPlaceholder");
             _closeBtn = _paytableRoot.FindById<ButtonNode>("CloseBtn");
+            _closeBtn.Clicked += OnCloseButtonClicked;
             _nextBtn = _paytableRoot.FindById<ButtonNode>("nextBtn");
             _nexPrev = _paytableRoot.FindById<ButtonNode>("nexPrev");
             _background = _controlNode_background.FindById<SpriteNode>("background");
