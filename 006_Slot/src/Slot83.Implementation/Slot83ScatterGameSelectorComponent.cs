@@ -7,7 +7,7 @@ using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot83;
 
-internal class Slot83ScatterGameSelectorComponent : CompatibleScatterGameSelectorComponent
+internal class Slot83ScatterGameSelectorComponent : ScatterGameSelectorComponent
 {
     public Slot83ScatterGameSelectorComponent(IStageHolder stageHolder) : base(stageHolder)
     {
