@@ -1,0 +1,33 @@
+using Autofac;
+using Slots.Common.Machines;
+using TelmeRia.Shared.Maas.Providers;
+using TelmeRia.Shared.Maas.Request;
+using TelmeRia.Shared.Maas.Request.Builder;
+using TelmeRia.Shared.Maas.Request.Configuration;
+using TelmeRia.Shared.Maas.Services;
+
+namespace TelmeRia.Shared.Maas.Modules
+{
+    /// <summary>
+    /// The requests of a Maas slot: the request facade, the routes of its requests, the guid of the last request,
+    /// the request dto builders and the request by alias; and the Maas dto converters by their own class, as the
+    /// machines' route providers take them.
+    /// </summary>
+    public class MaasSlotRequestsModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<SlotRequestFacade>().As<ISlotRequestFacade>().InstancePerLifetimeScope();
+            builder.RegisterType<RequestRouteService>().As<IRequestRouteService>().InstancePerLifetimeScope();
+            builder.RegisterType<MaasLastRequestGuidProvider>().As<ILastRequestGuidProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<MaasRequestDtoBuilderFactory>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<MaasRequestConfigurationProvider>().AsSelf().InstancePerLifetimeScope();
+
+            builder.RegisterType<ViewReelsProvider>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<WinLinesProvider>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<ProgressStateProvider>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<ProgressUpdateProvider>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<ProgressByBetProvider>().AsSelf().InstancePerLifetimeScope();
+        }
+    }
+}
