@@ -9,7 +9,7 @@ using TelmeRia.Shared.Maas.Services;
 namespace TelmeRia.Shared.Maas.Modules
 {
     /// <summary>
-    /// The requests of a Maas slot: the request facade, the bets, the routes of its requests, the guid of the last request,
+    /// The requests of a Maas slot: the request facade, the bets, the adapter of its responses to the old ones, the routes of its requests, the guid of the last request,
     /// the request dto builders and the request by alias; and the Maas dto converters by their own class, as the
     /// machines' route providers take them.
     /// </summary>
@@ -19,6 +19,7 @@ namespace TelmeRia.Shared.Maas.Modules
         {
             builder.RegisterType<SlotRequestFacade>().As<ISlotRequestFacade>().InstancePerLifetimeScope();
             builder.RegisterType<MaasBetService>().As<IMaasBetService>().InstancePerLifetimeScope();
+            builder.RegisterType<MaasResponseAdapterService>().As<IMaasResponseAdapterService>().InstancePerLifetimeScope();
             builder.RegisterType<RequestRouteService>().As<IRequestRouteService>().InstancePerLifetimeScope();
             builder.RegisterType<MaasLastRequestGuidProvider>().As<ILastRequestGuidProvider>().InstancePerLifetimeScope();
             builder.RegisterType<MaasRequestDtoBuilderFactory>().AsSelf().InstancePerLifetimeScope();
