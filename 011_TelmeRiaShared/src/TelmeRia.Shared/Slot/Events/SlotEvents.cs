@@ -33,6 +33,7 @@ namespace TelmeRia.Shared.Slot.Events
         public class PopupIsOpened { public int GemsCount { get; set; } }
         public class PopupIsClosed { public int GemsCount { get; set; } }
         public class SlotCanceled { }
+        public class SlotCrashed { }
         public class SlotClosed { }
         public class TutorialPassed { }
         public class FreeSpinInResult { }
