@@ -29,10 +29,12 @@ namespace TelmeRia.Shared.Maas.Modules
             builder.RegisterType<RawResponseProcessor>().As<IRawResponseProcessor>().InstancePerLifetimeScope();
 
             builder.RegisterType<DefaultSlotMysteryIconProvider>().As<ISlotMysteryIconProvider>().InstancePerLifetimeScope();
-            builder.RegisterType<ViewReelsProvider>().As<IProvider<GameField, List<List<int>>>>().InstancePerLifetimeScope();
-            builder.RegisterType<WinLinesProvider>().As<IProvider<Combinations, List<Line>>>().InstancePerLifetimeScope();
-            builder.RegisterType<ProgressStateProvider>().As<IProvider<ProgressStateDto, MaasProgressStateModel>>().InstancePerLifetimeScope();
-            builder.RegisterType<ProgressUpdateProvider>().As<IProvider<ProgressUpdateDto, MaasProgressUpdateModel>>().InstancePerLifetimeScope();
+            builder.RegisterType<ViewReelsProvider>().AsSelf().As<IProvider<GameField, List<List<int>>>>().InstancePerLifetimeScope();
+            builder.RegisterType<WinLinesProvider>().AsSelf().As<IProvider<Combinations, List<Line>>>().InstancePerLifetimeScope();
+            builder.RegisterType<ProgressStateProvider>().AsSelf().As<IProvider<ProgressStateDto, MaasProgressStateModel>>().InstancePerLifetimeScope();
+            builder.RegisterType<ProgressUpdateProvider>().AsSelf().As<IProvider<ProgressUpdateDto, MaasProgressUpdateModel>>().InstancePerLifetimeScope();
+
+            builder.RegisterModule<MaasSlotRequestsModule>();
         }
     }
 }

@@ -10,8 +10,7 @@ namespace TelmeRia.Shared.Maas.Modules
 {
     /// <summary>
     /// The requests of a Maas slot: the request facade, the bets, the adapter of its responses to the old ones, the routes of its requests, the guid of the last request,
-    /// the request dto builders and the request by alias; and the Maas dto converters by their own class, as the
-    /// machines' route providers take them.
+    /// the request dto builders and the request by alias.
     /// </summary>
     public class MaasSlotRequestsModule : Module
     {
@@ -24,11 +23,8 @@ namespace TelmeRia.Shared.Maas.Modules
             builder.RegisterType<MaasLastRequestGuidProvider>().As<ILastRequestGuidProvider>().InstancePerLifetimeScope();
             builder.RegisterType<MaasRequestDtoBuilderFactory>().AsSelf().InstancePerLifetimeScope();
             builder.RegisterType<MaasRequestConfigurationProvider>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<MaasRequestBuilderFactory>().AsSelf().InstancePerLifetimeScope();
 
-            builder.RegisterType<ViewReelsProvider>().AsSelf().InstancePerLifetimeScope();
-            builder.RegisterType<WinLinesProvider>().AsSelf().InstancePerLifetimeScope();
-            builder.RegisterType<ProgressStateProvider>().AsSelf().InstancePerLifetimeScope();
-            builder.RegisterType<ProgressUpdateProvider>().AsSelf().InstancePerLifetimeScope();
             builder.RegisterType<ProgressByBetProvider>().AsSelf().InstancePerLifetimeScope();
         }
     }
