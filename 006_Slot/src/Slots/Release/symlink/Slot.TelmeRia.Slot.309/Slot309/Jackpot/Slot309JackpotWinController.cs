@@ -31,7 +31,7 @@ public class Slot309JackpotWinController
         return _machineOpenPopupManager.OpenPopupAsync<Slot309JackpotPopupController, Slot307JackpotDto, Unit>(
             popupData,
             token,
-            BlockingActionCommandType.JackpotPopup,
+            BlockingActionCommandType.MachineJackpotPopup,
             false,
             BlockingActionSource.Machine);
     }
