@@ -1,0 +1,8 @@
+namespace TelmeRia.Slot.Slot.Slot309.FreeSpins
+{
+    /// <summary>Remembers that the super free spins were restored at start (so the regular engine needs its reels set when they end).</summary>
+    public class Slot309SuperFreeSpinsRestoreTracker
+    {
+        public bool IsRestored { get; set; }
+    }
+}
