@@ -2,7 +2,6 @@ namespace TelmeRia.Slot.Slot.Slot309.ReelsSetter
 {
     using Autofac;
     using TelmeRia.Slot.Slot.Slot240.FreeSpins;
-    using TelmeRia.Slot.Slot.Slot309.FreeSpins;
 
     /// <summary>Registers the slot 309 random reels setter and the tracker of the super free spins' restore it serves.</summary>
     public class Slot309ReelsSetterModule : Module
