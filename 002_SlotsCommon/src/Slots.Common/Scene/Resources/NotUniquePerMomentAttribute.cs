@@ -22,6 +22,13 @@ namespace Slots.Common.Scene.Resources
         {
         }
 
+        public NotUniquePerMomentAttribute(ResourceMoment moment) : this()
+        {
+            Moment = moment;
+        }
+
         public int MaxInstanceCount { get; }
+
+        public ResourceMoment? Moment { get; }
     }
 }

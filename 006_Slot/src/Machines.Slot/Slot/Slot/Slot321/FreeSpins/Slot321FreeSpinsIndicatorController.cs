@@ -2,10 +2,12 @@ using System;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot321.Config;
-using TelmeRia.Slot.Utils;
 using Monosyne.Scene.V3;
+using Slots.Common.Utils.Machines;
+using Monosyne.Ext;
 using Monosyne.Scene.V3.Iso;
 
 namespace TelmeRia.Slot.Slot.Slot321.FreeSpins
@@ -20,6 +22,38 @@ namespace TelmeRia.Slot.Slot.Slot321.FreeSpins
         private readonly Lazy<AbstractTextRendererNode> _fsIndicatorCurrent;
         private readonly Lazy<AbstractTextRendererNode> _fsIndicatorTotal;
         private readonly Lazy<SoundPlayerNode> _fsIndicatorUpdateSound;
+
+        // the indicator's scene nodes (the current and the total count)
+        private const string FsIndicatorContainerId = "fs_indicator";
+        private const string FsIndicatorCurrentId = "fs_indicator_current";
+        private const string FsIndicatorTotalId = "fs_indicator_total";
+
+        public Slot321FreeSpinsIndicatorController(
+            IResponseProvider<SpinResponse> responseProvider,
+            IGameStateMachine<SpinResponse> stateMachine,
+            ISlotSceneProvider sceneProvider,
+            Slot321MainConfig mainConfig)
+        {
+            _responseProvider = responseProvider;
+            _stateMachine = stateMachine;
+            _mainConfig = mainConfig;
+
+            _fsIndicatorContainer = new Lazy<AbstractNode>(() =>
+                sceneProvider.SlotScene.FindById<AbstractNode>(FsIndicatorContainerId));
+            _fsIndicatorCurrent = new Lazy<AbstractTextRendererNode>(() =>
+                _fsIndicatorContainer.Value.FindById<AbstractTextRendererNode>(FsIndicatorCurrentId));
+            _fsIndicatorTotal = new Lazy<AbstractTextRendererNode>(() =>
+                _fsIndicatorContainer.Value.FindById<AbstractTextRendererNode>(FsIndicatorTotalId));
+            _fsIndicatorUpdateSound = new Lazy<SoundPlayerNode>(() =>
+                sceneProvider.SoundScene.FindById<ControlNode>(_mainConfig.SlotConfig.FreeSpinsCounterUpdateSound).GetSound());
+
+            _stateMachine.GetFreeSpinToMakeRequest().Triggered += OnFreeSpinToMakeRequest;
+        }
+
+        public void Dispose()
+        {
+            _stateMachine.GetFreeSpinToMakeRequest().Triggered -= OnFreeSpinToMakeRequest;
+        }
 
         private void OnFreeSpinToMakeRequest(Monosyne.Events.Event obj)
         {

@@ -17,6 +17,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         SubstituteIcons,
         ReSpinTrigger,
         Wheel,
+        Regular,
     }
 
     /// <summary>
