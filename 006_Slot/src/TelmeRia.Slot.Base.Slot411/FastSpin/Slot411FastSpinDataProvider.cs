@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot411.FastSpin
 
         private bool CheckFastSpinSegment()
         {
-            return _isFastSpinEnabled && _featuresChecker.IsEnabled(FeatureType.FastSpin);
+            return _isFastSpinEnabled && _featuresChecker.IsEnabled(FeatureType.FastSpinFeatureEnabled);
         }
     }
 }
