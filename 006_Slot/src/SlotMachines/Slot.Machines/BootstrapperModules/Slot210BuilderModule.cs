@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Shared.Slot.RespinsSlot.ReSpinGameStateMachineBehavior<SpinResponse>>()
                 .As<IStateMachineBehavior>()
                 .InstancePerLifetimeScope();
-            builder.RegisterType<Shared.Slot.RespinsSlot.ExtraWin.RespinFreeSpinEndOverlapBehavior<SpinResponse>>()
+            builder.RegisterType<Shared.Slot.RespinsSlot.RespinFreeSpinEndOverlapBehavior<SpinResponse>>()
                 .As<IStateMachineBehavior>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<Shared.Slot.RespinsSlot.ExtraWin.ReSpinExtraWinStateMachineBehavior<SpinResponse>>()
