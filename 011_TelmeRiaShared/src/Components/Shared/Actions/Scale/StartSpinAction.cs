@@ -2,6 +2,8 @@ using TelmeRia.Core;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Actions;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Actions.Anticipators;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Actions.Spin;
@@ -18,6 +20,7 @@ namespace TelmeRia.Slot.Actions.Scale
         protected readonly IAnticipationConfig _config;
         protected readonly SoundPlayerNode _sound;
         protected readonly ISpinConfig _spinConfig;
+        protected readonly IReelsLinesObject _lineRenderer;
 
         public StartSpinAction(IReelEngine engine, IReelAnimationActivator anticipatorActivator, IAnticipationConfig config,
             SoundPlayerNode sound, ISpinConfig spinConfig)
@@ -29,9 +32,18 @@ namespace TelmeRia.Slot.Actions.Scale
             _spinConfig = spinConfig;
         }
 
+        /// <summary>The same, and the win lines drawn over the reels are taken off as the reels start.</summary>
+        public StartSpinAction(IReelEngine engine, IReelAnimationActivator animationActivator, IAnticipationConfig config,
+            IReelsLinesObject lineRenderer, SoundPlayerNode sound, ISpinConfig spinConfig)
+            : this(engine, animationActivator, config, sound, spinConfig)
+        {
+            _lineRenderer = lineRenderer;
+        }
+
         protected override AbstractIntervalAction Build()
         {
             return new SequenceInterval(
+                   ActionPlans.Line.ClearLines(_lineRenderer),
                    new StopAnticipationAction(_engine, _anticipatorActivator, _config),
                    new PlaySoundLoopedAction(_sound),
                    new SpinAction(_engine, _spinConfig));

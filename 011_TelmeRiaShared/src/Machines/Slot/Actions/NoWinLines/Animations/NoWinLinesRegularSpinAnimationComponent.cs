@@ -6,6 +6,7 @@ using System.Linq;
  using TelmeRia.Core.Sounds;
  using TelmeRia.Slot.Actions.Lines;
  using TelmeRia.Slot.Actions.Lines.Animations;
+ using TelmeRia.Slot.Actions.Scale;
  using TelmeRia.Slot.Actions.NoWinLines.Actions;
  using Monosyne.Scene.V3;
  

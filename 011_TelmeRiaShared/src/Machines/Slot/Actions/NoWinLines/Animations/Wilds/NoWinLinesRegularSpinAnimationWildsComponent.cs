@@ -6,6 +6,7 @@ using System.Collections.Generic;
  using TelmeRia.Core.Sounds;
  using TelmeRia.Slot.Actions.Lines;
  using TelmeRia.Slot.Actions.Lines.Animations;
+ using TelmeRia.Slot.Actions.Scale;
  using TelmeRia.Slot.Actions.NoWinLines.Actions.Wilds;
  using Monosyne.Scene.V3;
  

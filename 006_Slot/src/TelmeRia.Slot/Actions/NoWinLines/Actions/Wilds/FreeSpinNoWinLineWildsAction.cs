@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
+using TelmeRia.Core;
+using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Lines;
+using TelmeRia.Core.ReelNetAPI.Model;
+using TelmeRia.Core.ReelsSceneObjects;
+using TelmeRia.Slot.Actions.Sounds;
+
+namespace TelmeRia.Slot.Actions.NoWinLines.Actions.Wilds
+{
+    /// <summary>The free spin win of a slot that draws no win lines: when wilds are on the win lines, the wilds animate with the lines (free spins sound lowered meanwhile).</summary>
+    internal class FreeSpinNoWinLineWildsAction : FreeSpinNoWinLineAction
+    {
+        private readonly string _animation;
+        private readonly List<int> _wilds;
+        private readonly List<int> _playedNonWilds;
+
+        public FreeSpinNoWinLineWildsAction(IReelEngine engine, List<List<int>> viewReels, IEnumerable<Line> winLines, ILineModel lineModel, IReelsLinesObject lineRenderer,
+            ISpinConfig config, SoundPlayerNode winSound, SoundPlayerNode fsSound, string animation, List<int> wilds, List<int> playedNonWilds = null)
+            : base(engine, viewReels, winLines, lineModel, lineRenderer, config, winSound, fsSound)
+        {
+            _animation = animation;
+            _wilds = wilds;
+            _playedNonWilds = playedNonWilds;
+        }
+
+        protected override AbstractIntervalAction Build()
+        {
+            if (WinLines.Length > 0 && NoWinLinesUtils.IsWildOnWinLines(WinLines, ViewReels, _wilds))
+            {
+                var wildAnimationBuilder = new WildAnimationBuilder(Engine, LineRenderer, Config, LineModel, WinSound, WinLines, ViewReels, _wilds, _animation, _playedNonWilds, true);
+                return new SeriesAction(
+                    new LowSoundAction(FsSound),
+                    wildAnimationBuilder.BuildWildAnimation(false),
+                    new PlaySoundAction(FsSound)
+                );
+            }
+
+            return base.Build();
+        }
+    }
+}
