@@ -1,4 +1,5 @@
 using TelmeRia.Core.Conditions;
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Calculator;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;

@@ -9,6 +9,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Conditions;
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using Monosyne.Ext.Utils;
 

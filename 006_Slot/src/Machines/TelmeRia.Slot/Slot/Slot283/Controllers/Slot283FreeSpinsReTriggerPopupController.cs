@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 
 namespace TelmeRia.Slot.Slot.Slot283.Controllers;

@@ -2,6 +2,7 @@
 
 using System;
 using TelmeRia.Core.Conditions;
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot280.Config.GoodFortune;
 using TelmeRia.Slot.Slot.Slot280.GoodFortune;

@@ -1,5 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.Managers;

@@ -1,6 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot285.Sticky
 {
     using TelmeRia.Core.Conditions;
+    using TelmeRia.Shared.Popups.FreeSpins.Conditions;
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
     using TelmeRia.Slot.Components;
