@@ -75,6 +75,14 @@ namespace TelmeRia.Slot
             reels[position % reels.Count][position / reels.Count] = icon;
         }
 
+        /// <summary>Puts the second icon wherever the first one stands.</summary>
+        public static void ReplaceIcons(this List<List<int>> reels, int iconToReplace, int iconForWhichReplace)
+        {
+            foreach (var reel in reels)
+                for (var line = 0; line < reel.Count; line++)
+                    if (reel[line] == iconToReplace) reel[line] = iconForWhichReplace;
+        }
+
         public static int CountIcons(this IEnumerable<int> reelIcons, IEnumerable<int> icons)
         {
             var set = new HashSet<int>(icons);

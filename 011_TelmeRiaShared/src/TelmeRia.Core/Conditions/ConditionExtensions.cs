@@ -1,3 +1,4 @@
+using System;
 using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Core.Conditions
@@ -27,6 +28,13 @@ namespace TelmeRia.Core.Conditions
 
         public static ICondition<T1, T2> Or<T1, T2>(this ICondition<T1, T2> condition, ICondition other) =>
             new FuncCondition<T1, T2>((a, b) => condition.IsSatisfied(a, b) || other.IsSatisfied());
+
+        public static ICondition<T1, T2> AndFunc<T1, T2>(this ICondition<T1, T2> condition, Func<T1, T2, bool> func) =>
+            condition.And(new FuncCondition<T1, T2>(func));
+
+        /// <summary>A condition on one argument: asks the two-argument condition about the two values taken from it.</summary>
+        public static ICondition<T1> Reduce<T1, T2>(this ICondition<T1, T2> condition, Func<T1, T1> getFirst, Func<T1, T2> getSecond) =>
+            new FuncCondition<T1>(arg => condition.IsSatisfied(getFirst(arg), getSecond(arg)));
 
         /// <summary>Asks the response condition about the provider's current and previous response.</summary>
         public static ICondition WrapWithProvider<TResponse>(this ICondition<TResponse, TResponse> condition, IResponseProvider<TResponse> provider) =>
