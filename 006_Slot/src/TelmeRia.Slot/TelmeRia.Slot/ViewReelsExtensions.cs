@@ -49,6 +49,10 @@ namespace TelmeRia.Slot
 
         public static int GetPosition(this List<List<int>> reels, int reel, int line) => line * reels.Count + reel;
 
+        /// <summary>The cell of a position counted line by line (line * reelCount + reel), with the icon drawn there if it is given.</summary>
+        public static IconIndex GetIndex(this int position, int reelCount, int drawableIndex = -1) =>
+            new IconIndex(position % reelCount, position / reelCount, drawableIndex);
+
         /// <summary>Position of the first icon of that id, line by line; -1 if it is not on the reels.</summary>
         public static int GetIconPosition(this List<List<int>> reels, int icon)
         {
@@ -69,6 +73,14 @@ namespace TelmeRia.Slot
         public static void ReplaceIcon(this List<List<int>> reels, int position, int icon)
         {
             reels[position % reels.Count][position / reels.Count] = icon;
+        }
+
+        /// <summary>Puts the second icon wherever the first one stands.</summary>
+        public static void ReplaceIcons(this List<List<int>> reels, int iconToReplace, int iconForWhichReplace)
+        {
+            foreach (var reel in reels)
+                for (var line = 0; line < reel.Count; line++)
+                    if (reel[line] == iconToReplace) reel[line] = iconForWhichReplace;
         }
 
         public static int CountIcons(this IEnumerable<int> reelIcons, IEnumerable<int> icons)
