@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot371.Api
     public class Slot371MaasApi :  ApiBaseWithSessionCheck, ISlot336MaasApi
     {
 	    public Slot371MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage, ISlotSharedDataStorage sharedDataStorage)
-		    : base(requestConveyor, new EmptyServerCommunicator(ServerType.AppEngine01437))
+		    : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
 	    {
 			_slotIdStorage = slotIdStorage;
 			_sharedDataStorage = sharedDataStorage;

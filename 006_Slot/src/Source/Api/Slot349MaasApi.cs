@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot349.Api
         private readonly RpcAddress _reSpin;
 
         public Slot349MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage) :
-            base(requestConveyor, new EmptyServerCommunicator(Slots.Common.Network.ServerType.Slot349Maas))
+            base(requestConveyor, new EmptyServerCommunicator(Slots.Common.Network.ServerType.MaasMachine))
         {
             _slotIdStorage = slotIdStorage;
             _startGame = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/startGame");

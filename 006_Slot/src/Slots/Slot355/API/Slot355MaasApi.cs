@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Api
         private readonly RpcAddress _powerPlaySpin;
 
         public Slot355MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage) :
-            base(requestConveyor, new EmptyServerCommunicator(ServerType.Maas))
+            base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _slotIdStorage = slotIdStorage;
             _startGame = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/startGame");

@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Api
         public Slot366MaasApi(
             IRequestConveyorWithSessionCheck requestConveyor,
             ICurrentSlotIdStorage slotIdStorage)
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.RSSlots))
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");
             _spin = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/spin");

@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot369.Api
         private readonly ISlotSharedDataStorage _sharedDataStorage;
 
 
-        public Slot369MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage, ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.Slot369Server))
+        public Slot369MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage, ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _sharedDataStorage = sharedDataStorage;
 
@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot369.Api
                 requestGUID = requestGuid,
                 trackingData = isFastSpinFeatureEnabled
                     ? new System.Collections.Generic.Dictionary<TrackingDataType, object>
-                        { { TrackingDataType.IGNORE_ANALYTICS, true } }
+                        { { TrackingDataType.FastSpin, true } }
                     : null
             }, JsonConvert.SerializeObject, "application/json");
         }

@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Api
             IRequestConveyorWithSessionCheck requestConveyor,
             ICurrentSlotIdStorage slotIdStorage,
             ISlotSharedDataStorage sharedDataStorage)
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.Maas))
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _sharedDataStorage = sharedDataStorage;
 
@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Api
         {
             return await RequestConveyor.MakeRequestAsync<Slot377MaasStartGameResponse>(_startGame,
                 () => new object(),
-                mimeType: "application/x-www-form-urlencoded");
+                contentType: "application/x-www-form-urlencoded");
         }
 
         public Task<Slot377MaasSpinResponse> SpinAsync(string betToken, string requestGuid)
@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Api
                         }
                     },
                     request => JsonConvert.SerializeObject(request),
-                    mimeType: "application/json");
+                    contentType: "application/json");
             }
 
             return RequestConveyor.MakeRequestAsync<Slot377MaasSpinResponse>(_spin,
@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Api
                     requestGUID = requestGuid
                 },
                 request => JsonConvert.SerializeObject(request),
-                mimeType: "application/json");
+                contentType: "application/json");
         }
 
         public Task<Slot377MaasFreeSpinResponse> FreeSpinAsync(string requestGuid)
@@ -86,7 +86,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Api
                     requestGUID = requestGuid
                 },
                 request => JsonConvert.SerializeObject(request),
-                mimeType: "application/json");
+                contentType: "application/json");
         }
 
         public Task<Slot377MaasPickBonusResponse> PlayBonusAsync(string requestGuid, string pickPosition)
@@ -98,7 +98,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Api
                     pick = pickPosition
                 },
                 request => JsonConvert.SerializeObject(request),
-                mimeType: "application/json");
+                contentType: "application/json");
         }
     }
 }

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot379.Api
         private readonly RpcAddress _albumPick;
 
         public Slot379MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage) 
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.Maas))
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");
             _spin = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/spin");

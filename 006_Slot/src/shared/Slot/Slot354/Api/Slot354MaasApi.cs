@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot354.Api
         public Slot354MaasApi(
             IRequestConveyorWithSessionCheck requestConveyor, 
             ICurrentSlotIdStorage slotIdStorage)
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.CoreWheelGames))
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _slotIdStorage = slotIdStorage;
             _startGame = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/startGame");

@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Api
       private readonly ISlotSharedDataStorage _sharedDataStorage;
 
       public Slot370MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage, ISlotSharedDataStorage sharedDataStorage)
-         : base(requestConveyor, new EmptyServerCommunicator(ServerType.SocketMaas368))
+         : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
       {
          _sharedDataStorage = sharedDataStorage;
          _startGame = CreateAddressPost(slotIdStorage.CurrentSlotId + "/startGame");
@@ -59,7 +59,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Api
                   requestGUID = requestGuid,
                   trackingData = new Dictionary<TrackingDataType, object>
                   {
-                     { TrackingDataType.RequestSpinTimeV3, true }
+                     { TrackingDataType.FastSpin, true }
                   }
                };
             }, JsonConvert.SerializeObject);

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot332.Api
         {
             return await RequestConveyor.MakeRequestAsync<Slot332MaasStartGameResponse>(_startGame,
                 () => { return new object(); },
-                requestContentType: "application/x-www-form-urlencoded");
+                contentType: "application/x-www-form-urlencoded");
         }
 
         public Task<Slot332MaasSpinResponse> SpinAsync(string betToken, string requestGuid)

@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Api
         private readonly RpcAddress _freeSpin;
 
         public Slot376MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage,
-            ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor,  new EmptyServerCommunicator(ServerType.Maas))
+            ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor,  new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             this._sharedDataStorage = sharedDataStorage;
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");

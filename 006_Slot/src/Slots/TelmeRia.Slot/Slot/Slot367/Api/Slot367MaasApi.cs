@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Api
 
         public Slot367MaasApi(IRequestConveyorWithSessionCheck requestConveyor,
             ICurrentSlotIdStorage slotIdStorage)
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.SlotMachine))
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");
             _spin = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/spin");

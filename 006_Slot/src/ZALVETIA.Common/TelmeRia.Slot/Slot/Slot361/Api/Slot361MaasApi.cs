@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Api
         public Slot361MaasApi(
             IRequestConveyorWithSessionCheck requestConveyor,
             ICurrentSlotIdStorage slotIdStorage,
-            ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.Soldiers))
+            ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _sharedDataStorage = sharedDataStorage;
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");
@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Api
                         requestGUID = requestGuid,
                         trackingData = new Dictionary<TrackingDataType, object>
                         {
-                            { TrackingDataType.client_tap, true },
+                            { TrackingDataType.FastSpin, true },
                         }
                     },
                     JsonConvert.SerializeObject, "application/json");

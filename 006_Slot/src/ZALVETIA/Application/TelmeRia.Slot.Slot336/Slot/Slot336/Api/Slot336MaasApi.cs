@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot336.Api
 
         public Slot336MaasApi(
             IRequestConveyorWithSessionCheck requestConveyor,
-            ICurrentSlotIdStorage slotIdStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachines))
+            ICurrentSlotIdStorage slotIdStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _slotIdStorage = slotIdStorage;
 
