@@ -147,5 +147,19 @@ namespace TelmeRia.Slot.Slot.Slot367.ActionProviders
         {
             return _stickyIconController.IsExists(new Point(reel, line));
         }
+
+        /// <summary>
+        /// The social jackpot panel anticipates once the stuck icons number <see cref="RequiredIconsForAnticipation"/>.
+        /// </summary>
+        private AbstractIntervalAction GetJackpotPanelAnticipationAction()
+        {
+            return new FuncIntervalAction(() =>
+            {
+                if (_stickyIconController.ExistingPositions.Count >= RequiredIconsForAnticipation)
+                {
+                    _socialJackpotController.Enable();
+                }
+            });
+        }
     }
 }

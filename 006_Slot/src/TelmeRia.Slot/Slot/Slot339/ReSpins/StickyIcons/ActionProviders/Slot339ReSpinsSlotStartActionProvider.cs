@@ -120,4 +120,22 @@ internal partial class Slot339ReSpinsSlotStartActionProvider : ISlotActionProvid
         }
         return stopReels.ToArray();
     }
+
+    /// <summary>
+    /// The social jackpot panel anticipates when one cell alone is left to spin over the re-spin engines:
+    /// it is the one that can fill the grid.
+    /// </summary>
+    private AbstractIntervalAction GetJackpotPanelAnticipationAction()
+    {
+        return new FuncIntervalAction(() =>
+        {
+            var spinningCells = Slot339Constants.ReSpinsEngineIndexes
+                .Sum(engineIndex => GetStartingReels(engineIndex).Length);
+
+            if (spinningCells == 1)
+            {
+                _socialJackpotController.Enable();
+            }
+        });
+    }
 }

@@ -15,7 +15,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot336.CashIcons;
 using TelmeRia.Slot.Slot.Slot336.Configs;
-using TelmeRia.Slot.Slot.Slot336.Features.AccumulativeCounter0;
 using TelmeRia.Slot.Slot.Slot336.Features.Progression;
 using TelmeRia.Slot.Slot.Slot336.Model.ReSpin;
 using TelmeRia.Slot.Slot.Slot336.Model.Spin;
@@ -174,6 +173,25 @@ namespace TelmeRia.Slot.Slot.Slot336.ReSpin.SlotActionProviders
                 ? _spinResponseProvider.Current.ReSpinCounters.Counters
                 : _startGameResponseProvider.Current.ReSpinCounters.Counters;
             return counters.Count > 1;
+        }
+
+        /// <summary>
+        /// The social jackpot panel anticipates when one cell alone is left to spin over the re-spin mode's engines:
+        /// it is the one that can fill the grid.
+        /// </summary>
+        private AbstractIntervalAction GetJackpotPanelAnticipationAction()
+        {
+            return new Monosyne.Actions.FuncIntervalAction(() =>
+            {
+                var reSpinSlotModeId = _reSpinProvider.GetReSpinSlotModeId(GetReSpinModeId());
+                var spinningCells = _switcherConfig.GetModeEngineIndexes(reSpinSlotModeId)
+                    .Sum(engineIndex => GetStartingReels(engineIndex).Length);
+
+                if (spinningCells == 1)
+                {
+                    _socialJackpotController.Enable();
+                }
+            });
         }
     }
 }
