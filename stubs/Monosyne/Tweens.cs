@@ -103,6 +103,23 @@ namespace Monosyne.Ext.Actions.Move
         }
     }
 
+    /// <summary>Moves a node onto the centre of another node (in the first node's parent's space).</summary>
+    public class MoveToObjectCenter : MoveToObject
+    {
+        private readonly AbstractNode _destination;
+        public MoveToObjectCenter(AbstractNode node, AbstractNode destination, float durationInMilliseconds = 0) : base(node, destination, durationInMilliseconds) { _destination = destination; }
+        public override Vector2D Target
+        {
+            get
+            {
+                if (_destination == null) return Node?.TransformModel.Position ?? Vector2D.Zero;
+                var world = _destination.GetNodeCenter();
+                return Node?.Parent != null ? Node.Parent.CalculateWorldToLocal(world) : world;
+            }
+            protected set { }
+        }
+    }
+
     /// <summary>Moves a node from one node onto another.</summary>
     public class MoveFromToObjectAction : MoveToObject
     {
