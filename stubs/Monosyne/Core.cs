@@ -176,8 +176,10 @@ namespace Monosyne
     public interface IFramePulse
     {
         event Action<float> FramePulsate;
-        Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken));
-        Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken));
+        /// <summary>Runs the action; true once it has run to its end.</summary>
+        Task<bool> StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken));
+        /// <summary>Runs the action; true once it has run to its end, false when it was cancelled.</summary>
+        Task<bool> StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken));
         void StartAction(AbstractAction action);
     }
 
@@ -215,18 +217,20 @@ namespace Monosyne
         public void StartAction(AbstractAction action) => action?.RunToEnd();
 
         /// <summary>Runs the action to its end (awaiting the tasks it hands work to).</summary>
-        public Task StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        public async Task<bool> StartActionAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
-            if (token.IsCancellationRequested) return Task.FromCanceled(token);
-            return action?.RunToEndAsync() ?? Task.CompletedTask;
+            token.ThrowIfCancellationRequested();
+            if (action != null) await action.RunToEndAsync();
+            return true;
         }
 
         /// <summary>Like StartActionAsync, but a cancelled action just ends.</summary>
-        public async Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
+        public async Task<bool> StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken))
         {
-            if (token.IsCancellationRequested || action == null) return;
-            try { await action.RunToEndAsync(); }
-            catch (OperationCanceledException) { }
+            if (token.IsCancellationRequested) return false;
+            if (action == null) return true;
+            try { await action.RunToEndAsync(); return true; }
+            catch (OperationCanceledException) { return false; }
         }
     }
 

@@ -323,8 +323,8 @@ namespace Monosyne.Components
 
         // --- actions
         public void StartAction(AbstractAction action) => FramePulse.StartAction(action);
-        public Task StartActionAsync(AbstractAction action, CancellationToken cancellationToken = default(CancellationToken)) => FramePulse.StartActionAsync(action, cancellationToken);
-        public Task StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionSafeAsync(action, token);
+        public Task<bool> StartActionAsync(AbstractAction action, CancellationToken cancellationToken = default(CancellationToken)) => FramePulse.StartActionAsync(action, cancellationToken);
+        public Task<bool> StartActionSafeAsync(AbstractAction action, CancellationToken token = default(CancellationToken)) => FramePulse.StartActionSafeAsync(action, token);
 
         // --- geometry
         public Rectangle CalculateBounds() => new Rectangle(TransformModel.Position, BoundingRect.Size());
