@@ -47,6 +47,13 @@ namespace TelmeRia.Slot
             return new IconIndex(reel, line, reels[reel][line]);
         }
 
+        /// <summary>The cell of a position on reels of that many reels (the icon drawn there is not known).</summary>
+        public static IconIndex GetIndex(this int position, int reelCount) => new IconIndex(position % reelCount, position / reelCount);
+
+        /// <summary>The cell of a position on reels of that many reels, with the icon drawn there.</summary>
+        public static IconIndex GetIndex(this int position, int reelCount, int drawableIndex) =>
+            new IconIndex(position % reelCount, position / reelCount, drawableIndex);
+
         public static int GetPosition(this List<List<int>> reels, int reel, int line) => line * reels.Count + reel;
 
         /// <summary>Position of the first icon of that id, line by line; -1 if it is not on the reels.</summary>
