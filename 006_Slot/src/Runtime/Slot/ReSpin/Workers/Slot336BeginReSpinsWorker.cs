@@ -94,7 +94,7 @@ namespace TelmeRia.Slot.Slot.Slot336.ReSpin.Workers
                 return;
             }
 
-            await _reSpinProcessors[reSpinBaseType].ProcessAsync(token);
+            await _reSpinProcessors[reSpinBaseType].ProcessAsync(token, false);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot336.Features.Footer
         {
             base.Subscribe();
 
-            _stateMachine.GetFreeSpin().ParamedExited -= SendWinMessage;
+            StateMachine.GetFreeSpin().ParamedExited -= SendWinMessage;
         }
 
         protected override void SendWinMessage(SpinResponse current, SpinResponse previous)

@@ -16,6 +16,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Shared;
 
 namespace TelmeRia.Slot.Slot.Slot336.CashIcons
 {

@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot336.Providers.Spin
             target.CurrentFreeSpins = source.CurrentFreeSpinCount;
             target.TotalFreeSpins = source.TotalFreeSpinCount;
             target.FreeSpinsAmount = source.FreeSpinAccumulatedWin;
-            target.FreeSpins = new FreeSpin
+            target.FreeSpins = new TelmeRia.Core.ReelNetAPI.Model.FreeSpin
             {
                 Count = source.CurrentFreeSpinCount,
                 IsBegin = source.IsAnyFreeSpins &&
