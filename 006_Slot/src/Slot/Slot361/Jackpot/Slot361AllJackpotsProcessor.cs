@@ -1,4 +1,5 @@
 namespace TelmeRia.Slot.Slot.Slot361.Jackpot;
+using System.Linq;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

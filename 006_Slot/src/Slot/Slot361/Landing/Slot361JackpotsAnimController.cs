@@ -1,4 +1,5 @@
 namespace TelmeRia.Slot.Slot.Slot361.Landing;
+using System.Linq;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,3 +1,4 @@
+using System.Linq;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Animation;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;

@@ -1,3 +1,4 @@
+using System.Linq;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot321.FeatureBet;

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 namespace TelmeRia.Slot.Slot.Slot321.FeatureBet;
 
