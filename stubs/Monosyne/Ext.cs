@@ -90,6 +90,11 @@ namespace Monosyne.Ext
             var r = 0;
             foreach (var reel in matrix) { var l = 0; foreach (var item in reel) action(r, l++, item); r++; }
         }
+        /// <summary>Disposes every item (of a copy of the list, as disposing a node takes it out of its parent's children).</summary>
+        public static void DisposeAll<T>(this IEnumerable<T> items) where T : IDisposable
+        {
+            foreach (var item in items.ToList()) item?.Dispose();
+        }
     }
 
     public static class TextNodeExtensions
