@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Api
         public Slot390MaasApi(IRequestConveyorWithSessionCheck requestConveyor,
                                ICurrentSlotIdStorage slotIdStorage, 
                                ISlotSharedDataStorage sharedDataStorage)
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.Maas))
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _slotIdStorage = slotIdStorage;
             _sharedDataStorage = sharedDataStorage;
@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Api
                         
                         request.trackingData = new Dictionary<TrackingDataType, object>
                         {
-                            { TrackingDataType.FastGamePlayTracking, true }
+                            { TrackingDataType.FastSpin, true }
                         };
                     }),
                     JsonConvert.SerializeObject,

@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot408.Api
 
         public Slot408MaasApi(IRequestConveyorWithSessionCheck requestConveyor,
             ICurrentSlotIdStorage slotIdStorage,
-            ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.Slot408))
+            ISlotSharedDataStorage sharedDataStorage) : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _sharedDataStorage = sharedDataStorage;
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");
@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot408.Api
                     requestGUID = requestGuid,
                     trackingData = new Dictionary<TrackingDataType, object>()
                 {
-                    {TrackingDataType.CalculateTime, true}
+                    {TrackingDataType.FastSpin, true}
                 },
                 }, JsonConvert.SerializeObject);
             }

@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Api
         private readonly ISlotSharedDataStorage _sharedDataStorage;
 
         public Slot384MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage, ISlotSharedDataStorage sharedDataStorage)
-            : base(requestConveyor, new EmptyServerCommunicator(Slots.Common.Network.ServerType.Slot384Zentebex))
+            : base(requestConveyor, new EmptyServerCommunicator(Slots.Common.Network.ServerType.MaasMachine))
         {
             _sharedDataStorage = sharedDataStorage;
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");
@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Api
                     trackingData = new System.Collections.Generic.Dictionary<
                         TelmeRia.Shared.Maas.Api.Dto.TrackingDataType, object>
                     {
-                        { TelmeRia.Shared.Maas.Api.Dto.TrackingDataType.IsSpinAutoPlayMode, true }
+                        { TelmeRia.Shared.Maas.Api.Dto.TrackingDataType.FastSpin, true }
                     }
                 },
                 JsonConvert.SerializeObject,

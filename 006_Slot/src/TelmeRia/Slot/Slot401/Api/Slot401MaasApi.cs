@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Api
 			IRequestConveyorWithSessionCheck requestConveyor,
 			ICurrentSlotIdStorage slotIdStorage,
 			ISlotSharedDataStorage sharedDataStorage)
-			: base(requestConveyor, new EmptyServerCommunicator(ServerType.Maas))
+			: base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
 		{
 
 			_sharedDataStorage = sharedDataStorage;
@@ -57,7 +57,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Api
 					{
 						betToken = betToken,
 						requestGUID = requestGuid,
-						trackingData = new Dictionary<TrackingDataType, object> { [TrackingDataType.IsFastSpin] = true }
+						trackingData = new Dictionary<TrackingDataType, object> { [TrackingDataType.FastSpin] = true }
 					},
 					JsonConvert.SerializeObject,
 					"application/json");

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Api
             IRequestConveyorWithSessionCheck requestConveyor,
             ICurrentSlotIdStorage slotIdStorage,
             ISlotSharedDataStorage sharedDataStorage)
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasStateless))
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _slotIdStorage = slotIdStorage;
             _sharedDataStorage = sharedDataStorage;
@@ -62,7 +62,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Api
                         requestGUID = requestGuid,
                         trackingData = new Dictionary<TrackingDataType, object>
                         {
-                            { TrackingDataType.IsQuickSpin, true }
+                            { TrackingDataType.FastSpin, true }
                         }
                     },
                     JsonConvert.SerializeObject,

@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Api.Dto {
 
         public Slot409MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage,
             ISlotSharedDataStorage sharedDataStorage) 
-            : base(requestConveyor, new EmptyServerCommunicator(ServerType.Slot409)) {
+            : base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine)) {
             _sharedDataStorage = sharedDataStorage;
             _startGame = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/startGame");
             _spin = CreateAddressPost($"{slotIdStorage.CurrentSlotId}/spin");
@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Api.Dto {
             }
 
             return RequestConveyor.MakeRequestAsync<Slot409MaasSpinResponse>(_spin, 
-                () => new TrackableMaasSpinRequest() {betToken = betToken, requestGUID = requestGuid, trackingData = new Dictionary<TrackingDataType, object> {{TrackingDataType.ClientUseRoute, true}}}, 
+                () => new TrackableMaasSpinRequest() {betToken = betToken, requestGUID = requestGuid, trackingData = new Dictionary<TrackingDataType, object> {{TrackingDataType.FastSpin, true}}}, 
                 JsonConvert.SerializeObject,
                 "application/json");
         }
