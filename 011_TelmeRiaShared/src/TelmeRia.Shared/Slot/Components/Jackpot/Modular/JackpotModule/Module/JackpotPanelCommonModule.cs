@@ -1,0 +1,56 @@
+using Autofac;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.ControlHolder;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data.Panel;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Cell;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Cell.Builders;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Animation;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.UI;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Condition;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Controller;
+
+namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
+{
+    /// <summary>
+    /// What the jackpot panel's items (JackpotPanelItemModule, one per jackpot) share: the default panel configs
+    /// (a machine's own registrations after this module replace them), the panel's nodes, the item controls'
+    /// holder and their lifetime, the counting cells and the panel's conditions.
+    /// </summary>
+    public class JackpotPanelCommonModule : Autofac.Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterModule<JackpotPanelConfigModule>();
+
+            builder.RegisterType<JackpotControlHolder>()
+                .AsSelf()
+                .As<IJackpotControlProvider>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<JackpotPanelLifetimeController>()
+                .AsSelf()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<JackpotPanelDataProvider>()
+                .As<IJackpotPanelDataProvider>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<JackpotCommonPanelUiHolder>().InstancePerLifetimeScope();
+            builder.RegisterType<JackpotPanelCountingUiElementsProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<JackpotPanelStaticTextUiProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<JackpotPanelItemAnimationController>().InstancePerLifetimeScope();
+
+            builder.RegisterType<ConfigJackpotCellPropsProvider>()
+                .As<IJackpotCellPropsProvider>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<JackpotLineCellsBuilder>()
+                .As<IJackpotLineCellsBuilder>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<JackpotPanelConditionRegistrar>()
+                .As<IConditionRegistrar>()
+                .InstancePerLifetimeScope();
+        }
+    }
+}
