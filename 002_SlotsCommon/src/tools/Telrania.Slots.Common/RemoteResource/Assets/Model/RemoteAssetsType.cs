@@ -124,6 +124,7 @@ namespace Slots.Common.RemoteResource.Assets.Model
         FreeSpins_Popup,
         DynamicTooltipPopupController,
         PaytableWithDynamicAssetsPopup,
-        JB_StartSlotPopupWithDynamicAssetsController
+        JB_StartSlotPopupWithDynamicAssetsController,
+        ExtraWinPopups
     }
 }
