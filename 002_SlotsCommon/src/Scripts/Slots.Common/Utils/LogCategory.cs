@@ -52,6 +52,8 @@ namespace Slots.Common.Utils
 
         EventStreaming = 1 << 21,
 
+        Video = 1 << 22,
+
         MessagingRest = 3 << 20
     }
 }

@@ -80,7 +80,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
             RestoreSoundSettings();
             _stream?.Dispose();
 
-            if(_soundsInSetting != SoundsInSetting.NotSet)
+            if(_soundsInSetting != SoundsInSetting.Unknown)
                 _userSettings.SoundsEnabled = _soundsInSetting == SoundsInSetting.Enabled;
         }
 
@@ -174,7 +174,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
 
         private void RestoreSoundSettings()
         {
-            if (_soundsInSetting != SoundsInSetting.NotSet)
+            if (_soundsInSetting != SoundsInSetting.Unknown)
                 _userSettings.SoundsEnabled = _soundsInSetting == SoundsInSetting.Enabled;
         }
 
