@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
+using Monosyne.Scene.V3;
 using Slots.Common.API;
 using Slots.Common.Models;
 
@@ -55,6 +56,15 @@ namespace ZALVETIA.Common.Model.DynamicAssets
             }
 
             return new WebImageNode(_game) { Stream = new MemoryStream(image, false) };
+        }
+
+        /// <summary>Shows the asset as the holder's only child; a missing asset leaves the holder as it is.</summary>
+        public void SetSingleChild(AbstractNode asset, ContainerNode holder)
+        {
+            if (asset != null)
+            {
+                holder.SetSingleChild(asset);
+            }
         }
 
         protected string GetTextAsset(string name)

@@ -3,6 +3,7 @@ namespace Slots.Common.Managers.PersonalOffer
 	public enum PersonalOfferDisplayMode
 	{
 		None,
-		Newsfeed
+		Newsfeed,
+		Story
 	}
 }

@@ -90,7 +90,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
             SetCost(PickedOption?.Cost ?? 0);
 
 
-            if (displayMode == PersonalOfferDisplayMode.NewsFeed)
+            if (displayMode == PersonalOfferDisplayMode.Newsfeed)
             {
                 _closeBtn.Visible = false;
                 _assets.SetSingleChild(_assets.NewsfeedBackground, _background);

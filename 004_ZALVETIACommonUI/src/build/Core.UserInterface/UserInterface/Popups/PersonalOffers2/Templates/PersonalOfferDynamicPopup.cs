@@ -93,7 +93,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Templates {
         }
 
         private async Task AddOptionItems() {
-            var options = Offer.GetOptions();
+            var options = PersonalOfferOptionsHelper.GetOptions(Offer);
             if (options.IsNullOrEmpty()) return;
 
             var optionIdsSortedByCost = options.OrderBy(o => o.Cost).Select(o => o.OptionId);
