@@ -19,8 +19,8 @@ namespace ZALVETIA.Common.Model.Challenges
 
 		public ChallengeStatus(global::Slots.Common.API.Model.Challenges.ChallengeStatus status)
 		{
-			TypeName = status.TypeName;
-			CompletedCount = status.CompletedCount;
+			TypeName = status.type_name;
+			CompletedCount = status.completed_count;
 		}
 	}
 
