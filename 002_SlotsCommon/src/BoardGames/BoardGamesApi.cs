@@ -15,7 +15,7 @@ namespace Slots.Common.API
     {
         public BoardGamesApi(
         IDtoFormatter dtoFormatter,
-        IRequestConveyorWithSessionCheck requestConveyor) : base(dtoFormatter, requestConveyor, new BaseServerCommunicator(ServerType.BoardGames))
+        IRequestConveyorWithSessionCheck requestConveyor) : base(requestConveyor, new BaseServerCommunicator(ServerType.BoardGames))
         {
             _hitPointConfigRpcAddress = CreateAddressGet("hitpoint");
             _goalRpcAddress = CreateAddressGet("user/goal");

@@ -38,4 +38,10 @@ namespace Slots.Common.API.Model.TelraniaSocialNetwork
     {
         public long targetUserId { get; set; }
     }
+
+    /// <summary>Asks the invites that wait for the current user's answer, at most limit of them.</summary>
+    public class GetPendingInvitesRequest
+    {
+        public int limit { get; set; }
+    }
 }

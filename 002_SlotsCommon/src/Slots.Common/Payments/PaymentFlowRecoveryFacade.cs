@@ -49,7 +49,7 @@ namespace Slots.Common.Payments
                     {
                         await RecoverSubscriptionProductAsync(product, default, true, CancellationToken.None);
                     }
-                    else if (product.ProductType == ProductType.InAppPurchase)
+                    else if (product.ProductType == Psf.PaymentFlow.Models.ProductType.InAppPurchase)
                     {
                         try
                         {
@@ -128,7 +128,7 @@ namespace Slots.Common.Payments
         }
 
         private bool IsSubscriptionProduct(RecoverablePurchase product)
-            => product.ProductType == ProductType.Subscription;
+            => product.ProductType == Psf.PaymentFlow.Models.ProductType.Subscription;
 
         private void HandleException(string productName, double cost, string transactionId, Exception flowEx, string tranFunnelId)
         {

@@ -13,7 +13,7 @@ namespace Slots.Common.Authentication.SocialNetwork
 
         Task<IEnumerable<IPsnFriend>> GetRecommendedFriends();
 
-        Task<IEnumerable<string>> RequestFriends(IEnumerable<IPsnFriend> selectedFriends, FriendSource source);
+        Task RequestFriends(IEnumerable<IPsnFriend> selectedFriends, FriendSource source);
 
         Task<IEnumerable<IPsnFriend>> GetTelraniaFriends();
     }

@@ -39,7 +39,7 @@ namespace Slots.Common.Authentication.SocialNetwork
             return responseList.Select(item => new PsnFriend(item));
         }
 
-    	public Task<IEnumerable<string>> RequestFriends(IEnumerable<IPsnFriend> resultSelectedFriends, FriendSource source)
+    	public Task RequestFriends(IEnumerable<IPsnFriend> resultSelectedFriends, FriendSource source)
     	{
     		var selectedFriends = resultSelectedFriends.Select(friend => new { userId = friend.Id, token = friend.Token });
     		return _psnApi.RequestFriends(JsonConvert.SerializeObject(selectedFriends), source);

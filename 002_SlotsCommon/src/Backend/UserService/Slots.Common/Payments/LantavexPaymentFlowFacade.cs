@@ -47,7 +47,7 @@ namespace Slots.Common.Payments
             _eventStream = eventStream;
         }
 
-        public async Task<PaymentsV2.PaymentInfo> Buy(CurrencyInfoBase currencyInfo, ProductType productType, TransactionSource transactionSource, long userDbId, string tranFunnelId)
+        public async Task<PaymentsV2.PaymentInfo> Buy(CurrencyInfoBase currencyInfo, PaymentsV2.ProductType productType, TransactionSource transactionSource, long userDbId, string tranFunnelId)
         {
             var info = new PaymentsV2.PaymentInfo
             {

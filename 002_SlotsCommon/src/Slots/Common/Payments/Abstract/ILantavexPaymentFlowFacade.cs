@@ -6,6 +6,7 @@ using Slots.Common.Payments;
 namespace Slots.Common.Payments.Abstract
 {
 	using PaymentInfo = Slots.Common.PaymentsV2.PaymentInfo;
+	using ProductType = Slots.Common.PaymentsV2.ProductType;
 
 	public interface ILantavexPaymentFlowFacade
 	{
