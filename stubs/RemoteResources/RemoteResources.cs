@@ -86,6 +86,7 @@ namespace RemoteResources
         Stream OpenRead(string fileName);
         Stream OpenAppend(string fileName, long offset);
         void DeleteFile(string fileName);
+        int GetFileSize(string fileName);
     }
 
     public class FileRemoteResourceStorage : IRemoteResourceStorage
@@ -118,6 +119,8 @@ namespace RemoteResources
         {
             if (Exists(fileName)) File.Delete(PathOf(fileName));
         }
+
+        public int GetFileSize(string fileName) => (int)new FileInfo(PathOf(fileName)).Length;
     }
 
     public interface IRemoteResourceVerifier

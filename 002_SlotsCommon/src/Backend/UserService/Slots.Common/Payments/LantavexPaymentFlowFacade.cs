@@ -64,7 +64,7 @@ namespace Slots.Common.Payments
                 {
                     var productToRecover = recoverProductList.First(product => productInfo.MobileProductName == product.MobileProductName);
                     Log.Info($"[PaymentFlow] No of products in recovery list:{recoverProductList.Count()} Product to recover: {productToRecover.MobileProductName} ");
-                    var recoveredResult = await _recoveryFacade.RecoverSubscriptionProductAsync(productToRecover, tranFunnelId);
+                    var recoveredResult = await _recoveryFacade.RecoverSubscriptionProductAsync(productToRecover, tranFunnelId, true, CancellationToken.None);
                     if (recoveredResult != null)
                     {
                         AddPurchaseInfo(info, currencyInfo, recoveredResult, userDbId);
@@ -73,7 +73,7 @@ namespace Slots.Common.Payments
                         return info;
                     }
                     Log.Info("[PaymentFlow] Recover for product " + productToRecover.MobileProductName + " failed");
-                    info.Error = PaymentError.PurchaseForbidden;
+                    info.Error = PaymentsV2.PaymentError.PurchaseForbidden;
                     return info;
                 }
                 var purchaseResult = await _paymentFlowService.PurchaseAsync(productInfo, CancellationToken.None).ConfigureAwait(false);
@@ -100,56 +100,56 @@ namespace Slots.Common.Payments
             catch (TransactionNotCreatedException ex)
             {
                 info.TransactionStatus = ex.Status;
-                info.Error = PaymentError.TransactionNotCreated;
+                info.Error = PaymentsV2.PaymentError.TransactionNotCreated;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }
             catch (PaymentTransactionFailedException ex)
             {
                 info.TransactionStatus = ex.TransactionStatus;
-                info.Error = ex.CanRecover ? PaymentError.TransactionFailedCanRecovery : PaymentError.TransactionFailed;
+                info.Error = ex.CanRecover ? PaymentsV2.PaymentError.PaymentTransactionFailedRecoverable : PaymentsV2.PaymentError.PaymentTransactionFailedNonRecoverable;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }
             catch (TransactionCreationFailedException ex)
             {
-                info.Error = PaymentError.TransactionCreationFailed;
+                info.Error = PaymentsV2.PaymentError.TransactionCreationFailed;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }
             catch (TransactionIncompleteException ex)
             {
-                info.Error = PaymentError.TransactionIncomplete;
+                info.Error = PaymentsV2.PaymentError.TransactionIncomplete;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }
             catch (PurchaseFailedException ex)
             {
-                info.Error = PaymentError.PurchaseFailed;
+                info.Error = PaymentsV2.PaymentError.PurchaseFailed;
                 info.ErrorDescription = ex.Reason;
                 HandleException(info, ex, tranFunnelId);
             }
             catch (PurchaseForbiddenException ex)
             {
-                info.Error = PaymentError.PurchaseForbidden;
+                info.Error = PaymentsV2.PaymentError.PurchaseForbidden;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }
             catch (PurchasingUnavailableException ex)
             {
-                info.Error = PaymentError.PurchasingUnavailable;
+                info.Error = PaymentsV2.PaymentError.PurchasingUnavailable;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }
             catch (PaymentFlowException ex)
             {
-                info.Error = PaymentError.PaymentFlowException;
+                info.Error = PaymentsV2.PaymentError.PaymentFlowException;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }
             catch (Exception ex)
             {
-                info.Error = PaymentError.OtherException;
+                info.Error = PaymentsV2.PaymentError.OtherException;
                 info.ErrorDescription = ex.ToString();
                 HandleException(info, ex, tranFunnelId);
             }

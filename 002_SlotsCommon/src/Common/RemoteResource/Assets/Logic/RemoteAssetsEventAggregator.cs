@@ -44,7 +44,7 @@ namespace Slots.Common.RemoteResource.Assets
             _completionSource = new System.Threading.Tasks.TaskCompletionSource<bool>();
             _cancellationSource = new System.Threading.CancellationTokenSource();
 
-            Core.Events.EventSourceExtensions.SubscribeWithCancellation(eventAggregator.RemoteAssetsPackageInitialized, OnRemoteAssetsInitialized, _cancellationSource.Token);
+            eventAggregator.RemoteAssetsPackageInitialized.SubscribeWithCancellation(OnRemoteAssetsInitialized, _cancellationSource.Token);
             _downloadQueue.DownloadCanceled += OnCancelled;
             _downloadQueue.DownloadFailed += OnFailed;
         }

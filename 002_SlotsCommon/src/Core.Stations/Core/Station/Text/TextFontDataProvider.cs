@@ -29,7 +29,7 @@ namespace Slots.Common.Text
         {
             try
             {
-                using (var client = _httpClientFactory.Create(new CachingHandler(_cacheManager, false)))
+                using (var client = _httpClientFactory.Create(new CachingHandler(_cacheManager)))
                 using (await client.GetStreamAsync(url))
                 {
                 }

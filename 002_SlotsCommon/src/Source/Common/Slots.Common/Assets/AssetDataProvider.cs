@@ -39,7 +39,7 @@ namespace Slots.Common.Assets
         {
             try
             {
-                using (var client = _httpClientFactory.Create(new CachingHandler(_cacheManager, false)))
+                using (var client = _httpClientFactory.Create(new CachingHandler(_cacheManager)))
                 using (await client.GetStreamAsync(url).WithCancellation(token))
                 {
                 }
