@@ -19,6 +19,9 @@ namespace Slots.Common.Controllers
 
         protected CancellationToken DisposeToken => _disposeTokenSource.Token;
 
+        /// <summary>The screen that the controller shows its popups on.</summary>
+        public Slots.Common.StagesBase.IViewContext ViewContext { get; protected set; }
+
         public virtual async Task InitializeAsync(CancellationToken token)
         {
             token.ThrowIfCancellationRequested();
@@ -41,6 +44,7 @@ namespace Slots.Common.Controllers
             if (IsStarted || IsDisposed) return;
             IsStarted = true;
             OnStart();
+            OnRun();
         }
 
         public void Stop()
@@ -51,6 +55,11 @@ namespace Slots.Common.Controllers
         }
 
         protected virtual void OnStart()
+        {
+        }
+
+        /// <summary>Runs the controller's work once it has started.</summary>
+        protected virtual void OnRun()
         {
         }
 

@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.Events;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Controllers;
-using Slots.Common.Resources;
 
 namespace TelmeRia.Shared.Popups.SomethingWentWrong
 {
