@@ -56,10 +56,6 @@ namespace TelmeRia.Slot
 
         public static int GetPosition(this List<List<int>> reels, int reel, int line) => line * reels.Count + reel;
 
-        /// <summary>The cell of a position counted line by line (line * reelCount + reel), with the icon drawn there if it is given.</summary>
-        public static IconIndex GetIndex(this int position, int reelCount, int drawableIndex = -1) =>
-            new IconIndex(position % reelCount, position / reelCount, drawableIndex);
-
         /// <summary>Position of the first icon of that id, line by line; -1 if it is not on the reels.</summary>
         public static int GetIconPosition(this List<List<int>> reels, int icon)
         {
