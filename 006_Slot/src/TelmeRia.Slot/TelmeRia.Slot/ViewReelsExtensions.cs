@@ -71,6 +71,11 @@ namespace TelmeRia.Slot
             reels[position % reels.Count][position / reels.Count] = icon;
         }
 
+        public static void ReplaceIcon(this List<List<int>> reels, IconIndex iconIndex, int icon)
+        {
+            reels[iconIndex.Reel][iconIndex.Line] = icon;
+        }
+
         public static int CountIcons(this IEnumerable<int> reelIcons, IEnumerable<int> icons)
         {
             var set = new HashSet<int>(icons);

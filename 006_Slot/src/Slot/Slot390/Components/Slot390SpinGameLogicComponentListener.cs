@@ -1,21 +1,16 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.AsyncOperations;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Common;
-using TelmeRia.Shared.Controllers.Machines.MysteryIcon.MysteryIconStateMachine;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot390.Config;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.StateMachine.Events.Fsm;
 using Monosyne.Dev;
 using Monosyne.Scene.Managers;
 using Slots.Common;
 using Slots.Common.API.Model.UserInfo;
 using Slots.Common.Machines;
-using Slots.Common.Network.Animation;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
 

@@ -7,12 +7,10 @@ using TelmeRia.Slot.Footer.SpinButtons.Regular;
 using TelmeRia.Slot.Slot.Slot361.Footer;
 using TelmeRia.Slot.Slot.Slot383.Footer;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using Monosyne.Ext;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
-using Slots.Common.UI.Screen.SlotUi.SpinButton;
 
 namespace TelmeRia.Slot.Slot.Slot409.Footer
 {

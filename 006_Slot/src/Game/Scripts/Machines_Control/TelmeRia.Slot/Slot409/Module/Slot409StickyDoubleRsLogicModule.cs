@@ -3,8 +3,6 @@ using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Slot.Slot.Common.Components;
-using TelmeRia.Slot.Slot.Common.Configs;
 using TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Sticky;
 using TelmeRia.Slot.Slot.Slot409.Configs;
 using TelmeRia.Slot.Slot.Slot409.ReSpins;

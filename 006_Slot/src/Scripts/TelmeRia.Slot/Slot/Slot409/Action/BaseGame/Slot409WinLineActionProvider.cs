@@ -1,15 +1,12 @@
-using Core.Common;
 using TelmeRia.Core;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine.ViewGenerator;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot409.Configs;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
-using ZALVETIA.SlotEditor.Config;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;

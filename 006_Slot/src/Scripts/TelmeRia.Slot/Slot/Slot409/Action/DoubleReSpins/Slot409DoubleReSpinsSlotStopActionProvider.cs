@@ -2,8 +2,8 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
-using TelmeRia.Slot.MultiEngine.ViewGenerator;
 using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne.Actions.Interval;
 

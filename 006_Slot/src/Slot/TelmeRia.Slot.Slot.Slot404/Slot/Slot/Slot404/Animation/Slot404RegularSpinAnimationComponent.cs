@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.FastSpin.Actions;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Actions.Scale;
-using TelmeRia.Slot.Common.Config;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using TelmeRia.Slot.Slot.Slot125;

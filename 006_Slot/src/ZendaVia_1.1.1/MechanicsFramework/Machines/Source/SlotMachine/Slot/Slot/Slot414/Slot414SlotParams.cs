@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Extensions;
 using TelmeRia.Slot.Common.LineModel;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
