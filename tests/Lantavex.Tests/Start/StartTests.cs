@@ -174,10 +174,10 @@ namespace Lantavex.Tests.Start
 
             RunningGame.AfterFrames(LobbyWait, container =>
             {
-                // The click on the catalog machine 276's icon reaches the lobby stage's opening of the machine; no
-                // builder factory of a catalog machine is in the build yet, so it stops at the machine's builder.
+                // The click on the catalog machine 336's icon (the machine whose chain is being brought in) reaches the
+                // lobby stage's opening of the machine; its builder factory is not in the build yet, so it stops there.
                 var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
-                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game276").Click();
+                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game336").Click();
 
                 Assert.Equal("the machine's builder factory", lobbyStage.OpeningStep);
             });

@@ -1,5 +1,7 @@
 using Autofac;
+using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Factory.Components;
+using TelmeRia.Slot.Slot.Slot336;
 using TelmeRia.Slot.Slot.Slot278;
 using TelmeRia.Slot.Slot.Slot279;
 
@@ -175,6 +177,7 @@ public class SlotBuildersModule: Module
         builder.RegisterType<Slot332Builder>().ExternallyOwned();
         builder.RegisterType<Slot333Builder>().ExternallyOwned();
         builder.RegisterType<Slot336Builder>().ExternallyOwned();
+        builder.RegisterType<Slot336MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(336);
         builder.RegisterType<Slot337Builder>().ExternallyOwned();
         builder.RegisterType<Slot339Builder>().ExternallyOwned();
         builder.RegisterType<Slot340Builder>().ExternallyOwned();
