@@ -30,6 +30,9 @@ namespace Monosyne.Storage
             _root = root ?? string.Empty;
         }
 
+        /// <summary>The folder of the archive that this storage reads under.</summary>
+        public string RootDirectory => _root;
+
         private ZipArchiveEntry Entry(string path)
             => _archive?.GetEntry(string.IsNullOrEmpty(_root) ? path : _root.TrimEnd('/') + "/" + path);
 

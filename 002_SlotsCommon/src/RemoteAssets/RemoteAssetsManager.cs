@@ -12,6 +12,7 @@ using Slots.Common.Analytics.EventStreaming.Loading;
 using Slots.Common.Events;
 using Slots.Common.Events.RemoteAssets;
 using Slots.Common.RemoteResource.Assets.Model;
+using Slots.Common.Utils;
 
 namespace Slots.Common.RemoteResource.Assets.Logic
 {

@@ -8,6 +8,7 @@ namespace Monosyne.Storage
     {
         Stream OpenStream(string path);
         bool StreamExists(string path);
+        string RootDirectory { get; }
     }
 
     public partial interface IFileSystem
@@ -19,6 +20,7 @@ namespace Monosyne.Storage
     public partial class DirectoryFileStorage : IFileStorage
     {
         public string Root { get; }
+        public string RootDirectory => Root;
         public DirectoryFileStorage(string root) { Root = root; }
         public Stream OpenStream(string path) => File.OpenRead(Path.Combine(Root, path));
         public bool StreamExists(string path) => File.Exists(Path.Combine(Root, path));
