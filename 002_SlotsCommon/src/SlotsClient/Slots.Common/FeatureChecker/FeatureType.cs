@@ -825,5 +825,6 @@ namespace Slots.Common.FeatureChecker
         Slot411_FastSpin = 2045,
         Slot_AutoSpins = 2046,
         TooltipEntrance = 2047,
+        QuadXPFeature = 2048,
     }
 }

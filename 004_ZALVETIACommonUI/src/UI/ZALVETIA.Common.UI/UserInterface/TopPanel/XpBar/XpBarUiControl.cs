@@ -35,15 +35,15 @@ namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
 
         private IGameSession _gameSession;
         
-        private XpMode _currentXpMode = XpMode.XpDefault;
+        private XpMode _currentXpMode = XpMode.Default;
         private bool _buyXpButtonActivated;
         private readonly Dictionary<XpMode, List<ControlNode>> _progressSkinAnimationSceneObjects = new Dictionary<XpMode, List<ControlNode>>();
         private readonly IDictionary<XpMode, string> _xpStatesMapping = new Dictionary<XpMode, string>
         {
-            {XpMode.XpDefault, States.Default},
-            {XpMode.XpDouble,  States.Double},
-            {XpMode.XpTriple,  States.Triple},
-            {XpMode.XpQuad,  States.Quad}
+            {XpMode.Default, States.Default},
+            {XpMode.Double,  States.Double},
+            {XpMode.Triple,  States.Triple},
+            {XpMode.Quad,  States.Quad}
         };
 
         private PromotionsGroupView _promotionGroupView;
@@ -88,10 +88,10 @@ namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
         {
             base.OnInitialize();
 
-            _progressSkinAnimationSceneObjects.Add(XpMode.XpDefault, new List<ControlNode> {_progressLongSkinAnimationDefault, _progressShortSkinAnimationDefault});
-            _progressSkinAnimationSceneObjects.Add(XpMode.XpDouble, new List<ControlNode> {_progressLongSkinAnimationDouble, _progressShortSkinAnimationDouble});
-            _progressSkinAnimationSceneObjects.Add(XpMode.XpTriple, new List<ControlNode> {_progressLongSkinAnimationTriple, _progressShortSkinAnimationTriple});
-            _progressSkinAnimationSceneObjects.Add(XpMode.XpQuad, new List<ControlNode> {_progressLongSkinAnimationQuad, _progressShortSkinAnimationQuad});
+            _progressSkinAnimationSceneObjects.Add(XpMode.Default, new List<ControlNode> {_progressLongSkinAnimationDefault, _progressShortSkinAnimationDefault});
+            _progressSkinAnimationSceneObjects.Add(XpMode.Double, new List<ControlNode> {_progressLongSkinAnimationDouble, _progressShortSkinAnimationDouble});
+            _progressSkinAnimationSceneObjects.Add(XpMode.Triple, new List<ControlNode> {_progressLongSkinAnimationTriple, _progressShortSkinAnimationTriple});
+            _progressSkinAnimationSceneObjects.Add(XpMode.Quad, new List<ControlNode> {_progressLongSkinAnimationQuad, _progressShortSkinAnimationQuad});
 
 			_soundManager.Subscribe(_doubleXPBtn, _tripleXPBtn);
 
@@ -185,14 +185,14 @@ namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
             _currentXpMode = xpMode;
             _buyXpButtonActivated = xpMultiplierFeatureIsActive;
 
-            if (xpMode == XpMode.XpQuad && xpMultiplierFeatureIsActive) XpButtons_Default();
+            if (xpMode == XpMode.Quad && xpMultiplierFeatureIsActive) XpButtons_Default();
             else _xpButtons.PostStateMachineEvent(_xpStatesMapping[xpMode]);
 
-            if (xpMode == XpMode.XpDefault) SetBarMode(BarMode.Long);
+            if (xpMode == XpMode.Default) SetBarMode(BarMode.Long);
             else SetBarMode(BarMode.Short);
 
-            _doubleXPBtn.Visible = xpMode == XpMode.XpDouble;
-            _tripleXPBtn.Visible = xpMode == XpMode.XpTriple;
+            _doubleXPBtn.Visible = xpMode == XpMode.Double;
+            _tripleXPBtn.Visible = xpMode == XpMode.Triple;
 
             if (xpMultiplierFeatureIsActive)
             {
@@ -232,8 +232,8 @@ namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
 
             _currentXpMode = activatedXpMode;
 
-            if (activatedXpMode == XpMode.XpDefault && isMaxBetState)
-                _currentXpMode = XpMode.XpDouble;
+            if (activatedXpMode == XpMode.Default && isMaxBetState)
+                _currentXpMode = XpMode.Double;
 
             _progressShortSkin.PostStateMachineEvent(_xpStatesMapping[_currentXpMode]);
             _progressLongSkin.PostStateMachineEvent(_xpStatesMapping[_currentXpMode]);
@@ -243,19 +243,19 @@ namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
         {
             switch (_currentXpMode)
             {
-                case XpMode.XpDefault:
+                case XpMode.Default:
                     ProgressShortSkinAnimationDefault_Loop();
                     ProgressLongSkinAnimationDefault_Loop();
                     break;
-                case XpMode.XpDouble:
+                case XpMode.Double:
                     ProgressShortSkinAnimationDouble_Loop();
                     ProgressLongSkinAnimationDouble_Loop();
                     break;
-                case XpMode.XpTriple:
+                case XpMode.Triple:
                     ProgressShortSkinAnimationTriple_Loop();
                     ProgressLongSkinAnimationTriple_Loop();
                     break;
-                case XpMode.XpQuad:
+                case XpMode.Quad:
                     ProgressShortSkinAnimationQuad_Loop();
                     ProgressLongSkinAnimationQuad_Loop();
                     break;
@@ -266,19 +266,19 @@ namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
         {
             switch (_currentXpMode)
             {
-                case XpMode.XpDefault:
+                case XpMode.Default:
                     ProgressShortSkinAnimationDefault_On();
                     ProgressLongSkinAnimationDefault_On();
                     break;
-                case XpMode.XpDouble:
+                case XpMode.Double:
                     ProgressShortSkinAnimationDouble_On();
                     ProgressLongSkinAnimationDouble_On();
                     break;
-                case XpMode.XpTriple:
+                case XpMode.Triple:
                     ProgressShortSkinAnimationTriple_On();
                     ProgressLongSkinAnimationTriple_On();
                     break;
-                case XpMode.XpQuad:
+                case XpMode.Quad:
                     ProgressShortSkinAnimationQuad_On();
                     ProgressLongSkinAnimationQuad_On();
                     break;
@@ -289,19 +289,19 @@ namespace ZALVETIA.Common.UI.UserInterface.TopPanel.XpBar
         {
             switch (_currentXpMode)
             {
-                case XpMode.XpDefault:
+                case XpMode.Default:
                     ProgressShortSkinAnimationDefault_FadeOut();
                     ProgressLongSkinAnimationDefault_FadeOut();
                     break;
-                case XpMode.XpDouble:
+                case XpMode.Double:
                     ProgressShortSkinAnimationDouble_FadeOut();
                     ProgressLongSkinAnimationDouble_FadeOut();
                     break;
-                case XpMode.XpTriple:
+                case XpMode.Triple:
                     ProgressShortSkinAnimationTriple_FadeOut();
                     ProgressLongSkinAnimationTriple_FadeOut();
                     break;
-                case XpMode.XpQuad:
+                case XpMode.Quad:
                     ProgressShortSkinAnimationQuad_FadeOut();
                     ProgressLongSkinAnimationQuad_FadeOut();
                     break;
