@@ -108,6 +108,27 @@ namespace Slots.Common.Slot.DynamicAssets
         PopupOpenSound = PaytableOpenButtonClick,
 
         [Value("Sound_PaytableCloseButtonClick")]
-        PopupCloseSound = PaytableCloseButtonClick
+        PopupCloseSound = PaytableCloseButtonClick,
+
+        [Value("Sound_BetIncreaseButtonClick")]
+        Increase = BetIncreaseButtonClick,
+
+        [Value("Sound_BetDecreaseButtonClick")]
+        Decrease = BetDecreaseButtonClick,
+
+        [Value("Sound_SpinButtonClick")]
+        SpinClick = SpinButtonClick,
+
+        [Value("Sound_SpinStopButtonClick")]
+        StopClick = SpinStopButtonClick,
+
+        [Value("Sound_PaytableCloseButtonClick")]
+        PaytableBackToGame = PaytableCloseButtonClick,
+
+        [Value("Sound_FreeSpinsPopupEndButtonClick")]
+        FreeSpinsClose = FreeSpinsPopupEndButtonClick,
+
+        [Value("Sound_AutoSpinsMenuButtonClick")]
+        AutoSpinsMenu = AutoSpinMenuButtonClick
     }
 }

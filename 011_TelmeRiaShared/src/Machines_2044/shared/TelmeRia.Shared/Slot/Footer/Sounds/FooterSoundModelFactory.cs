@@ -35,7 +35,7 @@ namespace TelmeRia.Shared.Slot.Footer.Sounds
                 SlotDynamicAssetType.FreeSpinsClose,
                 SlotDynamicAssetType.AutoSpinsMenu,
             };
-            var token = _stageHolder.CLTS.Token;
+            var token = _stageHolder.CurrentStage.StageCancellationToken;
             var footerSounds = footerSoundTypes.ToDictionary(i => i,
                 i => _assetsContext.GetSoundAsync(i.String(), false, token));
             await Task.WhenAll(footerSounds.Values);
