@@ -65,7 +65,7 @@ namespace TelmeRia.Shared.Slot.SpinRequestor.Spin
                 _multiplierDataProvider.GetMultiplier(),
                 _dataProvider.GetData(),
                 _stageHolder.CurrentStage.StageCancellationToken);
-            _touchAreaProvider.TouchArea.LastCheat = ApiRequest.Cheat.Value();
+            _touchAreaProvider.TouchArea.LastCheat = default(ApiRequest.Cheat).Value();
 
             if (response != null)
             {
