@@ -60,7 +60,7 @@ namespace Slots.Common.Utils.Machines
             return scene;
         }
 
-        public static AbstractNode CenterLayoutScene(AbstractNode scene, Game game)
+        public static AbstractNode CenterLayoutScene(this AbstractNode scene, Game game)
         {
             scene.TransformModel.Position = new Vector2D(CoordinateSystem.X *0.5f, scene.TransformModel.Position.Y);
             return scene;
