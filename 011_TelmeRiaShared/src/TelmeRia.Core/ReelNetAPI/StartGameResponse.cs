@@ -15,6 +15,8 @@ namespace TelmeRia.Core.ReelNetAPI
         public int LinesCount { get; set; }
         public double TypedBetValue { get; set; }
         public bool HasBonus { get; set; }
+        /// <summary>The free spins left at the start (those of the last spin).</summary>
+        public int CurrentFreeSpins => SpinResponse?.CurrentFreeSpins ?? 0;
     }
 
     /// <summary>The prizes of one icon by the number of icons in a win.</summary>
