@@ -1,5 +1,6 @@
 using System.Linq;
 using Autofac;
+using TelmeRia.Slot.Components.BigIcon.Module;
 using Autofac.Features.Decorators;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

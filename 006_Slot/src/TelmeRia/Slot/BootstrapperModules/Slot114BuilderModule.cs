@@ -1,4 +1,5 @@
 using Autofac;
+using TelmeRia.Slot.Components.BigIcon.Module;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Footer;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Autofac;
+using TelmeRia.Slot.Components.BigIcon.Module;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.BigIcon;

@@ -1,4 +1,5 @@
 using Autofac;
+using TelmeRia.Slot.Components.BigIcon.Module;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282.Regular;
 using TelmeRia.Slot.Common.SuperStack;
 using TelmeRia.Slot.Components.BigIcon;

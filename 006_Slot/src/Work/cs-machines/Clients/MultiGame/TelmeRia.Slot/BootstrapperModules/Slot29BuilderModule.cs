@@ -1,4 +1,5 @@
 using Autofac;
+using TelmeRia.Slot.Components.BigIcon.Module;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
