@@ -14,7 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot276.FreeSpins
 
         public int GetFreeSpinsCount()
         {
-            return _responseProvider.Current.ProgressiveStates.First().currentProgress;
+            return _responseProvider.Current.GetProgressiveStates().First().currentProgress;
         }
     }
 }

@@ -12,6 +12,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Shared.Slot.Spin;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

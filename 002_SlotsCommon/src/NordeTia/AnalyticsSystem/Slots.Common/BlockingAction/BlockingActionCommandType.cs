@@ -154,6 +154,7 @@ namespace Slots.Common.BlockingAction
         MachineBigWinPopup,
         [Value("SlotPopups")]
         MachineStartSlotPopup,
+        StartSlotPopup,
         [Value("SlotPopups")]
         MachinePaytablePopup,
         MachineBetSelectionPopup,

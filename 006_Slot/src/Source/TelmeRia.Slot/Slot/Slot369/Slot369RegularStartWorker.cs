@@ -10,6 +10,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Core;
+using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.Common.Infra;
 

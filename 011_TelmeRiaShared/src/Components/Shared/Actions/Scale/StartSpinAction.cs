@@ -11,9 +11,9 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 
-namespace TelmeRia.Slot.Actions.Scale
+namespace TelmeRia.Slot.Actions.Lines
 {
-    internal class StartSpinAction : BaseAction
+    public class StartSpinAction : BaseAction
     {
         protected readonly IReelEngine _engine;
         protected readonly IReelAnimationActivator _anticipatorActivator;

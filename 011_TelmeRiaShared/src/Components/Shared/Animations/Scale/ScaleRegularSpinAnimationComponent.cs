@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.DrawOrder;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
+using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;

@@ -11,6 +11,7 @@ namespace TelmeRia.Slot.Actions.Lines
         FreeSpin,
         Scatter,
         ReSpin,
-        AutoSpin
+        AutoSpin,
+        SpinCharacter
     }
 }

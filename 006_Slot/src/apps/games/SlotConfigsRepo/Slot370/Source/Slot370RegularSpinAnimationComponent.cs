@@ -5,6 +5,7 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.Events.SkuGames;
 using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;

@@ -10,6 +10,7 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.FastSpin.Actions;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Slot.Actions.Lines.Animations;
+using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.Common.Config;
 using TelmeRia.Slot.MultiEngine;
