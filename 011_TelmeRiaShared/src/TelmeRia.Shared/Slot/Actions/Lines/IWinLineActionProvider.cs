@@ -12,6 +12,8 @@ namespace TelmeRia.Slot.Actions.Lines
         Scatter,
         ReSpin,
         AutoSpin,
-        SpinCharacter
+        SpinCharacter,
+        SingleLine,
+        WinLines
     }
 }
