@@ -6,7 +6,7 @@ namespace TelmeRia.Core.ReelNetAPI.Model
     public class Bet
     {
         public int Id { get; set; }
-        public double Value { get; set; }
+        public long Value { get; set; }
         public string BetType { get; set; }
         public int Mode { get; set; }
 
