@@ -14,6 +14,7 @@ namespace TelmeRia.Slot.Actions.Lines
         AutoSpin,
         SpinCharacter,
         SingleLine,
-        WinLines
+        WinLines,
+        Free
     }
 }
