@@ -11,6 +11,10 @@ namespace TelmeRia.Slot.Actions.Lines
         FreeSpin,
         Scatter,
         ReSpin,
-        AutoSpin
+        AutoSpin,
+        SpinCharacter,
+        SingleLine,
+        WinLines,
+        Free
     }
 }
