@@ -60,7 +60,7 @@ namespace Monosyne.AudioPlayers
     using Monosyne.Audio;
     using Monosyne.Threading;
 
-    public enum PlayerState { Stopped, Playing, Paused }
+    public enum PlayerState { Stopped, Playing, Paused, SchedulingStart }
 
     /// <summary>What both players share: the state, looping; a play that does not loop finishes at once.</summary>
     public abstract class AudioPlayer : IDisposable

@@ -517,7 +517,7 @@ namespace Monosyne.Scene.V3
         public bool IsPlaying { get; private set; }
         public bool Looping { get; set; }
         public float Volume { get; set; } = 1;
-        public string State => IsPlaying ? "playing" : "stopped";
+        public Monosyne.AudioPlayers.PlayerState State => IsPlaying ? Monosyne.AudioPlayers.PlayerState.Playing : Monosyne.AudioPlayers.PlayerState.Stopped;
         public event Action PlayingFinished;
         public void Play() { IsPlaying = Looping; if (!Looping) PlayingFinished?.Invoke(); }
         public void PlaySound() => Play();

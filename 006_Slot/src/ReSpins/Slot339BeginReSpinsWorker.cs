@@ -59,7 +59,7 @@ namespace TelmeRia.Slot.Slot.Slot339.ReSpins
         {
             _eventAggregator.SendMessage<RespinEvents.Start>();
             var coinWin = _responseProvider.Current.FreeSpins.Count > 0
-                ? _responseProvider.Current.FreeSpinsAmount
+                ? (long)_responseProvider.Current.FreeSpinsAmount
                 : _responseProvider.Current.WinAmount;
 
             if (_isFs.IsSatisfied())

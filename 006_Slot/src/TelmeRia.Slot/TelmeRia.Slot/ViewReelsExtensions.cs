@@ -66,6 +66,9 @@ namespace TelmeRia.Slot
             return -1;
         }
 
+        /// <summary>Position of that cell on these reels, line by line.</summary>
+        public static int GetIconPosition(this List<List<int>> reels, IconIndex index) => index.GetPosition(reels.Count);
+
         public static void For(this List<List<int>> reels, Action<List<List<int>>, int, int> action)
         {
             for (var reel = 0; reel < reels.Count; reel++)

@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot339.ReSpins
             _eventAggregator.SendMessage<Start>();
 
             var footerWinAmount = _startGameResponseProvider.Response.SpinResponse.FreeSpins.Count > 0
-                ? _startGameResponseProvider.Response.SpinResponse.FreeSpinsAmount
+                ? (long)_startGameResponseProvider.Response.SpinResponse.FreeSpinsAmount
                 : _startGameResponseProvider.Response.SpinResponse.CollapsingWinAmount;
             _footerWinAmountController.AddAmount(footerWinAmount);
             _averageBetController.SetLastBet();

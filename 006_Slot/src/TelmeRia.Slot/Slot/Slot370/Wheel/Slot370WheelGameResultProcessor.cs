@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 using TelmeRia.Shared.Maas.Providers;
 using TelmeRia.Shared.Maas.Response.Processing;
 using TelmeRia.Shared.Maas.Services;

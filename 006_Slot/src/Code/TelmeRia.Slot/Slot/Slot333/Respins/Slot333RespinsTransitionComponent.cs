@@ -1,5 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot326.Respin;
 using TelmeRia.Slot.Slot.Slot326.Sticky;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 using TelmeRia.Slot.Slot.Slot367.Model;
 using Slots.Common.API.Model.Machine;
 

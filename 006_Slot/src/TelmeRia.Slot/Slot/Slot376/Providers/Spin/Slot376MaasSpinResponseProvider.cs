@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 using TelmeRia.Slot.Slot.Slot355.Providers.Progressions;
 using TelmeRia.Slot.Slot.Slot376.Api.Dto.ProgressiveWildBet;
 using TelmeRia.Slot.Slot.Slot376.Configs;

@@ -1,5 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.Jackpot;
 using Slots.Common.API.Model.Machine;
 using System.Collections.Generic;

@@ -6,6 +6,7 @@ using TelmeRia.Slot.Slot.Slot376.Configs;
 using TelmeRia.Slot.Slot.Slot355.Providers.Progressions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
 using Slots.Common.API.Model.Machine.Features.ByBet;

@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Workers
         public Task DoWorkAsync(CancellationToken token)
         {
             var totalWin = _responseProvider.Current.FreeSpins.Count > 0 && !_responseProvider.Current.FreeSpins.IsBegin
-                ? _responseProvider.Current.FreeSpinsAmount
+                ? (long)_responseProvider.Current.FreeSpinsAmount
                 : _responseProvider.Current.WinAmount;
 
             if (totalWin == 0)

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 using TelmeRia.Slot.Slot.Slot355.Providers.Progressions;
 using TelmeRia.Slot.Slot.Slot366.Features.Respins;
 using TelmeRia.Slot.Slot.Slot366.Model.Spin;
