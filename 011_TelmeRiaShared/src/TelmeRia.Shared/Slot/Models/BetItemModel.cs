@@ -9,5 +9,7 @@ namespace TelmeRia.Shared.Slot.Models
         {
             BetValue = betValue;
         }
+
+        public bool BetEquals(double betValue) => BetValue.Equals(betValue);
     }
 }
