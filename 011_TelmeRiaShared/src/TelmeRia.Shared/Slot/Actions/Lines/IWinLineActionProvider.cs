@@ -11,6 +11,11 @@ namespace TelmeRia.Slot.Actions.Lines
         FreeSpin,
         Scatter,
         ReSpin,
-        AutoSpin
+        AutoSpin,
+        AllWinLines,
+        General,
+        EachLine,
+        LinesRecreated,
+        NoWinLine
     }
 }
