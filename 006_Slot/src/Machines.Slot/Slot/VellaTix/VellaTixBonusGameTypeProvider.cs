@@ -10,9 +10,9 @@ namespace TelmeRia.Slot.Slot.VellaTix
         {
             return (Slot277BonusTypes)bonusRoom switch
             {
-                Slot277BonusTypes.JackpotBonusRoom => ExternalBonusGameType.VellaTixJackpotBonus,
-                Slot277BonusTypes.FreeSpinsBonusRoom => ExternalBonusGameType.VellaTixFreeSpinsBonus,
-                Slot277BonusTypes.SuperBonusRoom => ExternalBonusGameType.VellaTixSuperBonus,
+                Slot277BonusTypes.JackpotBonusRoom => ExternalBonusGameType.VellaTix_jackpot,
+                Slot277BonusTypes.FreeSpinsBonusRoom => ExternalBonusGameType.VellaTix_freeSpins,
+                Slot277BonusTypes.SuperBonusRoom => ExternalBonusGameType.VellaTix_superbonus,
                 _ => throw new System.NotSupportedException()
             };
         }

@@ -6,10 +6,7 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.ReSpinsWithModes
     /// <summary>
     /// The step that ends the respins of its type (ReSpinsType names the respins mode).
     /// </summary>
-    public interface IEndReSpinsProcessor
+    public interface IEndReSpinsProcessor : IReSpinsModeProcessor
     {
-        string ReSpinsType { get; }
-
-        Task ProcessAsync(CancellationToken token);
     }
 }

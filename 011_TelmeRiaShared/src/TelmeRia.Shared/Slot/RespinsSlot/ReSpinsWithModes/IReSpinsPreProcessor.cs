@@ -6,10 +6,7 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.ReSpinsWithModes
     /// <summary>
     /// The step that runs before each respin of its type (ReSpinsType names the respins mode).
     /// </summary>
-    public interface IReSpinsPreProcessor
+    public interface IReSpinsPreProcessor : IReSpinsModeProcessor
     {
-        string ReSpinsType { get; }
-
-        Task ProcessAsync(CancellationToken token);
     }
 }

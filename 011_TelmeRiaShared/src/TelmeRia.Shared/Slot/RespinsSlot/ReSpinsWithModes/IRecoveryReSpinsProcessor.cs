@@ -6,10 +6,7 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.ReSpinsWithModes
     /// <summary>
     /// The step that brings the respins of its type back when the game is reopened during them (ReSpinsType names the respins mode).
     /// </summary>
-    public interface IRecoveryReSpinsProcessor
+    public interface IRecoveryReSpinsProcessor : IReSpinsModeProcessor
     {
-        string ReSpinsType { get; }
-
-        Task ProcessAsync(CancellationToken token);
     }
 }

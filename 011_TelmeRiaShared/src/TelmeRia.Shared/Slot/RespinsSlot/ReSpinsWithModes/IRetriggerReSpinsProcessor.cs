@@ -6,10 +6,7 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.ReSpinsWithModes
     /// <summary>
     /// The step that runs when the respins of its type are won again (ReSpinsType names the respins mode).
     /// </summary>
-    public interface IRetriggerReSpinsProcessor
+    public interface IRetriggerReSpinsProcessor : IReSpinsModeProcessor
     {
-        string ReSpinsType { get; }
-
-        Task ProcessAsync(CancellationToken token);
     }
 }

@@ -158,42 +158,42 @@ namespace TelmeRia.Slot.Slot.VellaTix.Service
         {
             response.bonusGameCompleted = false;
             response.lastSpinResult.bonusChoosenRoom = 20;
-            AddExternalBonusGameToSpinDto(response.lastSpinResult, ExternalBonusGameType.MaasJackpotWheel);
+            AddExternalBonusGameToSpinDto(response.lastSpinResult, ExternalBonusGameType.VellaTix_jackpot);
         }
 
         public void SetFreeSpinWheelStart(StartGameResponse response)
         {
             response.bonusGameCompleted = false;
             response.lastSpinResult.bonusChoosenRoom = 0;
-            AddExternalBonusGameToSpinDto(response.lastSpinResult, ExternalBonusGameType.MaasFreeSpinWheel);
+            AddExternalBonusGameToSpinDto(response.lastSpinResult, ExternalBonusGameType.VellaTix_freeSpins);
         }
 
         public void SetSuperBonusWheelStart(StartGameResponse response)
         {
             response.bonusGameCompleted = false;
             response.lastSpinResult.bonusChoosenRoom = 21;
-            AddExternalBonusGameToSpinDto(response.lastSpinResult, ExternalBonusGameType.MaasSuperBonusWheel);
+            AddExternalBonusGameToSpinDto(response.lastSpinResult, ExternalBonusGameType.VellaTix_superbonus);
         }
 
         public void SetJackpotWheelSpin(SpinResponse response)
         {
             response.IsBonus = true;
             response.BonusRoom = 20;
-            response.AddExternalBonusGame((_) => ExternalBonusGameType.MaasJackpotWheel);
+            response.AddExternalBonusGame((_) => ExternalBonusGameType.VellaTix_jackpot);
         }
         
         public void SetFreeSpinWheelSpin(SpinResponse response)
         {
             response.IsBonus = true;
             response.BonusRoom = 0;
-            response.AddExternalBonusGame((_) => ExternalBonusGameType.MaasFreeSpinWheel);
+            response.AddExternalBonusGame((_) => ExternalBonusGameType.VellaTix_freeSpins);
         }
         
         public void SetSuperBonusWheelSpin(SpinResponse response)
         {
             response.IsBonus = true;
             response.BonusRoom = 21;
-            response.AddExternalBonusGame((_) => ExternalBonusGameType.MaasSuperBonusWheel);
+            response.AddExternalBonusGame((_) => ExternalBonusGameType.VellaTix_superbonus);
         }
 
         public void AddAverageBetFeatureToModel(SpinResponse response, double averageBet)

@@ -8,7 +8,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot317.ReSpins.StickyIcons;
 using TelmeRia.Slot.Slot.Slot356.Configs;
-using Evtero;
+using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot385.Condition
 {

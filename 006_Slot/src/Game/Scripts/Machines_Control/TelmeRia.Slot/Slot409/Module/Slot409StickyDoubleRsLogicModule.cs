@@ -1,4 +1,5 @@
 using Autofac;
+using Autofac.Core;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
