@@ -15,6 +15,11 @@ namespace TelmeRia.Slot.Actions.Lines
         SpinCharacter,
         SingleLine,
         WinLines,
-        Free
+        Free,
+        AllWinLines,
+        General,
+        EachLine,
+        LinesRecreated,
+        NoWinLine
     }
 }
