@@ -11,16 +11,9 @@ namespace TelmeRia.Shared.Popups
         AnimationCompletionOnCloseButtonPress,
         Append,
         AutoPlay,
-        Autohide,
-        BUTTON,
         BeforeAnimation,
-        ByClick,
-        ByCloseButtonOnly,
         ByFlyAndCount,
-        Click,
-        CloseAfterButtonClick,
         CloseAfterCoroutines,
-        CloseWithButton,
         Closed,
         CollapsingWin,
         Combined,
@@ -56,7 +49,6 @@ namespace TelmeRia.Shared.Popups
         SeparatedAndSpinAllowed,
         Sequential,
         SingleAction,
-        SingleClick,
         SingleStructure,
         SkipCloseAnimation,
         Slot,
@@ -67,9 +59,19 @@ namespace TelmeRia.Shared.Popups
         Unite,
         Unskippable,
         Window,
-        WithButton,
         WithShowAndClosingScatIconAnimation,
         WithShowOnly,
-        WithTransitionBeforeStart
+        WithTransitionBeforeStart,
+
+        // other versions' names of the same closings
+        BUTTON = ButtonClose,
+        ByClick = ButtonClose,
+        Click = ButtonClose,
+        CloseWithButton = ButtonClose,
+        ByCloseButtonOnly = ButtonClose,
+        CloseAfterButtonClick = ButtonClose,
+        SingleClick = ButtonClose,
+        WithButton = ButtonClose,
+        Autohide = AutoClose
     }
 }

@@ -24,11 +24,13 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller
         ON,
         OnSpinEnd,
         Online,
-        Regular,
         Restore,
         ServerOnly,
         SetTimer,
         SilentAnim,
         Throttle,
+
+        // another version's name of the regular update
+        Regular = RegularUpdate,
     }
 }
