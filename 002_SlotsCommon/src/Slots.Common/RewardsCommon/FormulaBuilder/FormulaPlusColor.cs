@@ -5,5 +5,6 @@ namespace Slots.Common.RewardsCommon.FormulaBuilder
         Black,
         White,
         ExtraWhite,
+        Yellow,
     }
 }

@@ -25,7 +25,7 @@ using XLog;
 
 namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.ChestPopup
 {
-    [SceneResource("GenericAlbum/ChestPopup/scene.object", shouldAwaitInitialization: AsyncStates.NotInitializable)]
+    [SceneResource("GenericAlbum/ChestPopup/scene.object", asyncStates: AsyncStates.NotInitializable)]
     public partial class GenericAlbumChestPopup : GenericAlbumChestPopupBase, IGenericAlbumChestPopup, IChestPopupWithSpares
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(GenericAlbumChestPopup));

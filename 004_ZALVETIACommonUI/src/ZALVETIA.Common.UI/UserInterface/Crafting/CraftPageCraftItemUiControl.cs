@@ -46,15 +46,15 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting
             _isOrdered = isOrdered;
             switch (craftItemState)
             {
-                case CraftItemCompletionStates.NotEnoughIngredientAndGold:
+                case CraftItemCompletionStates.CanNotBeCrafted:
                     CraftBtn_DisBase();
                     PrepareButtonType_Prepare();
                     break;
-                case CraftItemCompletionStates.MissingIngredientButHaveMoney:
+                case CraftItemCompletionStates.CanBeCraftedWithBuying:
                     CraftBtn_Up();
                     PrepareButtonType_ShopAndPrepare();
                     break;
-                case CraftItemCompletionStates.HaveIngredientAndGold:
+                case CraftItemCompletionStates.CanBeCraftedWithoutBuying:
                     CraftBtn_Up();
                     PrepareButtonType_Prepare();
                     break;

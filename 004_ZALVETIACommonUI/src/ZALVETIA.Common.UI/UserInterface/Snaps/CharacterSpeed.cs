@@ -12,6 +12,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Snaps
 
         Speed2,
 
-        Speed3
+        Speed3,
+        None
     }
 }

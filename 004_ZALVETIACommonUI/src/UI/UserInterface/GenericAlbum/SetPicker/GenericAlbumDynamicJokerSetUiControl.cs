@@ -1,6 +1,7 @@
 using System;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;

@@ -4,6 +4,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting.Popups
     {
         Previous = -1,
         BoxedOut = 0,
-        Next = 1
+        Next = 1,
+        Autoloop = 2
     }
 }

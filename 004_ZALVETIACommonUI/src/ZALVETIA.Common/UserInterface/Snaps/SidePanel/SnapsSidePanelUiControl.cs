@@ -375,7 +375,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Snaps
         /// </summary>
         public int BoostersCount
         {
-            get => _carrotCountTxt.TextRenderer.Number;
+            get => (int)_carrotCountTxt.TextRenderer.Number;
             set => _carrotCountTxt.TextRenderer.Number = value;
         }
 

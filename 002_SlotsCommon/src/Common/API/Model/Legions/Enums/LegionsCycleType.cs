@@ -9,6 +9,8 @@ namespace Slots.Common.API.Model.Legions.Enums
         [Value("JOINT")]
         Joint,
         [Value("RACE")]
-        Race
+        Race,
+        [Value("DAILY")]
+        Daily
     }
 }

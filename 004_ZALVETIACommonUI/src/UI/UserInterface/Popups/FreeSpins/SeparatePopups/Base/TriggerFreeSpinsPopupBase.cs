@@ -11,6 +11,10 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.SeparatePopups.Base
 {
     public class TriggerFreeSpinsPopupBase : PopupV3Layout<Unit>
     {
+        protected const string Show = "show";
+        protected const string Idle = "idle";
+        protected const string Hide = "hide";
+
         private AbstractTextRendererNode _fsCountTextNode;
         private ButtonNode _startButton;
 

@@ -34,9 +34,9 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 			{1, TtbEventGroup.EarlyDays},
 			{2, TtbEventGroup.VivaLasVegas},
 			{3, TtbEventGroup.RisingStars},
-			{4, TtbEventGroup.BrightLights},
+			{4, TtbEventGroup.BrightLightsCity},
 			{5, TtbEventGroup.VirtualHighlights},
-			{6, TtbEventGroup.ThemeExtra},
+			{6, TtbEventGroup.Wild},
 		};
 		private readonly Dictionary<TtbEventGroup, Int32> _groupOffset = new Dictionary<TtbEventGroup, Int32>();
 		private readonly Dictionary<TtbEventGroup, ButtonNode> _galleryGroupBtns = new Dictionary<TtbEventGroup, ButtonNode>();
@@ -109,7 +109,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 			_galleryEventsPanel.RemoveAllChildren(ComponentRemoveMode.Dispose);
 			_galleryEventsPanel.AddChild(_scrollArea);
 			_scrollThreshold = (Int32)(_galleryEventsPanel.BoundingRect.Height * 0.2);
-			_galleryGroupBtns.Add(TtbEventGroup.BrightLights, _brightLightsBtn);
+			_galleryGroupBtns.Add(TtbEventGroup.BrightLightsCity, _brightLightsBtn);
 			_galleryGroupBtns.Add(TtbEventGroup.EarlyDays, _earlyDaysBtn);
 			_galleryGroupBtns.Add(TtbEventGroup.RisingStars, _risingStarsBtn);
 			_galleryGroupBtns.Add(TtbEventGroup.VirtualHighlights, _virtualHighlightsBtn);
@@ -129,7 +129,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 		{
 			for (Int32 i = 0; i < _groupOffset.Count; i++)
 			{
-				if (_groupOffset.ElementAt(i).Key != TtbEventGroup.ThemeExtra)
+				if (_groupOffset.ElementAt(i).Key != TtbEventGroup.Wild)
 				{
 					var top = (Int32)Math.Abs(_scrollArea.ContentOffset.Y);
 					var distanceUp = Math.Abs(top - _groupOffset.ElementAt(i).Value);
@@ -157,7 +157,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 
 		private void Subscribe()
 		{
-			_brightLightsBtn.Clicked += () => ChangeButtonState(TtbEventGroup.BrightLights);
+			_brightLightsBtn.Clicked += () => ChangeButtonState(TtbEventGroup.BrightLightsCity);
 			_earlyDaysBtn.Clicked += () => ChangeButtonState(TtbEventGroup.EarlyDays);
 			_risingStarsBtn.Clicked += () => ChangeButtonState(TtbEventGroup.RisingStars);
 			_virtualHighlightsBtn.Clicked += () => ChangeButtonState(TtbEventGroup.VirtualHighlights);
@@ -287,7 +287,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 			_groupOffset.Add(TtbEventGroup.EarlyDays, 0);
 			foreach (var eventGroup in eventGroups)
 			{
-				if (_groupTypeById[eventGroup.groupId] != TtbEventGroup.ThemeExtra)
+				if (_groupTypeById[eventGroup.groupId] != TtbEventGroup.Wild)
 				{
 					var eventGroupItem = new TtbGalleryGroupItem(_loadImageHelper, Game, x => _galleryEventsPanel.AddChild(x), () => _backButtonContainer.PostStateMachineEvent("back_emergence"), _uiControlFactory);
 					await eventGroupItem.InitializeAsync(eventGroup, eventImages);
@@ -298,7 +298,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 						eventsLayout.Add(await CreateSeparatorAsync(_groupTypeById[eventGroup.groupId + 1]));
 					}
 					eventsLayout.Layout();
-					if (_groupTypeById[eventGroup.groupId + 1] != TtbEventGroup.ThemeExtra)
+					if (_groupTypeById[eventGroup.groupId + 1] != TtbEventGroup.Wild)
 					{
 						_groupOffset.Add(_groupTypeById[eventGroup.groupId + 1], eventsLayout.BoundingRect.Height);
 					}
