@@ -61,6 +61,7 @@ namespace Monosyne.Content
 
         public ContentManager(Game game, Monosyne.Storage.IStorage storage) { Game = game; _storage = storage; }
         public Game Game { get; }
+        public string Tag { get; set; }
 
         public T Load<T>(string assetName) => Load<T>(assetName, null);
 

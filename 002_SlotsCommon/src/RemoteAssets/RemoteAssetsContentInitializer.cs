@@ -17,7 +17,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
         private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger("RemoteAssetsContentInitializer");
 
         private readonly Dictionary<string, Tuple<string, PackageFlags>> _map = new Dictionary<string, Tuple<string, PackageFlags>>();
-        private readonly IStorage _storage;
+        private readonly Monosyne.Storage.IStorage _storage;
         private readonly Game _game;
         private readonly DownloadAssetsInfo _downloadAssetsSettings;
         private readonly IContentBuilder _contentBuilder;
@@ -28,7 +28,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
 
         public RemoteAssetsContentInitializer(
             Core.Storage.IDirectory remoteAssetsDirectory,
-            IStorage storage,
+            Monosyne.Storage.IStorage storage,
             Game game,
             DownloadAssetsInfo downloadAssetsSettings,
             IContentBuilder contentBuilder,

@@ -79,7 +79,7 @@ namespace Slots.Common.Payments
                 var result = await _paymentFlowService.RecoverPurchaseAsync(recoverablePurchase.MobileProductName, token);
                 if (result == null)
                 {
-                    _eventStream.LogFeatureError(GameErrorsEventType.Subscription, "Null response from payment flow recover purchase");
+                    _eventStream.LogFeatureError(GameErrorsEventType.Subscription, "Null response from payment flow recover purchase", null);
                     return null;
                 }
 
@@ -91,7 +91,8 @@ namespace Slots.Common.Payments
                     _esWritersFactory.CreatePaymentsWriter(tranFunnelId).PostPaymentFlowRecoveredEvent(recoverablePurchase.MobileProductName,
                                                                                                        transactionId,
                                                                                                        cost,
-                                                                                                       result.State.ToString());
+                                                                                                       result.State.ToString(),
+                                                                                                       (int)PaymentOptionType.Subscription);
                     if (showPurchaseRecoveredPopup)
                     {
                         _eventPublisher.SendMessageAsync(new SubscriptionRestoredEvent(result.PaymentTransaction?.Bundles?.ToRewardsBundles()));
@@ -134,7 +135,7 @@ namespace Slots.Common.Payments
         {
             Log.Error($"[Payment Flow Recovery] Error when trying to recover: {productName}, exception: {flowEx}.");
             _eventStream.LogFeatureError(GameErrorsEventType.Subscription, $"Error when trying to recover: {productName} using payment flow", flowEx);
-            _esWritersFactory.CreatePaymentsWriter(tranFunnelId).PostPaymentFlowRecoveryFailEvent(productName, transactionId, cost, flowEx.Message, flowEx.ToString());
+            _esWritersFactory.CreatePaymentsWriter(tranFunnelId).PostPaymentFlowRecoveryFailEvent(productName, transactionId, cost, flowEx.Message, flowEx.ToString(), (int)PaymentOptionType.Subscription);
         }
 
         public void Dispose()

@@ -8,11 +8,22 @@ namespace Core.Network
         public NetworkStatus(bool isConnected)
         {
             IsConnected = isConnected;
+            Connection = isConnected ? NetworkConnection.Full : NetworkConnection.None;
         }
 
         public bool IsConnected { get; }
 
+        /// <summary>How the device is connected: the remote machines' downloads go by it (Limited on a metered network).</summary>
+        public NetworkConnection Connection { get; }
+
         public override string ToString() => IsConnected ? "Connected" : "NotConnected";
+    }
+
+    public enum NetworkConnection
+    {
+        None,
+        Limited,
+        Full
     }
 
     /// <summary>Knows whether the device is online and tells when that changes.</summary>

@@ -183,5 +183,6 @@ namespace Slots.Common.Network
 		XBlast = 177,
 		XBlastProgress = 178,
 		BoardGames = 179,
+		Pet = 180,
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using Core.Network;
 using RemoteResources;
 using Slots.Common.RemoteResource.Machines.Model;
-using Slots.Common.Network;
 
 namespace Slots.Common.RemoteResource.Machines.Logic
 {

@@ -27,16 +27,16 @@ namespace Slots.Common.API
         }
 
         public Task<List<AccessoryResponse>> GetPetAccessories(string petType) {
-            return RequestConveyor.MakeRequestAsync<List<AccessoryResponse>>(_getPetAccessoriesAddress, () => new PetAccessoryTypeRequest {featureId = petType}, JsonConvert.SerializeObject, content_type: "application/json");
+            return RequestConveyor.MakeRequestAsync<List<AccessoryResponse>>(_getPetAccessoriesAddress, () => new PetAccessoryTypeRequest {featureId = petType}, JsonConvert.SerializeObject, contentType: "application/json");
         }
 
         public Task SetActiveAccessories(string petType, IList<AccessoryEquippedModel> accessories) {
             var address = CreateAddressPost(RelativeAddressPetAccessoryEquipped + "?" + FeatureId + "=" + petType);
-            return RequestConveyor.MakeRequestAsync<object>(address, () => new PetAccessoryEquippedTypeRequest {changes = new List<AccessoryEquippedModel>(accessories)}, JsonConvert.SerializeObject, content_type: "application/json");
+            return RequestConveyor.MakeRequestAsync<object>(address, () => new PetAccessoryEquippedTypeRequest {changes = new List<AccessoryEquippedModel>(accessories)}, JsonConvert.SerializeObject, contentType: "application/json");
         }
 
         public Task<IList<PetAccessorySetInfo>> GetAllAccessories(string petType) {
-            return RequestConveyor.MakeRequestAsync<IList<PetAccessorySetInfo>>(_getAllAccessoriesAddress, () => new PetAccessoryTypeRequest {featureId = petType}, JsonConvert.SerializeObject, content_type: "application/json");
+            return RequestConveyor.MakeRequestAsync<IList<PetAccessorySetInfo>>(_getAllAccessoriesAddress, () => new PetAccessoryTypeRequest {featureId = petType}, JsonConvert.SerializeObject, contentType: "application/json");
         }
     }
 }

@@ -10,7 +10,7 @@ using Slots.Common.Network;
 
 namespace Slots.Common.API
 {
-    public class PetApi : ApiBaseWithSessionCheck, IPetApi
+    public class PetApi : ApiBaseWithSessionCheck, Abstract.IPetApi
     {
         private const string RelativeAddressGetProgress = "club/info";
         private const string RelativeAddressChangePetName = "club/pet/name";
@@ -60,7 +60,7 @@ namespace Slots.Common.API
         }
 
         public Task ChangePetNameAsync(string name) {
-            return RequestConveyor.MakeRequestAsync<object>(_changeNameAddress, () => new PetChangeNameRequest {name = name}, JsonConvert.SerializeObject, content_type: "application/json");
+            return RequestConveyor.MakeRequestAsync<object>(_changeNameAddress, () => new PetChangeNameRequest {name = name}, JsonConvert.SerializeObject, contentType: "application/json");
         }
 
         public Task FeedPetAsync() {
@@ -77,7 +77,7 @@ namespace Slots.Common.API
 
         public Task<PetCollectedRewardInfo> CollectRewardAsync(Guid guid) {
             var address = CreateAddressPost(string.Format(RelativeAddressCollectRewards, guid));
-            return RequestConveyor.MakeRequestAsync<PetCollectedRewardInfo>(address, () => new { }, JsonConvert.SerializeObject, content_type: "application/json");
+            return RequestConveyor.MakeRequestAsync<PetCollectedRewardInfo>(address, () => new { }, JsonConvert.SerializeObject, contentType: "application/json");
         }
 
         public Task<PetClubBonusResponse> CollectBonus() {

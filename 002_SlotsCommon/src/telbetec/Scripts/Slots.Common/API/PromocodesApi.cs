@@ -17,14 +17,14 @@ namespace Slots.Common.API
         {
             var address = CreateAddressGet("getAvailablePromocodes");
 
-            return RequestConveyor.MakeRequestAsync<List<Promocode>>(address, () => new {}, content_type: "application/x-www-form-urlencoded");
+            return RequestConveyor.MakeRequestAsync<List<Promocode>>(address, () => new {}, contentType: "application/x-www-form-urlencoded");
         }
 
         public Task<Promocode> ApplyPromocodeAsync(long promocodeId)
         {
             var address = CreateAddressPost($"activatePromocode/{promocodeId}");
 
-            return RequestConveyor.MakeRequestAsync<Promocode>(address, () => new { }, content_type: "application/x-www-form-urlencoded");
+            return RequestConveyor.MakeRequestAsync<Promocode>(address, () => new { }, contentType: "application/x-www-form-urlencoded");
         }
     }
 }
