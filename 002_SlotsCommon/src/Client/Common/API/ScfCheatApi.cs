@@ -61,7 +61,7 @@ namespace Slots.Common.API
 
 			try
 			{
-				await RequestConveyor.MakeRequestAsync<JObject>(rpcAddress, () => cheatData, requestContentStringifier: JsonConvert.SerializeObject,
+				await RequestConveyor.MakeRequestAsync<JObject>(rpcAddress, () => cheatData, createQuery: JsonConvert.SerializeObject,
 					contentType: ContentTypeProvider.Json);
 			}
 			catch (BadResponseException)
