@@ -10,11 +10,12 @@ namespace Slots.Common.API.Model.RegularBonus
         public List<RegularBonusResponse> Bonuses { get; set; } = new List<RegularBonusResponse>();
     }
 
-    /// <summary>One regular bonus: its type, interval and the time left to the next one.</summary>
+    /// <summary>One regular bonus: its type, interval, the time left to the next one and what it gives.</summary>
     public class RegularBonusResponse
     {
         public int BonusTypeId { get; set; }
         public long TimeToNextBonusInSec { get; set; }
         public long IntervalInSec { get; set; }
+        public List<Common.SkuUnit> SkuUnits { get; set; }
     }
 }

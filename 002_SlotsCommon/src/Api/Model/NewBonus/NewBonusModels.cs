@@ -34,7 +34,10 @@ namespace Slots.Common.API.Model.NewBonus
         CollectiblesStarShopBonus = 328,
         Vault2Break = 342,
         LegionsBonus = 352,
+        LegionMilestone = LegionsBonus,
+        LegionClanFinishReward = 353,
         LegionsFinalBonus = 354,
+        LegionMilestoneFinal = LegionsFinalBonus,
         SharableSku = 363,
         LegionsRaceBonus = 379
     }

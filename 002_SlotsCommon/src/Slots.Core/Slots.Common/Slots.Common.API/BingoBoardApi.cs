@@ -27,7 +27,7 @@ namespace Slots.Common.API
 			return base.RequestConveyor.MakeRequestAsync<BingoBoardConfigResponse>(CreateAddressGet(addressGet), delegate
 			{
 				object obj = new object();
-				(delegate(object request)
+				((System.Action<object>)delegate(object request)
 				{
 				})(obj);
 				return obj;
@@ -40,7 +40,7 @@ namespace Slots.Common.API
 			return base.RequestConveyor.MakeRequestAsync<BingoBoardDaubResponse>(CreateAddressPost(addressPost), delegate
 			{
 				object obj = new object();
-				(delegate(object request)
+				((System.Action<object>)delegate(object request)
 				{
 				})(obj);
 				return obj;
@@ -53,7 +53,7 @@ namespace Slots.Common.API
 			return base.RequestConveyor.MakeRequestAsync<BingoBoardCollectResponse>(CreateAddressPost(addressPost), delegate
 			{
 				object obj = new object();
-				(delegate(object request)
+				((System.Action<object>)delegate(object request)
 				{
 				})(obj);
 				return obj;

@@ -26,7 +26,7 @@ namespace Slots.Common.API
 			return base.RequestConveyor.MakeRequestAsync<BlastBoardInfoResponse>(_infoAddress, delegate
 			{
 				BlastBoardInfoRequest blastBoardInfoRequest = new BlastBoardInfoRequest();
-				(delegate(BlastBoardInfoRequest request)
+				((System.Action<BlastBoardInfoRequest>)delegate(BlastBoardInfoRequest request)
 				{
 					((request).blastGameId) = blastGameId;
 				})(blastBoardInfoRequest);
@@ -39,7 +39,7 @@ namespace Slots.Common.API
 			return base.RequestConveyor.MakeRequestAsync<BlastBoardPickResponse>(_pickAddress, delegate
 			{
 				BlastBoardPickRequest blastBoardPickRequest = new BlastBoardPickRequest();
-				(delegate(BlastBoardPickRequest request)
+				((System.Action<BlastBoardPickRequest>)delegate(BlastBoardPickRequest request)
 				{
 					((request).blastGameId) = blastGameId;
 					((request).itemPosition) = itemPosition;

@@ -22,8 +22,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/info";
         var requestRoute = CreateAddressGet(route);
-        return RequestConveyor.MakeRequestAsync<FeatureInfoDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<FeatureInfoDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 
@@ -31,8 +31,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/missions/campaignConfigurations/{campaignConfigurationId}/commands/start";
         var requestRoute = CreateAddressPost(route);
-        return RequestConveyor.MakeRequestAsync<StartCampaignDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<StartCampaignDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 
@@ -40,8 +40,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/missionConfigurations/{missionConfigurationId}/commands/create";
         var requestRoute = CreateAddressPost(route);
-        return RequestConveyor.MakeRequestAsync<MissionPreviewsDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<MissionPreviewsDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 
@@ -49,8 +49,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/missions/{missionId}";
         var requestRoute = CreateAddressGet(route);
-        return RequestConveyor.MakeRequestAsync<MissionInfoWrapperDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<MissionInfoWrapperDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 
@@ -58,8 +58,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/missions/{missionPreviewId}/commands/start";
         var requestRoute = CreateAddressPost(route);
-        return RequestConveyor.MakeRequestAsync<MissionInfoWrapperDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<MissionInfoWrapperDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 
@@ -67,8 +67,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/missions/{missionId}/milestones/{milestoneId}/commands/activate";
         var requestRoute = CreateAddressPost(route);
-        return RequestConveyor.MakeRequestAsync<MilestoneWrapperDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<MilestoneWrapperDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 
@@ -76,8 +76,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/missions/{missionId}/rewards/{rewardId}/commands/collect";
         var requestRoute = CreateAddressPost(route);
-        return RequestConveyor.MakeRequestAsync<CollectRewardDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<CollectRewardDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 
@@ -85,8 +85,8 @@ public class MissionsApi : ApiBaseWithSessionCheck, IMissionsApi
     {
         var route = ApiRoute + $"/{featureId}/missions/{missionId}/milestones/{milestoneId}/progress";
         var requestRoute = CreateAddressGet(route);
-        return RequestConveyor.MakeRequestAsync<MilestoneProgressDto>(address: requestRoute,
-            contentCreator: () => new(),
+        return RequestConveyor.MakeRequestAsync<MilestoneProgressDto>(rpcAddress: requestRoute,
+            requestDtoFactory: () => new(),
             contentType: ApiFormat.FormUrlEncodedX);
     }
 }
