@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Slots.Common.Notifications.Remote
 {
     public class PushNotificationServiceStub : IPushNotificationService
     {
-        public void Start()
+        public Task Initialize()
         {
+            return Task.CompletedTask;
         }
 
         public void Dispose()

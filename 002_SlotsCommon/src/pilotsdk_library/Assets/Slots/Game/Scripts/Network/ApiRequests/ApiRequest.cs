@@ -36,7 +36,9 @@ namespace Slots.Common.Network.ApiRequests
 
             // the names other versions give: no cheat; the custom reels that the cheat panel sets on this device
             None = NoCheat,
-            CustomReelsCheat = CheatConfigFromDevice
+            CustomReelsCheat = CheatConfigFromDevice,
+            // the bonus cheat with the pick's init value (DevGameServiceDecorator's bonus choices)
+            CheatBonusPick = BonusInit
         }
 
         public enum MaasCheat
