@@ -169,8 +169,10 @@ namespace Monosyne.Components
         public bool Active
         {
             get => _active;
-            set { if (_active == value) return; _active = value; ActiveChanged?.Invoke(this as AbstractNode); }
+            set { if (_active == value) return; _active = value; OnActiveChanged(); ActiveChanged?.Invoke(this as AbstractNode); }
         }
+        /// <summary>Called when the node's Active changes, before ActiveChanged is raised.</summary>
+        protected virtual void OnActiveChanged() { }
         public bool IsActive => Active;
         public bool Visible { get => Active; set => Active = value; }
         public bool Hidden { get => !Active; set => Active = !value; }

@@ -29,5 +29,12 @@ namespace TelmeRia.Slot
 
         /// <summary>The response the reels show now: the last spin's, or before any spin the start game's.</summary>
         public SpinResponse CurrentResponse => LastResponse ?? REStartGameResponse?.SpinResponse;
+
+        /// <summary>Which spins the last result leaves the slot in: re-spins, the first or a further free spin, or ordinary spins.</summary>
+        public SpinsState CurrentSpinsState =>
+            SpinResult == null ? SpinsState.None
+            : SpinResult.reSpinCount > 0 ? SpinsState.ReSpins
+            : SpinResult.freeSpins > 0 ? (SpinResult.freeSpins == SpinResult.totalFreeSpins ? SpinsState.StartFreeSpins : SpinsState.FreeSpins)
+            : SpinsState.Ordinary;
     }
 }
