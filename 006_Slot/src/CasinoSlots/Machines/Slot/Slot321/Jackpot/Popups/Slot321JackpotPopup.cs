@@ -17,6 +17,11 @@ namespace TelmeRia.Slot.Slot.Slot321.Jackpot.Popups
         {
         }
 
+        public void SetState(string stateId)
+        {
+            _sceneObject.PostStateMachineEvent(stateId);
+        }
+
         public void SetWinAmount(long winAmount)
         {
             _sceneObject.FindById<BitmapTextNode>("totalWin_text").TextRenderer.Text = Math.Floor((double)winAmount).ToCommaSeparatedString();
