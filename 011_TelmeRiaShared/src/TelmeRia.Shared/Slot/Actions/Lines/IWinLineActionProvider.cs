@@ -15,6 +15,18 @@ namespace TelmeRia.Slot.Actions.Lines
         SpinCharacter,
         SingleLine,
         WinLines,
-        Free
+        Free,
+        AUTOSPIN,
+        REGULARSPIN,
+        FreeSpins,
+        Scatters,
+        MultiWinAllLines,
+        BeginReSpin,
+        FreeSpinScatter,
+        FreeSpinsTotal,
+        SpinTotalMultiEngine,
+        Standard,
+        Autospin,
+        RegularSpin
     }
 }
