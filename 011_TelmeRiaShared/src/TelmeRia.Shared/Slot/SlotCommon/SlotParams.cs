@@ -53,4 +53,12 @@ public enum FooterType
     BigButtons,
     WithoutLines,
     Jackpot,
+    Common,
+    ExtendedFreeSpinsCounter,
+    FreeSpin,
+    Hybrid,
+    Minigame,
+    Progress,
+    SpinFreeSpin,
+    WinFieldsAndAutoSpins,
 }
