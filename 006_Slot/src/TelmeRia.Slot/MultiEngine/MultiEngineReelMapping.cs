@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.MultiEngine
         public readonly WinLinesMapping WinLines;
         public readonly IActivityEngineDetector ActivityDetector;
 
-        public MultiEngineReelMapping(Rectangle bounds, Size viewReelsSize, WinLinesMapping winLines, IActivityEngineDetector activityDetector)
+        public MultiEngineReelMapping(Rectangle bounds, Size viewReelsSize, WinLinesMapping winLines, IActivityEngineDetector activityDetector = null)
         {
             Bounds = bounds;
             ViewReelsSize = viewReelsSize;
