@@ -20,6 +20,18 @@ namespace TelmeRia.Slot.Actions.Lines
         General,
         EachLine,
         LinesRecreated,
-        NoWinLine
+        NoWinLine,
+        AUTOSPIN,
+        REGULARSPIN,
+        FreeSpins,
+        Scatters,
+        MultiWinAllLines,
+        BeginReSpin,
+        FreeSpinScatter,
+        FreeSpinsTotal,
+        SpinTotalMultiEngine,
+        Standard,
+        Autospin,
+        RegularSpin
     }
 }
