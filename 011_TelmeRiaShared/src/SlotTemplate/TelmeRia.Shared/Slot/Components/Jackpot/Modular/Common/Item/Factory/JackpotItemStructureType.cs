@@ -37,9 +37,11 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory
         Split,
         StandardJPT,
         Structure,
-        Text,
         TextWithContainer,
         WithResourceIcon,
         WithStopState,
+
+        // another version's name of the static (text) item
+        Text = Static,
     }
 }
