@@ -466,6 +466,7 @@ namespace Monosyne.Scene.V3
         public string Text { get => TextRenderer.Text; set => TextRenderer.Text = value; }
         public string FontName { get => TextRenderer.FontName; set => TextRenderer.FontName = value; }
         public void ChangeText(string text) => TextRenderer.Text = text;
+        public void ChangeText(long number) => TextRenderer.Number = number;
         public void SetText(string text) => TextRenderer.Text = text;
     }
     public class TextRendererNode : AbstractTextRendererNode

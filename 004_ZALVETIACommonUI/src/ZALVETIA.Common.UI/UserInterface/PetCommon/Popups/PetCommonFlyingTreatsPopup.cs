@@ -25,7 +25,7 @@ namespace ZALVETIA.Common.UI.UserInterface.PetCommon.Popups
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            TouchPanel.Up += OnTouchAnywhere;
+            Game.Platform.TouchPanel.Up += OnTouchAnywhere;
         }
 
         private void OnTouchAnywhere(Touch touch, Touch otherTouch)
@@ -36,7 +36,7 @@ namespace ZALVETIA.Common.UI.UserInterface.PetCommon.Popups
 
         private void Unsubscribe()
         {
-            TouchPanel.Up -= OnTouchAnywhere;
+            Game.Platform.TouchPanel.Up -= OnTouchAnywhere;
         }
 
         public static class States

@@ -1,3 +1,4 @@
+using Slots.Common.Analytics.SessionTracking;
 using System;
 using System.Collections.Generic;
 using System.Linq;
