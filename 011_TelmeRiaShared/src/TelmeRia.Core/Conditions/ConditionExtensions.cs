@@ -36,10 +36,6 @@ namespace TelmeRia.Core.Conditions
         public static ICondition<T1> Reduce<T1, T2>(this ICondition<T1, T2> condition, Func<T1, T1> getFirst, Func<T1, T2> getSecond) =>
             new FuncCondition<T1>(arg => condition.IsSatisfied(getFirst(arg), getSecond(arg)));
 
-        /// <summary>A condition on one argument of another type: asks the two-argument condition about the two values taken from it.</summary>
-        public static ICondition<TArg> Reduce<TArg, T1, T2>(this ICondition<T1, T2> condition, Func<TArg, T1> getFirst, Func<TArg, T2> getSecond) =>
-            new FuncCondition<TArg>(arg => condition.IsSatisfied(getFirst(arg), getSecond(arg)));
-
         /// <summary>Asks the response condition about the provider's current and previous response.</summary>
         public static ICondition WrapWithProvider<TResponse>(this ICondition<TResponse, TResponse> condition, IResponseProvider<TResponse> provider) =>
             new FuncCondition(() => condition.IsSatisfied(provider.Current, provider.Previous));
