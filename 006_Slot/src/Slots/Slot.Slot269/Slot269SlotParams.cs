@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot269
         protected override void DefineMapReels()
         {
             var inActivityEngineDetector = new InActivityEngineDetector(_detector);
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, ReelCount, LineCount), ViewReelsSize, new WinLinesMapping(visibleTopLayerCount: 1, currentTopLayerWinSize: 50), inActivityEngineDetector));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, ReelCount, LineCount), ViewReelsSize, new WinLinesMapping(1, 50), inActivityEngineDetector));
             var engineReelsSize = new Size(ReelCount, 1);
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, ReelCount, 1), engineReelsSize, WinLinesMapping.Wrong, _detector));
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 1, ReelCount, 1), engineReelsSize, WinLinesMapping.Wrong, _detector));
