@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.VellaTix
         {
             var roomBets = _startGameResponseProvider.Response.SpinResponse.GetDenominationFeature();
             
-            long bet = _betManagerProvider.BetManager.GetBetValue(roomBets.LastOrDefault());
+            long bet = (long)_betManagerProvider.BetManager.GetBetValue(roomBets.LastOrDefault());
 
             var current = _spinResponseProvider.Current?.GetDenominationFeature();
             if (current.IsNullOrEmpty() == false && current.First() != roomBets.First())
