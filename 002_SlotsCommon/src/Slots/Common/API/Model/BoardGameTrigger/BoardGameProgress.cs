@@ -2,6 +2,7 @@ namespace Slots.Common.API.Model.BoardGameTrigger {
   public enum BoardGameProgressStatus {
     Unknown,
     Started,
-    Completed
+    Completed,
+    CollectingPrizeForTier
   }
 }

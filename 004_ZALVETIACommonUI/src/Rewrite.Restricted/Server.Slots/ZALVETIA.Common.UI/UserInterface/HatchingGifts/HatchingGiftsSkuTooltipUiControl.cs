@@ -66,8 +66,8 @@ public class HatchingGiftsSkuTooltipUiControl : UiControl
 
         _tooltipAlignmentStates = new Dictionary<TooltipAlignment, Action>
         {
-            { TooltipAlignment.Up, TooltipStates_PositionUp },
-            { TooltipAlignment.Down, TooltipStates_PositionDown }
+            { TooltipAlignment.Top, TooltipStates_PositionUp },
+            { TooltipAlignment.Bottom, TooltipStates_PositionDown }
         };
     }
 
