@@ -1,34 +1,18 @@
-using System.Threading;
-using System.Threading.Tasks;
 using TelmeRia.Slot.Components.BigIcon.Control;
 using TelmeRia.Slot.Components.BigIcon.Factory;
 
 namespace TelmeRia.Slot.Components.BigIcon.Controller
 {
     /// <summary>
-    /// Plays the single-cell icons that go with a big icon (<see cref="IconTypeEnum.AdditionalBigIcon"/>).
+    /// Plays the single-cell icons that go with a big icon (<see cref="IconTypeEnum.AdditionalBigIcon"/>), as the big icon plays.
     /// </summary>
-    public class AdditionalBigIconController : IBigIconController
+    public class AdditionalBigIconController : BigIconController
     {
-        private readonly BigIconHolder _bigIconHolder;
-        private readonly IBigIconControlFactory _bigIconControlFactory;
-
-        public string IconType => nameof(IconTypeEnum.AdditionalBigIcon);
+        public override string IconType => nameof(IconTypeEnum.AdditionalBigIcon);
 
         public AdditionalBigIconController(BigIconHolder bigIconHolder, IBigIconControlFactory bigIconControlFactory)
+            : base(bigIconHolder, bigIconControlFactory)
         {
-            _bigIconHolder = bigIconHolder;
-            _bigIconControlFactory = bigIconControlFactory;
-        }
-
-        public async Task ProcessIconAsync(BigIconDto bigIconDto, CancellationToken token)
-        {
-            IBigIconUiControl newIcon = await _bigIconControlFactory.CreateAsync(bigIconDto, token);
-            _bigIconHolder.AddIcon(newIcon.Node);
-
-            await newIcon.PlayAsync(token);
-
-            _bigIconHolder.RemoveAll();
         }
     }
 }

@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Components.BigIcon.Controller
         private readonly BigIconHolder _bigIconHolder;
         private readonly IBigIconControlFactory _bigIconControlFactory;
 
-        public string IconType => nameof(IconTypeEnum.BigIcon);
+        public virtual string IconType => nameof(IconTypeEnum.BigIcon);
 
         public BigIconController(BigIconHolder bigIconHolder, IBigIconControlFactory bigIconControlFactory)
         {
