@@ -53,12 +53,7 @@ namespace Monosyne.Content
     {
         public PackageContentManager(Game game, Monosyne.Storage.BinaryPackage package) : base(package.RootDirectory)
         {
-            Game = game;
-            Package = package;
         }
-
-        public Game Game { get; }
-        public Monosyne.Storage.BinaryPackage Package { get; }
     }
 
     /// <summary>A content manager that loads from its own manager, and from its parent what its own does not hold.</summary>

@@ -20,6 +20,7 @@ using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Shared.Slot.MinimalSlotGame.Extras;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;

@@ -13,6 +13,7 @@ using Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStr
 using Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
 using Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
+using Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using Shared.Slot.Components.Jackpot.Modular.Common.Data;
 using Slot379.Features.SocialJackpot;
 

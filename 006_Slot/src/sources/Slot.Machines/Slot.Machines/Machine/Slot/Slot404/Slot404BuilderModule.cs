@@ -20,6 +20,7 @@ using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Slot.Slot370.Features.Precog.Configs;
 using Monosyne.Ext.Actions;
 using Slots.Common.FastSpin.Configuration;
 

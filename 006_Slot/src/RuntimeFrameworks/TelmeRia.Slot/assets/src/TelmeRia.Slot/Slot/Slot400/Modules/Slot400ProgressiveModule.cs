@@ -5,6 +5,7 @@ using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 using TelmeRia.Slot.Slot.Slot237.Progress.Data;
 using TelmeRia.Slot.Slot.Slot326.Progressive;
 using TelmeRia.Slot.Slot.Slot336.Features.Progression;
+using TelmeRia.Slot.Slot.Slot336.Features.Progression.Progress;
 using TelmeRia.Slot.Slot.Slot400.Config;
 using TelmeRia.Slot.SlotCommon.Slot237;
 
