@@ -23,7 +23,7 @@ using global::Slots.Common.Helpers;
 using SlotSwitcher;
 using SlotSwitcher.SlotModes;
 using SlotSwitcher.SlotModes.ModeHolders;
-using Events.RespinEvents;
+using TelmeRia.Slot.Events.RespinEvents;
 using SelectGame;
 using Monosyne;
 using Common.Infra;

@@ -17,7 +17,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.Helpers;
-using Slots.Common.Machines.MachineCore;
 using Slots.Common.Machines.Resources;
 using Slots.Common.StagesBase;
 using System;
