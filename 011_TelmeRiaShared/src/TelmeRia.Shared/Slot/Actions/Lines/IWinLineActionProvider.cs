@@ -32,6 +32,7 @@ namespace TelmeRia.Slot.Actions.Lines
         SpinTotalMultiEngine,
         Standard,
         Autospin,
-        RegularSpin
+        RegularSpin,
+        Line
     }
 }
