@@ -1,3 +1,4 @@
+using TelmeRia.Shared;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Footer;
 using Monosyne.Ext;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared;
 using TelmeRia.Slot.Slot.Slot278.FreeSpinsLogic.End.Data;
 using Monosyne.Components;
 using Monosyne.Scene.V3;

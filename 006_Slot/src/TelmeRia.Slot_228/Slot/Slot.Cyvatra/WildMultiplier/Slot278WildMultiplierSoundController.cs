@@ -1,3 +1,4 @@
+using TelmeRia.Shared;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot278.Configuration;
 using Monosyne.Components;
