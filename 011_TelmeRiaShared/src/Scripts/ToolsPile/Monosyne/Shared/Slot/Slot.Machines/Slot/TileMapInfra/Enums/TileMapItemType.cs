@@ -14,6 +14,16 @@ namespace TelmeRia.Shared.TileMapInfra.Enums
         WheelPrize,
         Garbage,
         Character,
-        Overlay
+        Overlay,
+        FinalChest,
+        HideChest,
+        ReelWheel,
+        TileWithWater,
+        Surface = SurfaceTile,
+        Water = WaterTile,
+        Coin = CoinPrize,
+        Chest = ChestPrize,
+        Bottle = BottlePrize,
+        Wheel = WheelPrize
     }
 }
