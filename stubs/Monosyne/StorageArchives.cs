@@ -100,4 +100,10 @@ namespace Monosyne.Input
 {
     /// <summary>The touch panel that the game's touches come from.</summary>
     public interface ITouchPanel { }
+
+    /// <summary>The kinds of soft keyboard a text editor can open.</summary>
+    public enum SoftInputType { Default, NumberPad, WindowManagerSupportedComplexUI }
+
+    /// <summary>The soft keyboard's action key.</summary>
+    public enum ActionButtonType { Default, Primary }
 }

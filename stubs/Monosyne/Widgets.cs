@@ -138,6 +138,10 @@ namespace Monosyne.Scene.V3.Widgets
         public EditableText TextLineRenderer => EditableText;
         public string Text { get => EditableText.Text; set => EditableText.Text = value; }
         public bool SoftInputShown { get; private set; }
+        /// <summary>The kind of soft keyboard the editor opens; kept as set.</summary>
+        public Monosyne.Input.SoftInputType SoftInputType { get; set; }
+        /// <summary>The soft keyboard's action key; kept as set.</summary>
+        public Monosyne.Input.ActionButtonType ActionButtonType { get; set; }
         public event Action<WidgetNode, Event> EventOccured;
         public void SetText(string text) => EditableText.Text = text;
         public void ShowSoftInput() { SoftInputShown = true; EventOccured?.Invoke(this, new ParamEvent<string>("softInputShown")); }
@@ -148,6 +152,9 @@ namespace Monosyne.Scene.V3.Widgets
     {
         private string _text = string.Empty;
         public string Text { get => _text; set { if (_text == value) return; _text = value ?? string.Empty; TextChanged?.Invoke(_text); } }
+        /// <summary>The most characters the editor takes; kept as set.</summary>
+        public int MaxLength { get; set; }
+        public void SetText(string text) => Text = text;
         public event Action<string> TextChanged;
     }
     public class BitmapTextEditNode : TextLineEditorNode { }

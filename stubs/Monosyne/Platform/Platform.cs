@@ -25,6 +25,7 @@ namespace Monosyne.Platform
     public interface ISoftInput
     {
         bool IsShown { get; }
+        bool IsOpened => IsShown;
         event Action ShowingKeyboard;
         event Action HidingKeyboard;
         void Show();

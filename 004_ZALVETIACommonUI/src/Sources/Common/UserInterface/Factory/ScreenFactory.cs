@@ -68,12 +68,8 @@ namespace ZALVETIA.Common.UserInterface.Factory
         public Task<IGenericPopup> CollectionAllCouponsFailedPopup() =>
             Generic("OOPS!", new[] { Ok }, "The coupons could not be collected.", "Please try again later.");
 
-        public async Task<IEmailRecordInAppPopup> EmailRecordInAppPopupAsync(string backgroundImageUrl)
-        {
-            var popup = await Create<EmailRecordInAppPopup>();
-            popup.PostInitialize(backgroundImageUrl);
-            return popup;
-        }
+        public Task<IEmailRecordInAppPopup> EmailRecordInAppPopupAsync(string backgroundImageUrl) =>
+            throw NoSuchScene("EmailRecordInAppPopup");
 
         public async Task<BreastCancerPopup> BreastCancerInAppPopupAsync(string backgroundImageUrl)
         {
@@ -301,7 +297,7 @@ namespace ZALVETIA.Common.UserInterface.Factory
 
         private static NotSupportedException NoSuchScene(string popupName)
         {
-            return new NotSupportedException($"This version's content has no scene for {popupName}");
+            return new NotSupportedException($"No {popupName} is built in this version");
         }
     }
 }
