@@ -8,6 +8,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common;
 using Slots.Common.API.LootLift;
+using Slots.Common.Analytics.SessionTracking;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
@@ -50,9 +51,9 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
         {
             _setFloorTypeStateEnabledDict = new Dictionary<LootLiftFloorType, Action>
             {
-                [LootLiftFloorType.Normal] = FloorNumberStates_Normal,
-                [LootLiftFloorType.Golden] = FloorNumberStates_Golden,
-                [LootLiftFloorType.Elite] = () =>
+                [LootLiftFloorType.Regular] = FloorNumberStates_Normal,
+                [LootLiftFloorType.Safe] = FloorNumberStates_Golden,
+                [LootLiftFloorType.Extra_Safe] = () =>
                 {
                     FloorNumberStates_Elite();
                     FloorNumberStates_Golden();
@@ -60,9 +61,9 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
             };
             _setFloorTypeStateBigDict = new Dictionary<LootLiftFloorType, Action>
             {
-                [LootLiftFloorType.Normal] = FloorNumberStates_DarkBig,
-                [LootLiftFloorType.Golden] = FloorNumberStates_GoldenBig,
-                [LootLiftFloorType.Elite] = () =>
+                [LootLiftFloorType.Regular] = FloorNumberStates_DarkBig,
+                [LootLiftFloorType.Safe] = FloorNumberStates_GoldenBig,
+                [LootLiftFloorType.Extra_Safe] = () =>
                 {
                     FloorNumberStates_EliteBig();
                     FloorNumberStates_GoldenBig();
@@ -70,9 +71,9 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
             };
             _setFloorTypeStateDisabledDict = new Dictionary<LootLiftFloorType, Action>
             {
-                [LootLiftFloorType.Normal] = FloorNumberStates_NormalDis,
-                [LootLiftFloorType.Golden] = FloorNumberStates_GoldenDis,
-                [LootLiftFloorType.Elite] = () =>
+                [LootLiftFloorType.Regular] = FloorNumberStates_NormalDis,
+                [LootLiftFloorType.Safe] = FloorNumberStates_GoldenDis,
+                [LootLiftFloorType.Extra_Safe] = () =>
                 {
                     FloorNumberStates_GoldenDis();
                     FloorNumberStates_Elite();
@@ -80,11 +81,11 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
             };
             _floorNumberStatesOutroDict = new Dictionary<LootLiftFloorType, Func<CancellationToken, Task>>
             {
-                [LootLiftFloorType.Normal] = cancellationToken =>
+                [LootLiftFloorType.Regular] = cancellationToken =>
                     _floorNumberStates.PostStateMachineEventAsync(States.DarkBigOutro, cancellationToken),
-                [LootLiftFloorType.Golden] = cancellationToken =>
+                [LootLiftFloorType.Safe] = cancellationToken =>
                     _floorNumberStates.PostStateMachineEventAsync(States.GoldenBigOutro, cancellationToken),
-                [LootLiftFloorType.Elite] = cancellationToken =>
+                [LootLiftFloorType.Extra_Safe] = cancellationToken =>
                 {
                     FloorNumberStates_Elite();
                     return _floorNumberStates.PostStateMachineEventAsync(States.GoldenBigOutro, cancellationToken);
