@@ -39,7 +39,7 @@ public class ReelTravelersWidgetUiControl : WidgetUiControlBase
 
 	#region Fields
 
-	private ZALVETIA.Common.Model.Utils.Animator _progressAnimator;
+	private Monosyne.Animator _progressAnimator;
 
 	protected ControlNode _heightWidget;
 
@@ -146,7 +146,7 @@ public class ReelTravelersWidgetUiControl : WidgetUiControlBase
 
 		if (this._progressBar.Numeric.Value < current)
 		{
-			this._progressAnimator = new ZALVETIA.Common.Model.Utils.Animator(this.FramePulse);
+			this._progressAnimator = new Monosyne.Animator(this.FramePulse);
 			this._progressAnimator.LinearInterpolation(1500, this._progressBar.Numeric.Value, current, f => this.RenderProgress(f, total));
 
 			return;

@@ -12,7 +12,7 @@ namespace ZALVETIA.Common.UI.UserInterface.BoostMode.Tutorial
     using Monosyne.Utils;
     using Slots.Common.Scene.Resources;
     using Unit = Monosyne.Unit;
-    using Animator = ZALVETIA.Common.Model.Utils.Animator;
+    using Animator = Monosyne.Animator;
     using System;
 
     [SceneResource("BoostMode/Tutorial/Tutorial.object")]

@@ -66,7 +66,7 @@ namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.DynamicBingePage
 
         private async Task FillProgressBarAnimatedInternalAsync(int from, int to, float duration, CancellationToken token)
         {
-            using (var balanceAnimator = new ZALVETIA.Common.Model.Utils.Animator(this.FramePulse))
+            using (var balanceAnimator = new Monosyne.Animator(this.FramePulse))
             {
                 if (token.IsCancellationRequested)
                 {

@@ -73,7 +73,7 @@ namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.BingePage
         public async System.Threading.Tasks.Task SetProgressAsync(int current, int total,
             System.Threading.CancellationToken token)
         {
-            using (var balanceAnimator = new ZALVETIA.Common.Model.Utils.Animator(FramePulse))
+            using (var balanceAnimator = new Monosyne.Animator(FramePulse))
             {
                 if (token.IsCancellationRequested)
                 {
