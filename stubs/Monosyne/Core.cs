@@ -234,6 +234,9 @@ namespace Monosyne
         }
     }
 
+    /// <summary>A frame pulse that only its owner ticks (Tick), for actions run outside the game's frame loop.</summary>
+    public class ManualFramePulse : FramePulse { }
+
     /// <summary>A timer counted in frame-pulse milliseconds; Wait completes at once (the stand-in does not sleep).</summary>
     public class GameTimer : IDisposable
     {

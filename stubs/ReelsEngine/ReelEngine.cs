@@ -61,6 +61,7 @@ namespace ReelsEngine.EntityTools
             FinalEnumerationIndex = Of<uint>(ComponentNames.FinalEnumerationIndex);
             ProcessAnimation = Of<SetArray<AbstractIntervalAction>>(ComponentNames.ProcessAnimation);
             DrawAnimation = Of<AbstractIntervalAction>(ComponentNames.DrawAnimation);
+            Cached = Of<CachedEntityInfo>(ComponentNames.Cached);
         }
         public EntityComponent<int> DrawableIndex { get; }
         public EntityComponent<int> ReelIndex { get; }
@@ -82,6 +83,16 @@ namespace ReelsEngine.EntityTools
         public EntityComponent<SetArray<AbstractIntervalAction>> ProcessAnimation { get; }
         /// <summary>The animation an icon entity draws.</summary>
         public EntityComponent<AbstractIntervalAction> DrawAnimation { get; }
+        /// <summary>The cell of the entity cache an entity stands in (none while it is not cached).</summary>
+        public EntityComponent<CachedEntityInfo> Cached { get; }
+    }
+
+    /// <summary>The cell (reel, line) of the entity cache that holds an entity.</summary>
+    public class CachedEntityInfo
+    {
+        public CachedEntityInfo(int reelIndex, int lineIndex) { ReelIndex = reelIndex; LineIndex = lineIndex; }
+        public int ReelIndex { get; }
+        public int LineIndex { get; }
     }
 }
 
@@ -276,6 +287,7 @@ namespace TelmeRia.Core
             entity.AddComponent(ComponentNames.DrawableIndex, iconId);
             entity.AddComponent(ComponentNames.ReelIndex, reel);
             entity.AddComponent(ComponentNames.LineIndex, line);
+            entity.AddComponent(ComponentNames.Cached, new CachedEntityInfo(reel, line));
             entity.AddComponent(ComponentNames.EnumerationIndex, (uint)Math.Max(line, 0));
             entity.AddComponent(ComponentNames.Visible, true);
             entity.Register();

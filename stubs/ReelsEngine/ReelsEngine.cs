@@ -250,6 +250,7 @@ namespace ReelsEngine.Components
         public const string ProcessAnimation = "ProcessAnimation";
         public const string DrawAnimation = "DrawAnimation";
         public const string NudgeCalculationInfo = "NudgeCalculationInfo";
+        public const string Cached = "Cached";
     }
 }
 

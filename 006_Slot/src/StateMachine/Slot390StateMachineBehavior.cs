@@ -10,6 +10,7 @@ using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Slot.Slot390.Conditions;
 using Monosyne;
 using Monosyne.Fsm;
+using StateNames = TelmeRia.Core.BaseGame.GameStateMachine.GameStates;
 
 namespace TelmeRia.Slot.Slot.Slot390.StateMachine
 {

@@ -4,11 +4,9 @@ using TelmeRia.Slot.Slot.Slot270;
 using TelmeRia.Slot.Slot.Slot275.Watermark;
 using TelmeRia.Slot.Slot.Slot408.Providers;
 using TelmeRia.Slot.Slot.Slot408.Watermark;
-using TelmeRia.Slot.States.Reel;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Scene.BetWindow;
 using Monosyne;
 
 namespace TelmeRia.Slot.Slot.Slot408.Module
