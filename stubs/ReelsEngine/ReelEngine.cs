@@ -160,7 +160,8 @@ namespace TelmeRia.Core
         void Start(int reelIndex, Vector2D velocity, float accelerationTime);
         void Stop(int reelIndex, IEnumerable<int> winTapes);
         void ChangeVelocity(int reelIndex, Vector2D velocity, float time);
-        Entity GetStopedEntity(int reelIndex, int lineIndex);
+        /// <summary>The entity stopped in the cell (an engine of one line: its line 0).</summary>
+        Entity GetStopedEntity(int reelIndex, int lineIndex = 0);
         Entity GetForceStopedEntity(int reelIndex, int lineIndex);
         int GetStopedIconIndex(int reelIndex, int lineIndex);
         void StartAnimation(Entity entity, string animation = "", Action done = null);

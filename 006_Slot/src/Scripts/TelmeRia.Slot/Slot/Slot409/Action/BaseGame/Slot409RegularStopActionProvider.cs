@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Action.BaseGame
 
         private AbstractIntervalAction GetSlotStopAction(int engineIndex)
         {
-            return new ActionBuilder<SlotStopActionBuilder>((_fastSpinDataProvider.IsFastSpinFeatureEnabled
+            return (_fastSpinDataProvider.IsFastSpinFeatureEnabled
                     ? new SlotStopActionBuilder(_multiReelEngine.ReelEngines[engineIndex], _soundModel,
                         BuildType.Freespin)
                     .AddReelStopSound()
@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Action.BaseGame
                                     .AddLandingAnimation(_landingAnimators, engineIndex)
                                     .AddStopAllAnticipations();
                             })
-                        .AddWaitSlotStop()))
+                        .AddWaitSlotStop())
                 .Build();
         }
 

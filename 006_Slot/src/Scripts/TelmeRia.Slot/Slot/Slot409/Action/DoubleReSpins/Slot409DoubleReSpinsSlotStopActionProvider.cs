@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Action.DoubleReSpins
 
         public AbstractIntervalAction GetSlotStopAction(int engineIndex)
         {
-            return new ActionBuilder<SlotStopActionBuilder>(new SlotStopActionBuilder(
+            return new SlotStopActionBuilder(
                         _multiReelEngine.ReelEngines[engineIndex], _soundModel, BuildType.Regular)
                     .AddReelStopSound()
                     .AddReelStopAction((rb, reelIndex) =>
@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Action.DoubleReSpins
                             AddWaitReelStopIf(() => !_isIconExistsOnPosition.IsSatisfied(engineIndex, reelIndex));
                     })
                     .AddWaitSlotStopIf(() => !_isLineFull.IsSatisfied(engineIndex))
-                    .AddFadeSlotStopSound()).Build();
+                    .AddFadeSlotStopSound().Build();
         }
 
         public AbstractIntervalAction GetAction()

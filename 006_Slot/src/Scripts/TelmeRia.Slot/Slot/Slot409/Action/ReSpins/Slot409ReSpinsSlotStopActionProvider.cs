@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Action.ReSpins
 
         private Monosyne.Actions.Interval.AbstractIntervalAction GetSlotStopAction(int engineIndex)
         {
-            return new TelmeRia.Slot.Actions.ActionBuilder<TelmeRia.Slot.Actions.SlotStopActionBuilder>(new TelmeRia.Slot.Actions.SlotStopActionBuilder(
+            return new TelmeRia.Slot.Actions.SlotStopActionBuilder(
                         _multiReelEngine.ReelEngines[engineIndex], _soundModel, TelmeRia.Slot.Actions.BuildType.Regular)
                     .AddReelStopSound()
                     .AddReelStopAction((rb, reelIndex) =>
@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Action.ReSpins
                             .AddLandingAnimationIf(_landingAnimators, () => !_isIconExistsOnPosition.IsSatisfied(engineIndex, reelIndex), engineIndex);
                     })
                     .AddWaitSlotStopIf(() => !_isLineFull.IsSatisfied(engineIndex))
-                    .AddFadeSlotStopSound()).Build();
+                    .AddFadeSlotStopSound().Build();
         }
 
 

@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Module
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<ReSpinExtraWinStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
