@@ -16,7 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot384.StateMachine
 
         public override StateMachineBehavior BehaviorType => StateMachineBehavior.Slot384;
 
-        public Slot384SlotStateMachineBehavior(GameStateMachine.ResponseHolder<TResponse> responseHolder, IConditionProvider conditionProvider)
+        public Slot384SlotStateMachineBehavior(TelmeRia.Core.BaseGame.GameStateMachine.ResponseHolder<TResponse> responseHolder, IConditionProvider conditionProvider)
             : base(responseHolder)
         {
             _conditionProvider = conditionProvider;
