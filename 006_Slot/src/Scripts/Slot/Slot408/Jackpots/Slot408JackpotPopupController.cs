@@ -74,7 +74,7 @@ namespace TelmeRia.Slot.Slot.Slot408.Jackpots
                 var regularJackpot = _spinResponse.Current.Jackpots[0];
                 if (regularJackpot.JackpotId == jackpotId)
                 {
-                    return regularJackpot.Amount;
+                    return (long)regularJackpot.Amount;
                 }
             }
 

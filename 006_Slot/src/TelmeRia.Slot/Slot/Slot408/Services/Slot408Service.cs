@@ -20,7 +20,7 @@ public class Slot408Service : ISlot408Service
         var startGame = await _maasApi.StartGameAsync()
             .ConfigureAwait(false);
         
-        var bets = await _betService.GetBetsWithCacheAsync(fetchFresh: true);
+        var bets = await _betService.GetBetsWithCacheAsync(forceUpdate: true);
         startGame.Bets = bets;
         return startGame;
     }

@@ -7,6 +7,7 @@ using TelmeRia.Slot.Slot.Slot408.Api.Dto.Spin;
 using TelmeRia.Slot.Slot.Slot408.Model;
 using TelmeRia.Slot.Slot.Slot408.Providers.Progression;
 using Slots.Common.API.Model.Machine;
+using FeatureMessage = TelmeRia.Core.ReelNetAPI.Model.FeatureMessage;
 
 namespace TelmeRia.Slot.Slot.Slot408.Providers.Spin;
 
