@@ -39,7 +39,7 @@ namespace Slots.Common.PaymentsV2.NPS
         public void Handle( PaymentRecoverInfo paymentRecoverInfo )
         {
             var payment = paymentRecoverInfo.Payment;
-            var paymentPageType = ( PaymentPageType ) paymentRecoverInfo.Status.paymentPageTypeId;
+            var paymentPageType = ( PaymentPageType ) paymentRecoverInfo.Status.PaymentPageTypeId;
             Log.Trace( LogCategory.Payments, string.Format( "Payment/{0}/RECOVERED: {1}", paymentPageType, payment ) );
 
             _paymentRecoverInfos.Remove( paymentRecoverInfo );
@@ -57,7 +57,7 @@ namespace Slots.Common.PaymentsV2.NPS
             var paymentRecoverInfo = new PaymentRecoverInfo
             {
                 Payment = payment,
-                Status = payment.Extra.TransactionStatusResponse
+                Status = payment.Extra.TransactionStatusEntity
             };
 
             _paymentRecoverInfos.Add( paymentRecoverInfo );
@@ -68,10 +68,10 @@ namespace Slots.Common.PaymentsV2.NPS
 
         private void OnPaymentServicePurchaseRecoverFailed( IPayment<PaymentExtra> payment )
         {
-            var status = payment.Extra.TransactionStatusResponse;
+            var status = payment.Extra.TransactionStatusEntity;
             if ( status != null )
             {
-                var paymentPageType = ( PaymentPageType ) status.paymentPageTypeId;
+                var paymentPageType = ( PaymentPageType ) status.PaymentPageTypeId;
                 Log.Error( string.Format( "Payment/{0}/RECOVERY-FAILED: {1}", paymentPageType, payment ) );
             }
             else

@@ -7,6 +7,8 @@ namespace Slots.Common.API.Model.Pachinko
 	{
 		[Value("FREE")] Free = 0,
 
-		[Value("RE_DROP")] RE_DROP = 1
+		[Value("RE_DROP")] RE_DROP = 1,
+
+		[Value("FOR_TICKETS")] ForTickets = 2
 	}
 }

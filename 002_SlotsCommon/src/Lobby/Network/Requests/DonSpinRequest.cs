@@ -8,5 +8,6 @@ namespace Slots.Common.Network.ApiRequests
     {
         public int donSubTypeId { get; set; }
         public int chooseId { get; set; }
+        public string cheat { get; set; }
     }
 }

@@ -826,5 +826,6 @@ namespace Slots.Common.FeatureChecker
         Slot_AutoSpins = 2046,
         TooltipEntrance = 2047,
         QuadXPFeature = 2048,
+        [Value("palace.virtual-payment-flow")] PalaceVirtualPaymentFlow = 2049,
     }
 }

@@ -10,6 +10,10 @@ namespace Slots.Common.API.Infra.Communicators
 	/// </summary>
 	internal class JackPotServerCommunicator : ServerCommunicator
 	{
+		public JackPotServerCommunicator() : base(Slots.Common.Network.ServerType.Jackpot)
+		{
+		}
+
 		public override UniformResponse<T> ProcessResponse<T>(Func<Type, object> responseDataDelegate)
 		{
 			var jackPotResponseDto = (JackPotServerResponseDto<T>) responseDataDelegate(typeof(JackPotServerResponseDto<T>));

@@ -1,4 +1,5 @@
 using Slots.Common.Helpers;
+using Monosyne.Ext;
 
 namespace Slots.Common.Network.ApiRequests
 {
