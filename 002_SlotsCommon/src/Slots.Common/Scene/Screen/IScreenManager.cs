@@ -33,7 +33,7 @@ namespace Slots.Common.Screen
 
         event Action<RectangleF> ProjectionChanged;
 
-        event Action<ViewPort> ViewPortChanged;
+        event Action<Viewport> ViewPortChanged;
 
         void Dispose();
 

@@ -1,6 +1,6 @@
 namespace Slots.Common.API.Model.PersonalOffer
 {
-    public class PurchaseOfferRequest
+    public class PurchaseOfferRequest : AuthenticatedApiWithUnderlineRequest
     {
         public int transaction_source_type_id;
         public int in_app_message_id;

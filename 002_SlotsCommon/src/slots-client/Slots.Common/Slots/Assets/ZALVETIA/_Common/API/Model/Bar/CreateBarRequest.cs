@@ -1,6 +1,6 @@
 namespace Slots.Common.API.Model.Bar
 {
-    public class CreateBarRequest
+    public class CreateBarRequest : AuthenticatedRequest
     {
         public string type;
     }
