@@ -260,6 +260,7 @@ namespace Slots.Common.BlockingAction
         ShowFinishPopup,
         Slot310MiniMapScreen,
         SlotSomethingWentWrongPopupController,
+        TimeLimit,
         GameplayLock,
         SimpleClick,
         MachineMiniGame,

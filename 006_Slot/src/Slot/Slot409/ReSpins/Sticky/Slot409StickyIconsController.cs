@@ -101,7 +101,7 @@ namespace TelmeRia.Slot.Slot.Slot409.ReSpins.Sticky
         {
             var result = await _machineOpenPopupManager
                 .OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(
-                    Unit.Nothing, token, BlockingActionCommandType.SlotSomethingWentWrongPopupController, true);
+                    Unit.Nothing, token, BlockingActionCommandType.TimeLimit, true);
 
             throw new OperationCanceledException();
         }
