@@ -77,4 +77,5 @@ public enum FooterType
     Progress,
     SpinFreeSpin,
     WinFieldsAndAutoSpins,
+    Slot336WinTypeFooter,
 }

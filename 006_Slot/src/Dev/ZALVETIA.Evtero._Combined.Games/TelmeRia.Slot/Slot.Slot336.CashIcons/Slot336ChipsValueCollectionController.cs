@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Shared.Slot.Footer.WinAmount;
 using TelmeRia.Slot.Slot.Slot336.Configs;
 using TelmeRia.Slot.Slot.Slot336.Sticky;
-using Evtero;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.Utils;
 using System;

@@ -9,6 +9,10 @@ namespace TelmeRia.Shared.Maas.Model.Bet
         [Value("LAST_BET")]
         LastBet,
         [Value("FEATURE")]
-        Feature
+        Feature,
+        [Value("NONE")]
+        None,
+        [Value("COINS")]
+        Coins
     }
 }
