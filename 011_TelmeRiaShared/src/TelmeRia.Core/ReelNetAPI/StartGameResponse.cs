@@ -43,6 +43,8 @@ namespace TelmeRia.Core.ReelNetAPI
         LineBet,
         BetStep,
         BetSelect,
-        UserSpecific
+        UserSpecific,
+        BET,
+        client_available_bets
     }
 }
