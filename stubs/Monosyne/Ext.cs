@@ -65,6 +65,9 @@ namespace Monosyne.Ext
             => new Monosyne.Ext.Actions.Move.MoveToPosition(node, target, durationInMilliseconds);
         public static Monosyne.Ext.Actions.Move.MoveToPosition GetMoveAction(this Monosyne.Scene.V3.AbstractNode node, Monosyne.Scene.V3.AbstractNode target, float durationInMilliseconds)
             => new Monosyne.Ext.Actions.Move.MoveToObject(node, target, durationInMilliseconds);
+        /// <summary>Runs the action on the frame pulse (the action-first form of IFramePulse.StartActionAsync).</summary>
+        public static Task<bool> StartActionAsync(this Monosyne.Actions.AbstractAction action, IFramePulse framePulse, CancellationToken token = default(CancellationToken))
+            => framePulse.StartActionAsync(action, token);
     }
 
     public static class EnumTextExtensions

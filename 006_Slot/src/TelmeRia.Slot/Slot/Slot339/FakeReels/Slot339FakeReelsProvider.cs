@@ -32,9 +32,9 @@ namespace TelmeRia.Slot.Slot.Slot339.FakeReels
         {
             var reels = _gameConfig.RegularSpinConfig.SpinedReels;
 
-            for (int i = 0; i < reels.Length; i++)
+            for (int i = 0; i < reels.Count; i++)
             {
-                for (int j = 0; j < reels[i].Length; j++)
+                for (int j = 0; j < reels[i].Count; j++)
                 {
                     var icon = reels[i][j];
                     if (_replacementConfig.MysteryIconReplacementsMapping.ContainsKey(icon))

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Slot.Slot.Slot340.FakeReels;
 
 namespace TelmeRia.Slot.Slot.Slot366.Configs

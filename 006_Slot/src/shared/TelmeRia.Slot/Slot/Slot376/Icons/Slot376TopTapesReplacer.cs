@@ -1,3 +1,4 @@
+using System.Linq;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Slot.Slot376.Configs;

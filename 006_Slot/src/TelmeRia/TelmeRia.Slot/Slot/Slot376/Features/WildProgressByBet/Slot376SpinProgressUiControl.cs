@@ -13,6 +13,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
     using Monosyne.Scene.V3;
 
     using Monosyne.Ext;
+    using Slots.Common.Helpers;
 
     public class Slot376SpinProgressUiControl : ISlot376SpinProgressUiControl
     {
