@@ -40,7 +40,6 @@ namespace TelmeRia.Slot.Actions.Lines
         BeginReSpins,
         Default,
         IndividualWins,
-        Line,
         NoWin,
         NoWinLines,
         Normal,
