@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using Autofac;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
+using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.EndNoWin;
+
+namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
+{
+    /// <summary>
+    /// The free spins end popup without a win as a popup of its own, closing as the machine's closing structure says.
+    /// </summary>
+    public class FreeSpinSeparatePopupsEndNoWinModule : Module
+    {
+        private readonly IDictionary<PopupClosingStructureType, Action<ContainerBuilder>> _closingStructuresRegistrationMapping;
+        private readonly PopupClosingStructureType _closingStructureType;
+
+        public FreeSpinSeparatePopupsEndNoWinModule(PopupClosingStructureType closingStructureType)
+        {
+            _closingStructureType = closingStructureType;
+
+            _closingStructuresRegistrationMapping = new Dictionary<PopupClosingStructureType, Action<ContainerBuilder>>
+            {
+                {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoCloseWithButtonStructure}
+            };
+        }
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            _closingStructuresRegistrationMapping[_closingStructureType].Invoke(builder);
+        }
+
+        private void RegisterButtonCloseStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<SeparatePopupsFreeSpinsEndNoWinPopupButtonCloseController>().ExternallyOwned();
+            builder.RegisterType<SeparatePopupsFreeSpinsEndNoWinButtonCloseController>().As<IFreeSpinEndNoWinPopupController>().InstancePerLifetimeScope();
+        }
+
+        private void RegisterAutoCloseStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<SeparatePopupsFreeSpinsEndNoWinPopupAutoCloseController>().ExternallyOwned();
+            builder.RegisterType<SeparatePopupsFreeSpinsEndNoWinAutoCloseController>().As<IFreeSpinEndNoWinPopupController>().InstancePerLifetimeScope();
+        }
+
+        private void RegisterAutoCloseWithButtonStructure(ContainerBuilder builder)
+        {
+            builder.RegisterType<SeparatePopupsFreeSpinsEndNoWinPopupAutoCloseWithButtonController>().ExternallyOwned();
+            builder.RegisterType<SeparatePopupsFreeSpinsEndNoWinAutoCloseWithButtonController>().As<IFreeSpinEndNoWinPopupController>().InstancePerLifetimeScope();
+        }
+    }
+}
