@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using System.Collections.Generic;
 using Autofac;
 using Autofac.Core;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.Start;

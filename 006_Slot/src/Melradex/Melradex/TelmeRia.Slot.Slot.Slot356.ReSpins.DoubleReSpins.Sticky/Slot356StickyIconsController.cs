@@ -1,3 +1,4 @@
+using TelmeRia.Core.ReelNetAPI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

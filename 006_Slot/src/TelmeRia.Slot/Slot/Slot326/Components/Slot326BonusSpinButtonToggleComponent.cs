@@ -1,5 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot326.Components
 {
+    using TelmeRia.Slot.Footer;
     using Events;
     using Footer;
     using TelmeRia.Slot.Components;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using System;
 using Autofac;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Core;

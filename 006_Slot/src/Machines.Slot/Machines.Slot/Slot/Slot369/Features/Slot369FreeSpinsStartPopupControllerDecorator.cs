@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Conditions;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;

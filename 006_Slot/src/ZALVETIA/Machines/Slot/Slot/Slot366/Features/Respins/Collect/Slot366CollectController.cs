@@ -1,5 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot366.Features.Respins.Collect
 {
+    using TelmeRia.Slot.Footer;
     using System;
     using System.Collections.Generic;
     using System.Linq;

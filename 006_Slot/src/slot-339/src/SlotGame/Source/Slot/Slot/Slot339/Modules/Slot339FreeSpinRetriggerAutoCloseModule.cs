@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Slot.Slot.Slot339.FreeSpins.Popups;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using Autofac;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Calculator;
