@@ -3,7 +3,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.RespinEvents;
-using TelmeRia.Slot.Slot.Slot290.Slot290Events;
+using static TelmeRia.Slot.Slot.Slot290.Slot290Events;
 using Slots.Common;
 
 namespace TelmeRia.Slot.Slot.Slot367.Components

@@ -1,4 +1,4 @@
-using TelmeRia.Core.Awaiters;
+using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
