@@ -33,6 +33,27 @@ namespace TelmeRia.Slot.Actions.Lines
         Standard,
         Autospin,
         RegularSpin,
-        Line
+        Line,
+        AfterSlotStopWithSound,
+        AllLinesAnimatorAction,
+        Animation,
+        Auto,
+        BeginReSpins,
+        Default,
+        IndividualWins,
+        NoWin,
+        NoWinLines,
+        Normal,
+        OneByOne,
+        OneLineForever,
+        RegularSpinLines,
+        RegularWin,
+        Repeat,
+        ScatterGameFreeSpins,
+        ScatterLine,
+        ScatterPaymentLineLine,
+        ShowWinLineOnWinMachineIcon,
+        Simple,
+        SingleWinLine
     }
 }
