@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Count
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Item.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Item.Data;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Item.Factory;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Win;
 
 namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
 {

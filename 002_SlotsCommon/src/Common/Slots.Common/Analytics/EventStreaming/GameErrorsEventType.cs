@@ -160,5 +160,6 @@ namespace Slots.Common.Analytics.EventStreaming
         CanNotShowTooltipDynamicAssets,
         ImageUiComponent,
         StartSlotPopupWithDynamicAssets,
+        FeatureErrors_SocialJackpot,
     }
 }

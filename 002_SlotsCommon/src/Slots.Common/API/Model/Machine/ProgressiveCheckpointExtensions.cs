@@ -20,5 +20,11 @@ namespace Slots.Common.API.Model.Machine
             var checkpoint = state.checkpoints?.FirstOrDefault(c => c.winType == checkpointType);
             return checkpoint == null ? 1d : checkpoint.ValueAsDouble();
         }
+
+        /// <summary>Whether the progressive is full on this response: its progress reached its size (its jackpot is won).</summary>
+        public static bool IsFilled(this ProgressiveState state)
+        {
+            return state.currentProgress >= state.progressiveSize;
+        }
     }
 }

@@ -91,7 +91,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Lo
 
 		private void LogError(string message)
 		{
-			_errorsEventStream.LogFeatureError(GameErrorsEventType.FeatureErrors_SocialJackpot, message);
+			_errorsEventStream.LogFeatureError(GameErrorsEventType.FeatureErrors_SocialJackpot, message, null);
 		}
 
 		public void UpdateAmount(ISocialJackpotPrizePoolInfo poolInfo, ref double amount)

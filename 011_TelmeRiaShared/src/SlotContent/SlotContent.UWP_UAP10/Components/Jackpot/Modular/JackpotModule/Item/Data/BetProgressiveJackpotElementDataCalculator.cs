@@ -1,3 +1,4 @@
+using Slots.Common.API.Model.Machine;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data.Item;

@@ -3,6 +3,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext.Actions;
+using Slots.Common.ShiftedCounter;
 using Slots.Common.Utils;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
