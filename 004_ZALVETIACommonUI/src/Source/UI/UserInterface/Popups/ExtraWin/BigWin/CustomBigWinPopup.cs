@@ -1,5 +1,3 @@
-using ZALVETIA.Common.UI.Model.Popups;
-using ZALVETIA.Common.UI.Model.BottomPanel;
 using Slots.Common.Screen;
 using Monosyne.Scene.V3.Actions;
 using TelmeRia.Core.ReelNetAPI;
@@ -7,35 +5,21 @@ using ZALVETIA.Common.UI.Model.Palace;
 using Slots.Common;
 using ZALVETIA.Common.UserInterface.Challenges;
 using Slots.Common.Scene.Resources;
-using ZALVETIA.Facebook.Sharing;
-using ZALVETIA.Common.UI.Types;
-using ZALVETIA.Common.UI.Layout;
+using Slots.Common.Scene.Resources.Slot;
 using EventStream;
 using Monosyne;
-using DI.Core;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
-using ZALVETIA.Common.UI.Model.IF;
 using Monosyne.Ext;
 using System.Runtime.CompilerServices;
 using Monosyne.Faa.IF;
-using ContentSystem.Builders;
-using ZALVETIA.Content.Providers;
 using ContentSystem;
-using ZALVETIA.Common.UI.Model.Gamehall;
-using ZALVETIA.Core.Http.Types;
-using TypeFormat;
-using ZALVETIA.Content.Resources.FeatureFlag;
-using ContentSystem.Resources;
 using Monosyne.Scene.V3.Layout;
-using ZALVETIA.Common.UI.Scene.Resources;
 using XLog;
-using ZALVETIA.Content.Content;
-using ContentSystem.Formatters;
 
 namespace ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin.BigWin
 {
-    [Slot.SlotResource("slot/popups/bigwin/scene.object")]
+    [SlotResource("slot/popups/bigwin/scene.object")]
     public class CustomBigWinPopup : BaseExtraWinPopup
     {
         private IEventPublisher _eventPublisher;
