@@ -1,6 +1,7 @@
 using Autofac;
 using TelmeRia.Shared.Services.ExtraWin;
 using TelmeRia.Shared.Services.Level;
+using TelmeRia.Shared.Maas.Services;
 using Slots.Common.Helpers;
 
 namespace TelmeRia.Shared.Services
@@ -12,6 +13,9 @@ namespace TelmeRia.Shared.Services
             builder.RegisterType<TaskHelperWrapper>()
                 .As<ITaskHelperWrapper>()
                 .InstancePerLifetimeScope();
+            builder.RegisterType<MaasGlobalConfigurationService>()
+                .As<IMaasGlobalConfigurationService>()
+                .SingleInstance();
             
             builder.RegisterType<SlotLevelService>()
                 .As<ISlotLevelService>()
