@@ -234,6 +234,11 @@ namespace Monosyne
         }
     }
 
+    /// <summary>A frame pulse of its own, ticked by its owner (Tick) rather than by the game's frame loop.</summary>
+    public class ManualFramePulse : FramePulse
+    {
+    }
+
     /// <summary>A timer counted in frame-pulse milliseconds; Wait completes at once (the stand-in does not sleep).</summary>
     public class GameTimer : IDisposable
     {
