@@ -22,6 +22,13 @@ namespace TelmeRia.Shared.Slot.AsyncCommunication.Events
         }
     }
 
+    // An extra win of a spin whose result came asynchronously (by messaging or by its fallback).
+    public class ExtraWinEvent
+    {
+        public ExtraWinType WinType { get; set; }
+        public string RequestGUID { get; set; }
+    }
+
     public class UserLevelMessagingUpdateEvent
     {
         public LevelUpdateModel LevelUpdate { get; }
