@@ -22,5 +22,15 @@ namespace TelmeRia.Shared.Slot.Book
             _pagesObjectList = _sceneObject.FindById<AbstractNode>("pages");
             _startButton = _sceneObject.FindById<AbstractButtonNode>("start_button");
         }
+
+        /// <summary>Shows the popup in the given state, with the completed page among the pages.</summary>
+        public void Init(string state, string pageId)
+        {
+            _sceneObject.PostStateMachineEvent(state);
+            foreach (var page in _pagesObjectList.Children)
+            {
+                page.Visible = page.Id == pageId;
+            }
+        }
     }
 }
