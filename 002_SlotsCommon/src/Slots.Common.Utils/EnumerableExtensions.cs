@@ -40,5 +40,20 @@ namespace Slots.Common.Utils
 
             return -1;
         }
+
+        /// <summary>The index of the last item that matches, or -1.</summary>
+        public static int LastIndexOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            var lastIndex = -1;
+            var index = 0;
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                    lastIndex = index;
+                index++;
+            }
+
+            return lastIndex;
+        }
     }
 }

@@ -6,6 +6,12 @@ namespace TelmeRia.Core.Conditions
     /// <summary>Combines, inverts and wraps conditions.</summary>
     public static class ConditionExtensions
     {
+        /// <summary>Names common conditions are registered under in the condition provider (asked by nameof).</summary>
+        public const string IsReSpinsEnd = nameof(IsReSpinsEnd);
+        public const string IsBonusRecoveryToEndReSpins = nameof(IsBonusRecoveryToEndReSpins);
+        public const string IsExtraWin = nameof(IsExtraWin);
+        public const string IsFirstTimeOpened = nameof(IsFirstTimeOpened);
+
         public static ICondition GetInverted(this ICondition condition) => new FuncCondition(() => !condition.IsSatisfied());
 
         public static ICondition<T1, T2> GetInverted<T1, T2>(this ICondition<T1, T2> condition) =>

@@ -17,7 +17,6 @@ using TelmeRia.Slot.Slot.Slot280.SlotConfiguration;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Slot.Slot280.Slots.VegasFireworks.StickyIcons;
-using TelmeRia.Slot.Slot.Slot280.Utils;
 using ReelsEngine.Components;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
