@@ -42,6 +42,7 @@ using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot277.StartPopup;
 using TelmeRia.Slot.Slot.Slot367.Landing;
 using TelmeRia.Slot.Slot.Slot409.Action.Animation;
+using TelmeRia.Slot.Slot.Slot409.Action.Spin;
 using TelmeRia.Slot.Slot.Slot409.Api.ApiService;
 using TelmeRia.Slot.Slot.Slot409.CashIcon;
 using TelmeRia.Slot.Slot.Slot409.Conditions;

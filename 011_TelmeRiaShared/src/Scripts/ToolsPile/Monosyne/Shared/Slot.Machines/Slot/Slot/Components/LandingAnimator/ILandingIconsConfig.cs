@@ -18,6 +18,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         ReSpinTrigger,
         Wheel,
         Regular,
+        Scat,
+        PosY1,
     }
 
     /// <summary>
