@@ -129,7 +129,8 @@ namespace Monosyne
     public struct Color : IEquatable<Color>
     {
         public byte R, G, B, A;
-        public Color(byte r, byte g, byte b, byte a = 255) { R = r; G = g; B = b; A = a; }
+        // the engine's Color takes ints or floats (bytes go to the int one, so (byte, byte, byte, 0xFF) is not ambiguous)
+        internal Color(byte r, byte g, byte b, byte a = 255) { R = r; G = g; B = b; A = a; }
         public Color(int r, int g, int b, int a = 255) : this((byte)r, (byte)g, (byte)b, (byte)a) { }
         public Color(float r, float g, float b, float a = 1f) : this((byte)(r * 255), (byte)(g * 255), (byte)(b * 255), (byte)(a * 255)) { }
         public Color(Color c, float alpha) : this(c.R, c.G, c.B, (byte)(alpha * 255)) { }

@@ -257,7 +257,16 @@ namespace Monosyne.Scene.V3.Widgets
                     list.Add(new Monosyne.MVC.VisualIndex(DataModel.Index(row, column), new Rectangle(column * DefaultColumnWidth, row * DefaultRowHeight, DefaultColumnWidth, DefaultRowHeight)));
             return list;
         }
-        public void UpdateContent() => EndUpdateContent();
+        /// <summary>The height of a row (the default one).</summary>
+        public virtual int RowHeight(int row) => DefaultRowHeight;
+        /// <summary>The width of a column (the default one).</summary>
+        public virtual int ColumnWidth(int column) => DefaultColumnWidth;
+        public void UpdateContent()
+        {
+            BeginUpdateContent();
+            EndUpdateContent();
+        }
+        protected virtual void BeginUpdateContent() { }
         protected virtual void EndUpdateContent() { }
     }
 }

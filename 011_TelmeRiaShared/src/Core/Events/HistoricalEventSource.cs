@@ -84,9 +84,33 @@ namespace Core.Events
 
     public class EventSource : EventSource<bool>
     {
-        public IDisposable Subscribe(Action handler) => Subscribe(_ => handler());
-        public void SubscribeWithCancellation(Action handler, CancellationToken cancellationToken) => SubscribeWithCancellation(_ => handler(), cancellationToken);
+        // the handler each subscribed action is called through, so that Unsubscribe(action) finds it
+        private readonly Dictionary<Action, Action<bool>> _handlers = new Dictionary<Action, Action<bool>>();
+
+        public IDisposable Subscribe(Action handler) => Subscribe(HandlerOf(handler));
+        public void SubscribeWithCancellation(Action handler, CancellationToken cancellationToken) => SubscribeWithCancellation(HandlerOf(handler), cancellationToken);
+
+        public void Unsubscribe(Action handler)
+        {
+            Action<bool> wrapped;
+            lock (Sync)
+            {
+                if (!_handlers.TryGetValue(handler, out wrapped)) return;
+            }
+            Unsubscribe(wrapped);
+        }
+
         public void Raise() => Raise(true);
+
+        private Action<bool> HandlerOf(Action handler)
+        {
+            lock (Sync)
+            {
+                if (!_handlers.TryGetValue(handler, out var wrapped))
+                    _handlers[handler] = wrapped = _ => handler();
+                return wrapped;
+            }
+        }
     }
 
     public class HistoricalEventSource : HistoricalEventSource<bool>

@@ -30,6 +30,10 @@ namespace Slots.Common.PaymentsV2
         // CPVM-2628: must be synchronized with Slots.Main.Payments.SkuId.CollectiblesPackageAsync
         CollectiblesPackageAsync = 43,
 
+        [Value("43")]
+        // the collectibles package (bundles name it so); the value is a guess: the package sku above
+        CollectiblesPackage = 43,
+
         [Value("45")]
         Boost = 45,
 
@@ -268,5 +272,11 @@ namespace Slots.Common.PaymentsV2
 
         [Value("400137")]
         TogaTokensMultiplier = 400137, //CPVM-4466 Finale award
+
+        [Value("400138")]
+        SkipMissionCard = 400138, // bundles name it; the value is a guess (the next free one)
+
+        [Value("400139")]
+        Bar = 400139, // bundles name it (BarSkuData); the value is a guess (the next free one)
     }
 }

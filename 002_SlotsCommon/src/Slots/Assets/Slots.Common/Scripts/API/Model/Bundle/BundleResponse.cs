@@ -26,6 +26,7 @@ namespace Slots.Common.API.Model.Bundle
 
     public class BundleSkuUnit
     {
+        public string id;
         public object data;
         public double multiplier;
         public SkuId skuId;
