@@ -40,5 +40,12 @@ namespace Slots.Common.Utils
 
             return -1;
         }
+
+        /// <summary>The node, then the node that next gives for it, and so on until next gives null.</summary>
+        public static IEnumerable<T> CreateFromNode<T>(this T node, Func<T, T> next) where T : class
+        {
+            for (var current = node; current != null; current = next(current))
+                yield return current;
+        }
     }
 }

@@ -106,7 +106,7 @@ namespace Slots.Common.API
     /// <summary>
     /// Api для получения и активации купонов
     /// </summary>
-    public sealed class LegacyPromocodeApi : ApiBaseWithSessionCheck, IPromocodesApi
+    public sealed class LegacyPromocodeApi : ApiBaseWithSessionCheck, Abstract.IPromocodesApi
     {
         private readonly RpcAddress _getPromocodesAddress;
         private readonly RpcAddress _applyPromocodeAddress;

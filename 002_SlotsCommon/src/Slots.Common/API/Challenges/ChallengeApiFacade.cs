@@ -10,13 +10,13 @@ using XLog;
 
 namespace Slots.Common.API
 {
-    public class ChallengeApiFacade : IChallengesApi, IChallengesApiBase
+    public class ChallengeApiFacade : Abstract.IChallengesApi, IChallengesApiBase
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ChallengeApiFacade));
 
         private readonly Dictionary<ChallengesGroup, IChallengesApiBase> _handlersMap = new Dictionary<ChallengesGroup, IChallengesApiBase>();
 
-        private readonly IChallengesApi _challengesApi;
+        private readonly Abstract.IChallengesApi _challengesApi;
         private readonly IFeaturesChecker _featuresChecker;
 
         public ChallengeApiFacade(CustomChallengeApiAdapter customChallengeApiAdapter, ChallengesApi challengesApi, IFeaturesChecker featureChecker)

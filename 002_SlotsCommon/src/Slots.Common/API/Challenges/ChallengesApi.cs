@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace Slots.Common.API
 {
-    public class ChallengesApi : ApiBaseWithSessionCheck, IChallengesApi, IChallengesApiBase
+    public class ChallengesApi : ApiBaseWithSessionCheck, Abstract.IChallengesApi, IChallengesApiBase
     {
         private readonly RpcAddress _challengesRpcAddress;
         private readonly RpcAddress _challengeStatusRpcAddress;

@@ -8,7 +8,7 @@ using Slots.Common.Network;
 
 namespace Slots.Common.API
 {
-    public sealed class PromocodesApi : ApiBaseWithSessionCheck, IPromocodesApi
+    public sealed class PromocodesApi : ApiBaseWithSessionCheck, Abstract.IPromocodesApi
     {
         public PromocodesApi(IRequestConveyorWithSessionCheck requestConveyor) : base(requestConveyor, new EmptyServerCommunicator(ServerType.PromocodeServer)) {
         }
