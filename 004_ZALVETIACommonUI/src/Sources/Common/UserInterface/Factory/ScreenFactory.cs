@@ -68,8 +68,12 @@ namespace ZALVETIA.Common.UserInterface.Factory
         public Task<IGenericPopup> CollectionAllCouponsFailedPopup() =>
             Generic("OOPS!", new[] { Ok }, "The coupons could not be collected.", "Please try again later.");
 
-        public Task<IEmailRecordInAppPopup> EmailRecordInAppPopupAsync(string backgroundImageUrl) =>
-            throw NoSuchScene("EmailRecordInAppPopup");
+        public async Task<IEmailRecordInAppPopup> EmailRecordInAppPopupAsync(string backgroundImageUrl)
+        {
+            var popup = await Create<EmailRecordInAppPopup>();
+            popup.PostInitialize(backgroundImageUrl);
+            return popup;
+        }
 
         public async Task<BreastCancerPopup> BreastCancerInAppPopupAsync(string backgroundImageUrl)
         {
