@@ -10,6 +10,7 @@ using System.Threading;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne;
 using Slots.Common;
+using StagesBase = Slots.Common.StagesBase;
 
 namespace ZALVETIA.Common.UI.UserInterface.SuperBonus
 {

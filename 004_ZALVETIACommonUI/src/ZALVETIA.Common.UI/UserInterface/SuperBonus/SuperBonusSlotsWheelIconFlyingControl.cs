@@ -8,6 +8,7 @@ using Monosyne.Fsm;
 using System.Threading;
 using Monosyne;
 using Slots.Common;
+using StagesBase = Slots.Common.StagesBase;
 
 namespace ZALVETIA.Common.UI.UserInterface.SuperBonus
 {
