@@ -2,7 +2,6 @@ using ZALVETIA.Common.Model.Challenges;
 using ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.SpecialBadges;
 using ZALVETIA.Common.UserInterface.Challenges;
 using ZALVETIA.Common.UserInterface.Challenges.Custom.Assets;
-using ZALVETIA.Common.UserInterface.Challenges.Themed.ViewModels;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Fsm;
@@ -24,7 +23,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Scene.Common;
 using Monosyne.Tools;
-using Slots.Common.Resources;
 using Slots.Common.CoinsFormating;
 
 namespace ZALVETIA.Common.UI.UserInterface.Challenges.Custom

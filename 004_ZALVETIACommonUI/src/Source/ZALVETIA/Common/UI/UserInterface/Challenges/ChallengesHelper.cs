@@ -79,7 +79,7 @@ namespace ZALVETIA.Common.UserInterface.Challenges
 		{
 			return time.TotalHours >= 48 
 				? TypeExtensions.ToDayTimeHoursString(time, daysSeperator)
-				: Monosyne.Ext.TypeExtensions.ToTimeWithTotalHoursString(time);
+				: Monosyne.Ext.NumberFormatExtensions.ToTimeWithTotalHoursString(time);
 		}
 
 		public static string GetProgressText(double progress, double maxValue)
