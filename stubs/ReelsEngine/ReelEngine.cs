@@ -217,7 +217,10 @@ namespace TelmeRia.Core
         public IIconEnumerator IconEnumerator { get; }
         public IReelsIconsObject IconRenderObject { get; }
         public IReelsIconsObject AnimIconRenderObject { get; }
-        public bool Active { get; set; } = true;
+        private bool _active = true;
+        public bool Active { get => _active; set { if (_active == value) return; _active = value; ActiveChanged?.Invoke(this); } }
+        /// <summary>Raised when Active changes (the multi engine slots show and hide an engine's icons with it).</summary>
+        public event Action<ReelEngine> ActiveChanged;
 
         /// <summary>The frame tick. The stand-in's reels stop and animate at once, so a tick has nothing to move.</summary>
         public virtual void Update(GameTime gameTime) => EntitiesEngine.Update(gameTime);

@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
 
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response, ISpinConfig spinConfig, IReelSoundModel soundModel)
         {
-            var landingAnimation = BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
 
             return MultiEngineUtils.CreateActicipationAllEnginesParallelAction(_reelEngines,
                 _gameConfigs,

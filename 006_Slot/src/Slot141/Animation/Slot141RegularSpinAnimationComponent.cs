@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
 
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
         {
-            var landingAnimation = BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
 
             return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(_reelEngines,
                 _gameConfigs,

@@ -4,7 +4,7 @@ namespace TelmeRia.Slot.SlotCommon
 {
     internal class AlternativeFreeSpinsBgSoundComponent : AlternativeCustomFreeSpinsBgSoundComponent
     {
-        public AlternativeFreeSpinsBgSoundComponent(SlotStateListenerComponent stateListener, params string[] freeSpinSoundNames) : base(stateListener, "sound", "stop_sound", freeSpinSoundNames.ConvertToArray<string>())
+        public AlternativeFreeSpinsBgSoundComponent(SlotStateListenerComponent stateListener, params string[] freeSpinSoundNames) : base(stateListener, "sound", "stop_sound", TypeExtensions.ConvertToArray<string>(freeSpinSoundNames))
         {
         }
     }
