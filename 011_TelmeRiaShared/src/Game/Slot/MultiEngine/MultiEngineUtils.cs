@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.MultiEngine
   internal static class MultiEngineUtils
   {
     public static AbstractIntervalAction CreateAllEnginesParallelAction(
-      IReadOnlyList<ReelEngine> engines,
+      this IReadOnlyList<ReelEngine> engines,
       Func<int, AbstractIntervalAction> singleEngineFunc)
     {
       List<AbstractIntervalAction> actions = MultiEngineUtils.CreateAllEnginesActionList(engines, singleEngineFunc);
@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.MultiEngine
     }
 
     public static AbstractIntervalAction CreateAllEnginesParallelActionWithDelay(
-      IReadOnlyList<ReelEngine> engines,
+      this IReadOnlyList<ReelEngine> engines,
       Func<int, AbstractIntervalAction> singleEngineFunc,
       int actionInterval)
     {

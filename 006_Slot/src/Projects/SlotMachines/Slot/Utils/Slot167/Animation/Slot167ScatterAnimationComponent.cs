@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot167.Animation
         {
             _sortedIndexes = Slot167Helper.GetScatterSortedEngineIndexes(response.ViewReels, _reelEngines.ToArray());
 
-            return MultiEngineUtils.CreateAllEnginesParallelActionWithDelay(_sortedIndexes.Select(i => _reelEngines[i]).ToArray(), GetSlotStopAction, delay: 600);
+            return MultiEngineUtils.CreateAllEnginesParallelActionWithDelay(_sortedIndexes.Select(i => _reelEngines[i]).ToArray(), GetSlotStopAction, actionInterval: 600);
         }
 
         private AbstractIntervalAction GetSlotStopAction(int i)
