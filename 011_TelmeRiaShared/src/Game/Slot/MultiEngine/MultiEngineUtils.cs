@@ -135,7 +135,7 @@ namespace TelmeRia.Slot.MultiEngine
       return iconsSceneObject;
     }
 
-    public static ISpinConfig GetSpinConfig(ISlotStateProvider slotState, IGameConfig config)
+    public static ISpinConfig GetSpinConfig(this ISlotStateProvider slotState, IGameConfig config)
     {
       return slotState.IsAutospins ? config.FreeSpinConfig : config.RegularSpinConfig;
     }
