@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot277.ScatterGame
         public async Task<ScatterResponse> DoScatterGameRequestAsync(int selection, CancellationToken token)
         {
             var response = await _requestFacade.CallAndRepeatWhileFails(
-                () => _gameService.BonusAsync<ScatterMiniGameMessage>(selection, _gameInfo.gameSubTypeId, BonusAction.Chose, ApiRequest.Cheat.NORMAL),
+                () => _gameService.BonusAsync<ScatterMiniGameMessage>(selection, _gameInfo.gameSubTypeId, BonusAction.BonusGameChoose, ApiRequest.Cheat.NoCheat),
                 token);
 
             return _respConverter.Convert<ScatterMiniGameMessage, ScatterResponse>(response);
