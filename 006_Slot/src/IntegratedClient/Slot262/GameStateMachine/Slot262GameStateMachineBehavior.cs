@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Slot.Slot178.Scatter.Transition;
 using TelmeRia.Slot.Slot.Slot252.Transitions;
 using Monosyne.Fsm;
 
