@@ -25,11 +25,5 @@ namespace TelmeRia.Slot.Actions.Lines
         {
             WinSound = winSound;
         }
-
-        /// <summary>These lines drawn over the reels.</summary>
-        protected AbstractIntervalAction AddDrawableLines(IEnumerable<ColoringLine> lines)
-        {
-            return ActionPlans.Line.AddLinesToDraw(LineRenderer, lines);
-        }
     }
 }

@@ -40,6 +40,12 @@ namespace TelmeRia.Slot.Actions.Lines
             Animation = animation;
         }
 
+        /// <summary>These lines drawn over the reels.</summary>
+        protected AbstractIntervalAction AddDrawableLines(IEnumerable<ColoringLine> lines)
+        {
+            return ActionPlans.Line.AddLinesToDraw(LineRenderer, lines);
+        }
+
         protected Line[] WinLines { get; set; }
 
         protected int ReelCount => Engine.ReelConfig.ReelCount;

@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot364
 
 		public async Task WinAsync(CancellationToken token)
 		{
-			long animationDuration = this._node.GetAnimation("win").DurationInMilliseconds;
+			long animationDuration = (long)this._node.GetAnimation("win").DurationInMilliseconds;
 			this._node.PostStateMachineEvent("win");
 			await GameTimer.Wait((int)animationDuration, token: token);
 			this._node.PostStateMachineEvent("hide");
