@@ -26,8 +26,8 @@ namespace TelmeRia.Slot.MultiEngine.SlotSwitch
       int mode,
       IReadOnlyList<ControlNode> slotObjects,
       IReadOnlyList<ReelEngine> reelEngines,
-      string activeState,
-      string inactiveState)
+      string activeState = "show",
+      string inactiveState = "hide")
     {
       this.Mode = mode;
       this.SlotObjects = slotObjects;
