@@ -274,6 +274,8 @@ namespace Slots.Common.BlockingAction
         ShowTriggerFreeSpinsPopup,
         Slot232ShowCoinsPopup,
         StartFreeSpinsPopupAnim,
-        AutoSpin
+        AutoSpin,
+        ImmediatelyOnSkip,
+        LowPriority
     }
 }

@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Components
         private readonly IGameStateMachine<SpinResponse> _stm;
         private readonly ISlotGame _slotGame;
         private readonly IStageHolder _stageHolder;
-        private readonly TelmeRia.Core.BaseGame.GameStateMachine.States.IState<SpinResponse> _stopState;
+        private readonly TelmeRia.Core.BaseGame.GameStateMachine.States.IResponseState<SpinResponse> _stopState;
 
         public RunnerComponentsLauncherComponent(IGameStateMachine<SpinResponse> stm, ISlotGame slotGame,
             SlotComponentContainer slotComponentContainer, IStageHolder stageHolder)
