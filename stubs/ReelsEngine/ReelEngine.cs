@@ -217,7 +217,11 @@ namespace TelmeRia.Core
         public IIconEnumerator IconEnumerator { get; }
         public IReelsIconsObject IconRenderObject { get; }
         public IReelsIconsObject AnimIconRenderObject { get; }
-        public bool Active { get; set; } = true;
+        public bool Active { get => _active; set { if (_active == value) return; _active = value; ActiveChanged?.Invoke(this); } }
+        private bool _active = true;
+
+        /// <summary>Raised when the engine is switched on or off (the multi-engine slots follow which engines are active).</summary>
+        public event Action<ReelEngine> ActiveChanged;
 
         /// <summary>The frame tick. The stand-in's reels stop and animate at once, so a tick has nothing to move.</summary>
         public virtual void Update(GameTime gameTime) => EntitiesEngine.Update(gameTime);
