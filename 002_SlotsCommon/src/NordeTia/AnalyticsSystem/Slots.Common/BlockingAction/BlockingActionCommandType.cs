@@ -299,6 +299,8 @@ namespace Slots.Common.BlockingAction
         State_ResumeMachine,
         SuspendWithRemoveAction,
         Unblockable,
-        UserInput
+        UserInput,
+        ImmediatelyOnSkip,
+        LowPriority
     }
 }
