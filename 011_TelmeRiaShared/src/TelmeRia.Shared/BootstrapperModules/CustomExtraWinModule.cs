@@ -1,0 +1,36 @@
+using Autofac;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Popups.ExtraWin.Controllers;
+using TelmeRia.Shared.Popups.ExtraWin.Controllers.Show;
+
+namespace TelmeRia.Shared.BootstrapperModules
+{
+    /// <summary>
+    /// The extra win celebrations of a machine with its own big, mega and super win popups (the Custom*WinPopup
+    /// scenes of the slot): the extra win controller, and one popup controller per extra win type.
+    /// </summary>
+    public class CustomExtraWinModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<ExtraWinController>()
+                .As<IExtraWinController>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<CustomBigWinPopupController>()
+                .WithParameter(TypedParameter.From(ExtraWinType.BigWin))
+                .As<IExtraWinPopupController>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<CustomMegaWinPopupController>()
+                .WithParameter(TypedParameter.From(ExtraWinType.MegaWin))
+                .As<IExtraWinPopupController>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<CustomSuperWinPopupController>()
+                .WithParameter(TypedParameter.From(ExtraWinType.SZ_SUPERWIN))
+                .As<IExtraWinPopupController>()
+                .InstancePerLifetimeScope();
+        }
+    }
+}
