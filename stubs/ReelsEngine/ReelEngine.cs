@@ -225,6 +225,13 @@ namespace TelmeRia.Core
         /// <summary>The frame tick. The stand-in's reels stop and animate at once, so a tick has nothing to move.</summary>
         public virtual void Update(GameTime gameTime) => EntitiesEngine.Update(gameTime);
 
+        /// <summary>The slot is closed: the engine stops telling its listeners.</summary>
+        public virtual void Dispose()
+        {
+            _spinning.Clear();
+            _animations.Clear();
+        }
+
         /// <summary>The reels now spinning.</summary>
         public IReadOnlyCollection<int> SpinningReels => _spinning;
         /// <summary>The animation an entity plays (till stopped), if any.</summary>

@@ -3,6 +3,7 @@ using Monosyne;
 using ReelsEngine;
 using ReelsEngine.ReelsSceneObjects;
 using TelmeRia.Core.AnimationActivators;
+using TelmeRia.Core.BaseGame.SlotBehavior;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
@@ -50,6 +51,12 @@ namespace TelmeRia.Core.BaseGame
         public IReelAnimationActivator FeatureActivator { get; set; }
 
         public AbstractActionPlanBuilder AbstractActionPlanBuilder { get; set; }
+
+        /// <summary>The reel game's logic, ticked with the slot's frames.</summary>
+        public ReelsGameLogic GameLogic { get; set; }
+
+        /// <summary>What the slot's behaviors are (from the slot's params).</summary>
+        public SlotBehaviorDescriptionProvider BehaviorDescriptionProvider { get; set; }
 
         /// <summary>The game state machine the slot runs (set by its state machine component).</summary>
         public object GameStateMachine { get; set; }

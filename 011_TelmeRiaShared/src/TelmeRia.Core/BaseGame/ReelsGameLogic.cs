@@ -34,5 +34,10 @@ namespace TelmeRia.Core.BaseGame
                     break;
             }
         }
+
+        /// <summary>The frame tick: the state machine moves on events, not frames, so there is nothing to move here.</summary>
+        public void Update(Monosyne.GameTime time)
+        {
+        }
     }
 }
