@@ -41,6 +41,24 @@ namespace Lantavex.Tests
         public static LaunchResult AfterFrames(TimeSpan waitForFullyDrawn, Action<IContainer> job) =>
             RunAt(line => line == $"start: {AndroidLauncher.DefaultFrames} frames", waitForFullyDrawn, job);
 
+        /// <summary>
+        /// From a job: the frame loop goes on (the game's ticks, the main looper's work) until the condition holds, for
+        /// up to the time given; says whether it holds.
+        /// </summary>
+        public static bool RunFramesUntil(Func<bool> condition, TimeSpan wait)
+        {
+            var game = ((Monosyne.Platform.Android.AndroidActivity)((MainApplication)Application.Context).MainActivity).Game;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && clock.Elapsed < wait)
+            {
+                game.Tick(AndroidLauncher.FrameLength);
+                Android.OS.Looper.MainLooper.RunPending();
+                System.Threading.Thread.Sleep(AndroidLauncher.FrameLength);
+            }
+
+            return condition();
+        }
+
         private static LaunchResult RunAt(Func<string, bool> isStep, TimeSpan waitForFullyDrawn, Action<IContainer> job)
         {
             Exception failure = null;

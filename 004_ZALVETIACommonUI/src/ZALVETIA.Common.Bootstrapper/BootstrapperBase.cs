@@ -199,6 +199,8 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<LobbyService>().As<ILobbyService>().SingleInstance();
             builder.RegisterType<FeaturesCheckerApi>().As<IFeaturesCheckerApi>().SingleInstance();
             builder.RegisterType<FeaturesChecker>().As<IFeaturesChecker>().SingleInstance();
+
+            builder.RegisterModule<TelmeRia.Slot.BootstrapperModules.SlotServicesModule>();
         }
 
         /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>

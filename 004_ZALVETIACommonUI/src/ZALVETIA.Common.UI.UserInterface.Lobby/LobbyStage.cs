@@ -12,7 +12,11 @@ using Slots.Common.Navigation;
 using Slots.Common.Scene.Components;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Shared.Slot;
 using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.ReplaceWithCommonClasses;
+using TelmeRia.Slot.SlotCommon;
 using XLog;
 using ZALVETIA.Common.UserInterface;
 using ZALVETIA.Common.UserInterface.GameIconFactory;
@@ -84,6 +88,9 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         /// <summary>The step that the opening of the last machine clicked reached (where it stopped, if it did).</summary>
         public string OpeningStep { get; private set; }
 
+        /// <summary>The slot game of the machine last opened.</summary>
+        public GraphicsSlotGame SlotGame { get; private set; }
+
         public void Load(LobbyStageParams parameters, Dictionary<string, object> properties)
         {
             Parameters = parameters;
@@ -103,17 +110,18 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             LobbyScreen.PlayMusic();
         }
 
-        private void OnGameClicked(int gameSubTypeId, GameIconLocation location)
+        private async void OnGameClicked(int gameSubTypeId, GameIconLocation location)
         {
-            OpenGame(gameSubTypeId);
+            await OpenGameAsync(gameSubTypeId);
         }
 
         /// <summary>
-        /// Opens the machine: its builder factory creates the components builder on the stage's scope, which builds
-        /// the machine's config and components. The slot game that loads them (GraphicsSlotGame: the start-game
-        /// request, the slot's scene) is not created from the lobby in the sources, so the opening stops there.
+        /// Opens the machine: its builder factory creates the components builder on the stage's scope; the reels game
+        /// (on the machine's reels config) and the slot game (GraphicsSlotGame) are made on it; the slot game builds the
+        /// machine's config and components, loads (its scene, its components, the start-game request) and is shown in
+        /// the game's component manager. The steps reached are told by OpeningStep; the opened slot is SlotGame.
         /// </summary>
-        public void OpenGame(int gameSubTypeId)
+        public async Task OpenGameAsync(int gameSubTypeId)
         {
             OpeningStep = "the machine's builder factory";
             Log.Info($"Opening machine {gameSubTypeId}");
@@ -127,14 +135,28 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
                 }
 
                 OpeningStep = "the machine's components";
-                using (var componentsBuilder = builderFactory.Create(_scope))
-                {
-                    componentsBuilder.BuildCustomGameConfig(gameSubTypeId);
-                    componentsBuilder.BuildComponents();
+                var componentsBuilder = builderFactory.Create(_scope);
 
-                    OpeningStep = "the slot game";
-                    Log.Warn($"slot open stopped at: {OpeningStep}: machine {gameSubTypeId} built {componentsBuilder.GetComponents().Length} components, nothing in the sources creates its slot game (GraphicsSlotGame) from the lobby");
-                }
+                OpeningStep = "the reels game";
+                var reelsGame = _scope.Resolve<ReelsGameFactory>().Create<BaseReelsGame>(gameSubTypeId);
+
+                OpeningStep = "the slot game";
+                _scope.Resolve<CurrentSlotIdStorage>().CurrentSlotId = gameSubTypeId;
+                SlotGame = _scope.Resolve<GraphicsSlotGame>(
+                    TypedParameter.From(componentsBuilder),
+                    TypedParameter.From(new GameInfo(gameSubTypeId)),
+                    TypedParameter.From<BaseReelsGame>(reelsGame));
+
+                OpeningStep = "the slot's loading";
+                await SlotGame.LoadAsync(_cancellation.Token);
+
+                OpeningStep = "the slot shown";
+                _componentManager.Add(SlotGame, ComponentOption.Normal);
+                await SlotGame.ShowSlotAsync();
+                SlotGame.Active = true;
+
+                OpeningStep = "the slot opened";
+                Log.Info($"Machine {gameSubTypeId} opened");
             }
             catch (Exception e)
             {

@@ -1,0 +1,61 @@
+using Autofac;
+using Monosyne;
+using Slots.Common;
+using Slots.Common.API;
+using Slots.Common.API.CheatValueProvider;
+using Slots.Common.Machines;
+using Slots.Common.Machines.Resources;
+using Slots.Common.Screen;
+using Slots.Common.Slot;
+using Slots.Common.Utils;
+using TelmeRia.Shared;
+using TelmeRia.Shared.ServiceFacade;
+using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.Factory.Components;
+using TelmeRia.Slot.ReelNetAPI;
+using TelmeRia.Slot.SlotCommon;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+    /// <summary>
+    /// What the game's container gives the slots at start: the machine service and the game service on it, the
+    /// game-thread dispatcher, the screen, the slot's resources, the request and response facades, the reels game
+    /// factory with its config managers, the slot game and its bootstrapper, and the builder factory of each machine
+    /// whose builder is in the build, keyed by the machine's id (the lobby's opening of a machine asks for it).
+    /// </summary>
+    public class SlotServicesModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<CheatValueProvider>().As<ICheatValueProvider>().SingleInstance();
+            builder.RegisterType<MachineServiceApi>().As<IMachineServiceApi>().SingleInstance();
+            builder.RegisterType<GameService>().As<IGameService>().SingleInstance();
+            builder.Register(c => new Dispatcher(c.Resolve<Game>().Platform.GameThreadEnvironment, c.ResolveOptional<Slots.Common.Config.IDynamicConfig>()))
+                .As<IDispatcher>().SingleInstance();
+            builder.Register(c => c.Resolve<SlotsGame>().DeviceScreen).ExternallyOwned();
+            builder.Register(c =>
+            {
+                var size = c.Resolve<SlotsGame>().DeviceScreen.ResourcesSize;
+                return new ScreenManager(new Rectangle(0, 0, size.Width, size.Height), new RectangleF(0, 0, size.Width, size.Height));
+            }).SingleInstance();
+
+            builder.RegisterType<SlotResourceAggregator>().As<ISlotResourceAggregator>().InstancePerDependency();
+            builder.RegisterType<SlotRequestFacade>().As<ISlotRequestFacade>().InstancePerDependency();
+            builder.RegisterType<MachineRequestProviderFactory>().As<IMachineRequestProviderFactory>().SingleInstance();
+            builder.RegisterType<MachineServiceFacade>().As<IMachineServiceFacade>().SingleInstance();
+            builder.RegisterType<NetAPIProviderFactory>().As<Core.ReelNetAPI.IProviderFactory>().SingleInstance();
+
+            builder.RegisterType<ReelsGameFactory>().ExternallyOwned();
+            builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
+            builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
+            builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
+            builder.RegisterType<LastPlayedBetStorage>().AsSelf().As<ILastPlayedBetStorage>().SingleInstance();
+            builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
+            builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
+
+            builder.RegisterType<Slot59BuilderFactory>().Keyed<IComponentsBuilderFactory>(59);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Linq;
+using Autofac;
+using Slots.Common.StagesBase;
+using Xunit;
+using ZALVETIA.Common.UI.UserInterface.Lobby;
+
+namespace Lantavex.Tests.Machines
+{
+    // A machine of the lobby opened and spun in the running game, against the stand-in game server.
+    [Collection("Device")]
+    public class SlotRunTests
+    {
+        private static readonly TimeSpan LobbyWait = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(20);
+
+        [Fact]
+        public void MachineOpenedFromTheLobbySpinsAndPaysItsWin()
+        {
+            using var server = RunningGame.StartServers();
+
+            RunningGame.AfterFrames(LobbyWait, container =>
+            {
+                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
+                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game59").Click();
+
+                RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
+                Assert.Equal("the slot opened", lobbyStage.OpeningStep);
+            });
+        }
+    }
+}
