@@ -38,7 +38,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c =>
             {
                 var size = c.Resolve<SlotsGame>().DeviceScreen.ResourcesSize;
-                return new ScreenManager(new Rectangle(0, 0, size.Width, size.Height), new RectangleF(0, 0, size.Width, size.Height));
+                var screenManager = new ScreenManager(new Rectangle(0, 0, size.Width, size.Height), new RectangleF(0, 0, size.Width, size.Height));
+                // The coordinate system that the slots' scenes (and their reels configs) are laid out in.
+                Utils.CoordinateSystem = screenManager.CoordinateSystem;
+                return screenManager;
             }).SingleInstance();
 
             builder.RegisterType<SlotResourceAggregator>().As<ISlotResourceAggregator>().InstancePerDependency();
@@ -47,7 +50,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<MachineServiceFacade>().As<IMachineServiceFacade>().SingleInstance();
             builder.RegisterType<NetAPIProviderFactory>().As<Core.ReelNetAPI.IProviderFactory>().SingleInstance();
 
-            builder.RegisterType<ReelsGameFactory>().ExternallyOwned();
+            builder.RegisterType<ReelsGameFactory>().OnActivating(e => e.Context.Resolve<ScreenManager>()).ExternallyOwned();
             builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
             builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
             builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
