@@ -58,6 +58,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
 
+            builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
             builder.RegisterType<Slot59BuilderFactory>().Keyed<IComponentsBuilderFactory>(59);
         }
     }

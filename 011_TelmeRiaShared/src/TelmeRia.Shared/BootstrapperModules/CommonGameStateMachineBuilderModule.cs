@@ -17,6 +17,10 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SoundsComponents;
+using TelmeRia.Slot.CheatArea.Component;
+using TelmeRia.Shared.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
@@ -52,6 +56,14 @@ namespace TelmeRia.Shared.BootstrapperModules
         {
             builder.RegisterType<FooterSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<SpinSoundModelsComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
+            builder.RegisterType<StateMachineRateUsComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<LevelExperienceComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<StartBonusComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<ReelsTouchAreaComponent>().InstancePerLifetimeScope();
             builder.RegisterType<IconRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<AnimRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<BaseGameLogicComponent>().InstancePerLifetimeScope();

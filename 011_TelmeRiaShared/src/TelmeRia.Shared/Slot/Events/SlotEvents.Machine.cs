@@ -20,5 +20,16 @@ namespace TelmeRia.Shared.Slot.Events
         {
             public long WinAmount { get; set; }
         }
+
+        /// <summary>The game state machine moved (a state entered or left, a transition fired).</summary>
+        public class StateMachineUpdated
+        {
+            public StateMachineUpdated(TelmeRia.Core.BaseGame.GenericStateMachine.StateTransitionNotification notification)
+            {
+                Notification = notification;
+            }
+
+            public TelmeRia.Core.BaseGame.GenericStateMachine.StateTransitionNotification Notification { get; }
+        }
     }
 }
