@@ -17,6 +17,9 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Shared.Maas.Request;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot.SoundsComponents;
 using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Shared.Slot.SlotCommon;
@@ -45,6 +48,8 @@ namespace TelmeRia.Shared.BootstrapperModules
         private static void RegisterStateMachine(ContainerBuilder builder)
         {
             builder.RegisterType<ResponseHolder<SpinResponse>>().InstancePerLifetimeScope();
+            builder.RegisterType<RequestGuidManager>().As<IRequestGuidManager>().InstancePerLifetimeScope();
+            builder.RegisterType<SpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<BaseGameStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<GenericGameStateMachine<SpinResponse>>()
                 .As<Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>()
@@ -56,6 +61,7 @@ namespace TelmeRia.Shared.BootstrapperModules
         {
             builder.RegisterType<FooterSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<ConditionProvider>().As<IConditionProvider>().InstancePerLifetimeScope();
             builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SpinSoundModelsComponent>().InstancePerLifetimeScope();
