@@ -175,7 +175,7 @@ namespace TelmeRia.Core
     }
 
     /// <summary>The reels of a slot: an entity per cell, spun and stopped reel by reel.</summary>
-    public class ReelEngine : IReelEngine
+    public class ReelEngine : IReelEngine, IDisposable
     {
         private readonly HashSet<int> _spinning = new HashSet<int>();
         private readonly Dictionary<Entity, string> _animations = new Dictionary<Entity, string>();
@@ -235,6 +235,14 @@ namespace TelmeRia.Core
         public event Action<int> ReelDirectionChange;
         public event Action SlotsStoped;
         public event Action SlotsAccelerated;
+
+        /// <summary>The slot closes: the reels stop and keep no animations.</summary>
+        public virtual void Dispose()
+        {
+            _spinning.Clear();
+            _animations.Clear();
+            _velocities.Clear();
+        }
 
         public virtual ReelEngine Initialize()
         {

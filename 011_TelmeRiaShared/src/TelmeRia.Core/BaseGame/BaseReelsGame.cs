@@ -46,7 +46,7 @@ namespace TelmeRia.Core.BaseGame
     /// The reel game of a slot with one reel engine: on start it takes its environment and builds its game logic, the
     /// animations of the state machine's transitions for regular spins, auto spins, free spins and re-spins.
     /// </summary>
-    public class BaseReelsGame : AbstractReelsGame
+    public partial class BaseReelsGame : AbstractReelsGame
     {
         public BaseReelsGame(IGameConfig gameConfig)
         {
@@ -87,6 +87,7 @@ namespace TelmeRia.Core.BaseGame
                 environment.ReelEngine.SlotsStoped += RaiseSlotStop;
             }
 
+            SubscribeStateMachine(environment);
             CreateGameLogic();
         }
 
@@ -123,6 +124,7 @@ namespace TelmeRia.Core.BaseGame
                 GameEnvironment.ReelEngine.SlotsStoped -= RaiseSlotStop;
             }
 
+            UnsubscribeStateMachine();
             base.Dispose();
         }
     }

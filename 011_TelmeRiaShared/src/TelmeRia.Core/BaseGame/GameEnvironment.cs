@@ -51,6 +51,9 @@ namespace TelmeRia.Core.BaseGame
 
         public AbstractActionPlanBuilder AbstractActionPlanBuilder { get; set; }
 
+        /// <summary>The machine's behaviour for each kind of spin, from its slot params.</summary>
+        public SlotBehavior.SlotBehaviorDescriptionProvider BehaviorDescriptionProvider { get; set; }
+
         /// <summary>The game state machine the slot runs (set by its state machine component).</summary>
         public object GameStateMachine { get; set; }
 

@@ -22,6 +22,11 @@ namespace TelmeRia.Core.BaseGame
             _reelsGame = reelsGame;
         }
 
+        /// <summary>The frame tick: the logic moves on the state machine's events only, so a tick has nothing to do.</summary>
+        public void Update(Monosyne.GameTime time)
+        {
+        }
+
         public void GoTo(ReelsStates state)
         {
             switch (_reelsGame.GameEnvironment?.GameStateMachine)

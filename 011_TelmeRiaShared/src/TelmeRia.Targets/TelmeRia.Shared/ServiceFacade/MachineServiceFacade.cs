@@ -93,7 +93,7 @@ namespace TelmeRia.Shared.ServiceFacade
             return await SlotRequestFacade.CallAndRepeatWhileFails(
                 () => GameService.BonusAsync<TResponse>(requestParams.Selection,
                     requestParams.GameSubTypeId,
-                    Slots.Common.Slot.Model.BonusAction.EndBonus), token);
+                    Slots.Common.Slot.Model.BonusAction.BonusGameChoose), token);
         }
     }
 

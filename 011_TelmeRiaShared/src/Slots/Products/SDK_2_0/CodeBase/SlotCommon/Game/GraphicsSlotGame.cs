@@ -21,7 +21,6 @@ using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.SlotCommon.Interface;
 using TelmeRia.Shared.SlotGame;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.AutoSpinEvents;
@@ -43,7 +42,6 @@ using Monosyne.Threading;
 using Slots.Common;
 using Slots.Common.Helpers;
 using Slots.Common.Network.ApiRequests;
-using Slots.Common.Network.Connection;
 using Slots.Common.Screen;
 using Slots.Common.Slot;
 using Slots.Common.Slot.Model;
@@ -437,7 +435,7 @@ namespace TelmeRia.Slot.SlotCommon {
                 var response =
                     await _requestFacade.CallAndRepeatWhileFails(
                         () => _gameService.BonusAsync<Slots.Common.API.Model.Machine.ScatterMiniGameMessage>(selection,
-                            _gameInfo.gameSubTypeId, BonusAction.Action, ApiRequest.Cheat.None), CancellationTokenSource.Token);
+                            _gameInfo.gameSubTypeId, BonusAction.BonusGameChoose, ApiRequest.Cheat.None), CancellationTokenSource.Token);
 
                 var responseCnv = _respConverter.Convert<Slots.Common.API.Model.Machine.ScatterMiniGameMessage, ScatterResponse>(response);
 
@@ -603,7 +601,7 @@ namespace TelmeRia.Slot.SlotCommon {
         }
 
         public void Close() {
-            _eventAggregator.SendMessageAsync<OnBackToLobby>();
+            _eventAggregator.SendMessageAsync<Slots.Common.Events.BackToLobbyEvent>();
             DeinitializeComponents();
         }
 
