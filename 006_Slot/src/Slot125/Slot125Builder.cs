@@ -1,5 +1,4 @@
 using V3.Common.Audio;
-using TelmeRia.Shared.Common.UI.WindowScaler;
 using TelmeRia.Shared.Slot.Actions.Sound;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Components.Sounds;

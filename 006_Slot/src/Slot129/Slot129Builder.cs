@@ -1,8 +1,6 @@
 using Slots.Slot129.Bootstrapper;
 using Slots.Slot129.Bootstrapper.ViewModels.Background;
 using Slots.Slot129.Components.ProgressPanel;
-using TelmeRia.Shared.Common.UI.Components.ViewModels.BonusFeatureHighlight.SubUi;
-using TelmeRia.Shared.Common.UI.Components.ViewModels.FreeSpin;
 using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Factory.Components;

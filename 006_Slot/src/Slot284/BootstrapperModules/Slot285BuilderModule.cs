@@ -1,5 +1,4 @@
 using Autofac;
-using TelmeRia.Shared.Common;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot205.Nudging.Animation;
 using TelmeRia.Slot.Slot.Slot285.Nudging.Animation;

@@ -120,7 +120,6 @@ using TelmeRia.Shared.Slot.Components.TotalWin.Decorators;
 using TelmeRia.Shared.Slot.Components.TotalWin.Decorators.Interfaces;
 using TelmeRia.Shared.Slot.Components.TotalWin.Decorators.CappedTotalWin;
 using TelmeRia.Shared.Slot.Components.TotalWin;
-using TelmeRia.Shared.Common.Bet.LastPlayedBet;
 using Slots.Common.FeatureChecker;
 using TelmeRia.Shared.Slot.ReelEngineTools.EngineLayouts;
 using TelmeRia.Slot.Slot.Slot309.EngineLayouts;

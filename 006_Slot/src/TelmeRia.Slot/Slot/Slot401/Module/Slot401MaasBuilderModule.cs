@@ -17,7 +17,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Common.BaseGame;
 using TelmeRia.Shared.Maas.API;
 using TelmeRia.Shared.Maas.Modules;
 using TelmeRia.Shared.Maas.Request;
@@ -99,7 +98,6 @@ using Monosyne.Slots.Common.CommonToolKit.Http;
 using ReelsEngine;
 using Slots.Common.FastSpin.Configuration;
 using Slots.Common.Utils.Model;
-using IGameLogicSpecificHolder = TelmeRia.Shared.Common.Model.IGameLogicSpecificHolder;
 using NRE = TelmeRia.Shared.Slot.Config.NRE;
 
 namespace TelmeRia.Slot.Slot.Slot401.Module

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Popups.WinPopup.Components;
 using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Background;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Popups.WinPopup.Components;
 using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Background;
