@@ -11,7 +11,6 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Protocol;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
-using Utils = TelmeRia.Core.BaseGame.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot83;
 

@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
             builder.RegisterType<RespinFreeSpinEndOverlapBehavior<SpinResponse>>()
                 .As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .As<IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
 
             builder.Register(c => new ScaleComponent(c.Resolve<DeviceScreen>(), new Vector2D(-30, 20), new Vector2D(1, 1.12f)))

@@ -5,9 +5,9 @@ namespace TelmeRia.Slot.SlotCommon
 {
 	public class OnceDisposableAwaiter
 	{
-		private Awaiter _awaiter;
+		private Awaiter<bool> _awaiter;
 
-		public void Reset(Awaiter awaiter)
+		public void Reset(Awaiter<bool> awaiter)
 		{
 			_awaiter = awaiter;
 		}

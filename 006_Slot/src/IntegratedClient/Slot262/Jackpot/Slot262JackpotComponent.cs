@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.EventArgs.Win;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Cell;

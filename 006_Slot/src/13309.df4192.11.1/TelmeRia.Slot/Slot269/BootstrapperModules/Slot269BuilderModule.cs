@@ -117,7 +117,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                .InstancePerLifetimeScope();
 
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<ReSpinsActivityEngineDetector>()

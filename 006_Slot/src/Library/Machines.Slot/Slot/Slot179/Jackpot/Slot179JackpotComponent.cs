@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot179
 		public Slot179JackpotComponent(
 			IList<int> jackpotProgressiveIds,
 			IJackpotConfig slotConfig,
-			IGameStateMachine<SpinResponse> stateMachine
+			TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse> stateMachine
 		) : base(jackpotProgressiveIds, slotConfig, stateMachine)
 		{
 		}

@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot290.Modules
         {
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .InstancePerLifetimeScope()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .As<IRespinsStateMachine<SpinResponse>>();
 
             builder.RegisterType<ReSpinGameStateMachineBehavior<SpinResponse>>()

@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
                     new Vector2D(1, 1.12f)))
                 .InstancePerLifetimeScope();
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>().As<IRespinsStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>().As<IRespinsStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot135StateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>()
                 .InstancePerLifetimeScope();
