@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Factory.Components
             Bootstrapper
                 .MoveBefore<FooterComponent, FooterSoundComponent>();
             Bootstrapper
-                .InsertAfter<LandedIconComponent, Slot.ScaleComponent>()
+                .InsertAfter<LandedIconComponent, ScaleComponent>()
                 .InsertAfter<CompositeLandingAnimatorComponent, LandedIconComponent>()
                 .InsertAfter<Slot.SlotCommon.StartSlotPopupComponent, TelmeRia.Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
                 .InsertAfter<Machines.Slot.Slot.Slot159.Collect.Slot159CollectComponent, CheatArea.Component.ReelsTouchAreaComponent>()

@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Factory.Components
                 .InsertBefore<DeinitializeIconsVideoComponent, FooterComponent>();
 
             Bootstrapper
-                .InsertAfter<LandedIconComponent, Slot.ScaleComponent>()
+                .InsertAfter<LandedIconComponent, ScaleComponent>()
                 .AddComponent<Shared.Slot.Components.MultiEngineHelper.DefaultEngineHelper>()
 
                 .AddComponent<MultiEngineStickyIconComponent>()

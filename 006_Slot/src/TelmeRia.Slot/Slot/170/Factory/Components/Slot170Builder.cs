@@ -31,8 +31,8 @@ namespace TelmeRia.Slot.Factory.Components
                 .MoveBefore<FooterComponent, FooterSoundComponent>();
 
             Bootstrapper
-                .MoveAfter<Slot.ScaleComponent, SlotCenteringComponent>()
-                .InsertAfter<LandedIconComponent, Slot.ScaleComponent>()
+                .MoveAfter<ScaleComponent, SlotCenteringComponent>()
+                .InsertAfter<LandedIconComponent, ScaleComponent>()
                 .InsertAfter<CompositeLandingAnimatorComponent, LandedIconComponent>()
                 .InsertAfter<Slot137IconsCashComponent, CheatArea.Component.ReelsTouchAreaComponent>()
                 .InsertAfter<Slot170AnimMultiReelEngineComponent, Slot137IconsCashComponent>()
