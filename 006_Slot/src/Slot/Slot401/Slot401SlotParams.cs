@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine;

@@ -77,7 +77,7 @@ namespace TelmeRia.Slot.Slot.Slot317.Jackpot {
             if (!this.StartGameResponseProvider.Response.Paytable.TryGetValue(iconId, out payRow)) {
                 return DefaultMultiplier;
             }
-            return payRow.Prizes.FirstOrDefault();
+            return (int)payRow.Prizes.FirstOrDefault();
         }
     }
 }

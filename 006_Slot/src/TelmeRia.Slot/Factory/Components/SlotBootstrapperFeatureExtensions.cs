@@ -1,0 +1,68 @@
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Component;
+using TelmeRia.Shared.Slot.FastSpin.Components;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule;
+using TelmeRia.Shared.Slot.Components.Route;
+using TelmeRia.Shared.Slot.Components.Sku;
+using Slots.Common.FeatureChecker;
+
+namespace TelmeRia.Slot.Factory.Components
+{
+    /// <summary>
+    /// The sets of components that the machines' builders add together: the jackpot panel's, the social jackpot's
+    /// (those of one social jackpot are registered under its name), the fast spin's (only where the fast spin feature
+    /// of the machine is on) and the Maas machines' listeners.
+    /// </summary>
+    public static class SlotBootstrapperFeatureExtensions
+    {
+        public static SlotBootstrapper AddDefaultJackpotComponents(this SlotBootstrapper bootstrapper)
+        {
+            return bootstrapper
+                .AddComponent<JackpotPanelBetUpdateComponent>();
+        }
+
+        /// <summary>The social jackpot panel's common parts are services (SocialJackpotPanelCommonModule): no component of its own.</summary>
+        public static SlotBootstrapper AddCommonSocialJackpotComponents(this SlotBootstrapper bootstrapper)
+        {
+            return bootstrapper;
+        }
+
+        public static SlotBootstrapper AddSocialJackpotComponents(this SlotBootstrapper bootstrapper, string socialJackpotDependencyConstant)
+        {
+            return bootstrapper
+                .AddNamedComponent<SocialJackpotAnotherPlayerWinComponent>(socialJackpotDependencyConstant)
+                .AddNamedComponent<SocialJackpotBetUpdateComponent>(socialJackpotDependencyConstant)
+                .AddNamedComponent<SocialJackpotPanelUpdateRangesInitComponent>(socialJackpotDependencyConstant)
+                .AddNamedComponent<SocialJackpotTickingLifetimeComponent>(socialJackpotDependencyConstant);
+        }
+
+        public static SlotBootstrapper AddDefaultFastSpinComponents(this SlotBootstrapper bootstrapper, FeatureType featureType)
+        {
+            bootstrapper
+                .BuildComponentRegistration<DefaultFastSpinButtonVisibilityComponent>()
+                .AvailableWithSegmentCondition(checker => checker.IsEnabled(featureType))
+                .BuildRegistration();
+
+            bootstrapper
+                .BuildComponentRegistration<DefaultFastSpinButtonAnimationComponent>()
+                .AvailableWithSegmentCondition(checker => checker.IsEnabled(featureType))
+                .BuildRegistration();
+
+            bootstrapper
+                .BuildComponentRegistration<DefaultFastSpinSpinLogicComponent>()
+                .AvailableWithSegmentCondition(checker => checker.IsEnabled(featureType))
+                .BuildRegistration();
+
+            return bootstrapper
+                .BuildComponentRegistration<DefaultFastSpinIdlingComponent>()
+                .AvailableWithSegmentCondition(checker => checker.IsEnabled(featureType))
+                .BuildRegistration();
+        }
+
+        public static SlotBootstrapper ConfigureMaasComponents(this SlotBootstrapper bootstrapper)
+        {
+            return bootstrapper
+                .AddComponent<MaasRouteChangeEventListenerComponent>()
+                .AddComponent<MaasPowerPlaySkuFeatureListenerComponent>();
+        }
+    }
+}
