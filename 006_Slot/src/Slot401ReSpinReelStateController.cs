@@ -12,6 +12,8 @@ using Monosyne.Ext.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot401.Features.Respins.StickyCoins
 {
+    using ReelEngine = TelmeRia.Core.ReelEngine;
+
     public class Slot401ReSpinReelStateController
     {
         private readonly IMultiReelEngine _multiReelEngine;

@@ -76,31 +76,31 @@ namespace TelmeRia.Slot.Slot.Slot401
                 _conditionProvider
                     .GetCondition<IResponseCondition<SpinResponse>>("IsRespinsMode"));
             var slot404CompositeActivityEngineDetector = new Slot401CompositeActivityEngineDetector(
-                validator: respinActiveConditionDetector,
-                baseGameActivityCondition, freeSpinActivityCondition).ActiveOnAny();
+                reSpinDetector: respinActiveConditionDetector,
+                baseGameActivityCondition, freeSpinActivityCondition).ActiveOnAny(true);
 
             ReelMappings.Add(new MultiEngineReelMapping(
                 reel: new Rectangle(ViewReelsSize),
                 viewReels: ViewReelsSize,
-                winLinesMapping: new WinLinesMapping(1, 25),
+                winLines: new WinLinesMapping(1, 25),
                 slot404CompositeActivityEngineDetector));
 
             ReelMappings.Add(new MultiEngineReelMapping(
                 reel: new Rectangle(0, 0, 5, 1),
                 viewReels: new Size(1, 5),
-                winLinesMapping: new WinLinesMapping(1, 25),
+                winLines: new WinLinesMapping(1, 25),
                 respinActiveConditionDetector));
 
             ReelMappings.Add(new MultiEngineReelMapping(
                 reel: new Rectangle(0, 1, 5, 1),
                 viewReels: new Size(1, 5),
-                winLinesMapping: new WinLinesMapping(1, 25),
+                winLines: new WinLinesMapping(1, 25),
                 respinActiveConditionDetector));
 
             ReelMappings.Add(new MultiEngineReelMapping(
                 reel: new Rectangle(0, 2, 5, 1),
                 viewReels: new Size(1, 5),
-                winLinesMapping: new WinLinesMapping(1, 25),
+                winLines: new WinLinesMapping(1, 25),
                 respinActiveConditionDetector));
         }
 
@@ -135,7 +135,7 @@ namespace TelmeRia.Slot.Slot.Slot401
 
         int CorrectionFunc(int index)
         {
-            var iconIndex = Utils.RandomUtils.Next(0, _config.Icons.RegularIcons.Count);
+            var iconIndex = Monosyne.Ext.Utils.RandomUtils.Next(0, _config.Icons.RegularIcons.Count);
             return _config.Icons.RegularIcons[iconIndex];
         }
     }

@@ -19,10 +19,10 @@ namespace TelmeRia.Slot.MultiEngine
         public readonly WinLinesMapping WinLines;
         public readonly IActivityEngineDetector ActivityDetector;
 
-        public MultiEngineReelMapping(Rectangle bounds, Size viewReelsSize, WinLinesMapping winLines, IActivityEngineDetector activityDetector = null)
+        public MultiEngineReelMapping(Rectangle reel, Size viewReels, WinLinesMapping winLines, IActivityEngineDetector activityDetector = null)
         {
-            Bounds = bounds;
-            ViewReelsSize = viewReelsSize;
+            Bounds = reel;
+            ViewReelsSize = viewReels;
             WinLines = winLines;
             ActivityDetector = activityDetector;
         }

@@ -52,6 +52,7 @@ namespace TelmeRia.Shared.Popups
         SingleStructure,
         SkipCloseAnimation,
         Slot,
+        Slot401,
         Subscription,
         Test,
         ThemeAutoClose,

@@ -45,6 +45,7 @@ namespace TelmeRia.Core.ReelNetAPI
         BetSelect,
         UserSpecific,
         BET,
+        bet,
         client_available_bets
     }
 }

@@ -18,6 +18,8 @@ using TelmeRia.Slot.Slot.Slot401.Model;
 
 namespace TelmeRia.Slot.Slot.Slot401.ActionProviders
 {
+    using ReelEngine = TelmeRia.Core.ReelEngine;
+
     public partial class Slot401ReSpinSlotStartActionProvider : ISlotActionProvider
     {
         private const int DelayPerReelStop = 100;

@@ -9,6 +9,7 @@ namespace TelmeRia.Shared.Slot.Config.NRE
         /// Regular base-game spin.
         /// </summary>
         Regular,
+        REGULAR = Regular,
 
         /// <summary>
         /// Free spin. Triggered by a scatter and etc.
