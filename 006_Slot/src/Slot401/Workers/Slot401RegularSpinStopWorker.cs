@@ -8,6 +8,7 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components.LandingAnimator;
 using Monosyne;
 using Monosyne.Ext;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot401.Workers
 {

@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Module
 
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>()
