@@ -85,6 +85,8 @@ namespace Monosyne.Actions
         public bool IsInstant { get; }
         public bool SelfishCompletion { get; }
         public bool Autoreset { get; }
+        /// <summary>Whether the engine runs the call while the game is idle too.</summary>
+        public bool ExecuteInIdle { get; set; }
         protected override bool Update(float elapsedTime, float lastUpdateTime) { _func?.Invoke(); return true; }
     }
 

@@ -168,6 +168,8 @@ namespace Monosyne.Fsm
             Exited?.Invoke();
         }
         internal void OnEventPosted(Event e) => EventPosted?.Invoke(e);
+        /// <summary>The state of the id under this one (a simple state: itself when its id is the one asked).</summary>
+        public AbstractState FindStateById(string id) => this is ExclusiveState e ? e.FindStateById(id) : Id == id ? this : null;
         public override string ToString() => GetType().Name + "(" + Id + ")";
     }
 
@@ -245,13 +247,14 @@ namespace Monosyne.Fsm
 
         public T GetState<T>(string id) where T : AbstractState => AllStates().OfType<T>().FirstOrDefault(s => s.Id == id);
         public T GetTransition<T>() where T : AbstractTransition => AllTransitions().OfType<T>().FirstOrDefault();
-        public AbstractState FindStateById(string id)
+        public new AbstractState FindStateById(string id)
         {
             var state = AllStates().FirstOrDefault(s => s.Id == id);
             return state ?? AddState(new BaseState(id));
         }
         public T FindStateById<T>(string id) where T : AbstractState => AllStates().OfType<T>().FirstOrDefault(s => s.Id == id) ?? FindStateById(id) as T;
         public IEnumerable<AbstractState> FindAllStatesById(string id) => AllStates().Where(s => s.Id == id);
+        public IEnumerable<T> FindAllStatesById<T>(string id) where T : AbstractState => FindAllStatesById(id).OfType<T>();
         public IEnumerable<AbstractState> AllStates() => _states.SelectMany(s => new[] { s }.Concat(s is ExclusiveState e ? e.AllStates() : Enumerable.Empty<AbstractState>()));
         private IEnumerable<AbstractTransition> AllTransitions() => _transitions.Concat(_states.OfType<ExclusiveState>().SelectMany(s => s.AllTransitions()));
         public override IList<AbstractState> GetActiveStates()

@@ -252,6 +252,7 @@ namespace Monosyne.Components
         }
         public AbstractNode FindById(string id) => FindById<ContainerNode>(id);
         public T BfSearch<T>(string id) where T : class => FindById<T>(id);
+        public ContainerNode BfSearch(string id) => FindById<ContainerNode>(id);
         public T TryFindById<T>(string id) where T : class => Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
         public List<T> FindAllById<T>(string id) where T : class => Descendants().Where(n => n.Id == id).OfType<T>().ToList();
         public List<T> FindByType<T>() => Descendants().OfType<T>().ToList();

@@ -78,6 +78,9 @@ namespace Monosyne.Scene.V3
         }
 
         public AbstractNode DrawObject { get; }
+
+        /// <summary>The points where the referred node is drawn.</summary>
+        public System.Collections.Generic.List<AbstractNode> Positions { get; } = new System.Collections.Generic.List<AbstractNode>();
         /// <summary>The animations of the node's states, by state id.</summary>
         public System.Collections.Generic.IDictionary<string, Monosyne.Actions.Interval.AbstractIntervalAction> ActionsCollection => Actions;
     }

@@ -164,11 +164,12 @@ namespace ReelsEngine
             : base(reelCount, lineCount)
         {
             Symbols = superSymbols ?? new List<Symbol>();
-            CorrectFunction = correctFunction ?? (x => x);
+            _correctFunction = correctFunction ?? (x => x);
             if (symbolReels != null) SetSpinedReels(symbolReels.Select(r => r.ToList()).ToList());
         }
         public List<Symbol> Symbols { get; }
-        public Func<int, int> CorrectFunction { get; }
+        protected readonly Func<int, int> _correctFunction;
+        public Func<int, int> CorrectFunction => _correctFunction;
         public override int GetNext(int reelIndex, uint enumerationIndex) => CorrectFunction(base.GetNext(reelIndex, enumerationIndex));
     }
 

@@ -23,8 +23,8 @@ namespace TelmeRia.Slot.Slot.Slot55 {
                 reels = gameConfig.FreeSpinConfig.SpinedReels;
             }
             gameResp.SpinedReels.Clear();
-            for (int i = 0; i < reels.Length; i++) {
-                for (int j = 0; j < reels[i].Length; j++) {
+            for (int i = 0; i < reels.Count; i++) {
+                for (int j = 0; j < reels[i].Count; j++) {
                     if (gameResp.SpinedReels.Count <=j ) {
                         gameResp.SpinedReels.Add(new List<int>());
                     }

@@ -100,4 +100,13 @@ public enum FooterType
     WithTotalWinWithoutLines,
     WithoutBetButtons,
     simpleWinFooter,
+    Big,
+    Base,
+    WinsLinesOnly,
+    FiveByOneByFour,
+    WinOnly,
+    New,
+    NewMulti,
+    GameNameOnlyRTP,
+    ClassicScatter,
 }

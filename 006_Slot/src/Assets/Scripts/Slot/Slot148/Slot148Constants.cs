@@ -46,11 +46,11 @@ namespace TelmeRia.Slot.Slot.Slot148
 
 		public static readonly IList<int> MultipliersWildIconIds = Enumerable.Range(24, 4).ToArray();
 
-		public static readonly IList<int> ServerFakeIcons = new int[3] { 28, 29, 30 }.ConvertToArray();
+		public static readonly IList<int> ServerFakeIcons = new int[3] { 28, 29, 30 };
 
 		public static IList<int> UpperIcons = RandomWildIconIds.Union(new int[2] { 1, 35 }).ToList();
 
-		public static readonly IList<int> FreeSpinsModes = new int[3] { 0, 1, 2 }.ConvertToArray();
+		public static readonly IList<int> FreeSpinsModes = new int[3] { 0, 1, 2 };
 
 		public static readonly List<int> MiniGames = new List<int> { 1, 31, 32, 33, 34 };
 

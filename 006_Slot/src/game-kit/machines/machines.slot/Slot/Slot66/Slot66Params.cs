@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot66
         }
 
         // assign just visible iconss from SpinedReels (rand selection)
-        private void AssignWithSelection(ref List<List<int>> dest, int[][] configReels)
+        private void AssignWithSelection(ref List<List<int>> dest, List<List<int>> configReels)
         {
             var lineCount = dest.Count;
             dest = new List<List<int>>();
@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot66
 
             for (var i = 0; i < ReelCount; i++)
             {
-                var randIndex = rand.Next(configReels[i].Length - lineCount);
+                var randIndex = rand.Next(configReels[i].Count - lineCount);
                 for (int j = 0, n = randIndex; j < lineCount; j++, n++)
                 {
                     dest[j].Add(configReels[i][n]);

@@ -56,6 +56,23 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
         public void SetLazyAnimation(Func<TResponse, AbstractIntervalAction> animation) =>
             SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => animation(CurrentResponse));
 
+        /// <summary>Adds an animation, made when the transition fires, played beside the animation it has.</summary>
+        public void AddParallelLazyAnimation(Func<AbstractIntervalAction> animation)
+        {
+            var current = LazyAnimation;
+            if (current == null)
+            {
+                SetLazyAnimation(animation);
+                return;
+            }
+            SetLazyAnimation(() =>
+            {
+                var first = current();
+                var second = animation();
+                return first == null ? second : second == null ? first : new ParallelInterval(first, second);
+            });
+        }
+
         public override bool Test(Event e) => e is ResponseEvent<TResponse> re && ResponseEventTest(re);
 
         protected abstract bool ResponseEventTest(ResponseEvent<TResponse> re);
