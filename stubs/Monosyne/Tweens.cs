@@ -1,4 +1,4 @@
-// Stand-in for Monosyne's easing functions (Monosyne.Utils.Tweeners) and move actions (Monosyne.Ext.Actions.Move).
+// Stand-in for Monosyne's easing functions (Monosyne.Utils.Tweeners) and move and scale actions (Monosyne.Ext.Actions.Move, .Scale).
 // Plain: easings compute their curves; a move puts the node at its end position when run.
 using System;
 using Monosyne.Actions.Interval;
@@ -222,5 +222,18 @@ namespace Monosyne.Polyline
         public bool IsClosed { get; }
         /// <summary>Colours every vertex.</summary>
         public void SetColor(Color color) { foreach (var v in Vertices) v.Color = color; }
+    }
+}
+
+namespace Monosyne.Ext.Actions.Scale
+{
+    /// <summary>Scales a node from one scale to another (an interpolation of its scale); the stand-in sets the end scale when run.</summary>
+    public class ScaleAction : InterpolateIntervalAction<Vector2D>
+    {
+        public ScaleAction(Monosyne.Components.GameComponent node, float duration, Vector2D startScale, Vector2D endScale)
+        {
+            WithParameters(duration, startScale, endScale, Vector2D.LinearInterpolation);
+            ValueChange += scale => { if (node != null) node.GetTransformModel().Scale = scale; };
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot118
 {
     internal class Slot118DynamicPaytableComponent
     {
-        protected readonly IEnumerable<int> _multipliers;
+        protected readonly IEnumerable<long> _multipliers;
 
         protected GameFeatureManager _betManager;
 

@@ -258,7 +258,7 @@ namespace TelmeRia.Shared
             return scene;
         }
 
-        public static AbstractNode CenterSceneFullPosition(AbstractNode scene, Monosyne.Game game)
+        public static AbstractNode CenterSceneFullPosition(AbstractNode scene, Monosyne.Game game = null)
         {
             var transformModel = scene.TransformModel;
             var position = transformModel.Position;

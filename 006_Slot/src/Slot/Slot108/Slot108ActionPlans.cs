@@ -215,7 +215,7 @@ namespace TelmeRia.Slot.Slot.Slot108
                         if (element.IsAnimated)
                         {
                             ControlNode iconNode = engine.IconModel.Icon(element.DrawableIndex, true, element.Reel) as ControlNode;
-                            if (iconNode != null && iconNode.Actions.TryGetValue(animation, out AbstractAction action))
+                            if (iconNode != null && iconNode.Actions.TryGetValue(animation, out AbstractIntervalAction action))
                             {
                                 float time = ((AbstractIntervalAction)action).DurationInMilliseconds;
                                 if (time > wildIconActivatorDuration)

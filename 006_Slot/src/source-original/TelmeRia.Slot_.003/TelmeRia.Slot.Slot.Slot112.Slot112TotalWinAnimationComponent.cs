@@ -39,6 +39,6 @@ internal class Slot112TotalWinAnimationComponent : TotalWinAnimationComponent
     private void OnSilentRespinToStopTriggered(Event obj)
     {
         if (SpinResult != null)
-            FreeSpinsAmount = SpinResult.freeSpinsAmount;
+            FreeSpinsAmount = (long)SpinResult.freeSpinsAmount;
     }
 }

@@ -3,6 +3,8 @@ namespace TelmeRia.Shared.Managers
     public enum BetUpdateSource
     {
         LevelUp = 0,
-        Other = 1
+        Other = 1,
+        UserAction = 2,
+        FeatureBoosted = 3
     }
 }

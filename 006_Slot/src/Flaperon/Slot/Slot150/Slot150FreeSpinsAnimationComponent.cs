@@ -88,7 +88,7 @@ namespace TelmeRia.Slot.Slot.Slot150
             ISpinConfig spinConfig,
             IReelSoundModel soundModel)
         {
-            GameStateMachine.Stop.ProcessResponse(_landingAnimators);
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
 
             return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(
                 _reelEngines,

@@ -85,7 +85,7 @@ namespace TelmeRia.Slot.Slot.Slot138
         {
             if (!_explodeAnimationHelper.IsExplodeAnimation())
             {
-                _footer.SetWin(message.Count, message.FreeSpinsAmount);
+                _footer.SetWin(message.Count, (long)message.FreeSpinsAmount);
             }
         }
     }

@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot78
 
 		private void OnStopSlotParamedEntered(SpinResponse current, SpinResponse previous)
 		{
-			base.StartWinAnimstion(current.WinAmount, current.FreeSpinsAmount);
+			base.StartWinAnimstion(current.WinAmount, (long)current.FreeSpinsAmount);
 		}
 
 		private void OnFreeSpinParamedExited(SpinResponse current, SpinResponse previous)

@@ -22,6 +22,9 @@ namespace TelmeRia.Slot.Actions.Lines
         protected readonly List<int> _scatterIndexes;
         protected readonly SoundPlayerNode WinSound;
 
+        /// <summary>Takes a line's points that lie within its icons' frames out of it.</summary>
+        protected Monosyne.Graphics.Primitives.PolylineExcluder LineExcluder { get; } = new Monosyne.Graphics.Primitives.PolylineExcluder();
+
         public RegularSpinLineAction(IReelEngine engine, List<List<int>> viewReels, IEnumerable<Line> winLines, ILineModel lineModel,
             IReelsLinesObject lineRenderer, ISpinConfig config, string animation, List<int> wildIndexes, List<int> bonusIndexes,
             List<int> scatterIndexes, SoundPlayerNode sound)
@@ -66,6 +69,13 @@ namespace TelmeRia.Slot.Actions.Lines
             }
 
             return base.CreateAnimationItem(line, wildIconIndex);
+        }
+
+        /// <summary>Whether the line is made of scatter and bonus icons only.</summary>
+        protected virtual bool IsBonusOrScatterWinLine(Line line)
+        {
+            return line.IconsIndexes.Select(position => GetIconInfo(position))
+                .All(icon => _scatterIndexes.Contains(icon.DrawableIndex) || _bonusIndexes.Contains(icon.DrawableIndex));
         }
 
         protected virtual AbstractIntervalAction GetSingleLineWithoutSoundAction(Line line)

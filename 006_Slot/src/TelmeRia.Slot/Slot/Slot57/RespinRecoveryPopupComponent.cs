@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Core;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Slot.Events;

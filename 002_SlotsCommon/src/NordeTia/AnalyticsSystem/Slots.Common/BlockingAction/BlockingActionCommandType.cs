@@ -301,6 +301,7 @@ namespace Slots.Common.BlockingAction
         Unblockable,
         UserInput,
         ImmediatelyOnSkip,
-        LowPriority
+        LowPriority,
+        TransitionState
     }
 }

@@ -5,6 +5,8 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Slot.Slot112.Transitions;
 using Monosyne.Fsm;
+using GSMLocalStates = TelmeRia.Core.BaseGame.GameStateMachine.GameStates;
+using RespinsStateMachineStates = TelmeRia.Core.BaseGame.GameStateMachine.GameStates;
 
 
 namespace TelmeRia.Slot.Slot.Slot112.StateMachine

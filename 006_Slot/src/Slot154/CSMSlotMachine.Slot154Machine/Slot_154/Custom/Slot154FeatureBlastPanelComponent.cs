@@ -101,7 +101,7 @@ namespace TelmeRia.Slot.Slot.Slot154.BreakingTiles
 
             var betIndexToBoost = machineConfig[1];
 
-            _betForBlastValue = MachineEnvironment.BetManager.GetBetValue(betIndexToBoost);
+            _betForBlastValue = (long)MachineEnvironment.BetManager.GetBetValue(betIndexToBoost);
 
             MachineEnvironment.EventAggregator.SendMessage(new StateChanged(IsBetEnoughForBlast));
         }

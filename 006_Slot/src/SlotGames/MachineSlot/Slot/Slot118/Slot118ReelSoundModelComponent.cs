@@ -1,6 +1,7 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared;

@@ -8,7 +8,7 @@ namespace TelmeRia.Slot.Slot.Slot77
 		private readonly int _brakingOffset;
 
 		public BrakingOffsetReelEngineComponent(int brakingOffset)
-			: base(regular: false)
+			: base(false)
 		{
 			_brakingOffset = brakingOffset;
 		}

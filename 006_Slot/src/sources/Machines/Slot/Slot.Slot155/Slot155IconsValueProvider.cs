@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot155 {
             _icons[iconId].StepTexts.AddRange(CollectTexts(iconModel.Icon(iconId, true), "coin_txt_update"));
         }
 
-        private IReadOnlyList<AbstractTextRendererNode> CollectTexts(ContainerNode scene, string textId) {
+        private IReadOnlyList<AbstractTextRendererNode> CollectTexts(AbstractNode scene, string textId) {
             if (scene == null) {
                 return new List<AbstractTextRendererNode>();
             }

@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot137.Animations
 
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
         {
-            GameStateMachine.Stop.ProcessResponse(_landingAnimators);
+            BaseLandingAnimator.ProcessResponse(GameStateMachine.Stop, _landingAnimators);
 
             AbstractIntervalAction slotStopActionFactory(int i)
             {

@@ -73,6 +73,23 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
             });
         }
 
+        /// <summary>Adds an animation, made when the transition fires, played after the animation it has.</summary>
+        public void AddSequenceLazyAnimation(Func<AbstractIntervalAction> animation)
+        {
+            var current = LazyAnimation;
+            if (current == null)
+            {
+                SetLazyAnimation(animation);
+                return;
+            }
+            SetLazyAnimation(() =>
+            {
+                var first = current();
+                var second = animation();
+                return first == null ? second : second == null ? first : new SequenceInterval(first, second);
+            });
+        }
+
         public override bool Test(Event e) => e is ResponseEvent<TResponse> re && ResponseEventTest(re);
 
         protected abstract bool ResponseEventTest(ResponseEvent<TResponse> re);

@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot147
 
         public const string JackpotWinAnimName = "anim_jackpot_win";
 
-        public static ProgressiveCheckpoint GetJackpotCheckpoint(this ReelNetAPI.SpinResponse current)
+        public static ProgressiveCheckpoint GetJackpotCheckpoint(this TelmeRia.Core.ReelNetAPI.SpinResponse current)
         {
             return (current.ProgressiveStates as List<ProgressiveState>)?
                 .SingleOrDefault(x => x.id == JackpotProgressiveId)?
@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot147
                 .SingleOrDefault(x => x.winType == "COLLECT_TOTAL_BET_MULTIPLIER_PRIZE");
         }
         
-        public static bool IsJackpotReceived(this ReelNetAPI.SpinResponse current)
+        public static bool IsJackpotReceived(this TelmeRia.Core.ReelNetAPI.SpinResponse current)
         {
             return current.GetJackpotCheckpoint() != null;
         }

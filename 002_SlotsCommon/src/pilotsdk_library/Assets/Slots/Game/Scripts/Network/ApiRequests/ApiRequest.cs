@@ -36,6 +36,7 @@ namespace Slots.Common.Network.ApiRequests
 
             // the names other versions give: no cheat; the custom reels that the cheat panel sets on this device
             None = NoCheat,
+            NONE = NoCheat,
             CustomReelsCheat = CheatConfigFromDevice,
             // the bonus cheat with the pick's init value (DevGameServiceDecorator's bonus choices)
             CheatBonusPick = BonusInit

@@ -28,6 +28,7 @@ using Slots.Common.BlockingAction;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
+using Slots.Common.ShiftedCounter;
 
 namespace TelmeRia.Slot.Slot.Slot137.Jackpot
 {

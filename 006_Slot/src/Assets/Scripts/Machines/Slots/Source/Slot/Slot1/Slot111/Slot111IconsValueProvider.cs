@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot111
             _textFields.AddRange(CollectTexts(iconModel.Icon(iconId, true)));
         }
 
-        private IReadOnlyList<BitmapTextNode> CollectTexts(ContainerNode obj)
+        private IReadOnlyList<BitmapTextNode> CollectTexts(AbstractNode obj)
         {
             return obj == null ? new List<BitmapTextNode>() : obj.FindAllById<BitmapTextNode>("amount");
         }

@@ -5,7 +5,7 @@ namespace TelmeRia.Slot.Common.LineModel
     /// <summary>
     /// Provides the <see cref="IColoredLineModel"/> properties by row id.
     /// </summary>
-    public interface IColoredLineModel
+    public interface IColoredLineModel : TelmeRia.Core.Lines.ILineModel
     {
         /// <summary>
         /// Returns the <see cref="Color"/> by the specified row id.
