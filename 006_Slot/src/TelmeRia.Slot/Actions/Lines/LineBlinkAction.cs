@@ -10,22 +10,29 @@ namespace TelmeRia.Slot.Actions.Lines
     {
         private readonly IReelsLinesObject _lineRenderer;
         private readonly float _blinkDuration;
-        private readonly int _blinkIterations;
+        protected readonly int _iterations;
         private readonly bool _clear;
 
         public LineBlinkAction(IReelsLinesObject lineRenderer, float blinkDuration, int blinkIterations, bool clear = true)
         {
             _lineRenderer = lineRenderer;
             _blinkDuration = blinkDuration;
-            _blinkIterations = blinkIterations;
+            _iterations = blinkIterations;
             _clear = clear;
             DurationInMilliseconds = blinkDuration * blinkIterations;
         }
 
         protected override AbstractIntervalAction Build()
         {
-            var blink = ActionPlans.Line.Blink(_lineRenderer, _blinkDuration, _blinkIterations);
+            var blink = ActionPlans.Line.Blink(_lineRenderer, _blinkDuration, _iterations);
             return _clear ? new SequenceInterval(blink, ActionPlans.Line.ClearLines(_lineRenderer)) : blink;
+        }
+
+        /// <summary>Takes the drawn lines' alpha from one value to the other (0..255) in half a blink.</summary>
+        protected AbstractIntervalAction CreateInterpolateAction(int from, int to)
+        {
+            return new InterpolateIntervalAction<float>().WithParameters(_blinkDuration / 2f, from, to, (a, b, t) => a + (b - a) * t,
+                alpha => { if (_lineRenderer?.Node != null) _lineRenderer.Node.TransformModel.Opacity = alpha / 255f; });
         }
     }
 }
