@@ -428,21 +428,145 @@ namespace Monosyne.Entities
 namespace Monosyne.Scene.V3.Iso
 {
     public enum IsoDirection { None, N, NE, E, SE, S, SW, W, NW, North = N, NorthEast = NE, East = E, SouthEast = SE, South = S, SouthWest = SW, West = W, NorthWest = NW }
-    public struct TileIndex
+    /// <summary>A cell of the iso tile map: its column and row.</summary>
+    public struct TileIndex : IEquatable<TileIndex>
     {
-        public TileIndex(int row, int column) { Row = row; Column = column; }
+        public TileIndex(int column, int row) { Column = column; Row = row; }
         public int Row { get; set; }
         public int Column { get; set; }
+        public bool Equals(TileIndex other) => Row == other.Row && Column == other.Column;
+        public static bool Equals(ref TileIndex first, ref TileIndex second) => first.Equals(second);
+        public override bool Equals(object obj) => obj is TileIndex other && Equals(other);
+        public override int GetHashCode() => Column * 397 ^ Row;
+        public override string ToString() => $"({Column}, {Row})";
     }
+
+    /// <summary>What a cell of the map holds: the container its views are drawn in, and the data node put on it.</summary>
+    public class TileData
+    {
+        public TileData(TileIndex index, ContainerNode view) { Index = index; View = view; }
+        public TileIndex Index { get; }
+        public ContainerNode View { get; }
+        public AbstractNode Data { get; set; }
+    }
+
+    /// <summary>
+    /// The cells of an iso tile map. Each cell that is given a view gets a container node (its tile view) in the
+    /// map's node, placed where the cell lies on the diamond grid.
+    /// </summary>
     public class TileMap
     {
+        private readonly Dictionary<TileIndex, TileData> _tiles = new Dictionary<TileIndex, TileData>();
+
+        public TileMap() { }
+        public TileMap(ContainerNode holder) { Holder = holder; }
+
+        /// <summary>The node the tile views are children of.</summary>
+        public ContainerNode Holder { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
+        public float TileWidth { get; set; } = 256;
+        public float TileHeight { get; set; } = 128;
+        public IEnumerable<TileData> Tiles => _tiles.Values;
+
+        /// <summary>Where the cell's centre lies in the map node.</summary>
+        public Vector2D GetTilePosition(ref TileIndex index) =>
+            new Vector2D((index.Column - index.Row) * TileWidth / 2, (index.Column + index.Row) * TileHeight / 2);
+
+        public bool HasTileView(ref TileIndex index) => _tiles.ContainsKey(index);
+
+        /// <summary>The cell's data, its tile view made when the cell has none yet.</summary>
+        public TileData GetData(ref TileIndex index)
+        {
+            if (_tiles.TryGetValue(index, out var data))
+                return data;
+            var view = new ContainerNode { Name = $"tile_{index.Column}_{index.Row}" };
+            view.TransformModel.Position = GetTilePosition(ref index);
+            view.DrawOrder = index.Column + index.Row;
+            Holder?.AddChild(view);
+            data = new TileData(index, view);
+            _tiles[index] = data;
+            return data;
+        }
+
+        /// <summary>Puts a node on the cell (in its tile view).</summary>
+        public void SetTileData(ref TileIndex index, AbstractNode node)
+        {
+            var data = GetData(ref index);
+            if (node == null)
+                return;
+            data.View.AddChild(node);
+            data.Data = node;
+        }
+
+        /// <summary>Takes the cell's tile view (and what is on it) off the map.</summary>
+        public void RemoveTileView(ref TileIndex index)
+        {
+            if (!_tiles.TryGetValue(index, out var data))
+                return;
+            _tiles.Remove(index);
+            Holder?.RemoveChild(data.View);
+        }
     }
+
+    /// <summary>A node showing an iso tile map, with the characters that walk on it.</summary>
     public class TileMapNode : ControlNode
     {
-        public TileMap TileMap { get; set; } = new TileMap();
-    }
-    public class Character : ControlNode { }
-}
+        private readonly List<Character> _characters = new List<Character>();
 
+        public TileMapNode() { Map = new TileMap(this); }
+
+        public TileMap Map { get; }
+        public IReadOnlyList<Character> Characters => _characters;
+        public bool EnableCulling { get; set; }
+        public RectangleF CullRect { get; set; }
+
+        /// <summary>Puts the character on the map at the cell.</summary>
+        public void AddCharacter(Character character, ref TileIndex position)
+        {
+            _characters.Add(character);
+            if (character.View<AbstractNode>() is AbstractNode view)
+                AddChild(view);
+            SetCharacterPosition(character, ref position);
+        }
+
+        public void RemoveCharacter(Character character)
+        {
+            if (_characters.Remove(character) && character.View<AbstractNode>() is AbstractNode view)
+                RemoveChild(view);
+        }
+
+        /// <summary>Puts the character at the cell at once.</summary>
+        public void SetCharacterPosition(Character character, ref TileIndex position)
+        {
+            character.Position = position;
+            if (character.View<AbstractNode>() is AbstractNode view)
+                view.TransformModel.Position = Map.GetTilePosition(ref position);
+        }
+
+        /// <summary>The action that walks the character to the cell, at its speed (pixels a millisecond); it is at the cell when the action ends.</summary>
+        public Monosyne.Actions.AbstractAction GetMoveCharacterAction(Character character, TileIndex target)
+        {
+            var view = character.View<AbstractNode>();
+            var to = Map.GetTilePosition(ref target);
+            var from = view?.TransformModel.Position ?? to;
+            var distance = (float)System.Math.Sqrt((to.X - from.X) * (to.X - from.X) + (to.Y - from.Y) * (to.Y - from.Y));
+            var action = new Monosyne.Ext.Actions.Move.MoveToPosition(view, to, character.Speed > 0 ? distance / character.Speed : 0);
+            action.Done += () => character.Position = target;
+            return action;
+        }
+    }
+
+    /// <summary>A character on a tile map: its view node, the cell it stands on and its walking speed.</summary>
+    public class Character
+    {
+        private readonly AbstractNode _view;
+
+        public Character(AbstractNode view) { _view = view; }
+
+        public float Speed { get; set; }
+        public TileIndex Position { get; set; }
+
+        public T View<T>() where T : class => _view as T;
+    }
+}

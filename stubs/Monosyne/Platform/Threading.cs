@@ -73,3 +73,24 @@ namespace Monosyne.Threading
         }
     }
 }
+
+namespace Monosyne.Threading
+{
+    /// <summary>Awaiting <c>SwitchContext.To(environment)</c> goes on on that thread environment (at once when already on it).</summary>
+    public static class SwitchContext
+    {
+        public static SwitchContextAwaitable To(IThreadEnvironment environment, bool continueOnCapturedContext = true) => new SwitchContextAwaitable(environment);
+    }
+
+    public readonly struct SwitchContextAwaitable : System.Runtime.CompilerServices.INotifyCompletion
+    {
+        private readonly IThreadEnvironment _environment;
+
+        public SwitchContextAwaitable(IThreadEnvironment environment) { _environment = environment; }
+
+        public SwitchContextAwaitable GetAwaiter() => this;
+        public bool IsCompleted => _environment == null || _environment.ManagedThreadId == Thread.CurrentThread.ManagedThreadId;
+        public void OnCompleted(Action continuation) => _environment.Marshal(continuation);
+        public void GetResult() { }
+    }
+}

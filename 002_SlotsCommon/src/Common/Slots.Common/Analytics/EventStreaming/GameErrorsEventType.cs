@@ -161,5 +161,6 @@ namespace Slots.Common.Analytics.EventStreaming
         ImageUiComponent,
         StartSlotPopupWithDynamicAssets,
         FeatureErrors_SocialJackpot,
+        FS310_UpdateCoinPrize,
     }
 }

@@ -11,6 +11,8 @@ namespace Slots.Common.BlockingAction
         Animation = 7,
         Slot = 8,
         System = 9,
-        Popup = 10
+        Popup = 10,
+        SlotLogic = 11,
+        FreeSpin = 12
     }
 }

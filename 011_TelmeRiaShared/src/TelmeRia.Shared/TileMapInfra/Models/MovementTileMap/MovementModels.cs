@@ -34,12 +34,16 @@ namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
         public double? Coins { get; set; }
         public int? FreeSpinsCount { get; set; }
         public int? JackpotId { get; set; }
+
+        public PrizeDescriptions Copy() => new PrizeDescriptions { BonusId = BonusId, Coins = Coins, FreeSpinsCount = FreeSpinsCount, JackpotId = JackpotId };
     }
 
     // The prize on a cell.
     public class PrizeInfo
     {
         public static readonly PrizeInfo None = new PrizeInfo { Type = PrizeType.None, PrizeDescriptions = PrizeDescriptions.None };
+
+        public static bool IsNone(PrizeInfo prizeInfo) => prizeInfo == null || prizeInfo == None;
 
         public int Id { get; set; }
         public int FakeId { get; set; }
@@ -53,6 +57,8 @@ namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
     {
         public static readonly OutOfBoundsModel None = new OutOfBoundsModel { Type = OutOfBoundsType.None, PrizeInfo = PrizeInfo.None };
 
+        public static bool IsNone(OutOfBoundsModel model) => model == null || model == None;
+
         public TileIndex Edge { get; set; }
         public TileIndex Out { get; set; }
         public PrizeInfo PrizeInfo { get; set; }
@@ -64,6 +70,8 @@ namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
     {
         public static readonly FinishInfoModel None = new FinishInfoModel { PrizeInfo = PrizeInfo.None };
 
+        public static bool IsNone(FinishInfoModel model) => model == null || model == None;
+
         public TileIndex FinishPosition { get; set; }
         public PrizeInfo PrizeInfo { get; set; }
     }
@@ -71,6 +79,11 @@ namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
     // A spin's movement on the tile map: the map after it, the move groups and what they led to.
     public class TileMapWithMovement
     {
+        // No movement (no spin moved the character yet).
+        public static readonly TileMapWithMovement None = new TileMapWithMovement();
+
+        public static bool IsNone(TileMapWithMovement model) => model == null || model == None;
+
         public TileMapModel Map { get; set; }
         public IList<CompletedMoves> CompletedMoves { get; set; } = new List<CompletedMoves>();
         public string MovesResultType { get; set; }

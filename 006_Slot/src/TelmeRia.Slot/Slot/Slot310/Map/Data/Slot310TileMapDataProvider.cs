@@ -3,7 +3,6 @@ using TelmeRia.Shared.TileMapInfra.DataProvider;
 using TelmeRia.Shared.TileMapInfra.Models.MovementTileMap;
 using TelmeRia.Shared.TileMapInfra.Models.TileMap;
 using Slots.Common;
-using Slots.Common.Debugs.Resources;
 using Slots.Common.Machines.Resources;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.Data

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Finish;
+using Monosyne;
 using Monosyne.Components;
 using Slots.Common;
 using Slots.Common.Controllers;

@@ -15,7 +15,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.TileMapInfra.Ext;
 using TelmeRia.Shared.TileMapInfra.Models.TileMap;
-using MoveType = TelmeRia.Shared.TileMapInfra.Enums.MoveType;
+using MoveType = TelmeRia.Shared.TileMapInfra.Models.MovementTileMap.OutOfBoundsType;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.Factory
 {

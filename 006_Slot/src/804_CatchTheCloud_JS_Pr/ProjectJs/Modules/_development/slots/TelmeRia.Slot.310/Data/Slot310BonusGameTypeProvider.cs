@@ -15,8 +15,8 @@ namespace TelmeRia.Slot.Slot.Slot310.Data
         private IDictionary<Slot310BonusType, ExternalBonusGameType> _dictionary =
             new Dictionary<Slot310BonusType, ExternalBonusGameType>
             {
-                { Slot310BonusType.WheelBonus, ExternalBonusGameType.CatchTheCloudWheelBonus },
-                { Slot310BonusType.PickBonus, ExternalBonusGameType.CatchTheCloudPickBonus }
+                { Slot310BonusType.WheelBonus, ExternalBonusGameType.LongJohnWheelBonus },
+                { Slot310BonusType.PickBonus, ExternalBonusGameType.LongJohnPickBonus }
             };
     }
 }

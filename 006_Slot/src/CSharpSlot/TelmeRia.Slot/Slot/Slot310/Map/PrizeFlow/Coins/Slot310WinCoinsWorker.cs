@@ -16,7 +16,6 @@ using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Character;
 using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Prizes;
 using Monosyne;
 using Monosyne.Ext;
-using Slots.Common.API.Model.Machine.ReelNetAPI.SpinResult;
 using Slots.Common.Analytics.EventStreaming;
 using XLog;
 

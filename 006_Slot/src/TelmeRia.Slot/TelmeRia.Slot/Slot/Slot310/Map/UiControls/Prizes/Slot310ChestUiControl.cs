@@ -17,20 +17,10 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.UiControls.Prizes
     /// </summary>
     [NotUniquePerMoment(100)]
     [SceneResource("game310/slot/tilemap/chest.object")]
-    public class Slot310ChestUiControl : UiControl
+    public class Slot310ChestUiControl : Slot310PrizeUiControl
     {
-        protected ControlNode _anim;
-
         public Slot310ChestUiControl(AbstractNode rootNode) : base(rootNode)
         {
-        }
-
-        public Task WinAsync(CancellationToken token) => _anim.PostStateMachineEventAsync("Win", token);
-
-        protected override void InitializeComponents()
-        {
-            _anim = _sceneObject.FindById<ControlNode>("anim");
-            base.InitializeComponents();
         }
     }
 }

@@ -14,9 +14,9 @@ using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Prizes;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Iso;
-using Slots.Common.API.Model.Machine.ReelNetAPI.SpinResult;
 using Slots.Common.API.Model.Machine;
 using Slots.Common;
+using JackpotDescription = TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots.Popup.Slot310JackpotPopupModel;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots;
 

@@ -10,6 +10,7 @@ using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots.Popup;
 using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.WinBox;
 using Monosyne;
 using Slots.Common.API.Model.Machine;
+using JackpotDescription = TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots.Popup.Slot310JackpotPopupModel;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots;
 

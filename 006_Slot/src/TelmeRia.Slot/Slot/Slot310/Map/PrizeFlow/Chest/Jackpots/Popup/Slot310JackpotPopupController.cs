@@ -6,10 +6,9 @@ using Monosyne;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Controllers;
-using Slots.Common.Controllers.Infra;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Sounds.Machines.Legacy.Resources;
+using JackpotDescription = TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots.Popup.Slot310JackpotPopupModel;
 using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Jackpots.Popup

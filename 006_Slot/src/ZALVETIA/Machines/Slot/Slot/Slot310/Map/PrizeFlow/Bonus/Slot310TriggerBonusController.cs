@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.TileMapInfra.DataProvider;
 using TelmeRia.Shared.TileMapInfra.Models.MovementTileMap;
-using TelmeRia.Slot.Core.Map.Char;
 using TelmeRia.Slot.Slot.Slot310.Map.Char;
 using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Effects;
 using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Character;

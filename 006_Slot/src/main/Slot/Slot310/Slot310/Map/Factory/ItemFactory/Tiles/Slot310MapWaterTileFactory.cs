@@ -7,6 +7,7 @@ using TelmeRia.Shared.TileMapInfra.Enums;
 using TelmeRia.Shared.TileMapInfra.ItemFactory;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3.Iso;
+using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Tiles;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 

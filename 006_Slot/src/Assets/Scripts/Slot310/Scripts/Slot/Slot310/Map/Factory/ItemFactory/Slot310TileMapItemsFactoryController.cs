@@ -7,6 +7,8 @@ using TelmeRia.Shared.TileMapInfra.Config;
 using TelmeRia.Shared.TileMapInfra.Enums;
 using TelmeRia.Shared.TileMapInfra.ItemFactory;
 using Monosyne.Scene.V3.Iso;
+using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Prizes;
+using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Tiles;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.Factory.ItemFactory
 {

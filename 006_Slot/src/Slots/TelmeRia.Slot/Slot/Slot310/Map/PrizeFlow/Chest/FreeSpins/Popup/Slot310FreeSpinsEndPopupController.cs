@@ -6,7 +6,6 @@ using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.End;
 using TelmeRia.Slot.Slot.Slot290;
 using TelmeRia.Slot.Slot.Slot310.Configs;
 using Slots.Common;
-using Slots.Common.Controllers.Infra;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;

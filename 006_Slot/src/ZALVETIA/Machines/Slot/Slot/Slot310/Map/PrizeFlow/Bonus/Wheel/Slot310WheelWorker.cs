@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Coins;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Slot.Slot310.Map.UiControls.Prizes;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Bonus.Wheel
 {

@@ -3,6 +3,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins.Counter;
+using MachineStates = TelmeRia.Slot.Slot.Slot310.Stm.Slot310StateMachineStates;
 
 namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.Counter
 {
