@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot349.Providers
             var spin = new SpinResult();
             var bet = target.gameFeatures.FirstOrDefault(i => i.value == source.LastBet) ?? new GameFeature();
             
-            if (source.TypedBet != null && source.TypedBet.Mode.ParseValuedEnum(BetType.COINS) == BetType.EXACT_BET_VALUE)
+            if (source.TypedBet != null && source.TypedBet.Mode.ParseValuedEnum(BetType.None) == BetType.Coins)
             {
                 target.typedBetValue = source.TypedBet.Value;
             }
@@ -86,7 +86,7 @@ namespace TelmeRia.Slot.Slot.Slot349.Providers
                 message.Jackpots.Add(new JackpotItemMessage
                 {
                     Id = item.JackpotId,
-                    Value = item.Multiplier
+                    Value = (long)item.Multiplier
                 });
             }
             

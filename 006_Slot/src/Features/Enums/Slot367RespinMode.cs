@@ -20,6 +20,8 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Enums
         [Value("left-prize")]
         LeftPrize,
 
+        Left = LeftPrize,
+
         [Value("right-prize")]
         RightPrize
     }

@@ -16,6 +16,7 @@ namespace Slots.Common.Screen
         HorizontalScreen = Landscape,
         portrait = Portrait,
         PORTRAIT = Portrait,
-        VERTICAL = Portrait
+        VERTICAL = Portrait,
+        UseSettings = Landscape
     }
 }

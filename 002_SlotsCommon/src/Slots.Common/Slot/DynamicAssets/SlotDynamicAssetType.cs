@@ -104,6 +104,9 @@ namespace Slots.Common.Slot.DynamicAssets
         [Value("Art_FreeSpinsStartPopup")]
         FreeSpinsStart = StartFreeSpinsPopup,
 
+        [Value("Art_FreeSpinsStartPopup")]
+        FreeSpinsPopup = StartFreeSpinsPopup,
+
         [Value("Sound_PaytableOpenButtonClick")]
         PopupOpenSound = PaytableOpenButtonClick,
 

@@ -21,39 +21,39 @@ namespace TelmeRia.Slot.Slot.Slot349.Module
       builder.RegisterModule<JackpotPanelCommonModule>();
       builder.RegisterModule(
           new JackpotPanelItemModule(
-              jackpot: NamedJackpot.Grand,
-              dataSource: JackpotDataSource.Persistent,
-              itemFactoryType: JackpotItemStructureType.Fancy,
-              updateBehavior: JackpotUpdateBehavior.Default
+              NamedJackpot.Grand,
+              JackpotDataSource.Persistent,
+              JackpotItemStructureType.Fancy,
+              JackpotUpdateBehavior.Default
           ));
       builder.RegisterModule(
           new JackpotPanelItemModule(
-              jackpot: NamedJackpot.Major,
-              dataSource: JackpotDataSource.Persistent,
-              itemFactoryType: JackpotItemStructureType.Fancy,
-              updateBehavior: JackpotUpdateBehavior.Default
+              NamedJackpot.Major,
+              JackpotDataSource.Persistent,
+              JackpotItemStructureType.Fancy,
+              JackpotUpdateBehavior.Default
           ));
       builder.RegisterModule(
           new JackpotPanelItemModule(
-              jackpot: NamedJackpot.Minor,
-              dataSource: JackpotDataSource.Persistent,
-              itemFactoryType: JackpotItemStructureType.Fancy,
-              updateBehavior: JackpotUpdateBehavior.Default
+              NamedJackpot.Minor,
+              JackpotDataSource.Persistent,
+              JackpotItemStructureType.Fancy,
+              JackpotUpdateBehavior.Default
           ));
       builder.RegisterModule(
           new JackpotPanelItemModule(
-              jackpot: NamedJackpot.Mini,
-              dataSource: JackpotDataSource.Persistent,
-              itemFactoryType: JackpotItemStructureType.Fancy,
-              updateBehavior: JackpotUpdateBehavior.Default
+              NamedJackpot.Mini,
+              JackpotDataSource.Persistent,
+              JackpotItemStructureType.Fancy,
+              JackpotUpdateBehavior.Default
           ));
       builder.RegisterModule<SocialJackpotPanelCommonModule>();
       builder.RegisterModule(
           new SocialJackpotPanelItemMaasModule(
-              jackpot: NamedJackpot.Mega,
-              observedSlotAlias: "Slot349MegaJackpot",
-              itemFactoryType: JackpotItemStructureType.Fancy,
-              observedSlotDisplayName: "Cajun Cookout Jackpot"
+              NamedJackpot.Mega,
+              "Slot349MegaJackpot",
+              JackpotItemStructureType.Fancy,
+              "Cajun Cookout Jackpot"
           ));
 
       builder.Register(c => new SocialJackpotIntegrationStructureConfig

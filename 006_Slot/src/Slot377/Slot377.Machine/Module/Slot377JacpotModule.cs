@@ -27,24 +27,24 @@ namespace TelmeRia.Slot.Slot.Slot377.Module
 
             builder.RegisterModule(
                 new JackpotPanelItemModule(
-                    namedJackpot: NamedJackpot.Grand,
-                    dataSource: JackpotDataSource.MaasApi,
-                    structureType: JackpotItemStructureType.Full,
-                    updateBehavior: JackpotUpdateBehavior.SetTimer));
+                    NamedJackpot.Grand,
+                    JackpotDataSource.MaasApi,
+                    JackpotItemStructureType.Full,
+                    JackpotUpdateBehavior.SetTimer));
 
             builder.RegisterModule(
                 new JackpotPanelItemModule(
-                    namedJackpot: NamedJackpot.Major,
-                    dataSource: JackpotDataSource.MaasApi,
-                    structureType: JackpotItemStructureType.Full,
-                    updateBehavior: JackpotUpdateBehavior.SetTimer));
+                    NamedJackpot.Major,
+                    JackpotDataSource.MaasApi,
+                    JackpotItemStructureType.Full,
+                    JackpotUpdateBehavior.SetTimer));
 
             builder.RegisterModule(
                 new JackpotPanelItemModule(
-                    namedJackpot: NamedJackpot.Minor,
-                    dataSource: JackpotDataSource.MaasApi,
-                    structureType: JackpotItemStructureType.Full,
-                    updateBehavior: JackpotUpdateBehavior.SetTimer));
+                    NamedJackpot.Minor,
+                    JackpotDataSource.MaasApi,
+                    JackpotItemStructureType.Full,
+                    JackpotUpdateBehavior.SetTimer));
 
             builder.RegisterModule(new JackpotPopupModule("mini", PopupClosingStructureType.SeparateButtonAndOverlay));
             builder.RegisterModule(new JackpotPopupModule("minor", PopupClosingStructureType.SeparateButtonAndOverlay));

@@ -11,6 +11,7 @@ namespace Slots.Common.BlockingAction
         Animation = 7,
         Slot = 8,
         System = 9,
-        Popup = 10
+        Popup = 10,
+        FreeSpinsStartAutoCloseWithButtonController = 11
     }
 }

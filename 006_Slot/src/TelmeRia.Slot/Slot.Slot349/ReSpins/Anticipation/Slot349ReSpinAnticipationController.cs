@@ -32,7 +32,7 @@ public class Slot349ReSpinAnticipationController
     _dataProvider = dataProvider;
     _config = config;
     _responseProvider = responseProvider;
-    _borders = new Lazy<IList<ControlNode>>(() => sceneProvider.SlotScene.FindAllByPattern<ControlNode>(BorderPattern, addOffset: 0));
+    _borders = new Lazy<IList<ControlNode>>(() => sceneProvider.SlotScene.FindAllByPattern<ControlNode>(BorderPattern, 0));
     _rsAnticipationSound =
         new Lazy<SoundPlayerNode>(() => sceneProvider.SoundScene.FindById<ControlNode>(ReSpinAnticipationSoundId).ExtractSound());
     _anticipationNode =

@@ -185,7 +185,7 @@ public class Slot349JackpotDialController(
     {
       _dialValuesNode.Value
         .FindById<BitmapTextNode>("value_" + (i - 1))
-        .TextRenderer.Text = values.Prizes[i].ToShortenedString(maxNominalLength: 3, maxDecimalLength: 1);
+        .TextRenderer.Text = values.Prizes[i].ToShortenedString(3, 1);
     }
   }
 }

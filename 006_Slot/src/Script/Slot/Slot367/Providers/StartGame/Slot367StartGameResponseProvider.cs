@@ -86,7 +86,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Providers.StartGame
                     triggerType = "DYNAMIC_MAX_BETS",
                     values = new System.Collections.Generic.List<object>
                     {
-                        new DynamicMaxBetInfo(dynamicMaxBet: true, source.DynamicMaxBet.OriginalMaxBet)
+                        new DynamicMaxBetInfo(true, source.DynamicMaxBet.OriginalMaxBet)
                     }
                 });
             }

@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Conditions
             var isRespinStartOrRespin = isReSpins.Or(new IsReSpinsStart<SpinResponse>());
             var isReSpinsEnd = new IsReSpinsEnd<SpinResponse>();
             var isReSpinsRecovery = new ResponseFuncCondition<SpinResponse>((c, p) => p == null && c?.ReSpinCount > 0);
-            var showStartPopup = isFreeSpins.Or<SpinResponse, SpinResponse>(isReSpins).GetInverted<SpinResponse, SpinResponse>().Reduce<SpinResponse, SpinResponse, SpinResponse>(c => c, c => null);
+            var showStartPopup = isFreeSpins.Or<SpinResponse, SpinResponse>(isReSpins).GetInverted<SpinResponse, SpinResponse>().Reduce(c => c, c => null);
             var isRespinUpgrade = new FuncCondition(IsRespinUpgrade);
         
             conditionProvider.RegisterCondition("IsBaseGame", isRegularSpins);

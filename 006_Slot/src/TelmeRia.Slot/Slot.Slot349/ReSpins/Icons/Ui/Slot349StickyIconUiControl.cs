@@ -74,6 +74,6 @@ public class Slot349StickyIconUiControl : UiControl, IMovableIcon
 
   public void SetCoinValue(double value)
   {
-    _coinText.TextLineRenderer.Text = value > 0 ? value.ToShortenedString(maxNominalLength: 3, maxDecimalLength: 1) : string.Empty;
+    _coinText.TextLineRenderer.Text = value > 0 ? value.ToShortenedString(3, 1) : string.Empty;
   }
 }

@@ -19,5 +19,10 @@ namespace TelmeRia.Shared.Slot.Config.NRE
         /// Re-spin. Indicates that during the base-game spin some winnings were received, and the base-game spin continues.
         /// </summary>
         ReSpin,
+
+        // the names other machines give the same spin types
+        RegularSpin = Regular,
+        FreeSpins = FreeSpin,
+        Free = FreeSpin,
     }
 }

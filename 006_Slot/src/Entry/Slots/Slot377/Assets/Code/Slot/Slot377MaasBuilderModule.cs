@@ -583,8 +583,8 @@ namespace TelmeRia.Slot.Slot.Slot377.Module
                         .Union(c.Resolve<Slot377IconsConfig>().WildIcons).Union(c.Resolve<Slot377IconsConfig>().MysteryIcons)
                         .Union(c.Resolve<Slot377IconsConfig>().CashIconIds)
                         .ToList(),
-                    animationPath: "anim",
-                    animationNames: new[] {"anticipation", "transition"});
+                    "anim",
+                    new[] {"anticipation", "transition"});
             }).InstancePerLifetimeScope();
 
             builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(

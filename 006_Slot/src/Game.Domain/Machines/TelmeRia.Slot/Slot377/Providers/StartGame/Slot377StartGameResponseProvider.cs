@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Model.Bet;
 using TelmeRia.Slot.Slot.Slot336.Api.Dto.StartGame;
 using TelmeRia.Slot.Slot.Slot377.Model;
@@ -89,7 +88,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Providers.StartGame
             {
                 spinResult.features.Add(new()
                 {
-                    triggerType = nameof(FeatureType.DYNAMIC_MAX_BETS),
+                    triggerType = "DYNAMIC_MAX_BETS",
                     values = new()
                     {
                         new DynamicMaxBetInfo(true, source.DynamicMaxBet.OriginalMaxBet)
@@ -118,7 +117,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Providers.StartGame
         {
             spin.features.Add(new()
             {
-                triggerType = FeatureType.JACKPOTS.ToString(),
+                triggerType = "JACKPOTS",
                 values = new() { jackpot }
             });
         }

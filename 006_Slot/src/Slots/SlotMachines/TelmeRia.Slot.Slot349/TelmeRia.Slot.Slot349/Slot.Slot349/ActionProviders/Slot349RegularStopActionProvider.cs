@@ -73,7 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot349.ActionProviders
                           return _anticipationProvider.HasAnticipation(reelIndex) && reelIndex == LastReelId;
                       })
                       .AddDelay(LandingDelay)
-                      .AddLandingAnimation(_landingAnimators, viewIndex:0)
+                      .AddLandingAnimation(_landingAnimators, 0)
                       .AddReelStop(_responseProvider.Current.ViewReels[reelIndex])
                       .AddDelayIf(GetDelay(), () =>
                        {

@@ -13,6 +13,13 @@ namespace TelmeRia.Shared.Maas.Model.Bet
         [Value("NONE")]
         None,
         [Value("COINS")]
-        Coins
+        Coins,
+
+        // the names other machines give the untyped bet (the fallback) and the typed one (the value of the typed bet counts)
+        Regular = None,
+        Free = Coins,
+        FreeBet = None,
+        Real = Coins,
+        BetTypeTotal = Coins
     }
 }

@@ -25,8 +25,8 @@ namespace TelmeRia.Slot.Slot.Slot321.ReelEngine
             IMultiEngineIconEnumerators iconEnumerators,
             IRhombusReelEngineOffsetCalculator offsetCalculator,
             IReadOnlyList<int> regularEngineReelsHeight,
-            int regularEngineIndex,
-            bool fixFirstLineShift) : base(fixFirstLineShift)
+            int regularEngineIndex = 0,
+            bool fixFirstLineShift = false) : base(fixFirstLineShift)
         {
             _game = game;
             _renders = renders;

@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot367.FreeSpins.Retrigger
 
         public Task ShowPopupAsync(CancellationToken token) =>
             _popupManager
-                .OpenPopupAsync<Slot367FreeSpinsReTriggerAutoClosePopupController, StartFreeSpinsPopupDto>(
+                .OpenPopupAsync<Slot367FreeSpinsReTriggerAutoClosePopupController, StartFreeSpinsPopupDto, Monosyne.Unit>(
                     _dataProvider.GetPopupData(), token);
     }
 }

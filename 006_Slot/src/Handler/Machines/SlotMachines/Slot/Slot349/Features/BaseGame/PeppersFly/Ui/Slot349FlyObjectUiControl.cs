@@ -9,6 +9,7 @@ using Monosyne.Ext.Actions.Scale;
 using Monosyne.Scene.V3;
 using Monosyne.Tools.Rendering.Pivot;
 using Slots.Common.Screen;
+using Slots.Common.Utils.AnimatePropertyActions;
 using System;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
@@ -33,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers.Ui
         protected override void InitializeComponents()
         {
             base.InitializeComponents();
-            _internalStatesNode = SceneObject as ControlNode;
+            _internalStatesNode = _sceneObject as ControlNode;
         }
 
         public AbstractIntervalAction FlyAnimation(AbstractNode origin, AbstractNode destination)

@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers.Ui
         protected override void InitializeComponents()
         {
             base.InitializeComponents();
-            _internalStatesNode = SceneObject as ControlNode;
+            _internalStatesNode = _sceneObject as ControlNode;
         }
 
         public AbstractIntervalAction PlayIdleAnim()
