@@ -1,7 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using TelmeRia.Slot.Slot.Slot244.Icons;
 using TelmeRia.Slot.Slot.Slot354.Configs;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;

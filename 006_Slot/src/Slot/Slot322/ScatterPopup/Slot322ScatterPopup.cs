@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Slot.ScatterGameSelector;
-using TelmeRia.Slot.Slot.Slot322.Resources;
 using Monosyne.Scene.V3;
 using Slots.Common.Controllers;
 using Slots.Common.Machines.Resources;

@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.View.Structure.Default;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;

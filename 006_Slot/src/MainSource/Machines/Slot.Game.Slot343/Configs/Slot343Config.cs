@@ -10,7 +10,6 @@ using TelmeRia.Slot.Slot.Slot283;
 using TelmeRia.Slot.Slot.Slot286.Switcher;
 using TelmeRia.Slot.Slot.Slot309;
 using TelmeRia.Slot.Slot.Slot309.Anticipation;
-using TelmeRia.Slot.Slot.Slot309.ANticipation;
 using TelmeRia.Slot.Slot.Slot309.CashIcons;
 using TelmeRia.Slot.Slot.Slot309.FreeSpins;
 using TelmeRia.Slot.Slot.Slot309.Progress;

@@ -2,11 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.State;
 using TelmeRia.Slot.Slot.Slot261.Progress;
-using TelmeRia.Slot.Slot.Slot261.Progress.Behavior;
-using TelmeRia.Slot.Slot.Slot1411.Progress;
-using TelmeRia.Slot.Slot.Slot1411.Progress.Behavior;
 using Slots.Common;
 using Slots.Common.Helpers;
 

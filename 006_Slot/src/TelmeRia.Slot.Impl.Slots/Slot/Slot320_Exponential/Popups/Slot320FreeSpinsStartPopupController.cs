@@ -1,4 +1,3 @@
-using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpin.Start;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.Start;

@@ -4,8 +4,6 @@ using Autofac.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Minigame.MinigameEngineControllerComponents.AutoClosePopup;
-using TelmeRia.Minigame.Popups.Result;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers.Common;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Shared.Slot.Extensions;
 using TelmeRia.Shared.Slot.FastSpin.Actions;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;

@@ -1,14 +1,9 @@
-using TelmeRia.Core.Asset;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.UI.Buttons.ActiveButton;
-using TelmeRia.Shared.Localization;
-using TelmeRia.Shared.Messages.View.State.ButtonPlayPressed;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Scene.Resources;

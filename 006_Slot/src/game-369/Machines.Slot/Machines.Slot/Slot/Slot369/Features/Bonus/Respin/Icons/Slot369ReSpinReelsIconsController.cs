@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Slot.Slot290.ReSpins.StickyIcons;
-using TelmeRia.Slot.Slot.Slot290.ReSpins.StickyIcons.Data;
 using TelmeRia.Slot.Slot.Slot369.Config;
 using TelmeRia.Slot.Slot.Slot369.FreeSpins.Icons;
 
