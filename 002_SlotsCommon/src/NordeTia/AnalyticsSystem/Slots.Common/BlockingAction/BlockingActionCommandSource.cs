@@ -13,6 +13,7 @@ namespace Slots.Common.BlockingAction
         System = 9,
         Popup = 10,
         SlotLogic = 11,
-        FreeSpin = 12
+        FreeSpin = 12,
+        FreeSpinsStartAutoCloseWithButtonController = 13
     }
 }
