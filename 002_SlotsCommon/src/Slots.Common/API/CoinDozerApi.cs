@@ -7,6 +7,7 @@ using Slots.Common.API.Infra.Communicators;
 using Slots.Common.API.Model.CoinDozer;
 using Slots.Common.API.RequestConveyor;
 using Slots.Common.Network;
+using ZALVETIA.Common.Protobuf.CoinDozer;
 
 namespace Slots.Common.API
 {
