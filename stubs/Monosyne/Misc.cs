@@ -13,6 +13,7 @@ namespace Monosyne.Utils
     {
         public const float Pi = (float)System.Math.PI;
         public static float LinearInterpolation(float a, float b, float t) => a + (b - a) * t;
+        public static int LinearInterpolation(int a, int b, float t) => a + (int)((b - a) * (double)t);
         public static long LinearInterpolation(long a, long b, float t) => a + (long)((b - a) * (double)t);
         public static double LinearInterpolation(double a, double b, float t) => a + (b - a) * t;
         public static readonly Func<float, float, float, float> LinearFloatInterpolationDelegate = LinearInterpolation;

@@ -156,6 +156,15 @@ namespace Monosyne
             return Task.CompletedTask;
         }
 
+        /// <summary>Goes from one value to another along an interpolation and a time function (the stand-in sets the value at the end of the time at once).</summary>
+        public Task CustomInterpolationAsync<T>(float durationMs, T from, T to, Action<T> setter, Func<T, T, float, T> interpolation,
+            Func<float, float> timeFunction = null, CancellationToken token = default(CancellationToken))
+        {
+            if (token.IsCancellationRequested) return Task.FromCanceled(token);
+            setter?.Invoke(interpolation != null ? interpolation(from, to, timeFunction?.Invoke(1f) ?? 1f) : to);
+            return Task.CompletedTask;
+        }
+
         /// <summary>Goes from one whole number to another (the stand-in sets the last value at once).</summary>
         public Task LinearInterpolationAsync(float durationMs, long from, long to, Action<long> setter, Func<float, float> timeFunction = null, CancellationToken token = default(CancellationToken))
         {

@@ -36,6 +36,7 @@ namespace Monosyne.Utils.Tweeners
         public static float EaseIn(float t, float b, float c) => b + c * (1 - (float)System.Math.Cos(t * System.Math.PI / 2));
         public static float EaseOut(float t, float b, float c) => b + c * (float)System.Math.Sin(t * System.Math.PI / 2);
         public static float EaseInOut(float t, float b, float c) => b + c * (float)(1 - System.Math.Cos(System.Math.PI * t)) / 2;
+        public static float EaseInOut(float t) => EaseInOut(t, 0, 1);
     }
 
     public static class Elastic

@@ -86,11 +86,20 @@ namespace Monosyne.Scene.V3.Widgets
         public virtual void Cancel() => IsScrolling = false;
     }
 
+    /// <summary>The directions a scroll area scrolls in (its type).</summary>
+    public static class ScrollDirections
+    {
+        public const uint Both = 0;
+        public const uint OnlyHorizontal = 1;
+        public const uint OnlyVertical = 2;
+    }
+
     public class ScrollAreaNode : WidgetNode
     {
         private readonly ContainerNode _content = new ContainerNode("content");
         public ScrollAreaNode() { AddChild(_content); }
-        public ScrollAreaNode(IGame game, Size contentSize, int capacity = 0) : base(game) { AddChild(_content); ContentSize = contentSize; }
+        public ScrollAreaNode(IGame game, Size size, int type = 0) : base(game) { AddChild(_content); ContentSize = size; }
+        public ScrollAreaNode(IGame game, Size size, uint type) : this(game, size, (int)type) { }
         public ContainerNode Content => _content;
         public ContainerNode ContentView => _content;
         public Size ContentSize { get; set; }

@@ -29,6 +29,7 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.Album
         public event Action<int> SetClick;
         public event Action NextPageClick;
         public event Action PrevPageClick;
+        public event Action PageShowed;
 
         public Dictionary<int, Action> TransitionAnimations { get; protected set; } = new Dictionary<int, Action>();
         public Dictionary<int, Action> DotsAnimations { get; protected set; } = new Dictionary<int, Action>();
@@ -115,6 +116,11 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.Album
         protected void OnPrevPageClicked()
         {
             PrevPageClick?.Invoke();
+        }
+
+        protected void OnPageShowed()
+        {
+            PageShowed?.Invoke();
         }
 
         protected abstract WidgetNode GetSwipeArea();

@@ -37,7 +37,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Jackpot
 
         protected override async Task SetIconAsync()
         {
-            var node = await _iconImageProvider.GetDynamicIconImageAsync(_machineSubTypeId, hasTicket: false);
+            var node = await _iconImageProvider.GetDynamicIconImageAsync(_machineSubTypeId, bigIcon: false);
             if (node != null)
             {
                 _iconHolder.AddChild(node);

@@ -38,8 +38,8 @@ namespace ZALVETIA.Common.UI.Model.Palace
 		public double Price { get; set; }
 		public SkuRewards Rewards { get; set; }
 
-		public long LeavesReward => (long)(Rewards?.GetValueExt(SkuId.Leaves) ?? 0d);
+		public long LeavesReward => (long)(Rewards?.GetValueExt(SkuId.PalaceLeaves) ?? 0d);
 
-		public long MasksReward => (long)(Rewards?.GetValueExt(SkuId.Masks) ?? 0d);
+		public long MasksReward => (long)(Rewards?.GetValueExt(SkuId.PalaceMasks) ?? 0d);
 	}
 }

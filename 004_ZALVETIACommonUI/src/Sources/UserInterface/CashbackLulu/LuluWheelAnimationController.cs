@@ -8,6 +8,7 @@ using Monosyne.Ext.Actions;
 using Monosyne.Models;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
+using Tweeners = Monosyne.Utils.Tweeners;
 using Slots.Common;
 using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 

@@ -24,7 +24,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.SpecialItemsControls
 
 		public void Initialize(long leavesAmount)
 		{
-			_leavesAmount.ChangeText(leavesAmount);
+			_txt.ChangeText(leavesAmount);
 		}
 
 		public int GetAnimationDuration()

@@ -57,7 +57,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.Behaviors
 
         private void OnUpdate(float time)
         {
-            if (_action.Step(time))
+            _action.Step(time);
+            if (_action.IsDone)
                 Cancel();
         }
     }

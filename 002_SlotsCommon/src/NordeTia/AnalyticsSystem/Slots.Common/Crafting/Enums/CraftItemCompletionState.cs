@@ -6,5 +6,9 @@ namespace Slots.Common.Crafting.Enums
         CanBeCraftedWithBuying,
         CanBeCraftedWithoutBuying,
         Ordered,
+        View,
+        ShopAndPrep,
+        HasAtPantry,
+        HasAtInventory,
     }
 }

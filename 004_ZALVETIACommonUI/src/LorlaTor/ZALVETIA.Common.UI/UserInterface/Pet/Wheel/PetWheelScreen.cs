@@ -263,18 +263,18 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet.Wheel
         {
             base.OnInitialize();
             _regularSectors = new PetWheelSectorsView(
-                wins: new List<ControlNode>
+                sectors: new List<ControlNode>
                     { _wedge1iconswin_1, _wedge2iconswin_1, _wedge3iconswin_1, _wedge4iconswin_1, _wedge5iconswin_1, _wedge6iconswin_1, _wedge7iconswin_1, _wedge8iconswin_1, _wedge9iconswin_1, _wedge10iconswin_1 },
-                coins: new List<BitmapTextNode>
+                coinsNodes: new List<BitmapTextNode>
                     { _sector1txt_rewardtxt1coinsTxt, _sector2txt_rewardtxt1coinsTxt, _sector3txt_rewardtxt1coinsTxt, _sector4txt_rewardtxt1coinsTxt, _sector5txt_rewardtxt1coinsTxt, _sector6txt_rewardtxt1coinsTxt, _sector7txt_rewardtxt1coinsTxt, _sector8txt_rewardtxt1coinsTxt, _sector9txt_rewardtxt1coinsTxt, _sector10txt_rewardtxt1coinsTxt },
                 rewardNodes: new List<ContainerNode>
                     { _wedge1iconswin_1holder, _wedge2iconswin_1holder, _wedge3iconswin_1holder, _wedge4iconswin_1holder, _wedge5iconswin_1holder, _wedge6iconswin_1holder, _wedge7iconswin_1holder, _wedge8iconswin_1holder, _wedge9iconswin_1holder, _wedge10iconswin_1holder }
                 );
 
             _upgradedSectors = new PetWheelSectorsView(
-                wins: new List<ControlNode>
+                sectors: new List<ControlNode>
                     { _wedge1iconswin_2, _wedge2iconswin_2, _wedge3iconswin_2, _wedge4iconswin_2, _wedge5iconswin_2, _wedge6iconswin_2, _wedge7iconswin_2, _wedge8iconswin_2, _wedge9iconswin_2, _wedge10iconswin_2 },
-                coins: new List<BitmapTextNode>
+                coinsNodes: new List<BitmapTextNode>
                     { _sector1txt_rewardtxt2coinsTxt, _sector2txt_rewardtxt2coinsTxt, _sector3txt_rewardtxt2coinsTxt, _sector4txt_rewardtxt2coinsTxt, _sector5txt_rewardtxt2coinsTxt, _sector6txt_rewardtxt2coinsTxt, _sector7txt_rewardtxt2coinsTxt, _sector8txt_rewardtxt2coinsTxt, _sector9txt_rewardtxt2coinsTxt, _sector10txt_rewardtxt2coinsTxt },
                 rewardNodes: new List<ContainerNode>
                     { _wedge1iconswin_2holder, _wedge2iconswin_2holder, _wedge3iconswin_2holder, _wedge4iconswin_2holder, _wedge5iconswin_2holder, _wedge6iconswin_2holder, _wedge7iconswin_2holder, _wedge8iconswin_2holder, _wedge9iconswin_2holder, _wedge10iconswin_2holder }

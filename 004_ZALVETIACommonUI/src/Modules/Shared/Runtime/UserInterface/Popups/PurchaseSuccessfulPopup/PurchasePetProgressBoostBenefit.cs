@@ -28,7 +28,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
 
         public void PostInitialize(TimeSpan duration)
         {
-            _treatPoints.TextRenderer.Text = duration.ToMinutesOrHoursDurationWord();
+            _treatPoints.TextRenderer.Text = duration.ToMinutesOrHoursDurationWord(1);
         }
 
         public ContainerNode ExtractContainer()

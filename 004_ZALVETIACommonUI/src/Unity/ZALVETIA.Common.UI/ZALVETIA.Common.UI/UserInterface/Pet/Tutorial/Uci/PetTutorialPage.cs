@@ -5,6 +5,7 @@ using Slots.Common.Scene.Resources;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 using Monosyne.Ext;
 
 namespace ZALVETIA.Common.UI.UserInterface.PetCommon.Tutorial
@@ -32,7 +33,7 @@ namespace ZALVETIA.Common.UI.UserInterface.PetCommon.Tutorial
       var utcTime = ConstantsAndOverrides.UnixTime.AddSeconds(featureEndDate);
       var localTime = utcTime.ToLocalTime();
       _date.TextRenderer.Text = $"{localTime.ToString("MMMM", CultureInfo.InvariantCulture)} {localTime.Day}";
-      var dayString = localTime.Day.ToOrdinal();
+      var dayString = ((long)localTime.Day).ToOrdinalString();
       _superscriptCharacters.TextRenderer.Text = dayString.Substring(dayString.Length - 2);
       DateContainer_Show();
     }
