@@ -55,6 +55,17 @@ namespace Monosyne.Events
     public class LongTouchEvent : AbstractTouchEvent { public LongTouchEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
 }
 
+namespace Monosyne
+{
+    /// <summary>Helpers for the engine's event delegates.</summary>
+    public static class DelegateHelper
+    {
+        /// <summary>Calls the action when the event is one of that kind.</summary>
+        public static bool FilterEvent<T>(Monosyne.Events.AbstractTouchEvent e, Action action) where T : Monosyne.Events.AbstractTouchEvent
+            => e != null && e.FilterEvent<T>(action);
+    }
+}
+
 namespace Monosyne.Events.Filters
 {
     /// <summary>Calls an action when a named event comes.</summary>

@@ -131,7 +131,9 @@ namespace Monosyne.Scene.V3.Layout
     /// <summary>A sprite that takes part in a layout group as one element.</summary>
     public class SpriteLayoutElementNode : SpriteNode, Monosyne.Layouts.ILayoutElementHolder
     {
+        public SpriteLayoutElementNode() { LayoutElementInterface = new Monosyne.Layouts.Elements.BoundsLayoutElement(this); }
         public LayoutElement LayoutElement { get; } = new LayoutElement();
+        public Monosyne.Layouts.Elements.ILayoutElement LayoutElementInterface { get; }
     }
 }
 

@@ -218,7 +218,28 @@ namespace Monosyne.Scene
 namespace Monosyne.Layouts
 {
     /// <summary>A node (or control) that a layout group can hold as one of its elements.</summary>
-    public interface ILayoutElementHolder { }
+    public interface ILayoutElementHolder
+    {
+        /// <summary>The element that the layout group lays out for it.</summary>
+        Monosyne.Layouts.Elements.ILayoutElement LayoutElementInterface { get; }
+    }
+}
+
+namespace Monosyne.Layouts.Elements
+{
+    /// <summary>One element of a layout group: the rectangle the layout gives it.</summary>
+    public interface ILayoutElement
+    {
+        void GetCalculatedRect(out Rectangle rect);
+    }
+
+    /// <summary>An element whose rectangle is its node's bounds.</summary>
+    public class BoundsLayoutElement : ILayoutElement
+    {
+        public BoundsLayoutElement(AbstractNode node) { Node = node; }
+        public AbstractNode Node { get; }
+        public void GetCalculatedRect(out Rectangle rect) => rect = new Rectangle(Node.TransformModel.Position, Node.BoundingRect.Size());
+    }
 }
 
 namespace Monosyne.Scene.V3.Layout
@@ -283,7 +304,9 @@ namespace Monosyne.Scene.V3.Layout
 
     public class BoundsLayoutElementNode : ControlNode, Monosyne.Layouts.ILayoutElementHolder
     {
+        public BoundsLayoutElementNode() { LayoutElementInterface = new Monosyne.Layouts.Elements.BoundsLayoutElement(this); }
         public LayoutElement LayoutElement { get; } = new LayoutElement();
+        public Monosyne.Layouts.Elements.ILayoutElement LayoutElementInterface { get; }
     }
 
     public class TextLayoutElementNode : BoundsLayoutElementNode { }

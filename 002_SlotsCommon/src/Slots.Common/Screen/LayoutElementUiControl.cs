@@ -9,7 +9,11 @@ namespace Slots.Common.Screen
     {
         protected LayoutElementUiControlBase(AbstractNode rootNode) : base(rootNode)
         {
+            LayoutElementInterface = new Monosyne.Layouts.Elements.BoundsLayoutElement(this);
         }
+
+        /// <summary>The control as its layout group's element: its bounds.</summary>
+        public Monosyne.Layouts.Elements.ILayoutElement LayoutElementInterface { get; }
     }
 
     /// <summary>A layout element control whose scene object is a bounds layout element: its bounds are the control's.</summary>

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
+using Slots.Common.Analytics.SessionTracking;
 using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using System.Linq;

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.Model.VideoStreaming;
 using Monosyne;
 using Monosyne.Ext;
+using Events = Monosyne.Events;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
