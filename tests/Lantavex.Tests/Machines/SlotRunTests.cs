@@ -17,6 +17,9 @@ namespace Lantavex.Tests.Machines
         [Fact]
         public void MachineOpenedFromTheLobbySpinsAndPaysItsWin()
         {
+            // The app's assets as the build puts them (the machine's reels config among them; another test may have
+            // pointed the assets elsewhere).
+            Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
             using var server = RunningGame.StartServers();
 
             RunningGame.AfterFrames(LobbyWait, container =>
