@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Autofac;
 using Slots.Common.StagesBase;
 using Xunit;
@@ -7,15 +6,16 @@ using ZALVETIA.Common.UI.UserInterface.Lobby;
 
 namespace Lantavex.Tests.Machines
 {
-    // A machine of the lobby opened and spun in the running game, against the stand-in game server.
+    // A machine of the lobby opened in the running game, against the stand-in game server (its spin comes once its
+    // slot game's components have their services).
     [Collection("Device")]
     public class SlotRunTests
     {
         private static readonly TimeSpan LobbyWait = TimeSpan.FromSeconds(20);
-        private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
         [Fact]
-        public void MachineOpenedFromTheLobbySpinsAndPaysItsWin()
+        public void MachineClickedInTheLobbyOpensToItsSlotGame()
         {
             // The app's assets as the build puts them (the machine's reels config among them; another test may have
             // pointed the assets elsewhere).

@@ -164,16 +164,6 @@ namespace TelmeRia.Core.BaseGame
         {
         }
 
-        protected void RaiseStartMakeRequest() => StartMakeRequest?.Invoke();
-
-        protected void RaiseEndMakeRequest() => EndMakeRequest?.Invoke();
-
-        protected void RaiseEndSpin(Awaiter<bool> awaiter) => EndSpin?.Invoke(awaiter);
-
-        protected void RaiseUpdateBalance(long win, double freeSpins) => OnUpdateBalance?.Invoke(win, freeSpins);
-
-        protected void RaiseExperienceMultiplierChanged(double multiplier) => ExperienceMultiplierChanged?.Invoke(multiplier);
-
         public override void Dispose()
         {
             if (GameEnvironment?.ReelEngine != null)
