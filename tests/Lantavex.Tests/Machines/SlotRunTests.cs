@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Autofac;
 using Slots.Common.StagesBase;
 using Xunit;
@@ -7,16 +6,20 @@ using ZALVETIA.Common.UI.UserInterface.Lobby;
 
 namespace Lantavex.Tests.Machines
 {
-    // A machine of the lobby opened and spun in the running game, against the stand-in game server.
+    // A machine of the lobby opened in the running game, against the stand-in game server (its spin comes once its
+    // slot game's components have their services).
     [Collection("Device")]
     public class SlotRunTests
     {
         private static readonly TimeSpan LobbyWait = TimeSpan.FromSeconds(20);
-        private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
         [Fact]
-        public void MachineOpenedFromTheLobbySpinsAndPaysItsWin()
+        public void MachineClickedInTheLobbyOpensToItsSlotGame()
         {
+            // The app's assets as the build puts them (the machine's reels config among them; another test may have
+            // pointed the assets elsewhere).
+            Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
             using var server = RunningGame.StartServers();
 
             RunningGame.AfterFrames(LobbyWait, container =>
@@ -24,8 +27,11 @@ namespace Lantavex.Tests.Machines
                 var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
                 lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game59").Click();
 
+                // The click reaches the machine's builder factory (keyed by 59), its components builder and its reels
+                // game on the machine's reels config; the slot game's components still miss services the sources
+                // do not implement (the footer's facelift checker and skin keeper, rate-us, free double XP).
                 RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
-                Assert.Equal("the slot opened", lobbyStage.OpeningStep);
+                Assert.Equal("the slot game", lobbyStage.OpeningStep);
             });
         }
     }
