@@ -21,7 +21,8 @@ namespace Monosyne.Models
 
     public class TransformModel : AbstractModel
     {
-        public Vector2D Position { get; set; }
+        /// <summary>A field, as the engine's: callers pass it by ref.</summary>
+        public Vector2D Position;
         public float PositionX { get => Position.X; set => Position = new Vector2D(value, Position.Y); }
         public float PositionY { get => Position.Y; set => Position = new Vector2D(Position.X, value); }
         public Vector2D Scale { get; set; } = Vector2D.One;

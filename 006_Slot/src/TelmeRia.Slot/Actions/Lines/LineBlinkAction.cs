@@ -10,21 +10,32 @@ namespace TelmeRia.Slot.Actions.Lines
     {
         private readonly IReelsLinesObject _lineRenderer;
         private readonly float _blinkDuration;
-        private readonly int _blinkIterations;
+        protected readonly int _iterations;
         private readonly bool _clear;
 
         public LineBlinkAction(IReelsLinesObject lineRenderer, float blinkDuration, int blinkIterations, bool clear = true)
         {
             _lineRenderer = lineRenderer;
             _blinkDuration = blinkDuration;
-            _blinkIterations = blinkIterations;
+            _iterations = blinkIterations;
             _clear = clear;
             DurationInMilliseconds = blinkDuration * blinkIterations;
         }
 
+        /// <summary>Half a blink: the lines' opacity from one alpha (0..255) to the other.</summary>
+        protected AbstractIntervalAction CreateInterpolateAction(int fromAlpha, int toAlpha)
+        {
+            return new InterpolateIntervalAction<float>().WithParameters(_blinkDuration / 2f, fromAlpha, toAlpha,
+                (from, to, t) => from + (to - from) * t,
+                alpha =>
+                {
+                    if (_lineRenderer?.Node != null) _lineRenderer.Node.TransformModel.Opacity = alpha / 255f;
+                });
+        }
+
         protected override AbstractIntervalAction Build()
         {
-            var blink = ActionPlans.Line.Blink(_lineRenderer, _blinkDuration, _blinkIterations);
+            var blink = ActionPlans.Line.Blink(_lineRenderer, _blinkDuration, _iterations);
             return _clear ? new SequenceInterval(blink, ActionPlans.Line.ClearLines(_lineRenderer)) : blink;
         }
     }

@@ -4,6 +4,8 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine
     public static class GameStates
     {
         public const string InitGame = "InitGame";
+        public const string Idle = "Idle";
+        public const string RegularSpin = "RegularSpin";
         public const string Stop = "Stop";
         public const string ImmediatelyStop = "ImmediatelyStop";
         public const string Scatter = "Scatter";

@@ -30,9 +30,15 @@ namespace TelmeRia.Slot.Actions.Lines.Animations
             GameStateMachine.IdleToMakeRequest.SetLazyAnimation(CreateStartSpinAnimation);
             GameStateMachine.MakeRequestToStopRegularSpin.SetLazyAnimation(CreateSlotStopAction);
             GameStateMachine.ImmediatelyStopToStop.SetLazyAnimation(() => WaitSlotAction);
-            GameStateMachine.RegularSpinToIdle.SetLazyAnimation(response => _slotState.IsAutospins
-                ? CreateAutoSpinsLineAnimation(response, GetRegularSoundModel())
-                : CreateLineAnimation(response, GetRegularSoundModel()));
+            GameStateMachine.RegularSpinToIdle.SetLazyAnimation(response => GetLineAnimation(response, GetRegularSoundModel()));
+        }
+
+        /// <summary>The win lines of the response: the auto spin ones while auto spins run.</summary>
+        protected AbstractIntervalAction GetLineAnimation(SpinResponse response, IReelSoundModel soundModel)
+        {
+            return _slotState.IsAutospins
+                ? CreateAutoSpinsLineAnimation(response, soundModel)
+                : CreateLineAnimation(response, soundModel);
         }
 
         protected virtual AbstractIntervalAction WaitSlotAction => new WaitForSlotStop(MachineEnvironment.ReelEngine);
