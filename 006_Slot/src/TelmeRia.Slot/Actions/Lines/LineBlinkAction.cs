@@ -22,6 +22,17 @@ namespace TelmeRia.Slot.Actions.Lines
             DurationInMilliseconds = blinkDuration * blinkIterations;
         }
 
+        /// <summary>Half a blink: the lines' opacity from one alpha (0..255) to the other.</summary>
+        protected AbstractIntervalAction CreateInterpolateAction(int fromAlpha, int toAlpha)
+        {
+            return new InterpolateIntervalAction<float>().WithParameters(_blinkDuration / 2f, fromAlpha, toAlpha,
+                (from, to, t) => from + (to - from) * t,
+                alpha =>
+                {
+                    if (_lineRenderer?.Node != null) _lineRenderer.Node.TransformModel.Opacity = alpha / 255f;
+                });
+        }
+
         protected override AbstractIntervalAction Build()
         {
             var blink = ActionPlans.Line.Blink(_lineRenderer, _blinkDuration, _iterations);
