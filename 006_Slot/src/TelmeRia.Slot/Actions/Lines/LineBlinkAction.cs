@@ -39,11 +39,5 @@ namespace TelmeRia.Slot.Actions.Lines
             return _clear ? new SequenceInterval(blink, ActionPlans.Line.ClearLines(_lineRenderer)) : blink;
         }
 
-        /// <summary>Takes the drawn lines' alpha from one value to the other (0..255) in half a blink.</summary>
-        protected AbstractIntervalAction CreateInterpolateAction(int from, int to)
-        {
-            return new InterpolateIntervalAction<float>().WithParameters(_blinkDuration / 2f, from, to, (a, b, t) => a + (b - a) * t,
-                alpha => { if (_lineRenderer?.Node != null) _lineRenderer.Node.TransformModel.Opacity = alpha / 255f; });
-        }
     }
 }
