@@ -13,8 +13,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
     class ParametricLandingAnimationComponent<TLandingAnimator> : BaseLandingAnimationComponent<TLandingAnimator>
         where TLandingAnimator : BaseLandingAnimator
     {
-        private readonly int _minIconsToWin;
-        private readonly int[] _maxIconOnReel;
+        protected readonly int _minIconsToWin;
+        protected readonly int[] _maxIconOnReel;
 
         public ParametricLandingAnimationComponent(IList<int> enginesIndexes,
             bool playLandingAfterStopPressed,

@@ -1,7 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.BaseGame.WinAnalyzer;
-using TelmeRia.Core.IconManipulation;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot401.Features.Shake;
@@ -10,7 +8,6 @@ using Monosyne.Common;
 using Monosyne.Components;
 using ReelsEngine;
 using Slots.Common.Machines;
-using Slots.Common.SlotEvents.Events;
 using System;
 using System.Collections.Generic;
 
