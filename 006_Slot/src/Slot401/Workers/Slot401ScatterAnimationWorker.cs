@@ -13,6 +13,7 @@ using TelmeRia.Slot.Slot.Slot377.Animations;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;
+using Slots.Common.Helpers;
 
 namespace TelmeRia.Slot.Slot.Slot401.Workers
 {

@@ -51,11 +51,11 @@ namespace TelmeRia.Slot.Slot.Slot367.Animations
 
             if (isRegularWin)
             {
-                actions.Add(new PlaySoundAction(WinSound));
+                actions.Add(new PlaySoundAction(WinLinesSound));
 
-                AllLinesBlinkAnimation(actions);
+                actions.Add(AllLinesBlinkAction());
 
-                actions.Add(new StopSoundAction(WinSound));
+                actions.Add(new StopSoundAction(WinLinesSound));
             }
 
             if (isScatterWin)
