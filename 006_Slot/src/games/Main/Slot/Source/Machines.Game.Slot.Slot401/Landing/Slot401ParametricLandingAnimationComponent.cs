@@ -9,7 +9,6 @@ using Monosyne.Common;
 using Monosyne.Components;
 using ReelsEngine;
 using Slots.Common.Machines;
-using Slots.Common.SlotEvents.Events;
 using System;
 using System.Collections.Generic;
 
