@@ -1,6 +1,5 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.IconManipulation;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot401.Features.Shake;
