@@ -53,7 +53,7 @@ namespace TelmeRia.Slot.Slot.Slot348.FreeSpins
         public Slot348WalkingIconsDataProvider(IResponseProvider<SpinResponse> responseProvider, ISlot348IconsConfig iconsConfig)
         {
             _responseProvider = responseProvider;
-            _winningIconIds = iconsConfig.CashIconsIds.Union(iconsConfig.WildIconId).ToList();
+            _winningIconIds = iconsConfig.CashIconsIds.Union(new[] { iconsConfig.WildIconId }).ToList();
         }
 
 

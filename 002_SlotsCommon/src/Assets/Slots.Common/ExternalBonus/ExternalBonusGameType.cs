@@ -37,6 +37,9 @@ namespace Slots.Common.ExternalBonus
         [Value(@"UnicornFortuneWheelBonus")] UnicornFortuneWheelBonus = 30,
         [Value(@"BurstingInAirBonus")] BurstingInAirBonus = 31,
         [Value(@"ElephantFeverBonus")] ElephantFeverBonus = 32,
-        [Value(@"MerryGiftMas")] MerryGiftMas = 33
+        [Value(@"MerryGiftMas")] MerryGiftMas = 33,
+        [Value(@"Slot333")] Slot333 = 34,
+        [Value(@"Slot372")] Slot372 = 35,
+        [Value(@"Bonus09")] Bonus09 = 36
     }
 }

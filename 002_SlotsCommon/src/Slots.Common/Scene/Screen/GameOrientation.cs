@@ -17,6 +17,7 @@ namespace Slots.Common.Screen
         portrait = Portrait,
         PORTRAIT = Portrait,
         VERTICAL = Portrait,
-        UseSettings = Landscape
+        UseSettings = Landscape,
+        CustomOrientation = Landscape
     }
 }

@@ -98,6 +98,9 @@ namespace Slots.Common.Slot.DynamicAssets
         [Value("Art_FreeSpinsEndPopup")]
         FreeSpinsEndPopup = EndFreeSpinsPopup,
 
+        [Value("Art_FreeSpinsEndPopup")]
+        FreeSpinsEnd = EndFreeSpinsPopup,
+
         [Value("Art_FreeSpinsStartPopup")]
         FreeSpinsStartPopup = StartFreeSpinsPopup,
 

@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot320.Footer
         public override void Handle(SlotEvents.Win message)
         {
             if (!_reSpinsCondition.IsSatisfied(_responseProvider.Current, _responseProvider.Previous))
-                SetWin(message.Count, message.FreeSpinsAmount);
+                SetWin(message.Count, (long)message.FreeSpinsAmount);
         }
 
         public override void Handle(UpdateCount message)

@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot379
 		protected override void DefineSlotParams()
 		{
 			int num = _config.ParamsConfig.ReelCount * _config.ParamsConfig.LineCount;
-			Enumerable.Range(0, num).ForEach(delegate
+			Enumerable.Range(0, num).ForEach(delegate(int index)
 			{
 				Params.Add(CreateSingleEngine());
 			});

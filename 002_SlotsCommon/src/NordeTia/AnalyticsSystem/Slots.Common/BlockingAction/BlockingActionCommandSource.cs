@@ -12,6 +12,9 @@ namespace Slots.Common.BlockingAction
         Slot = 8,
         System = 9,
         Popup = 10,
-        FreeSpinsStartAutoCloseWithButtonController = 11
+        FreeSpinsStartAutoCloseWithButtonController = 11,
+        Feature = 12,
+        NetworkResponse = 13,
+        SlotIcons = 14
     }
 }

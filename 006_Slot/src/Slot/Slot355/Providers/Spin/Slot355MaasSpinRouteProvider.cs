@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Providers.Spin
 
             target.WinLines = _winLinesProvider.ConvertObject(source.Combinations);
             target.WinAmount = source.WinInfo.WinAmount;
-            target.WinType = EnumExtensions.ParseValuedEnum(source.WinType.WinType, ExtraWinType.None);
+            target.WinType = source.WinType.WinType.ParseValuedEnum(ExtraWinType.None);
             target.BalanceInCoins = source.UserBalance.BalanceInCoins;
             target.NewFreeSpinCount = source.FreeSpinWon?.Amount ?? 0;
             target.AverageBet = source.AverageBet;

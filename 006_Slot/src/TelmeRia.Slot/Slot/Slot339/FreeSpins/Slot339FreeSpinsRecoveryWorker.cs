@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot339.FreeSpins
 
         public Task DoWorkAsync(CancellationToken token)
         {
-            _eventAggregator.SendMessage<End>();
+            _eventAggregator.SendMessage<TelmeRia.Core.EventArgs.FreeSpins.End>();
 
             SpinResponse spinResponse = _startGameResponseProvider.Response.SpinResponse;
 

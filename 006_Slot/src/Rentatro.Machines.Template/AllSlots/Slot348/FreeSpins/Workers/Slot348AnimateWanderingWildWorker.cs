@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot348.FreeSpins.Workers
             await _framePulse.StartActionSafeAsync(
                     new SeriesAction(new ParallelInterval(new LazyTaskAction(t => AnimateGenieAsync(prizeType, token), token),
                         new LazyTaskAction(t => _walkingIconsController.RevealPrizeAsync(token), token)),
-                        new DelayAction(scale: 1000)), token)
+                        new DelayAction(1000)), token)
                 .WithCancellation(token);
             _walkingIconsController.ReplaceIcons();
             _walkingIconsController.RemoveIcons();

@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot369.Providers.FreeSpins
             target.ViewReels = _reelsProvider.ConvertObject(source.GameField).Transpose();
             target.WinAmount = source.WinInfo.WinAmount;
             target.SocialJackpot = source.SocialJackpot;
-            target.WinType = target.WinType = EnumExtensions.ParseValuedEnum(source.WinType.WinType, ExtraWinType.NoExtra, true);
+            target.WinType = target.WinType = source.WinType.WinType.ParseValuedEnum(ExtraWinType.NoExtra, true);
 
             if (source.FreeSpins != null)
             {

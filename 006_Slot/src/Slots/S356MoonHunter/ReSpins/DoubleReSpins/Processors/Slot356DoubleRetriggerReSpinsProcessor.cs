@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Processors
         public Task ProcessAsync(CancellationToken token)
         {
             _counterUiController.Update(_responseProvider.Current.ReSpinCount.ToString());
-            return GameTimer.Wait(CounterDelay, ct: token).WithCancellation(token);
+            return GameTimer.Wait(CounterDelay, token: token).WithCancellation(token);
         }
     }
 }

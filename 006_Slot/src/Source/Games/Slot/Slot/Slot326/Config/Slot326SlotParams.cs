@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot326.Config
                 _engineDetector
             });
 
-            var winLinesCount = _slotConfig.LineCount.Pow(_slotConfig.ReelCount);
+            var winLinesCount = (int)System.Math.Pow(_slotConfig.LineCount, _slotConfig.ReelCount);
             
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize,
                 new WinLinesMapping(1, winLinesCount), inActivityDetector));

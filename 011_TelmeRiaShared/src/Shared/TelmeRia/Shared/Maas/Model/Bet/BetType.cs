@@ -20,6 +20,17 @@ namespace TelmeRia.Shared.Maas.Model.Bet
         Free = Coins,
         FreeBet = None,
         Real = Coins,
-        BetTypeTotal = Coins
+        BetTypeTotal = Coins,
+        Typed = Coins,
+        Edited = Coins,
+        UNKNOWN = None,
+        FIXED_BET = Coins,
+        CASH = None,
+        AMOUNT = Coins,
+        CreditAmount = None,
+        Lines = None,
+        TotalBet = Coins,
+        ReelsBet = None,
+        TypeBet = Coins
     }
 }
