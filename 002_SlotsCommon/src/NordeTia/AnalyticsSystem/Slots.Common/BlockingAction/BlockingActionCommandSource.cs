@@ -14,6 +14,9 @@ namespace Slots.Common.BlockingAction
         Popup = 10,
         SlotLogic = 11,
         FreeSpin = 12,
-        FreeSpinsStartAutoCloseWithButtonController = 13
+        FreeSpinsStartAutoCloseWithButtonController = 13,
+        Feature = 14,
+        NetworkResponse = 15,
+        SlotIcons = 16
     }
 }
