@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Bugs.Animations
             int line = resultItem.Line;
             ControlNode anchor = _reelAnimObjects.First(x => x.Reel == reel && x.Line == line).Holder;
 
-            if (resultItem.Feature.FeatureType == RandomFeatureType.Jackpot)
+            if (resultItem.Feature.FeatureType == RandomFeatureType.JACKPOT)
             {
                 string color = Slot205Constants.BugColors[multiplierValue];
                 Slot205JackpotAnimationControl animation = _animationsPool.GetJackpotAnimation();

@@ -49,6 +49,15 @@ public interface IGraphicsSlotParams
 public enum FooterType
 {
     Default,
+    WinLinesBalance,
+    Referent,
+    Lines,
+    Standard,
+    Horizontal,
+    BankSlotFooter,
+    BonusScatter,
+    TopRightTransparent,
+    ScatterMinigame,
     Multiplier,
     BigButtons,
     WithoutLines,

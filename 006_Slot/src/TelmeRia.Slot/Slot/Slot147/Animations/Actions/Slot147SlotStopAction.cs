@@ -5,6 +5,7 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
+using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot147.Animations.Actions
 {
@@ -19,6 +20,16 @@ namespace TelmeRia.Slot.Slot.Slot147.Animations.Actions
             IReelAnimationActivator anticipatorActivator, IList<ILandingAnimator> landingAnimators)
             : base(engineIndex, engine, viewReels, spinConfig, anticipationConfig, sounds, anticipatorActivator,
                 landingAnimators, spinConfig.UseAnticipation)
+        {
+        }
+
+        /// <summary>Anticipated or not as the caller says, with the sound that starts the anticipation.</summary>
+        public Slot147SlotStopAction(int engineIndex, IReelEngine engine, List<List<int>> viewReels,
+            ISpinConfig spinConfig, IAnticipationConfig anticipationConfig, IReelSoundModel sounds,
+            IReelAnimationActivator anticipatorActivator, IList<ILandingAnimator> landingAnimators,
+            bool isUseAnticipation, SoundPlayerNode anticipationSound = null)
+            : base(engineIndex, engine, viewReels, spinConfig, anticipationConfig, sounds, anticipatorActivator,
+                landingAnimators, isUseAnticipation, anticipationSound)
         {
         }
     }

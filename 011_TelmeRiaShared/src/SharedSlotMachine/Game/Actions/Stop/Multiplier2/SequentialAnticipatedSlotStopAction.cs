@@ -26,14 +26,14 @@ namespace TelmeRia.Slot.Actions.Stop
         public SequentialAnticipatedSlotStopActionWithLandingAnimation(int engineIndex, IReelEngine engine,
             List<List<int>> viewReels, ISpinConfig spinConfig, IAnticipationConfig anticipationConfig,
             IReelSoundModel sounds, IReelAnimationActivator anticipatorActivator,
-            IList<ILandingAnimator> landingAnimators, bool isUseAnticipation,
-            SoundPlayerNode startAnticipationSound = null) : base(engine, viewReels, spinConfig, anticipationConfig,
+            IList<ILandingAnimator> landingAnimators, bool isUseAnticipation = true,
+            SoundPlayerNode anticipationSound = null) : base(engine, viewReels, spinConfig, anticipationConfig,
             sounds, anticipatorActivator)
         {
             _engineIndex = engineIndex;
             _landingAnimators = landingAnimators;
             _isUseAnticipation = isUseAnticipation;
-            _startAnticipationSound = startAnticipationSound;
+            _startAnticipationSound = anticipationSound;
         }
 
         protected override bool DoesReelNeedToBeAnticipated(int reel)
