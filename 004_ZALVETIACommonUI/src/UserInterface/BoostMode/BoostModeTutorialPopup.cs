@@ -1,7 +1,6 @@
 namespace ZALVETIA.Common.UI.UserInterface.BoostMode.Tutorial
 {
     using System.Threading.Tasks;
-    using ZALVETIA.Common.Model.Tutorial;
     using ZALVETIA.Common.Model.Utils;
     using ZALVETIA.Common.UI.UserInterface.Popups;
     using ZALVETIA.Common.UserInterface.BoostMode.Tutorial;
