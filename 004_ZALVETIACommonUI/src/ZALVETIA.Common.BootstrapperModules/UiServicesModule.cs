@@ -5,6 +5,8 @@ using Slots.Common.Navigation;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
 
+using ZALVETIA.Common.UI.UserInterface.Challenges.Custom;
+using ZALVETIA.Common.UserInterface.Challenges.Custom;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ZALVETIA.Common.UserInterface.Factory;
 using ZALVETIA.Common.UserInterface.Overlay;
@@ -23,6 +25,7 @@ namespace ZALVETIA.Common.BootstrapperModules
             builder.RegisterType<UiControlFactory>().As<IUiControlFactory>().SingleInstance();
             builder.RegisterType<LoadingOverlayController>().As<ILoadingOverlayController>().SingleInstance();
             builder.RegisterType<ScreenFactory>().As<IScreenFactory>().SingleInstance();
+            builder.RegisterType<CustomChallengeScreenFactory>().As<ICustomChallengeScreenFactory>().SingleInstance();
             builder.RegisterType<StageHolder>().AsSelf().As<IStageHolder>().SingleInstance();
             builder.RegisterType<LobbyStage>();
             builder.RegisterType<NavigationStackService>().As<INavigationStackService>().SingleInstance();
