@@ -1,7 +1,6 @@
 using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.DrawOrder;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions.Lines;

@@ -2,7 +2,6 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.Reels.Scrolling;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;

@@ -5,7 +5,6 @@ namespace TelmeRia.Slot.RespinsSlot
     using TelmeRia.Shared.Slot;
     using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
     using TelmeRia.Slot.SlotCommon;
-    using TelmeRia.Slot.SlotCommon.Components;
 
     public class RespinsFreeSpinsBgSoundComponent : AlternativeCustomFreeSpinsBgSoundComponent
     {

@@ -3,7 +3,6 @@ using TelmeRia.Slot.Components;
 namespace TelmeRia.Shared.Slot.Components.BackgroundSound
 {
     using TelmeRia.Slot.Common.Infra;
-    using TelmeRia.Slot.Reels;
     using System.Threading.Tasks;
     using Slots.Common;
     using Slots.Common.Scene;

@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Components.InGameBonus
 
         public abstract Task<TProcessItemResult> ProcessNextAsync(TProcessItem item);
         public abstract Task EndAsync();
-        protected async Task<TBonusResponse> DoRequestAsync(int selection, BonusAction action = BonusAction.Normal, ApiRequest.Cheat cheat = ApiRequest.Cheat.Disabled)
+        protected async Task<TBonusResponse> DoRequestAsync(int selection, BonusAction action = BonusAction.BonusGameChoose, ApiRequest.Cheat cheat = ApiRequest.Cheat.NoCheat)
         {
             try
             {
