@@ -175,7 +175,7 @@ namespace TelmeRia.Core
     }
 
     /// <summary>The reels of a slot: an entity per cell, spun and stopped reel by reel.</summary>
-    public class ReelEngine : IReelEngine, IDisposable
+    public class ReelEngine : IReelEngine
     {
         private readonly HashSet<int> _spinning = new HashSet<int>();
         private readonly Dictionary<Entity, string> _animations = new Dictionary<Entity, string>();
@@ -225,6 +225,13 @@ namespace TelmeRia.Core
         /// <summary>The frame tick. The stand-in's reels stop and animate at once, so a tick has nothing to move.</summary>
         public virtual void Update(GameTime gameTime) => EntitiesEngine.Update(gameTime);
 
+        /// <summary>The slot is closed: the engine stops telling its listeners.</summary>
+        public virtual void Dispose()
+        {
+            _spinning.Clear();
+            _animations.Clear();
+        }
+
         /// <summary>The reels now spinning.</summary>
         public IReadOnlyCollection<int> SpinningReels => _spinning;
         /// <summary>The animation an entity plays (till stopped), if any.</summary>
@@ -235,14 +242,6 @@ namespace TelmeRia.Core
         public event Action<int> ReelDirectionChange;
         public event Action SlotsStoped;
         public event Action SlotsAccelerated;
-
-        /// <summary>The slot closes: the reels stop and keep no animations.</summary>
-        public virtual void Dispose()
-        {
-            _spinning.Clear();
-            _animations.Clear();
-            _velocities.Clear();
-        }
 
         public virtual ReelEngine Initialize()
         {

@@ -1,6 +1,9 @@
 using System;
+using Monosyne;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
+using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
+using ReSpins = TelmeRia.Core.EventArgs.ReSpins;
 
 namespace TelmeRia.Core.BaseGame
 {
@@ -46,7 +49,7 @@ namespace TelmeRia.Core.BaseGame
     /// The reel game of a slot with one reel engine: on start it takes its environment and builds its game logic, the
     /// animations of the state machine's transitions for regular spins, auto spins, free spins and re-spins.
     /// </summary>
-    public partial class BaseReelsGame : AbstractReelsGame
+    public class BaseReelsGame : AbstractReelsGame
     {
         public BaseReelsGame(IGameConfig gameConfig)
         {
@@ -69,6 +72,40 @@ namespace TelmeRia.Core.BaseGame
         /// <summary>Raised when a spin wins a bonus game.</summary>
         public event Action Bonus;
 
+        /// <summary>Raised when the spin request goes out, and when its response is back.</summary>
+        public event Action StartMakeRequest;
+        public event Action EndMakeRequest;
+
+        /// <summary>Raised when a spin has ended (the reels stopped, its win shown); the slot holds the awaiter while it runs its components.</summary>
+        public event Action<Awaiter<bool>> EndSpin;
+
+        public event Action<FreeSpins.Start> StartFreeSpins;
+        public event Action<FreeSpins.Recovery> FreeSpinRecovery;
+        public event Action<FreeSpins.End> EndFreeSpins;
+        public event Action<FreeSpins.UpdateCount> OnUpdateFreeSpinCount;
+        public event Action<ReSpins.Start> ReSpinStart;
+        public event Action<ReSpins.Recovery> ReSpinRecovery;
+        public event Action<ReSpins.Last> LastReSpin;
+        public event Action<ReSpins.End> EndReSpin;
+
+        /// <summary>The auto spins: each one's count left, and the count when they finished.</summary>
+        public event Action<int> AutoSpin;
+        public event Action<int> AutoSpinsFinished;
+
+        /// <summary>Raised with a spin's win (and the free spins it gave) once the reels stopped.</summary>
+        public event Action<long, double> OnUpdateBalance;
+
+        public event Action OnScatterInResponse;
+        public event Action OnFreeSpinInResponse;
+        public event Action OnBonusInResponse;
+        public event Action OnReSpinInResponse;
+
+        /// <summary>Raised with the experience multiplier of the spin's response.</summary>
+        public event Action<double> ExperienceMultiplierChanged;
+
+        /// <summary>The free spins the player has (set when a feature outside the reels gives some).</summary>
+        public int FreeSpinsCount { get; private set; }
+
         public override void StartGame(GameEnvironment environment, StartGameResponse startGameResp)
         {
             CreateGame(environment);
@@ -82,12 +119,12 @@ namespace TelmeRia.Core.BaseGame
             }
 
             GameEnvironment = environment;
+            environment.GameLogic = GameLogic;
             if (environment.ReelEngine != null)
             {
                 environment.ReelEngine.SlotsStoped += RaiseSlotStop;
             }
 
-            SubscribeStateMachine(environment);
             CreateGameLogic();
         }
 
@@ -117,6 +154,26 @@ namespace TelmeRia.Core.BaseGame
 
         private void RaiseSlotStop() => OnSlotStop?.Invoke();
 
+        public virtual void SetCountFreeSpins(int count)
+        {
+            FreeSpinsCount = count;
+            OnUpdateFreeSpinCount?.Invoke(new FreeSpins.UpdateCount(count, count));
+        }
+
+        public virtual void Update(GameTime time)
+        {
+        }
+
+        protected void RaiseStartMakeRequest() => StartMakeRequest?.Invoke();
+
+        protected void RaiseEndMakeRequest() => EndMakeRequest?.Invoke();
+
+        protected void RaiseEndSpin(Awaiter<bool> awaiter) => EndSpin?.Invoke(awaiter);
+
+        protected void RaiseUpdateBalance(long win, double freeSpins) => OnUpdateBalance?.Invoke(win, freeSpins);
+
+        protected void RaiseExperienceMultiplierChanged(double multiplier) => ExperienceMultiplierChanged?.Invoke(multiplier);
+
         public override void Dispose()
         {
             if (GameEnvironment?.ReelEngine != null)
@@ -124,7 +181,6 @@ namespace TelmeRia.Core.BaseGame
                 GameEnvironment.ReelEngine.SlotsStoped -= RaiseSlotStop;
             }
 
-            UnsubscribeStateMachine();
             base.Dispose();
         }
     }

@@ -3,6 +3,7 @@ using Monosyne;
 using ReelsEngine;
 using ReelsEngine.ReelsSceneObjects;
 using TelmeRia.Core.AnimationActivators;
+using TelmeRia.Core.BaseGame.SlotBehavior;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
@@ -51,8 +52,11 @@ namespace TelmeRia.Core.BaseGame
 
         public AbstractActionPlanBuilder AbstractActionPlanBuilder { get; set; }
 
-        /// <summary>The machine's behaviour for each kind of spin, from its slot params.</summary>
-        public SlotBehavior.SlotBehaviorDescriptionProvider BehaviorDescriptionProvider { get; set; }
+        /// <summary>The reel game's logic, ticked with the slot's frames.</summary>
+        public ReelsGameLogic GameLogic { get; set; }
+
+        /// <summary>What the slot's behaviors are (from the slot's params).</summary>
+        public SlotBehaviorDescriptionProvider BehaviorDescriptionProvider { get; set; }
 
         /// <summary>The game state machine the slot runs (set by its state machine component).</summary>
         public object GameStateMachine { get; set; }

@@ -22,11 +22,6 @@ namespace TelmeRia.Core.BaseGame
             _reelsGame = reelsGame;
         }
 
-        /// <summary>The frame tick: the logic moves on the state machine's events only, so a tick has nothing to do.</summary>
-        public void Update(Monosyne.GameTime time)
-        {
-        }
-
         public void GoTo(ReelsStates state)
         {
             switch (_reelsGame.GameEnvironment?.GameStateMachine)
@@ -38,6 +33,11 @@ namespace TelmeRia.Core.BaseGame
                     stateMachine.Resume();
                     break;
             }
+        }
+
+        /// <summary>The frame tick: the state machine moves on events, not frames, so there is nothing to move here.</summary>
+        public void Update(Monosyne.GameTime time)
+        {
         }
     }
 }

@@ -45,7 +45,6 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents
         public readonly Monosyne.Game SlotsGame;
         public readonly ISlotUiControlFactory SlotUiControlFactory;
         public GameFeatureManager BetManager;
-        public ReelsGameLogic GameLogic => ReelsGame?.GameLogic;
 
         public MachineEnvironment(LoadContext context, ResponseConverter respConverter, ISpinFacade spinFacade, ISlotUiControlFactory slotUiControlFactory, IGameConfig gameConfig) : base(context.Game, respConverter)
         {
