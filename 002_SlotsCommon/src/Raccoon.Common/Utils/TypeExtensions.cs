@@ -642,6 +642,12 @@ namespace Slots.Common.Utils
             return items;
         }
 
+        /// <summary>The items as an array (the form its callers write on an array or a list: items.ConvertToArray()).</summary>
+        public static T[] ConvertToArray<T>(this System.Collections.Generic.IEnumerable<T> items)
+        {
+            return items.ToArray();
+        }
+
         public static T[] GetArray<T>(this T value)
         {
             return ConvertToArray(value);
