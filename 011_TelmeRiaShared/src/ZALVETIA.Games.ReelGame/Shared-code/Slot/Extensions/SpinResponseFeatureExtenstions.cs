@@ -309,7 +309,7 @@ namespace TelmeRia.Slot
             return response.GetFeatureValue<MonopolyItem>("BOARD_GAME", null);
         }
 
-        public static int GetAdditionalItemsFeature(this SpinResponse response, int defaultValue)
+        public static int GetAdditionalItemsFeature(this SpinResponse response, int defaultValue = 0)
         {
             var items = response.GetFeatureValues<int>("ADDITIONAL_ITEMS");
             if (items.Count == 1) return items[0];
