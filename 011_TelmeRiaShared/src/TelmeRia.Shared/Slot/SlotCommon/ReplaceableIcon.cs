@@ -37,5 +37,11 @@ namespace TelmeRia.Shared.Slot.SlotCommon
         {
             return new ReplaceableIcon(reelId, lineId, iconId, _reelCount);
         }
+
+        /// <summary>The icon at the position (counted line by line) of the reels.</summary>
+        public ReplaceableIcon Create(int position, int iconId)
+        {
+            return Create(position % _reelCount, position / _reelCount, iconId);
+        }
     }
 }
