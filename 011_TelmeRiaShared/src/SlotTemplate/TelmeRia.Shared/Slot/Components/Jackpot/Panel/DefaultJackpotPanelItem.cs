@@ -37,6 +37,12 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Panel
             return _view.PostStateMachineEventAndWait("win");
         }
 
+        /// <summary>Plays the jackpot's win state to its end.</summary>
+        public System.Threading.Tasks.Task ShowWinAsync(System.Threading.CancellationToken token)
+        {
+            return _view.PostStateMachineEventAsync("win", token);
+        }
+
         private void OnWinAmountChanged(long winAmount)
         {
             UpdateWinAmount(winAmount);
