@@ -55,6 +55,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
             builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
             builder.RegisterType<LastPlayedBetStorage>().AsSelf().As<ILastPlayedBetStorage>().SingleInstance();
+            builder.RegisterType<Slots.Common.Scene.Resources.FaceliftFeatureChecker>().As<Slots.Common.Scene.Resources.IFaceliftFeatureChecker>().SingleInstance();
+            builder.RegisterType<Slots.Common.SpinSkin.SkinableUnitKeeper>().As<Slots.Common.SpinSkin.ISkinableUnitKeeper>().As<Slots.Common.SpinSkin.ISkinableUnitProvider>().SingleInstance();
+            builder.RegisterType<RateUsManager>().As<IRateUsManager>().SingleInstance();
+            builder.RegisterType<NoFreeDoubleXpManager>().As<IFreeDoubleXpManager>().SingleInstance();
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
 

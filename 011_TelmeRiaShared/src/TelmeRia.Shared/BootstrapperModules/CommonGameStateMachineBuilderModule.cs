@@ -24,6 +24,9 @@ using TelmeRia.Slot.SoundsComponents;
 using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.AsyncCommunication.Components;
+using TelmeRia.Shared.Slot.CheatArea.Template;
+using TelmeRia.Shared.Slot.DynamicAssets;
+using TelmeRia.Shared.Slot.Experience;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
@@ -62,6 +65,10 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<FooterSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ConditionProvider>().As<IConditionProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<ExperienceConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
+            builder.RegisterType<SlotDynamicAssetsConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
+            builder.RegisterType<SlotDynamicAssetsContext>().As<ISlotDynamicAssetsContext>().InstancePerLifetimeScope();
+            builder.RegisterType<TouchAreaPlaceholderTemplateProvider>().As<ITouchAreaPlaceholderTemplateProvider>().InstancePerLifetimeScope();
             builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SpinSoundModelsComponent>().InstancePerLifetimeScope();

@@ -16,7 +16,7 @@ namespace TelmeRia.Shared.Slot.Config.NRE
         public StaticConfig StaticConfig { get; private set; } = new StaticConfig();
         public AnticipationConfig AnticipationConfig { get; private set; } = new AnticipationConfig();
         public Dictionary<SpinType, SpinConfig> SpinConfigs { get; private set; } =
-            Enum.GetValues(typeof(SpinType)).Cast<SpinType>().ToDictionary(type => type, type => new SpinConfig());
+            Enum.GetValues(typeof(SpinType)).Cast<SpinType>().Distinct().ToDictionary(type => type, type => new SpinConfig());
 
         public SpinConfig GetSpinConfig(SpinType spinType) => SpinConfigs[spinType];
 
