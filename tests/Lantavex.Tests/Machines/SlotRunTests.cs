@@ -28,8 +28,8 @@ namespace Lantavex.Tests.Machines
                 lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game59").Click();
 
                 // The click reaches the machine's builder factory (keyed by 59), its components builder and its reels
-                // game on the machine's reels config; the slot game's components still miss services the sources
-                // do not implement (the footer's facelift checker and skin keeper, rate-us, free double XP).
+                // game on the machine's reels config; the slot game's footer, rate-us, free double XP and experience
+                // components get their services; the reels' touch area still misses its factory (ITouchAreaFactory).
                 RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
                 Assert.Equal("the slot game", lobbyStage.OpeningStep);
             });

@@ -27,6 +27,7 @@ using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.CheatArea.Template;
 using TelmeRia.Shared.Slot.DynamicAssets;
 using TelmeRia.Shared.Slot.Experience;
+using TelmeRia.Shared.Slot.Footer.Sounds;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
@@ -63,6 +64,7 @@ namespace TelmeRia.Shared.BootstrapperModules
         private static void RegisterComponents(ContainerBuilder builder)
         {
             builder.RegisterType<FooterSoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<FooterSoundModelFactory>().As<IFooterSoundModelFactory>().InstancePerLifetimeScope();
             builder.RegisterType<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ConditionProvider>().As<IConditionProvider>().InstancePerLifetimeScope();
             builder.RegisterType<ExperienceConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
