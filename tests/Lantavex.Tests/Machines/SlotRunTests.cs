@@ -29,9 +29,11 @@ namespace Lantavex.Tests.Machines
 
                 // The click reaches the machine's builder factory (keyed by 59), its components builder and its reels
                 // game on the machine's reels config; the slot game's footer, rate-us, free double XP and experience
-                // components get their services; the reels' touch area still misses its factory (ITouchAreaFactory).
+                // components and the reels' touch area (the default TouchAreaFactory) get their services; the slot's
+                // loading stops in the footer (SpinStopFooter.InitializeLinesButtons: the footer scene's nodes have no
+                // game platform in the stand-in).
                 RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
-                Assert.Equal("the slot game", lobbyStage.OpeningStep);
+                Assert.Equal("the slot's loading", lobbyStage.OpeningStep);
             });
         }
     }

@@ -24,6 +24,8 @@ using TelmeRia.Slot.SoundsComponents;
 using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.AsyncCommunication.Components;
+using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
+using TelmeRia.Shared.Slot.CheatArea.Factory;
 using TelmeRia.Shared.Slot.CheatArea.Template;
 using TelmeRia.Shared.Slot.DynamicAssets;
 using TelmeRia.Shared.Slot.Experience;
@@ -71,6 +73,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<SlotDynamicAssetsConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<SlotDynamicAssetsContext>().As<ISlotDynamicAssetsContext>().InstancePerLifetimeScope();
             builder.RegisterType<TouchAreaPlaceholderTemplateProvider>().As<ITouchAreaPlaceholderTemplateProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<TouchAreaFactory>().As<ITouchAreaFactory>().InstancePerLifetimeScope();
+            builder.RegisterType<TouchAreaHolder>().AsSelf().As<ITouchAreaProvider>().InstancePerLifetimeScope();
             builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SpinSoundModelsComponent>().InstancePerLifetimeScope();
