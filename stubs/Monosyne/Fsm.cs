@@ -277,11 +277,11 @@ namespace Monosyne.Fsm
         public IEnumerable<AbstractState> ActiveStates => GetActiveStates();
         public bool IsInState(string id) => GetActiveStates().Any(s => s.Id == id);
 
-        public new void SendEvent(string eventName) => SendEvent(new ParamEvent<string>(eventName));
+        public new void SendEvent(string eventName) => SendEvent((Event)new ParamEvent<string>(eventName));
         public new void SendEvent(Event e) => Post(e);
         /// <summary>Sends the event, then calls back (the stand-in's states are entered at once).</summary>
         public void SendEvent(string eventName, Action done) { SendEvent(eventName); done?.Invoke(); }
-        public void SendEvent<T>(T param) => SendEvent(new ParamEvent<T>(param));
+        public void SendEvent<T>(T param) => SendEvent((Event)new ParamEvent<T>(param));
         public void PostEvent(string eventName) => SendEvent(eventName);
         public void PostEvent(Event e) => SendEvent(e);
 

@@ -160,7 +160,7 @@ namespace Monosyne.Components
         public bool IsDisposed { get; private set; }
         public bool IsInitialized { get; private set; }
         /// <summary>The game the node is in: the one it was given, its parent's, or the default game.</summary>
-        public Game Game { get => _game ?? Parent?.Game ?? Monosyne.Game.Default; set => _game = value; }
+        public Game Game { get => _game ?? Parent?.Game ?? Monosyne.Game.Running ?? Monosyne.Game.Default; set => _game = value; }
         /// <summary>The renderer's support of the node's game (blend states, default projection).</summary>
         public Monosyne.Graphics.RenderSupport RenderSupport => Game.RenderSupport;
         public IFramePulse FramePulse => Game.FramePulse;

@@ -13,6 +13,9 @@ namespace Monosyne
         public bool IsActive { get; private set; }
         public bool IsExited { get; private set; }
 
+        /// <summary>The game on a platform that runs now (nodes that no game was given to belong to it).</summary>
+        public static Game Running { get; private set; }
+
         public event Action Initialized;
         public event Action Paused;
         public event Action Resumed;
@@ -36,6 +39,7 @@ namespace Monosyne
             Initialize();
             IsInitialized = true;
             IsActive = true;
+            if (Platform != null) Running = this;
             Initialized?.Invoke();
         }
 
@@ -51,6 +55,6 @@ namespace Monosyne
         }
 
         // Teardown with the activity: the game ends without asking the app to exit.
-        public virtual void Dispose() { IsExited = true; IsActive = false; }
+        public virtual void Dispose() { IsExited = true; IsActive = false; if (Running == this) Running = null; }
     }
 }
