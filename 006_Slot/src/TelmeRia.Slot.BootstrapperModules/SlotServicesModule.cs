@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 var size = c.Resolve<SlotsGame>().DeviceScreen.ResourcesSize;
                 var screenManager = new ScreenManager(new Rectangle(0, 0, size.Width, size.Height), new RectangleF(0, 0, size.Width, size.Height));
                 // The coordinate system that the slots' scenes (and their reels configs) are laid out in.
-                Utils.CoordinateSystem = screenManager.CoordinateSystem;
+                Utils.CoordinateSystem = Slots.Common.Utils.Machines.UtilsV3.CoordinateSystem = screenManager.CoordinateSystem;
                 return screenManager;
             }).SingleInstance();
 

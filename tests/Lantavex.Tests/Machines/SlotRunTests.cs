@@ -30,8 +30,8 @@ namespace Lantavex.Tests.Machines
                 // The click reaches the machine's builder factory (keyed by 59), its components builder and its reels
                 // game on the machine's reels config; the slot game's footer, rate-us, free double XP and experience
                 // components and the reels' touch area (the default TouchAreaFactory) get their services; the slot's
-                // loading loads its components (the footer among them) and stops when the scene is loaded, at its
-                // centering (SlotCenteringComponentLayout: UtilsV3.CenterLayoutScene).
+                // loading loads its components (the footer among them), centers the loaded scene and makes the start-game
+                // request; it stops on the answer, in the game's feature manager (GameFeatureManager.InitPersonalMinimumBet).
                 RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
                 Assert.Equal("the slot's loading", lobbyStage.OpeningStep);
             });
