@@ -225,16 +225,3 @@ namespace Monosyne.Polyline
         public void SetColor(Color color) { foreach (var v in Vertices) v.Color = color; }
     }
 }
-
-namespace Monosyne.Ext.Actions.Scale
-{
-    /// <summary>Scales a node from one scale to another (an interpolation of its scale); the stand-in sets the end scale when run.</summary>
-    public class ScaleAction : InterpolateIntervalAction<Vector2D>
-    {
-        public ScaleAction(Monosyne.Components.GameComponent node, float duration, Vector2D startScale, Vector2D endScale)
-        {
-            WithParameters(duration, startScale, endScale, Vector2D.LinearInterpolation);
-            ValueChange += scale => { if (node != null) node.GetTransformModel().Scale = scale; };
-        }
-    }
-}

@@ -16,6 +16,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using Monosyne.Ext.Actions.Scale;
+using Slots.Common.Utils.AnimatePropertyActions;
 using Monosyne.Scene.V3;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;

@@ -10,6 +10,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using Monosyne.Ext.Actions.Scale;
+using Slots.Common.Utils.AnimatePropertyActions;
 using TelmeRia.Core;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components;

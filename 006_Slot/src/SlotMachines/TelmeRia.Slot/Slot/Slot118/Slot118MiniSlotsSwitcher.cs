@@ -14,6 +14,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using Monosyne.Ext.Actions.Scale;
+using Slots.Common.Utils.AnimatePropertyActions;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -15,6 +15,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using Monosyne.Ext.Actions.Scale;
+using Slots.Common.Utils.AnimatePropertyActions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;

@@ -22,6 +22,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions.Move;
 using Monosyne.Ext.Actions.Scale;
+using Slots.Common.Utils.AnimatePropertyActions;
 using Slots.Common.Helpers;
 using Monosyne;
 

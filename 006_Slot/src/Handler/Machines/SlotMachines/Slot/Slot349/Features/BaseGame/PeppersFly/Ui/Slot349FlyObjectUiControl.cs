@@ -10,7 +10,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Tools.Rendering.Pivot;
 using Slots.Common.Screen;
 using Slots.Common.Utils.AnimatePropertyActions;
-using ScaleAction = Slots.Common.Utils.AnimatePropertyActions.ScaleAction;
 using System;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
