@@ -65,6 +65,19 @@ namespace Servers
             lock (player)
             {
                 JObject answer;
+                if (segments.Length >= 3 && segments[segments.Length - 3] == "slots" && LooksLikeSlotId(segments[segments.Length - 2])
+                    && (method == "startGame" || method == "state" || method == "spin"))
+                {
+                    // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make.
+                    answer = method == "spin" ? MachineSpin(player, data) : MachineStartGame(player);
+                    if (answer == null)
+                    {
+                        return (400, Error(2, "The spin cannot be played: no such bet or too low a balance"));
+                    }
+
+                    return (200, Envelope(answer));
+                }
+
                 switch (method)
                 {
                     case "startGame":
@@ -131,6 +144,97 @@ namespace Servers
                 ["FreeSpins"] = FreeSpins(player)
             };
         }
+
+        // The machine service's start game answer: the last spin's reels, the bets offered (their ids are the
+        // places in BetValues, counted from 1), the lines (one per row), the personal minimum bet (the lowest), and
+        // the pay table the spins are paid by.
+        private static JObject MachineStartGame(Player player)
+        {
+            var features = new JArray();
+            for (var index = 0; index < BetValues.Length; index++)
+            {
+                features.Add(new JObject { ["id"] = index + 1, ["levelId"] = 0, ["value"] = BetValues[index], ["type"] = "BET_STEP" });
+            }
+
+            features.Add(new JObject { ["id"] = BetValues.Length + 1, ["levelId"] = 0, ["value"] = LineCount, ["type"] = "LINE_BET" });
+            features.Add(new JObject { ["id"] = BetValues.Length + 2, ["levelId"] = 0, ["value"] = BetValues.Min(), ["type"] = "FREE_SPIN_BET" });
+            var payTable = new JArray(Enumerable.Range(1, IconCount).Select(icon => new JObject
+            {
+                ["id"] = icon,
+                ["name"] = $"icon{icon}",
+                ["prizes"] = new JArray(Enumerable.Range(1, ReelCount).Select(length => length >= 3 ? (length - 2) * 5 : 0))
+            }));
+            return new JObject
+            {
+                ["lastSpinResult"] = MachineSpinResult(Draw(Guid.NewGuid().ToString()), new JArray(), 0, player.LastBet),
+                ["gameFeatures"] = features,
+                ["linesCount"] = LineCount,
+                ["payTable"] = payTable,
+                ["bonusGameCompleted"] = true,
+                ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
+            };
+        }
+
+        // The machine service's spin: the bet (betId, per line) times linesCount is taken from the balance; a row
+        // of three or more equal icons from the first reel wins the line bet times its pay table prize.
+        private static JObject MachineSpin(Player player, JObject data)
+        {
+            var betId = (int?)data["betId"] ?? 0;
+            var linesCount = Math.Max(1, Math.Min(LineCount, (int?)data["linesCount"] ?? LineCount));
+            if (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount > player.Balance)
+            {
+                return null;
+            }
+
+            var lineBet = BetValues[betId - 1];
+            player.Balance -= lineBet * linesCount;
+            player.LastBet = lineBet;
+            var icons = Draw((string)data["requestGUID"] ?? Guid.NewGuid().ToString());
+            var winLines = new JArray();
+            long win = 0;
+            for (var line = 0; line < linesCount; line++)
+            {
+                var length = 1;
+                while (length < ReelCount && icons[length, line] == icons[0, line])
+                {
+                    length++;
+                }
+
+                if (length >= 3)
+                {
+                    var lineWin = lineBet * (length - 2) * 5;
+                    win += lineWin;
+                    winLines.Add(new JObject
+                    {
+                        ["lineId"] = line,
+                        ["icons"] = new JArray(Enumerable.Range(0, length).Select(reel => line * ReelCount + reel)),
+                        ["winAmount"] = lineWin
+                    });
+                }
+            }
+
+            player.Balance += win;
+            var spinResult = MachineSpinResult(icons, winLines, win, lineBet);
+            spinResult["linesCount"] = linesCount;
+            return new JObject
+            {
+                ["spinResult"] = spinResult,
+                ["winType"] = win == 0 ? "None" : win >= lineBet * linesCount * 15 ? "BigWin" : "Regular",
+                ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
+            };
+        }
+
+        // A spin result as the machine service writes it: the reels (each reel's icons from the top), the win lines
+        // and the bet they were played with.
+        private static JObject MachineSpinResult(int[,] icons, JArray winLines, long win, long lineBet) => new JObject
+        {
+            ["viewReels"] = new JArray(Enumerable.Range(0, ReelCount).Select(reel => new JArray(Enumerable.Range(0, LineCount).Select(line => icons[reel, line])))),
+            ["winLines"] = winLines,
+            ["winAmount"] = win,
+            ["linesCount"] = LineCount,
+            ["bet"] = new JObject { ["id"] = Array.IndexOf(BetValues, lineBet) + 1, ["levelId"] = 0, ["value"] = lineBet, ["type"] = "BET_STEP" },
+            ["features"] = new JArray()
+        };
 
         // The free spins of the round: how many were given and how many are played.
         private static JObject FreeSpins(Player player) =>

@@ -157,7 +157,7 @@ namespace Slots.Common
 
         public string UserProfileName { get; set; }
 
-        public ILastBetManager LastBetManager { get; set; }
+        public ILastBetManager LastBetManager { get; set; } = new LastBetManager();
 
         private sealed class CoinsLock : IDisposable
         {
