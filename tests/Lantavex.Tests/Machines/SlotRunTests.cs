@@ -1,13 +1,20 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using Autofac;
+using Slots.Common;
 using Slots.Common.StagesBase;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.SlotCommon;
 using Xunit;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using IGameStateMachine = TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 
 namespace Lantavex.Tests.Machines
 {
-    // A machine of the lobby opened in the running game, against the stand-in game server (its spin comes once its
-    // slot game's components have their services).
+    // A machine of the lobby opened in the running game and spun, against the stand-in game server.
     [Collection("Device")]
     public class SlotRunTests
     {
@@ -15,7 +22,7 @@ namespace Lantavex.Tests.Machines
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
         [Fact]
-        public void MachineClickedInTheLobbyOpensToItsSlotGame()
+        public void MachineClickedInTheLobbyOpensToItsSlotGameAndSpins()
         {
             // The app's assets as the build puts them (the machine's reels config among them; another test may have
             // pointed the assets elsewhere).
@@ -28,12 +35,31 @@ namespace Lantavex.Tests.Machines
                 lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game59").Click();
 
                 // The click reaches the machine's builder factory (keyed by 59), its components builder and its reels
-                // game on the machine's reels config; the slot game's footer, rate-us, free double XP and experience
-                // components and the reels' touch area (the default TouchAreaFactory) get their services; the slot's
-                // loading loads its components (the footer among them), centers the loaded scene and makes the start-game
-                // request; it stops on the answer, in the game's feature manager (GameFeatureManager.InitPersonalMinimumBet).
+                // game on the machine's reels config; the slot loads (the start-game request to the machine service,
+                // slots/59/startGame, gives the bets as game features), is shown and its state machine starts.
                 RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
-                Assert.Equal("the slot's loading", lobbyStage.OpeningStep);
+                Assert.Equal("the slot opened", lobbyStage.OpeningStep);
+                var slot = lobbyStage.SlotGame;
+                var reelsGame = (BaseReelsGame)typeof(AbstractSlotGame<BaseReelsGame>)
+                    .GetField("ReelsGame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
+                var stateMachine = reelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine>();
+                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), SlotWait));
+
+                // The footer's spin press: the bet is taken, the spin request (slots/59/spin) is answered, the reels stop
+                // on the response's symbols and the win is paid; the game is idle again.
+                var session = container.Resolve<IGameSession>();
+                var balance = session.CurrentCoins;
+                var bet = slot.BetManager.TotalFeatureValue;
+                container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+                Assert.True(RunningGame.RunFramesUntil(
+                    () => slot.ResponseWrapper.LastResponse != null && stateMachine.ActiveStateIs("Idle"), SlotWait));
+
+                Assert.Contains(server.Requests, request => request.Path.EndsWith("/slots/59/spin"));
+                var response = slot.ResponseWrapper.LastResponse;
+                var shown = Enumerable.Range(0, response.ViewReels.Count).Select(reel => Enumerable
+                    .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)));
+                Assert.Equal(response.ViewReels, shown);
+                Assert.Equal(balance - bet + response.WinAmount, session.CurrentCoins);
             });
         }
     }

@@ -35,7 +35,8 @@ namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
     /// The slot's own scope (SlotBootstrapper.RegisterComponentsModule): the default of every component that
-    /// CommonGameStateMachineBuilderNew adds, the game state machine put together from its behaviors, and the slot's
+    /// CommonGameStateMachineBuilderNew adds, the game state machine put together from its behaviors (the base and the extra win) (with its adapter to the older
+    /// slots' IGameStateMachine, which NewGameStateMachineComponent makes the machine environment's), and the slot's
     /// params. A slot's module calls base.Load first and then registers its own classes, which replace these defaults.
     /// </summary>
     public class CommonGameStateMachineBuilderModule : Module
@@ -57,9 +58,15 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<RequestGuidManager>().As<IRequestGuidManager>().InstancePerLifetimeScope();
             builder.RegisterType<SpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<BaseGameStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
+            builder.RegisterType<Popups.ExtraWin.ExtraWinStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
+            builder.RegisterType<Popups.ExtraWin.DataProviders.ExtraWinDataProvider>().As<Popups.ExtraWin.DataProviders.IExtraWinDataProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<Popups.ExtraWin.Conditions.ExtraWinConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<GenericGameStateMachine<SpinResponse>>()
                 .As<Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>()
                 .As<Core.BaseGame.GenericStateMachine.IGameStateMachine>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<GenericGameStateMachineAdapter<SpinResponse>>()
+                .As<Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
         }
 
@@ -85,7 +92,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<ReelsTouchAreaComponent>().InstancePerLifetimeScope();
             builder.RegisterType<IconRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<AnimRenderObjectComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<BaseGameLogicComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.SlotCommon.GameStateMachine.NewGameStateMachineComponent>().As<BaseGameLogicComponent>().InstancePerLifetimeScope();
             builder.RegisterType<IconEnumeratorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<DefaultIconModelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ReelEngineComponent>().As<ReelEngineComponentBase>().InstancePerLifetimeScope();

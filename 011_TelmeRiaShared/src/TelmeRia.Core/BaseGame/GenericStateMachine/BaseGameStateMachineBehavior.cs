@@ -7,7 +7,7 @@ using TelmeRia.Core.ReelNetAPI;
 namespace TelmeRia.Core.BaseGame.GenericStateMachine
 {
     /// <summary>
-    /// The base of every slot's game state machine: start, idle, request, stop, and the regular spin, free spins,
+    /// The base of every slot's game state machine: start, idle, request, stop (at once when the player asks), and the regular spin, free spins,
     /// scatter and bonus that a response leads to. States that decide by the response post it again on entering.
     /// </summary>
     public class BaseGameStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse : SpinResponse
@@ -27,7 +27,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             builder.AddResponseState("Idle");
             builder.AddState(new MakeRequest<TResponse>("MakeRequest", ResponseHolder, _spinRequestor));
             builder.AddState(new StopState<TResponse>("Stop", ResponseHolder));
-            foreach (var state in new[] { "Stop", "RegularSpin", "Scatter", "Bonus", "BonusRecovery", "BeginFreeSpins", "FreeSpin", "EndOfFreeSpins", "FreeSpinRecovery" })
+            foreach (var state in new[] { "Stop", "ImmediatelyStop", "RegularSpin", "Scatter", "Bonus", "BonusRecovery", "BeginFreeSpins", "FreeSpin", "EndOfFreeSpins", "FreeSpinRecovery" })
             {
                 builder.AddResponseState(state);
                 builder.OnState(state).SubscribeOnEntered(() => SendResponseEvent(stm));
@@ -54,7 +54,9 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
                    .MakeTransitionTo("BeginFreeSpins", t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("FreeSpin", t => new StopToFreeSpin<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder))
-                   .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
+                   .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("ImmediatelyStop", t => new StopToImmediatelyStop<TResponse>(t, ResponseHolder));
+            builder.From("ImmediatelyStop").MakeTransitionTo("Stop", t => new ImmediatelyStopToStop<TResponse>(t, ResponseHolder));
             builder.From("RegularSpin").MakeTransitionTo("Idle", t => new RegularSpinToIdle<TResponse>(t, ResponseHolder));
             builder.From("Scatter")
                    .MakeTransitionTo("Bonus", t => new ScatterToBonus<TResponse>(t, ResponseHolder))

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using ExclusiveState = Monosyne.Fsm.ExclusiveState;
+
+namespace TelmeRia.Shared.Popups.ExtraWin
+{
+    /// <summary>
+    /// The extra win (big, mega, super win) of the base game: a stopped spin with an extra win (the condition IsExtraWin)
+    /// goes to the ExtraWin state first, and from there on where the stop would have gone (scatter, bonus, free spins or
+    /// the regular spin's end).
+    /// </summary>
+    public class ExtraWinStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse : SpinResponse
+    {
+        private readonly IConditionProvider _conditionProvider;
+
+        public ExtraWinStateMachineBehavior(IConditionProvider conditionProvider, ResponseHolder<TResponse> responseHolder)
+            : base(responseHolder)
+        {
+            _conditionProvider = conditionProvider;
+        }
+
+        public override StateMachineBehavior BehaviorType => StateMachineBehavior.ExtraWin;
+
+        protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
+        {
+            yield return StateMachineBehavior.Base;
+        }
+
+        protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)
+        {
+            builder.AddResponseState("ExtraWin");
+            builder.OnState("ExtraWin").SubscribeOnEntered(() => SendResponseEvent(stm));
+        }
+
+        protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
+        {
+            builder.From("Stop")
+                   .MakeTransitionTo("ExtraWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, _conditionProvider.GetCondition<ICondition>("IsExtraWin"), null))
+                   .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter")
+                   .RefreshTransitionTo<StopToBonus<TResponse>>("Bonus")
+                   .RefreshTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins")
+                   .RefreshTransitionTo<StopToFreeSpin<TResponse>>("FreeSpin")
+                   .RefreshTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins")
+                   .RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin");
+            builder.From("ExtraWin")
+                   .MakeTransitionTo("Scatter", t => new StopToScatter<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("Bonus", t => new StopToBonus<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("BeginFreeSpins", t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("FreeSpin", t => new StopToFreeSpin<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
+        }
+    }
+}
