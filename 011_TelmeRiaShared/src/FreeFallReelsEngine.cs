@@ -11,7 +11,6 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
-using Slots.Configs;
 using System.Runtime.CompilerServices;
 
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot57

@@ -330,6 +330,34 @@ namespace TelmeRia.Core
             if (wasSpinning && _spinning.Count == 0) SlotsStoped?.Invoke();
         }
 
+        /// <summary>An entity has reached its speed (the free-fall reels start cell by cell).</summary>
+        public event Action<Entity> EntityAccelerated;
+
+        /// <summary>Starts one cell of a reel (the stand-in's cells are at full speed at once).</summary>
+        public virtual void StartEntity(int reelIndex, int lineIndex, Vector2D velocity, float accelerationTime)
+        {
+            var first = _spinning.Count == 0;
+            _spinning.Add(reelIndex);
+            _velocities[reelIndex] = velocity;
+            var entity = GetForceStopedEntity(reelIndex, lineIndex);
+            EntityAccelerated?.Invoke(entity);
+            if (first) SlotsAccelerated?.Invoke();
+        }
+
+        /// <summary>Stops one cell of a reel on this symbol; the reel has stopped when its last spinning cell has.</summary>
+        public virtual void StopEntity(int reelIndex, int lineIndex, int winTape)
+        {
+            IconEnumerator?.SetWinIndex(reelIndex, lineIndex, winTape);
+            var entity = GetForceStopedEntity(reelIndex, lineIndex);
+            entity.Set(EntityComponents.DrawableIndex.Index, winTape);
+            EntityStoped?.Invoke(entity);
+            if (lineIndex != 0) return;
+            _velocities[reelIndex] = new Vector2D(0, 0);
+            var wasSpinning = _spinning.Remove(reelIndex);
+            ReelStoped?.Invoke(reelIndex);
+            if (wasSpinning && _spinning.Count == 0) SlotsStoped?.Invoke();
+        }
+
         /// <summary>Moves the stopped reel on by offset cells, onto these symbols (top line first).</summary>
         public virtual void NudgeReel(int reelIndex, uint offset, IEnumerable<int> winTape, Vector2D velocity)
         {

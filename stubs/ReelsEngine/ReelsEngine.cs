@@ -26,6 +26,8 @@ namespace ReelsEngine
         public IconDescr(int iconIndex, int length = 1) { IconIndex = iconIndex; Length = length; }
         public int IconIndex { get; set; }
         public int Length { get; set; }
+        /// <summary>The icon takes more than one cell of its reel.</summary>
+        public bool IsLong => Length > 1;
     }
 
     public interface IReelsConfig

@@ -41,6 +41,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int BonusRoom { get; set; }
         public int BonusNumber { get; set; }
         public bool IsCollapsing { get; set; }
+        public IList PreviousCollapsedIcons { get; set; }
         public bool IsTutorialActive { get; set; }
         public bool ProceedEvaluation { get; set; }
         public PowerPlayModel PowerSpin { get; set; }

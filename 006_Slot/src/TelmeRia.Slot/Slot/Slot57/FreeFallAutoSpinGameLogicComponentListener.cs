@@ -41,8 +41,8 @@ namespace TelmeRia.Slot.Slot.Slot57
             base.CreateAutoSpinAnimation();
             var actionPlanBuilder = (Slot57FreeFallActionPlanBuilder) ActionPlanBuilder;
 
-            _stateMachine.GetTransition<RegularSpinToRespin<SpinResponse>>(nameof(_stateMachine.RegularSpin),
-                    nameof(_stateMachine.Respin))
+            _stateMachine.GetTransition<RegularSpinToRespin<SpinResponse>>("RegularSpin",
+                    "Respin")
                 .SetLazyAnimation(r => actionPlanBuilder.BuildFreeSpinsLineAnimation(r.WinLines, r.ViewReels,
                     _reelsGame.GameConfig.RegularSpinConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel));
         }
@@ -51,8 +51,8 @@ namespace TelmeRia.Slot.Slot.Slot57
         {
             base.CreateRegularSpinAnimation();
             var actionPlanBuilder = (Slot57FreeFallActionPlanBuilder) ActionPlanBuilder;
-            _stateMachine.GetTransition<RegularSpinToRespin<SpinResponse>>(nameof(_stateMachine.RegularSpin),
-                    nameof(_stateMachine.Respin))
+            _stateMachine.GetTransition<RegularSpinToRespin<SpinResponse>>("RegularSpin",
+                    "Respin")
                 .SetLazyAnimation(r => actionPlanBuilder.BuildRegularLineAnimation(r.WinLines, r.ViewReels,
                     _reelsGame.GameConfig.RegularSpinConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel));
         }

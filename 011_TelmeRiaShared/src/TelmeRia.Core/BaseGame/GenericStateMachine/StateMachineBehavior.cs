@@ -27,6 +27,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         ForceStopSpin,
         FrameExtraPayouts,
         Free,
+        FreeFall,
         FreeGame,
         FreeSpin,
         FreeSpinAnimateWanderWilds,

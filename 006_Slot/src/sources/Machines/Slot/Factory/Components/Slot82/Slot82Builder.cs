@@ -6,6 +6,7 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Footer;
     using TelmeRia.Slot.Slot.Slot82;
+    using TelmeRia.Slot.Components.StartSlot;
 
     public class Slot82Builder<T> : DynamicGameStateMachineIocBuilder<T> where T : Slot82BuilderModule, new()
     {

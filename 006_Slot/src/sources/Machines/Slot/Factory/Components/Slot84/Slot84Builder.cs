@@ -4,6 +4,8 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Slot.Slot57;
+    using TelmeRia.Slot.SlotCommon;
+    using TelmeRia.Slot.Components;
 
     public class Slot84Builder : CommonGameStateMachineBuilderNew<Slot84BuilderModule>
     {

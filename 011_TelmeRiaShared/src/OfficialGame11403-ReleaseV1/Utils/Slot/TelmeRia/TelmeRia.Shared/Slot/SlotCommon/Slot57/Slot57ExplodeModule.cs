@@ -8,6 +8,7 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotCommon.Slot57.Workers;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using TelmeRia.Slot.Slot.Slot57;
 using TelmeRia.Slot.SlotCommon.Slot57.Transitions;
 using Monosyne;
 using Monosyne.Actions;
