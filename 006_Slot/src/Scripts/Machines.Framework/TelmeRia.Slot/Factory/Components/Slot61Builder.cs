@@ -7,6 +7,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot57;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 
 namespace TelmeRia.Slot.Factory.Components
 {
