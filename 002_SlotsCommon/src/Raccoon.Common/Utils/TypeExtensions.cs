@@ -576,6 +576,11 @@ namespace Slots.Common.Utils
                 return Math.Round(value, digitsFloor, MidpointRounding.AwayFromZero).ToString(format, CultureInfo.InvariantCulture) + pref;
             }
 
+            if (roundingMode == RoundingMode.HalfEven)
+            {
+                return Math.Round(value, digitsFloor, MidpointRounding.ToEven).ToString(format, CultureInfo.InvariantCulture) + pref;
+            }
+
             if (roundingMode == RoundingMode.Down)
             {
                 var multiplier = (decimal) Math.Pow(10, digitsFloor);
@@ -714,6 +719,8 @@ namespace Slots.Common.Utils
             Up,
             Down,
             ConditionalDecimal,
+            // To the nearest, midpoint to the even digit
+            HalfEven,
 
             // Names other callers give Up and Down
             Ceiling = Up,

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
+using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Shared.Slot.Events;
 using Monosyne;
 using Slots.Common;
@@ -30,7 +31,7 @@ namespace TelmeRia.Slot.Components.PopupsComponents
         }
 
         public async Task<TResult> ShowNewPopupV3Async<TPopup, TResult>(Action<TPopup> configureAction, CancellationToken token)
-            where TPopup : PopupV3Layout<TResult>
+            where TPopup : PopupV3Base<TResult>
         {
             try
             {
@@ -51,7 +52,7 @@ namespace TelmeRia.Slot.Components.PopupsComponents
             }
         }
 
-        public Task ShowNewPopupV3Async<TPopup>(Action<TPopup> configureAction, CancellationToken token) where TPopup : PopupV3Layout<Unit>
+        public Task ShowNewPopupV3Async<TPopup>(Action<TPopup> configureAction, CancellationToken token) where TPopup : PopupV3Base<Unit>
         {
             return ShowNewPopupV3Async<TPopup, Unit>(configureAction, token);
         }

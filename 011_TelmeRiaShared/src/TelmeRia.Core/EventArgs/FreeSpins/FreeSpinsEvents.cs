@@ -11,6 +11,15 @@ namespace TelmeRia.Core.EventArgs.FreeSpins
             FreeSpinModeId = freeSpinModeId;
         }
 
+        /// <summary>The form that carries the free spins played, in all, and the amount won so far.</summary>
+        public Started(int currentFreeSpins, int totalFreeSpins, double freeSpinsAmount, int freeSpinModeId = 0)
+        {
+            CurrentFreeSpins = currentFreeSpins;
+            TotalFreeSpins = totalFreeSpins;
+            FreeSpinsAmount = freeSpinsAmount;
+            FreeSpinModeId = freeSpinModeId;
+        }
+
         public int PreviousFreeSpins { get; }
         public int Count => CurrentFreeSpins;
         public int FreeSpinModeId { get; }

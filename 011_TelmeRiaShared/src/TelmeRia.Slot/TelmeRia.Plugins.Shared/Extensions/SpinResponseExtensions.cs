@@ -210,6 +210,11 @@ namespace TelmeRia.Slot
 			return state != null;
 		}
 
+		public static ProgressiveState GetProgressiveState(this TelmeRia.Core.ReelNetAPI.SpinResponse response)
+		{
+			return response.GetProgressiveStates()?.FirstOrDefault();
+		}
+
 		public static ProgressiveState GetProgressiveState(this TelmeRia.Core.ReelNetAPI.SpinResponse response, int id)
 		{
 			if(response.TryGetProgressiveState(id, out ProgressiveState state))

@@ -17,6 +17,10 @@ namespace Slots.Common.BlockingAction
         FreeSpinsStartAutoCloseWithButtonController = 13,
         Feature = 14,
         NetworkResponse = 15,
-        SlotIcons = 16
+        SlotIcons = 16,
+        Controller = 17,
+        SlotMachine = 18,
+        Scenario = 19,
+        Result = 20
     }
 }

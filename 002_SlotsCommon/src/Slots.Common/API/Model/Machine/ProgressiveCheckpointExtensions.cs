@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Linq;
 
@@ -19,6 +20,12 @@ namespace Slots.Common.API.Model.Machine
         {
             var checkpoint = state.checkpoints?.FirstOrDefault(c => c.winType == checkpointType);
             return checkpoint == null ? 1d : checkpoint.ValueAsDouble();
+        }
+
+        /// <summary>Whether the progressive has a checkpoint that matches.</summary>
+        public static bool HasCheckpoint(this ProgressiveState state, Func<ProgressiveCheckpoint, bool> predicate)
+        {
+            return state.checkpoints?.Any(predicate) ?? false;
         }
 
         /// <summary>Whether the progressive is full on this response: its progress reached its size (its jackpot is won).</summary>

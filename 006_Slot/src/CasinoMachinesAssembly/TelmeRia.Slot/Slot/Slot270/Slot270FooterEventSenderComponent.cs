@@ -1,6 +1,7 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 
 namespace TelmeRia.Slot.Slot.Slot270

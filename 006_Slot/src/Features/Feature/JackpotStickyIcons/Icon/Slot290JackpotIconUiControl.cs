@@ -5,6 +5,7 @@ using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Screen;
+using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot290.ReSpins.Feature.JackpotStickyIcons.Icon;
 

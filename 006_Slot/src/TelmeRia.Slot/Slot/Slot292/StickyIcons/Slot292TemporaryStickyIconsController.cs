@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Helpers;
+using Slots.Common.Utils;
 namespace TelmeRia.Slot.Slot.Slot292.StickyIcons;
 
 public class Slot292TemporaryStickyIconsController : IDisposable

@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot293.ReSpins
 
         private CashIconItem CreateItem(int iconId, IList<AbstractTextRendererNode> text, double price)
         {
-            return new CashIconItem(iconId, text, price);
+            return new CashIconItem(iconId, text, price, string.Empty);
         }
 
         public void UpdateIcon()

@@ -65,13 +65,13 @@ internal class Slot293ReSpinsEndWorker : IWorker
 
 	public async Task DoWorkAsync(CancellationToken token)
 	{
-		await _jackpots.UpdateJackpotAnimationsAsync(playJackpotAnimation: false, token);
+		await _jackpots.UpdateJackpotAnimationsAsync(false, token);
 		_jackpots.ResetAnimations();
 		await _multiJackpot.ShowMultiJackpotPopupsAsync(token);
 		await _animator.ShowFinalAnimationsAsync(token);
 		_counter.Hide();
 		_controller.ResetAll();
-		_panel.SetEnabled(enabled: false);
+		_panel.SetEnabled(false);
 		_jackpots.Unload();
 		_background.SetBaseGameBackground();
 		await _popup.ShowPopupAsync(token);

@@ -54,7 +54,7 @@ internal class Slot293ReSpinsPackWorker : IWorker
 	{
 		_lights.HideLights();
 		_counter.UpdateCounter(0);
-		await _jackpots.UpdateJackpotAnimationsAsync(playJackpotAnimation: false, token);
+		await _jackpots.UpdateJackpotAnimationsAsync(false, token);
 		_jackpots.ResetAnimations();
 		await _multiJackpot.ShowMultiJackpotPopupsAsync(token);
 		await _animator.ShowFinalAnimationsAsync(token);
@@ -63,7 +63,7 @@ internal class Slot293ReSpinsPackWorker : IWorker
 			_response.Current.Features.Where((FeatureMessage f) => f.TriggerType == "FREE_SPINS_INFO").First().Values.RemoveAt(0);
 			_icons.ResetRespinIcons();
 			_controller.ResetAll();
-			_panel.SetEnabled(enabled: true);
+			_panel.SetEnabled(true);
 			_cashIcon.UpdateIcon();
 			await _popup.ShowPopupAsync(token);
 			_counter.UpdateCounter(_response.Current.ReSpinCount);

@@ -59,7 +59,7 @@ internal class Slot293ReSpinsRecoveryWorker : IWorker
 	public async Task DoWorkAsync(CancellationToken token)
 	{
 		_counter.Show();
-		_panel.SetEnabled(enabled: true);
+		_panel.SetEnabled(true);
 		_background.SetReSpinsBackground();
 		_publisher.SendMessage(new Start
 		{
@@ -69,8 +69,8 @@ internal class Slot293ReSpinsRecoveryWorker : IWorker
 		await _switcher.SwitchAsync(_config.RespinSlotMode, token);
 		List<int> stickyIndexes = _response.Current.StickyIndexes;
 		double currentFreeSpinIconValue = _dataProvider.GetCurrentFreeSpinIconValue();
-		await _controller.SetStickyIconsAsync(stickyIndexes, currentFreeSpinIconValue, playAnimation: false, token);
-		await _jackpots.UpdateJackpotAnimationsAsync(playJackpotAnimation: true, token);
+		await _controller.SetStickyIconsAsync(stickyIndexes, currentFreeSpinIconValue, false, token);
+		await _jackpots.UpdateJackpotAnimationsAsync(true, token);
 		_cashIcon.UpdateIcon();
 	}
 }

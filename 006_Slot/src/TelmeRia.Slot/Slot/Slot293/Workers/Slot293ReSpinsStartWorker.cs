@@ -51,7 +51,7 @@ internal class Slot293ReSpinsStartWorker : IWorker
 		_controller.UpdateIcon();
 		await _popup.ShowPopupAsync(token);
 		_background.SetReSpinsBackground();
-		_publisher.SendMessage<Start>(new());
+		_publisher.SendMessage(new Start());
 		_panel.UpdateCounter(_response.Current.ReSpinCount);
 		await _switcher.SwitchAsync(_config.RespinSlotMode, token);
 	}

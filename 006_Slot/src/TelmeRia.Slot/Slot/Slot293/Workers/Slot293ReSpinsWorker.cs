@@ -42,9 +42,9 @@ internal class Slot293ReSpinsWorker : IWorker
 			return;
 		}
 		CancellationToken stageCancellationToken = _holder.CurrentStage.StageCancellationToken;
-		_jackpots.UpdateJackpotAnimationsAsync(playJackpotAnimation: false, stageCancellationToken);
+		_jackpots.UpdateJackpotAnimationsAsync(false, stageCancellationToken);
 		double freeSpinIconValue = _dataProvider.GetCurrentFreeSpinIconValue();
-		await _controller.SetStickyIconsAsync((_response.Previous != null) ? _response.Current.StickyIndexes.Except(_response.Previous.StickyIndexes).ToList() : _response.Current.StickyIndexes, freeSpinIconValue, playAnimation: true, stageCancellationToken);
+		await _controller.SetStickyIconsAsync((_response.Previous != null) ? _response.Current.StickyIndexes.Except(_response.Previous.StickyIndexes).ToList() : _response.Current.StickyIndexes, freeSpinIconValue, true, stageCancellationToken);
 		_cashIcon.UpdateIcon();
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 
 

@@ -1,5 +1,6 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 

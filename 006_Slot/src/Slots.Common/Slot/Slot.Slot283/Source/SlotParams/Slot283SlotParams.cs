@@ -120,10 +120,10 @@ namespace TelmeRia.Slot.Slot.Slot283
             int slotRows)
         {
             return new SymbolEnumerator(
-                slotColumns: slotColumns,
-                slotRows: slotRows,
-                superSymbols: Params[engineIndex].SuperSymbols,
-                reelSteeringCorrecter: _iconCorrector.CorrectionFunc);
+                slotColumns,
+                slotRows,
+                Params[engineIndex].SuperSymbols,
+                _iconCorrector.CorrectionFunc);
         }
     }
 }

@@ -218,7 +218,7 @@ namespace TelmeRia.Slot.Slot.Slot269.Sticky
 			}
 
 			var updatedIndexes = GetUpdatedChips();
-			_winController.ResetWin(_responseProvider.Previous.FreeSpinsAmount);
+			_winController.ResetWin((long)_responseProvider.Previous.FreeSpinsAmount);
 			var staticValue = 0L;
 			var jacksAndScats = _chipsConfig.GreenJackpotsIds.Union(_chipsConfig.RedJackpotsIds).ToList();
 			var actions = new List<AbstractIntervalAction>();

@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot281.Bonus
             else
             {
                 // Update win amount for totalSlotWin calculation
-                _response.Current.WinAmount = message.WinAmount;
+                _response.Current.WinAmount = (long)message.WinAmount;
             }
         }
     }
