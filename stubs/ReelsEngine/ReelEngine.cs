@@ -162,7 +162,7 @@ namespace TelmeRia.Core
         void ChangeVelocity(int reelIndex, Vector2D velocity, float time);
         /// <summary>The entity stopped in the cell (an engine of one line: its line 0).</summary>
         Entity GetStopedEntity(int reelIndex, int lineIndex = 0);
-        Entity GetForceStopedEntity(int reelIndex, int lineIndex = 0);
+        Entity GetForceStopedEntity(int reel, int line = 0);
         int GetStopedIconIndex(int reelIndex, int lineIndex);
         void StartAnimation(Entity entity, string animation = "", Action done = null);
         Task StartAnimationAsync(Entity entity, string animation = "", CancellationToken token = default(CancellationToken));
@@ -346,8 +346,8 @@ namespace TelmeRia.Core
         public Entity GetStopedEntity(int reelIndex, int lineIndex) => EntityCache[reelIndex, lineIndex];
 
         /// <summary>The cell's entity, also for cells above or below the visible lines (made when first asked).</summary>
-        public Entity GetForceStopedEntity(int reelIndex, int lineIndex = 0) =>
-            EntityCache[reelIndex, lineIndex] ?? (EntityCache[reelIndex, lineIndex] = CreateCellEntity(reelIndex, lineIndex, 0));
+        public Entity GetForceStopedEntity(int reel, int line = 0) =>
+            EntityCache[reel, line] ?? (EntityCache[reel, line] = CreateCellEntity(reel, line, 0));
 
         public int GetStopedIconIndex(int reelIndex, int lineIndex)
         {

@@ -51,7 +51,7 @@ namespace ReelsEngine.Components
         public Func<Vector2D, Vector2D, float, Vector2D> Interpolation { get; private set; } = Vector2D.LinearInterpolation;
         public Func<float, float> TimeFunction { get; private set; } = t => t;
 
-        public VelocityInterpolation WithParameters(float time, Vector2D from, Vector2D to, Func<Vector2D, Vector2D, float, Vector2D> interpolation)
+        public VelocityInterpolation WithParameters(float time, Vector2D from, Vector2D to = default, Func<Vector2D, Vector2D, float, Vector2D> interpolation = null)
         {
             Time = time; From = from; To = to; Interpolation = interpolation ?? Vector2D.LinearInterpolation;
             return this;

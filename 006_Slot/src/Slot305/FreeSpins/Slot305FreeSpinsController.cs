@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.FreeSpinsLogic.ControllerLogic;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;

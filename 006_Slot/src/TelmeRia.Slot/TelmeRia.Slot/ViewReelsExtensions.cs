@@ -69,6 +69,14 @@ namespace TelmeRia.Slot
         /// <summary>Position of a cell, line by line.</summary>
         public static int GetIconPosition(this List<List<int>> reels, IconIndex icon) => reels.GetPosition(icon.Reel, icon.Line);
 
+        /// <summary>Every icon of the reels as its cell (reel by reel, line by line), turned by the selector.</summary>
+        public static IEnumerable<T> Process<T>(this List<List<int>> reels, Func<IconIndex, T> selector)
+        {
+            for (var reel = 0; reel < reels.Count; reel++)
+                for (var line = 0; line < reels[reel].Count; line++)
+                    yield return selector(new IconIndex(reel, line, reels[reel][line]));
+        }
+
         public static void For(this List<List<int>> reels, Action<List<List<int>>, int, int> action)
         {
             for (var reel = 0; reel < reels.Count; reel++)

@@ -5,6 +5,7 @@ namespace TelmeRia.Shared.Managers
         LevelUp = 0,
         Other = 1,
         UserAction = 2,
-        FeatureBoosted = 3
+        FeatureBoosted = 3,
+        AVERAGE_BET = 4
     }
 }

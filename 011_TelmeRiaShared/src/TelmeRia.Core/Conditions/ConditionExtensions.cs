@@ -12,6 +12,9 @@ namespace TelmeRia.Core.Conditions
         public const string IsExtraWin = nameof(IsExtraWin);
         public const string IsFirstTimeOpened = nameof(IsFirstTimeOpened);
 
+        /// <summary>A condition that always gives that value.</summary>
+        public static ICondition ToCondition(this bool value) => new FuncCondition(() => value);
+
         public static ICondition GetInverted(this ICondition condition) => new FuncCondition(() => !condition.IsSatisfied());
 
         public static ICondition<T1, T2> GetInverted<T1, T2>(this ICondition<T1, T2> condition) =>

@@ -40,6 +40,7 @@ namespace Slots.Common.ExternalBonus
         [Value(@"MerryGiftMas")] MerryGiftMas = 33,
         [Value(@"Slot333")] Slot333 = 34,
         [Value(@"Slot372")] Slot372 = 35,
-        [Value(@"Bonus09")] Bonus09 = 36
+        [Value(@"Bonus09")] Bonus09 = 36,
+        [Value(@"Cashew")] Cashew = 37
     }
 }

@@ -3,6 +3,7 @@ using TelmeRia.Core;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Common.Infra;
+using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot305.Sounds;
 using TelmeRia.Slot.Slot.Slot317.HoldScat;

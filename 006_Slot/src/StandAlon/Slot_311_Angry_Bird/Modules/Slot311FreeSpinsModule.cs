@@ -3,6 +3,7 @@ using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins;
 using TelmeRia.Slot.Slot.Slot311.FreeSpins;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 
 namespace TelmeRia.Slot.Slot.Slot311.Modules
 {

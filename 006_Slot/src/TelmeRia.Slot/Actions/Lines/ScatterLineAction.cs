@@ -20,6 +20,8 @@ namespace TelmeRia.Slot.Actions.Lines
     {
         protected readonly SoundPlayerNode WinLinesSound;
         protected readonly SoundPlayerNode SpinSound;
+        /// <summary>The win lines sound, under the name some subclasses read it.</summary>
+        protected SoundPlayerNode WinSound => WinLinesSound;
         protected readonly List<int> ScatterIcons;
 
         public ScatterLineAction(IReelEngine engine, List<List<int>> viewReels, IEnumerable<Line> winLines, ILineModel lineModel,

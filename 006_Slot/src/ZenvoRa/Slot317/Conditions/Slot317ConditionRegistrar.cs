@@ -88,7 +88,7 @@ namespace TelmeRia.Slot.Slot.Slot317.Conditions
                 .AndFunc((c, p) =>
                     c.WinAmount > c.Bet.Value * c.LinesCount
                     && !ExtraWinHelper.IsAnyExtraWin(c.WinType))
-                .Reduce<SpinResponse, SpinResponse, SpinResponse>(
+                .Reduce<SpinResponse, SpinResponse>(
                     c => c,
                     c => _responseProvider.Previous);
 

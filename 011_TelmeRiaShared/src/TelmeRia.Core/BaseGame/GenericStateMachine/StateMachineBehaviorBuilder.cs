@@ -13,16 +13,16 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
     {
         AbstractState AddResponseState(string id);
         AbstractState AddState(AbstractState state);
-        ITransitionsBuilder From(string stateId);
+        ITransitionsBuilder From(string state);
         IStateBuilder OnState(string stateId);
     }
 
     public interface ITransitionsBuilder
     {
-        ITransitionsBuilder MakeTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition;
-        ITransitionBuilder BuildTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition;
+        ITransitionsBuilder MakeTransitionTo<T>(string state, Func<AbstractState, T> factory) where T : AbstractTransition;
+        ITransitionBuilder BuildTransitionTo<T>(string state, Func<AbstractState, T> factory) where T : AbstractTransition;
         /// <summary>Takes the transition of that type to that state out of the machine.</summary>
-        ITransitionsBuilder RemoveTransitionTo<T>(string targetStateId) where T : AbstractTransition;
+        ITransitionsBuilder RemoveTransitionTo<T>(string state) where T : AbstractTransition;
         /// <summary>Puts the transition of that type to that state after the others, so it is tried last.</summary>
         ITransitionsBuilder RefreshTransitionTo<T>(string targetStateId) where T : AbstractTransition;
     }
@@ -33,6 +33,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         ITransitionBuilder TakeActionFromState(string stateId);
         ITransitionBuilder TakingActionFromOther<TOther>(string fromStateId) where TOther : AbstractTransition;
         ITransitionBuilder TakeActionFromTransition<TOther>(string fromStateId, string toStateId) where TOther : AbstractTransition;
+        /// <summary>The transition plays the animation of the transition of that type from its own state to that state.</summary>
+        ITransitionBuilder TakeActionToState<TOther>(string toStateId) where TOther : AbstractTransition;
         ITransitionsBuilder Then();
     }
 
@@ -58,7 +60,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
 
         public AbstractState AddState(AbstractState state) => _root.AddState(state);
 
-        public ITransitionsBuilder From(string stateId) => new TransitionsBuilder(this, stateId);
+        public ITransitionsBuilder From(string state) => new TransitionsBuilder(this, state);
 
         public IStateBuilder OnState(string stateId) => new StateBuilder(Get(stateId));
 
@@ -100,18 +102,18 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
                 _from = from;
             }
 
-            public ITransitionsBuilder MakeTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition
+            public ITransitionsBuilder MakeTransitionTo<T>(string state, Func<AbstractState, T> factory) where T : AbstractTransition
             {
-                _owner.AddTransition(_from, targetStateId, factory);
+                _owner.AddTransition(_from, state, factory);
                 return this;
             }
 
-            public ITransitionBuilder BuildTransitionTo<T>(string targetStateId, Func<AbstractState, T> factory) where T : AbstractTransition =>
-                new TransitionBuilder(_owner, this, _owner.AddTransition(_from, targetStateId, factory));
+            public ITransitionBuilder BuildTransitionTo<T>(string state, Func<AbstractState, T> factory) where T : AbstractTransition =>
+                new TransitionBuilder(_owner, this, _owner.AddTransition(_from, state, factory));
 
-            public ITransitionsBuilder RemoveTransitionTo<T>(string targetStateId) where T : AbstractTransition
+            public ITransitionsBuilder RemoveTransitionTo<T>(string state) where T : AbstractTransition
             {
-                _owner.RemoveTransition<T>(_from, targetStateId, false);
+                _owner.RemoveTransition<T>(_from, state, false);
                 return this;
             }
 
@@ -152,6 +154,9 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
                 if (other != null) _transition.SetLazyAnimation(() => other.LazyAnimation?.Invoke());
                 return this;
             }
+
+            public ITransitionBuilder TakeActionToState<TOther>(string toStateId) where TOther : AbstractTransition =>
+                TakeActionFromTransition<TOther>(_transition.Source?.Id, toStateId);
 
             public ITransitionsBuilder Then() => _then;
         }

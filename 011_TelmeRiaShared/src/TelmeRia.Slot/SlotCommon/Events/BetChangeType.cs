@@ -5,5 +5,7 @@ public enum BetChangeType
     Regular,
     MaxBet,
     IncreaseMax,
-    DecreaseMax
+    DecreaseMax,
+    Increase,
+    Decrease
 }

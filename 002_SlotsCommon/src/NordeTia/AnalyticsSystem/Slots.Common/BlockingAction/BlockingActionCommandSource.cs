@@ -17,6 +17,7 @@ namespace Slots.Common.BlockingAction
         FreeSpinsStartAutoCloseWithButtonController = 13,
         Feature = 14,
         NetworkResponse = 15,
-        SlotIcons = 16
+        SlotIcons = 16,
+        BaseGame = 17
     }
 }

@@ -294,6 +294,7 @@ namespace Slots.Common.BlockingAction
         ShowPopupExclusive,
         Slot379FreeSpinsReTriggerPopup,
         SomethingWentWrongPopup,
+        SomethingWentWrongError = SomethingWentWrongPopup,
         StartFrenzyPopup,
         StartPopup,
         State_ResumeMachine,
@@ -302,6 +303,8 @@ namespace Slots.Common.BlockingAction
         UserInput,
         ImmediatelyOnSkip,
         LowPriority,
-        TransitionState
+        TransitionState,
+        StartFreeSpins,
+        EndFreeSpins
     }
 }

@@ -15,6 +15,11 @@ namespace Slots.Common.Slot.Model
 
         [Value("BONUS_GAME_RESTORE_IGNORED")] CancelBonusRestore,
 
-        [Value("REPLAY_BONUS_GAME")] ReplayBonusGame
+        [Value("REPLAY_BONUS_GAME")] ReplayBonusGame,
+
+        // the names other versions of the code give the first two
+        [Value("START_BONUS_GAME")] Start = BonusGameStart,
+
+        [Value("BONUS_ACTION_PROCESS")] Choose = BonusGameChoose
     }
 }

@@ -6,6 +6,8 @@ using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot305.StateMachine;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot305.Modules
 {
@@ -16,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot305.Modules
             builder.RegisterType<ReSpinGameStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<ReSpinExtraWinStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<NewGameStateMachineComponent>().As<BaseGameLogicComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().AsSelf().As<IRespinsStateMachine<SpinResponse>>().As<IGameStateMachine<SpinResponse>>().InstancePerLifetimeScope();
+            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().AsSelf().As<IRespinsStateMachine<SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<Slot305StateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
         }

@@ -5,6 +5,7 @@ using Monosyne.Utils;
 using Monosyne.Utils.Tweeners;
 using ReelsEngine;
 using ReelsEngine.Components;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot317.HoldScat
 {

@@ -34,8 +34,8 @@ namespace TelmeRia.Slot.Actions.Lines
 
         /// <summary>The same, and the win lines drawn over the reels are taken off as the reels start.</summary>
         public StartSpinAction(IReelEngine engine, IReelAnimationActivator animationActivator, IAnticipationConfig config,
-            IReelsLinesObject lineRenderer, SoundPlayerNode sound, ISpinConfig spinConfig)
-            : this(engine, animationActivator, config, sound, spinConfig)
+            IReelsLinesObject lineRenderer, SoundPlayerNode spinSound, ISpinConfig spinConfig)
+            : this(engine, animationActivator, config, spinSound, spinConfig)
         {
             _lineRenderer = lineRenderer;
         }

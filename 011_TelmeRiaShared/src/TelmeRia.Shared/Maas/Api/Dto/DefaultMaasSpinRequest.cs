@@ -1,3 +1,5 @@
+using System;
+
 namespace TelmeRia.Shared.Maas.Api.Dto
 {
     /// <summary>
@@ -6,5 +8,14 @@ namespace TelmeRia.Shared.Maas.Api.Dto
     public class DefaultMaasSpinRequest : DefaultMaasSpinRequestBase
     {
         public string betToken { get; set; }
+
+        public DefaultMaasSpinRequest()
+        {
+        }
+
+        public DefaultMaasSpinRequest(Action<DefaultMaasSpinRequest> initialize)
+        {
+            initialize(this);
+        }
     }
 }

@@ -6,6 +6,8 @@ using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot317.StateMachine;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot317.Modules
 {
@@ -28,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot317.Modules
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>()

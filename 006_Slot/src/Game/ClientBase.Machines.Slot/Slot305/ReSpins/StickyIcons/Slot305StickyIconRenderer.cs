@@ -9,6 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot305.ReSpins.StickyIcons
     using TelmeRia.Slot.MultiEngine;
     using TelmeRia.Slot.Scene;
     using TelmeRia.Slot.Slot.Slot280.Slots.WildHowl.StickyIcons.Sticky;
+    using MachineHelpers = TelmeRia.Shared.Utils;
 
     using Monosyne;
     using Monosyne.Ext;

@@ -1,7 +1,5 @@
 using System;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Slot.Core.BlockingActions;
-using TelmeRia.Slot.Core.BlockingActions.Source;
 using TelmeRia.Slot.Slot.Slot311.Config.Puzzle;
 using TelmeRia.Slot.Slot.Slot311.Progressive.Progress;
 using Monosyne;

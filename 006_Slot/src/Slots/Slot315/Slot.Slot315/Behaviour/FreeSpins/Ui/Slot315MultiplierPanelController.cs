@@ -4,6 +4,7 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils.Ext;
+using Slots.Common.Utils;
 
 // ReSharper disable once CheckNamespace
 namespace TelmeRia.Slot.Slot.Slot315.Panels

@@ -31,6 +31,9 @@ namespace TelmeRia.Shared.Maas.Model.Bet
         Lines = None,
         TotalBet = Coins,
         ReelsBet = None,
-        TypeBet = Coins
+        TypeBet = Coins,
+        NON_TYPED = None,
+        TYPED = Coins,
+        Astro = Coins
     }
 }

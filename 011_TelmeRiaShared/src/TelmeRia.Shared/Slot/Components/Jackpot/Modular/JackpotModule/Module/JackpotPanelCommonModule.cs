@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Cell;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Cell.Builders;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Animation;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.UI;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Condition;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Controller;
@@ -14,7 +15,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
     /// <summary>
     /// What the jackpot panel's items (JackpotPanelItemModule, one per jackpot) share: the default panel configs
     /// (a machine's own registrations after this module replace them), the panel's nodes, the item controls'
-    /// holder and their lifetime, the counting cells and the panel's conditions.
+    /// holder and their lifetime, the panel's controller (updates its items), the counting cells and the panel's conditions.
     /// </summary>
     public class JackpotPanelCommonModule : Autofac.Module
     {
@@ -29,6 +30,10 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
 
             builder.RegisterType<JackpotPanelLifetimeController>()
                 .AsSelf()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<JackpotPanelController>()
+                .As<IJackpotPanelController>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<JackpotPanelDataProvider>()

@@ -1,0 +1,12 @@
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.ReelNetAPI.Providers;
+using Slots.Common.API.Model.Machine;
+
+namespace TelmeRia.Slot
+{
+    /// <summary>Reads a server's spin result (as a start game answer's last spin holds it) into the slot's SpinResponse.</summary>
+    public static class SpinResultExtensions
+    {
+        public static SpinResponse ToSpinResponse(this SpinResult spinResult) => SpinResponseProvider.Convert(spinResult);
+    }
+}
