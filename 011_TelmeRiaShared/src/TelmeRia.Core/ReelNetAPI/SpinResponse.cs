@@ -48,6 +48,8 @@ namespace TelmeRia.Core.ReelNetAPI
         public int GameStage { get; set; }
         public List<int> ActiveGameZones { get; set; }
         public List<int> StickyIndexes { get; set; } = new List<int>();
+        public List<SuperStack> SuperStacks { get; set; } = new List<SuperStack>();
+        public UserInfoModel UserInfo { get; set; } = new UserInfoModel();
         public List<FeatureMessage> Features { get; set; } = new List<FeatureMessage>();
         public IList ProgressiveStates { get; set; }
         public AsyncFlowModel AsyncFlows { get; set; }

@@ -22,7 +22,8 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 PossibleWins = obj.possibleWins != null ? new List<long>(obj.possibleWins) : new List<long>(),
                 TotalWin = (long)obj.totalWin,
                 ProgressivePrize = (long)obj.progressivePrizePool,
-                JackpotWon = obj.jackPotWon
+                JackpotWon = obj.jackPotWon,
+                WinType = SpinResponseProvider.ParseWinType(obj.winType)
             };
         }
 

@@ -22,6 +22,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             {
                 response.RateStatusEnum = (int)obj.RateStatusEnum;
             }
+            response.UserInfo = ConvertUserInfo(obj);
             return response;
         }
 
@@ -75,6 +76,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.ActiveGameZones = source.activeGameZones;
             response.Features = source.features?.Select(ConvertFeature).ToList() ?? new List<Core.ReelNetAPI.Model.FeatureMessage>();
             response.ProgressiveStates = source.progressiveStates ?? new List<ProgressiveState>();
+            response.SuperStacks = source.superStacks?.Select(ConvertSuperStack).ToList() ?? new List<Core.ReelNetAPI.Model.SuperStack>();
             return response;
         }
 
@@ -122,6 +124,32 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 Id = bet.id,
                 Value = bet.value,
                 BetType = bet.type
+            };
+        }
+
+        private static Core.ReelNetAPI.Model.SuperStack ConvertSuperStack(Slots.Common.API.Model.Machine.SuperStack stack)
+        {
+            return new Core.ReelNetAPI.Model.SuperStack
+            {
+                WinIcon = stack.leadIconId,
+                IconPositions = stack.positions != null ? new List<int>(stack.positions) : new List<int>(),
+                Multiplier = stack.multiplier
+            };
+        }
+
+        private static UserInfoModel ConvertUserInfo(SpinGameResponse obj)
+        {
+            return new UserInfoModel
+            {
+                BalanceInCoins = obj.userStatus?.balanceInCoins ?? 0,
+                Experience = obj.userStatus?.experience ?? 0,
+                ExperienceMultiplier = obj.experienceMultiplier,
+                Level = obj.userLevel?.level ?? 0,
+                LevelUp = obj.userLevel?.levelUp ?? false,
+                LevelUpRewards = obj.rewards?.rewardCointAmount ?? 0,
+                NextLevelReward = obj.userLevel?.nextLevelReward ?? 0,
+                NextLevelExperience = obj.userLevel?.nextLevelExperience ?? 0,
+                PrevLevelExperience = obj.userLevel?.prevLevelExperience ?? 0
             };
         }
 

@@ -13,5 +13,6 @@ namespace TelmeRia.Core.ReelNetAPI.Model
         public long ProgressivePrize { get; set; }
         public bool JackpotWon { get; set; }
         public int ScatterGameBoost { get; set; }
+        public ExtraWinType WinType { get; set; }
     }
 }

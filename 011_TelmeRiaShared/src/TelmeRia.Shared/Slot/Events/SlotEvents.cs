@@ -43,6 +43,25 @@ namespace TelmeRia.Shared.Slot.Events
 
         public class BonusStarted { public int FreeSpinModeId { get; set; } }
 
+        /// <summary>A progress bonus game is over: its end popup (the scene at PopupPath) shows the prize; Awaiter waits for it.</summary>
+        public class EndProgressBonus
+        {
+            public TelmeRia.Core.Awaiter Awaiter { get; }
+            public double Multiplier { get; }
+            public double ProgressivePrize { get; }
+            public long WinAmount { get; }
+            public string PopupPath { get; }
+
+            public EndProgressBonus(TelmeRia.Core.Awaiter awaiter, double multiplier, double progressivePrize, long winAmount, string popupPath)
+            {
+                Awaiter = awaiter;
+                Multiplier = multiplier;
+                ProgressivePrize = progressivePrize;
+                WinAmount = winAmount;
+                PopupPath = popupPath;
+            }
+        }
+
         public class ProgressiveBonusFinished
         {
             public TelmeRia.Core.ReelNetAPI.StartGameResponse StartGame { get; }

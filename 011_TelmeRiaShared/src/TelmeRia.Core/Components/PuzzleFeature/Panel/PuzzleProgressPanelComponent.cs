@@ -327,7 +327,7 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
             {
                 PuzzleProgressFeatureStatus featureState = _featureActivationManager.GetFeatureState();
                 _progressPanel.ActivateFeature((PuzzleProgressMapStatusExtension.IsActiveState(featureState)) ?
-                    PuzzleProgressFeatureStatus.FreeSpinLock : PuzzleProgressFeatureStatus.LockOneBonus);
+                    PuzzleProgressFeatureStatus.LockedActive : PuzzleProgressFeatureStatus.LockedInactive);
             }
         }
 

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Common.API;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Popup;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
