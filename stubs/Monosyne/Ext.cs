@@ -173,6 +173,8 @@ namespace Monosyne.Ext.Utils
             lock (Random) return items[Random.Next(items.Count)];
         }
         public static T RandomElement<T>(this IEnumerable<T> items) => items.ToList().RandomElement();
+        /// <summary>A random index of the list.</summary>
+        public static int RandomIndex<T>(this IList<T> items) { lock (Random) return Random.Next(items.Count); }
         /// <summary>The items in a random order.</summary>
         public static IEnumerable<T> Randomize<T>(this IEnumerable<T> items)
         {

@@ -67,6 +67,26 @@ namespace ZALVETIA.Common.UserInterface.Popups
             return true;
         }
 
+        /// <summary>The popup's close button (btn_close of its scene) closes it.</summary>
+        public void SubscribeCloseButtonClicked()
+        {
+            var closeButton = _sceneObject.FindById<Monosyne.Scene.V3.Widgets.ButtonNode>("btn_close");
+            if (closeButton != null)
+            {
+                closeButton.Clicked += Close;
+            }
+        }
+
+        /// <summary>The close button no longer closes the popup (while the popup's own work runs).</summary>
+        public void UnsubscribeCloseButtonClicked()
+        {
+            var closeButton = _sceneObject.FindById<Monosyne.Scene.V3.Widgets.ButtonNode>("btn_close");
+            if (closeButton != null)
+            {
+                closeButton.Clicked -= Close;
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

@@ -237,7 +237,7 @@ namespace TelmeRia.Shared
             }
         }
 
-        public static AbstractNode CenterScene(AbstractNode scene, Monosyne.Game game)
+        public static AbstractNode CenterScene(this AbstractNode scene, Monosyne.Game game)
         {
             var position = scene.TransformModel.Position;
 
@@ -258,7 +258,7 @@ namespace TelmeRia.Shared
             return scene;
         }
 
-        public static AbstractNode CenterSceneFullPosition(AbstractNode scene, Monosyne.Game game = null)
+        public static AbstractNode CenterSceneFullPosition(this AbstractNode scene, Monosyne.Game game = null)
         {
             var transformModel = scene.TransformModel;
             var position = transformModel.Position;

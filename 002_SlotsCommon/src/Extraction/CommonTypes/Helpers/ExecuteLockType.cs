@@ -11,6 +11,7 @@ namespace Slots.Common.Helpers {
         WaitIfLocked = FirstAndLast,
         Replace = FirstAndLast,
         Skip = FirstOnly,
-        SingleExecution = FirstOnly
+        SingleExecution = FirstOnly,
+        Drop = FirstOnly
     }
 }

@@ -162,5 +162,6 @@ namespace Slots.Common.Analytics.EventStreaming
         StartSlotPopupWithDynamicAssets,
         FeatureErrors_SocialJackpot,
         FS310_UpdateCoinPrize,
+        EmergencyExitHandlingError,
     }
 }

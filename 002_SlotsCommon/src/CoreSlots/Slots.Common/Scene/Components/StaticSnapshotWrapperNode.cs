@@ -38,6 +38,13 @@ namespace Slots.Common.Scene.Components
         }
 
         #region Public methods
+
+        /// <summary>Initializes the snapshot's nodes (the stand-in engine loads nothing, so it is done at once).</summary>
+        public System.Threading.Tasks.Task InitializeAsync()
+        {
+            Initialize();
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
         
         private void AddSnapshotLayers()
         {
