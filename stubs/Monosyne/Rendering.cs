@@ -91,6 +91,7 @@ namespace Monosyne.Graphics
     /// <summary>The render states a node sets for its children.</summary>
     public class RenderStates
     {
+        public Effect Effect { get; set; }
         public BlendState BlendState { get; set; }
         public ProjectionState ProjectionState { get; set; }
     }

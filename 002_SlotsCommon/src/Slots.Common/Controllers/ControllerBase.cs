@@ -22,6 +22,9 @@ namespace Slots.Common.Controllers
         /// <summary>The screen that the controller shows its popups on.</summary>
         public Slots.Common.StagesBase.IViewContext ViewContext { get; protected set; }
 
+        /// <summary>The node that the controller puts its views on (the controller builder's WithCanvas).</summary>
+        public Monosyne.Scene.V3.ContainerNode Canvas { get; set; }
+
         public virtual async Task InitializeAsync(CancellationToken token)
         {
             token.ThrowIfCancellationRequested();
