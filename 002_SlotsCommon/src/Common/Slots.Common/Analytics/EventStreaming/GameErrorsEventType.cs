@@ -163,5 +163,6 @@ namespace Slots.Common.Analytics.EventStreaming
         FeatureErrors_SocialJackpot,
         FS310_UpdateCoinPrize,
         HoldScatFeature,
+        EmergencyExitHandlingError,
     }
 }
