@@ -45,6 +45,8 @@ namespace Monosyne.Events
         public bool FilterEvent<T>() where T : AbstractTouchEvent => this is T;
         /// <summary>Calls the action when this is an event of that kind.</summary>
         public bool FilterEvent<T>(Action action) where T : AbstractTouchEvent { if (!(this is T)) return false; action?.Invoke(); return true; }
+        /// <summary>As FilterEvent&lt;T&gt;(action); <paramref name="handled"/> says the touch goes no further (nothing here passes it on).</summary>
+        public bool FilterEvent<T>(Action action, bool handled) where T : AbstractTouchEvent => FilterEvent<T>(action);
     }
     public class TouchEvent : AbstractTouchEvent { public TouchEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }
     public class DownEvent : AbstractTouchEvent { public DownEvent(Monosyne.Input.Touch touch = null) : base(touch) { } }

@@ -171,7 +171,11 @@ namespace Monosyne.Sprite
 namespace Monosyne.MVC
 {
     /// <summary>A view that shows one item of a data model; the table disposes it when it drops it.</summary>
-    public interface IScrollItem : IDisposable { }
+    public interface IScrollItem : IDisposable
+    {
+        /// <summary>The nodes the item shows (the item itself when it is a node).</summary>
+        IReadOnlyList<Monosyne.Scene.V3.AbstractNode> Views => this is Monosyne.Scene.V3.AbstractNode node ? new[] { node } : Array.Empty<Monosyne.Scene.V3.AbstractNode>();
+    }
 
     /// <summary>A cell of a data model: row and column.</summary>
     public struct Index : IEquatable<Index>
@@ -262,6 +266,13 @@ namespace Monosyne.Scene.V3.Widgets
         public virtual int RowHeight(int row) => DefaultRowHeight;
         /// <summary>The width of a column (the default one).</summary>
         public virtual int ColumnWidth(int column) => DefaultColumnWidth;
+        /// <summary>The cell's rectangle in the content.</summary>
+        public Rectangle VisualRect(int column, int row) => new Rectangle(column * DefaultColumnWidth, row * DefaultRowHeight, DefaultColumnWidth, DefaultRowHeight);
+        /// <summary>The column at a content x (the row at a content y).</summary>
+        public int ColumnAt(int x) => DefaultColumnWidth == 0 ? 0 : x / DefaultColumnWidth;
+        public int RowAt(int y) => DefaultRowHeight == 0 ? 0 : y / DefaultRowHeight;
+        /// <summary>The items the table shows now (the stand-in makes none).</summary>
+        protected IReadOnlyList<Monosyne.MVC.ScrollItemContext> CurrentVisibleItems { get; } = new List<Monosyne.MVC.ScrollItemContext>();
         public void UpdateContent()
         {
             BeginUpdateContent();

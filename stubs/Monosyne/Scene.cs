@@ -32,8 +32,9 @@ namespace Monosyne.Models
         public Vector2D Origin { get; set; }
         public Color Color { get; set; } = Color.White;
         public float Opacity { get => Color.A / 255f; set { var c = Color; c.A = (byte)(System.Math.Max(0, System.Math.Min(1, value)) * 255); Color = c; } }
-        /// <summary>Local to parent: scale, then move (angle is kept, not applied).</summary>
-        public TransformModel WorldTransform => this;
+        /// <summary>Local to parent: scale, then move (angle is kept, not applied). A field, as the engine's: callers pass it by ref.</summary>
+        public TransformModel WorldTransform;
+        public TransformModel() { WorldTransform = this; }
         public TransformModel CalculateWorldParams() => this;
         public Vector2D InvertTransformVector(ref Vector2D v) => InvertTransformVector(v);
         public Vector2D InvertTransformVector(Vector2D v) => new Vector2D((v.X - Position.X) / (Scale.X == 0 ? 1 : Scale.X), (v.Y - Position.Y) / (Scale.Y == 0 ? 1 : Scale.Y));
@@ -558,5 +559,18 @@ namespace Monosyne.Scene.V3
         /// <summary>The range's start (the minimum), the value, and the maximum.</summary>
         public void SetValues(float from, float to, float max) { Min = from; Max = max; Value = to; }
         public void SetValues(float min, float max) { Min = min; Max = max; }
+    }
+}
+
+namespace Monosyne
+{
+    /// <summary>Transforms of points between a node's space and its parent's (world) space.</summary>
+    public static class TransformOrigin2D
+    {
+        /// <summary>The point in the transform's local space.</summary>
+        public static void InvertTransformVector(ref Monosyne.Models.TransformModel transform, ref Vector2D vector, ref Vector2D result)
+        {
+            result = transform.InvertTransformVector(vector);
+        }
     }
 }

@@ -19,7 +19,8 @@ namespace Monosyne.Scene.V3.Widgets
         public bool AcceptsAllTouchEvents { get; private set; }
         public void AcceptAllTouchEvent() => AcceptsAllTouchEvents = true;
         public event Action<WidgetNode, AbstractTouchEvent> TouchEvent;
-        public event Action<WidgetNode> StateChanged;
+        /// <summary>Raised with the widget's new state (a button goes Down on a touch and Up when it ends).</summary>
+        public event Action<WidgetState> StateChanged;
         public bool IsInPoint(Vector2D point) => TouchableArea.Contains(point);
         /// <summary>Passes a touch to the widget's subscribers.</summary>
         public void Touch(AbstractTouchEvent e)
@@ -29,7 +30,7 @@ namespace Monosyne.Scene.V3.Widgets
             OnTouch(e);
         }
         protected virtual void OnTouch(AbstractTouchEvent e) { }
-        protected void RaiseStateChanged() => StateChanged?.Invoke(this);
+        protected void RaiseStateChanged(WidgetState state) => StateChanged?.Invoke(state);
     }
 
     public abstract class AbstractButtonNode : WidgetNode
@@ -47,6 +48,8 @@ namespace Monosyne.Scene.V3.Widgets
         public virtual void LongClick() { if (!Disabled && Active) LongClicked?.Invoke(); }
         protected override void OnTouch(AbstractTouchEvent e)
         {
+            if (e is DownEvent) RaiseStateChanged(WidgetState.Down);
+            if (e is UpEvent || e is CancelTouchEvent) RaiseStateChanged(WidgetState.Up);
             if (e is UpEvent || e is ClickEvent) Click();
         }
     }
@@ -65,7 +68,7 @@ namespace Monosyne.Scene.V3.Widgets
     public class CheckBoxNode : AbstractButtonNode
     {
         private bool _checked;
-        public bool Checked { get => _checked; set { if (_checked == value) return; _checked = value; CheckedChanged?.Invoke(value); RaiseStateChanged(); } }
+        public bool Checked { get => _checked; set { if (_checked == value) return; _checked = value; CheckedChanged?.Invoke(value); RaiseStateChanged(WidgetState); } }
         public event Action<bool> CheckedChanged;
         /// <summary>Down while checked, Up while not.</summary>
         public WidgetState WidgetState { get => Checked ? WidgetState.Down : WidgetState.Up; set => Checked = (value & WidgetState.Down) != 0; }
@@ -78,12 +81,24 @@ namespace Monosyne.Scene.V3.Widgets
         public event Action ScrollFinished;
         public Vector2D Position { get; protected set; }
         public bool IsScrolling { get; private set; }
-        public void ChangePosition(Vector2D position) { Position = position; ScrollFinished?.Invoke(); }
+        /// <summary>Raised with each new position of the content.</summary>
+        public event Action<Vector2D> ChangePosition;
+        /// <summary>Puts the content at a position (a scroll to an offset), and ends the scroll there.</summary>
+        public void SetPosition(Vector2D position) { Position = position; ChangePosition?.Invoke(position); ScrollFinished?.Invoke(); }
         protected void OnScrollFinished() => ScrollFinished?.Invoke();
         public virtual void Down(Vector2D position) { Position = position; IsScrolling = true; }
-        public virtual void Move(Vector2D position, float dx, float dy, float dt) => Position = position + new Vector2D(dx, dy);
-        public virtual void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ScrollFinished?.Invoke(); }
+        public virtual void Move(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); ChangePosition?.Invoke(Position); }
+        public virtual void Up(Vector2D position, float dx, float dy, float dt) { Position = position + new Vector2D(dx, dy); IsScrolling = false; ChangePosition?.Invoke(Position); ScrollFinished?.Invoke(); }
         public virtual void Cancel() => IsScrolling = false;
+    }
+
+    /// <summary>Takes a scroll area's touches (down, move, up, cancel) in the area's coordinates; the plain one does nothing with them.</summary>
+    public class TapBehaviour
+    {
+        public virtual void OnDown(Vector2D position) { }
+        public virtual void OnMove(Vector2D position, Vector2D movePosition) { }
+        public virtual void OnUp(Vector2D position) { }
+        public virtual void OnCancel(Vector2D position) { }
     }
 
     /// <summary>The directions a scroll area scrolls in (its type).</summary>
@@ -107,6 +122,10 @@ namespace Monosyne.Scene.V3.Widgets
         public Size ViewportSize { get; set; }
         public Vector2D ContentOffset { get => -_content.TransformModel.Position; set => _content.TransformModel.Position = -value; }
         public ScrollBehaviour ScrollBehaviour { get; set; } = new ScrollBehaviour();
+        /// <summary>How far (squared) a touch moves before the area takes it as a scroll, not a tap.</summary>
+        public float MoveThreshold { get; set; } = 100f;
+        /// <summary>What a tap on the area does: the area passes its touches to it, in its own coordinates.</summary>
+        public TapBehaviour TapBehaviour { get; set; }
         /// <summary>Moves the content when the code scrolls to an offset.</summary>
         public Monosyne.Scene.ScrollToBehavior ScrollToBehaviour
         {
@@ -131,7 +150,7 @@ namespace Monosyne.Scene.V3.Widgets
         public void ScrollTo(Vector2D offset)
         {
             ScrollToBehaviour.Begin(ContentOffset, offset);
-            ScrollBehaviour.ChangePosition(offset);
+            ScrollBehaviour.SetPosition(offset);
         }
     }
 

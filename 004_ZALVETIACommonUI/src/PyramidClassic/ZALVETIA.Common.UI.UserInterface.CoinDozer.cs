@@ -132,7 +132,7 @@ namespace ZALVETIA.Common.UI.UserInterface.CoinDozer
 		public void SetCurrencyInfo(double price, long coinsAmount, long dropsAmount)
 		{
 			_btnAmountTxt.TextRenderer.Text = price.ToString(CultureInfo.InvariantCulture) ?? "";
-			_coinAmount.TextRenderer.Text = ((coinsAmount > 0) ? ("+" + TypeExtensions.ToCommaSeparatedString(coinsAmount)) : string.Empty);
+			_coinAmount.TextRenderer.Text = ((coinsAmount > 0) ? ("+" + coinsAmount.ToCommaSeparatedString()) : string.Empty);
 			_coinsTxt.TextRenderer.Text = ((coinsAmount > 0) ? "COINS" : string.Empty);
 			_dropsTxt.TextRenderer.Text = string.Format("{0}", dropsAmount);
 		}

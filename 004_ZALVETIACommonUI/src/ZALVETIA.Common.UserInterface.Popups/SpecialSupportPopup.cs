@@ -1,5 +1,6 @@
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 
 namespace ZALVETIA.Common.UserInterface.Popups
 {
@@ -23,6 +24,14 @@ namespace ZALVETIA.Common.UserInterface.Popups
         }
 
         protected abstract void SubscribeOnSendLogItemClick();
+
+        /// <summary>Lays a touch widget over an item that takes no touches itself (a text line), and returns it.</summary>
+        protected WidgetNode AddTouchHook(AbstractNode item)
+        {
+            var hook = new WidgetNode(Game) { Id = item.Id + "TouchHook", TouchableArea = item.CalculateBounds() };
+            AddChild(hook);
+            return hook;
+        }
 
         protected async void OnSendLogItemClick()
         {

@@ -80,6 +80,8 @@ namespace Monosyne.Threading
     public static class SwitchContext
     {
         public static SwitchContextAwaitable To(IThreadEnvironment environment, bool continueOnCapturedContext = true) => new SwitchContextAwaitable(environment);
+        /// <summary>Awaiting <c>SwitchContext.To(pass)</c> goes on when that frame pass (e.g. Game.NextFrameActionPass) comes.</summary>
+        public static Task To(Task pass) => pass;
     }
 
     public readonly struct SwitchContextAwaitable : System.Runtime.CompilerServices.INotifyCompletion

@@ -10,7 +10,7 @@ namespace Slots.Common.Screen
     /// The scene behaviors that the control supports (<see cref="ISceneBehaviorTarget{TSceneBehavior}"/>) are
     /// attached to it and disposed with it.
     /// </summary>
-    public abstract class UiControl : ControlNode, IUiControl, ISceneBehaviorTarget
+    public abstract class UiControl : Monosyne.Scene.V3.Widgets.WidgetNode, IUiControl, ISceneBehaviorTarget
     {
         protected readonly AbstractNode _sceneObject;
         private readonly List<IDisposable> _owned = new List<IDisposable>();

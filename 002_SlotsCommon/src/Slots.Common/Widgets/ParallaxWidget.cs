@@ -31,7 +31,7 @@ namespace Slots.Common.Widgets
             }
         }
 
-        public ParallaxWidget(Monosyne.Game game, ParallaxMovement movement) : base(game)
+        public ParallaxWidget(Monosyne.Game game, ParallaxMovement movement = ParallaxMovement.Vertical) : base(game)
         {
             _movement = movement;
         }

@@ -827,5 +827,9 @@ namespace Slots.Common.FeatureChecker
         TooltipEntrance = 2047,
         QuadXPFeature = 2048,
         [Value("palace.virtual-payment-flow")] PalaceVirtualPaymentFlow = 2049,
+        NEWHUD_LE_SUPPORT_WHL = 2050,
+        LobbyRearrangement = 2051,
+        DynamicLabels = 2052,
+        OutbackAdventure = 2053,
     }
 }

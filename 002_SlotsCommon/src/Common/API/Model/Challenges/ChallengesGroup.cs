@@ -35,6 +35,32 @@ namespace Slots.Common.API.Model.Challenges
         [Value("undefined")]
         Undefined,
         [Value("all")]
-        All
+        All,
+        [Value("custom_boost")]
+        CustomBoost,
+        [Value("cashback")]
+        Cashback,
+        [Value("promotions")]
+        Promotions,
+        [Value("mega_quest")]
+        MegaQuest,
+        [Value("unconstrained")]
+        Unconstrained,
+        [Value("daily_limit")]
+        DailyLimit,
+        [Value("challenges_tab")]
+        ChallengesTab,
+        [Value("karat")]
+        Karat,
+        [Value("relate")]
+        Relate,
+        [Value("sparks")]
+        Sparks,
+        [Value("tower_adventure")]
+        TowerAdventure,
+        [Value("arcade")]
+        Arcade,
+        [Value("premium")]
+        Premium
     }
 }

@@ -138,5 +138,111 @@ namespace Slots.Common.API.Model.Collectibles
         LOOT_LIFT,
         [Value("LOYALTY")]
         LOYALTY_PROGRAM,
+        [Value("RESERVE")]
+        RESERVE,
+        [Value("COLLECTIBLES_GRANT")]
+        COLLECTIBLES_GRANT,
+        [Value("COLLECTIBLES_UPGRADE")]
+        COLLECTIBLES_UPGRADE,
+        [Value("BALLER_BUF_COLLECTIBLES_UPGRADE")]
+        BALLER_BUF_COLLECTIBLES_UPGRADE,
+        [Value("BALLER_BUF_COLLECTIBLES_GRANT")]
+        BALLER_BUF_COLLECTIBLES_GRANT,
+        [Value("INBOX_VICTORY")]
+        INBOX_VICTORY,
+        [Value("VAULT")]
+        VAULT,
+        [Value("DINO_SAFARI_RECOMPLETION_REWARD")]
+        DINO_SAFARI_RECOMPLETION_REWARD,
+        [Value("DINO_SAFARI_RECOMPLETION_DOUBLE")]
+        DINO_SAFARI_RECOMPLETION_DOUBLE,
+        [Value("BOARD_GAME_VICTORY")]
+        BOARD_GAME_VICTORY,
+        [Value("BOARD_GAME_BOARD_FINISHED")]
+        BOARD_GAME_BOARD_FINISHED,
+        [Value("BOARD_GAME_ROUND_STARTED")]
+        BOARD_GAME_ROUND_STARTED,
+        [Value("JOKER_CHEST_TIMER")]
+        JOKER_CHEST_TIMER,
+        [Value("JOKER_CHEST_CLAIM")]
+        JOKER_CHEST_CLAIM,
+        [Value("JOKER_CHEST_VAULT")]
+        JOKER_CHEST_VAULT,
+        [Value("JOKER_CHEST_PACK")]
+        JOKER_CHEST_PACK,
+        [Value("JOKER_CHEST_VAULT_REWARD")]
+        JOKER_CHEST_VAULT_REWARD,
+        [Value("JOKER_CHEST_PACK_REWARD")]
+        JOKER_CHEST_PACK_REWARD,
+        [Value("ARIA_AI")]
+        ARIA_AI,
+        [Value("ARIA_DROP")]
+        ARIA_DROP,
+        [Value("PICK_GAME_FREE")]
+        PICK_GAME_FREE,
+        [Value("PICK_GAME_PAID")]
+        PICK_GAME_PAID,
+        [Value("TREASURED_PEARL")]
+        TREASURED_PEARL,
+        [Value("TREASURED_PEARL2")]
+        TREASURED_PEARL2,
+        [Value("CHALLENGES")]
+        CHALLENGES,
+        [Value("DAILY_BONUS")]
+        DAILY_BONUS,
+        [Value("DAILY_BONUS_PET")]
+        DAILY_BONUS_PET,
+        [Value("DAILY_QUEST_BOARD")]
+        DAILY_QUEST_BOARD,
+        [Value("BOARD_GAMES_SPAWN")]
+        BOARD_GAMES_SPAWN,
+        [Value("BOARD_GAMES_ELEMENT")]
+        BOARD_GAMES_ELEMENT,
+        [Value("BOARD_GAMES_CELEBRATION")]
+        BOARD_GAMES_CELEBRATION,
+        [Value("BOARD_GAME_DAILY_MISSIONS")]
+        BOARD_GAME_DAILY_MISSIONS,
+        [Value("TOURNAMENT_REWARD")]
+        TOURNAMENT_REWARD,
+        [Value("SET_COLLECTOR_REWARDS")]
+        SET_COLLECTOR_REWARDS,
+        [Value("SCROLLS_OF_RICHES")]
+        SCROLLS_OF_RICHES,
+
+        // The same members under the names other screens read them by
+        [Value("PAYMENT")]
+        PURCHASE = PAYMENT,
+        [Value("SPIN")]
+        SPINS = SPIN,
+        [Value("LEVEL_UP")]
+        EXPERIENCE = LEVEL_UP,
+        [Value("GIFT")]
+        MONETIZATION_FORCE_GIFT = GIFT,
+        [Value("FINISH_TUTORIAL")]
+        FIRST_TIME = FINISH_TUTORIAL,
+        [Value("CHALLENGE_COMPLETE")]
+        GRANTED_CHALLENGE_TRACK = CHALLENGE_COMPLETE,
+        [Value("VIDEO_ADS_REWARD")]
+        VIDEO_ADS = VIDEO_ADS_REWARD,
+        [Value("WHEEL_REWARD")]
+        WHEEL = WHEEL_REWARD,
+        [Value("PALACE")]
+        PALACE_PROGRESS = PALACE,
+        [Value("STAR_SHOP_SERVICE")]
+        STAR_SHOP = STAR_SHOP_SERVICE,
+        [Value("REEL_TRAVELERS")]
+        MAP_EXPLORER = REEL_TRAVELERS,
+        [Value("SAFARI_SNAPS_REWARD")]
+        SNAP_SHOOT = SNAPS,
+        [Value("LEGIONS")]
+        LEGIONS_MISSION = LEGIONS,
+        [Value("SPOT_THE_DIFFERENCES")]
+        SPOT_THE_DIFFERENCE = SPOT_THE_DIFFERENCES,
+        [Value("LOOT_LIFT")]
+        LOOT_DROP = LOOT_LIFT,
+        [Value("CHASE_CHALLENGE_COMPLETE")]
+        CHASE = CHASE_CHALLENGE_COMPLETE,
+        [Value("CASHBACK_REWARD")]
+        COMPETITION_TOUR_SUCCESS = CASHBACK_REWARD,
     }
 }

@@ -13,5 +13,7 @@ namespace Slots.Common.Authentication.Model
         [Value("appleId")] Apple = 19,
         
         [Value("googleId")] Google = 20,
+
+        [Value("oneSignUp")] OneSignUp = 21,
     }
 }

@@ -35,6 +35,16 @@ namespace Slots.Common.Crafting.Enums
         [Value("Toppings")]
         Toppings = 15,
         [Value("Crave")]
-        Crave = 16
+        Crave = 16,
+        [Value("Memorial")]
+        Memorial = 17,
+
+        // The same boxes under the names other screens read them by
+        [Value("Classic")]
+        Box = Classic,
+        [Value("XL Special")]
+        SpecialXL = XLSpecial,
+        [Value("Lucky")]
+        Sweet = Lucky
     }
 }

@@ -14,6 +14,7 @@ namespace Slots.Common.API.Model.Rooms
         [Value("AllMine")] AllMine = 7,
         [Value("HighLimitRoom")] HighLimitRoom = 8,
         [Value("AdventureQuest")] AdventureQuest = 9,
-        [Value("LobbyV2")] LobbyV2 = 10
+        [Value("LobbyV2")] LobbyV2 = 10,
+        [Value("Downstairs")] DOWNSTAIRS = 11
     }
 }
