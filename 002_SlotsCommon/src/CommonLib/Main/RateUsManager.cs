@@ -1,16 +1,28 @@
+using System.Threading;
+using Monosyne;
 using System.Threading.Tasks;
+using Slots.Common.BlockingAction;
+using TelmeRia.Shared.Popups;
+using ZALVETIA.Common.UI.UserInterface.Popups.RateUsPopups;
 
 namespace Slots.Common
 {
     /// <summary>
-    /// Asks the user to rate the app when the spin's response says so. The rate-us window (RateUsNewPopup of 004) is
-    /// not in the build yet, so the asking ends here without a window.
+    /// Asks the user to rate the app when the spin's response says so: the machine's popup manager opens the rate-us popup.
     /// </summary>
     public class RateUsManager : IRateUsManager
     {
+        private readonly IMachineOpenPopupManager _popupManager;
+
+        public RateUsManager(IMachineOpenPopupManager popupManager)
+        {
+            _popupManager = popupManager;
+        }
+
         public Task ShowRateUsAsync()
         {
-            return Task.CompletedTask;
+            return _popupManager.OpenPopupAsync<RateUsPopupController, Unit, LoyalRatingResult>(
+                Unit.Nothing, CancellationToken.None, BlockingActionCommandType.RateUs);
         }
     }
 }
