@@ -297,7 +297,13 @@ namespace Slots.Common.API.Model.LobbyService.InApp
 
 		StoreBanner = 15,
 
-		NewsFeedWithoutForcedOpening = 16
+		NewsFeedWithoutForcedOpening = 16,
+
+		VipCenterV2 = 17,
+
+		BurningCRM = 18,
+
+		NewsFeedReferral = 19
 	}
 
 	public enum MessageContentType

@@ -6,7 +6,12 @@ namespace Slots.Common.API.Model.Bonus {
     SuperBonusSlotsCountingTutorial = 1,
     SuperBonusSlotsReadyTutorial = 2,
     SuperBonusSlotsCooldownTutorial = 3,
-    SuperBonusDiceTutorial = 4
+    SuperBonusDiceTutorial = 4,
+
+    // The slots tutorial's pages, in the order the tutorials come
+    Page1 = SuperBonusSlotsCountingTutorial,
+    Page2 = SuperBonusSlotsReadyTutorial,
+    Page3 = SuperBonusSlotsCooldownTutorial
   }
 
   public enum SuperBonusLobbyTutorialSteps {

@@ -125,6 +125,8 @@ namespace Slots.Common.RemoteResource.Assets.Model
         DynamicTooltipPopupController,
         PaytableWithDynamicAssetsPopup,
         JB_StartSlotPopupWithDynamicAssetsController,
-        ExtraWinPopups
+        ExtraWinPopups,
+        SharedCounter,
+        SharedProgress
     }
 }

@@ -30,7 +30,15 @@ namespace Slots.Common.API.Model.TimeTravelBonus
         THREE_OF_A_KIND = 2,
         FOUR_OF_A_KIND = 3,
         FIVE_OF_A_KIND = 4,
-        FIVE_WILDS = 5
+        FIVE_WILDS = 5,
+        Collect = 6,
+
+        // The same items under the names other screens read them by
+        Sequence2OfAKind = TWO_OF_A_KIND,
+        Sequence3OfAKind = THREE_OF_A_KIND,
+        Sequence4OfAKind = FOUR_OF_A_KIND,
+        Sequence5OfAKind = FIVE_OF_A_KIND,
+        Sequence5Wilds = FIVE_WILDS
     }
 
     public enum TtbSpinType

@@ -14,6 +14,22 @@ namespace Slots.Common.API.Model.Pet
         [Value("HAPPY4")] Happy4 = 7,
         [Value("HAPPY2LOOP")] Happy2Loop = 8,
         [Value("HAPPY3LOOP")] Happy3Loop = 9,
-        [Value("HAPPY4LOOP")] Happy4Loop = 10
+        [Value("HAPPY4LOOP")] Happy4Loop = 10,
+        [Value("SLEEP")] SLEEP = 11,
+        [Value("GREAT")] GREAT = 12,
+        [Value("HAPPY_DUST")] HAPPY_DUST = 13,
+        [Value("GREAT_DUST")] GREAT_DUST = 14,
+        [Value("HAPPY_GREAT")] HAPPY_GREAT = 15,
+        [Value("EXCITED")] EXCITED = 16,
+        [Value("SUPER_HAPPY")] SUPER_HAPPY = 17,
+
+        // The same moods under the names other screens read them by
+        [Value("HAPPY")] HAPPY = Happy,
+        [Value("HUNGRY")] HUNGRY = Hungry,
+        [Value("SAD")] SAD = Sad,
+        [Value("REGULAR")] NORMAL = Regular,
+        [Value("REGULAR")] Normal = Regular,
+        [Value("HUNGRY")] Starving = Hungry,
+        [Value("SLEEP")] Sleeping = SLEEP
     }
 }
