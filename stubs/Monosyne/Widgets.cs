@@ -270,6 +270,12 @@ namespace Monosyne.Scene.V3.Layout
     {
         public static void GetElementInfo(this Monosyne.Scene.V3.AbstractNode node, out ElementInfo info)
             => info = new ElementInfo { Node = node, Position = node.TransformModel.Position, Size = node.BoundingRect.Size() };
+        /// <summary>An element of a group (its node's bounds) read as an element.</summary>
+        public static void GetElementInfo(this Monosyne.Layouts.Elements.ILayoutElement element, out ElementInfo info)
+        {
+            element.GetCalculatedRect(out var rect);
+            info = new ElementInfo { Node = (element as Monosyne.Layouts.Elements.BoundsLayoutElement)?.Node, Position = new Vector2D(rect.X, rect.Y), Size = rect.Size() };
+        }
     }
 
     public class LayoutElement
@@ -303,7 +309,11 @@ namespace Monosyne.Scene.V3.Layout
     {
         private readonly AbstractNode _owner;
         public LayoutGroup(AbstractNode owner) { _owner = owner; }
-        public List<AbstractNode> LayoutElements => _owner.Children.Where(c => !(c is BoundsLayoutElementNode b) || !b.LayoutElement.Ignore).ToList();
+        /// <summary>The group's elements, in order: each child's own layout element, or its bounds.</summary>
+        public List<Monosyne.Layouts.Elements.ILayoutElement> LayoutElements
+            => LayoutNodes.Select(c => (c as Monosyne.Layouts.ILayoutElementHolder)?.LayoutElementInterface ?? new Monosyne.Layouts.Elements.BoundsLayoutElement(c)).ToList();
+        /// <summary>The children that take part in the layout (not ignored).</summary>
+        internal List<AbstractNode> LayoutNodes => _owner.Children.Where(c => !(c is BoundsLayoutElementNode b) || !b.LayoutElement.Ignore).ToList();
         public int HorizontalSpacing { get; set; }
         public int VerticalSpacing { get; set; }
         public Size HorizontalPadding { get; set; }
@@ -312,7 +322,7 @@ namespace Monosyne.Scene.V3.Layout
         /// <summary>The group as one element: the extent of its laid-out elements.</summary>
         public ElementInfo GetElementInfo()
         {
-            var elements = LayoutElements.Where(e => e.Active).ToList();
+            var elements = LayoutNodes.Where(e => e.Active).ToList();
             var width = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.X + e.BoundingRect.Width);
             var height = elements.Count == 0 ? 0 : elements.Max(e => e.TransformModel.Position.Y + e.BoundingRect.Height);
             return new ElementInfo { Node = _owner, Position = _owner.TransformModel.Position, Size = new Size(width, height) };
@@ -349,7 +359,7 @@ namespace Monosyne.Scene.V3.Layout
         public override void UpdateLayout()
         {
             float offset = Vertical ? LinearLayoutGroup.VerticalPadding.Height : LinearLayoutGroup.HorizontalPadding.Width;
-            foreach (var e in LinearLayoutGroup.LayoutElements.Where(e => e.Active))
+            foreach (var e in LinearLayoutGroup.LayoutNodes.Where(e => e.Active))
             {
                 var p = e.TransformModel.Position;
                 e.TransformModel.Position = Vertical ? new Vector2D(p.X, offset) : new Vector2D(offset, p.Y);
