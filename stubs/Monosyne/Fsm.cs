@@ -281,7 +281,8 @@ namespace Monosyne.Fsm
         public new void SendEvent(Event e) => Post(e);
         /// <summary>Sends the event, then calls back (the stand-in's states are entered at once).</summary>
         public void SendEvent(string eventName, Action done) { SendEvent(eventName); done?.Invoke(); }
-        public void SendEvent<T>(T param) => SendEvent((Event)new ParamEvent<T>(param));
+        /// <summary>Sends the parameter as a named event; an event (which C# gives to this overload when its type is a derived one) is sent as it is.</summary>
+        public void SendEvent<T>(T param) => SendEvent(param as Event ?? new ParamEvent<T>(param));
         public void PostEvent(string eventName) => SendEvent(eventName);
         public void PostEvent(Event e) => SendEvent(e);
 
