@@ -4,7 +4,8 @@
 // that every server communicator of the game reads (data/result, service and result codes); and it plays
 // the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame): the bet is
 // taken from the player's balance, the reels are drawn from the request's GUID, and a line of equal icons
-// from the first reel wins, three scatters (the last icon) give free spins. The lobby's game catalog
+// from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
+// older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id. The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
