@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot171;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
-using TelmeRia.Shared.Slot.Pluggable;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 
 namespace TelmeRia.Slot.Slot.Slot171.BreakingTiles

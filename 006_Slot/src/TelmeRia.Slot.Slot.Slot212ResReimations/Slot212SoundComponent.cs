@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Slot.Components.Jackpot.DataProviders;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
-using TelmeRia.Shared.Slot.Components.Jackpot.Presenters;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Events.AutoSpinEvents;
 using TelmeRia.Shared.Slot.Events;

@@ -11,7 +11,6 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot178.CashIcons;
 using TelmeRia.Slot.Slot.Slot178.Scatter;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Panels;
 using Monosyne.Scene.Common.V3.IsoParticules.Objects.Reels.IconSpines;
 using Monosyne.Scene.V3;
 using ReelsEngine;

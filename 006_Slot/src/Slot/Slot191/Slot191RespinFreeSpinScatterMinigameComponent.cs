@@ -3,7 +3,6 @@ using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Slot.ScatterGameSelector;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources.Slot;
-using Slots.Common.Scene.SceneObject;
 using System.Collections.Generic;
 using Slots.Common.StagesBase;
 using TelmeRia.Core.ReelNetAPI;

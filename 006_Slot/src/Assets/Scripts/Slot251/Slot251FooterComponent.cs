@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot251
         {
             base.Initialize();
 
-            _footer.SetWin(StartGameResponse.WinAmount, StartGameResponse.FreeSpinsAmount);
+            _footer.SetWin(StartGameResponse.WinAmount, (long)StartGameResponse.FreeSpinsAmount);
         }
 
         public override void Handle(Start message)

@@ -1,4 +1,5 @@
 using Monosyne;
+using Monosyne.Ext.Utils;
 namespace TelmeRia.Slot.Slot.Slot253
 {
 	using System.Collections.Generic;

@@ -29,5 +29,16 @@ namespace TelmeRia.Slot.Slot.Slot253.Respin
             this._backButton = this._sceneObject.FindById<ButtonNode>(BackButtonId);
             this._totalWinTexts = this._sceneObject.FindAllById<AbstractTextRendererNode>(TotalWinTextId);
         }
+
+        /// <summary>Shows the respins' total win; the back button closes the popup (the game goes on to its free spins, if any, after it).</summary>
+        public void Init(long winAmount, bool isFreeOnSpins)
+        {
+            foreach (var text in this._totalWinTexts)
+            {
+                text.TextRenderer.Text = winAmount.ToCommaSeparatedString();
+            }
+
+            this._backButton.Clicked += this.Close;
+        }
     }
 }

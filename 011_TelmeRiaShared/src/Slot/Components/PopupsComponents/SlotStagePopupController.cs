@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Components.PopupsComponents
         }
 
         public async Task<TResult> ShowNewPopupV3Async<TPopup, TResult>(Action<TPopup> configureAction, CancellationToken token)
-            where TPopup : PopupV3Layout<TResult>
+            where TPopup : ZALVETIA.Common.UserInterface.Popups.PopupV3Base<TResult>
         {
             try
             {
@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Components.PopupsComponents
             }
         }
 
-        public Task ShowNewPopupV3Async<TPopup>(Action<TPopup> configureAction, CancellationToken token) where TPopup : PopupV3Layout<Unit>
+        public Task ShowNewPopupV3Async<TPopup>(Action<TPopup> configureAction, CancellationToken token) where TPopup : ZALVETIA.Common.UserInterface.Popups.PopupV3Base<Unit>
         {
             return ShowNewPopupV3Async<TPopup, Unit>(configureAction, token);
         }

@@ -158,6 +158,7 @@ namespace Slots.Common.BlockingAction
         [Value("SlotPopups")]
         MachinePaytablePopup,
         MachineBetSelectionPopup,
+        ShowChangeBetPopup,
         SuperWin_SubStage,
         PromotionTooltip,
         VipCenter_SubStage,

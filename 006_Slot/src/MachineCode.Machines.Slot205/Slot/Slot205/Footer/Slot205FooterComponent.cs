@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot205.Footer {
 
         protected void SendWinMessage(SpinResponse current, SpinResponse previous) {
             if (IsFreeSpins) {
-                _footerWithAverageBet.SetWin(current.WinAmount, current.FreeSpinsAmount);
+                _footerWithAverageBet.SetWin(current.WinAmount, (long)current.FreeSpinsAmount);
             }
         }
 

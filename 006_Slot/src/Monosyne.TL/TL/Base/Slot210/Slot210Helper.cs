@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot210
 			int freeSpinsCount = Slot210Constants.DefaultFreeSpinsCount;
 			if (paytable.ContainsKey(Slot210Constants.FreeSpinsPaytableId))
 			{
-				freeSpinsCount = paytable[Slot210Constants.FreeSpinsPaytableId].Prizes[0];
+				freeSpinsCount = (int)paytable[Slot210Constants.FreeSpinsPaytableId].Prizes[0];
 			}
 
 			scene.FindById<AbstractTextRendererNode>("spinsWin_text_sticky").TextRenderer.Text =

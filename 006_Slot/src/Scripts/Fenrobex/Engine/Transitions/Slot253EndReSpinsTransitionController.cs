@@ -1,3 +1,5 @@
+using State = TelmeRia.Shared.Slot.RespinsSlot.RespinsGenericGameStateMachineAdapter<TelmeRia.Core.ReelNetAPI.SpinResponse>;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 namespace TelmeRia.Slot.Slot.Slot253.Transitions
 {

@@ -1,7 +1,8 @@
+using State = TelmeRia.Shared.Slot.RespinsSlot.RespinsGenericGameStateMachineAdapter<TelmeRia.Core.ReelNetAPI.SpinResponse>;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 namespace TelmeRia.Slot.Slot.Slot253.Transitions
 {
-	using Actions.Interval;
 	using Core.ReelNetAPI;
 	using Slots.Common.StagesBase;
 	using Core.Actions;

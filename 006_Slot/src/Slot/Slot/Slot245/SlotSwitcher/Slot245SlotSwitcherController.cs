@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot245.SlotSwitcher
                     .ToList(),
                 GetSlotModeObject(_switchConfig.RespinSlotMode).GetArray(), "show", "default");
 
-            var switcher = new Slot253SlotSwitcher(regular, respin);
+            var switcher = new Slot253SlotSwitcher(new[] { regular, respin });
             switcher.Initialize();
             return switcher;
         }

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Slot.Slot245.FallenIcons;
 using TelmeRia.Slot.Slot.Slot245.SlotSwitcher;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 
 using Slots.Common.Scene.Resources;
@@ -29,6 +30,14 @@ namespace TelmeRia.Slot.Slot.Slot245.Transitions
             _switcher = switcher;
             _controller = controller;
             _stageHolder = stageHolder;
+        }
+
+        internal override AbstractIntervalAction BuildTransitionAction()
+        {
+            var token = _stageHolder.CurrentStage.StageCancellationToken;
+            return new SequenceInterval(new FuncIntervalAction(_eventSender.ProcessRecovery),
+                new FuncIntervalAction(_switcher.SwitchToReSpins),
+                new LazyTaskAction(_controller.ProcessRecoveryAsync, token));
         }
 
         protected override TelmeRia.Core.BaseGame.GenericStateMachine.TransitionIndex GetTransitionIndex()

@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot245.FallenIcons.IterationProcessors
             (
                 Unit.Nothing,
                 CancellationToken.None,
-                BlockingActionCommandType.SessionServerCloseWithoutErrorScreen
+                BlockingActionCommandType.SlotSomethingWentWrongPopupController
             );
 
             throw new OperationCanceledException();

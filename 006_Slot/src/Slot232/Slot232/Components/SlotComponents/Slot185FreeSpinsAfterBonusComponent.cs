@@ -1,6 +1,7 @@
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.Components;
 using Slots.Common;
+using TelmeRia.Slot.Events.BonusEndEvents;
 
 namespace TelmeRia.Slot.SlotCommon;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot125;
-using TelmeRia.Slot.Youtube;
 using Monosyne.Actions;
 using Monosyne.Actions.Aligment;
 using Monosyne.Actions.Interval;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
-using TelmeRia.Core.BaseGame.GameStateMachine.States.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
@@ -28,9 +27,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Tools;
 using Slots.Common;
-using Slots.Common.Action.Infra;
 using Slots.Common.BlockingAction;
-using Slots.Common.Events.API;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Slot;
 using Slots.Common.StagesBase;
@@ -204,25 +201,25 @@ namespace TelmeRia.Slot.Slot.Slot211
         private bool IsCanSkipMaxBet(BetChangeType type)
         {
             return !_faceliftFeatureChecker.FaceliftEnabled()
-                && type == BetChangeType.SetMaxBet
+                && type == BetChangeType.MaxBet
                 && MachineEnvironment.BetManager.TotalFeatureValue == MachineEnvironment.BetManager.MaxFeatureValue;
         }
 
         private bool IsCanSkipIncreaseMax(BetChangeType type)
         {
-            return type == BetChangeType.IncreaseMaxBet
+            return type == BetChangeType.IncreaseMax
                 && MachineEnvironment.BetManager.TotalFeatureValue == MachineEnvironment.BetManager.MaxFeatureValue;
         }
 
         private bool IsCanSkipDecreaseMax(BetChangeType type)
         {
-            return type == BetChangeType.DecreaseMaxBet
+            return type == BetChangeType.DecreaseMax
                 && MachineEnvironment.BetManager.TotalFeatureValue == MachineEnvironment.BetManager.MinFeatureValue;
         }
 
         private bool IsCanSkipMaxBetFs(BetChangeType type)
         {
-            return type == BetChangeType.SetMaxBet
+            return type == BetChangeType.MaxBet
                 && MachineEnvironment.SlotState.IsFreespins;
         }
 

@@ -1,4 +1,3 @@
-using TelmeRia.Minigame.MiniGame185;
 
 namespace TelmeRia.Slot.Slot.Slot221.Bonus
 {

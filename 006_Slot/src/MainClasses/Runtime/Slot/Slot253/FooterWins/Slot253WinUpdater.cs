@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Footer
                 return _responseProvider.Current.WinAmount;
             }
 
-            return _responseProvider.Current.FreeSpinsAmount;
+            return (long)_responseProvider.Current.FreeSpinsAmount;
         }
     }
 }

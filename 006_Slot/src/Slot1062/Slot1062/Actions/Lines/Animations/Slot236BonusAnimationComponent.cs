@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;

@@ -1,3 +1,4 @@
+using Index = Monosyne.Entities.Index;
 using System;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;

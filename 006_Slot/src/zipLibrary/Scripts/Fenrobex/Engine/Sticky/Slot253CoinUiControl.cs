@@ -1,3 +1,4 @@
+using Slots.Common.Utils;
 using Monosyne.Actions.Interval;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Scene.Resources.Slot;

@@ -10,6 +10,7 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot214.Progress;
 using Monosyne;
 using Monosyne.Actions;
+using Monosyne.Components;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Renderers.Text;
@@ -174,7 +175,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Sticky
             if (!isStickyPresent)
             {
                 await _popupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing,
-                    token, BlockingActionCommandType.BlockState, true);
+                    token, BlockingActionCommandType.SlotSomethingWentWrongPopupController, true);
             }
         }
 

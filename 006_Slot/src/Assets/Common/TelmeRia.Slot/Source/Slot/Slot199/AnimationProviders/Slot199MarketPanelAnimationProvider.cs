@@ -1,6 +1,4 @@
 using System;
-using TelmeRia.Slot.Slot.Slot199.Mapping;
-using TelmeRia.Slot.Sounds;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

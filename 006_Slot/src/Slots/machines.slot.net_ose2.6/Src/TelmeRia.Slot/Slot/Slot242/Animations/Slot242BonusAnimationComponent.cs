@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.ReelEngineSwitcher;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot253.FreeSpins
         public void Handle(TelmeRia.Core.EventArgs.FreeSpins.End message)
         {
             _panel.Hide();
-            _publisher.SendMessage(new UpdateUserBalance(_responseProvider.Current.FreeSpinsAmount, 0));
+            _publisher.SendMessage(new UpdateUserBalance((long)_responseProvider.Current.FreeSpinsAmount, 0));
         }
     }
 

@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
         public override void Subscribe()
         {
             base.Subscribe();
-            _stm.GetStop().OnEntered(OnStop);
+            _stm.GetStop().Entered += OnStop;
         }
 
         public override void Unsubscribe()

@@ -24,5 +24,11 @@ namespace TelmeRia.Slot.Slot.Slot253.Jackpot
         {
             _totalWinText.TextRenderer.Text = winAmount.ToCommaSeparatedString();
         }
+
+        /// <summary>Shows the won jackpot's look: the popup's scene has a state per jackpot ("jackpot_{id}").</summary>
+        public void SetJackpot(int jackpotId)
+        {
+            _sceneObject.PostStateMachineEvent($"jackpot_{jackpotId}");
+        }
     }
 }
