@@ -64,6 +64,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
             builder.RegisterType<Slot59BuilderFactory>().Keyed<IComponentsBuilderFactory>(59);
+            builder.RegisterType<Slot253BuilderFactory>().Keyed<IComponentsBuilderFactory>(253);
         }
     }
 }
