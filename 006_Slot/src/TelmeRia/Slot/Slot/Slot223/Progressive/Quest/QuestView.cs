@@ -75,16 +75,16 @@ namespace TelmeRia.Slot.Slot.Slot223.Progressive.Quest
         {
             var actions = new List<AbstractIntervalAction>();
             
-            actions.Add( _scene.GetAnimation(questType == QuestType.Girls ? "girl_challenge" : "wild_challenge"));
-            actions.Add( _scene.GetAnimation(questType == QuestType.Girls ? "girl_static" : "wild_static"));
-            if (isDimmed) actions.Add(questType == QuestType.Girls ? _scene.GetAnimation("girl_dimmed") : _scene.GetAnimation("wild_dimmed"));
+            actions.Add( _scene.GetAnimation(questType == QuestType.Girl ? "girl_challenge" : "wild_challenge"));
+            actions.Add( _scene.GetAnimation(questType == QuestType.Girl ? "girl_static" : "wild_static"));
+            if (isDimmed) actions.Add(questType == QuestType.Girl ? _scene.GetAnimation("girl_dimmed") : _scene.GetAnimation("wild_dimmed"));
 
             _actionActivatorProvider.StartAction(new SequenceInterval(actions), null);
         }
 
         public Task ActivateQuestAsync(QuestType type)
         {
-            return _scene.Game.FramePulse.StartActionAsync(_scene.GetAnimation(type == QuestType.Girls ? "transition_to_girl" : "transition_to_wild"));
+            return _scene.Game.FramePulse.StartActionAsync(_scene.GetAnimation(type == QuestType.Girl ? "transition_to_girl" : "transition_to_wild"));
         }
 
         public void ActivateLamp(int lampIndex)
@@ -122,12 +122,12 @@ namespace TelmeRia.Slot.Slot.Slot223.Progressive.Quest
             if (tierWinType == TierWinType.Win)
             {
                 return _scene.Game.FramePulse.StartActionAsync(_scene.GetAnimation(
-                    questType == QuestType.Girls ? "girl_win" : "wild_win"));
+                    questType == QuestType.Girl ? "girl_win" : "wild_win"));
             }
             
             return Task.WhenAll(
                 _scene.Game.FramePulse.StartActionAsync(_scene.GetAnimation(
-                    questType == QuestType.Girls ? "girl_lose" : "wild_lose")),
+                    questType == QuestType.Girl ? "girl_lose" : "wild_lose")),
                 ActivateLampAsync(lampIndex, LampLoseTemplate, updateActions));
         }
 
