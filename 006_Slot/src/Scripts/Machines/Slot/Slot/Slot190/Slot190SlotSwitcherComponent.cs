@@ -33,7 +33,8 @@ namespace TelmeRia.Slot.Slot.Slot190
             var response = MachineEnvironment.ResponseWrapper.REStartGameResponse.SpinResponse;
             var currentValue = _featureDetector.IsActive(
                 response.ViewReels,
-                response);
+                response,
+                null);
             SetRespinSlot(currentValue);
         }
 

@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot190.ProgressPanel
             {
                 _text.TextRenderer.Text =
                     TypeExtensions.ToShortenedString(winAmount, 3, 1, "#.#",
-                        TypeExtensions.RoundingMode.RoundUp);
+                        TypeExtensions.RoundingMode.Up);
 
                 return _textHolder.PostStateMachineEventAndWait("show_txt", 0);
             }
