@@ -1,7 +1,7 @@
-// Stand-in for the maker's MinigameEngine library, its infrastructure interfaces only: the services that a
+// Stand-in for the maker's MinigameEngine library, its infrastructure interfaces: the services that a
 // mini-game plugin hands to the engine (the scene placing service and the resource manager that loads the
 // round scenes), which the game implements (TelmeRia.Minigame.MiniGamePluginV3.UtilsService and
-// MinigameResourceManager). The engine itself (MinigameEngine.Core) is not here yet.
+// MinigameResourceManager). The engine itself is in Engine.cs, its messages in Messaging.cs.
 using Monosyne;
 using Monosyne.Scene.V3;
 

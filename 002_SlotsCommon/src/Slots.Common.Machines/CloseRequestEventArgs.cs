@@ -11,5 +11,8 @@ namespace Slots.Common.Machines
         }
 
         public MinigameStartParams StartParams { get; }
+
+        /// <summary>The game is closed before it ended (the back button).</summary>
+        public bool IsForceClose { get; set; }
     }
 }

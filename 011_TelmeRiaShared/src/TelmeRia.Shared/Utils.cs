@@ -188,7 +188,7 @@ namespace TelmeRia.Shared
                 });
         }
 
-        public static DisposableValueSource<Stream> GetPackageStorageStream(IPlatform platform, string packageName, string fileName)
+        public static DisposableValueSource<Stream> GetPackageStorageStream(this IPlatform platform, string packageName, string fileName)
         {
             var storage = GetPackageStorage(platform, packageName);
             var memoryStream = storage.Value.OpenStream(fileName);
@@ -287,7 +287,7 @@ namespace TelmeRia.Shared
             await Task.Delay(time);
         }
 
-        public static IContentProvider GetContentProvider(Monosyne.Game game, string name)
+        public static IContentProvider GetContentProvider(this Monosyne.Game game, string name)
         {
             var contentBuilder = new ContentHierarchyBuilder(new Common.Utils.ContentBuilder(game));
             var zipName = name + ".zip";
@@ -359,7 +359,7 @@ namespace TelmeRia.Shared
             return source.Parent.TransformModel.InvertTransformVector(ref position);
         }
         
-        public static bool IsLayoutBased(AbstractNode node)
+        public static bool IsLayoutBased(this AbstractNode node)
         {
             return node.FindByType<BoundsLayoutElementNode>().Any();
         }

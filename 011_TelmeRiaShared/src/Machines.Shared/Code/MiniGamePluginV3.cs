@@ -7,6 +7,7 @@ using ZALVETIA.Common.UserInterface.Slot;
 using TelmeRia.Core;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Preloader;
+using TelmeRia.Shared.SlotGame.Preloader;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Events;
 using ContentSystem;
@@ -156,7 +157,7 @@ namespace TelmeRia.Minigame.MiniGamePluginV3
             var contentNode = _contentProvider.Get("loading");
 
             var scene = contentNode.ContentManager.Load<AbstractNode>("scene.object");
-            _loadingScreen = new PreloaderControlV3(scene);
+            _loadingScreen = new SlotPreloaderUiControl(scene);
 
             if (!scene.IsLayoutBased())
             {
@@ -345,6 +346,11 @@ namespace TelmeRia.Minigame.MiniGamePluginV3
         public void Unload()
         {
             Scene?.Deinitialize();
+        }
+
+        public void SetLoadingProgress(float value)
+        {
+            _loadingScreen?.UpdateLoadingStatus(value);
         }
 
         public virtual void Start()

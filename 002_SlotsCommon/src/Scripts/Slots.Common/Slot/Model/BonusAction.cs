@@ -15,6 +15,11 @@ namespace Slots.Common.Slot.Model
 
         [Value("BONUS_GAME_RESTORE_IGNORED")] CancelBonusRestore,
 
-        [Value("REPLAY_BONUS_GAME")] ReplayBonusGame
+        [Value("REPLAY_BONUS_GAME")] ReplayBonusGame,
+
+        // The names the mini game plugins give the start and the choice
+        [Value("START_BONUS_GAME")] Start = BonusGameStart,
+
+        [Value("BONUS_ACTION_PROCESS")] MakeChoice = BonusGameChoose
     }
 }

@@ -21,6 +21,8 @@ namespace Slots.Common.Network.ApiRequests
             [Value("CHEAT_WIN_DON")] WinDON          = 6,
             [Value("CHEAT_BONUS_INIT")] BonusInit    = 7,
             [Value("CHEAT_WIN_BONUS_ROUND")] WinBonusRound = 8,
+            // The name the mini games give the cheat that makes the next pick win the bonus round
+            [Value("CHEAT_WIN_BONUS_ROUND")] ForceBonusBig = WinBonusRound,
 
             [Value("CHEAT_CONFIG")]
             [CheatInfo(
