@@ -12,6 +12,8 @@ namespace ApiCommunication.Network
         Body,
         Content,
         Data,
-        Header
+        Header,
+        // The user's request data, in the body
+        REQ_USER = Body
     }
 }

@@ -9,6 +9,9 @@ namespace Core.Http
         Post,
         Put,
         Delete,
-        Patch
+        Patch,
+
+        // The name the older APIs give PUT
+        eHttpPut = Put
     }
 }

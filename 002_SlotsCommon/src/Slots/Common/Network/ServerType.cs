@@ -150,6 +150,7 @@ namespace Slots.Common.Network
 		Dynamo = 145,
 		LootLift = 146,
 		SharedSlotTicket = 147,
+		ShareableServicesApi = SharedSlotTicket,
 		SharedSlotIntegrationApi = 148,
 		SmartContentService = 149,
 		RuleStatisticsApi = 150,

@@ -26,7 +26,7 @@ namespace TelmeRia.Shared.SharedSlot.Ticket.Api
             var rpcMethod = string.Format(TicketEndpointPattern, machineId);
             var call = CreatePostCall(rpcMethod);
 
-            return RequestConveyor.MakeRequestAsync<SharedSlotTicketDto>(call, () => new object(), responseJsonMapper: null, contentType: "application/x-www-form-urlencoded");
+            return RequestConveyor.MakeRequestAsync<SharedSlotTicketDto>(call, () => new object(), createQuery: null, contentType: "application/x-www-form-urlencoded");
         }
 
         public Task ExtendTicket(int machineId, string ticketId)
@@ -34,17 +34,17 @@ namespace TelmeRia.Shared.SharedSlot.Ticket.Api
             var rpcMethod = string.Format(ExtendTicketEndpointPattern, machineId, ticketId);
             var call = CreateExtendCall(rpcMethod);
 
-            return RequestConveyor.MakeRequestAsync<object>(call, () => new object(), responseJsonMapper: null, contentType: "application/json");
+            return RequestConveyor.MakeRequestAsync<object>(call, () => new object(), createQuery: null, contentType: "application/json");
         }
         
         private RpcAddress CreatePostCall(string rpcMethod)
         {
-            return new RpcAddress(ServerCommunicator, rpcMethod, global::Core.Http.RequestPlacement.Body, global::Core.Http.HttpMethod.Post, CreateHeaders()).WithNoCache().WithExpectNonSuccessStatusCode();
+            return new RpcAddress(ServerCommunicator, rpcMethod, global::ApiCommunication.Network.RequestPlacement.Body, global::Core.Http.HttpMethod.Post, CreateHeaders()).WithNoCache().WithExpectNonSuccessStatusCode();
         }
         
         private RpcAddress CreateExtendCall(string rpcMethod)
         {
-            return new RpcAddress(ServerCommunicator, rpcMethod, global::Core.Http.RequestPlacement.Body, global::Core.Http.HttpMethod.Post, CreateHeaders()).WithNoCache().WithExpectNullData();
+            return new RpcAddress(ServerCommunicator, rpcMethod, global::ApiCommunication.Network.RequestPlacement.Body, global::Core.Http.HttpMethod.Post, CreateHeaders()).WithNoCache().WithExpectNullData();
         }
         
         private System.Collections.Generic.Dictionary<string, string> CreateHeaders()
