@@ -17,9 +17,11 @@ namespace Slots.Common.Slot.Model
 
         [Value("REPLAY_BONUS_GAME")] ReplayBonusGame,
 
-        // the names other versions of the code give the first two
+        // The names the mini game plugins give the start and the choice
         [Value("START_BONUS_GAME")] Start = BonusGameStart,
 
-        [Value("BONUS_ACTION_PROCESS")] Choose = BonusGameChoose
+        [Value("BONUS_ACTION_PROCESS")] Choose = BonusGameChoose,
+
+        [Value("BONUS_ACTION_PROCESS")] MakeChoice = BonusGameChoose
     }
 }
