@@ -18,5 +18,12 @@ namespace Slots.Common.API.Model.VirtualCurrency
         Gems          = 40000,
         [Value("40001")]
         TogaTokens    = 40001,
+        [Value("10000")]
+        Coins         = 10000,
+        [Value("10001")]
+        Money         = 10001,
+        // The same currency under the name other screens read it by
+        [Value("0")]
+        Unknown       = Undefined,
     }
 }
