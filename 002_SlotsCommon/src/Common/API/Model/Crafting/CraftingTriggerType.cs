@@ -80,6 +80,27 @@ namespace Slots.Common.API.Model.Crafting
         [Value("REEL_TRAVELERS")]
         [Description("REEL_TRAVELERS")]
         REEL_TRAVELERS,
+        [Value("COMMUNITY_CHALLENGE")]
+        [Description("CHALLENGE")]
+        CommunityChallenge,
+        [Value("BONUS_CHALLENGE")]
+        [Description("CHALLENGE")]
+        BonusChallenge,
+        [Value("JJ_CHALLENGE")]
+        [Description("CHALLENGE")]
+        JJChallenge,
+        [Value("CHAMPION_CHALLENGE")]
+        [Description("CHALLENGE")]
+        ChampionChallenge,
+        [Value("LUCKY_STAMP")]
+        [Description("CHALLENGE")]
+        LuckyStamp,
+        [Value("CHASE")]
+        [Description("CHASE")]
+        Chase,
+        [Value("VENUE")]
+        [Description("")]
+        Venue,
 
         // The same members under the names other screens read them by
         [Value("PAYMENT")]
@@ -151,5 +172,17 @@ namespace Slots.Common.API.Model.Crafting
         [Value("PALACE")]
         [Description("PALACE")]
         FortunePalace = PALACE,
+        [Value("PAYMENT")]
+        [Description("PURCHASE")]
+        PiggyBank = PAYMENT,
+        [Value("VIDEO_ADS_REWARD")]
+        [Description("VIDEO ADS")]
+        MooveBonus = VIDEO_ADS_REWARD,
+        [Value("CASHBACK_REWARD")]
+        [Description("PADDY'S TREASURE")]
+        IapShop = CASHBACK_REWARD,
+        [Value("WALKTHROUGH")]
+        [Description("WALKTHROUGH")]
+        Tutorial = WALKTHROUGH,
     }
 }

@@ -8,7 +8,7 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.GroupPages
 
         public int SecondAceIndex { get; }
 
-        public CardSceneItemModelIndexMapping(int lastItemIndex, int firstAceIndex, int secondAceIndex)
+        public CardSceneItemModelIndexMapping(int lastItemIndex, int firstAceIndex = -1, int secondAceIndex = -1)
         {
             LastItemIndex = lastItemIndex;
             FirstAceIndex = firstAceIndex;

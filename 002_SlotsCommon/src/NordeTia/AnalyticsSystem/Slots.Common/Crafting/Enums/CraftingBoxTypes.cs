@@ -45,6 +45,10 @@ namespace Slots.Common.Crafting.Enums
         [Value("XL Special")]
         SpecialXL = XLSpecial,
         [Value("Lucky")]
-        Sweet = Lucky
+        Sweet = Lucky,
+        [Value("Classic")]
+        Large = Classic,
+        [Value("Basic")]
+        Small = Basic
     }
 }
