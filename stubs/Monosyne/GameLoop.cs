@@ -29,5 +29,8 @@ namespace Monosyne
 
         /// <summary>Completes on the next frame (at once while no frame loop runs).</summary>
         public Task NextFrameActionPass => ((FramePulse)FramePulse).NextFrameAsync();
+
+        /// <summary>Runs the action on the next frame.</summary>
+        public void ExecuteOnNextFrame(System.Action action) => NextFrameActionPass.ContinueWith(_ => action(), TaskContinuationOptions.ExecuteSynchronously);
     }
 }

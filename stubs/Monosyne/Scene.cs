@@ -230,6 +230,8 @@ namespace Monosyne.Components
         public void SetSingleChild(AbstractNode child) { RemoveAllChildren(); AddChild(child); }
         public void SetSingleChild(AbstractNode child, AbstractNode holder) { (holder ?? this).SetSingleChild(child); }
         public void SetSingleChild(AbstractNode child, ComponentRemoveMode mode) { RemoveAllChildren(mode); AddChild(child); }
+        /// <summary>As SetSingleChild(child, mode), and puts the child at the position.</summary>
+        public void SetSingleChild(AbstractNode child, ComponentRemoveMode mode, Vector2D position) { SetSingleChild(child, mode); if (child != null) child.TransformModel.Position = position; }
 
         // --- look-ups
         public IEnumerable<AbstractNode> Descendants()

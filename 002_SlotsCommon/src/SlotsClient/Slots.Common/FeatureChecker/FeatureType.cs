@@ -831,5 +831,7 @@ namespace Slots.Common.FeatureChecker
         LobbyRearrangement = 2051,
         DynamicLabels = 2052,
         OutbackAdventure = 2053,
+        ImprovedLabelVaultTopPanel = 2054,
+        WelcomeBonusShowPrice = 2055,
     }
 }
