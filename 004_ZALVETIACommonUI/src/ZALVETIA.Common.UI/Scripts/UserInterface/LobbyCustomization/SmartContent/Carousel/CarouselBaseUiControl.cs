@@ -6,6 +6,7 @@ using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Layouts;
+using Monosyne.Layouts.Elements;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Slots.Common.Helpers;
