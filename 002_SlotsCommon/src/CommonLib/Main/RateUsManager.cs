@@ -8,21 +8,22 @@ using ZALVETIA.Common.UI.UserInterface.Popups.RateUsPopups;
 namespace Slots.Common
 {
     /// <summary>
-    /// Asks the user to rate the app when the spin's response says so: the machine's popup manager opens the rate-us popup.
+    /// Asks the user to rate the app when the spin's response says so: the machine's popup manager opens the rate-us popup
+    /// (a slot whose modules register no popup manager shows none).
     /// </summary>
     public class RateUsManager : IRateUsManager
     {
         private readonly IMachineOpenPopupManager _popupManager;
 
-        public RateUsManager(IMachineOpenPopupManager popupManager)
+        public RateUsManager(IMachineOpenPopupManager popupManager = null)
         {
             _popupManager = popupManager;
         }
 
         public Task ShowRateUsAsync()
         {
-            return _popupManager.OpenPopupAsync<RateUsPopupController, Unit, LoyalRatingResult>(
-                Unit.Nothing, CancellationToken.None, BlockingActionCommandType.RateUs);
+            return _popupManager?.OpenPopupAsync<RateUsPopupController, Unit, LoyalRatingResult>(
+                Unit.Nothing, CancellationToken.None, BlockingActionCommandType.RateUs) ?? Task.CompletedTask;
         }
     }
 }
