@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.Actions.ExpandableWilds
                     var drawable = Engine.IconModel.Icon(iconIndex.DrawableIndex, true);
                     if (drawable != null &&
                         drawable is ControlNode controlNode &&
-                        controlNode.Actions.TryGetValue(string.Empty, out AbstractAction action))
+                        controlNode.Actions.TryGetValue(string.Empty, out var action))
                     {
                         if (action is AbstractIntervalAction intervalAction && intervalAction.DurationInMilliseconds > iconDuration && !_ignoreIconDuration)
                         {

@@ -9,6 +9,7 @@ namespace TelmeRia.Slot.BootstrapperModules
     using ReelsEngine;
     using Slots.Common;
     using Shared.Slot.ScatterGame;
+    using Shared.Slot.Actions.Lines.Animations;
     using Shared.Slot.SlotCommon;
     using EnvironmentComponents;
     using Footer;

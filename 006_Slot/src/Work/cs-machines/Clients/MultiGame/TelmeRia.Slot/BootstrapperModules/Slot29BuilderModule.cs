@@ -5,6 +5,7 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Components;

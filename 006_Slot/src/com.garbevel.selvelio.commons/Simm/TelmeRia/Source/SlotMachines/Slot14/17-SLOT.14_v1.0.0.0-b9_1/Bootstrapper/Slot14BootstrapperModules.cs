@@ -1,6 +1,7 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
+using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot14;
 using TelmeRia.Slot.SlotCommon;
