@@ -215,6 +215,8 @@ namespace Monosyne.Components
             if (mode == ComponentRemoveMode.Dispose) child.Dispose();
             return true;
         }
+        /// <summary>Removes the child; disposes it too when asked.</summary>
+        public bool RemoveChild(AbstractNode child, bool dispose) => RemoveChild(child, dispose ? ComponentRemoveMode.Dispose : ComponentRemoveMode.Default);
         public virtual bool RemoveChild(AbstractNode child)
         {
             if (child == null || !_children.Remove(child)) return false;

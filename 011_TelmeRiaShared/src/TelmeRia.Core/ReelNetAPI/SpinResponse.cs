@@ -49,6 +49,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int GameStage { get; set; }
         public List<int> ActiveGameZones { get; set; }
         public List<int> StickyIndexes { get; set; } = new List<int>();
+        public List<int> WildPositions { get; set; }
         public List<FeatureMessage> Features { get; set; } = new List<FeatureMessage>();
         public IList ProgressiveStates { get; set; }
         public AsyncFlowModel AsyncFlows { get; set; }
