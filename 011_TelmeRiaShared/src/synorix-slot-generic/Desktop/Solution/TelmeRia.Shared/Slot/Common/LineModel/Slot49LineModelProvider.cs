@@ -8,6 +8,8 @@ using Slots.Common.Machines.Resources;
 
 namespace TelmeRia.Slot.Common.LineModel
 {
+    using LineModel = TelmeRia.Slot.LineAllocator.Builders.LineModel;
+
     class Slot49NWaysLineModelProvider : DefaultLineModelProvider
     {
         private readonly PolylineSheetLoader _polylineSheetLoader;
