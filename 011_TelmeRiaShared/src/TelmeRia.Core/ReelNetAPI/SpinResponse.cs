@@ -51,6 +51,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public List<int> StickyIndexes { get; set; } = new List<int>();
         public List<SuperStack> SuperStacks { get; set; } = new List<SuperStack>();
         public UserInfoModel UserInfo { get; set; } = new UserInfoModel();
+        public List<int> WildPositions { get; set; }
         public List<FeatureMessage> Features { get; set; } = new List<FeatureMessage>();
         public IList ProgressiveStates { get; set; }
         public AsyncFlowModel AsyncFlows { get; set; }
