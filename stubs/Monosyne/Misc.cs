@@ -295,7 +295,7 @@ namespace Monosyne.Ext
         public string Value { get; }
     }
 
-    public static class ValuedEnumExtensions
+    public static class EnumExtensions
     {
         /// <summary>The [Value] text of an enum member (its name when it has none).</summary>
         public static string Value(this Enum member) => ValueOf(member.GetType().GetField(member.ToString())) ?? member.ToString();

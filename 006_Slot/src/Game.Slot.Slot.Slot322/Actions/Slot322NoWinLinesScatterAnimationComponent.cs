@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot322
 
         protected override AbstractIntervalAction CreateSlotStopAction(SpinResponse response)
         {
-            BaseLandingAnimator.ProcessResponse(GetStop(_gameStateMachine), _landingAnimators);
+            BaseLandingAnimator.ProcessResponse(_gameStateMachine.GetStop(), _landingAnimators);
 
             return
                 new SlotStopActionBuilder(_reelEngine, _soundModel)

@@ -10,7 +10,7 @@ namespace Slots.Common.Scene.Resources
         NotAsync = No, NoneSync = No, NoAsync = No, NOT_ASYNC = No, Synchronous = No, SynchronouslyOnly = No, SynchronousLoad = No,
         Async = Yes, Enabled = Yes, Background = Yes, LoadInBackground = Yes, NeedOpenAsync = Yes, LoadAsync = Yes, Asynchronous = Yes, IS_ASYNCHRONOUS = Yes,
         Ready = No, Preload = No, Preloaded = No, PreloadedAuto = No, PreloadOnSetup = No, ScenePreload = No, LoadingAtStart = No, StartLoaded = No, Loaded = No, FullyLoaded = No,
-        Finished = No, COMPLETED = No, CompleteFinal = No, Resolved = No, Required = No, LoadAndInitialize = No, RootNodeReady = No, Current = No, Automatic = No, iPhoneHD = No,
+        Finished = No, Succeeded = No, COMPLETED = No, CompleteFinal = No, Resolved = No, Required = No, LoadAndInitialize = No, RootNodeReady = No, Current = No, Automatic = No, iPhoneHD = No,
         PassThrough = No, MasterUi = No, Dark = No, AsSibling = No, UILevel = No, SingleSceneDescription = No, Pregrouped = No, Parent = No, NotInitializable = No, ContentConfig = No, WaitFinish = No, Map = No,
         TextureLoading = Yes, Typed = Yes, NotLoaded = Yes, Unloaded = Yes, DoNotPreload = Yes, Optional = Yes, NotRequired = Yes, Lazy = Yes, Deferred = Yes, Fetch = Yes, AsyncObject = Yes, All = Yes
     }

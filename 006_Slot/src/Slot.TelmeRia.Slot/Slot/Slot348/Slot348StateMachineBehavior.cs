@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot348
         private readonly ICondition _isAnimateWalkingIcons;
         private readonly ICondition _stickCondition;
 
-        public Slot348StateMachineBehavior(GameStateMachine.ResponseHolder<SpinResponse> responseHolder, IConditionProvider conditionProvider)
+        public Slot348StateMachineBehavior(TelmeRia.Core.BaseGame.GameStateMachine.ResponseHolder<SpinResponse> responseHolder, IConditionProvider conditionProvider)
             : base(responseHolder)
         {
             _isRegularSpins = conditionProvider.GetCondition<ICondition>("IsBaseGameWithTriggers");

@@ -1,8 +1,6 @@
 using TelmeRia.Slot.Slot.Slot332.Wild.RisingWild;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
-using Slots.Common.Sounds;
-using Slots.Common.Sounds.Cache;
 
 namespace TelmeRia.Slot.Slot.Slot332.Sounds
 {

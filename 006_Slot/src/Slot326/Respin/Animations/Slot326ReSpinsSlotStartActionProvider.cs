@@ -11,6 +11,7 @@ using Monosyne.Actions.Interval;
 using System;
 using System.Linq;
 using TelmeRia.Slot.Slot.Slot333.Respins;
+using TelmeRia.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot326.Respin.Animations
 {

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 namespace TelmeRia.Slot.Slot.Slot340.FreeSpins.Popup
 {
     using System.Threading;

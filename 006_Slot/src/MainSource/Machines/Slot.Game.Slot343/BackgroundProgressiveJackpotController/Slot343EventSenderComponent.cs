@@ -12,14 +12,13 @@ using TelmeRia.Slot.Slot.Slot309.Progress;
 using TelmeRia.Slot.Slot.Slot309.ReelsSetter;
 using TelmeRia.Slot.Slot.Slot343.SlotWorkers;
 using TelmeRia.Slot.Slot.Slot343.WalkingIcons;
-using TelmeRia.Slot.Slot.Slot343.WalkingIcons.BeeJumping;
-using TelmeRia.Slot.Slot.Slot343.WalkingIcons.BonusActivation;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using System;
 using System.Threading;
 using XLog;
+using StagesBase = Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot343
 {

@@ -6,10 +6,11 @@ using TelmeRia.Slot.Slot.Slot355.Providers.Sticky;
 using TelmeRia.Shared.Maas.Providers;
 using Monosyne.Ext;
 using System.Collections.Generic;
-using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Slot.Slot355.Providers.FreeSpins
 {
+    using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
+
     public class Slot355MaasFreeSpinRouteProvider : ReelNetAPI.IProvider<Slot355MaasFreeSpinResponse, Slot355MaasSpinModel>
     {
         private readonly ViewReelsProvider _reelsProvider;

@@ -1,8 +1,5 @@
 using System.Threading.Tasks;
 using System.Threading;
-using TelmeRia.Slot.Slot.Slot332.Controller;
-using TelmeRia.Slot.Slot.Slot332.Controller.EndGame;
-using TelmeRia.Slot.Slot.Slot332.Controller.Init;
 using TelmeRia.Slot.Slot.Slot332.Providers;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.SomethingWentWrong;
@@ -12,15 +9,11 @@ using Monosyne.Scene.Common.SceneObject.Serialization;
 using Monosyne.Scene.Common.SceneObject.XmlImpl;
 using Monosyne.Scene.V3;
 using Slots.Common;
-using Slots.Common.Arch.Abstractions;
 using Slots.Common.BlockingAction;
-using Slots.Common.Reels;
-using Slots.Common.Reels.Controllers;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Monosyne.Ext;
-using TelmeRia.Shared.Extensions;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using Slots.Common.Utils;
 

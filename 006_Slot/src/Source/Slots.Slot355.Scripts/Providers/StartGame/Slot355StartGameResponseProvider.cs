@@ -8,6 +8,7 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using Monosyne.Ext;
 using Slots.Common.API.Model.Machine;
 using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
+using FeatureMessage = Slots.Common.API.Model.Machine.FeatureMessage;
 
 namespace TelmeRia.Slot.Slot.Slot355.Providers.StartGame
 {

@@ -354,12 +354,12 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
             engine.SetVisible(entity, isVisible);
         }
 
-        public static AbstractIntervalAction GetIconAnimation(this IReelEngine reelEngine, int reel, int line, string animation)
+        public static AbstractIntervalAction GetIconAnimation(this IReelEngine reelEngine, int reel, int line, string animation = "anim")
         {
             return reelEngine.GetEntityAnimation(reelEngine.GetStopedEntity(reel, line), animation);
         }
 
-        public static AbstractIntervalAction GetIconsAnimation(this IReelEngine reelEngine, IList<IconIndex> icons, string animation)
+        public static AbstractIntervalAction GetIconsAnimation(this IReelEngine reelEngine, IList<IconIndex> icons, string animation = "anim")
         {
             return reelEngine.GetEntitiesAnimation(icons.Select(i => reelEngine.GetStopedEntity(i.Reel, i.Line)).ToArray(), animation);
         }

@@ -99,7 +99,7 @@ public class Slot320ReSpinsSlotStopActionProvider : ISlotActionProvider
                 .AddReelStop(_responseHolder.SubViewReels[engineIndex][reelIndex])
                 .AddWaitReelStop()
                 .AddCustomIf(
-                    new TelmeRia.Core.Actions.LazyTaskAction(
+                    new LazyTaskAction(
                         c => StickyIconAsync(reelIndex, engineIndex - 1, c),
                         default),
                     () => ShouldBeSticked(reelIndex, engineIndex - 1))

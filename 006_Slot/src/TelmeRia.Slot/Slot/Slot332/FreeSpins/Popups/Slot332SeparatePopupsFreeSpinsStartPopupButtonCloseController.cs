@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Base;
-using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.Controllers;
 using TelmeRia.Slot.Slot.Slot332.Model;
 using TelmeRia.Slot.Slot.Slot332.Scene.Slot;
 using TelmeRia.Slot.Slot.Slot332.Scene.Slot.Popups;
@@ -38,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot332.FreeSpins.Popups
                 await Popup.ShowByModeIdAsync(StartFreeSpinDto.FreeSpinModeId, token);
                 await Task.WhenAny(
                     Popup.IdleAsync(StartFreeSpinDto.FreeSpinModeId, token),
-                    global::Core.Utils.TaskUtils.FromEvent(baseHandler => { Popup.StartButtonPressed += baseHandler; },
+                    global::Slots.Common.Utils.TaskUtils.FromEvent(baseHandler => { Popup.StartButtonPressed += baseHandler; },
                         baseHandler => { Popup.StartButtonPressed -= baseHandler; }, token));
                 await Popup.HideByModeIdAsync(StartFreeSpinDto.FreeSpinModeId, token);
             }

@@ -1,12 +1,11 @@
 using System.Linq;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Conditions;
 using TelmeRia.Shared.Popups.ExtraWin.DataProviders;
-using TelmeRia.Shared.Slot.Conditions;
 using TelmeRia.Slot.Slot.Slot361.Configs;
 using TelmeRia.Slot.Slot.Slot361.Jackpot;
 using TelmeRia.Slot.Slot.Slot361.Model;
+using TelmeRia.Shared.Popups.ExtraWin.Conditions;
 
 namespace TelmeRia.Slot.Slot.Slot361.Conditions
 {

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Model;
 using Monosyne.Scene.V3;
-using PrizeId = TelmeRia.Core.ReelNetAPI.PrizeId;
 
 namespace TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Ui
 {

@@ -5,6 +5,9 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Data
         AutoClose,
         ButtonClose,
         ScreenPress,
-        ButtonCloseNoStart
+        ButtonCloseNoStart,
+
+        // the start popup that closes when the player presses its canvas: a press on the screen
+        Canvas = ScreenPress
     }
 }

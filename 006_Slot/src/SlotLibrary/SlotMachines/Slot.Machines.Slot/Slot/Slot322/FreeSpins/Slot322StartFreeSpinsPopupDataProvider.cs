@@ -2,6 +2,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Calculator;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 
 namespace TelmeRia.Slot.Slot.Slot322.FreeSpins
 {

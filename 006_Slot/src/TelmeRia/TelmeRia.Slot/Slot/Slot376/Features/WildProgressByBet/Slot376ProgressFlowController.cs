@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
             }
             catch (Exception ex)
             {
-                Dev.Log.Error(ex.Message ?? "");
+                Monosyne.Dev.Log.Error(ex.Message ?? "");
             }
         }
     }

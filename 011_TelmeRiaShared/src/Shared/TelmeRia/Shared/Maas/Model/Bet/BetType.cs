@@ -31,6 +31,7 @@ namespace TelmeRia.Shared.Maas.Model.Bet
         Lines = None,
         TotalBet = Coins,
         ReelsBet = None,
-        TypeBet = Coins
+        TypeBet = Coins,
+        Bet = Coins
     }
 }

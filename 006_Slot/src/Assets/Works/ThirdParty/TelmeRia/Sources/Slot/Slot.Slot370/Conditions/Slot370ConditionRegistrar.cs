@@ -2,11 +2,11 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Slot.Slot370.Api;
 using System.Runtime.ExceptionServices;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Conditions;
 using TelmeRia.Shared.Popups.ExtraWin.DataProviders;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Slot.Slot370.Api.Models.Spin;
 using TelmeRia.Slot.Slot.Slot370.Api.Models.StartGame;
+using TelmeRia.Shared.Popups.ExtraWin.Conditions;
 
 
 namespace TelmeRia.Slot.Slot.Slot370.Conditions

@@ -20,6 +20,15 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Regular,
         Scat,
         PosY1,
+        Hi,
+        Mid,
+        Low,
+        ReSpins,
+        Simple,
+        Icon1,
+        Icon2,
+        Icon16,
+        Icon78,
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene;
 using Slots.Common.Helpers;
-using Slots.Common.Iso3Scene.Ext;
+using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot333.Respins.Popups.DefaultAutoClosePopup
 {
