@@ -34,6 +34,7 @@ namespace TelmeRia.Shared.Maas.Model.Bet
         TypeBet = Coins,
         NON_TYPED = None,
         TYPED = Coins,
-        Astro = Coins
+        Astro = Coins,
+        Bet = Coins
     }
 }
