@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.ControlHolder;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot307.AverageBet
 {
