@@ -20,6 +20,9 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Regular,
         Scat,
         PosY1,
+        CommonLanding,
+        Mystery,
+        ProgressiveHolder,
     }
 
     /// <summary>
