@@ -29,6 +29,9 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Icon2,
         Icon16,
         Icon78,
+        CommonLanding,
+        Mystery,
+        ProgressiveHolder,
     }
 
     /// <summary>
