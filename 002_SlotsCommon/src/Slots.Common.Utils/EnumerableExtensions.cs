@@ -21,6 +21,12 @@ namespace Slots.Common.Utils
                 action(item, index++);
         }
 
+        /// <summary>The items converted, as a list.</summary>
+        public static List<TResult> ToConvertedList<T, TResult>(this IEnumerable<T> source, Func<T, TResult> converter)
+        {
+            return source.Select(converter).ToList();
+        }
+
         /// <summary>Whether the two sequences have an item in common.</summary>
         public static bool HasIntersection<T>(this IEnumerable<T> source, IEnumerable<T> other)
         {

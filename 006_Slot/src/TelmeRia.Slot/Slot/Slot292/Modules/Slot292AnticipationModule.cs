@@ -1,3 +1,11 @@
+using Autofac;
+using Autofac.Core;
+using TelmeRia.Core.Sounds;
+using TelmeRia.Shared.Slot.Anticipation;
+using TelmeRia.Shared.Slot.Anticipation.Calculator;
+using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
+using TelmeRia.Slot.Slot.Slot261.Anticipation;
+using TelmeRia.Slot.SlotCommon;
 using Slots.Common.Utils;
 
 namespace TelmeRia.Slot.Slot.Slot292.Modules;

@@ -1,3 +1,4 @@
+using Autofac;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;

@@ -1,3 +1,4 @@
+using Autofac;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;

@@ -9,6 +9,7 @@ namespace TelmeRia.Slot.Slot.Slot285.Nudging.Animation
     using Monosyne;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
+    using Slots.Common.Helpers;
     using Slots.Common.Machines.Resources;
     using Slots.Common.Screen;
 
