@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Ext;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Slot.ScatterGameSelector;
