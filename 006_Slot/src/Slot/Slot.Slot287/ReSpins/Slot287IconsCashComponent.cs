@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
             var bet = BetManager.FeatureValue;
             if (IsBeforeSuperReSpins)
             {
-                bet = _spinResponse.Current.GetAverageBet();
+                bet = (long)_spinResponse.Current.GetAverageBet();
             }
                 
             CashIconsController.UpdateBet(bet);

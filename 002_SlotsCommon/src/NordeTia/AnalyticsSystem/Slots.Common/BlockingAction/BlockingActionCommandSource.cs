@@ -21,6 +21,7 @@ namespace Slots.Common.BlockingAction
         Controller = 17,
         SlotMachine = 18,
         Scenario = 19,
-        Result = 20
+        Result = 20,
+        FreeSpins = FreeSpin
     }
 }
