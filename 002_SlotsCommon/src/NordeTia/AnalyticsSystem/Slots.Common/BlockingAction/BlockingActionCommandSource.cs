@@ -22,6 +22,7 @@ namespace Slots.Common.BlockingAction
         SlotMachine = 18,
         Scenario = 19,
         Result = 20,
-        BaseGame = 21
+        BaseGame = 21,
+        FreeSpins = FreeSpin
     }
 }
