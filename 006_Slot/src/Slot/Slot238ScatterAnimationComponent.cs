@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Shared.Slot.SlotCommon.Slot238.Config;
 using Monosyne.Actions.Interval;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
+using TelmeRia.Slot.Slot.Slot249.FeatureBet;
+using TelmeRia.Slot.Slot.Slot249.Wheel;
 
 namespace TelmeRia.Slot.Slot.Slot249
 {

@@ -1,6 +1,9 @@
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot137.Jackpot;
+using TelmeRia.Slot.Slot.Slot204.Icon;
+using TelmeRia.Slot.Slot.Slot204.Icon.Sticky;
+using TelmeRia.Slot.Slot.Slot204.Icon.Sticky.Control;
 using TelmeRia.Slot.Slot.Slot204.Jackpot;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -71,6 +71,7 @@ using TelmeRia.Slot.Slot.Slot309.CashIcons;
 using TelmeRia.Slot.Slot.Slot309.FreeSpins;
 using TelmeRia.Slot.Slot.Slot309.Progress;
 using TelmeRia.Slot.Slot.Slot309.ReelsSetter;
+using TelmeRia.Slot.Slot.Slot309.ResponseModifier;
 using TelmeRia.Slot.Slot.Slot309.WalkingIcons;
 using TelmeRia.Slot.Slot.Slot333;
 using TelmeRia.Slot.Slot.Slot333.Sounds;

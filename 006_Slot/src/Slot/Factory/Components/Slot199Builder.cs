@@ -13,6 +13,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot199;
 using TelmeRia.Slot.Slot.Slot199.Components;
+using TelmeRia.Slot.Slot.Slot199.WheelOfFortune;
 
 namespace TelmeRia.Slot.Factory.Components
 {

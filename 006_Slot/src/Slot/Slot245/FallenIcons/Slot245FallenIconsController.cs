@@ -13,6 +13,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.SlotCommon.IconEnumerator;
+using TelmeRia.Shared.Slot.SlotCommon.Reels;
 using TelmeRia.Slot.Slot.Slot245.LockItLink;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Jackpot;

@@ -12,6 +12,7 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Maas.Modules;
 using TelmeRia.Shared.Maas.Request.DtoConfiguration;
+using TelmeRia.Shared.Popups.ExtraWin.Worker;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Popups.StartSlot.DynamicClose.Data;

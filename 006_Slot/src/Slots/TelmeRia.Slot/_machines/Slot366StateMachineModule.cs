@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Slot.Slot340.Animations;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;

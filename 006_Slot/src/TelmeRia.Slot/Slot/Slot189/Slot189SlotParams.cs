@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
+using TelmeRia.Slot.Slot.Slot189.ActivityDetectors;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.Slot189;
 using Monosyne;
 using ReelsEngine;
 

@@ -4,6 +4,7 @@ using TelmeRia.Core;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.SlotCommon.Slot189;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

@@ -1,8 +1,10 @@
 using System;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
+using TelmeRia.Slot.Wheel.WheelEvents;
 using TelmeRia.Slot.Wheel.WheelStates;
 using TelmeRia.Slot.Wheel.SectorContent;
+using TelmeRia.Shared.Slot.Wheel.Facade;
 using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot221.Wheel

@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.BuyBonus.Button;
+using TelmeRia.Shared.Slot.BuyBonus.Module;
 using TelmeRia.Shared.Slot.BuyBonus.PurchasePopup;
 using TelmeRia.Shared.Slot.BuyBonus.PurchasePopup.Builder.Processors;
 using TelmeRia.Shared.Slot.BuyBonus.Service.Api;

@@ -5,6 +5,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events;
+using TelmeRia.Slot.Slot.Helpers;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;

@@ -7,7 +7,9 @@ using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.Scatter;
+using TelmeRia.Shared.Slot.Components.ResponseWrappers;
 using TelmeRia.Shared.Slot.ScatterGameSelector;
+using TelmeRia.Shared.Slot.ScatterGameSelector.Popup.Abstract.V3;
 using TelmeRia.Slot.ScatterGameSelector;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon;
@@ -17,6 +19,7 @@ using Monosyne.Ext.Scene;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using Slots.Common.API.Model.Minigame;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Utils;
 

@@ -1,6 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.Events;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;

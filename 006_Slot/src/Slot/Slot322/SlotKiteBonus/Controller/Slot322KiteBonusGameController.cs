@@ -1,4 +1,5 @@
 using System;
+using ZALVETIA.Common.Networking.Async;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,12 +1,16 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Conditional;
+using TelmeRia.Shared.Slot.StartGame;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.Actions.Spin;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
+using TelmeRia.Slot.Sounds;
 using Monosyne.Actions.Interval;
+using TelmeRia.Slot.Common.Sounds;
 
 namespace TelmeRia.Slot.Slot.Slot370.Animations
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Slot.Slot190.Animations;
 
 namespace TelmeRia.Slot.Slot.Slot248
 {

@@ -11,6 +11,7 @@ using TelmeRia.Shared.Popups;
 using TelmeRia.Slot.Slot.Slot322.Config;
 using TelmeRia.Slot.Slot.Slot322.Controllers;
 using TelmeRia.Slot.Slot.Slot322.Events;
+using TelmeRia.Slot.Slot.Slot322.SlotBonus;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Controller;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Model;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Popups;

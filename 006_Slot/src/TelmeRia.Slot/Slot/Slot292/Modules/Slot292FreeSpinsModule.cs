@@ -1,4 +1,3 @@
-using Autofac;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;

@@ -4,6 +4,7 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
+using TelmeRia.Shared.Slot.SlotCommon.Slot238.Config;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;

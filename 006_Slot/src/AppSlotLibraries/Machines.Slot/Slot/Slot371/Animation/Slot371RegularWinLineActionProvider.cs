@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
+using TelmeRia.Shared.Slot.FastSpin.Actions.Lines;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Common.Infra;

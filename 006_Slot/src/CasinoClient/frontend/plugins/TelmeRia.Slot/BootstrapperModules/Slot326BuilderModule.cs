@@ -49,6 +49,7 @@ using TelmeRia.Slot.Slot.Slot125.Animations;
 using TelmeRia.Slot.Slot.Slot237;
 using TelmeRia.Slot.Slot.Slot269.Config;
 using TelmeRia.Slot.Slot.Slot269.Respin;
+using TelmeRia.Slot.Slot.Slot273.Animations;
 using TelmeRia.Slot.Slot.Slot277.StartPopup;
 using TelmeRia.Slot.Slot.Slot307.StartSlot;
 using TelmeRia.Slot.Slot.Slot313.Config;

@@ -1,3 +1,4 @@
+using TelmeRia.Minigame.MiniGame185;
 
 namespace TelmeRia.Slot.Slot.Slot221.Bonus
 {

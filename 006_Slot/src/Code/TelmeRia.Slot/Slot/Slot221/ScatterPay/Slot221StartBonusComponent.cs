@@ -6,6 +6,7 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.Components.InGameBonus;
 using TelmeRia.Shared.Slot.Components.StartBonus;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.Footer;

@@ -1,4 +1,3 @@
-using Autofac;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;

@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.BuyBonus.PurchasePopup;
 using TelmeRia.Shared.Slot.BuyBonus.PurchasePopup.Builder.Processors;
 using TelmeRia.Shared.Slot.BuyBonus.Service.Api;
+using TelmeRia.Shared.Slot.BuyBonus.Stm;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;

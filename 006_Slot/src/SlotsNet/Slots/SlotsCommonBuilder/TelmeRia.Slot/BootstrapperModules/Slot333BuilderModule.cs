@@ -54,6 +54,7 @@ using TelmeRia.Slot.Slot.Slot333.ResponseProviders;
 using TelmeRia.Slot.Slot.Slot333.Sounds;
 using TelmeRia.Slot.Slot.Slot333.Sticky;
 using TelmeRia.Slot.Slot.Slot333.Transitions;
+using TelmeRia.Slot.Slot.Slot280.ReelsEngine;
 using TelmeRia.Slot.Slot.Slot277.StartPopup;
 using TelmeRia.Slot.Slot.Slot278.Animations;
 using TelmeRia.Slot.Slot.Slot307.StartSlot;

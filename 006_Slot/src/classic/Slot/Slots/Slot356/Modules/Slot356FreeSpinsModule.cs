@@ -9,6 +9,7 @@ using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic.Workers;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;

@@ -4,6 +4,7 @@ using TelmeRia.Shared.Slot.FastSpin.Components;
 using TelmeRia.Shared.Slot.FastSpin.Controllers;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Shared.Slot.SlotControllerBaseInfra;
+using TelmeRia.Slot.Slot.Slot369.FastSpin;
 
 namespace TelmeRia.Slot.Slot.Slot369.Modules
 {

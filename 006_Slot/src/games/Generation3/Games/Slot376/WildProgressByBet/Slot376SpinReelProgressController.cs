@@ -7,6 +7,7 @@ using ApiModels.Constants.Badges;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.ReelsSceneObjects;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot309;
 using TelmeRia.Slot.Slot.Slot309.Progress;

@@ -1,4 +1,3 @@
-using Index = Monosyne.Entities.Index;
 using System;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;

@@ -8,6 +8,8 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.Slot.Slot235.Characters;
+using TelmeRia.Slot.Sounds;
+using TelmeRia.Slot.SpinResult;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Shared.Slot.Wheel.Sector;
 using TelmeRia.Shared.Slot.Wheel.WheelStates;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot369.Config;

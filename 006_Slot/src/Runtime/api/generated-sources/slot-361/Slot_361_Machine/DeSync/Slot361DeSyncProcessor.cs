@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TelmeRia.Shared.Maas.Exceptions;
 using TelmeRia.Shared.Maas.Response.Processing;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.FreeSpins;
 using TelmeRia.Slot.Slot.Slot361.Api.Dto.Spin;

@@ -53,6 +53,7 @@ using TelmeRia.Slot.Slot.Slot336.Actions;
 using TelmeRia.Slot.Slot.Slot336.ApiService;
 using TelmeRia.Slot.Slot.Slot336.Configs;
 using TelmeRia.Slot.Slot.Slot336.ConditionRegistrar;
+using TelmeRia.Slot.Slot.Slot336.FakeReels;
 using TelmeRia.Slot.Slot.Slot336.Features;
 using TelmeRia.Slot.Slot.Slot336.Features.Animations;
 using TelmeRia.Slot.Slot.Slot336.Features.Footer;

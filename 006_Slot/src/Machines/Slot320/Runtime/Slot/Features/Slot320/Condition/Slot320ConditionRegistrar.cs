@@ -3,7 +3,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Slot.Slot320.Jackpot;
-using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 
 namespace TelmeRia.Slot.Slot.Slot320.Condition
 {

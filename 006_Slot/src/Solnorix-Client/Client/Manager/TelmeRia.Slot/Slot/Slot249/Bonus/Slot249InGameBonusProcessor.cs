@@ -8,6 +8,7 @@ using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Slot.Slot.Slot221;
 using TelmeRia.Slot.Slot.Slot221.Bonus;
 using TelmeRia.Slot.Slot.Slot221.Wheel;
+using TelmeRia.Slot.Slot.Slot249.Wheel;
 using TelmeRia.Slot.Wheel;
 using TelmeRia.Slot.Wheel.SectorContent;
 using Monosyne.Actions;

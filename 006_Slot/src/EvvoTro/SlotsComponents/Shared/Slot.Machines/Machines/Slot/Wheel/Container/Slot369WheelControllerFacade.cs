@@ -5,6 +5,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Wheel
     using System.Linq;
     using Core.ReelNetAPI;
     using TelmeRia.Shared.Managers;
+    using TelmeRia.Shared.Slot.Wheel.Sector;
     using TelmeRia.Shared.Slot.Wheel.WheelStates;
     using TelmeRia.Slot.Scene;
     using TelmeRia.Slot.Events.BetEvents;
