@@ -6,7 +6,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Shared.Slot.Components.InGameBonus;
 using TelmeRia.Shared.Slot.Components.StartBonus;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.Footer;
@@ -110,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot221.Bonus
             MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.Win(LastResponse.WinAmount, StartGameResponse.FreeSpinsAmount));
             if (_fsCondition.IsSatisfied())
             {
-                _totalWinController.StartDigitAnimation(StartGameResponse.FreeSpinsAmount);
+                _totalWinController.StartDigitAnimation((long)StartGameResponse.FreeSpinsAmount);
             }
 
             await GameTimer.Wait(_config.AfterBonusDelay, _framePulse, CancellationToken.None);

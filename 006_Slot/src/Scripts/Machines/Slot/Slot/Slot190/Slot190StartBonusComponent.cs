@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.InGameBonus;
-using TelmeRia.Slot.Slot.Slot190.Bonus;
 using TelmeRia.Slot.Slot.Slot190.Events;
 using TelmeRia.Slot.Slot.Slot190.InGameBonus;
 using TelmeRia.Shared.Slot.Components.StartBonus;
