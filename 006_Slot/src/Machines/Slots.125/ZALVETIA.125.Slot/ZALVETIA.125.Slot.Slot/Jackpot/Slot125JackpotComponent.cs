@@ -89,7 +89,7 @@ namespace TelmeRia.Slot.Slot.Slot125.Jackpot
             var startGameResponse = message.StartGame;
             if (startGameResponse == null) return;
 
-            var spinResult = startGameResponse.lastSpinResult.ToInternalSpinResponse();
+            var spinResult = startGameResponse.lastSpinResult.ToSpinResponse();
             ParseProgressiveStates(spinResult);
             UpdateJackpots(false);
         }
