@@ -77,6 +77,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.Features = source.features?.Select(ConvertFeature).ToList() ?? new List<Core.ReelNetAPI.Model.FeatureMessage>();
             response.ProgressiveStates = source.progressiveStates ?? new List<ProgressiveState>();
             response.SuperStacks = source.superStacks?.Select(ConvertSuperStack).ToList() ?? new List<Core.ReelNetAPI.Model.SuperStack>();
+            response.PreviousCollapsedIcons = source.previousCollapsedIcons;
             return response;
         }
 
