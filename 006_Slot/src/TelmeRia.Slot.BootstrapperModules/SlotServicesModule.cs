@@ -53,6 +53,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<ReelsGameFactory>().OnActivating(e => e.Context.Resolve<ScreenManager>()).ExternallyOwned();
             builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
             builder.RegisterType<MultiEngineConfigManager>().As<IMultiEngineConfigManager>().SingleInstance();
+            builder.RegisterType<TelmeRia.Shared.Slot.Components.SlotConfigLoadingController>().As<TelmeRia.Shared.Slot.Components.ISlotConfigLoadingController>().SingleInstance();
             builder.RegisterType<CurrentSlotIdStorage>().AsSelf().As<ICurrentSlotIdStorage>().SingleInstance();
             builder.RegisterType<LastPlayedBetStorage>().AsSelf().As<ILastPlayedBetStorage>().SingleInstance();
             builder.RegisterType<Slots.Common.Scene.Resources.FaceliftFeatureChecker>().As<Slots.Common.Scene.Resources.IFaceliftFeatureChecker>().SingleInstance();
@@ -63,8 +64,27 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
+            builder.RegisterModule<TelmeRia.Shared.Slot.Components.PolylineSheetInfra.Module.PolylineSheetLoaderModule>();
             builder.RegisterType<Slot59BuilderFactory>().Keyed<IComponentsBuilderFactory>(59);
             builder.RegisterType<Slot253BuilderFactory>().Keyed<IComponentsBuilderFactory>(253);
+            builder.RegisterType<Slot4BuilderFactory>().Keyed<IComponentsBuilderFactory>(4);
+            builder.RegisterType<Slot14BuilderFactory>().Keyed<IComponentsBuilderFactory>(14);
+            builder.RegisterType<Slot22BuilderFactory>().Keyed<IComponentsBuilderFactory>(22);
+            builder.RegisterType<Slot29BuilderFactory>().Keyed<IComponentsBuilderFactory>(29);
+            builder.RegisterType<Slot38BuilderFactory>().Keyed<IComponentsBuilderFactory>(38);
+            builder.RegisterType<Slot42BuilderFactory>().Keyed<IComponentsBuilderFactory>(42);
+            builder.RegisterType<Slot49BuilderFactory>().Keyed<IComponentsBuilderFactory>(49);
+            builder.RegisterType<Slot55BuilderFactory>().Keyed<IComponentsBuilderFactory>(55);
+            builder.RegisterType<Slot57BuilderFactory>().Keyed<IComponentsBuilderFactory>(57);
+            builder.RegisterType<Slot61BuilderFactory>().Keyed<IComponentsBuilderFactory>(61);
+            builder.RegisterType<Slot66BuilderFactory>().Keyed<IComponentsBuilderFactory>(66);
+            builder.RegisterType<Slot77BuilderFactory>().Keyed<IComponentsBuilderFactory>(77);
+            builder.RegisterType<Slot78BuilderFactory>().Keyed<IComponentsBuilderFactory>(78);
+            builder.RegisterType<Slot82BuilderFactory>().Keyed<IComponentsBuilderFactory>(82);
+            builder.RegisterType<Slot84BuilderFactory>().Keyed<IComponentsBuilderFactory>(84);
+            builder.RegisterType<Slot121BuilderFactory>().Keyed<IComponentsBuilderFactory>(121);
+            builder.RegisterType<Slot136BuilderFactory>().Keyed<IComponentsBuilderFactory>(136);
+            builder.RegisterType<Slot251BuilderFactory>().Keyed<IComponentsBuilderFactory>(251);
         }
     }
 }

@@ -21,40 +21,40 @@ namespace Lantavex.Tests.Machines
         private static readonly TimeSpan LobbyWait = TimeSpan.FromSeconds(20);
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
-        [Fact]
-        public void MachineClickedInTheLobbyOpensToItsSlotGameAndSpins()
+        [Theory]
+        [InlineData(59)]
+        [InlineData(4)]
+        public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
-            // The app's assets as the build puts them (the machine's reels config among them; another test may have
-            // pointed the assets elsewhere).
+            // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
+            // assets elsewhere).
             Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
             using var server = RunningGame.StartServers();
 
             RunningGame.AfterFrames(LobbyWait, container =>
             {
+                // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its
+                // reels game; the slot loads (its start-game request), is shown and its state machine goes idle.
                 var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
-                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game59").Click();
-
-                // The click reaches the machine's builder factory (keyed by 59), its components builder and its reels
-                // game on the machine's reels config; the slot loads (the start-game request to the machine service,
-                // slots/59/startGame, gives the bets as game features), is shown and its state machine starts.
+                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>($"game{id}").Click();
                 RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
                 Assert.Equal("the slot opened", lobbyStage.OpeningStep);
                 var slot = lobbyStage.SlotGame;
                 var reelsGame = (BaseReelsGame)typeof(AbstractSlotGame<BaseReelsGame>)
                     .GetField("ReelsGame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
                 var stateMachine = reelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine>();
-                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), SlotWait));
+                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), SlotWait), "not idle after the start");
 
-                // The footer's spin press: the bet is taken, the spin request (slots/59/spin) is answered, the reels stop
-                // on the response's symbols and the win is paid; the game is idle again.
+                // The footer's spin press: the bet is taken, the spin request is answered, the reels stop on the
+                // response's symbols, the win is paid and the game is idle again.
                 var session = container.Resolve<IGameSession>();
                 var balance = session.CurrentCoins;
                 var bet = slot.BetManager.TotalFeatureValue;
                 container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
                 Assert.True(RunningGame.RunFramesUntil(
-                    () => slot.ResponseWrapper.LastResponse != null && stateMachine.ActiveStateIs("Idle"), SlotWait));
+                    () => slot.ResponseWrapper.LastResponse != null && stateMachine.ActiveStateIs("Idle"), SlotWait), "not idle after the spin");
 
-                Assert.Contains(server.Requests, request => request.Path.EndsWith("/slots/59/spin"));
+                Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
                 var response = slot.ResponseWrapper.LastResponse;
                 var shown = Enumerable.Range(0, response.ViewReels.Count).Select(reel => Enumerable
                     .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)));

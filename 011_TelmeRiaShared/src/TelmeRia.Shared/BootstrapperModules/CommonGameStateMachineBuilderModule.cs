@@ -97,6 +97,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<DefaultIconModelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<ReelEngineComponent>().As<ReelEngineComponentBase>().InstancePerLifetimeScope();
             builder.RegisterType<SlotCenteringComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.SlotCommon.AnticipatorsActivatorComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.EnvironmentComponents.CommonWildActivatorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<StateMachineFreeDoubleXpComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterEventSenderComponent>().InstancePerLifetimeScope();
             builder.RegisterType<PopupEventSenderComponent>().InstancePerLifetimeScope();
