@@ -1,19 +1,24 @@
 namespace TelmeRia.Core.Conditions
 {
+    /// <summary>Any condition (with or without arguments), as the condition provider holds it.</summary>
+    public interface IConditionBase
+    {
+    }
+
     /// <summary>A condition that is satisfied or not at the moment it is asked.</summary>
-    public interface ICondition
+    public interface ICondition : IConditionBase
     {
         bool IsSatisfied();
     }
 
     /// <summary>A condition on one argument.</summary>
-    public interface ICondition<in T>
+    public interface ICondition<in T> : IConditionBase
     {
         bool IsSatisfied(T arg);
     }
 
     /// <summary>A condition on two arguments.</summary>
-    public interface ICondition<in T1, in T2>
+    public interface ICondition<in T1, in T2> : IConditionBase
     {
         bool IsSatisfied(T1 arg1, T2 arg2);
     }

@@ -28,6 +28,8 @@ using Slots.Common.Utils;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
@@ -115,7 +117,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             builder.Register(c => new Slot211JackpotComponent(Slot211Constants.JackpotProgressiveIds,
-                c.Resolve<Slot211Config>(), c.Resolve<Machines.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>()))
+                c.Resolve<Slot211Config>(), c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>()))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<CompositeLandingAnimatorComponent>()

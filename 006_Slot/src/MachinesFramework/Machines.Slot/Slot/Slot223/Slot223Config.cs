@@ -2,15 +2,20 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TelmeRia.Shared.Slot.Config;
+using TelmeRia.Slot.SlotCommon.Slot125.Config;
 
 namespace TelmeRia.Slot.SlotCommon.Slot223
 {
     /// <summary>
     /// The custom config of slot 223: the slot's jackpots and quest backgrounds, and its left and right quests.
-    /// The values given in the slot's config replace these.
+    /// The values given in the slot's config replace these; its jackpot counters count like Slot137's.
     /// </summary>
-    public class Slot223Config : ICustomGameConfig
+    public class Slot223Config : ICustomGameConfig, IJackpotConfig
     {
+        public int JackpotShiftDuration { get; set; } = 250;
+
+        public int JackpotCountingDelta { get; set; } = 100;
+
         public Slot223SlotConfig Slot { get; set; } = new Slot223SlotConfig();
 
         public Slot223QuestConfig LeftQuest { get; set; } = new Slot223QuestConfig();

@@ -1,7 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.Events;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
@@ -23,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot223
 {
     internal class Slot223StickyIconComponent : MultiEngineStickyIconComponent
     {
-        private readonly IGameStateMachine<SpinResponse> _stateMachine;
+        private readonly TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse> _stateMachine;
 
         private readonly List<IconIndex> _stickedIcons = new List<IconIndex>();
         private readonly List<AbstractNode> _stickyObjects = new List<AbstractNode>();
@@ -34,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot223
         private const string WildFileTemplate = "slot/wild{0}.object";
         private const string StickySoundTemplate = "wild_sticky_{0}_sound";
         private readonly IActivityEngineDetector _fsDetector = new FreeSpinsActivityEngineDetector();
-        public Slot223StickyIconComponent(IGameStateMachine<SpinResponse> stateMachine,params int[] staticEngineIndexes):base(staticEngineIndexes)
+        public Slot223StickyIconComponent(TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse> stateMachine,params int[] staticEngineIndexes):base(staticEngineIndexes)
         {
             _stateMachine = stateMachine;
         }

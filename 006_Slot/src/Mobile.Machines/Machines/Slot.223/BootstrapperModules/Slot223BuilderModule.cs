@@ -12,6 +12,7 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Components.LandingAnimator;
     using Shared;
     using Shared.Slot.MultiEngine;
+    using Shared.Slot.MultiEngine.IconModel;
     using MultiEngine;
     using Slot.Slot223;
     using Slot.Slot223.Animations;

@@ -2,15 +2,20 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TelmeRia.Shared.Slot.Config;
+using TelmeRia.Slot.SlotCommon.Slot125.Config;
 
 namespace TelmeRia.Slot.SlotCommon.Slot211
 {
     /// <summary>
     /// The custom config of slot 211: its expanding wilds and its multiplier feature.
-    /// The values given in the slot's config replace these.
+    /// The values given in the slot's config replace these; its jackpot counters count like Slot137's.
     /// </summary>
-    public class Slot211Config : ICustomGameConfig
+    public class Slot211Config : ICustomGameConfig, IJackpotConfig
     {
+        public int JackpotShiftDuration { get; set; } = 250;
+
+        public int JackpotCountingDelta { get; set; } = 100;
+
         public Slot211ExpandingWildConfig ExpandingWild { get; set; } = new Slot211ExpandingWildConfig();
 
         public Slot211MultiplierFeatureConfig MultiplierFeature { get; set; } = new Slot211MultiplierFeatureConfig();
