@@ -41,6 +41,7 @@ namespace Slots.Common.ExternalBonus
         [Value(@"Slot333")] Slot333 = 34,
         [Value(@"Slot372")] Slot372 = 35,
         [Value(@"Bonus09")] Bonus09 = 36,
-        [Value(@"Cashew")] Cashew = 37
+        [Value(@"Cashew")] Cashew = 37,
+        [Value(@"PrizePick3x3")] PrizePick3x3 = 38
     }
 }

@@ -1,4 +1,3 @@
-using TelmeRia.Core.Containers.Decorators;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot280.ReSpins;

@@ -71,7 +71,7 @@ namespace TelmeRia.Slot
 			return message != null;
 		}
 
-		public static int GetActiveGameZone(this TelmeRia.Core.ReelNetAPI.SpinResponse response, int regularSlotZone)
+		public static int GetActiveGameZone(this TelmeRia.Core.ReelNetAPI.SpinResponse response, int regularSlotZone = 0)
 		{
 			if (response == null) return regularSlotZone;
 

@@ -1,4 +1,5 @@
 using Autofac;
+using Autofac.Core;
 using TelmeRia.Shared.ExternalBonusGame;
 using TelmeRia.Slot.Slot.Slot280.Frame;
 using TelmeRia.Slot.Slot.Slot290.ReSpins.Feature.CashJackpotStickyIcon;

@@ -86,5 +86,8 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
     public class StopState<TResponse> : ResponseState<TResponse>
     {
         public StopState(string id, ResponseHolder<TResponse> responseHolder) : base(id, responseHolder) { }
+
+        /// <summary>A stop state made for its parent state (the builder's AddState puts it there).</summary>
+        public StopState(Monosyne.Fsm.ExclusiveState parent, string id, ResponseHolder<TResponse> responseHolder) : this(id, responseHolder) { }
     }
 }

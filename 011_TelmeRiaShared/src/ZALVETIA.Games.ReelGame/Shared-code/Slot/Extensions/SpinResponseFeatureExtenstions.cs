@@ -272,7 +272,7 @@ namespace TelmeRia.Slot
             return response.GetFeatureValues<SpreadIconsItem>("SPREAD_ICONS");
         }
 
-        public static int GetNextGameZoneFeature(this SpinResponse response, int regularZoneValue)
+        public static int GetNextGameZoneFeature(this SpinResponse response, int regularZoneValue = 0)
         {
             if (response == null) return regularZoneValue;
             return response.GetFeatureValue("ACTIVE_ZONES_FEATURE", regularZoneValue);

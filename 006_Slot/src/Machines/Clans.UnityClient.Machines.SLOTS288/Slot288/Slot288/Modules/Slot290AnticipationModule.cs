@@ -1,3 +1,4 @@
+using Autofac;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
@@ -29,20 +30,20 @@ namespace TelmeRia.Slot.Slot.Slot290.Modules
                 .InstancePerLifetimeScope();
 
             builder.Register<AnticipationController>(c => new AnticipationController(
-                    scatterIconIndices: c.Resolve<IGraphicsSlotParams>().ScatterIcons.ToConvertedList(i => i.IconIndex),
-                    calculator:         c.Resolve<IAnticipatorCalculator>(),
-                    provider:           c.Resolve<IAnticipationProvider>()
+                    c.Resolve<IGraphicsSlotParams>().ScatterIcons.ToConvertedList(i => i.IconIndex),
+                    c.Resolve<IAnticipatorCalculator>(),
+                    c.Resolve<IAnticipationProvider>()
                 )
             )
                 .As<IAnticipationController>()
                 .InstancePerLifetimeScope();
 
             builder.Register(c => new Slot290AnticipatorFactory(
-                uiFactory: c.Resolve<ISlotUiControlFactory>(),
-                reelEngine: c.Resolve<IReelEngine>(),
-                gameSceneProvider: c.Resolve<ISlotSceneProvider>(),
-                iconAnimations: c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.CHARACTER],
-                anticipationSoundModel: c.ResolveNamed<IReelSoundModel>("RegularSounds")))
+                c.Resolve<ISlotUiControlFactory>(),
+                c.Resolve<IReelEngine>(),
+                c.Resolve<ISlotSceneProvider>(),
+                c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.CHARACTER],
+                c.ResolveNamed<IReelSoundModel>("RegularSounds")))
             .As<IReelAnticipatorFactory>()
             .InstancePerLifetimeScope();
         }

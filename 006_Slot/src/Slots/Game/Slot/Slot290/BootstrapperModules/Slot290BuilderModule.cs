@@ -35,7 +35,6 @@ using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Popups.Paytable;
 using System;
 using Autofac;
-using TelmeRia.Shared.Popups.ExtraWin.Modules;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Slot.Slot278;
 using Slots.Common.Utils;
@@ -130,7 +129,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot290ReverseStartViewReelsComponent>().InstancePerLifetimeScope();
 
             builder.Register(c => new Slot290SoundComponent(
-                c.Resolve<IGameStateMachine<SpinResponse>>(),
+                c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>(),
                 c.Resolve<SlotStateListenerComponent>(),
                 "free_spins_bg", "reels_spin", "respin_background"
                 )).InstancePerLifetimeScope();

@@ -10,6 +10,8 @@ namespace TelmeRia.Slot.Slot.Slot290.Character
     {
         private const string BaseGameIdle1 = "bg_idle_1";
         private const string BaseGameWin = "bg_win_{0}";
+        private const string BaseGameMiss = "bg_miss_{0}";
+        private const string ReSpinsIdle1 = "rs_idle_1";
         private const string ReSpinWin = "rs_win_{0}";
         private const string ReSpinsAddRowTransition = "rs_row_add_{0}_transition";
         private const string ReSpinsAddRowIdle = "rs_row_add_{0}_idle";
@@ -31,6 +33,16 @@ namespace TelmeRia.Slot.Slot.Slot290.Character
         public Task ToBaseGameWinAsync(CancellationToken token)
         {
             return SetStateAsync(BaseGameWin, token);
+        }
+
+        public Task ToBaseGameMissAsync(CancellationToken token)
+        {
+            return SetStateAsync(BaseGameMiss, token);
+        }
+
+        public void ToReSpinsIdle()
+        {
+            SetState(ReSpinsIdle1);
         }
 
         public void ToReSpinWin()

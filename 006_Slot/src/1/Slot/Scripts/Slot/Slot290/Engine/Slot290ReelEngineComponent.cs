@@ -1,9 +1,6 @@
 using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Shared.Slot.Config.AnticipatingReelConfig;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Slot.Common.Info;
-using TelmeRia.Slot.Config;
 using ReelsEngine;
 using TelmeRia.Core.BaseGame;
 

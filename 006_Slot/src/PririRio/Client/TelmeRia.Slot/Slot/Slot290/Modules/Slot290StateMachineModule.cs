@@ -10,8 +10,10 @@ namespace TelmeRia.Slot.Slot.Slot290.Modules
     using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Core.Sounds;
     using TelmeRia.Shared.Slot.Config;
+    using NRE = TelmeRia.Shared.Slot.Config.NRE;
     using TelmeRia.Shared.Slot.Footer.Worker;
     using TelmeRia.Shared.Slot.RespinsSlot;
+    using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
     using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
     using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
     using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
@@ -23,6 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot290.Modules
     using TelmeRia.Slot.Slot.Slot278.FreeSpinsLogic;
     using TelmeRia.Slot.Slot.Slot280.Frame;
     using TelmeRia.Slot.Slot.Slot280.ReSpins;
+    using TelmeRia.Slot.Slot.Slot288.Animations.Worker;
     using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Workers;
     using TelmeRia.Slot.Slot.Slot290.Action;
     using TelmeRia.Slot.Slot.Slot290.Config.ReSpin;

@@ -1,6 +1,7 @@
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.MultipleStates.Start;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 

@@ -70,6 +70,11 @@ namespace TelmeRia.Slot.Actions
             return (T)this;
         }
 
+        public T AddDelay(Func<int> durationInMilliseconds)
+        {
+            return AddDelay(durationInMilliseconds());
+        }
+
         public T AddDelayIf(int delay, Func<bool> condition)
         {
             AddCustomIf(new DelayAction(delay), condition);

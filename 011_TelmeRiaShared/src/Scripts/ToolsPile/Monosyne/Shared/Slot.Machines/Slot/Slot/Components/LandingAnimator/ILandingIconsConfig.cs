@@ -32,6 +32,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         CommonLanding,
         Mystery,
         ProgressiveHolder,
+        CHARACTER,
     }
 
     /// <summary>
