@@ -62,6 +62,15 @@ namespace Slots.Common.Utils
             return lastIndex;
         }
 
+        /// <summary>The indexes of all the items that match, in order.</summary>
+        public static List<int> FindAllIndexesOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            return source.Select((item, index) => new { item, index })
+                .Where(x => predicate(x.item))
+                .Select(x => x.index)
+                .ToList();
+        }
+
         /// <summary>The node, then the node that next gives for it, and so on until next gives null.</summary>
         public static IEnumerable<T> CreateFromNode<T>(this T node, Func<T, T> next) where T : class
         {

@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot343.Modules
 				.InstancePerLifetimeScope();
 			builder.RegisterType<Slo309AnticipatorFactory>().WithParameter(ResolvedParameter.ForKeyed<IReelSoundModel>("RegularSounds")).As<IReelAnticipatorFactory>().InstancePerLifetimeScope();
 			builder.Register(c => new Slot309AnticipationController(
-					EnumerableExt.ToConvertedList(c.Resolve<IGraphicsSlotParams>().ScatterIcons, i => i.IconIndex)
+					EnumerableExtensions.ToConvertedList(c.Resolve<IGraphicsSlotParams>().ScatterIcons, i => i.IconIndex)
 						.Union(c.Resolve<Slot343Config>().CashIconsConfig.CashIcons).ToList(),
 					c.Resolve<IAnticipatorCalculatorProvider>(),
 					c.Resolve<IAnticipationProvider>()))

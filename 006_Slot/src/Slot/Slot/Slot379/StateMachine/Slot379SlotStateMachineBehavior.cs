@@ -55,14 +55,14 @@ namespace TelmeRia.Slot.Slot.Slot379.StateMachine
 			ICondition<TResponse, TResponse> startFreeSpinsCondition = _conditionProvider.GetCondition<ICondition<TResponse, TResponse>>("IsFreeSpinsStart");
 			ICondition isEndSuperFreeSpins = _conditionProvider.GetCondition<ICondition>("IsEndSuperFreeSpins");
 			ICondition isEndSuperFreeSpinsCurrentRound = _conditionProvider.GetCondition<ICondition>("IsEndSuperFreeSpinsCurrentRound");
-			builder.From("Scatter").MakeTransitionTo("ExtraWin", (BaseState t) => new StopToExtraWin<TResponse>(t, ResponseHolder, isExtraWin, startFreeSpinsCondition));
-			builder.From("ExtraWin").MakeTransitionTo("IsBeginSuperFreeSpins", (BaseState t) => new ConditionalTransition(t, isEndSuperFreeSpinsCurrentRound)).BuildTransitionTo("Scatter", (BaseState t) => new ConditionalTransition(t, isScatter))
+			builder.From("Scatter").MakeTransitionTo("ExtraWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, isExtraWin, startFreeSpinsCondition));
+			builder.From("ExtraWin").MakeTransitionTo("IsBeginSuperFreeSpins", t => new ConditionalTransition(t, isEndSuperFreeSpinsCurrentRound)).BuildTransitionTo("Scatter", t => new ConditionalTransition(t, isScatter))
 				.TakeActionFromTransition<StopToScatter<TResponse>>("Stop", "Scatter");
-			builder.From("Idle").MakeTransitionTo("BeginFreeSpins", (BaseState t) => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, startFreeSpinsCondition));
-			builder.From("Stop").BuildTransitionTo("IsEndSuperFreeSpins", (BaseState t) => new ConditionalTransition(t, isEndSuperFreeSpins.Or(isEndSuperFreeSpinsCurrentRound))).TakeActionFromTransition<StopToEndFreeSpin<TResponse>>("Stop", "EndOfFreeSpins");
-			builder.From("IsEndSuperFreeSpins").MakeTransitionTo("Idle", (BaseState t) => new EndFreeSpinToIdle<TResponse>(t, ResponseHolder)).MakeTransitionTo("IsBeginSuperFreeSpins", (BaseState t) => new ConditionalTransition(t, isEndSuperFreeSpinsCurrentRound))
-				.MakeTransitionTo("ExtraWin", (BaseState t) => new ConditionalTransition(t, isExtraWin));
-			builder.From("IsBeginSuperFreeSpins").MakeTransitionTo("BeginFreeSpins", (BaseState t) => new AcceptedTransition(t));
+			builder.From("Idle").MakeTransitionTo("BeginFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, startFreeSpinsCondition));
+			builder.From("Stop").BuildTransitionTo("IsEndSuperFreeSpins", t => new ConditionalTransition(t, isEndSuperFreeSpins.Or(isEndSuperFreeSpinsCurrentRound))).TakeActionFromTransition<StopToEndFreeSpin<TResponse>>("Stop", "EndOfFreeSpins");
+			builder.From("IsEndSuperFreeSpins").MakeTransitionTo("Idle", t => new EndFreeSpinToIdle<TResponse>(t, ResponseHolder)).MakeTransitionTo("IsBeginSuperFreeSpins", t => new ConditionalTransition(t, isEndSuperFreeSpinsCurrentRound))
+				.MakeTransitionTo("ExtraWin", t => new ConditionalTransition(t, isExtraWin));
+			builder.From("IsBeginSuperFreeSpins").MakeTransitionTo("BeginFreeSpins", t => new AcceptedTransition(t));
 		}
 	}
 }

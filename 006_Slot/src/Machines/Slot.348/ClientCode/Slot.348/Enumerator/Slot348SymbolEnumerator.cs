@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot348.Enumerator
         {
             _iconsConfig = iconsConfig;
             _isReSpins = conditionProvider.GetCondition<ICondition>("IsReSpins");
-            _winningIconIds = _iconsConfig.CashIconsIds.Union(_iconsConfig.WildIconId).ToList();
+            _winningIconIds = _iconsConfig.CashIconsIds.Union(new[] { _iconsConfig.WildIconId }).ToList();
         }
 
         public override void SetWinTapes(int reel, IEnumerable<int> tapes)

@@ -10,5 +10,7 @@ public enum FrenzyStateType
 
     Expired,
 
-    Completed
+    Completed,
+
+    Restored
 }

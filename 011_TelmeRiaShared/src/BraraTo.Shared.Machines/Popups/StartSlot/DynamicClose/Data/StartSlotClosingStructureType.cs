@@ -6,6 +6,12 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Data
         ButtonClose,
         ScreenPress,
         ButtonCloseNoStart,
+        // closes on a press on the slot machine (guess: a screen press)
+        SlotMachine = 10,
+        // closes by itself while the state's action plays (guess: auto close)
+        WhileStateAction = 11,
+        // close button and screen press together (guess: button close)
+        CompositeStructure = 12,
 
         // the start popup that closes when the player presses its canvas: a press on the screen
         Canvas = ScreenPress

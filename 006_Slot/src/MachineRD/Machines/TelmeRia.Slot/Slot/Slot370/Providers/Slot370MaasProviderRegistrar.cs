@@ -7,6 +7,7 @@ using TelmeRia.Slot.Slot.Slot370.Api.Models.StartGame;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using Slots.Common.API.Model.Machine;
+using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 
 namespace TelmeRia.Slot.Slot.Slot370.Providers;
 
@@ -40,8 +41,8 @@ public class Slot370MaasProviderRegistrar : IProviderRegistrar
     {
         providerFactory.Register<Slot370MaasStartGameResponse, Slot370MaasStartGameModel>(_startGameRouteProvider);
         providerFactory
-                .Register<Slot370MaasStartGameModel, StartGameResponse>(_startGameResponseProvider)
-                .Register<StartGameResponse, Core.ReelNetAPI.StartGameResponse>(_regularStartGameProvider);
+                .Register<Slot370MaasStartGameModel, StartGameResponse>(_startGameResponseProvider);
+        providerFactory.Register<StartGameResponse, Core.ReelNetAPI.StartGameResponse>(_regularStartGameProvider);
 
         providerFactory.Register<Slot370MaasSpinResponse, Slot370MaasSpinModel>(_spinRouteProvider);
         providerFactory.Register<Slot370MaasSpinModel, SpinResponse>(_spinResponseProvider);

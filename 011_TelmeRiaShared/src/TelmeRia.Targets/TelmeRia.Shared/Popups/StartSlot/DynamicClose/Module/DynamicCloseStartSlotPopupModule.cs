@@ -25,12 +25,15 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Module
             switch (_type)
             {
                 case StartSlotClosingStructureType.AutoClose:
+                case StartSlotClosingStructureType.WhileStateAction:
                     AutoCloseStructure(builder);
                     break;
                 case StartSlotClosingStructureType.ButtonClose:
+                case StartSlotClosingStructureType.CompositeStructure:
                     ButtonCloseStructure(builder);
                     break;
                 case StartSlotClosingStructureType.ScreenPress:
+                case StartSlotClosingStructureType.SlotMachine:
                     ScreenPressCloseStructure(builder);
                     break;
                 case StartSlotClosingStructureType.ButtonCloseNoStart:

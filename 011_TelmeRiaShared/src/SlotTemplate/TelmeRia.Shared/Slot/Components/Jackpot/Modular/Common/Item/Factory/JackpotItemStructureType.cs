@@ -40,6 +40,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory
         TextWithContainer,
         WithResourceIcon,
         WithStopState,
+        LINE_CONTAINERS_WITHOUT_CURRENCY,
 
         // another version's name of the static (text) item
         Text = Static,
