@@ -116,6 +116,14 @@ namespace Monosyne
         public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() * 7 ^ Width.GetHashCode() * 13 ^ Height.GetHashCode() * 31;
     }
 
+    /// <summary>A 2D affine transform (a, b, c, d, tx, ty).</summary>
+    public struct Matrix2D
+    {
+        public float A, B, C, D, Tx, Ty;
+        public Matrix2D(float a, float b, float c, float d, float tx, float ty) { A = a; B = b; C = c; D = d; Tx = tx; Ty = ty; }
+        public static readonly Matrix2D Identity = new Matrix2D(1, 0, 0, 1, 0, 0);
+    }
+
     public partial struct RectangleF
     {
         public float X, Y, Width, Height;

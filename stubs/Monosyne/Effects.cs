@@ -16,6 +16,8 @@ namespace Monosyne.Graphics.Effects
     /// <summary>Draws textures combined with the vertices' color.</summary>
     public class VertexColor : Effect
     {
+        /// <summary>The effect's type number (what RenderSupport.EffectFactory makes it from).</summary>
+        public const int IntType = 1;
         public VertexColor(RenderSupport renderSupport) { RenderSupport = renderSupport; }
         public RenderSupport RenderSupport { get; }
         public TextureFunction TextureFunction { get; set; } = TextureFunction.Modulate;

@@ -100,7 +100,7 @@ namespace Monosyne.Input
         public bool IsPrimary { get; set; }
         public int Id { get; set; }
         public Vector2D Location { get; set; }
-        public Vector2D ScreenLocation { get; set; }
+        public Point ScreenLocation { get; set; }
         /// <summary>When the touch happened, in milliseconds.</summary>
         public double Time { get; set; }
         public int Count { get; set; }
@@ -112,11 +112,12 @@ namespace Monosyne.Input
     /// <summary>The touch screen: raises Down/Up/Move for each touch the launcher passes.</summary>
     public class TouchPanel
     {
+        /// <summary>The touch that starts a gesture.</summary>
+        public event Action<Touch> Down;
         /// <summary>(touch, first touch of the gesture)</summary>
-        public event Action<Touch, Touch> Down;
         public event Action<Touch, Touch> Up;
         public event Action<Touch, Touch> Move;
-        public void RaiseDown(Touch t, Touch first = null) => Down?.Invoke(t, first ?? t);
+        public void RaiseDown(Touch t) => Down?.Invoke(t);
         public void RaiseUp(Touch t, Touch first = null) => Up?.Invoke(t, first ?? t);
         public void RaiseMove(Touch t, Touch first = null) => Move?.Invoke(t, first ?? t);
     }

@@ -151,9 +151,42 @@ namespace Monosyne.Graphics
     public class RenderContext
     {
         public DeviceContext DeviceContext { get; set; } = new DeviceContext();
-        public object BatchStateManager { get; set; }
-        public object QuadBatch { get; set; }
+        public BatchStateManager BatchStateManager { get; set; } = new BatchStateManager();
+        public QuadBatch QuadBatch { get; set; } = new QuadBatch();
         public GraphicsDevice GraphicsDevice { get; set; } = new GraphicsDevice();
+    }
+
+    /// <summary>The stack of effects the batches draw with: a node pushes its effect, draws, and pops it.</summary>
+    public class BatchStateManager
+    {
+        private readonly System.Collections.Generic.Stack<Effect> _states = new System.Collections.Generic.Stack<Effect>();
+        public void PushStates(Effect effect) => _states.Push(effect);
+        public void PopStates()
+        {
+            if (_states.Count > 0) _states.Pop();
+        }
+    }
+
+    /// <summary>Collects the quads of a batch (the stand-in counts them; nothing is drawn).</summary>
+    public class QuadBatch
+    {
+        public Texture2D Texture { get; private set; }
+        public int QuadCount { get; private set; }
+        public void BeginBatch(Texture2D texture, int capacity)
+        {
+            Texture = texture;
+            QuadCount = 0;
+        }
+        public void AddQuad(ref RectangleF rect, float u0, float v0, float u1, float v1, ref Vector2D offset, ref Matrix2D transform, ref Color color) => QuadCount++;
+    }
+
+    /// <summary>Makes the renderer's effects by their type number (VertexColor.IntType: the vertex color effect).</summary>
+    public class EffectFactory
+    {
+        private readonly RenderSupport _renderSupport;
+        public EffectFactory(RenderSupport renderSupport) { _renderSupport = renderSupport; }
+        public Effect CreateEffect(uint type)
+            => type == (uint)Monosyne.Graphics.Effects.VertexColor.IntType ? new Monosyne.Graphics.Effects.VertexColor(_renderSupport) : new Effect();
     }
 }
 

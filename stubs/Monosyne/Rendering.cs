@@ -119,6 +119,8 @@ namespace Monosyne.Graphics
     public class RenderSupport
     {
         public BlendStatesManager BlendStatesManager { get; } = new BlendStatesManager();
+        private EffectFactory _effectFactory;
+        public EffectFactory EffectFactory => _effectFactory ?? (_effectFactory = new EffectFactory(this));
         public ProjectionState DefaultProjectionState { get; set; } = new ProjectionState(new ProjectionDescription());
     }
 }

@@ -446,6 +446,7 @@ namespace Monosyne.Scene.V3
     {
         public RenderStatesNode() { }
         public RenderStatesNode(IGame game) : base(game) { }
+        public RenderStatesNode(IGame game, int capacity) : base(game) { }
     }
     public class ColorCorrectionNode : ControlNode { public Color Color { get; set; } = Color.White; }
     public class RasterizerNode : ControlNode { }

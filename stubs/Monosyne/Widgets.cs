@@ -13,6 +13,7 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public WidgetNode() { }
         public WidgetNode(IGame game) : base(game) { }
+        public WidgetNode(IGame game, int capacity) : base(game) { }
         public Rectangle TouchableArea { get; set; } = new Rectangle();
         public bool AcceptTouch { get; set; } = true;
         /// <summary>Whether the widget takes every touch (none passes on to the nodes under it).</summary>

@@ -11,6 +11,7 @@ using TelmeRia.Shared.SharedSlot.Sdk;
 using TelmeRia.Shared.SharedSlot.Sdk.Dto;
 using TelmeRia.Slot.Events.BetEvents;
 using Monosyne.Ext;
+using XLog;
 using Newtonsoft.Json;
 using Slots.Common;
 using Slots.Common.Controllers;
