@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using TelmeRia.Core.BaseGame.Api;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.API.Protocol;
 using Slots.Common.Machines;
 using Slots.Common.Slot;
 

@@ -5,6 +5,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot83.Respin.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
+using BaseGame = TelmeRia.Core.BaseGame;
 
 namespace TelmeRia.Slot.Slot.Slot83
 {

@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.Slot.Slot111
         private const int AppearDelay = 6500;
         private const int FlyTime = 500;
 
-        private readonly Footer.FooterComponent _footer;
+        private readonly TelmeRia.Slot.Footer.FooterComponent _footer;
         
         private Slots.Common.Machines.Resources.IResourceFactory _resourceFactory;
         private Monosyne.Scene.V3.ControlNode _multiplierObject;
@@ -84,7 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot111
             TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>
                 stateMachine, 
             SlotStateListenerComponent stateListener,
-            Footer.FooterComponent footer
+            TelmeRia.Slot.Footer.FooterComponent footer
         ) : base(reelEngine,
             iconModel,
             framePulse,

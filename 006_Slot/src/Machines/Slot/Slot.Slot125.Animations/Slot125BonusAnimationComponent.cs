@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.Infra;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Actions.Scatter;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

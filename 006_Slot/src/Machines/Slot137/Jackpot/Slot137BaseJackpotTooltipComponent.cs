@@ -2,7 +2,6 @@ using System;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.InfoTooltip;
 using TelmeRia.Slot.Footer;
 using Slots.Common;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;

@@ -113,11 +113,11 @@ namespace TelmeRia.Slot.Slot.Slot111
 
     public class Slot111CleanWinOnStartFreeSpinsComponent : Components.SlotComponent
     {
-        private readonly Footer.IFooterWithTotalWin _footer;
+        private readonly TelmeRia.Slot.Footer.IFooterWithTotalWin _footer;
         private readonly IGameStateMachine<SpinResponse> _stateMachine;
         private readonly IResponseProvider<SpinResponse> _responseProvider;
 
-        public Slot111CleanWinOnStartFreeSpinsComponent(Footer.IFooterWithTotalWin footer, IGameStateMachine<SpinResponse> stateMachine, IResponseProvider<SpinResponse> responseProvider)
+        public Slot111CleanWinOnStartFreeSpinsComponent(TelmeRia.Slot.Footer.IFooterWithTotalWin footer, IGameStateMachine<SpinResponse> stateMachine, IResponseProvider<SpinResponse> responseProvider)
         {
             _footer = footer;
             _stateMachine = stateMachine;
