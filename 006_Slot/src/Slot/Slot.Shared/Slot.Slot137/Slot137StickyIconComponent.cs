@@ -215,8 +215,8 @@ namespace TelmeRia.Slot.Slot.Slot137
 				var baseIcon = rotationWildEngine.IconModel.Icon(_stickyIconId);
 				foreach (var iconIndex in iconGroup)
 				{
-					rotationWildEngine.CreateStickyWildIconEntity(iconIndex.Reel, 0, iconIndex: _stickyIconId);
-					rotationWildEngine.CreateStickyWildIconEntity(iconIndex.Reel, 0, iconIndex: iconIndex.DrawableIndex);
+					rotationWildEngine.CreateStickyWildIconEntity(iconIndex.Reel, 0, _stickyIconId);
+					rotationWildEngine.CreateStickyWildIconEntity(iconIndex.Reel, 0, iconIndex.DrawableIndex);
 
 					AbstractNode targetIcon = rotationWildEngine.IconModel.Icon(iconIndex.DrawableIndex, true);
 					targetIcon.DrawOrder = baseIcon.DrawOrder + 1;

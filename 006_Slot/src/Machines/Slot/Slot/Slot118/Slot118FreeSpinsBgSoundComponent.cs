@@ -5,6 +5,7 @@ using TelmeRia.Slot.Slot.Slot118.Transitions;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Events;
 using Slots.Common;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot118
 {

@@ -13,6 +13,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.Slot.Slot137.Animations.Actions;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
