@@ -37,5 +37,11 @@ namespace TelmeRia.Core.ReelNetAPI
         {
             return type == ExtraWinType.BigWin || type == ExtraWinType.MegaWin || type == ExtraWinType.SZ_SUPERWIN;
         }
+
+        /// <summary>True for a mega win or above (mega or super win).</summary>
+        public static bool IsMegaWin(this ExtraWinType type)
+        {
+            return type == ExtraWinType.MegaWin || type == ExtraWinType.SZ_SUPERWIN;
+        }
     }
 }

@@ -18,7 +18,7 @@ using System.Collections.Generic;
          protected readonly SoundPlayerNode FsSound;
  
          public AutoSpinNoWinLineAction(IReelEngine engine, List<List<int>> viewReels, IEnumerable<Line> winLines, ILineModel lineModel, IReelsLinesObject lineRenderer,
-             ISpinConfig config, SoundPlayerNode winSound, SoundPlayerNode fsSound) :
+             ISpinConfig config, SoundPlayerNode winSound, SoundPlayerNode fsSound = null) :
              base(engine, winLines, lineModel, lineRenderer, config, winSound)
          {
              ViewReels = viewReels;

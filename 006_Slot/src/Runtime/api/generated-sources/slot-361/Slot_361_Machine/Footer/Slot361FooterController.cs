@@ -31,10 +31,10 @@ namespace TelmeRia.Slot.Slot.Slot361.Footer
 
                 if (addToAmount)
                 {
-                    return _footerWinCalculatorController.AddAmountAsync(prize, amountPerSecond: 500, token).WithCancellation(token);
+                    return _footerWinCalculatorController.AddAmountAsync(prize, animDuration: 500, token).WithCancellation(token);
                 }
                 
-                return _footerWinAmountController.SetAmountAsync(prize, amountPerSecond: 500, token).WithCancellation(token);
+                return _footerWinAmountController.SetAmountAsync(prize, animDuration: 500, token).WithCancellation(token);
             }
             catch (OperationCanceledException)
             {

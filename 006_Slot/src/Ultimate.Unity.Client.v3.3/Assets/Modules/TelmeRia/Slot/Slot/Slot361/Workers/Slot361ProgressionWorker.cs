@@ -131,7 +131,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Workers
                 {
                     _footerHighlightController.Win();
                     await _totalWinController
-                        .StartDigitAnimationAsync(_maasSpinResponseProvider.Current.FreeSpinAccumulatedWin, token, duration: 400)
+                        .StartDigitAnimationAsync(_maasSpinResponseProvider.Current.FreeSpinAccumulatedWin, token, animationDuration: 400)
                         .WithCancellation(token);
                 }
                 
@@ -170,16 +170,16 @@ namespace TelmeRia.Slot.Slot.Slot361.Workers
                     ? _maasSpinResponseProvider.Current.WinAmount
                     : scatCoinsWin;
                 await _totalWinController.
-                    StartDigitAnimationAsync(winAmount, token, duration: 400).WithCancellation(token);
+                    StartDigitAnimationAsync(winAmount, token, animationDuration: 400).WithCancellation(token);
             }
             else
             {
                 var wonFreeGamesWin =
                     (_maasSpinResponseProvider.Previous?.FreeSpinAccumulatedWin
-                     ?? _startGameResponseProvider.Response.SpinResponse.FreeSpinsAmount)
+                     ?? (long)_startGameResponseProvider.Response.SpinResponse.FreeSpinsAmount)
                     + scatCoinsWin;
                 await _totalWinController
-                    .StartDigitAnimationAsync(wonFreeGamesWin, token, duration: 400).WithCancellation(token);
+                    .StartDigitAnimationAsync(wonFreeGamesWin, token, animationDuration: 400).WithCancellation(token);
             }
             await footerHighlightTask.WithCancellation(token);
         }

@@ -156,7 +156,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Module
 
         protected virtual void RegisterSocialJackpotModule(ContainerBuilder builder)
         {
-            builder.RegisterModule(new global::Slot361JackpotsModule("Slot361MegaJackpot"));
+            builder.RegisterModule(new global::TelmeRia.Slot.Slot.Slot361.Jackpot.Slot361JackpotsModule("Slot361MegaJackpot"));
         }
         
         private void RegisterWinLines(ContainerBuilder builder)
