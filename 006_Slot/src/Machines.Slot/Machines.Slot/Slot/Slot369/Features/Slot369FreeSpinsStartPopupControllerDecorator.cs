@@ -67,9 +67,9 @@ namespace TelmeRia.Slot.Slot.Slot369.Features
             Slot369WinMillBonusType bonus = new Slot369WinMillBonusType();
 
             return _machineOpenPopupManager.OpenPopupAsync<Slot369BonusPopupController, ISlot369BonusType, Monosyne.Unit>(
-                args: bonus,
+                parameters: bonus,
                 token: token, 
-                commandPriority: BlockingActionCommandType.FreeSpinsPopupOpened);
+                commandType: BlockingActionCommandType.FreeSpinsPopupOpened);
         }
 
         private Task ShowBarnBonusPopupAsync(CancellationToken token)
@@ -77,9 +77,9 @@ namespace TelmeRia.Slot.Slot.Slot369.Features
             Slot369BarnBonusType bonus = new Slot369BarnBonusType();
 
             return _machineOpenPopupManager.OpenPopupAsync<Slot369BonusPopupController, ISlot369BonusType, Monosyne.Unit>(
-                args: bonus,
+                parameters: bonus,
                 token: token,
-                commandPriority: BlockingActionCommandType.FreeSpinsPopupOpened);
+                commandType: BlockingActionCommandType.FreeSpinsPopupOpened);
         }
 
         private Task ShowHeftyHenPopupAsync(CancellationToken token)
@@ -87,9 +87,9 @@ namespace TelmeRia.Slot.Slot.Slot369.Features
             Slot369HeftyHenBonusType bonus = new Slot369HeftyHenBonusType();
 
             return _machineOpenPopupManager.OpenPopupAsync<Slot369BonusPopupController, ISlot369BonusType, Monosyne.Unit>(
-                args: bonus,
+                parameters: bonus,
                 token: token,
-                commandPriority: BlockingActionCommandType.FreeSpinsPopupOpened);
+                commandType: BlockingActionCommandType.FreeSpinsPopupOpened);
         }
     }
 }

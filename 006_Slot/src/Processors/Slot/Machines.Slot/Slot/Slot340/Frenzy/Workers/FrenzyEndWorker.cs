@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Workers
                     .WithCancellation(token);
 
                 // Gap before transition to another mode
-                await Monosyne.GameTimer.Wait(_frenzyConfig.EndFrenzyDelay, cancellation: token).WithCancellation(token);
+                await Monosyne.GameTimer.Wait(_frenzyConfig.EndFrenzyDelay, token: token).WithCancellation(token);
 
                 // Change background for next game mode
                 string backgroundState = _backgroundConfig.ModesToStatesMapping[_backgroundConfig.BaseGameModeId];
