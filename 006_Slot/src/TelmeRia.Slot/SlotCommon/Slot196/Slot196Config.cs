@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TelmeRia.Shared.Slot.Config;
+using TelmeRia.Slot.SlotCommon.Slot125.Config;
 
 namespace TelmeRia.Slot.SlotCommon.Slot196
 {
@@ -8,8 +9,12 @@ namespace TelmeRia.Slot.SlotCommon.Slot196
     /// The custom config of slot 196 (from its custom config json): the fast cash icons and the random wild's icons and
     /// delays.
     /// </summary>
-    public class Slot196Config : ICustomGameConfig
+    public class Slot196Config : ICustomGameConfig, IJackpotConfig
     {
+        public int JackpotShiftDuration { get; set; } = 250;
+
+        public int JackpotCountingDelta { get; set; } = 100;
+
         public FastCashConfig FastCash { get; set; } = new FastCashConfig();
         public RandomWildConfig RandomWild { get; set; } = new RandomWildConfig();
 

@@ -1,6 +1,5 @@
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Factory.Components;
 using TelmeRia.Shared.Popups.ExtraWin.Components;
 using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
 using TelmeRia.Shared.Slot.Factory.Components;
