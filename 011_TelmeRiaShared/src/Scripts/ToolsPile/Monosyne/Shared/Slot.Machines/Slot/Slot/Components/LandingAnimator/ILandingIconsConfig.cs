@@ -33,6 +33,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Mystery,
         ProgressiveHolder,
         CHARACTER,
+        Sticky,
+        FreeSpinIndex,
     }
 
     /// <summary>
