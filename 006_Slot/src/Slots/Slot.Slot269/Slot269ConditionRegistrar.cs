@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot269
             provider.RegisterCondition("IsOnFreeSpins", isFreeSpins);
             provider.RegisterCondition("IsOnReSpins", isOnReSpin);
             provider.RegisterCondition("OnStartCondition", startCondition);
-            provider.RegisterCondition("IsRegularSpins", new CompositeCondition(haveAnd: true, isOnFreeSpin, isRespin).GetInverted());
+            provider.RegisterCondition("IsRegularSpins", new CompositeCondition(true, isOnFreeSpin, isRespin).GetInverted());
             provider.RegisterCondition("GoodFortune", new FuncCondition(IsGoodFortune));
             var isDefaultFeatureBet = new FuncCondition(() => _betManager.IsDefaultFeatureBet);
             provider.RegisterCondition("IsDefaultFeatureBet", isDefaultFeatureBet);

@@ -4,8 +4,7 @@ using TelmeRia.Shared.Popups.StartSlot;
 namespace TelmeRia.Slot.Slot.Slot278
 {
     /// <summary>
-    /// The start slot popup shows on a regular spin only: not in a bonus, a scatter game, free spins or re-spins
-    /// (Slot278's "ShowStartPopup" condition).
+    /// The start slot popup of the respins machines: not shown while a bonus, a scatter, free spins or respins go on.
     /// </summary>
     public class Slot278StartSlotPopupValidator : IStartSlotPopupValidator
     {

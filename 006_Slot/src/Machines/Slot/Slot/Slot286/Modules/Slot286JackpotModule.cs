@@ -23,25 +23,25 @@ namespace TelmeRia.Slot.Slot.Slot286.Modules
         {
             builder.RegisterModule<JackpotPanelCommonModule>();
             builder.RegisterModule(new JackpotPanelItemModule(
-                jackpot: NamedJackpot.Jackpot1,
-                dataSource: JackpotDataSource.StaticFile,
-                itemStructureType: JackpotItemStructureType.Common,
-                accumulationType: JackpotUpdateBehavior.ByWin));
+                NamedJackpot.Jackpot1,
+                JackpotDataSource.StaticFile,
+                JackpotItemStructureType.Common,
+                JackpotUpdateBehavior.ByWin));
             builder.RegisterModule(new JackpotPanelItemModule(
-                jackpot: NamedJackpot.Jackpot2,
-                dataSource: JackpotDataSource.StaticFile,
-                itemStructureType: JackpotItemStructureType.Common,
-                accumulationType: JackpotUpdateBehavior.ByWin));
+                NamedJackpot.Jackpot2,
+                JackpotDataSource.StaticFile,
+                JackpotItemStructureType.Common,
+                JackpotUpdateBehavior.ByWin));
             builder.RegisterModule(new JackpotPanelItemModule(
-                jackpot: NamedJackpot.Jackpot3,
-                dataSource: JackpotDataSource.StaticFile,
-                itemStructureType: JackpotItemStructureType.Common,
-                accumulationType: JackpotUpdateBehavior.Incremental));
+                NamedJackpot.Jackpot3,
+                JackpotDataSource.StaticFile,
+                JackpotItemStructureType.Common,
+                JackpotUpdateBehavior.Incremental));
             builder.RegisterModule(new JackpotPanelItemModule(
-                jackpot: NamedJackpot.Jackpot4,
-                dataSource: JackpotDataSource.StaticFile,
-                itemStructureType: JackpotItemStructureType.Common,
-                accumulationType: JackpotUpdateBehavior.Incremental));
+                NamedJackpot.Jackpot4,
+                JackpotDataSource.StaticFile,
+                JackpotItemStructureType.Common,
+                JackpotUpdateBehavior.Incremental));
             
             builder.RegisterType<Slot286JackpotElementDataCalculator>().WithParameter(TypedParameter.From(NamedJackpot.Jackpot1)).As<IJackpotElementDataCalculator>().InstancePerLifetimeScope();
             builder.RegisterType<Slot286JackpotElementDataCalculator>().WithParameter(TypedParameter.From(NamedJackpot.Jackpot2)).As<IJackpotElementDataCalculator>().InstancePerLifetimeScope();

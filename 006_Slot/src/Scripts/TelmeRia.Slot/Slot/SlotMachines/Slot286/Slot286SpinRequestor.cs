@@ -57,7 +57,7 @@ namespace TelmeRia.Slot.Slot.Slot286
             {
                 if (_reelEngines.ReelEngines[i].Active && i != _slotSwitcher.CurrentMode)
                 {
-                    await _popupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing);
+                    await _popupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing, System.Threading.CancellationToken.None);
                     return;
                 }
             }
