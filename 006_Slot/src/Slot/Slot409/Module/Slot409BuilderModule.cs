@@ -20,7 +20,6 @@ using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Components.StickyIcons;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
-using TelmeRia.Shared.Slot.MinimalSlotGame.Extras;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
@@ -215,7 +214,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Module
                    .As<ILandingAnimator>()
                    .InstancePerLifetimeScope();
 
-            builder.Register(c => new ParametricLandingAnimationComponent<Slot367LandingAnimator>(TypeExtensions.GetArray(0), 
+            builder.Register(c => new ParametricLandingAnimationComponent<Slot367LandingAnimator>(Slots.Common.Utils.TypeExtensions.GetArray(0), 
                               false,
                               2, 
                               new int[] {0,1,1,1,0}, 

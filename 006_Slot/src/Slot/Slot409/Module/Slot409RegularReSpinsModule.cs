@@ -31,7 +31,6 @@ using TelmeRia.Slot.Slot.Slot409.ReSpins.Panel;
 using TelmeRia.Slot.Slot.Slot409.ReSpins.RegularReSpins.Processors;
 using TelmeRia.Slot.Slot.Slot409.ReSpins.Sticky;
 using TelmeRia.Slot.Slot.Slot409.Worker;
-using Slots.Common.ReelComponents;
 
 namespace TelmeRia.Slot.Slot.Slot409.Module
 {

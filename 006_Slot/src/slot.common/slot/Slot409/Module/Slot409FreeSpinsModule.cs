@@ -5,7 +5,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
-using TelmeRia.Shared.Popups.PopupClosingStructure;
+using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;

@@ -11,7 +11,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Anticipation;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
-using TelmeRia.Shared.Popups.PopupClosingStructure;
+using TelmeRia.Shared.Popups;
 using TelmeRia.Slot.Slot.Slot409.Jackpot;
 using TelmeRia.Slot.Slot.Slot409.ReSpins.Counter;
 using TelmeRia.Slot.Slot.Slot409.ReSpins.Feature;

@@ -20,6 +20,12 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Mo
 	        _socialJackpotInstanceIds = socialJackpotInstanceIds;
         }
 
+        /// <summary>Another version's form: the social jackpot's tier names its instances; the item counts its amount.</summary>
+        public SocialJackpotPanelItemMaasModule(NamedJackpot jackpotType, string socialJackpotDependencyConstant, string socialTier)
+            : this(jackpotType, socialJackpotDependencyConstant, JackpotItemStructureType.Counting, socialTier)
+        {
+        }
+
         protected override void Load(ContainerBuilder builder)
         {
 	        builder.RegisterType<SocialJackpotMaasServiceBonusProvider>().As<ISocialJackpotBonusProvider>().InstancePerLifetimeScope();
