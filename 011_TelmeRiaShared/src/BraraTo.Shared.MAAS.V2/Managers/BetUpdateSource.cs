@@ -6,6 +6,7 @@ namespace TelmeRia.Shared.Managers
         Other = 1,
         UserAction = 2,
         FeatureBoosted = 3,
-        AVERAGE_BET = 4
+        AVERAGE_BET = 4,
+        PlayerDirectly = 5
     }
 }

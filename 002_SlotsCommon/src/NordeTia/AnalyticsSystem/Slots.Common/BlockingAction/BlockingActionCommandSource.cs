@@ -23,6 +23,8 @@ namespace Slots.Common.BlockingAction
         Scenario = 19,
         Result = 20,
         BaseGame = 21,
+        ByWorker = 22,
+        StageCancellation = 23,
         FreeSpins = FreeSpin
     }
 }

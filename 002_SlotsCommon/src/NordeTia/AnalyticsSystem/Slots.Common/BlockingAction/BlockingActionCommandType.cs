@@ -306,6 +306,9 @@ namespace Slots.Common.BlockingAction
         LowPriority,
         TransitionState,
         StartFreeSpins,
-        EndFreeSpins
+        EndFreeSpins,
+        DisableWithPause,
+        PriorityPopup,
+        Wait
     }
 }
