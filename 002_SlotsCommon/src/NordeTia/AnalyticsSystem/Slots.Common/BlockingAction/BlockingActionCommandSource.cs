@@ -24,6 +24,8 @@ namespace Slots.Common.BlockingAction
         Result = 20,
         BaseGame = 21,
         SlotFreeSpins = 22,
+        ByWorker = 23,
+        StageCancellation = 24,
         FreeSpins = FreeSpin
     }
 }
