@@ -14,6 +14,7 @@ using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Utils;
 using ButtonNode = Monosyne.Scene.V3.Widgets.ButtonNode;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 using State = ZALVETIA.Common.UI.UserInterface.GenericAlbum.MainPage.GenericAlbumMainPageUiControl.States;
 
 namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.MainPage

@@ -140,7 +140,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet
 
         private void OnStartCounterAnimation(float baseReward, float totalReward)
         {
-            var animator = new Monosyne.Ext.Utils.Animator(FramePulse);
+            var animator = new Monosyne.Animator(FramePulse);
             animator.LinearInterpolation(1000f, baseReward, totalReward,
                 amount =>
                 {
@@ -187,7 +187,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet
 
         public int GetTreatsAmount()
         {
-            return _normaltextAnimtreatsAmount.TextRenderer.Number;
+            return (int)_normaltextAnimtreatsAmount.TextRenderer.Number;
         }
 
         public void ChangeTreatsBtnState(PetTreatsButtonState treatsButtonState)

@@ -15,13 +15,13 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.Models
             ContainerNode mainPageButtonDown,
             ContainerNode mainPageButtonUpCn,
             ContainerNode mainPageButtonHoverCn,
-            ContainerNode mainPageButtonTooltipCn,
-            ContainerNode mainPageButtonDisabledCn)
+            ContainerNode handlerHolder,
+            ContainerNode mainPageButtonDisabledCn = null)
         {
             MainPageButtonDownCn = mainPageButtonDown;
             MainPageButtonUpCn = mainPageButtonUpCn;
             MainPageButtonHoverCn = mainPageButtonHoverCn;
-            MainPageButtonTooltipCn = mainPageButtonTooltipCn;
+            MainPageButtonTooltipCn = handlerHolder;
             MainPageButtonDisabledCn = mainPageButtonDisabledCn;
         }
     }
