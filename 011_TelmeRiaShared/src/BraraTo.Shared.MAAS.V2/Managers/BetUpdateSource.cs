@@ -6,6 +6,8 @@ namespace TelmeRia.Shared.Managers
         Other = 1,
         UserAction = 2,
         FeatureBoosted = 3,
-        AVERAGE_BET = 4
+        AVERAGE_BET = 4,
+        GameLogic = 5,
+        FromOther = 6
     }
 }

@@ -86,6 +86,7 @@ namespace Slots.Common.Slot.DynamicAssets
         Image,
         Text,
         FreeSpinsStart_Background,
+        FREE_SPINS_START_POPUP_BACKGROUND = FreeSpinsStart_Background,
         FreeSpinsStart_AmountMessage,
         FreeSpinsStart_AppearSound,
         FreeSpinsStart_CloseButtonClickSound,

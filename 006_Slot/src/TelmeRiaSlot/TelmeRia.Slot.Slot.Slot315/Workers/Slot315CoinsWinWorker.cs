@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot315.Workers
         {
             await _popupManager.ShowCoinsWinPopup(token);
             _footer.ToIdleSpin();
-            _publisher.SendMessage(new Win(_response.Current.FreeSpinsAmount, 0));
+            _publisher.SendMessage(new Win((long)_response.Current.FreeSpinsAmount, 0));
         }
     }
 }

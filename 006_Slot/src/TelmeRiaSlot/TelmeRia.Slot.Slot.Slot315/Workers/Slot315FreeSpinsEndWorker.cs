@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot315.Workers
         public async Task DoWorkAsync(CancellationToken token)
         {
             await _popupManager.ShowEndFreeSpinsPopup(token);
-            _publisher.SendMessage(new UpdateUserBalance(_response.Current.FreeSpinsAmount, 0));
+            _publisher.SendMessage(new UpdateUserBalance((long)_response.Current.FreeSpinsAmount, 0));
             _publisher.SendMessage<Ended>();
             _response.Current.TotalFreeSpins = 0;
             _background.ShowRegularBackground();

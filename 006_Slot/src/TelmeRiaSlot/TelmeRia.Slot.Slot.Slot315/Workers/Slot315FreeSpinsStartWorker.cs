@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot315.Workers
                 return;
             }
 
-            _footer.SetWin(_response.Current.FreeSpinsAmount, 0);
+            _footer.SetWin((long)_response.Current.FreeSpinsAmount, 0);
             await _popupManager.ShowFreeSpinsCountPopup(token);
             await _popupManager.ShowStartFreeSpinsPopup(token);
             

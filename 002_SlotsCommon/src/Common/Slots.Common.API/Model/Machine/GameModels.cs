@@ -46,7 +46,8 @@ namespace Slots.Common.API.Model.Machine
 		SOCIAL_JACKPOT,
 		WIN_BONUS,
 		RESPINS,
-		WIN_BONUS_WITH_AMOUNT
+		WIN_BONUS_WITH_AMOUNT,
+		BingoPack
     }
 	public enum RateStatus
 	{

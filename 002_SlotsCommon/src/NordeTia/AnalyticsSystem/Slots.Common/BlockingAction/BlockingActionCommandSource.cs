@@ -23,6 +23,7 @@ namespace Slots.Common.BlockingAction
         Scenario = 19,
         Result = 20,
         BaseGame = 21,
+        StartGame = 22,
         FreeSpins = FreeSpin
     }
 }

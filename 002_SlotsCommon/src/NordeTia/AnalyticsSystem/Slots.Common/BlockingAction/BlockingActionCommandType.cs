@@ -306,6 +306,7 @@ namespace Slots.Common.BlockingAction
         LowPriority,
         TransitionState,
         StartFreeSpins,
-        EndFreeSpins
+        EndFreeSpins,
+        BonusStoppingFinished
     }
 }

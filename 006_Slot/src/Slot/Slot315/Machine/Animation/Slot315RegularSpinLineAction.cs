@@ -11,6 +11,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Graphics.Primitives;
+using Monosyne.Polyline;
 using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot315.Animations

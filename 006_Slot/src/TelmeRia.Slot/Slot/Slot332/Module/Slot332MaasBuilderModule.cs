@@ -199,7 +199,7 @@ namespace TelmeRia.Slot.Slot.Slot332.Module
                 .SingleInstance();
 
             builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(
-                    TypeExtensions.GetArray<int>(0),
+                    Slots.Common.Utils.TypeExtensions.GetArray<int>(0),
                     false,
                     len: 3,
                     steps: new[] { 1, 1, 1, 1, 1 },

@@ -5,5 +5,6 @@ namespace TelmeRia.Shared.TileMapInfra.MiniMap.Events
         public class MiniMapButtonPressed { }
         public class PopupIsOpened { }
         public class PopupIsClosed { }
+        public class ResetPopupIsOpened { }
     }
 }

@@ -8,7 +8,7 @@ using Monosyne.Fsm;
 namespace TelmeRia.Slot.Slot.Slot326.Respin
 {
     [SceneResource("game326/slot/popups/endrespins/scene.object")]
-    public class Slot326EndReSpinPopup: PopupV3Layout<Unit>
+    public partial class Slot326EndReSpinPopup: PopupV3Layout<Unit>
     {
         public static class States
         {

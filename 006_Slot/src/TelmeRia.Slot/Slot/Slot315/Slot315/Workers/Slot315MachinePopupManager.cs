@@ -6,6 +6,7 @@ using Slots.Common.Controllers;
 using System.Threading;
 using System.Threading.Tasks;
 using OverlaySettings = Slots.Common.Controllers.OverlaySettings;
+using TaskCompletionSource = Slots.Common.TaskCompletionSource;
 
 namespace TelmeRia.Slot.Slot.Slot315.Workers
 {

@@ -8,12 +8,12 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Data.Start
         public int CurrentFreeSpinsCount { get; }
         public int FreeSpinModeId { get; }
 
-        public StartFreeSpinsPopupDto(int previousFreeSpinsCount, int totalFreeSpinsCount, int currentFreeSpinsCount, int freeSpinModeId)
+        public StartFreeSpinsPopupDto(int previousFreeSpinsCount, int totalFreeSpinsCount, int currentFreeSpinsCount, int freeSpinMode)
         {
             PreviousFreeSpinsCount = previousFreeSpinsCount;
             TotalFreeSpinsCount = totalFreeSpinsCount;
             CurrentFreeSpinsCount = currentFreeSpinsCount;
-            FreeSpinModeId = freeSpinModeId;
+            FreeSpinModeId = freeSpinMode;
         }
     }
 }

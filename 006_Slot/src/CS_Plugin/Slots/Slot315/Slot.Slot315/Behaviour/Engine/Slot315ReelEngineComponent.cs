@@ -1,5 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Shared.Machines.GameScript;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using Slots.Common.Utils;

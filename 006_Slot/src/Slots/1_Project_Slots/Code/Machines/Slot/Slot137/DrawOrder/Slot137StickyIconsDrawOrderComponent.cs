@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot137.DrawOrder
 
         }
 
-        public override int Compare(ReelsEngine.ReelsSceneObjects.IconsInfo a, ReelsEngine.ReelsSceneObjects.IconsInfo b)
+        public override int Compare(global::ReelsEngine.ReelsSceneObjects.IconsInfo a, global::ReelsEngine.ReelsSceneObjects.IconsInfo b)
         {
             var bonusA = a.Id == 1;
             var bonusB = b.Id == 1;
@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot137.DrawOrder
 
         }
 
-        protected override IComparer<ReelsEngine.ReelsSceneObjects.IconsInfo> CreateStickyIconsComparer(IList<int> upperDrawOrderIcons, IList<int> stickyIndexes)
+        protected override IComparer<global::ReelsEngine.ReelsSceneObjects.IconsInfo> CreateStickyIconsComparer(IList<int> upperDrawOrderIcons, IList<int> stickyIndexes)
         {
             return new Slot137StickyIconsComparer(upperDrawOrderIcons, stickyIndexes);
         }

@@ -32,6 +32,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         CommonLanding,
         Mystery,
         ProgressiveHolder,
+        Landed,
+        MegaScat,
     }
 
     /// <summary>
