@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
@@ -104,7 +105,7 @@ namespace TelmeRia.Slot.Slot.Slot307.Animations
             var result = new bool[reelCount * lineCount];
             foreach (Line winLine in WinLines)
             {
-                int[] iconsIndexes = winLine.IconsIndexes;
+                int[] iconsIndexes = winLine.IconsIndexes.ToArray();
                 for (int index = 0; index < iconsIndexes.Length; ++index)
                 {
                     int num = iconsIndexes[index];

@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Actions.Lines
             if (WinLines.Any(line => line.LineIndex != 0))
             {
                 actions.Add(ActionPlans.Sounds.Play(WinLinesSound));
-                actions.Add(AllLinesBlinkAction());
+                AllLinesBlinkAnimation(actions);
                 actions.Add(ActionPlans.Sounds.Stop(WinLinesSound));
             }
 
@@ -50,6 +50,9 @@ namespace TelmeRia.Slot.Actions.Lines
 
         /// <summary>The win lines at once, their icons animated.</summary>
         protected virtual AbstractIntervalAction AllLinesBlinkAction() => AllLineBlinkAction(false);
+
+        /// <summary>Adds the all-lines blink to the win's actions.</summary>
+        protected virtual void AllLinesBlinkAnimation(List<AbstractIntervalAction> actions) => actions.Add(AllLinesBlinkAction());
 
         /// <summary>The win line of the scatter icons: the first of LineIndex 0 that holds one (any of LineIndex 0 when none is named).</summary>
         protected virtual Line GetScatterLine(int reelCount)

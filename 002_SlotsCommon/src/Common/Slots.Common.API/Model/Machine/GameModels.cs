@@ -47,7 +47,8 @@ namespace Slots.Common.API.Model.Machine
 		WIN_BONUS,
 		RESPINS,
 		WIN_BONUS_WITH_AMOUNT,
-		BingoPack
+		BingoPack,
+		Multipliers
     }
 	public enum RateStatus
 	{

@@ -24,6 +24,7 @@ namespace Slots.Common.BlockingAction
         Result = 20,
         BaseGame = 21,
         StartGame = 22,
-        FreeSpins = FreeSpin
+        FreeSpins = FreeSpin,
+        FEATURE = Feature
     }
 }
