@@ -7,6 +7,8 @@ namespace TelmeRia.Shared.Managers
         UserAction = 2,
         FeatureBoosted = 3,
         AVERAGE_BET = 4,
-        PlayerDirectly = 5
+        PlayerDirectly = 5,
+        GameLogic = 6,
+        FromOther = 7
     }
 }

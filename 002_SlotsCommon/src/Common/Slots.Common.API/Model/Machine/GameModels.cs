@@ -46,7 +46,9 @@ namespace Slots.Common.API.Model.Machine
 		SOCIAL_JACKPOT,
 		WIN_BONUS,
 		RESPINS,
-		WIN_BONUS_WITH_AMOUNT
+		WIN_BONUS_WITH_AMOUNT,
+		BingoPack,
+		Multipliers
     }
 	public enum RateStatus
 	{

@@ -26,6 +26,8 @@ namespace Slots.Common.BlockingAction
         SlotFreeSpins = 22,
         ByWorker = 23,
         StageCancellation = 24,
-        FreeSpins = FreeSpin
+        StartGame = 25,
+        FreeSpins = FreeSpin,
+        FEATURE = Feature
     }
 }

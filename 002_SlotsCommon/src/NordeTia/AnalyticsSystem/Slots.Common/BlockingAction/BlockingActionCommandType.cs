@@ -309,6 +309,7 @@ namespace Slots.Common.BlockingAction
         EndFreeSpins,
         DisableWithPause,
         PriorityPopup,
-        Wait
+        Wait,
+        BonusStoppingFinished
     }
 }

@@ -35,6 +35,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         CHARACTER,
         Sticky,
         FreeSpinIndex,
+        Landed,
+        MegaScat,
     }
 
     /// <summary>
