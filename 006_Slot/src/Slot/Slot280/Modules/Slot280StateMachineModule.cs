@@ -1,7 +1,6 @@
 using Autofac;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.Slot.Slot280.GoodFortune;
 using TelmeRia.Slot.Slot.Slot280.StateMachine;

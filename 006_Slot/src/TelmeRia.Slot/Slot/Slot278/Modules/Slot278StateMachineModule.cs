@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.ExternalBonusGame;
 using TelmeRia.Shared.Slot.RespinsSlot;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.EnvironmentComponents;
 

@@ -15,7 +15,6 @@ using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.OutOfcoins;
 
