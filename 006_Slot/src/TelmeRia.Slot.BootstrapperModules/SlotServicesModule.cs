@@ -44,6 +44,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 return screenManager;
             }).SingleInstance();
 
+            builder.RegisterType<ActionActivatorFactory>().As<IActionActivatorFactory>().SingleInstance();
             builder.RegisterType<SlotResourceAggregator>().As<ISlotResourceAggregator>().InstancePerDependency();
             builder.RegisterType<SlotRequestFacade>().As<ISlotRequestFacade>().InstancePerDependency();
             builder.RegisterType<MachineRequestProviderFactory>().As<IMachineRequestProviderFactory>().SingleInstance();

@@ -24,6 +24,7 @@ namespace Lantavex.Tests.Machines
         [Theory]
         [InlineData(59)]
         [InlineData(4)]
+        [InlineData(22)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
@@ -57,7 +58,7 @@ namespace Lantavex.Tests.Machines
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
                 var response = slot.ResponseWrapper.LastResponse;
                 var shown = Enumerable.Range(0, response.ViewReels.Count).Select(reel => Enumerable
-                    .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)));
+                    .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
                 Assert.Equal(response.ViewReels, shown);
                 Assert.Equal(balance - bet + response.WinAmount, session.CurrentCoins);
             });

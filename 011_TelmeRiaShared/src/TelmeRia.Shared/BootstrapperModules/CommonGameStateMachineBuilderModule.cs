@@ -99,6 +99,12 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<SlotCenteringComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.SlotCommon.AnticipatorsActivatorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.EnvironmentComponents.CommonWildActivatorComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<BaseActionPlanBuilderComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Managers.BetManager>().AsSelf().As<TelmeRia.Shared.Managers.GameFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.SlotCommon.WelcomeSoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.SlotCommon.AlternativeFreeSpinsBgSoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Components.UpdateIconSystemComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Components.StartSlot.StartSlotAnimationV3Component>().InstancePerLifetimeScope();
             builder.RegisterType<StateMachineFreeDoubleXpComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterEventSenderComponent>().InstancePerLifetimeScope();
             builder.RegisterType<PopupEventSenderComponent>().InstancePerLifetimeScope();
