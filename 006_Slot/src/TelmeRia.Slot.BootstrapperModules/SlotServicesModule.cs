@@ -86,6 +86,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot121BuilderFactory>().Keyed<IComponentsBuilderFactory>(121);
             builder.RegisterType<Slot136BuilderFactory>().Keyed<IComponentsBuilderFactory>(136);
             builder.RegisterType<Slot251BuilderFactory>().Keyed<IComponentsBuilderFactory>(251);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot411.Slot411MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(411);
         }
     }
 }
