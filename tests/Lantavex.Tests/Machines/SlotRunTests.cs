@@ -25,6 +25,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(59)]
         [InlineData(4)]
         [InlineData(22)]
+        [InlineData(57)]
+        [InlineData(66)]
+        [InlineData(77)]
+        [InlineData(78)]
+        [InlineData(84)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the

@@ -70,6 +70,25 @@ namespace TelmeRia.Shared.Slot.SlotCommon
             base.InitializeStateMachine();
         }
 
+        /// <summary>
+        /// Once the environment is processed: a machine that spins by an action plan builder (its
+        /// BaseActionPlanBuilderComponent's) has its regular spin's start, stop on the response's reels and win lines
+        /// played by that plan, as AutoSpinGameLogicComponentListener sets them back after auto spins.
+        /// </summary>
+        public override void Subscribe()
+        {
+            base.Subscribe();
+            if (ActionPlanBuilder == null || _gameStateMachine == null)
+            {
+                return;
+            }
+
+            _gameStateMachine.IdleToMakeRequest.SetLazyAnimation(() => ActionPlanBuilder.BuildStartSpinPlan(_reelsGame.GameConfig.RegularSpinConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel, _reelsGame.GameConfig.AnticipationConfig));
+            _gameStateMachine.MakeRequestToStopRegularSpin.SetLazyAnimation(r => ActionPlanBuilder.CheckAnticipationsBehavior(r.ViewReels, _reelsGame.GameConfig.AnticipationConfig,
+                _reelsGame.GameConfig.RegularSpinConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel));
+            _gameStateMachine.RegularSpinToIdle.SetLazyAnimation(r => ActionPlanBuilder.BuildRegularLineAnimation(r.WinLines, r.ViewReels, _reelsGame.GameConfig.RegularSpinConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel));
+        }
+
         public virtual async void Handle(FooterEvents.SpinPressed message)
         {
             try
