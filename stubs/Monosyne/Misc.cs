@@ -123,7 +123,8 @@ namespace Monosyne.Content
             if (typeof(T) == typeof(string)) return File.Exists(path) ? (T)(object)File.ReadAllText(path) : default(T);
             if (typeof(T) == typeof(byte[])) return File.Exists(path) ? (T)(object)File.ReadAllBytes(path) : default(T);
             if (typeof(T) == typeof(Monosyne.Audio.SoundResource)) return File.Exists(path) ? (T)(object)new Monosyne.Audio.SoundResource(assetName) : default(T);
-            var node = Placeholder.Make(typeof(T), Path.GetFileNameWithoutExtension(assetName));
+            // A scene resource's root is a control node.
+            var node = Placeholder.Make(typeof(T).IsAssignableFrom(typeof(Monosyne.Scene.V3.ControlNode)) ? typeof(Monosyne.Scene.V3.ControlNode) : typeof(T), Path.GetFileNameWithoutExtension(assetName));
             return node is T t ? t : default(T);
         }
         public Stream OpenStream(string assetName)

@@ -139,10 +139,10 @@ namespace Monosyne.Components
     public abstract partial class GameComponent : IEventListener, IDisposable
     {
         public static readonly AbstractModel[] EmptyModelCollection = new AbstractModel[0];
-        protected GameComponent() { }
-        protected GameComponent(IGame game) { _game = game as Game; }
+        protected GameComponent() { _children = new NodeList(this); }
+        protected GameComponent(IGame game) : this() { _game = game as Game; }
 
-        private readonly List<AbstractNode> _children = new List<AbstractNode>();
+        private readonly NodeList _children;
         private Monosyne.Fsm.StateMachine _stateMachine;
         private bool _active = true;
         private Game _game;
@@ -151,7 +151,9 @@ namespace Monosyne.Components
         public string Name { get => Id; set => Id = value; }
         public string GetName() => Id;
         public AbstractNode Parent { get; internal set; }
-        public List<AbstractNode> Children => _children;
+        public NodeList Children => _children;
+        /// <summary>Set on a blank placeholder node (a scene resource that is not here).</summary>
+        public bool IsPlaceholder { get; internal set; }
         /// <summary>The children in draw order.</summary>
         public SortedComponents SortedChildren => new SortedComponents(_children);
         public TransformModel TransformModel { get; set; } = new TransformModel();
@@ -387,6 +389,22 @@ namespace Monosyne.Scene.V3
         protected AbstractNode(IGame game) : base(game) { }
     }
 
+    /// <summary>A node's children; in a blank placeholder node, a child looked up by index that is not there is made blank.</summary>
+    public class NodeList : List<AbstractNode>
+    {
+        private readonly GameComponent _owner;
+        public NodeList(GameComponent owner) { _owner = owner; }
+        public new AbstractNode this[int index]
+        {
+            get
+            {
+                while (_owner.IsPlaceholder && index >= Count) _owner.AddChild((AbstractNode)Placeholder.Make(typeof(AbstractNode), null));
+                return base[index];
+            }
+            set => base[index] = value;
+        }
+    }
+
     /// <summary>Makes the blank node a scene resource stands for when the scene does not have it.</summary>
     public static class Placeholder
     {
@@ -399,6 +417,7 @@ namespace Monosyne.Scene.V3
             if (type == null) return null;
             var node = (GameComponent)Activator.CreateInstance(type);
             node.Id = id;
+            node.IsPlaceholder = true;
             return node;
         }
 

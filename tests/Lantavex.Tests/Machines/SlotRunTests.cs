@@ -30,6 +30,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(77)]
         [InlineData(78)]
         [InlineData(84)]
+        [InlineData(38)]
+        [InlineData(61)]
+        [InlineData(82)]
+        [InlineData(251)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
