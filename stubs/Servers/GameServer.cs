@@ -146,7 +146,8 @@ namespace Servers
             };
         }
 
-        // The machine service's start game answer: the last spin's reels, the bets offered (their ids are the
+        // The machine service's start game answer: the last spin's reels, the reel strips spun (every icon on each reel,
+        // as Draw draws them), the bets offered (their ids are the
         // places in BetValues, counted from 1), the lines (one per row), the personal minimum bet (the lowest), and
         // the pay table the spins are paid by.
         private static JObject MachineStartGame(Player player)
@@ -168,6 +169,7 @@ namespace Servers
             return new JObject
             {
                 ["lastSpinResult"] = MachineSpinResult(Draw(Guid.NewGuid().ToString()), new JArray(), 0, player.LastBet),
+                ["reelsToSpin"] = new JArray(Enumerable.Range(0, ReelCount).Select(reel => new JArray(Enumerable.Range(1, IconCount)))),
                 ["gameFeatures"] = features,
                 ["linesCount"] = LineCount,
                 ["payTable"] = payTable,
