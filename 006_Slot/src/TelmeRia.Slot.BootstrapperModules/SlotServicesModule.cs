@@ -44,6 +44,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 return screenManager;
             }).SingleInstance();
 
+            builder.RegisterType<ActionActivatorFactory>().As<IActionActivatorFactory>().SingleInstance();
             builder.RegisterType<SlotResourceAggregator>().As<ISlotResourceAggregator>().InstancePerDependency();
             builder.RegisterType<SlotRequestFacade>().As<ISlotRequestFacade>().InstancePerDependency();
             builder.RegisterType<MachineRequestProviderFactory>().As<IMachineRequestProviderFactory>().SingleInstance();
@@ -65,26 +66,30 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
             builder.RegisterModule<TelmeRia.Shared.Slot.Components.PolylineSheetInfra.Module.PolylineSheetLoaderModule>();
-            builder.RegisterType<Slot59BuilderFactory>().Keyed<IComponentsBuilderFactory>(59);
-            builder.RegisterType<Slot253BuilderFactory>().Keyed<IComponentsBuilderFactory>(253);
-            builder.RegisterType<Slot4BuilderFactory>().Keyed<IComponentsBuilderFactory>(4);
-            builder.RegisterType<Slot14BuilderFactory>().Keyed<IComponentsBuilderFactory>(14);
-            builder.RegisterType<Slot22BuilderFactory>().Keyed<IComponentsBuilderFactory>(22);
-            builder.RegisterType<Slot29BuilderFactory>().Keyed<IComponentsBuilderFactory>(29);
-            builder.RegisterType<Slot38BuilderFactory>().Keyed<IComponentsBuilderFactory>(38);
-            builder.RegisterType<Slot42BuilderFactory>().Keyed<IComponentsBuilderFactory>(42);
-            builder.RegisterType<Slot49BuilderFactory>().Keyed<IComponentsBuilderFactory>(49);
-            builder.RegisterType<Slot55BuilderFactory>().Keyed<IComponentsBuilderFactory>(55);
-            builder.RegisterType<Slot57BuilderFactory>().Keyed<IComponentsBuilderFactory>(57);
-            builder.RegisterType<Slot61BuilderFactory>().Keyed<IComponentsBuilderFactory>(61);
-            builder.RegisterType<Slot66BuilderFactory>().Keyed<IComponentsBuilderFactory>(66);
-            builder.RegisterType<Slot77BuilderFactory>().Keyed<IComponentsBuilderFactory>(77);
-            builder.RegisterType<Slot78BuilderFactory>().Keyed<IComponentsBuilderFactory>(78);
-            builder.RegisterType<Slot82BuilderFactory>().Keyed<IComponentsBuilderFactory>(82);
-            builder.RegisterType<Slot84BuilderFactory>().Keyed<IComponentsBuilderFactory>(84);
-            builder.RegisterType<Slot121BuilderFactory>().Keyed<IComponentsBuilderFactory>(121);
-            builder.RegisterType<Slot136BuilderFactory>().Keyed<IComponentsBuilderFactory>(136);
-            builder.RegisterType<Slot251BuilderFactory>().Keyed<IComponentsBuilderFactory>(251);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot59Builder(b))).Keyed<IComponentsBuilderFactory>(59);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot253Builder(b))).Keyed<IComponentsBuilderFactory>(253);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot4Builder(b))).Keyed<IComponentsBuilderFactory>(4);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot14Builder(b))).Keyed<IComponentsBuilderFactory>(14);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot22Builder(b))).Keyed<IComponentsBuilderFactory>(22);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot29Builder(b))).Keyed<IComponentsBuilderFactory>(29);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot38Builder(b))).Keyed<IComponentsBuilderFactory>(38);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot42Builder(b))).Keyed<IComponentsBuilderFactory>(42);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot49Builder(b))).Keyed<IComponentsBuilderFactory>(49);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot55Builder(b))).Keyed<IComponentsBuilderFactory>(55);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot57Builder(b))).Keyed<IComponentsBuilderFactory>(57);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot61Builder(b))).Keyed<IComponentsBuilderFactory>(61);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot66Builder(b))).Keyed<IComponentsBuilderFactory>(66);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot77Builder(b))).Keyed<IComponentsBuilderFactory>(77);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot78Builder(b))).Keyed<IComponentsBuilderFactory>(78);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot82Builder(b))).Keyed<IComponentsBuilderFactory>(82);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot84Builder(b))).Keyed<IComponentsBuilderFactory>(84);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot121Builder(b))).Keyed<IComponentsBuilderFactory>(121);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot136Builder(b))).Keyed<IComponentsBuilderFactory>(136);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot251Builder(b))).Keyed<IComponentsBuilderFactory>(251);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot411.Slot411MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(411);
         }
     }
 }
