@@ -90,6 +90,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot411.Slot411MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(411);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot349.Slot349MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(349);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(361);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
+            builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
         }
     }
 }
