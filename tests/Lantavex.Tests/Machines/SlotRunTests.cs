@@ -35,6 +35,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(82)]
         [InlineData(251)]
         [InlineData(55)]
+        [InlineData(49)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
