@@ -168,17 +168,11 @@ namespace Monosyne.Graphics
         }
     }
 
-    /// <summary>Collects the quads of a batch (the stand-in counts them; nothing is drawn).</summary>
+    /// <summary>A batch of quads (plain: nothing is drawn).</summary>
     public class QuadBatch
     {
-        public Texture2D Texture { get; private set; }
-        public int QuadCount { get; private set; }
-        public void BeginBatch(Texture2D texture, int capacity)
-        {
-            Texture = texture;
-            QuadCount = 0;
-        }
-        public void AddQuad(ref RectangleF rect, float u0, float v0, float u1, float v1, ref Vector2D offset, ref Matrix2D transform, ref Color color) => QuadCount++;
+        public void BeginBatch(Texture2D texture, int capacity) { }
+        public void AddQuad(ref RectangleF rect, float u0, float v0, float u1, float v1, ref Vector2D offset, ref Matrix2D transform, ref Color color) { }
     }
 
     /// <summary>Makes the renderer's effects by their type number (VertexColor.IntType: the vertex color effect).</summary>
