@@ -3,7 +3,7 @@
 // the query). It keeps, for each player, what each service was sent and answers with it, in an envelope
 // that every server communicator of the game reads (data/result, service and result codes); and it plays
 // the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame): the bet is
-// taken from the player's balance, the reels are drawn from the request's GUID, and a line of equal icons
+// taken from the player's balance, the reels are drawn from the machine and the count of the player's spins, and a line of equal icons
 // from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id. The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
@@ -38,6 +38,7 @@ namespace Servers
             public long LastBet = BetValues[0];
             public int FreeSpinsTotal;
             public int FreeSpinsPlayed;
+            public int Spins;
             public int FreeSpinsLeft => FreeSpinsTotal - FreeSpinsPlayed;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
@@ -70,7 +71,7 @@ namespace Servers
                     && (method == "startGame" || method == "state" || method == "spin"))
                 {
                     // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make.
-                    answer = method == "spin" ? MachineSpin(player, data) : MachineStartGame(player);
+                    answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data) : MachineStartGame(player);
                     if (answer == null)
                     {
                         return (400, Error(2, "The spin cannot be played: no such bet or too low a balance"));
@@ -92,7 +93,7 @@ namespace Servers
                             goto default;
                         }
 
-                        answer = Spin(player, method, data);
+                        answer = Spin(player, segments[segments.Length - 2], method, data);
                         if (answer == null)
                         {
                             return (400, Error(2, "The request cannot be played: no valid bet token, too low a balance or no free spins left"));
@@ -179,8 +180,9 @@ namespace Servers
         }
 
         // The machine service's spin: the bet (betId, per line) times linesCount is taken from the balance; a row
-        // of three or more equal icons from the first reel wins the line bet times its pay table prize.
-        private static JObject MachineSpin(Player player, JObject data)
+        // of three or more equal icons from the first reel wins the line bet times its pay table prize; the lines are
+        // counted from 1 (line 0 is a win that is no line, as the scatters' in the Maas answer).
+        private static JObject MachineSpin(Player player, string slotId, JObject data)
         {
             var betId = (int?)data["betId"] ?? 0;
             var linesCount = Math.Max(1, Math.Min(LineCount, (int?)data["linesCount"] ?? LineCount));
@@ -192,7 +194,7 @@ namespace Servers
             var lineBet = BetValues[betId - 1];
             player.Balance -= lineBet * linesCount;
             player.LastBet = lineBet;
-            var icons = Draw((string)data["requestGUID"] ?? Guid.NewGuid().ToString());
+            var icons = Draw($"{slotId}/{++player.Spins}");
             var winLines = new JArray();
             long win = 0;
             for (var line = 0; line < linesCount; line++)
@@ -209,7 +211,7 @@ namespace Servers
                     win += lineWin;
                     winLines.Add(new JObject
                     {
-                        ["lineId"] = line,
+                        ["lineId"] = line + 1,
                         ["icons"] = new JArray(Enumerable.Range(0, length).Select(reel => line * ReelCount + reel)),
                         ["winAmount"] = lineWin
                     });
@@ -243,7 +245,7 @@ namespace Servers
         private static JObject FreeSpins(Player player) =>
             new JObject { ["TotalFreeSpinAmount"] = player.FreeSpinsTotal, ["CurrentFreeSpinAmount"] = player.FreeSpinsPlayed };
 
-        private static JObject Spin(Player player, string method, JObject data)
+        private static JObject Spin(Player player, string slotId, string method, JObject data)
         {
             long bet;
             if (method == "spin")
@@ -275,8 +277,7 @@ namespace Servers
                 }
             }
 
-            var guid = (string)data["requestGUID"] ?? (string)data["requestGuid"] ?? Guid.NewGuid().ToString();
-            var icons = Draw(guid);
+            var icons = Draw($"{slotId}/{++player.Spins}");
             var combinations = new JArray();
             long win = 0;
             for (var line = 0; line < LineCount; line++)
@@ -294,7 +295,7 @@ namespace Servers
                     win += lineWin;
                     combinations.Add(new JObject
                     {
-                        ["LineIndex"] = line,
+                        ["LineIndex"] = line + 1,
                         ["Positions"] = new JArray(Enumerable.Range(0, length).Select(reel => $"pos_{reel}_{line}")),
                         ["Win"] = lineWin,
                         ["IsScatter"] = false,
@@ -309,7 +310,7 @@ namespace Servers
             if (scatters.Count >= 3)
             {
                 player.FreeSpinsTotal += FreeSpinsPerScatterWin;
-                combinations.Add(new JObject { ["LineIndex"] = -1, ["Positions"] = new JArray(scatters), ["Win"] = 0, ["IsScatter"] = true, ["FreeSpins"] = FreeSpinsPerScatterWin });
+                combinations.Add(new JObject { ["LineIndex"] = 0, ["Positions"] = new JArray(scatters), ["Win"] = 0, ["IsScatter"] = true, ["FreeSpins"] = FreeSpinsPerScatterWin });
             }
 
             player.Balance += win;

@@ -93,6 +93,7 @@ namespace TelmeRia.Slot.SlotCommon {
         protected SpinFacade _spinFacade;
 
         private readonly SlotBalanceController _balanceController;
+        private SpinResponse _paidResponse;
         private readonly SlotLoadingController _loading;
 
         private readonly BaseFooterComponent _footerComponent;
@@ -549,6 +550,13 @@ namespace TelmeRia.Slot.SlotCommon {
         }
 
         public void Handle(Win message) {
+            // The footer's event sender tells a spin's win twice (as its reels stop and as the spin ends): it is paid once.
+            var response = _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
+            if (response != null && response == _paidResponse) {
+                return;
+            }
+
+            _paidResponse = response;
             _balanceController.UpdateBalance(message.Count);
         }
 
