@@ -44,6 +44,21 @@ namespace Android
         /// <summary>Runs the start; after the frames, the frame loop goes on until the activity reports it is fully drawn, for up to the given time.</summary>
         public static LaunchResult Run(Assembly game, string uri, int frames, TimeSpan waitForFullyDrawn)
         {
+            // The process's main thread: the caller's synchronization context (a test framework's) is not the app's.
+            var callerContext = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return RunOnMainThread(game, uri, frames, waitForFullyDrawn);
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(callerContext);
+            }
+        }
+
+        private static LaunchResult RunOnMainThread(Assembly game, string uri, int frames, TimeSpan waitForFullyDrawn)
+        {
             var result = new LaunchResult();
             Looper.PrepareMainLooper();
 

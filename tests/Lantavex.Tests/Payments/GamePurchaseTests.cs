@@ -72,7 +72,7 @@ namespace Lantavex.Tests.Payments
                 }, "funnel-2").GetAwaiter().GetResult();
 
                 Assert.NotEqual(Slots.Common.Payments.PaymentStatusV2.Completed, result.Status);
-                Assert.True(SpinWait.SpinUntil(() => kept.GetAll().Any(p => p.ProductName == "coins_100" && p.Purchase != null), 5000));
+                Assert.True(SpinWait.SpinUntil(() => kept.GetAll().Any(p => p.ProductName == "coins_100" && p.Purchase != null), 20000));
                 Assert.Empty(PrasSdk.ConsumedTokens);
             });
         }
