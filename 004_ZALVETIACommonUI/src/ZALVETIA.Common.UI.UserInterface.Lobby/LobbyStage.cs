@@ -14,7 +14,9 @@ using Slots.Common.Screen;
 using Slots.Common.StagesBase;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.ReplaceWithCommonClasses;
 using TelmeRia.Slot.SlotCommon;
 using XLog;
@@ -137,15 +139,26 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
                 OpeningStep = "the machine's components";
                 var componentsBuilder = builderFactory.Create(_scope);
 
+                // A machine of several reel engines (its builder a MultiEngineGameStateMachineIocBuilder) plays on the
+                // configs of all its engines.
+                var multiEngine = IsMultiEngineBuilder(componentsBuilder.GetType());
+
                 OpeningStep = "the reels game";
-                var reelsGame = _scope.Resolve<ReelsGameFactory>().Create<BaseReelsGame>(gameSubTypeId);
+                var reelsGame = multiEngine
+                    ? _scope.Resolve<ReelsGameFactory>().Create<MultiEngineReelsGame>(gameSubTypeId)
+                    : _scope.Resolve<ReelsGameFactory>().Create<BaseReelsGame>(gameSubTypeId);
 
                 OpeningStep = "the slot game";
                 _scope.Resolve<CurrentSlotIdStorage>().CurrentSlotId = gameSubTypeId;
-                SlotGame = _scope.Resolve<GraphicsSlotGame>(
-                    TypedParameter.From(componentsBuilder),
-                    TypedParameter.From(new GameInfo(gameSubTypeId)),
-                    TypedParameter.From<BaseReelsGame>(reelsGame));
+                SlotGame = multiEngine
+                    ? _scope.Resolve<MultiEngineSlotGame>(
+                        TypedParameter.From(componentsBuilder),
+                        TypedParameter.From(new GameInfo(gameSubTypeId)),
+                        TypedParameter.From((MultiEngineReelsGame)reelsGame))
+                    : _scope.Resolve<GraphicsSlotGame>(
+                        TypedParameter.From(componentsBuilder),
+                        TypedParameter.From(new GameInfo(gameSubTypeId)),
+                        TypedParameter.From<BaseReelsGame>(reelsGame));
 
                 OpeningStep = "the slot's loading";
                 await SlotGame.LoadAsync(_cancellation.Token);
@@ -162,6 +175,16 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             {
                 Log.Error($"slot open stopped at: {OpeningStep}: {e.GetType().Name}: {e.Message}", e);
             }
+        }
+
+        private static bool IsMultiEngineBuilder(Type builderType)
+        {
+            for (var type = builderType; type != null; type = type.BaseType)
+            {
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(MultiEngineGameStateMachineIocBuilder<>))
+                    return true;
+            }
+            return false;
         }
 
         public Task<StageResultBase> Run()

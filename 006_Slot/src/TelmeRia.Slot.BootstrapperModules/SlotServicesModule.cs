@@ -62,6 +62,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<RateUsManager>().As<IRateUsManager>().SingleInstance();
             builder.RegisterType<NoFreeDoubleXpManager>().As<IFreeDoubleXpManager>().SingleInstance();
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
+            builder.RegisterType<TelmeRia.Slot.MultiEngine.MultiEngineSlotGame>().ExternallyOwned();
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
@@ -86,6 +87,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot121Builder(b))).Keyed<IComponentsBuilderFactory>(121);
             builder.Register(c => new SlotBuilderFactory(b => new Slot136Builder(b))).Keyed<IComponentsBuilderFactory>(136);
             builder.Register(c => new SlotBuilderFactory(b => new Slot251Builder(b))).Keyed<IComponentsBuilderFactory>(251);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot211Builder(b))).Keyed<IComponentsBuilderFactory>(211);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot215Builder(b))).Keyed<IComponentsBuilderFactory>(215);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot223Builder(b))).Keyed<IComponentsBuilderFactory>(223);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot238Builder(b))).Keyed<IComponentsBuilderFactory>(238);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot274Builder(b))).Keyed<IComponentsBuilderFactory>(274);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
@@ -94,6 +100,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(361);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(414);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
         }
     }

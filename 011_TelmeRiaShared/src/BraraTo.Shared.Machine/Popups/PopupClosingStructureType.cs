@@ -6,7 +6,6 @@ namespace TelmeRia.Shared.Popups
         ButtonClose,
         AutoCloseWithButton,
         AREA,
-        ActionIndependent,
         AfterAnimation,
         AnimationCompletionOnCloseButtonPress,
         Append,
@@ -42,7 +41,6 @@ namespace TelmeRia.Shared.Popups
         Regular,
         Separate,
         SeparateButtonAndOverlay,
-        SeparatePopups,
         SeparateVisibleTimer,
         Separated,
         SeparatedAndBlockSpin,
@@ -55,10 +53,8 @@ namespace TelmeRia.Shared.Popups
         Slot401,
         Subscription,
         Test,
-        ThemeAutoClose,
         TransitionEffect,
         Unite,
-        Unskippable,
         Window,
         WithShowAndClosingScatIconAnimation,
         WithShowOnly,
@@ -73,6 +69,12 @@ namespace TelmeRia.Shared.Popups
         CloseAfterButtonClick = ButtonClose,
         SingleClick = ButtonClose,
         WithButton = ButtonClose,
-        Autohide = AutoClose
+        Autohide = AutoClose,
+        // machines 367 and 414 name their own free spins popups' closings so: the start popup's controller that they
+        // register is the AutoCloseWithButton one, the re-trigger popup's the AutoClose one
+        ActionIndependent = AutoCloseWithButton,
+        SeparatePopups = AutoCloseWithButton,
+        ThemeAutoClose = AutoClose,
+        Unskippable = AutoClose
     }
 }
