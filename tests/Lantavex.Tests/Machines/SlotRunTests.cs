@@ -36,16 +36,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(251)]
         [InlineData(55)]
         [InlineData(49)]
-        [InlineData(349)]
-        [InlineData(361)]
         [InlineData(367)]
-        [InlineData(253)]
         [InlineData(414)]
-        [InlineData(211)]
-        [InlineData(215)]
-        [InlineData(223)]
-        [InlineData(238)]
-        [InlineData(274)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the

@@ -47,7 +47,6 @@ namespace TelmeRia.Shared.Popups
         SeparatedAndSpinAllowed,
         Sequential,
         SingleAction,
-        SingleStructure,
         SkipCloseAnimation,
         Slot,
         Slot401,
@@ -75,6 +74,8 @@ namespace TelmeRia.Shared.Popups
         ActionIndependent = AutoCloseWithButton,
         SeparatePopups = AutoCloseWithButton,
         ThemeAutoClose = AutoClose,
-        Unskippable = AutoClose
+        Unskippable = AutoClose,
+        // machine 367's re-spins popups: the start popup's controller that it registers is the ButtonClose one
+        SingleStructure = ButtonClose
     }
 }
