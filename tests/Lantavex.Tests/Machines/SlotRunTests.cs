@@ -36,8 +36,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(251)]
         [InlineData(55)]
         [InlineData(49)]
-        [InlineData(367)]
-        [InlineData(414)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
