@@ -6,7 +6,6 @@ namespace TelmeRia.Shared.Popups
         ButtonClose,
         AutoCloseWithButton,
         AREA,
-        ActionIndependent,
         AfterAnimation,
         AnimationCompletionOnCloseButtonPress,
         Append,
@@ -42,23 +41,19 @@ namespace TelmeRia.Shared.Popups
         Regular,
         Separate,
         SeparateButtonAndOverlay,
-        SeparatePopups,
         SeparateVisibleTimer,
         Separated,
         SeparatedAndBlockSpin,
         SeparatedAndSpinAllowed,
         Sequential,
         SingleAction,
-        SingleStructure,
         SkipCloseAnimation,
         Slot,
         Slot401,
         Subscription,
         Test,
-        ThemeAutoClose,
         TransitionEffect,
         Unite,
-        Unskippable,
         Window,
         WithShowAndClosingScatIconAnimation,
         WithShowOnly,
@@ -73,6 +68,14 @@ namespace TelmeRia.Shared.Popups
         CloseAfterButtonClick = ButtonClose,
         SingleClick = ButtonClose,
         WithButton = ButtonClose,
-        Autohide = AutoClose
+        Autohide = AutoClose,
+        // machines 367 and 414 name their own free spins popups' closings so: the start popup's controller that they
+        // register is the AutoCloseWithButton one, the re-trigger popup's the AutoClose one
+        ActionIndependent = AutoCloseWithButton,
+        SeparatePopups = AutoCloseWithButton,
+        ThemeAutoClose = AutoClose,
+        Unskippable = AutoClose,
+        // machine 367's re-spins popups: the start popup's controller that it registers is the ButtonClose one
+        SingleStructure = ButtonClose
     }
 }
