@@ -67,42 +67,42 @@ namespace TelmeRia.Slot.Slot.Slot343.Modules
 			builder.RegisterType<WorkerTransitionController>()
 				.As<ITransitionController>()
 				.WithParameter(
-					ResolvedParameter.ForNamed<IWorker>("FreeSpinsStart"),
+					ResolvedParameter.ForNamed<IWorker>("FreeSpinsStart")).WithParameter(
 					TypedParameter.From(TransitionIndex.FromType<StopToScatter<SpinResponse>>("Stop", "Scatter")))
 				.InstancePerLifetimeScope();
 
 			builder.RegisterType<WorkerTransitionController>()
 				.As<ITransitionController>()
 				.WithParameter(
-					ResolvedParameter.ForNamed<IWorker>("FreeSpinsStart"),
+					ResolvedParameter.ForNamed<IWorker>("FreeSpinsStart")).WithParameter(
 					TypedParameter.From(TransitionIndex.FromType<InitToScatter<SpinResponse>>("InitGame", "Scatter")))
 				.InstancePerLifetimeScope();
 			
 			builder.RegisterType<WorkerTransitionController>()
 				.As<ITransitionController>()
 				.WithParameter(
-					ResolvedParameter.ForNamed<IWorker>("FreeSpinsStart"),
+					ResolvedParameter.ForNamed<IWorker>("FreeSpinsStart")).WithParameter(
 					TypedParameter.From(TransitionIndex.FromType<BonusToScatter<SpinResponse>>("Bonus", "Scatter")))
 				.InstancePerLifetimeScope();
 			
 			builder.RegisterType<WorkerTransitionController>()
 				.As<ITransitionController>()
 				.WithParameter(
-					ResolvedParameter.ForNamed<IWorker>("FreeSpinsRecovery"),
+					ResolvedParameter.ForNamed<IWorker>("FreeSpinsRecovery")).WithParameter(
 					TypedParameter.From(TransitionIndex.FromType<InitToFreeSpinRecovery<SpinResponse>>("InitGame", "FreeSpinRecovery")))
 				.InstancePerLifetimeScope();
 
 			builder.RegisterType<WorkerStateMachineController>()
 				.As<IStateMachineStateController>()
 				.WithParameter(
-					ResolvedParameter.ForNamed<IWorker>("FreeSpinsEnd"),
+					ResolvedParameter.ForNamed<IWorker>("FreeSpinsEnd")).WithParameter(
 					TypedParameter.From<string>("EndOfFreeSpins"))
 				.InstancePerLifetimeScope();
 			
 			builder.RegisterType<WorkerTransitionController>()
 				.As<ITransitionController>()
 				.WithParameter(
-					ResolvedParameter.ForNamed<IWorker>("FreeSpinWinLine"),
+					ResolvedParameter.ForNamed<IWorker>("FreeSpinWinLine")).WithParameter(
 					TypedParameter.From(TransitionIndex.FromType<StopToFreeSpin<SpinResponse>>("Stop", "FreeSpin")))
 				.InstancePerLifetimeScope();
 		}

@@ -12,6 +12,7 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
+using Monosyne.Fsm;
 
 namespace TelmeRia.Slot.Slot.Slot383.Actions;
 

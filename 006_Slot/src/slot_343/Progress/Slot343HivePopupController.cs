@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
                 var popup = await _factory.CreateAndInitializeAsync<Slot343HivePopup>(token);
                 var popupTask = _stageHolder.CurrentStage.Screen.ShowModalPopupV3Async(popup, token);
                 await GameTimer.Wait(PopupClickDelay, token: token);
-                popup.DisableButtons();
+                popup.DisableButtons(false);
                 var selection = await TaskUtils.FromEvent<int>(e => popup.Selected += e, e => popup.Selected -= e, token);
                 await popup.HighlightSelectedItemAsync(selection, "win", token);
                 popup.Close();

@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot398.Sounds {
 
         protected override bool CanRun(SpinResponse current, SpinResponse previous) {
             long amount = _isMultipler ? (long)current.BetMultiplier : current.LinesCount;
-            return current.WinAmount > amount * TotalBetWinFactor * (long)current.Bet &&
+            return current.WinAmount > amount * TotalBetWinFactor * current.Bet.Value &&
                    !ExtraWinHelper.IsAnyExtraWin(current.WinType);
         }
     }

@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Jackpots
             }
 
             var socialJackpot = _spinResponse.Current.SocialJackpot;
-            if (socialJackpot != null) return socialJackpot.JackpotWin;
+            if (socialJackpot != null) return (long)socialJackpot.JackpotWin;
             return 0;
         }
 

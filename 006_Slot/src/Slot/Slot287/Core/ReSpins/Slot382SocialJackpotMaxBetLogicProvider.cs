@@ -112,7 +112,7 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
 
         private void LogError(string message)
         {
-            _errorsEventStream.LogFeatureError(GameErrorsEventType.SocialJackpot, message);
+            _errorsEventStream.LogFeatureError(GameErrorsEventType.SocialJackpot, message, null);
         }
 
         public void UpdateAmount(ISocialJackpotPrizePoolInfo poolInfo, ref double amount)

@@ -157,7 +157,7 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins
                 return false;
             }
 
-            MysteryIconReplacement.SlotMysteryIconReplacementModel replacement =
+            global::TelmeRia.Shared.Maas.Model.MysteryIconReplacement.SlotMysteryIconReplacementModel replacement =
                 _responseProvider.Current.MysteryIconReplacements.IconReplacements.FirstOrDefault(r => r.Position.X == iconPosition.X
                     && r.Position.Y == iconPosition.Y
                     && r.ToIconId == iconId

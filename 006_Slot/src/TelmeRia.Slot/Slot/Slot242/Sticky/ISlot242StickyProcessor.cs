@@ -7,7 +7,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Sticky
     public interface ISlot242StickyProcessor
     {
         void InitPigCounters();
-        void PreStickIcons(int reel);
+        void PreStickIcons(int reel = -1);
         Task StickIconsAsync();
         AbstractIntervalAction GetBankPigIconsWinAnimation();
         void UnStickIcons();

@@ -15,7 +15,7 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
         
         public JackpotPopupModule(
             string jackpotTypeKey,
-            PopupClosingStructureType closingStructureType
+            PopupClosingStructureType closingStructureType = PopupClosingStructureType.ButtonClose
         )
         {
             _jackpotTypeKey = jackpotTypeKey;

@@ -3,7 +3,6 @@ using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext.Components;
 using Slots.Common.Controllers;
-using Slots.Common.Graphics.ParticleController;
 
 namespace TelmeRia.Slot.Slot.Slot366.BuyBonus
 {

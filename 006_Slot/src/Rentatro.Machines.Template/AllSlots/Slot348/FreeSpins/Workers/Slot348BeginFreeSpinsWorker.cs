@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot348.FreeSpins.Workers
             _indicatorController.ToFreeSpins();
             _indicatorController.UpdateFreeSpinsCounter(_responseProvider.Current.FreeSpins.Count);
             _genieAnimController.OnIdleGenie();
-            await _progressController.UpdateStateAsync(token, init: true);
+            await _progressController.UpdateStateAsync(token, removeIcons: true);
             await GameTimer.Wait(1000, _framePulse, token);
             _iconsDataProvider.SetIconsCount(8);
             await _iconsController.CreateIconsAsync(token);

@@ -22,7 +22,7 @@ public class Slot383Service : ISlot383Service
     public async Task<Slot383MaasStartGameResponse> StartGameAsync()
     {
         var startGame = await _maasApi.StartGameAsync().ConfigureAwait(false);
-        var bets = await _betService.GetBetsWithCacheAsync();
+        var bets = await _betService.GetBetsWithCacheAsync(false);
         startGame.Bets = bets;
         return startGame;
     }

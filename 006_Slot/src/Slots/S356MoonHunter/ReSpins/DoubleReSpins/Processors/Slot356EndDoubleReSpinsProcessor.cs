@@ -132,7 +132,7 @@ namespace TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Processors
 
             _eventAggregator.SendMessageAsync<End>();
 
-            _eventAggregator.SendMessageAsync(new Win(
+            _eventAggregator.SendMessageAsync(new global::TelmeRia.Shared.Slot.Events.SlotEvents.Win(
                 _freeSpinsActiveCondition.IsSatisfied() ? (long) response.FreeSpinsAmount : response.WinAmount, 0));
         }
     }

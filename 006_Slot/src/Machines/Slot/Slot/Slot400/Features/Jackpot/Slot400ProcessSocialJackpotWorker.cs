@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Features.Jackpot
             foreach (var socialJackpot in _spinResponse.Current.SocialJackpots.OrderBy(x => x.JackpotId))
             {
                 _jackpotPopupDataQueue.Put(new JackpotPopupDto(
-                    _socialJackpotMappingConfig.SocialJackpotsMapping[socialJackpot.JackpotId], wonCount: 1,
+                    _socialJackpotMappingConfig.SocialJackpotsMapping[socialJackpot.JackpotId], multiplier: 1,
                     socialJackpot.JackpotWin));
 
                 await _socialJackpotItemWinAggregator

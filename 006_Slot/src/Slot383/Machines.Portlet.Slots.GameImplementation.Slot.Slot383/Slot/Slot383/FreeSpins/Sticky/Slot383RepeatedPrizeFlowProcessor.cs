@@ -93,6 +93,6 @@ namespace TelmeRia.Slot.Slot.Slot383.FreeSpins.Sticky
 		}
 
 		private long GetPreviousWin() =>
-			_spinProvider?.Previous?.FreeSpinsAmount ?? _startGameResponseProvider.Current.FreeSpinsAmount;
+			(long)(_spinProvider?.Previous?.FreeSpinsAmount ?? _startGameResponseProvider.Current.FreeSpinsAmount);
 	}
 }

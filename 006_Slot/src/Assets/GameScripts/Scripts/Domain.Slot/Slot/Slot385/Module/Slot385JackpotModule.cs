@@ -155,10 +155,10 @@ namespace TelmeRia.Slot.Slot.Slot385.Module
         protected virtual void RegisterSocialJackpotSpecificModule(ContainerBuilder builder)
         {
             builder.RegisterModule(new SocialJackpotPanelItemCasinoModule(
-                namedJackpot: NamedJackpot.MEGA,
-                optionalResourceName: "Slot385MegaJackpot",
-                socialJackpotItemViewFactoryType: JackpotItemStructureType.Structure,
-                namingPanelName: "Social Jackpot"));
+                NamedJackpot.MEGA,
+                "Slot385MegaJackpot",
+                JackpotItemStructureType.Structure,
+                "Social Jackpot"));
 
             builder.RegisterType<Slot385RegularRsJackpotCalculatorWithMultiplier>()
                 .As<Slot385RegularRsJackpotCalculatorWithMultiplier>()

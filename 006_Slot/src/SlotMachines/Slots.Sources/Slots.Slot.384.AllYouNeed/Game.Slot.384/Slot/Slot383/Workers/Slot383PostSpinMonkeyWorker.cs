@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot383.Workers
             }
             catch (Exception e)
             {
-                await _machineOpenPopupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController>(Unit.Nothing, 
+                await _machineOpenPopupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing, 
                     token,
                     BlockingActionCommandType.SomethingWentWrongError, true);
                 Log.Error(e.Message);

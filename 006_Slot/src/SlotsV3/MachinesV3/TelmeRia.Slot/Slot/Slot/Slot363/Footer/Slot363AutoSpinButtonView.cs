@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot363.Footer
         {
             if (ShouldDisable())
             {
-                ProcessButton(isPressArrowOrDisableStop: false, StateIds.DisabledStop);
+                ProcessButton(acceptTouch: false, StateIds.DisabledStop);
                 return;
             }
 

@@ -144,7 +144,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Collector
                     DurationInMilliseconds = _frenzyCollectConfig.CollectDuration
                 }
                 .WithInterpolateFunction(Vector2D.LinearInterpolationDelegate)
-                .WithTimeFunction(Tweeners.Quad.EaseInOnUnitIntervalDelegate);
+                .WithTimeFunction(Monosyne.Utils.Tweeners.Quad.EaseInOnUnitIntervalDelegate);
 
             var collect = new FuncIntervalAction(iconController.SetHideState);
             var awardIcon = new LazyTaskAction(t => _footerAnimationController.AwardIconAsync(iconController, token), token);

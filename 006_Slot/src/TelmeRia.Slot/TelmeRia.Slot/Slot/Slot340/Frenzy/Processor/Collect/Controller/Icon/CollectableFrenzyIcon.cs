@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Controller.Icon
 
         public void SetPrice(long price) => _controlNode.FindAllById<AbstractTextRendererNode>(PriceTextName)
             .ForEach(x => x.TextRenderer.Text =
-                price > 0 ? price.ToShortenedString(decimalsCount: 3, roundingMode: TypeExtensions.RoundingMode.Ceiling)
+                price > 0 ? price.ToShortenedString(digits: 3, roundingMode: TypeExtensions.RoundingMode.Ceiling)
                 : string.Empty);
     }
 }
