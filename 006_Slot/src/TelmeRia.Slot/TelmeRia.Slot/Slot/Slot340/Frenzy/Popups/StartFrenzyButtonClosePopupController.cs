@@ -9,6 +9,7 @@ using Monosyne;
 using Slots.Common;
 using Slots.Common.Controllers;
 using Slots.Common.Helpers;
+using StagesBase = Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Popups;
 

@@ -26,6 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Collector
     using Monosyne.Ext.Actions.Move;
     using Monosyne.Scene.V3;
     using Monosyne.Utils;
+    using Slots.Common.Helpers;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils;
     using Slots.Common.Utils.Machines;
