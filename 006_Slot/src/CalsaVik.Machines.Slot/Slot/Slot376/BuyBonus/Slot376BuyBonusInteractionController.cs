@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot376.BuyBonus
             
             var resultTask = _buyBonusService.BuyBonusAsync(betValue, token);
 
-            await GameTimer.Wait(_buyBonusConfig.LightShowDelay, cancelToken: token);
+            await GameTimer.Wait(_buyBonusConfig.LightShowDelay, token: token);
 
             var result = await resultTask;
 
@@ -46,7 +46,7 @@ namespace TelmeRia.Slot.Slot.Slot376.BuyBonus
 
             _bonusItemsController.BonusItemsController.Win(bonusMode);
             
-            await GameTimer.Wait(_buyBonusConfig.WinDelay, cancelToken: token);
+            await GameTimer.Wait(_buyBonusConfig.WinDelay, token: token);
 
             return true;
         }

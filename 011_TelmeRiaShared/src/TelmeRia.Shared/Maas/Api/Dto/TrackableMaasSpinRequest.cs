@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace TelmeRia.Shared.Maas.Api.Dto
@@ -8,5 +9,14 @@ namespace TelmeRia.Shared.Maas.Api.Dto
     public class TrackableMaasSpinRequest : DefaultMaasSpinRequest
     {
         public Dictionary<TrackingDataType, object> trackingData { get; set; }
+
+        public TrackableMaasSpinRequest()
+        {
+        }
+
+        public TrackableMaasSpinRequest(Action<TrackableMaasSpinRequest> initialize)
+        {
+            initialize(this);
+        }
     }
 }

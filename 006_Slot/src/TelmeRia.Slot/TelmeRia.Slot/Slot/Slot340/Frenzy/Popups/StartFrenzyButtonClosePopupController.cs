@@ -53,7 +53,7 @@ internal class StartFrenzyButtonClosePopupController<TPopup> : ControllerWithRes
             await Popup!.ShowAsync(DisposeToken);
             await Task.WhenAny(
                 Popup.IdleAsync(DisposeToken),
-                TaskUtils.FromEvent<Action>(e => Popup!.StartButtonPressed += e,
+                TaskUtils.FromEvent(e => Popup!.StartButtonPressed += e,
                     e => Popup!.StartButtonPressed -= e,
                     DisposeToken)
             );

@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot363.Footer
         {
             if (ShouldDisable())
             {
-                ProcessButton(isPressArrowOrDisableStop: false, StateIds.DiabledSpin);
+                ProcessButton(acceptTouch: false, StateIds.DiabledSpin);
                 return;
             }
 
