@@ -9,6 +9,7 @@ using Monosyne;
 using Slots.Common;
 using Slots.Common.Controllers;
 using Slots.Common.Helpers;
+using StagesBase = Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Popups;
 
@@ -52,7 +53,7 @@ internal class StartFrenzyButtonClosePopupController<TPopup> : ControllerWithRes
             await Popup!.ShowAsync(DisposeToken);
             await Task.WhenAny(
                 Popup.IdleAsync(DisposeToken),
-                TaskUtils.FromEvent<Action>(e => Popup!.StartButtonPressed += e,
+                TaskUtils.FromEvent(e => Popup!.StartButtonPressed += e,
                     e => Popup!.StartButtonPressed -= e,
                     DisposeToken)
             );

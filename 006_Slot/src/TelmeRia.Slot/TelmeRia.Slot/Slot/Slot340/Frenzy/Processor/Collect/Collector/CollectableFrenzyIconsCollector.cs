@@ -26,6 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Collector
     using Monosyne.Ext.Actions.Move;
     using Monosyne.Scene.V3;
     using Monosyne.Utils;
+    using Slots.Common.Helpers;
     using Slots.Common.StagesBase;
     using Slots.Common.Utils;
     using Slots.Common.Utils.Machines;
@@ -144,7 +145,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Collector
                     DurationInMilliseconds = _frenzyCollectConfig.CollectDuration
                 }
                 .WithInterpolateFunction(Vector2D.LinearInterpolationDelegate)
-                .WithTimeFunction(Tweeners.Quad.EaseInOnUnitIntervalDelegate);
+                .WithTimeFunction(Monosyne.Utils.Tweeners.Quad.EaseInOnUnitIntervalDelegate);
 
             var collect = new FuncIntervalAction(iconController.SetHideState);
             var awardIcon = new LazyTaskAction(t => _footerAnimationController.AwardIconAsync(iconController, token), token);
