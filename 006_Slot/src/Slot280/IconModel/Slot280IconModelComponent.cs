@@ -1,6 +1,7 @@
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Slot.Scene;
 using ReelsEngine;
+using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot280.IconModel
 {

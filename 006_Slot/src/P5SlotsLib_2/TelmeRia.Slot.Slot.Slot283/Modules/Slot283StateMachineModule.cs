@@ -3,6 +3,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot283.Modules
 {

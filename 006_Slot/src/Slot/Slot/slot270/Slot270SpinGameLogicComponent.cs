@@ -18,7 +18,6 @@ namespace TelmeRia.Slot.Slot.Slot270
     using Slots.Common.Machines.Resources;
     using Slots.Common.StagesBase;
     using TelmeRia.Shared.Slot.SlotCommon;
-    using Slots.Common.Factories;
 
     internal class Slot270SpinGameLogicComponentListener : AutoSpinAnimationComponent
     {

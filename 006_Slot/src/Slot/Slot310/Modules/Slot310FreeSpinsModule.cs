@@ -14,6 +14,7 @@ using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.Switcher;
 using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.WinBox;
 using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins;
 using TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.Jackpot;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 
 namespace TelmeRia.Slot.Slot.Slot310.Modules
 {

@@ -31,5 +31,10 @@ namespace TelmeRia.Shared.Slot.Events
 
             public TelmeRia.Core.BaseGame.GenericStateMachine.StateTransitionNotification Notification { get; }
         }
+
+        /// <summary>The progress bar's size selection popup was closed: the progress panels reset their size.</summary>
+        public class ProgressBarSelectionPopupClosed
+        {
+        }
     }
 }

@@ -7,6 +7,7 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot211.StateMachine;
 using Monosyne.Fsm;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 
 namespace TelmeRia.Slot.Slot.Slot214.StateMachine
 {

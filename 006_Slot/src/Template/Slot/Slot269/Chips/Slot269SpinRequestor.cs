@@ -1,5 +1,4 @@
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Minigame.ReelEnginesCache;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Maas.Request;
 using TelmeRia.Shared.Slot;
@@ -8,7 +7,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Shared.Slot.SlotCommon.IconEnumerator;
-using TelmeRia.Shared.Slot.SlotCommon.ReelEngineSpinRequestor;
 using TelmeRia.Slot.MultiEngine;
 using Slots.Common.StagesBase;
 

@@ -1,6 +1,7 @@
 using Autofac;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 
 namespace TelmeRia.Slot.Slot.Slot333.Jackpot {
     public class Slot333JackpotModule : Module {

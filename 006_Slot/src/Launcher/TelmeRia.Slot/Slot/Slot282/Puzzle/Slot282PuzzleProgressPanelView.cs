@@ -14,6 +14,7 @@ using Monosyne.Scene.V3;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils;
 using System;
+using TelmeRia.Core.BaseGame;
 
 namespace TelmeRia.Slot.Slot.Slot282.Puzzle
 {

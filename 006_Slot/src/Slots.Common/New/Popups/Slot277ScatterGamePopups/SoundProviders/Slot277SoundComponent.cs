@@ -2,8 +2,6 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.FreeSpins;
-using TelmeRia.Slot.Sound;
 
 namespace TelmeRia.Slot.Slot.Slot277.Sound
 {

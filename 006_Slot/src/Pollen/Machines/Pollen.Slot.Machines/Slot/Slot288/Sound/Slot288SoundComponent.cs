@@ -1,16 +1,13 @@
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.Slot245.FreeSpins;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot288.Wheel;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Models;
 using Slots.Common;
-using Slots.Common.Audio.Sounds;
 using Slots.Common.Scene.Resources.Slot;
-using Slots.Common.UserInterface.Buttons;
 
 namespace TelmeRia.Slot.Slot.Slot288.Sound;
 

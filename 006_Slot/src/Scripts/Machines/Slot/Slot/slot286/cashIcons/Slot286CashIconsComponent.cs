@@ -1,8 +1,8 @@
 namespace TelmeRia.Slot.Slot.Slot286.CashIcons
 {
     using System.Linq;
-    using Machines.Shared.Slot.Components.CashIcons;
     using Slot.Slot137;
+    using TelmeRia.Shared.Slot.Components.CashIcons;
 
     /// <inheritdoc />
     internal class Slot286CashIconsComponent : Slot137IconsCashComponent

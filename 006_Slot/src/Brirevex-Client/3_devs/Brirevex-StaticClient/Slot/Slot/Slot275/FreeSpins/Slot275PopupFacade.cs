@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.PopupsComponents;
-using TelmeRia.Slot.StateMachine;
 using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot275.FreeSpins

@@ -2,6 +2,7 @@ using ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.MultipleStates.Start;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
+using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot275.FreeSpins
 {
