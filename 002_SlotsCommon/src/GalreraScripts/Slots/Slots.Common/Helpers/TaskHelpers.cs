@@ -45,7 +45,7 @@ namespace Slots.Common.Helpers
 		    return (await Task.WhenAny(task, Task.Delay(timeout)) == task);
 	    }
 	    
-	    public static async Task<T> WithCancellation<T>(this Task<T> task, CancellationToken ct)
+	    public static async Task<T> WithCancellation<T>(this Task<T> task, CancellationToken ct = default)
 	    {
 		    var result = await task;
 		    ct.ThrowIfCancellationRequested();
@@ -53,7 +53,7 @@ namespace Slots.Common.Helpers
 	    }
 
 	    
-	    public static async Task WithCancellation(this Task task, CancellationToken ct)
+	    public static async Task WithCancellation(this Task task, CancellationToken ct = default)
 	    {
 		    await task;
 		    ct.ThrowIfCancellationRequested();
