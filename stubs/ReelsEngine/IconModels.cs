@@ -42,6 +42,17 @@ namespace ReelsEngine
             _nameConvention = nameConvention;
             LongIcons = longIcons;
             AnimationNames = animationNames;
+            animIcons = new AnimatedIcons(this);
+        }
+
+        /// <summary>The animated icons by icon id (as <see cref="Icon"/> with animated set).</summary>
+        protected readonly AnimatedIcons animIcons;
+
+        public class AnimatedIcons
+        {
+            private readonly DefaultIconModel _model;
+            public AnimatedIcons(DefaultIconModel model) => _model = model;
+            public AbstractNode this[int iconId] => _model.Icon(iconId, true);
         }
 
         public IList<IconDescr> LongIcons { get; }

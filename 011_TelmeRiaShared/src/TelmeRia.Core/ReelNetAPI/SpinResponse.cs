@@ -19,6 +19,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int LinesCount { get; set; }
         public long? BetMultiplier { get; set; }
         public double AverageBet { get; set; }
+        public long LastBetValue { get; set; }
 
         public FreeSpin FreeSpins { get; set; } = new FreeSpin();
         public int CurrentFreeSpins { get; set; }
@@ -26,6 +27,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int NewFreeSpinsCount { get; set; }
         public double FreeSpinsAmount { get; set; }
         public int freeSpinModeId { get; set; }
+        public int miniGameId { get; set; }
         public int IncreasingFreeSpinMultiplier { get; set; }
         public double FreeSpinsMultiplier { get; set; }
 

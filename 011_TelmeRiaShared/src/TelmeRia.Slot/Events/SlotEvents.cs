@@ -4,9 +4,9 @@ using System;
 
 namespace TelmeRia.Slot.Events
 {
-    public class SlotEventsHelper
+    public static class SlotEventsHelper
     {
-        public static IDisposable OpenPopup(IEventAggregator eventAggregator)
+        public static IDisposable OpenPopup(this IEventAggregator eventAggregator)
         {
             return new EventDisposableSource(eventAggregator);
         }

@@ -1,7 +1,4 @@
 using TelmeRia.Core;
-using TelmeRia.Core.BaseGame.App;
-using TelmeRia.Slot.Common.Infra.App;
-using TelmeRia.Shared.Slot.Config.App;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Monosyne.Ext;

@@ -127,7 +127,7 @@ namespace TelmeRia.Slot.Actions.Stop
         }
 
         /// <summary>Once the reel has stopped: its anticipators and their sounds go.</summary>
-        private AbstractIntervalAction CreateDisableAnticipatorAction(int reel, List<int> anticipatedIcons)
+        protected AbstractIntervalAction CreateDisableAnticipatorAction(int reel, List<int> anticipatedIcons)
         {
             var actions = new List<AbstractIntervalAction> { new WaitForReelStop(Engine, reel) };
             foreach (var index in anticipatedIcons)

@@ -55,6 +55,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.NewFreeSpinsCount = source.newFreeSpinsCount;
             response.FreeSpinsAmount = source.freeSpinsAmount;
             response.freeSpinModeId = source.freeSpinModeId;
+            response.miniGameId = source.minigameId;
             response.IncreasingFreeSpinMultiplier = source.increasingFreeSpinMultiplier;
             response.FreeSpinsMultiplier = source.freeSpinsMultiplier;
 
