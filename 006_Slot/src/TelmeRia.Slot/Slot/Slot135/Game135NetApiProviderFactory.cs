@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot135
         public Game135NetApiProviderFactory()
         {
             Register<SpinGameResponse, SpinResponse>(new SpinResponseProvider());
-            Register<StartGameResponse, Core.ReelNetAPI.StartGameResponse>(new Slot135StartGameResponseProvider());
+            Register<Slots.Common.API.Model.Machine.StartGameResponse, Core.ReelNetAPI.StartGameResponse>(new Slot135StartGameResponseProvider());
             Register<ScatterMiniGameMessage, Core.ReelNetAPI.Model.ScatterResponse>(new ScatterGameResponseProvider());
         }
     }

@@ -16,7 +16,6 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
-using DataResource = Slots.Common.DataResource;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot.Components;

@@ -1,6 +1,7 @@
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;
+using TelmeRia.Slot.Slot.Slot159;
 using Monosyne.Ext;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;

@@ -4,6 +4,7 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Slot.Slot57;
+    using TelmeRia.Slot.SlotCommon;
 
     public class Slot99Builder : CommonGameStateMachineBuilderNew<Slot99BuilderModule>
     {
