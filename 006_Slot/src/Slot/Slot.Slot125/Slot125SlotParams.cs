@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot125
         {
             _denominationPanel = denominationPanel;
 
-            FooterType = FooterType.Defaultt;
+            FooterType = FooterType.Default;
             SuppressLinesChangedReDraw = true;
         }
 

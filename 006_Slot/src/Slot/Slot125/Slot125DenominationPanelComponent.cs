@@ -32,6 +32,7 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using Slots.Common;
 using Slots.Common.Utils;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot125
 {

@@ -87,7 +87,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             //spin requestor decorators don't resolvable without it
             builder
-                .RegisterType<SpinRequestor>().As<ISpinRequestor<ReelNetAPI.SpinResponse>>()
+                .RegisterType<SpinRequestor>().As<ISpinRequestor<TelmeRia.Core.ReelNetAPI.SpinResponse>>()
                 .InstancePerLifetimeScope();
 
             //asyncRequest

@@ -30,6 +30,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int miniGameId { get; set; }
         public int IncreasingFreeSpinMultiplier { get; set; }
         public double FreeSpinsMultiplier { get; set; }
+        public long RandomEventMultiplier { get; set; }
 
         public int ReSpinCount { get; set; }
         public int TotalReSpins { get; set; }

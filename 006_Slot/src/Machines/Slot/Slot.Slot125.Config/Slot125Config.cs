@@ -21,14 +21,14 @@ namespace TelmeRia.Slot.Slot.Slot125.Config
         {
             base.Load(json);
 
-            RegularSpinFakeIcons = JsonUtils.ReadArray<int>(json, "regularSpinFakeIcons", null);
-            FreeSpinsFakeIcons = JsonUtils.ReadArray<int>(json, "freeSpinsFakeIcons", null);
-            RegularIcons = JsonUtils.ReadArray<int>(json, "regularIcons", null);
-            RegularSpinRegularIcons = JsonUtils.ReadArray<int>(json, "regularSpinRegularIcons", null);
-            RegularSpinGoldenIcons = JsonUtils.ReadArray<int>(json, "regularSpinGoldenIcons", null);
-            RegularSpinFakeGoldenIcons = JsonUtils.ReadArray<int>(json, "regularSpinFakeGoldenIcons", null);
-            FreeSpinRegularIcons = JsonUtils.ReadArray<int>(json, "freeSpinRegularIcons", null);
-            FreeSpinGoldenIcons = JsonUtils.ReadArray<int>(json, "freeSpinGoldenIcons", null);
+            RegularSpinFakeIcons = JsonUtils.ReadArray<int>(json, "regularSpinFakeIcons");
+            FreeSpinsFakeIcons = JsonUtils.ReadArray<int>(json, "freeSpinsFakeIcons");
+            RegularIcons = JsonUtils.ReadArray<int>(json, "regularIcons");
+            RegularSpinRegularIcons = JsonUtils.ReadArray<int>(json, "regularSpinRegularIcons");
+            RegularSpinGoldenIcons = JsonUtils.ReadArray<int>(json, "regularSpinGoldenIcons");
+            RegularSpinFakeGoldenIcons = JsonUtils.ReadArray<int>(json, "regularSpinFakeGoldenIcons");
+            FreeSpinRegularIcons = JsonUtils.ReadArray<int>(json, "freeSpinRegularIcons");
+            FreeSpinGoldenIcons = JsonUtils.ReadArray<int>(json, "freeSpinGoldenIcons");
         }
     }
 }

@@ -58,6 +58,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.miniGameId = source.minigameId;
             response.IncreasingFreeSpinMultiplier = source.increasingFreeSpinMultiplier;
             response.FreeSpinsMultiplier = source.freeSpinsMultiplier;
+            response.RandomEventMultiplier = source.randomEventMultiplier;
 
             response.ReSpinCount = source.reSpinCount;
             response.TotalReSpins = source.totalReSpins;

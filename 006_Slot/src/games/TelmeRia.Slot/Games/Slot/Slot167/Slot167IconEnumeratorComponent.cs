@@ -10,6 +10,7 @@ using Monosyne.Ext.Utils;
 using ReelsEngine.Components;
 using Slots.Common;
 using Slots.Common.Utils;
+using Index = Monosyne.Entities.Index;
 
 namespace TelmeRia.Slot.Slot.Slot167
 {
