@@ -52,6 +52,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int GameStage { get; set; }
         public List<int> ActiveGameZones { get; set; }
         public List<int> StickyIndexes { get; set; } = new List<int>();
+        public List<int> BrokenTilesPosition { get; set; }
         public List<SuperStack> SuperStacks { get; set; } = new List<SuperStack>();
         public UserInfoModel UserInfo { get; set; } = new UserInfoModel();
         public List<int> WildPositions { get; set; }

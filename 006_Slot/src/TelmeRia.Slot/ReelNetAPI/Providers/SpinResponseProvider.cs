@@ -59,6 +59,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.IncreasingFreeSpinMultiplier = source.increasingFreeSpinMultiplier;
             response.FreeSpinsMultiplier = source.freeSpinsMultiplier;
             response.RandomEventMultiplier = source.randomEventMultiplier;
+            response.BrokenTilesPosition = source.brokenTilesPosition;
 
             response.ReSpinCount = source.reSpinCount;
             response.TotalReSpins = source.totalReSpins;
