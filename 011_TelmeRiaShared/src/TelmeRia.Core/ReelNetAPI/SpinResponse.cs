@@ -19,6 +19,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int LinesCount { get; set; }
         public long? BetMultiplier { get; set; }
         public double AverageBet { get; set; }
+        public long LastBetValue { get; set; }
 
         public FreeSpin FreeSpins { get; set; } = new FreeSpin();
         public int CurrentFreeSpins { get; set; }
@@ -26,8 +27,10 @@ namespace TelmeRia.Core.ReelNetAPI
         public int NewFreeSpinsCount { get; set; }
         public double FreeSpinsAmount { get; set; }
         public int freeSpinModeId { get; set; }
+        public int miniGameId { get; set; }
         public int IncreasingFreeSpinMultiplier { get; set; }
         public double FreeSpinsMultiplier { get; set; }
+        public long RandomEventMultiplier { get; set; }
 
         public int ReSpinCount { get; set; }
         public int TotalReSpins { get; set; }
@@ -49,6 +52,7 @@ namespace TelmeRia.Core.ReelNetAPI
         public int GameStage { get; set; }
         public List<int> ActiveGameZones { get; set; }
         public List<int> StickyIndexes { get; set; } = new List<int>();
+        public List<int> BrokenTilesPosition { get; set; }
         public List<SuperStack> SuperStacks { get; set; } = new List<SuperStack>();
         public UserInfoModel UserInfo { get; set; } = new UserInfoModel();
         public List<int> WildPositions { get; set; }

@@ -55,8 +55,11 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             response.NewFreeSpinsCount = source.newFreeSpinsCount;
             response.FreeSpinsAmount = source.freeSpinsAmount;
             response.freeSpinModeId = source.freeSpinModeId;
+            response.miniGameId = source.minigameId;
             response.IncreasingFreeSpinMultiplier = source.increasingFreeSpinMultiplier;
             response.FreeSpinsMultiplier = source.freeSpinsMultiplier;
+            response.RandomEventMultiplier = source.randomEventMultiplier;
+            response.BrokenTilesPosition = source.brokenTilesPosition;
 
             response.ReSpinCount = source.reSpinCount;
             response.TotalReSpins = source.totalReSpins;
