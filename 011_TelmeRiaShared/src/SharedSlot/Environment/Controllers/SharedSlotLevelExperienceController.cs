@@ -15,6 +15,7 @@ using Slots.Common.Controllers;
 using Slots.Common.Helpers;
 using Slots.Common.Slot.Model;
 using Slots.Common.StagesBase;
+using XLog;
 
 namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 {

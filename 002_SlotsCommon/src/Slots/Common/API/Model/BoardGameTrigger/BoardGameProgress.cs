@@ -3,6 +3,8 @@ namespace Slots.Common.API.Model.BoardGameTrigger {
     Unknown,
     Started,
     Completed,
-    CollectingPrizeForTier
+    CollectingPrizeForTier,
+    NotFinished = 4,
+    Finished = 5
   }
 }

@@ -2,7 +2,7 @@ namespace ZALVETIA.Common.UI.UserInterface.BenefitIcons.Factory
 {
     using System;
     using System.Threading.Tasks;
-    using Common.UserInterface.Popups.Buy.Coins;
+    using ZALVETIA.Common.UserInterface.Popups.Buy.Coins;
     using ContentSystem;
     using Icons;
     using Slots.Common.RemoteResource.Assets;

@@ -1,15 +1,10 @@
-using ZALVETIA.Common.UI.Animations;
-using ZALVETIA.Common.UI.Extensions;
-using ZALVETIA.Common.UI.Services.DynamicFormats;
-using ZALVETIA.Common.UI.UserInterface.Backgrounds;
-using ZALVETIA.Common.UI.Widgets;
+using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.FSM;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Services;
 using System;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus277

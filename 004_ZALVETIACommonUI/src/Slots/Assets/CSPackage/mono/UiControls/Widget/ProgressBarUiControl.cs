@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Challenges;
-using ZALVETIA.Common.UI.UserInterface.Contests.UserInterface.Contests.Processors.CSPromoProcessors.WeekendRush;
 using Monosyne.Actions;
 using Monosyne.Ext;
 using Monosyne.Fsm;
@@ -10,9 +9,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.BoardGameTrigger;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Services;
 using Slots.Common.Helpers;
-using Slots.Common.UserInterface.ScrewTravel;
 using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar

@@ -1,7 +1,6 @@
 using System;
 using ZALVETIA.Common.Model;
 using ZALVETIA.Common.UI.Model.Legions;
-using ZALVETIA.Common.UI.UserInterface.Utils;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
@@ -9,8 +8,8 @@ using Monosyne.Fsm;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using Monosyne.Scene.V3.Layout;
 using Slots.Common.Authentication.Model;
-using Slots.Common.Extensions;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
