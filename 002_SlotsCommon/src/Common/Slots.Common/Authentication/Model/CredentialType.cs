@@ -15,5 +15,7 @@ namespace Slots.Common.Authentication.Model
         [Value("googleId")] Google = 20,
 
         [Value("oneSignUp")] OneSignUp = 21,
+
+        [Value("email")] Email = 22,
     }
 }
