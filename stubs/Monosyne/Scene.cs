@@ -158,6 +158,9 @@ namespace Monosyne.Components
         public SortedComponents SortedChildren => new SortedComponents(_children);
         public TransformModel TransformModel { get; set; } = new TransformModel();
         public Rectangle BoundingRect { get; set; } = new Rectangle();
+        /// <summary>The bounding rectangle's width and height in whole pixels.</summary>
+        public int WidthInPixels => (int)BoundingRect.Width;
+        public int HeightInPixels => (int)BoundingRect.Height;
         public int DrawOrder { get; set; }
         public object Tag { get; set; }
         public bool IsDisposed { get; private set; }

@@ -27,6 +27,24 @@ namespace Slots.Common.Utils
             return source.Select(converter).ToList();
         }
 
+        /// <summary>The items in groups of the given size, in order (the last group may be smaller).</summary>
+        public static IEnumerable<IEnumerable<T>> Batch<T>(this IEnumerable<T> source, int size)
+        {
+            var batch = new List<T>(size);
+            foreach (var item in source)
+            {
+                batch.Add(item);
+                if (batch.Count == size)
+                {
+                    yield return batch;
+                    batch = new List<T>(size);
+                }
+            }
+
+            if (batch.Count > 0)
+                yield return batch;
+        }
+
         /// <summary>Whether the two sequences have an item in common.</summary>
         public static bool HasIntersection<T>(this IEnumerable<T> source, IEnumerable<T> other)
         {

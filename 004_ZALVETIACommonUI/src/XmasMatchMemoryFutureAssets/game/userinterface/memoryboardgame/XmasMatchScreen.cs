@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.Core.Scene.Resources;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
 using Monosyne.Fsm;
@@ -13,10 +12,11 @@ using Slots.Common.Helpers;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
 using Monosyne.Ext;
-using Widgets = Monosyne.Scene.V3.Widgets;
 
 namespace ZALVETIA.Common.UI.UserInterface.MemoryBoardGame
 {
+    using Widgets = Monosyne.Scene.V3.Widgets;
+
     [SceneResource("XmasMatch/MemoryBoardGameBoard/scene.object", AsyncStates.Asynchronous)]
     public class XmasMatchScreen : PopupV3Layout<Unit>, IMemoryBoardGameScreen
     {

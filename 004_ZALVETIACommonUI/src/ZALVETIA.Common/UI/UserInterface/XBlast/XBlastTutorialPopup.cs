@@ -7,7 +7,6 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using Slots.Common.Models;
 using Slots.Common.Scene.Resources;
-using Slots.Common.Screen.Controls;
 using System.Collections.Generic;
 
 namespace ZALVETIA.Common.UI.UserInterface.XBlast

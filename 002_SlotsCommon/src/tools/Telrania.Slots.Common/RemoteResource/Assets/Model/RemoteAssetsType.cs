@@ -127,6 +127,7 @@ namespace Slots.Common.RemoteResource.Assets.Model
         JB_StartSlotPopupWithDynamicAssetsController,
         ExtraWinPopups,
         SharedCounter,
-        SharedProgress
+        SharedProgress,
+        Icons
     }
 }

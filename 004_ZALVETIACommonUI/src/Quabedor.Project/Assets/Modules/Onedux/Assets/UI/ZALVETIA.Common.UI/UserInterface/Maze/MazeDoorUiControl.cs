@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UI.Animation.ReadySetShow;
 using ZALVETIA.Common.UI.Model.Maze;
 using ZALVETIA.Common.UI.UserInterface.Widgets;
 using Monosyne;
