@@ -57,7 +57,9 @@ namespace Slots.Common.API.Model.Machine
 		[Value("NEED_TO_SHOW")]
 		NeedToShow = 1,
 		[Value("UNDEFINED")]
-		Undefined = 2
+		Undefined = 2,
+		[Value("ALREADY_RATED")]
+		ALREADY_RATED = 3
 	}
 	public enum WheelFeatureMode
 	{

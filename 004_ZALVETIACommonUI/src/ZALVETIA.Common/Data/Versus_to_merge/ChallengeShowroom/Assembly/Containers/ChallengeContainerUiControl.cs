@@ -1,9 +1,6 @@
 using ZALVETIA.Common.Model.UserCenter.ChallengeShowroom;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.ChallengeShowroom;
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.HintController;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.HintController.Strategyes;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.NavigationController.VerticalStripes;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Fsm;
@@ -19,7 +16,6 @@ using System;
 using System.Threading.Tasks;
 using Slots.Common.API;
 using Slots.Common.Authentication;
-using Slots.Common.Scene.Hierarchy;
 
 #pragma warning disable CS3013
 

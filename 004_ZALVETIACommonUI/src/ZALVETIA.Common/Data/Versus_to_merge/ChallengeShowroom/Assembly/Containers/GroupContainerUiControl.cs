@@ -1,16 +1,14 @@
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.UserInterface.UserCenter.Achievements.Badges;
-using Slots.Common.Novelty;
 using Monosyne;
 using Monosyne.Events;
 using Monosyne.Ext;
 using Slots.Common.API;
-using Slots.Common.Scene.Hierarchy;
 using Monosyne.Fsm;
 
 namespace ZALVETIA.Common.UserInterface.UserCenter.ChallengeShowroom.GroupByYear
