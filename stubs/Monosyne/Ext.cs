@@ -19,6 +19,20 @@ namespace Monosyne.Ext
         public static string ToCommaSeparatedString(this double value) => value.ToString("#,0", Comma);
         public static string ToCommaSeparatedString(this decimal value) => value.ToString("#,0", Comma);
         public static string ToCommaSeparatedString(this float value) => ((double)value).ToCommaSeparatedString();
+        /// <summary>1 -> "1st", 2 -> "2nd", 3 -> "3rd", 11 -> "11th", 22 -> "22nd".</summary>
+        public static string ToOrdinal(this int value)
+        {
+            if (value <= 0) return value.ToString(CultureInfo.InvariantCulture);
+            var mod100 = value % 100;
+            if (mod100 >= 11 && mod100 <= 13) return value + "th";
+            switch (value % 10)
+            {
+                case 1: return value + "st";
+                case 2: return value + "nd";
+                case 3: return value + "rd";
+                default: return value + "th";
+            }
+        }
         /// <summary>1234.5 -> "1,234.50"; whole numbers keep no fraction.</summary>
         public static string ToCommaSeparatedStringWithFractional(this double value) => value % 1 == 0 ? value.ToCommaSeparatedString() : value.ToString("#,0.00", Comma);
         public static string ToCommaSeparatedStringWithFractional(this decimal value) => ((double)value).ToCommaSeparatedStringWithFractional();

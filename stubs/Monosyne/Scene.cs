@@ -464,6 +464,17 @@ namespace Monosyne.Scene.V3
         public ControlNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
     }
 
+    /// <summary>Whether a culling node also culls what its parent culling node would let through.</summary>
+    public enum CullingBypass { None }
+
+    /// <summary>A container whose children outside WorldCullRect are not drawn; the stand-in draws nothing, it keeps
+    /// the rectangle.</summary>
+    public class CullingNode : ContainerNode
+    {
+        public CullingNode(IGame game, CullingBypass bypassParentCulling) : base(game) { }
+        public Rectangle WorldCullRect { get; set; }
+    }
+
     public partial class RenderStatesNode : ControlNode
     {
         public RenderStatesNode() { }

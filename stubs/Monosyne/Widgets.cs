@@ -115,6 +115,7 @@ namespace Monosyne.Scene.V3.Widgets
         private readonly ContainerNode _content = new ContainerNode("content");
         public ScrollAreaNode() { AddChild(_content); }
         public ScrollAreaNode(IGame game, Size size, int type = 0) : base(game) { AddChild(_content); ContentSize = size; }
+        public ScrollAreaNode(IGame game) : base(game) { AddChild(_content); }
         public ScrollAreaNode(IGame game, Size size, uint type) : this(game, size, (int)type) { }
         public ContainerNode Content => _content;
         public ContainerNode ContentView => _content;

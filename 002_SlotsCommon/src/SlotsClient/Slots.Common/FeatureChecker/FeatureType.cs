@@ -833,5 +833,6 @@ namespace Slots.Common.FeatureChecker
         OutbackAdventure = 2053,
         ImprovedLabelVaultTopPanel = 2054,
         WelcomeBonusShowPrice = 2055,
+        BuyMoreBoardGame = 2056,
     }
 }

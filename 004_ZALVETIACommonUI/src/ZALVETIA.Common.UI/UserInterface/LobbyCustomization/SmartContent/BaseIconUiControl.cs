@@ -3,9 +3,9 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Screen;
 
-namespace SmartContent
+namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.SmartContent
 {
-    /// <summary>A feature icon of the lobby's smart content, laid out as one layout element: its button, the holders
+    /// <summary>A feature icon of the lobby customization, laid out as one layout element: its button, the holders
     /// of its picture and its overlays, its caption and its active/inactive/disabled look.</summary>
     public abstract class BaseIconUiControl : LayoutElementUiControl
     {
