@@ -283,7 +283,7 @@ namespace Monosyne.Scene.V3.Layout
     public class LayoutElement
     {
         public Alignment HAlignment { get; set; }
-        public Alignment VAlignment { get; set; }
+        public Monosyne.Renderers.VAlignment VAlignment { get; set; }
         public bool MinimumFromPreffered { get; set; }
         public Size PreferredSize { get; set; }
         public bool Ignore { get; set; }

@@ -7,6 +7,7 @@ namespace Slots.Common.API.Model.BoostMode {
     PersonalOffers = 2,
     TimeTravelBonus = 3,
     HourlyBonus = 4,
+    Payment = 5,
     BoostWheel = 6
   }
 }
