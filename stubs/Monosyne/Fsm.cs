@@ -17,7 +17,10 @@ namespace Monosyne.Events
         public void Ignore() => IsAccepted = false;
     }
 
-    public class ParamEvent<T> : Event
+    /// <summary>An event that carries a parameter (the typed ones derive from it).</summary>
+    public class ParamEvent : Event { }
+
+    public class ParamEvent<T> : ParamEvent
     {
         public ParamEvent(T param) { Param = param; }
         public T Param { get; }

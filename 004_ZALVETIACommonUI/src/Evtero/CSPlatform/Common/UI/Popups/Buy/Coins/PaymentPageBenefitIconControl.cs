@@ -1,9 +1,4 @@
-using ZALVETIA.Common.Model.Data;
-using ZALVETIA.Common.Model.Data.Product;
 using ZALVETIA.Common.Model.Utils;
-using ZALVETIA.Common.UserInterface.Popups.Buy.Stamps;
-using ZALVETIA.Common.UserInterface.Screen.ChestItems;
-using ZALVETIA.Common.UserInterface.Screen.Spinner;
 using ZALVETIA.Common.Utils;
 using Monosyne.Ext;
 using Monosyne.Fsm;
