@@ -158,6 +158,9 @@ namespace Monosyne.Components
         public SortedComponents SortedChildren => new SortedComponents(_children);
         public TransformModel TransformModel { get; set; } = new TransformModel();
         public Rectangle BoundingRect { get; set; } = new Rectangle();
+        /// <summary>The bounding rectangle's width and height in whole pixels.</summary>
+        public int WidthInPixels => (int)BoundingRect.Width;
+        public int HeightInPixels => (int)BoundingRect.Height;
         public int DrawOrder { get; set; }
         public object Tag { get; set; }
         public bool IsDisposed { get; private set; }
@@ -459,6 +462,17 @@ namespace Monosyne.Scene.V3
         public ControlNode(string id) : base(id) { }
         public ControlNode(IGame game) : base(game) { }
         public ControlNode(IGame game, Monosyne.Content.IContentManager contentManager) : base(game, contentManager) { }
+    }
+
+    /// <summary>Whether a culling node also culls what its parent culling node would let through.</summary>
+    public enum CullingBypass { None }
+
+    /// <summary>A container whose children outside WorldCullRect are not drawn; the stand-in draws nothing, it keeps
+    /// the rectangle.</summary>
+    public class CullingNode : ContainerNode
+    {
+        public CullingNode(IGame game, CullingBypass bypassParentCulling) : base(game) { }
+        public Rectangle WorldCullRect { get; set; }
     }
 
     public partial class RenderStatesNode : ControlNode
