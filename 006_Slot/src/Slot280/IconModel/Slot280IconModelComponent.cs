@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Slot.Scene;
 using ReelsEngine;
-using TelmeRia.Shared.Slot.MultiEngine;
 
 namespace TelmeRia.Slot.Slot.Slot280.IconModel
 {

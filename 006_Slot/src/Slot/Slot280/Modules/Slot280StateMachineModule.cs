@@ -4,7 +4,6 @@ using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.Slot.Slot280.GoodFortune;
 using TelmeRia.Slot.Slot.Slot280.StateMachine;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.Slot.Slot280.Modules
 {

@@ -44,7 +44,6 @@ using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot137.IconEnumerator;
 using TelmeRia.Slot.Slot.Slot137.Jackpot;
 using TelmeRia.Slot.Slot.Slot137.Respins;
-using TelmeRia.Shared.Popups.Paytable;
 
 namespace TelmeRia.Slot.Slot.Slot287.Module
 {

@@ -21,7 +21,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Slot.Slot231.Features;
     using Slot.Slot231.ReelAnimationComponents;
     using Slots.Common.Utils;
-    using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
     public class Slot231BuilderModule : MultiEngineComponentsBuilderModule
     {

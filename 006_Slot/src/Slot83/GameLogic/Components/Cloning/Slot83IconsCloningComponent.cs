@@ -1,4 +1,3 @@
-using Slot83GmStates = TelmeRia.Slot.Slot.Slot83.Slot83StateMachineStates;
 using System;
 using System.Collections.Generic;
 using System.Linq;

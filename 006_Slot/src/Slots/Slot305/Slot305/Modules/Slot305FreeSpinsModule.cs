@@ -12,7 +12,6 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Slot.Slot.Slot280.StateMachine.Workers.FreeSpins;
 using TelmeRia.Slot.Slot.Slot305.FreeSpins;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 
 namespace TelmeRia.Slot.Slot.Slot305.Modules
 {

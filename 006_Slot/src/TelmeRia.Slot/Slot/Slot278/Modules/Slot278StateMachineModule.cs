@@ -6,7 +6,6 @@ using TelmeRia.Shared.ExternalBonusGame;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.Slot.Slot278.Modules
 {

@@ -1,7 +1,6 @@
 using TelmeRia.Slot.Slot.Slot179;
 using TelmeRia.Slot.Slot.Slot270.Book;
 using TelmeRia.Slot.Slot.Slot292.Book;
-using Autofac;
 
 namespace TelmeRia.Slot.Slot.Slot292.Modules;
 

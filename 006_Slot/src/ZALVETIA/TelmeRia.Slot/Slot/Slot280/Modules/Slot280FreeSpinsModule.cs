@@ -15,7 +15,6 @@ using TelmeRia.Slot.Slot.Slot280.Popups.EndFreeSpins;
 using TelmeRia.Slot.Slot.Slot280.Popups.RetriggerFreeSpins;
 using TelmeRia.Slot.Slot.Slot280.Popups.StartFreeSpins;
 using TelmeRia.Slot.Slot.Slot280.StateMachine.Workers.FreeSpins;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 
 namespace TelmeRia.Slot.Slot.Slot280.Modules
 {

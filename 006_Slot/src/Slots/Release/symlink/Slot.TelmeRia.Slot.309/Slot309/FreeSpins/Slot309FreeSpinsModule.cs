@@ -10,7 +10,6 @@ using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot307.FreeSpins;
 using Autofac.Core;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 
 namespace TelmeRia.Slot.Slot.Slot309.FreeSpins;
 

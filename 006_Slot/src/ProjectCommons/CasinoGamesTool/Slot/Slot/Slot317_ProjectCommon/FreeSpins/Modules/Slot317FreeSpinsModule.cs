@@ -16,7 +16,6 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Slot.Slot317.FreeSpins;
 using TelmeRia.Slot.Slot.Slot317.StateMachine.Workers.FreeSpins;
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 
 namespace TelmeRia.Slot.Slot.Slot317.Modules
 {
