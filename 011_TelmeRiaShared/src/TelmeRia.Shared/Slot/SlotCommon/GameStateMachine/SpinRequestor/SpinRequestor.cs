@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
@@ -16,9 +17,9 @@ namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor
     {
         private const string SpinRoute = "spin";
 
-        private readonly ISpinFacadeProvider _spinFacadeProvider;
-        private readonly IBetManagerProvider _betManagerProvider;
-        private readonly ICurrentSlotIdStorage _machineIdProvider;
+        protected readonly ISpinFacadeProvider _spinFacadeProvider;
+        protected readonly IBetManagerProvider _betManagerProvider;
+        protected readonly ICurrentSlotIdStorage _machineIdProvider;
         private readonly IRequestGuidManager _requestGuidManager;
         private readonly IStageHolder _stageHolder;
 
@@ -34,15 +35,13 @@ namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor
 
         public async Task<SpinResponse> DoRequest()
         {
-            var response = await _spinFacadeProvider.SpinFacade.SpinAsync(
-                _betManagerProvider.BetManager,
-                _machineIdProvider.CurrentSlotId,
-                _requestGuidManager.GetOrCreate(SpinRoute).ToString(),
-                null,
-                _stageHolder.CurrentStage.StageCancellationToken);
+            var response = await SpinAsync(_requestGuidManager.GetOrCreate(SpinRoute).ToString(), _stageHolder.CurrentStage.StageCancellationToken);
             _requestGuidManager.Clear(SpinRoute);
 
             return response;
         }
+
+        protected virtual Task<SpinResponse> SpinAsync(string requestGuid, CancellationToken cancellationToken) =>
+            _spinFacadeProvider.SpinFacade.SpinAsync(_betManagerProvider.BetManager, _machineIdProvider.CurrentSlotId, requestGuid, null, cancellationToken);
     }
 }
