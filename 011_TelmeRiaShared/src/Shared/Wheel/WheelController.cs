@@ -76,6 +76,10 @@ namespace TelmeRia.Slot.Wheel
                { WheelSegmentType.StartAngle, _currentSector.Segment.StartAngle },
                { WheelSegmentType.MedianAngle, _currentSector.Segment.MedianAngle },
                { WheelSegmentType.EndAngle, _currentSector.Segment.EndAngle },
+               { WheelSegmentType.Cell, _currentSector.Segment.StartAngle },
+               { WheelSegmentType.CellByCell, _currentSector.Segment.StartAngle },
+               { WheelSegmentType.Left, _currentSector.Segment.StartAngle },
+               { WheelSegmentType.InsideWheel, _currentSector.Segment.MedianAngle },
            };
            CurrentAngle = angleDictionary[segmentType];
         }

@@ -4,5 +4,9 @@ public enum WheelSegmentType
 {
     StartAngle,
     EndAngle,
-    MedianAngle
+    MedianAngle,
+    Cell,
+    CellByCell,
+    Left,
+    InsideWheel
 }

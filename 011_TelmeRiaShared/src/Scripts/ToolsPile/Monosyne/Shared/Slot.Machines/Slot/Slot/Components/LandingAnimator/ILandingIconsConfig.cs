@@ -37,6 +37,10 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         FreeSpinIndex,
         Landed,
         MegaScat,
+        ScatterIcon,
+        JackPot,
+        Super,
+        Mega,
     }
 
     /// <summary>
