@@ -30,6 +30,10 @@ namespace TelmeRia.Slot.Wheel.SectorContent
             set { _winAmount = value; OnWinAmountChanged(); }
         }
 
+        public WheelSectorContent(int contentType) : this(contentType, 0)
+        {
+        }
+
         public WheelSectorContent(int contentType, long winAmount)
         {
             _contentType = contentType;
