@@ -76,6 +76,8 @@ namespace TelmeRia.Slot.Wheel
                { WheelSegmentType.StartAngle, _currentSector.Segment.StartAngle },
                { WheelSegmentType.MedianAngle, _currentSector.Segment.MedianAngle },
                { WheelSegmentType.EndAngle, _currentSector.Segment.EndAngle },
+               { WheelSegmentType.InsideWheel, _currentSector.Segment.MedianAngle },
+               { WheelSegmentType.CellByCell, _currentSector.Segment.StartAngle },
            };
            CurrentAngle = angleDictionary[segmentType];
         }

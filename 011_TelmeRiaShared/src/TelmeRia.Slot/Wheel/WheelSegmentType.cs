@@ -4,5 +4,7 @@ public enum WheelSegmentType
 {
     StartAngle,
     EndAngle,
-    MedianAngle
+    MedianAngle,
+    InsideWheel,
+    CellByCell
 }

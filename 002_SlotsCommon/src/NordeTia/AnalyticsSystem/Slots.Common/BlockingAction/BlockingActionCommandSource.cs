@@ -27,6 +27,7 @@ namespace Slots.Common.BlockingAction
         ByWorker = 23,
         StageCancellation = 24,
         StartGame = 25,
+        Progression = 26,
         FreeSpins = FreeSpin,
         FEATURE = Feature
     }

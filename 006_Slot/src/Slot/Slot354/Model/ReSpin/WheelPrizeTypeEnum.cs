@@ -3,6 +3,9 @@ namespace TelmeRia.Slot.Slot.Slot354.Model.ReSpin
     public enum WheelPrizeTypeEnum
     {
         Jackpot,
-        Coins
+        Coins,
+
+        // the name another version's server and slots give the jackpot prize
+        Jackpots = Jackpot
     }
 }

@@ -10,6 +10,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory
         Base,
         CASINO,
         CasinoUnitAmounts,
+        CASINO_TIED,
         Combined,
         Common,
         ComplexItem,
