@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using System.Linq;
 using Autofac;
 using TelmeRia.Shared.BootstrapperModules;

@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.SlotCommon
 		/// <summary>
 		/// Trasform reels lines to line reels reelLine[reelIndex][lineIndex(RowIndex)] = reelLine[lineIndex(RowIndex)][reelIndex]
 		/// </summary>
-		public static List<List<int>> ToLineReel(List<List<int>> reelLine)
+		public static List<List<int>> ToLineReel(this List<List<int>> reelLine)
 		{
 			if (reelLine == null || reelLine.Count == 0)
 			{

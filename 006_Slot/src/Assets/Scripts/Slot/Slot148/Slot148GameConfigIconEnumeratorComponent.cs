@@ -22,14 +22,14 @@ namespace TelmeRia.Slot.Slot.Slot148
 		public override void Subscribe()
 		{
 			base.Subscribe();
-			((IState<SpinResponse>)base.GameStateMachine.FreeSpin).ParamedEntering += OnFreeSpinOnParamedEntering;
+			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpin).ParamedEntering += OnFreeSpinOnParamedEntering;
 		}
 
 		public override void Unsubscribe()
 		{
 			if (base.GameStateMachine != null)
 			{
-				((IState<SpinResponse>)base.GameStateMachine.FreeSpin).ParamedEntering -= OnFreeSpinOnParamedEntering;
+				((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpin).ParamedEntering -= OnFreeSpinOnParamedEntering;
 			}
 			base.Unsubscribe();
 		}

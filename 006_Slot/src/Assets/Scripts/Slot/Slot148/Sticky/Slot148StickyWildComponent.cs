@@ -13,18 +13,18 @@ namespace TelmeRia.Slot.Slot.Slot148.Sticky
 
 		public override void Subscribe()
 		{
-			((IState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered += MakeRequestOnParamedEntering;
-			((IState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered += FreeSpinRecoveryParamedEntered;
-			((IState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited += EndFreeSpin;
+			((IResponseState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered += MakeRequestOnParamedEntering;
+			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered += FreeSpinRecoveryParamedEntered;
+			((IResponseState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited += EndFreeSpin;
 		}
 
 		public override void Unsubscribe()
 		{
 			if (base.GameStateMachine != null)
 			{
-				((IState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered -= MakeRequestOnParamedEntering;
-				((IState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered -= FreeSpinRecoveryParamedEntered;
-				((IState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited -= EndFreeSpin;
+				((IResponseState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered -= MakeRequestOnParamedEntering;
+				((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered -= FreeSpinRecoveryParamedEntered;
+				((IResponseState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited -= EndFreeSpin;
 			}
 		}
 

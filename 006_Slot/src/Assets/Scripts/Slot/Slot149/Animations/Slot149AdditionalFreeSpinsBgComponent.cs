@@ -8,13 +8,13 @@ namespace TelmeRia.Slot.Slot.Slot149.Animations
 	{
 		public override void Subscribe()
 		{
-			((IState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).Entering += ShowFreeSpinsBg;
+			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).Entering += ShowFreeSpinsBg;
 		}
 
 		public override void Unsubscribe()
 		{
 			base.Unsubscribe();
-			((IState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).Entering -= ShowFreeSpinsBg;
+			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).Entering -= ShowFreeSpinsBg;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using TelmeRia.Slot.Components;
 using TelmeRia.Core.BaseGame;
+using Slots.Common.API.Model.Machine;
 using TelmeRia.Slot.MultiEngine;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UI.UserInterface.Popups.LevelUp;

@@ -1,4 +1,5 @@
 using System.Linq;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using Autofac;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;

@@ -12,6 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot124
     using Monosyne.Entities;
     using Index = Monosyne.Entities.Index;
     using Monosyne.Utils;
+    using Tweeners = Monosyne.Utils.Tweeners;
     using Slot.Slot109;
     using Slots.Common.Utils;
     using Core;

@@ -18,7 +18,6 @@ using Monosyne.Scene.V3;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.Sounds;
 
-using AnimationRequest = TelmeRia.Slot.SlotCommon.AnimationRequest;
 using ReelsEngine;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
