@@ -9,6 +9,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine.Utils;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

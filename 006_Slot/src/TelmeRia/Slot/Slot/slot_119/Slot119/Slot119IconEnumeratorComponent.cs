@@ -21,7 +21,6 @@ using Monosyne;
 using ReelsEngine;
 using Monosyne.Entities;
 
-using DataResource = Slots.Common.DataResource;
 using Slots.Common.Utils.Machines;
 
 namespace TelmeRia.Slot.Slot.Slot119

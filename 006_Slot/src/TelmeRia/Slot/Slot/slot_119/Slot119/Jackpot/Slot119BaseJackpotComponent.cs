@@ -22,7 +22,6 @@ using ReelsEngine;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 using Monosyne.Scene;
-using DataResources = Slots.Common.DataResource;
 using BaseJackpotComponent = TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.BaseJackpotComponent;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 
