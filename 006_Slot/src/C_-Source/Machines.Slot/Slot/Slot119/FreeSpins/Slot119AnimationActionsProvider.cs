@@ -1,6 +1,7 @@
 using System;
 using TelmeRia.Slot.Components;
 using TelmeRia.Core.BaseGame;
+using Slots.Common.API.Model.Machine;
 using TelmeRia.Slot.MultiEngine;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UI.UserInterface.Popups.LevelUp;
@@ -8,6 +9,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
+using Index = Monosyne.Entities.Index;
 using ReelsEngine.Utils;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -18,12 +18,10 @@ using Monosyne.Scene.V3;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.Sounds;
 
-using AnimationRequest = TelmeRia.Slot.SlotCommon.AnimationRequest;
 using ReelsEngine;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
 using Monosyne.Scene;
-using DataResources = Slots.Common.DataResource;
 using BaseJackpotComponent = TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.BaseJackpotComponent;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 
