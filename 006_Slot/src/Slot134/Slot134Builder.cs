@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot;
 using TelmeRia.Slot.BootstrapperModules;

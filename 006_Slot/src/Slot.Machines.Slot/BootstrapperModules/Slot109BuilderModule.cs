@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using System.Linq;
 using Autofac;
 using TelmeRia.Shared.BootstrapperModules;

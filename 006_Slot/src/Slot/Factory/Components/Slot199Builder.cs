@@ -1,6 +1,5 @@
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Components.Sounds;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;

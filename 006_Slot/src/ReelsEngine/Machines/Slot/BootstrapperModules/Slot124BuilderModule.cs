@@ -1,5 +1,4 @@
 using Autofac;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot124;

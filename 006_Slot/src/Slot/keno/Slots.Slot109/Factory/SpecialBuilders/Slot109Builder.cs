@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components.StartSlot;
 using TelmeRia.Slot.EnvironmentComponents;

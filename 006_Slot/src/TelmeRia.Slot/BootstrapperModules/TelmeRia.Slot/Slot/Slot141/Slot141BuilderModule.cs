@@ -1,5 +1,4 @@
 using System.Linq;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using Autofac;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
