@@ -8,38 +8,25 @@ using Slots.Common.Screen;
 
 namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
 {
-    // The left side panel's feature switch button when the features come in groups: it shows and hides, and its
+    // The left side panel's feature switch button when the features come in groups (its switch button inside
+    // "switchStates"): it shows and hides, and its
     // paging shows how many groups there are ("pages{count}") and which is current ("page{number}").
     [SceneResource("SlotPanels/LeftSideInteractivePanel/featuresSwitchButtonWithGroups.object")]
-    public class LeftSidePanelFeaturesSwitchButtonWithGroupsUiControl : LayoutElementUiControl
+    public class LeftSidePanelFeaturesSwitchButtonWithGroupsUiControl : LeftSidePanelFeaturesSwitchButton
     {
-        public static class States
+        public new static class States
         {
             public const string Show = "show";
             public const string Hide = "hide";
-            public const string Up = "up";
-            public const string Dis = "dis";
             public const string PagesPattern = "pages{0}";
             public const string PagePattern = "page{0}";
         }
 
         protected ControlNode _switchStates;
-        protected ButtonNode _switchBtn;
         protected ControlNode _paging;
-        private bool _disabled;
 
         public LeftSidePanelFeaturesSwitchButtonWithGroupsUiControl(BoundsLayoutElementNode rootNode) : base(rootNode)
         {
-        }
-
-        public bool Disabled
-        {
-            get => _disabled;
-            set
-            {
-                _disabled = value;
-                _switchBtn.StateMachine.SendEvent(value ? States.Dis : States.Up);
-            }
         }
 
         public Task ShowAsync() => _switchStates.PostStateMachineEventAsync(States.Show);
@@ -53,7 +40,6 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
         protected override void InitializeComponents()
         {
             _switchStates = _sceneObject.FindById<ControlNode>("switchStates");
-            _switchBtn = _switchStates.FindById<ButtonNode>("switchBtn");
             _paging = _switchStates.FindById<ControlNode>("paging");
             base.InitializeComponents();
         }
