@@ -252,16 +252,33 @@ namespace Monosyne.Components
             }
         }
 
-        /// <summary>Finds a descendant by id; one that the scene does not have is made blank and added here.</summary>
+        /// <summary>Finds a descendant by id; one that the scene does not have is made blank and added here. A numbered
+        /// series (name_0, name_1, ...) that code looks up until one is missing ends after SeriesOfBlanks blanks made
+        /// here: the scene that is not here is taken to hold that many of a series.</summary>
         public T FindById<T>(string id) where T : class
         {
             var found = Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
             if (found != null) return found;
+            if (!MayMakeBlankOfSeries(id)) return null;
             if (!(Placeholder.Make(typeof(T), id) is T placeholder)) return null;
             AddChild((AbstractNode)(object)placeholder);
             return placeholder;
         }
         public AbstractNode FindById(string id) => FindById<ContainerNode>(id);
+
+        public const int SeriesOfBlanks = 100;
+        private Dictionary<string, int> _blanksOfSeries;
+
+        private bool MayMakeBlankOfSeries(string id)
+        {
+            var number = id == null ? null : Regex.Match(id, @"^(.*?)\d+$");
+            if (number == null || !number.Success) return true;
+            _blanksOfSeries ??= new Dictionary<string, int>();
+            _blanksOfSeries.TryGetValue(number.Groups[1].Value, out var made);
+            if (made >= SeriesOfBlanks) return false;
+            _blanksOfSeries[number.Groups[1].Value] = made + 1;
+            return true;
+        }
         public T BfSearch<T>(string id) where T : class => FindById<T>(id);
         public ContainerNode BfSearch(string id) => FindById<ContainerNode>(id);
         public T TryFindById<T>(string id) where T : class => Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);

@@ -92,6 +92,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot223Builder(b))).Keyed<IComponentsBuilderFactory>(223);
             builder.Register(c => new SlotBuilderFactory(b => new Slot238Builder(b))).Keyed<IComponentsBuilderFactory>(238);
             builder.Register(c => new SlotBuilderFactory(b => new Slot274Builder(b))).Keyed<IComponentsBuilderFactory>(274);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot74Builder(b))).Keyed<IComponentsBuilderFactory>(74);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot99Builder(b))).Keyed<IComponentsBuilderFactory>(99);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot119Builder(b))).Keyed<IComponentsBuilderFactory>(119);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);

@@ -36,6 +36,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(251)]
         [InlineData(55)]
         [InlineData(49)]
+        [InlineData(42)]
+        [InlineData(121)]
+        [InlineData(136)]
+        [InlineData(99)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the

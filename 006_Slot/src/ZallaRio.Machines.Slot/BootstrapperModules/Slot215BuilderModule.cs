@@ -70,11 +70,11 @@ public class Slot215BuilderModule : MultiEngineComponentsBuilderModule
                .InstancePerLifetimeScope();
 
         // Landing Animator
-        builder.Register(c => new BaseLandingAnimationComponent<Slot203ScatterLandingAnimator>(new int[0], false, new[] { 0 }))
+        builder.Register(c => new BaseLandingAnimationComponent<Slot203ScatterLandingAnimator>(new[] { 0 }, false, new[] { 0 }))
                .As<ILandingAnimator>()
                .InstancePerLifetimeScope();
 
-        builder.Register(c => new BaseLandingAnimationComponent<Slot215BonusLandingAnimator>(new int[0], false, new[] { 1 }))
+        builder.Register(c => new BaseLandingAnimationComponent<Slot215BonusLandingAnimator>(new[] { 0 }, false, new[] { 1 }))
                .As<ILandingAnimator>()
                .InstancePerLifetimeScope();
 

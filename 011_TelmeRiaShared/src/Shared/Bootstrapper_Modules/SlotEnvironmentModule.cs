@@ -41,6 +41,11 @@ namespace TelmeRia.Shared.BootstrapperModules
                 .As<IReelEngine>()
                 .InstancePerLifetimeScope();
 
+            builder.RegisterType<SlotUiControlFactoryDecoratorComponent>()
+                .AsSelf()
+                .As<Slots.Common.Machines.Resources.ISlotUiControlFactory>()
+                .InstancePerLifetimeScope();
+
             builder.RegisterType<ReelConfigProviderDecoratorComponent>()
                 .AsSelf()
                 .As<IReelsConfig>()

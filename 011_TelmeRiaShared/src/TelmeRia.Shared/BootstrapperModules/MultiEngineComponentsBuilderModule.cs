@@ -6,8 +6,9 @@ namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
     /// The slot scope of a multi engine slot (several reel engines on one screen): the dynamic state machine slot's
-    /// components, with the icon enumerator that spins each engine's own reels and the icons render objects of each
-    /// engine.
+    /// components, with the icon enumerator that spins each engine's own reels, the icons render objects of each
+    /// engine, one lines holder that serves every engine, and the game state machine component that gives each engine its part of the response (a machine whose
+    /// animation engine is one of them registers its own).
     /// </summary>
     public class MultiEngineComponentsBuilderModule : DynamicGameStateMachineBuilderModule
     {
@@ -18,6 +19,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<MultiEngineIconEnumeratorComponent>().As<IconEnumeratorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineIconRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.IconRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineAnimRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.AnimRenderObjectComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().As<TelmeRia.Slot.EnvironmentComponents.LineRendererComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineGameStateMachineComponent>().As<TelmeRia.Slot.EnvironmentComponents.BaseGameLogicComponent>().InstancePerLifetimeScope();
         }
     }
 }

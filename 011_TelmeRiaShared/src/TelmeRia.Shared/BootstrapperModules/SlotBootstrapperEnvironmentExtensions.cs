@@ -5,7 +5,7 @@ namespace TelmeRia.Shared.BootstrapperModules
 {
     /// <summary>
     /// Adds to a slot the environment's components that SlotEnvironmentModule binds: the decorators that
-    /// give the machine environment's parts (reel engines, configs, icons, lines, sounds, footer, state, responses)
+    /// give the machine environment's parts (reel engines, configs, icons, lines, sounds, footer, state, responses, control factory)
     /// to the components that ask for them as services.
     /// </summary>
     public static class SlotBootstrapperEnvironmentExtensions
@@ -19,6 +19,7 @@ namespace TelmeRia.Shared.BootstrapperModules
                 .AddComponent<SpinResponseProviderDecoratorComponent>()
                 .AddComponent<SpinStopFooterDecoratorComponent>()
                 .AddComponent<SlotSceneProviderDecoratorComponent>()
+                .AddComponent<SlotUiControlFactoryDecoratorComponent>()
                 .AddComponent<BetManagerProviderDecoratorComponent>()
                 .AddComponent<IconModelDecoratorComponent>()
                 .AddComponent<IconEnumeratorDecoratorComponent>()

@@ -38,6 +38,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot223FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<MultiEngineRightIconModelWithoutRecreationComponent>()
+                .As<EnvironmentComponents.DefaultIconModelComponent>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<MultiEngineDefaultReelEngineComponent>()
