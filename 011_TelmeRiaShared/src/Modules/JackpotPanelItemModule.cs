@@ -41,12 +41,14 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.RegularUpdate,      RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.FakeCounting,       FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.Custom,             CustomUpdateBehaviorInfra               },
+                { JackpotUpdateBehavior.OnSpinEnd,          RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
                 { JackpotItemStructureType.Counting,        RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Static,          RegisterTextStructureInfra              },
                 { JackpotItemStructureType.Custom,          RegisterCustomStructureInfra            },
+                { JackpotItemStructureType.StandardJPT,     RegisterCustomStructureInfra            },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -54,6 +56,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.FeatureMessage,                    RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.PaytableIcons,                     RegisterPaytableIconsSourceInfra        },
                 { JackpotDataSource.Custom,                            RegisterCustomSourceInfra               },      
+                { JackpotDataSource.LocalControlled,                   RegisterCustomSourceInfra               },
             };
         }
 
