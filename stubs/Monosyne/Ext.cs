@@ -70,6 +70,17 @@ namespace Monosyne.Ext
     public static class CommonNodeExtensions
     {
         public static bool IsInState(Monosyne.Scene.V3.AbstractNode node, string stateId) => node.IsInState(stateId);
+
+        /// <summary>Shows the text in the node if it is a text node, else in the first text node under it.</summary>
+        public static void ChangeText(this Monosyne.Scene.V3.AbstractNode node, string text)
+        {
+            var textNode = node as Monosyne.Scene.V3.AbstractTextRendererNode
+                ?? node.FindByType<Monosyne.Scene.V3.AbstractTextRendererNode>().FirstOrDefault();
+            if (textNode != null)
+            {
+                textNode.TextRenderer.Text = text;
+            }
+        }
     }
 
     public static class ActionExtensions

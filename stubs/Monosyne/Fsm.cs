@@ -27,6 +27,16 @@ namespace Monosyne.Events
         public override string ToString() => "ParamEvent(" + Param + ")";
     }
 
+    /// <summary>What the on-screen keyboard did.</summary>
+    public enum SoftInputState { Open, AndroidKeyboardChanged }
+
+    /// <summary>The on-screen keyboard opened or changed (sent to the widgets).</summary>
+    public class SoftInputEvent : Event
+    {
+        public SoftInputEvent(SoftInputState state) { State = state; }
+        public SoftInputState State { get; }
+    }
+
     public interface IEventListener
     {
         void SendEvent(Event e);
@@ -140,7 +150,7 @@ namespace Monosyne.Input
 namespace Monosyne.Fsm
 {
     public enum StateType { Normal, Initial, Final }
-    public enum StateStatus { Inactive, Entering, Active, Exiting }
+    public enum StateStatus { Inactive, Entering, Active, Exiting, Exited }
 
     public abstract class AbstractState
     {
@@ -181,7 +191,7 @@ namespace Monosyne.Fsm
         {
             Status = StateStatus.Exiting;
             ExitAction?.RunToEnd();
-            Status = StateStatus.Inactive;
+            Status = StateStatus.Exited;
             Exited?.Invoke();
         }
         internal void OnEventPosted(Event e) => EventPosted?.Invoke(e);

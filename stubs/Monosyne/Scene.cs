@@ -280,6 +280,8 @@ namespace Monosyne.Components
             return result;
         }
         public List<AbstractNode> FindAllByPattern(string pattern, int startIndex = 0) => FindAllByPattern<AbstractNode>(pattern, startIndex);
+        /// <summary>The nodes whose ids the pattern gives for startIndex, startIndex + 1, ... (up to the first missing).</summary>
+        public List<T> GetAllChildByPattern<T>(string pattern, int startIndex = 0) where T : class => FindAllByPattern<T>(pattern, startIndex);
         public T GetFirstChildOfType<T>() => _children.OfType<T>().FirstOrDefault();
         public List<T> GetChildrenOfType<T>() => _children.OfType<T>().ToList();
         public List<T> GetChildrenOfTypeInOrder<T>() => _children.OfType<T>().ToList();
@@ -385,11 +387,11 @@ namespace Monosyne.Scene.V3
 {
     public enum BoundsCalculateOption { SelfOnly, LocalToWorld, Accumulate }
 
-    /// <summary>A scene node.</summary>
-    public abstract class AbstractNode : GameComponent
+    /// <summary>A scene node (code makes plain ones too, as targets that only hold an id and a position).</summary>
+    public class AbstractNode : GameComponent
     {
         protected AbstractNode() { }
-        protected AbstractNode(IGame game) : base(game) { }
+        public AbstractNode(IGame game) : base(game) { }
     }
 
     /// <summary>A node's children; in a blank placeholder node, a child looked up by index that is not there is made blank.</summary>

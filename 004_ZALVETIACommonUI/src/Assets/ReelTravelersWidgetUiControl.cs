@@ -1,6 +1,6 @@
 using ZALVETIA.Common.Model.Utils;
-using ZALVETIA.Common.UI.UserInterface.Main.Panels.WidgetSidebar;
-using ZALVETIA.Common.UI.UserInterface.Main.Panels.WidgetSidebar.ReelTravelers;
+using ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar;
+using ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.ReelTravelers;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

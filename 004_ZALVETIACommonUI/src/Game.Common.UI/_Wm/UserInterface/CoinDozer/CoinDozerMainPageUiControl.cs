@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UI.Model.CoinDozer;
-using ZALVETIA.Common.UI.Renderers.CoinDozer;
 using ZALVETIA.Common.UI.UserInterface.Popups;
-using ZALVETIA.Common.UI.UserInterface.UIElements;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -14,9 +12,7 @@ using Slots.Common.Helpers;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.StagesBase;
-using Slots.Common.Sugar;
 using Slots.Common.Timer;
-using Slots.Common.UserInterface;
 // ReSharper disable ForCanBeConvertedToForeach
 // ReSharper disable ReplaceWithSingleAssignment.False
 // ReSharper disable ReplaceWithSingleAssignment.True

@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.ReferenceAnticipators
                 var anticipatorsByReels = new List<ControlNode>();
                 var anticipatorsBgByReels = new List<ControlNode>();
 
-                for (var reelIndex = 0; reelIndex < machineEnvironment.MultiGameConfigs[_dto.EngineIndex].StaticConfig.ReelsHeight.Length; reelIndex++)
+                for (var reelIndex = 0; reelIndex < machineEnvironment.MultiGameConfigs[_dto.EngineIndex].StaticConfig.ReelsHeight.Count; reelIndex++)
                 {
                     var anticipatorReelName = $"{dto.AnticipatorTemplate}{icon}_reel_{reelIndex}";
                     var anticipatorBgReelName = $"{dto.AnticipatorBgTemplate}{icon}_reel_{reelIndex}";

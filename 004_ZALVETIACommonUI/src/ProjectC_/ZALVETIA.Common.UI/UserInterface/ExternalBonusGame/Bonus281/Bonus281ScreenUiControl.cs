@@ -8,8 +8,6 @@ using Monosyne.Tools;
 using Monosyne.Utils;
 using Slots.Common;
 using Slots.Common.Scene.Resources;
-using Slots.Common.State;
-using Slots.Common.Tools;
 using UiNode = Monosyne.Scene.UiNode;
 #endregion
 
@@ -17,7 +15,7 @@ namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus281
 {
     public partial class Bonus281ScreenUiControl
     :
-    Popups.PopupV3Layout<ExternalBonusGameScreenResult>
+    global::ZALVETIA.Common.UI.UserInterface.Popups.PopupV3Layout<ExternalBonusGameScreenResult>
     ,IExternalBonusGameScreen
     {
     public void Prize6dimmedReward_Prize5()

@@ -8,7 +8,6 @@ using ZALVETIA.Common.UI.Model.UserCenter;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UI.UserInterface.UserCenter.UserProfile.Medals;
 using ZALVETIA.Common.UserInterface;
-using ZALVETIA.Common.UserInterface.UserCenter.UserProfile.Medals;
 using Monosyne.Components;
 using Monosyne.Events;
 using Monosyne.Ext;

@@ -13,8 +13,45 @@ using Slots.Common.StagesBase;
 
 namespace ZALVETIA.Common.UI.UserInterface.ExternalBonusGame.Bonus281
 {
+    [DynamicSceneResource("SlotBonuses/Bonus{281}/bonusGame.object")]
     public partial class Bonus281ScreenUiControl : PopupV3Layout<ExternalBonusGameScreenResult>, IExternalBonusGameScreen
     {
+        #region Scene nodes (the prizes whose states the other part of the class switches)
+        protected ControlNode _prize_7;
+        protected ControlNode _prize_8;
+        protected ControlNode _prize_9;
+        protected ControlNode _prize_10;
+        protected ControlNode _prize_11;
+        protected ControlNode _prize_12;
+        protected ControlNode _prize_13;
+        protected ControlNode _prize_14;
+        protected ControlNode _prize_15;
+        protected ControlNode _prize_16;
+        protected ControlNode _prize_6dimmed_reward;
+        protected ControlNode _prize_7dimmed_reward;
+        protected ControlNode _prize_8dimmed_reward;
+        protected ControlNode _prize_9dimmed_reward;
+        protected ControlNode _prize_10dimmed_reward;
+        protected ControlNode _prize_11dimmed_reward;
+        protected ControlNode _prize_12dimmed_reward;
+        protected ControlNode _prize_13dimmed_reward;
+        protected ControlNode _prize_14dimmed_reward;
+        protected ControlNode _prize_15dimmed_reward;
+        protected ControlNode _prize_7reward;
+        protected ControlNode _prize_8reward;
+        protected ControlNode _prize_9reward;
+        protected ControlNode _prize_10reward;
+        protected ControlNode _prize_11reward;
+        protected ControlNode _prize_12reward;
+        protected ControlNode _prize_13reward;
+        protected ControlNode _prize_14reward;
+        protected ControlNode _prize_15reward;
+        #endregion
+
+        public Bonus281ScreenUiControl(ContainerNode node) : base(node)
+        {
+        }
+
 
         #region States
         public static class States

@@ -4,16 +4,12 @@ using ZALVETIA.Common.UserInterface.UserCenter.ChallengeShowroom.Messages;
 using ZALVETIA.Common.UserInterface.Factory;
 using ZALVETIA.Common.UserInterface.UserCenter.ChallengeShowroom.GroupByYear;
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.VerticalPlacementStrategyes;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.Widgets;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.Widgets.Controllers;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Fsm;
 using Monosyne.Input;
 using Monosyne.MVC;
 using Monosyne.Scene.V3;
-using Slots.Common.Localization;
 using Slots.Common.Models;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
@@ -21,11 +17,7 @@ using Slots.Common.Screen;
 using Slots.Common.Utils;
 using Slots.Common.Widgets;
 using System;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.NavigationController;
 using Monosyne.Utils;
-using Slots.Common.Extensions;
-using Slots.Common.SceneInspector;
-using Slots.Common.Screen.UIModels.Button;
 using Slots.Common.Settings;
 using Object = System.Object;
 
@@ -45,6 +37,8 @@ namespace ZALVETIA.Common.UserInterface.UserCenter.ChallengeShowroom.Medals
         public Vector2D ItemContainerPosition => _medalContainer.TransformModel.Position;
         
         public string ItemContainerId => _medalContainer.Id;
+
+        public Size ItemSize => new Size(BoundingRect.Width, BoundingRect.Height);
         
         public DateTime Date { get; private set; }
         

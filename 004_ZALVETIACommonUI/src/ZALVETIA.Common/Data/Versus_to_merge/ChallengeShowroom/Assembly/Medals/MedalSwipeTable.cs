@@ -1,6 +1,4 @@
 using ZALVETIA.Common.UserInterface.Widgets.SwipeTable;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.HintController;
-using ZALVETIA.Common.UserInterface.Widgets.SwipeTable.HintController.Strategyes;
 using Monosyne;
 using Monosyne.MVC;
 using Slots.Common.Widgets;

@@ -4,6 +4,7 @@ using System.Linq;
 using Slots.Common.Utils;
 using System.Threading.Tasks;
 using Monosyne;
+using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Slots.Common.Models;
@@ -14,7 +15,7 @@ using XLog;
 
 namespace ZALVETIA.Common.UI.UserInterface.UserCenter.ChallengeShowroom.GroupByYear
 {
-    public abstract class GroupChallengeContainer : RewardChallengeContainer, IGroupChallengeContainer
+    public abstract class GroupChallengeContainer : RewardChallengeContainer, IGroupChallengeContainer, IRewindOneNavigationControl
     {
         private IReadOnlyList<IDataView<object>> _years;
 

@@ -10,6 +10,7 @@ namespace ZALVETIA.Common.UserInterface.UserCenter.ChallengeShowroom.Medals
     {
         Vector2D ItemContainerPosition { get; }
         string ItemContainerId { get; }
+        Size ItemSize { get; }
         DateTime Date { get; }
         double Coins { get; }
     }
