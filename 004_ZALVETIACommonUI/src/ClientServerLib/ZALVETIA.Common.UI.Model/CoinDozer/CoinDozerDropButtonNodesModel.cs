@@ -5,7 +5,7 @@ namespace ZALVETIA.Common.UI.Model.CoinDozer
 	public class CoinDozerDropButtonNodesModel
 	{
 		public CoinDozerDropButtonNodesModel(ContainerNode containerNode, ContainerNode sidePanelCn,
-			int dropPointMultiplier)
+			int dropPointMultiplier = 1)
 		{
 			ContainerNode = containerNode;
 			SidePanelCn = sidePanelCn;
