@@ -580,7 +580,7 @@ namespace Monosyne.Scene.V3
 
     public class ProgressBarNode : ControlNode
     {
-        public NumericModel Numeric { get; } = new NumericModel();
+        public Numeric Numeric { get; } = new Numeric();
         public AbstractIntervalAction GetAnimateProgressBarValueAction(float value, float duration = 0)
             => new FuncIntervalAction(() => Numeric.Value = value);
         /// <summary>From one value to another: ends at the second at once.</summary>
@@ -589,7 +589,7 @@ namespace Monosyne.Scene.V3
     }
 
     /// <summary>A value between a minimum and a maximum.</summary>
-    public class NumericModel
+    public class Numeric
     {
         private float _value;
         public float Min { get; set; }

@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Model.Utils.Static;
-using ZALVETIA.Common.Services;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
