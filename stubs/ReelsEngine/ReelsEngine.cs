@@ -91,7 +91,6 @@ namespace ReelsEngine
     public interface IIconMovingEnumerator : IIconEnumerator
     {
         void SetNudgingActive(int reelIndex, bool isActive);
-        void SetNudgingDirection(int reel, int direction, int extraIcon);
     }
 
     /// <summary>The plain enumerator: while spinning a reel shows the spun rows (spinedReels[row][reel]); at the

@@ -67,14 +67,14 @@ namespace TelmeRia.Slot.Slot.Slot125
             var fsWinLines0_5 = new WinLinesMapping(1, icon0_5);
 
             ReelMappings.Add(new MultiEngineReelMapping(
-                reelRect: reelRect0_3,
-                viewSize: view0_3,
+                reel: reelRect0_3,
+                viewReels: view0_3,
                 winLines: fsWinLines0_3,
                 activityDetector: new FreeSpinsInactivityEngineDetector()));
 
             ReelMappings.Add(new MultiEngineReelMapping(
-                reelRect: reelRect0_5,
-                viewSize: view0_5,
+                reel: reelRect0_5,
+                viewReels: view0_5,
                 winLines: fsWinLines0_5,
                 activityDetector: new FreeSpinsActivityEngineDetector()));
         }

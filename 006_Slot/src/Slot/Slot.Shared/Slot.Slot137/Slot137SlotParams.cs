@@ -19,8 +19,8 @@ namespace TelmeRia.Slot.Slot.Slot137
         protected override Monosyne.Size ViewReelsSize => new Monosyne.Size(5, 3);
 
         public Slot137SlotParams()
-	        : base(engineCount:4, 
-		        reelCount:5, rowsCount:3)
+	        : base(animEngineIndex:4, 
+		        slotColumns:5, slotRows:3)
         {
 	        FooterType = FooterType.Free;
             BonusIcons = new List<ReelsEngine.IconDescr>();

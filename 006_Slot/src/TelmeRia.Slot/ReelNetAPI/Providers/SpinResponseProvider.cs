@@ -112,6 +112,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 IconsIndexes = line.icons != null ? new List<int>(line.icons) : new List<int>(),
                 WinAmount = line.winAmount,
                 IsScatter = line.scatter,
+                IsBonus = line.bonus,
                 FreeSpinsCount = line.freeSpinsCount
             };
         }

@@ -11,6 +11,7 @@ namespace TelmeRia.Core.ReelNetAPI.Model
         public List<int> IconsIndexes { get; set; } = new List<int>();
         public long WinAmount { get; set; }
         public bool IsScatter { get; set; }
+        public bool IsBonus { get; set; }
         public int FreeSpinsCount { get; set; }
     }
 }

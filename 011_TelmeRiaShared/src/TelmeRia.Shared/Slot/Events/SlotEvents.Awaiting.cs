@@ -30,7 +30,7 @@ namespace TelmeRia.Shared.Slot.Events
             public string Animation { get; }
             public bool IsFirstStart { get; }
 
-            public StartSlotPopup(Awaiter awaiter, string animation, bool isFirstStart)
+            public StartSlotPopup(Awaiter awaiter, string animation, bool isFirstStart = false)
             {
                 Awaiter = awaiter;
                 Animation = animation;

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3.Widgets;
 
 namespace TelmeRia.Slot.Slot.Slot125.Jackpot
 {
-    using CheatArea = Machines.Slot.CheatArea.Area;
+    using CheatArea = TelmeRia.Slot.CheatArea.Area;
     using TelmeRia.Shared.Slot.Components.InfoTooltip;
     using IntervalAction = AbstractIntervalAction;
 

@@ -20,6 +20,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
 
         /// <summary>The animation, made from the response the transition fires on.</summary>
         void SetLazyAnimation(Func<TResponse, AbstractIntervalAction> animation);
+
+        /// <summary>The animation, made from the response the transition fires on and the one before it.</summary>
+        void SetLazyAnimation(Func<TResponse, TResponse, AbstractIntervalAction> animation);
     }
 
     public abstract class ResponseTransition<TResponse> : AbstractTransition, IResponseTransition<TResponse>
@@ -55,6 +58,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
 
         public void SetLazyAnimation(Func<TResponse, AbstractIntervalAction> animation) =>
             SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => animation(CurrentResponse));
+
+        public void SetLazyAnimation(Func<TResponse, TResponse, AbstractIntervalAction> animation) =>
+            SetLazyAnimation(animation == null ? (Func<AbstractIntervalAction>)null : () => animation(CurrentResponse, PreviousResponse));
 
         /// <summary>Adds an animation, made when the transition fires, played beside the animation it has.</summary>
         public void AddParallelLazyAnimation(Func<AbstractIntervalAction> animation)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeRia.Core;
-using TelmeRia.Slot.Components.Nudging;
 
 namespace TelmeRia.Slot.Slot.Slot124
 {
