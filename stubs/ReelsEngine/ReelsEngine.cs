@@ -103,6 +103,7 @@ namespace ReelsEngine
         protected List<List<int>> spinedReels = new List<List<int>>();
         protected int[][] winTapes;
         protected uint[][] mappedWinIndex;
+        protected uint[][] MappedWinIndex => mappedWinIndex;
 
         public DefaultIconEnumerator(int reelCount, int lineCount)
         {

@@ -8,6 +8,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot124;
+using TelmeRia.Shared.Slot.SlotEventSenders;
 using Monosyne.Components;
 using Monosyne.Core;
 using Monosyne.Scene.Common.ContentVisibility;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Config;
 using TelmeRia.Slot.Slot.Slot141.Reels;
 using TelmeRia.Slot.SlotCommon;
 using ReelsEngine;

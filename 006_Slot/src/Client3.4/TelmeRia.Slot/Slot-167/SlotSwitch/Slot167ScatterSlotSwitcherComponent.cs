@@ -98,7 +98,7 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch {
             }, true));
             foreach (var index in activeReelEngineIndexes) {
                 var bounds = reelMappings[index].Bounds;
-                var entity = engine.GetStopedEntity(bounds.X, bounds.Y);
+                var entity = engine.GetStopedEntity((int)bounds.X, (int)bounds.Y);
                 actions.Add(new FuncIntervalAction(() => {
                     engine.StartAnimation(entity);
                 }, true));

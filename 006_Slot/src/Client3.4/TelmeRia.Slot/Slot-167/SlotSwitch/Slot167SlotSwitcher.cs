@@ -25,8 +25,8 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch {
                 0,
                 _scene.FindById<ControlNode>($"slot_{0}").GetArray(),
                 _reelEngines.ReelEngines[0].GetArray(),
-                gameActiveStateId: "default",
-                gameInactiveStateId: "default");
+                activeState: "default",
+                inactiveState: "default");
             ActivationControllers.Add(mainSlot);
 
             for (var i = 1; i < 21; ++i) {
@@ -36,8 +36,8 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch {
                     i,
                     controlNode.GetArray(),
                     _reelEngines.ReelEngines[i].GetArray(),
-                    gameActiveStateId: "show",
-                    gameInactiveStateId: "default"));
+                    activeState: "show",
+                    inactiveState: "default"));
             }
         }
     }

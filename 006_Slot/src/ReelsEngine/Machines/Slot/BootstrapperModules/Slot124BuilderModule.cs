@@ -11,6 +11,7 @@ using TelmeRia.Slot.MultiEngine;
 using Autofac.Builder;
 using TelmeRia.Shared;
 using TelmeRia.Slot.SoundsComponents;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Vector;

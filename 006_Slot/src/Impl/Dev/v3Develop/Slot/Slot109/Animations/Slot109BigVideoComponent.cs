@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot109
             _animation = null;
         }
 
-        public void BuildAnimation(Awaiter<bool> animAwaiter)
+        public void BuildAnimation(Awaiter<bool> animAwaiter = null)
         {
             if (_animation != null)
             {

@@ -17,6 +17,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Ext.Actions;
 using Monosyne.Graphics.Primitives;
+using Monosyne.Polyline;
 using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot143.Animations

@@ -9,7 +9,9 @@ namespace TelmeRia.Slot.Common.Infra
     {
         Unknown = 0,
         Regular = 1 << 0,
-        RegularFreespins = 1 << 1
+        RegularFreespins = 1 << 1,
+        BaseGame = 1 << 2,
+        BonusGame = 1 << 3
     }
 
     /// <summary>
