@@ -18,6 +18,7 @@ using Monosyne.Scene.Common.Reels;
 using Monosyne.Scene.Common.System;
 using Monosyne.Scene.V3.Coastline;
 using Monosyne.Scene.V3.Coastline.Prefab.Bank.Entity;
+using TelmeRia.Shared.Slot.Components.Sounds;
 
 #pragma warning disable 1591
 namespace TelmeRia.Slot.Factory.Components {

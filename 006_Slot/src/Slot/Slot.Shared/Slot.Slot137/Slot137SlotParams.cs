@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot137
 		        slotColumns:5, slotRows:3)
         {
 	        FooterType = FooterType.Free;
-            BonusIcons = new List<ReelsEngine.IconDescr>();
+            BonusIcons = new List<global::ReelsEngine.IconDescr>();
         }
 
         /// <inheritdoc />
@@ -44,9 +44,9 @@ namespace TelmeRia.Slot.Slot.Slot137
 	        {
 		        ReelCount = 5,
 		        LineCount = rowsCount,
-		        ScatterIcons = new List<ReelsEngine.IconDescr> { new ReelsEngine.IconDescr(1, 1) },
-		        WildIcons = new List<ReelsEngine.IconDescr> { new ReelsEngine.IconDescr(2, 1) },
-		        BonusIcons = new List<ReelsEngine.IconDescr>(),
+		        ScatterIcons = new List<global::ReelsEngine.IconDescr> { new global::ReelsEngine.IconDescr(1, 1) },
+		        WildIcons = new List<global::ReelsEngine.IconDescr> { new global::ReelsEngine.IconDescr(2, 1) },
+		        BonusIcons = new List<global::ReelsEngine.IconDescr>(),
 		        ResourceConvention = new MultiEngineResourceNameConvention()
 	        };
         }

@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.SlotCommon.GameStateMachine
         protected ResponseWrapper _responseWrapper;
         protected SlotStateProvider _slotState;
         protected GameFeatureManager _gameFeatureManager;
-        private ISlotGame _slotGame;
+        protected ISlotGame _graphicsSlotGame;
 
         public NewGameStateMachineComponent(IGameStateMachine<SpinResponse> gameStateMachine)
         {
@@ -38,8 +38,8 @@ namespace TelmeRia.Slot.SlotCommon.GameStateMachine
             _respConverter = MachineEnvironment.ResponseConverter;
             _responseWrapper = context.ResponseWrapper;
             _slotState = context.SlotState;
-            _slotGame = context.GraphicsSlotGame;
-            _slotGame.InitializingStateMachine += StartStateMachine;
+            _graphicsSlotGame = context.GraphicsSlotGame;
+            _graphicsSlotGame.InitializingStateMachine += StartStateMachine;
         }
 
         public override void Initialize()
@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.SlotCommon.GameStateMachine
 
         public override void Unload(LoadContext context)
         {
-            _slotGame.InitializingStateMachine -= StartStateMachine;
+            _graphicsSlotGame.InitializingStateMachine -= StartStateMachine;
             base.Unload(context);
         }
 

@@ -2,6 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.NoWinLineTooltips;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 
@@ -19,6 +20,8 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
 
         protected AbstractButtonNode _button;
         protected InfoTooltip Tooltip;
+        /// <summary>Held, the button is disabled (and the tooltip closed); the last release enables it again.</summary>
+        protected readonly HoldAction _enableAction;
 
         protected virtual string ButtonId => _buttonId;
         protected virtual string TooltipId => InfoTooltipIds.tooltip;
@@ -28,6 +31,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
         {
             TouchAreaProvider = touchAreaProvider;
             _buttonId = buttonId;
+            _enableAction = new HoldAction(DisableTooltip, EnableTooltip, false);
         }
 
         public override async Task InitializeAsync(CancellationToken token)

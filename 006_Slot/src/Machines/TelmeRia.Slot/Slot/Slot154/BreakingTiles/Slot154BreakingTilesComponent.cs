@@ -11,7 +11,6 @@ using TelmeRia.Slot.Components.BreakingTiles;
 using TelmeRia.Slot.Events.FeatureBlastEvents;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Shared.Slot.Events;
-using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared;
 using Monosyne;
 using Monosyne.Actions.Interval;
