@@ -19,11 +19,11 @@ namespace TelmeRia.Slot.Slot.Slot137
         protected override Monosyne.Size ViewReelsSize => new Monosyne.Size(5, 3);
 
         public Slot137SlotParams()
-	        : base(animEngineIndex:4, 
-		        slotColumns:5, slotRows:3)
+	        : base(engineCount:4, 
+		        reelCount:5, rowsCount:3)
         {
 	        FooterType = FooterType.Free;
-            BonusIcons = new List<global::ReelsEngine.IconDescr>();
+            BonusIcons = new List<ReelsEngine.IconDescr>();
         }
 
         /// <inheritdoc />
@@ -44,9 +44,9 @@ namespace TelmeRia.Slot.Slot.Slot137
 	        {
 		        ReelCount = 5,
 		        LineCount = rowsCount,
-		        ScatterIcons = new List<global::ReelsEngine.IconDescr> { new global::ReelsEngine.IconDescr(1, 1) },
-		        WildIcons = new List<global::ReelsEngine.IconDescr> { new global::ReelsEngine.IconDescr(2, 1) },
-		        BonusIcons = new List<global::ReelsEngine.IconDescr>(),
+		        ScatterIcons = new List<ReelsEngine.IconDescr> { new ReelsEngine.IconDescr(1, 1) },
+		        WildIcons = new List<ReelsEngine.IconDescr> { new ReelsEngine.IconDescr(2, 1) },
+		        BonusIcons = new List<ReelsEngine.IconDescr>(),
 		        ResourceConvention = new MultiEngineResourceNameConvention()
 	        };
         }
