@@ -8,6 +8,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot124;
+using TelmeRia.Shared.Slot.SlotEventSenders;
 using Monosyne.Components;
 using Monosyne.Core;
 using Monosyne.Scene.Common.ContentVisibility;
@@ -17,6 +18,7 @@ using Monosyne.Scene.Common.Reels;
 using Monosyne.Scene.Common.System;
 using Monosyne.Scene.V3.Coastline;
 using Monosyne.Scene.V3.Coastline.Prefab.Bank.Entity;
+using TelmeRia.Shared.Slot.Components.Sounds;
 
 #pragma warning disable 1591
 namespace TelmeRia.Slot.Factory.Components {

@@ -25,10 +25,10 @@ namespace TelmeRia.Slot.Components.BigIcon.Control
         {
         }
 
-        public Task PlayAsync(CancellationToken token)
+        public virtual Task PlayAsync(CancellationToken token)
             => _sceneObject.PostStateMachineEventAsync(PlayState, token).WithCancellation(token);
 
-        public int PlayDuration()
+        public virtual int PlayDuration()
             => (int)Node.Children.First().GetStateMachineAction(PlayState).DurationInMilliseconds;
     }
 }
