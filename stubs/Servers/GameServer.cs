@@ -39,6 +39,9 @@ namespace Servers
             public int FreeSpinsTotal;
             public int FreeSpinsPlayed;
             public int Spins;
+            public int MachineSpins;
+            public long MachineLineBets;
+            public double AverageLineBet => MachineSpins == 0 ? LastBet : (double)MachineLineBets / MachineSpins;
             public int FreeSpinsLeft => FreeSpinsTotal - FreeSpinsPlayed;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
@@ -169,7 +172,7 @@ namespace Servers
             }));
             return new JObject
             {
-                ["lastSpinResult"] = MachineSpinResult(Draw(Guid.NewGuid().ToString()), new JArray(), 0, player.LastBet),
+                ["lastSpinResult"] = MachineSpinResult(Draw(Guid.NewGuid().ToString()), new JArray(), 0, player.LastBet, player.AverageLineBet),
                 ["reelsToSpin"] = new JArray(Enumerable.Range(0, ReelCount).Select(reel => new JArray(Enumerable.Range(1, IconCount)))),
                 ["gameFeatures"] = features,
                 ["linesCount"] = LineCount,
@@ -194,6 +197,8 @@ namespace Servers
             var lineBet = BetValues[betId - 1];
             player.Balance -= lineBet * linesCount;
             player.LastBet = lineBet;
+            player.MachineSpins++;
+            player.MachineLineBets += lineBet;
             var icons = Draw($"{slotId}/{++player.Spins}");
             var winLines = new JArray();
             long win = 0;
@@ -219,7 +224,7 @@ namespace Servers
             }
 
             player.Balance += win;
-            var spinResult = MachineSpinResult(icons, winLines, win, lineBet);
+            var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet);
             spinResult["linesCount"] = linesCount;
             return new JObject
             {
@@ -230,15 +235,20 @@ namespace Servers
         }
 
         // A spin result as the machine service writes it: the reels (each reel's icons from the top), the win lines
-        // and the bet they were played with.
-        private static JObject MachineSpinResult(int[,] icons, JArray winLines, long win, long lineBet) => new JObject
+        // and the bet they were played with; its features: the bets offered (DENOMINATION_FEATURE, their ids) and the
+        // player's average line bet over the machine's spins (AVERAGE_BET; the current bet before the first spin).
+        private static JObject MachineSpinResult(int[,] icons, JArray winLines, long win, long lineBet, double averageLineBet) => new JObject
         {
             ["viewReels"] = new JArray(Enumerable.Range(0, ReelCount).Select(reel => new JArray(Enumerable.Range(0, LineCount).Select(line => icons[reel, line])))),
             ["winLines"] = winLines,
             ["winAmount"] = win,
             ["linesCount"] = LineCount,
             ["bet"] = new JObject { ["id"] = Array.IndexOf(BetValues, lineBet) + 1, ["levelId"] = 0, ["value"] = lineBet, ["type"] = "BET_STEP" },
-            ["features"] = new JArray()
+            ["features"] = new JArray
+            {
+                new JObject { ["triggerType"] = "DENOMINATION_FEATURE", ["values"] = new JArray(Enumerable.Range(1, BetValues.Length)) },
+                new JObject { ["triggerType"] = "AVERAGE_BET", ["values"] = new JArray(new JObject { ["AverageBet"] = averageLineBet }) }
+            }
         };
 
         // The free spins of the round: how many were given and how many are played.

@@ -20,7 +20,7 @@ namespace Slots.Common.Controllers
         protected CancellationToken DisposeToken => _disposeTokenSource.Token;
 
         /// <summary>The screen that the controller shows its popups on.</summary>
-        public Slots.Common.StagesBase.IViewContext ViewContext { get; protected set; }
+        public Slots.Common.StagesBase.IViewContext ViewContext { get; protected internal set; }
 
         /// <summary>The node that the controller puts its views on (the controller builder's WithCanvas).</summary>
         public Monosyne.Scene.V3.ContainerNode Canvas { get; set; }

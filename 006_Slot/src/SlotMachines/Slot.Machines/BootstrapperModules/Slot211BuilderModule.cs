@@ -57,6 +57,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<MultiEngineRightIconModelWithoutRecreationComponent>()
+                .As<EnvironmentComponents.DefaultIconModelComponent>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<MultiEngineDefaultReelEngineComponent>()
