@@ -1,3 +1,4 @@
+using Autofac;
 using TelmeRia.Slot.Slot.Slot179;
 using TelmeRia.Slot.Slot.Slot270.Book;
 using TelmeRia.Slot.Slot.Slot292.Book;

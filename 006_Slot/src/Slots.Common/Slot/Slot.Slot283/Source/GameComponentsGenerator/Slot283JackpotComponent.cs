@@ -14,7 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot283
 
     internal class Slot283JackpotComponent: Slot196JackpotComponent, IListener<JackpotEvents.Won>
     {
-        public Slot283JackpotComponent(IList<int> jackpotProgressiveIds, IJackpotConfig slotConfig, IGameStateMachine<SpinResponse> stateMachine)
+        public Slot283JackpotComponent(IList<int> jackpotProgressiveIds, IJackpotConfig slotConfig, Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse> stateMachine)
             : base(jackpotProgressiveIds, slotConfig, stateMachine)
         {
         }
