@@ -14,6 +14,14 @@ namespace TelmeRia.Slot
         public static List<List<int>> Generate(int reelCount, int lineCount, int icon) =>
             Enumerable.Range(0, reelCount).Select(_ => Enumerable.Repeat(icon, lineCount).ToList()).ToList();
 
+        private static readonly Random IconsRandom = new Random();
+
+        /// <summary>Reels of that size (reelCount reels of lineCount icons), each icon picked at random from the given ones.</summary>
+        public static List<List<int>> RandomizeAndWrapInViewReels(this IList<int> icons, int lineCount, int reelCount) =>
+            Enumerable.Range(0, reelCount)
+                .Select(_ => Enumerable.Range(0, lineCount).Select(__ => icons[IconsRandom.Next(icons.Count)]).ToList())
+                .ToList();
+
         public static IList<IconIndex> Find(this List<List<int>> reels, IEnumerable<int> icons)
         {
             var set = new HashSet<int>(icons ?? Enumerable.Empty<int>());

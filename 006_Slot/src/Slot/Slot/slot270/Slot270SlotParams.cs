@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot270
 
         protected override void DefineMapReels()
         {
-            int numberOfCombinations = Machines.Shared.Utils.Pow(4, 5);
+            int numberOfCombinations = TelmeRia.Shared.Utils.Pow(4, 5);
 
             this.ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(this.ViewReelsSize), this.ViewReelsSize,
                     new WinLinesMapping(1, numberOfCombinations),

@@ -28,6 +28,7 @@ namespace Slots.Common.BlockingAction
         StageCancellation = 24,
         StartGame = 25,
         Progression = 26,
+        Bonus = 27,
         FreeSpins = FreeSpin,
         FEATURE = Feature
     }

@@ -42,6 +42,12 @@ namespace TelmeRia.Slot.SlotCommon.Slot252
         public List<int> RegularIconsIds { get; set; } = new List<int>();
 
         public IList<int> GiantFreeSpinsIconIds { get; set; } = new List<int>();
+
+        public int ScatterIconId { get; set; }
+
+        public int GiantScatterIconId { get; set; }
+
+        public int RegularEngineIndex { get; set; }
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot288
         private readonly ResponseTransition<SpinResponse> _expandedToBeginFs;
         private readonly StopToFreeSpin<SpinResponse> _expandedToFs;
         private readonly ResponseTransition<SpinResponse> _expandedToScatter;
-        private readonly RepostResponseTransition<SpinResponse> _expandedToRegularSpin;
+        private readonly ResponseTransition<SpinResponse> _expandedToRegularSpin;
         private readonly ResponseTransition<SpinResponse> _expandedToExtraWin;
 
         public Slot288FooterEventSenderComponent(STM stm, 

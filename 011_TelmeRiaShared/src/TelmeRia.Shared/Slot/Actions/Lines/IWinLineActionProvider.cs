@@ -54,6 +54,8 @@ namespace TelmeRia.Slot.Actions.Lines
         ScatterPaymentLineLine,
         ShowWinLineOnWinMachineIcon,
         Simple,
-        SingleWinLine
+        SingleWinLine,
+        BeforeMultiplierAnimation,
+        Current
     }
 }

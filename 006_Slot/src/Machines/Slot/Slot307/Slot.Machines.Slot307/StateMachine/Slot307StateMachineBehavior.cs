@@ -6,6 +6,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm;
 using System.Collections.Generic;
+using Conditions = TelmeRia.Slot.Slot.Slot307.Slot307ConditionConstants;
 
 namespace TelmeRia.Slot.Slot.Slot307.StateMachine
 {

@@ -2,7 +2,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Core;
-using C = TelmeRia.Slot.Common.Constants;
 using Slots.Common.Scene.Resources;
 
 namespace TelmeRia.Slot.Slot.Slot307.FreeSpins

@@ -16,6 +16,7 @@ namespace TelmeRia.Slot.Slot.Slot311.Scatter.Icon
     {
         private const string WinState = "win";
         private const string WildState = "wild";
+        private const string HideState = "hide";
 
         public Slot311StickyWildControl(AbstractNode rootNode) : base(rootNode)
         {
@@ -29,6 +30,12 @@ namespace TelmeRia.Slot.Slot.Slot311.Scatter.Icon
         public void SetWild()
         {
             _sceneObject.PostStateMachineEvent(WildState);
+        }
+
+        /// <summary>Hides the sticky wild (a scatter landed under it).</summary>
+        public void SetHide()
+        {
+            _sceneObject.PostStateMachineEvent(HideState);
         }
     }
 }

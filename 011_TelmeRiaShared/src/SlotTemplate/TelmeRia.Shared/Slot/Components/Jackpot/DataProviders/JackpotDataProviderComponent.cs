@@ -16,7 +16,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.DataProviders
 
         protected abstract IJackpotItemDataProvider CreateItemDataProvider(IJackpotItem item);
 
-        protected IJackpotItem CreateItem(int id, NamedJackpot name)
+        protected IJackpotItem CreateItem(int id, NamedJackpot name = NamedJackpot.None)
         {
             return new JackpotItem(id, name);
         }

@@ -10,6 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot307.Jackpot
     using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
     using TelmeRia.Slot.Common.Infra;
 
+    using Slot307Condition = TelmeRia.Slot.Slot.Slot307.Slot307ConditionConstants;
     using Slots.Common.API.Model.Machine;
 
     using System;

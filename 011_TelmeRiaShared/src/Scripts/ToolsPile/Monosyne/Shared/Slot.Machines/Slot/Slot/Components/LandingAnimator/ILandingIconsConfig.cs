@@ -41,6 +41,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         JackPot,
         Super,
         Mega,
+        Multiplier,
     }
 
     /// <summary>
