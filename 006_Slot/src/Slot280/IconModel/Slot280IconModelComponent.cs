@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Slot.Scene;
 using ReelsEngine;

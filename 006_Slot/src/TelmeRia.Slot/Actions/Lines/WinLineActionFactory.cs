@@ -13,7 +13,7 @@ namespace TelmeRia.Slot.Actions.Lines
             _providers = providers ?? new ISlotActionProvider<WinLineActionType>[0];
         }
 
-        public AbstractIntervalAction Create(WinLineActionType actionType)
+        public AbstractIntervalAction Create(WinLineActionType actionType = WinLineActionType.Regular)
         {
             var provider = _providers.FirstOrDefault(p => p.ActionType.Equals(actionType));
             return provider?.GetAction() ?? new EmptyIntervalAction(0);

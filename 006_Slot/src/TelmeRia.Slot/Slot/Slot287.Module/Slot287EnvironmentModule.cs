@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.Paytable;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;

@@ -1,4 +1,6 @@
 using Autofac;
+using TelmeRia.Shared.Slot.Book;
+using TelmeRia.Slot.SlotMarket;
 using TelmeRia.Slot.Slot.Slot179;
 using TelmeRia.Slot.Slot.Slot270.Book;
 using TelmeRia.Slot.Slot.Slot292.Book;

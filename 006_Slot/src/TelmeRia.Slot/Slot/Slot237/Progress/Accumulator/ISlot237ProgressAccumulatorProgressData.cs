@@ -1,3 +1,4 @@
+using TelmeRia.Slot.Slot.Slot237.Progress.Data;
 using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot237.Progress.Accumulator
@@ -8,10 +9,12 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress.Accumulator
         int Index { get; }
         int WildId { get; }
         bool IsWinState { get; }
+        bool IsUpdatedState { get; }
         AbstractIntervalAction GetActivateAction();
         AbstractIntervalAction GetWinAction();
         AbstractIntervalAction GetUpdateAction();
         AbstractIntervalAction GetResetAction();
+        void SetProgressState(Slot237ProgressData data);
     }
 
     /// <summary>An accumulator that takes its step from the progress data of a response.</summary>

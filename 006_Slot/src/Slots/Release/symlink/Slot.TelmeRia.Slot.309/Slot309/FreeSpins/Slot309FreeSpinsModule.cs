@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

@@ -42,6 +42,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Super,
         Mega,
         Multiplier,
+        SubstituteIcon,
     }
 
     /// <summary>
