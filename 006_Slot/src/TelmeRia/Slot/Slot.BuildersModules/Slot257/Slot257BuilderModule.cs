@@ -26,6 +26,7 @@ using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
+    using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
     public class Slot257BuilderModule : MultiEngineComponentsBuilderModule
     {
         protected override void Load(ContainerBuilder builder)

@@ -19,11 +19,11 @@ using TelmeRia.Slot.Slot.Slot317.ReSpins;
 using TelmeRia.Slot.Slot.Slot317.ReSpins.StickyIcons;
 using TelmeRia.Slot.Slot.Slot317.StateMachine.Workers.ReSpins;
 using Slots.Common.Machines.Resources;
-using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
 using RespinsTransitions = TelmeRia.Slot.RespinsSlot.Transitions;
 
 namespace TelmeRia.Slot.Slot.Slot317.Modules
 {
+    using ReelNetAPI = TelmeRia.Core.ReelNetAPI;
     internal class Slot317ReSpinsModule : Module
     {
         private class Workers
