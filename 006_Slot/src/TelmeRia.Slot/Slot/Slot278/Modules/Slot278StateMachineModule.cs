@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Modules
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>()

@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<ReSpinGameStateMachineBehavior<ReelNetAPI.SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<ReSpinExtraWinStateMachineBehavior<ReelNetAPI.SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<RespinFreeSpinEndOverlapBehavior<ReelNetAPI.SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
-            builder.RegisterType<RespinsGenericGameStateMachineAdapter<ReelNetAPI.SpinResponse>>().As<IGameStateMachine<ReelNetAPI.SpinResponse>>().As<IRespinsStateMachine<ReelNetAPI.SpinResponse>>().InstancePerLifetimeScope();
+            builder.RegisterType<RespinsGenericGameStateMachineAdapter<ReelNetAPI.SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<ReelNetAPI.SpinResponse>>().As<IRespinsStateMachine<ReelNetAPI.SpinResponse>>().InstancePerLifetimeScope();
 
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot231Config>(257)).InstancePerLifetimeScope();
             builder.Register(c => PostConstructionFactory.Create(() => new Slot231SlotParams()))
