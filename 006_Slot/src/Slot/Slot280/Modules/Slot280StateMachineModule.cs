@@ -1,3 +1,5 @@
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using Autofac;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;

@@ -1,3 +1,5 @@
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
@@ -32,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Modules
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>()

@@ -41,6 +41,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         JackPot,
         Super,
         Mega,
+        Multiplier,
+        SubstituteIcon,
     }
 
     /// <summary>
