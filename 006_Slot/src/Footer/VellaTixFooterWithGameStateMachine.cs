@@ -1,5 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot277.Footer;
 using TelmeRia.Slot.SlotCommon;

@@ -122,5 +122,11 @@ namespace TelmeRia.Slot
         {
             return reels.Select(r => Enumerable.Repeat(r, multiplier).SelectMany(x => x).ToList()).ToList();
         }
+
+        /// <summary>Lays a flat list of icons (counted line by line) out as reels of that size.</summary>
+        public static List<List<int>> CreateViewReels(this IReadOnlyList<int> icons, int reelCount, int lineCount) =>
+            Enumerable.Range(0, reelCount)
+                .Select(reel => Enumerable.Range(0, lineCount).Select(line => icons[line * reelCount + reel]).ToList())
+                .ToList();
     }
 }

@@ -185,5 +185,6 @@ namespace Slots.Common.Network
 		XBlastProgress = 178,
 		BoardGames = 179,
 		Pet = 180,
+		Info = 181,
 	}
 }

@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot356.Footer
         {
         }
 
-        protected override Machines.Slot.Footer.SpinStopFooter CreateFooter(LoadContext context, ISlotFooter footerScene)
+        protected override TelmeRia.Slot.Footer.SpinStopFooter CreateFooter(LoadContext context, ISlotFooter footerScene)
         {
             return PostConstructionFactory.Create(() =>
                 new Slot356Footer(IsAutoSpinsEnabled, _eventAggregator, _faceliftFeatureChecker, _conditionProvider), footerScene);

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Services;
+using TelmeRia.Shared.Slot.Events;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.SharedServices;
 using TelmeRia.Slot.ScatterGameSelector;

@@ -1,10 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotUi;
-using TelmeRia.Slot.SlotUi.Computerized;
-using TelmeRia.Slot.SlotUi.MiniReels;
-using TelmeRia.Slot.SlotUi.Vertigo;
 using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.FeatureChecker;

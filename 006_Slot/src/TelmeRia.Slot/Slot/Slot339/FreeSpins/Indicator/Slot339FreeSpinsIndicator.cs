@@ -19,6 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot339.FreeSpins.Indicator
         private readonly IResponseProvider _responseProvider;
         private readonly TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse> _stateMachine;
         private readonly Slot339CommonConfig _config;
+        private readonly IEventPublisherFreeSpins _publisherFreeSpins;
 
         private Lazy<AbstractNode> _fsIndicatorContainer;
         private Lazy<ControlNode> _fsIndicator;
@@ -44,6 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot339.FreeSpins.Indicator
             _fsIndicatorUpdateSound = new Lazy<SoundPlayerNode>(() =>
                  sceneProvider.SlotScene.FindById<ControlNode>(config.CounterUpdateSoundId).ExtractSound());
 
+            _publisherFreeSpins = publisherFreeSpins;
             publisherFreeSpins.OnFreeSpinToMakeRequest += OnFreeSpinToMakeRequest;
 
             _isReSpinTrigger = conditionProvider.GetCondition<ICondition>("IsReSpinTrigger");
@@ -85,6 +87,11 @@ namespace TelmeRia.Slot.Slot.Slot339.FreeSpins.Indicator
 
             _fsIndicatorContainer.Value?.PostStateMachineEvent("show");
 
+        }
+
+        public void Dispose()
+        {
+            _publisherFreeSpins.OnFreeSpinToMakeRequest -= OnFreeSpinToMakeRequest;
         }
 
         public void HidePanel()

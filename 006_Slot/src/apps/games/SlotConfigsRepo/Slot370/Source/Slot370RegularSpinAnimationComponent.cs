@@ -11,7 +11,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using TelmeRia.Slot.Slot.Slot125;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.TextRenderers;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;

@@ -81,6 +81,20 @@ namespace TelmeRia.Slot.Slot.Slot348.ReSpins.ActionProviders
                 .Build();
         }
 
+        private AbstractIntervalAction GetJackpotPanelAnticipationAction()
+        {
+            return new FuncIntervalAction(() =>
+            {
+                var spinningCells = Slot348Constants.ReSpinsEngineIndexes
+                    .Sum(engineIndex => GetStartingReels(engineIndex).Length);
+
+                if (spinningCells == 1)
+                {
+                    _socialJackpotController.Enable();
+                }
+            });
+        }
+
         private bool IsSticked(int reel, int line)
         {
             return _iconsController.IsExists(new Monosyne.Point(reel, line));

@@ -7,6 +7,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Anticipation;
+using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
 using Monosyne.Scene.V3;
@@ -14,7 +15,7 @@ using Slots.Common.Machines.Resources;
 
 namespace TelmeRia.Slot.Slot.Slot348.Anticipation
 {
-    public class Slo348AnticipatorFactory : ReelAnticipator.IReelAnticipatorFactory
+    public class Slo348AnticipatorFactory : IReelAnticipatorFactory
     {
         private readonly ISlotUiControlFactory _controlFactory;
         private readonly ISlotSceneProvider _slotSceneProvider;

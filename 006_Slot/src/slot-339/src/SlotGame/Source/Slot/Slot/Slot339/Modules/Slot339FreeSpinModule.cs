@@ -10,6 +10,7 @@ using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
+using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;
@@ -70,6 +71,10 @@ namespace TelmeRia.Slot.Slot.Slot339.Modules
         {
             builder.RegisterType<Slot339FreeSpinsIndicator>()
                 .As<IFreeSpinsIndicator>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<EventPublisherFreeSpins>()
+                .As<IEventPublisherFreeSpins>()
                 .InstancePerLifetimeScope();
         }
 

@@ -1,6 +1,7 @@
 using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.Common;
 using TelmeRia.Slot.Slot.Slot339.FreeSpins.Popups;
 
 namespace TelmeRia.Slot.Slot.Slot339.Modules
