@@ -121,4 +121,5 @@ public enum FooterType
     NewMulti,
     GameNameOnlyRTP,
     ClassicScatter,
+    ArrowWithCloseButton,
 }

@@ -1,4 +1,5 @@
 using TelmeRia.Core.Conditions;
+using TelmeRia.Shared;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Ext;
