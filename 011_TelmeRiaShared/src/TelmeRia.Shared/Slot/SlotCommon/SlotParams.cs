@@ -122,4 +122,5 @@ public enum FooterType
     GameNameOnlyRTP,
     ClassicScatter,
     Free,
+    ArrowWithCloseButton,
 }
