@@ -29,6 +29,8 @@ namespace Monosyne.Actions
         }
         public virtual void Stop() => IsDone = true;
         public void SubscribeFireOnceEvent(Action action) => (_once ?? (_once = new List<Action>())).Add(action);
+        public void SubscribeFireOnceEvent(Action<Action> onSubscribe, Action<Action> onUnSubscribe, Action onEvent) =>
+            Monosyne.Ext.Utils.EventUtils.SubscribeFireOnceEvent(onSubscribe, onUnSubscribe, onEvent);
 
         /// <summary>Begins, steps until done (in one go) and ends the action.</summary>
         public virtual void RunToEnd()

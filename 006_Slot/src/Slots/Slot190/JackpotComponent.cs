@@ -19,6 +19,7 @@ using Monosyne.Ext.Actions;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Slots.Common;
+using Slots.Common.API.Model.Machine;
 using Slots.Common.ShiftedCounter;
 using Slots.Common.Utils;
 

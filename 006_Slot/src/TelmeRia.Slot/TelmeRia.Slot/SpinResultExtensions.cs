@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using Slots.Common.API.Model.Machine;
@@ -8,5 +10,9 @@ namespace TelmeRia.Slot
     public static class SpinResultExtensions
     {
         public static SpinResponse ToSpinResponse(this SpinResult spinResult) => SpinResponseProvider.Convert(spinResult);
+
+        /// <summary>The icons of the result's view reels that are among the given ones.</summary>
+        public static List<IconIndex> FindIcons(this SpinResult spinResult, IEnumerable<int> icons) =>
+            new List<IconIndex>(spinResult.viewReels.Find(icons));
     }
 }

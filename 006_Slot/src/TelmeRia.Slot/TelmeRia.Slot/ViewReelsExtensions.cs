@@ -108,6 +108,9 @@ namespace TelmeRia.Slot
             return reelIcons.Count(set.Contains);
         }
 
+        /// <summary>Whether every icon of that reel is the given one.</summary>
+        public static bool IsReelFullOf(this List<List<int>> reels, int reel, int icon) => reels[reel].All(i => i == icon);
+
         public static bool HasIntersection(this IEnumerable<int> reelIcons, IEnumerable<int> icons) => reelIcons.Intersect(icons).Any();
 
         /// <summary>Reels by line: result[line][reel].</summary>

@@ -19,7 +19,6 @@ using Monosyne.Scene.V3.Renderers.SpriteEffects;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Math;
 using Slots.Common.Slot;
 using Slots.Common.Slot.Model;
 using Slots.Common.Machines;

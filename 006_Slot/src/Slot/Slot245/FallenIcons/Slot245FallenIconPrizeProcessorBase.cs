@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.Components.FallenIcons;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Footer;

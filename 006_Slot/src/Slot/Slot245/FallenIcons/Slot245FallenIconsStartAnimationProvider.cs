@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Shared.Slot;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Slot.Scene;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

@@ -200,7 +200,7 @@ namespace TelmeRia.Slot.Slot.Slot190
 
         public void Handle(LockItLinkEvents.End message)
         {
-            var winAmount = System.Convert.ToInt64(System.Math.Truncate(message.WinAmount));
+            var winAmount = System.Convert.ToInt64(System.Math.Truncate(message.Reward));
             _eventAggregator.SendMessage(new SlotEvents.Win(winAmount, 0d));
             _bonusWinAmount = 0d;
         }

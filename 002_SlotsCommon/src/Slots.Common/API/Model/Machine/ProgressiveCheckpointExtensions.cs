@@ -33,5 +33,11 @@ namespace Slots.Common.API.Model.Machine
         {
             return state.currentProgress >= state.progressiveSize;
         }
+
+        /// <summary>How much progress the progressive still lacks to be full.</summary>
+        public static int RemainingProgress(this ProgressiveState state)
+        {
+            return state.progressiveSize - state.currentProgress;
+        }
     }
 }
