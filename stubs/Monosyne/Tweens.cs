@@ -31,6 +31,12 @@ namespace Monosyne.Utils.Tweeners
         public static float EaseInOut(float t, float b, float c) => t < 0.5f ? b + c * 4 * t * t * t : b + c * (1 - (float)System.Math.Pow(-2 * t + 2, 3) / 2);
     }
 
+    public static class Quart
+    {
+        public static float EaseIn(float t, float b, float c) => b + c * t * t * t * t;
+        public static float EaseOut(float t, float b, float c) { t -= 1; return b - c * (t * t * t * t - 1); }
+    }
+
     public static class Sine
     {
         public static float EaseIn(float t, float b, float c) => b + c * (1 - (float)System.Math.Cos(t * System.Math.PI / 2));

@@ -104,6 +104,8 @@ namespace ReelsEngine
         protected List<List<int>> spinedReels = new List<List<int>>();
         protected int[][] winTapes;
         protected uint[][] mappedWinIndex;
+        /// <summary>Per reel, the enumeration index each line's win tape is shown at.</summary>
+        protected uint[][] MappedWinIndex => mappedWinIndex;
 
         public DefaultIconEnumerator(int reelCount, int lineCount)
         {

@@ -121,7 +121,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.Register<BaseSingleLandingAnimationComponent<BaseLandingAnimator>>(c =>
                     new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(false,
-                        c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.CashIcon].ToArray()))
+                        c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.CashIcons].ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
 

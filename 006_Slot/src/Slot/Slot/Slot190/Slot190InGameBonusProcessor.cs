@@ -141,7 +141,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             if (selectionResult.IsJackpot)
                 win = await GetJackpotWinAsync(selectionResult);
 
-            await GameTimer.Wait(_afterWinWaitDuration, cancelToken: CancelSource.Token);
+            await GameTimer.Wait(_afterWinWaitDuration, cancellationToken: CancelSource.Token);
             return new Slot190BonusResult(win, CurrentResponse.totalWin, CurrentResponse.winType.ParseValuedEnum(ExtraWinType.Default));
         }
 

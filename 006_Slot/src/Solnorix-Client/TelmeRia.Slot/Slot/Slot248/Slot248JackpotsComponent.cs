@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot248
 
         protected override List<ProgressiveState> GetProgressiveStates(SpinResponse current)
         {
-            return (current?.ProgressiveStates).Where(x => x.id < _jackpotsCount).ToList();
+            return (current?.ProgressiveStates).Cast<ProgressiveState>().Where(x => x.id < _jackpotsCount).ToList();
         }
     }
 }

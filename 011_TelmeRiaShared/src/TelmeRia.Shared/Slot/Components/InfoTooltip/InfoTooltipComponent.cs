@@ -19,6 +19,10 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
 
         protected AbstractButtonNode _button;
         protected InfoTooltip Tooltip;
+        private ControlNode _tooltipNode;
+
+        /// <summary>The tooltip's node in the slot scene.</summary>
+        protected ControlNode _tooltipScene => _tooltipNode ?? (_tooltipNode = MachineEnvironment.SlotScene.BfSearch<ControlNode>(TooltipId));
 
         protected virtual string ButtonId => _buttonId;
         protected virtual string TooltipId => InfoTooltipIds.tooltip;
@@ -35,8 +39,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
             await base.InitializeAsync(token);
 
             _button = MachineEnvironment.SlotScene.BfSearch<AbstractButtonNode>(ButtonId);
-            var tooltip = MachineEnvironment.SlotScene.BfSearch<ControlNode>(TooltipId);
-            Tooltip = await CreateTooltipAsync(_button, tooltip);
+            Tooltip = await CreateTooltipAsync(_button, _tooltipScene);
         }
 
         protected virtual Task<InfoTooltip> CreateTooltipAsync(AbstractButtonNode button, ControlNode tooltip)

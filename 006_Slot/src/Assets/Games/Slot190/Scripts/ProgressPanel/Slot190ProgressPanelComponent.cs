@@ -73,7 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot190.ProgressPanel
         }
 
         protected override ProgressiveState ProgressiveState => (CurrentResponse ?? MachineEnvironment.ResponseWrapper.REStartGameResponse.SpinResponse)
-            .ProgressiveStates.First(state => _stateIdToLevel.ContainsKey(state.id) && !state.stopped);
+            .ProgressiveStates.Cast<ProgressiveState>().First(state => _stateIdToLevel.ContainsKey(state.id) && !state.stopped);
 
         public void Handle(LockItLinkEvents.Start message)
         {
