@@ -23,7 +23,8 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 TotalWin = (long)obj.totalWin,
                 ProgressivePrize = (long)obj.progressivePrizePool,
                 JackpotWon = obj.jackPotWon,
-                WinType = SpinResponseProvider.ParseWinType(obj.winType)
+                WinType = SpinResponseProvider.ParseWinType(obj.winType),
+                AverageBet = obj.averageBet
             };
         }
 

@@ -14,5 +14,6 @@ namespace TelmeRia.Core.ReelNetAPI.Model
         public bool JackpotWon { get; set; }
         public int ScatterGameBoost { get; set; }
         public ExtraWinType WinType { get; set; }
+        public double AverageBet { get; set; }
     }
 }

@@ -22,6 +22,8 @@ namespace Slots.Common.Slot.Model
 
         [Value("BONUS_ACTION_PROCESS")] Choose = BonusGameChoose,
 
-        [Value("BONUS_ACTION_PROCESS")] MakeChoice = BonusGameChoose
+        [Value("BONUS_ACTION_PROCESS")] MakeChoice = BonusGameChoose,
+
+        [Value("BONUS_ACTION_PROCESS")] Roll = BonusGameChoose
     }
 }

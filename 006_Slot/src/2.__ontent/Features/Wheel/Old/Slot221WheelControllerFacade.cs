@@ -6,13 +6,11 @@ using Monosyne.Utils;
 using System.Linq;
 using TelmeRia.Slot.Slot.Slot221.Bonus;
 using TelmeRia.Slot.Wheel;
-using TelmeRia.Slot.Wheel.ConcreteWheel;
 using TelmeRia.Slot.Wheel.CustomConfig;
 using TelmeRia.Slot.Wheel.SectorContent;
 using TelmeRia.Slot.Wheel.WheelStates;
 using TelmeRia.Shared.Slot.Wheel;
 using Slots.Common.Utils;
-using Slots.Common.WheelEngine;
 
 namespace TelmeRia.Slot.Slot.Slot221.Wheel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
-using TelmeRia.Slot.Wheel.WheelEvents;
 using TelmeRia.Slot.Wheel.WheelStates;
 using TelmeRia.Slot.Wheel.SectorContent;
 using TelmeRia.Shared.Slot.Wheel.Facade;

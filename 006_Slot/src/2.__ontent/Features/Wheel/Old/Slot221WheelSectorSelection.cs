@@ -3,7 +3,6 @@ using System.Linq;
 using TelmeRia.Shared.Slot.Wheel;
 using TelmeRia.Slot.Wheel;
 using TelmeRia.Slot.Wheel.CustomConfig;
-using StateSpinSelector = TelmeRia.Slot.Wheel.ConcreteWheel.StateSpinSelector;
 
 namespace TelmeRia.Slot.Slot.Slot221.Wheel
 {
