@@ -26,6 +26,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Components;
 using TelmeRia.Core.Conditions;

@@ -200,7 +200,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             {
                 var reelId = fakeReels[i];
                 var bonusPrize = typedResponse.bonusPrizeMessages.First(m => m.id == reelId);
-                SetItemState(items[i], bonusPrize.type, typedResponse.bonusGamePrizes[bonusPrize.id], bonusPrize.jackpotId);
+                SetItemState(items[i], bonusPrize.type, (long)typedResponse.bonusGamePrizes[bonusPrize.id], bonusPrize.jackpotId);
             }
         }
 

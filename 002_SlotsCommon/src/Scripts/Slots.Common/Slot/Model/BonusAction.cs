@@ -24,6 +24,8 @@ namespace Slots.Common.Slot.Model
 
         [Value("BONUS_ACTION_PROCESS")] MakeChoice = BonusGameChoose,
 
-        [Value("BONUS_ACTION_PROCESS")] Roll = BonusGameChoose
+        [Value("BONUS_ACTION_PROCESS")] Roll = BonusGameChoose,
+
+        [Value("BONUS_ACTION_PROCESS")] PICKED = BonusGameChoose
     }
 }
