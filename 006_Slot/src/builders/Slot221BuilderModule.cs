@@ -26,6 +26,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Components;
 using TelmeRia.Core.Conditions;
@@ -121,7 +122,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.Register<BaseSingleLandingAnimationComponent<BaseLandingAnimator>>(c =>
                     new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(false,
-                        c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.CashIcon].ToArray()))
+                        c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.CashIcons].ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
 

@@ -19,7 +19,6 @@ using Monosyne.Scene.V3.Renderers.SpriteEffects;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Math;
 using Slots.Common.Slot;
 using Slots.Common.Slot.Model;
 using Slots.Common.Machines;
@@ -142,7 +141,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             if (selectionResult.IsJackpot)
                 win = await GetJackpotWinAsync(selectionResult);
 
-            await GameTimer.Wait(_afterWinWaitDuration, cancelToken: CancelSource.Token);
+            await GameTimer.Wait(_afterWinWaitDuration, cancellationToken: CancelSource.Token);
             return new Slot190BonusResult(win, CurrentResponse.totalWin, CurrentResponse.winType.ParseValuedEnum(ExtraWinType.Default));
         }
 
@@ -201,7 +200,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             {
                 var reelId = fakeReels[i];
                 var bonusPrize = typedResponse.bonusPrizeMessages.First(m => m.id == reelId);
-                SetItemState(items[i], bonusPrize.type, typedResponse.bonusGamePrizes[bonusPrize.id], bonusPrize.jackpotId);
+                SetItemState(items[i], bonusPrize.type, (long)typedResponse.bonusGamePrizes[bonusPrize.id], bonusPrize.jackpotId);
             }
         }
 

@@ -22,6 +22,10 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
         protected InfoTooltip Tooltip;
         /// <summary>Held, the button is disabled (and the tooltip closed); the last release enables it again.</summary>
         protected readonly HoldAction _enableAction;
+        private ControlNode _tooltipNode;
+
+        /// <summary>The tooltip's node in the slot scene.</summary>
+        protected ControlNode _tooltipScene => _tooltipNode ?? (_tooltipNode = MachineEnvironment.SlotScene.BfSearch<ControlNode>(TooltipId));
 
         protected virtual string ButtonId => _buttonId;
         protected virtual string TooltipId => InfoTooltipIds.tooltip;
@@ -39,8 +43,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip
             await base.InitializeAsync(token);
 
             _button = MachineEnvironment.SlotScene.BfSearch<AbstractButtonNode>(ButtonId);
-            var tooltip = MachineEnvironment.SlotScene.BfSearch<ControlNode>(TooltipId);
-            Tooltip = await CreateTooltipAsync(_button, tooltip);
+            Tooltip = await CreateTooltipAsync(_button, _tooltipScene);
         }
 
         protected virtual Task<InfoTooltip> CreateTooltipAsync(AbstractButtonNode button, ControlNode tooltip)
