@@ -154,6 +154,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         StateMachine307,
         StateMachineProvider,
         WaitForMinAvailableBalance,
+        WalkingIcons,
         WinLines,
         WinsAmountLogic
     }
