@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+
 namespace TelmeRia.Slot.Components.RandomFeature
 {
     /// <summary>A random feature found on the reels: the feature and the cell (reel, line) of the icon that triggered it.</summary>
@@ -6,6 +8,15 @@ namespace TelmeRia.Slot.Components.RandomFeature
         public TFeatureItem Feature { get; }
         public int Reel { get; }
         public int Line { get; }
+
+        /// <summary>The feature was triggered (by the component or by a listener of the trigger message).</summary>
+        public bool IsFeatureTriggered { get; private set; }
+
+        public Task TriggerAsync()
+        {
+            IsFeatureTriggered = true;
+            return ((IRandomFeatureItem)Feature).TriggerAsync();
+        }
 
         public RandomFeatureTriggerInfo(TFeatureItem feature, int reel, int line)
         {
