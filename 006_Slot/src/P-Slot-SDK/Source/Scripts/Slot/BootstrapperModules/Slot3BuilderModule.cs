@@ -53,6 +53,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             
             builder
                 .RegisterType<ShiftIconsConfigReelsPreparer>()
+                .As<SlotCommon.IConfigReelsPreparer>()
                 .InstancePerLifetimeScope();
 
             builder

@@ -35,10 +35,17 @@ namespace Slots.Common.Network.ApiRequests
             [Value("SURPRISE_BONUS")] SurpriseBonus  = 12,
             [Value("FINISH_FRENZY_MODE")] FinishFrenzy = 13,
             [Value("REPLICATION_CHEAT")] ReplicationCheat = 14,
+            // slot 3's cheats that stop one reel on its cheat icons (the server's names are a guess)
+            [Value("CHEAT_REEL_0")] ReelSlot3Reel0 = 15,
+            [Value("CHEAT_REEL_1")] ReelSlot3Reel1 = 16,
+            [Value("CHEAT_REEL_2")] ReelSlot3Reel2 = 17,
+            [Value("CHEAT_REEL_3")] ReelSlot3Reel3 = 18,
+            [Value("CHEAT_REEL_4")] ReelSlot3Reel4 = 19,
 
             // the names other versions give: no cheat; the custom reels that the cheat panel sets on this device
             None = NoCheat,
             NONE = NoCheat,
+            Empty = NoCheat,
             CustomReelsCheat = CheatConfigFromDevice,
             // the bonus cheat with the pick's init value (DevGameServiceDecorator's bonus choices)
             CheatBonusPick = BonusInit
