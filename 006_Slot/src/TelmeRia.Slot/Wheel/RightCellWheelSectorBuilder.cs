@@ -25,13 +25,16 @@ namespace TelmeRia.Slot.Wheel
             var cells = 0f;
             for (var index = 0; index < _sectors.Count; index++)
             {
-                var startAngle = WheelUtils.CircleAngle * cells / totalCells;
+                var from = cells / totalCells;
                 cells += _sectors[index].Key;
-                var endAngle = WheelUtils.CircleAngle * cells / totalCells;
-                result.Add(new WheelSector(index, _sectors[index].Value, new WheelSegment(startAngle, endAngle)));
+                result.Add(new WheelSector(index, _sectors[index].Value, CreateSegment(from, cells / totalCells)));
             }
 
             return result;
         }
+
+        /// <summary>The segment of the circle between two shares of it (0 to 1) laid so far.</summary>
+        protected virtual WheelSegment CreateSegment(float from, float to)
+            => new WheelSegment(WheelUtils.CircleAngle * from, WheelUtils.CircleAngle * to);
     }
 }
