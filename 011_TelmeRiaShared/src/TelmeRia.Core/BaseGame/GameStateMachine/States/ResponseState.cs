@@ -47,8 +47,13 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
         {
             ParamedEntering?.Invoke(CurrentResponse, PreviousResponse);
             base.Enter();
-            ParamedEntered?.Invoke(CurrentResponse, PreviousResponse);
+            if (!EnteredWithResponse) RaiseParamedEntered();
         }
+
+        /// <summary>True where the state's paramed listeners get the response it brings (MakeRequest's: the new one and the last).</summary>
+        protected virtual bool EnteredWithResponse => false;
+
+        protected void RaiseParamedEntered() => ParamedEntered?.Invoke(CurrentResponse, PreviousResponse);
 
         public override void Exit()
         {
@@ -67,6 +72,8 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
             _requestor = requestor;
         }
 
+        protected override bool EnteredWithResponse => true;
+
         public override void Enter()
         {
             base.Enter();
@@ -78,6 +85,7 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
             var response = await _requestor.DoRequest();
             if (response == null || !IsActive) return;
             ResponseHolder.PushResponse(response);
+            RaiseParamedEntered();
             SendEvent(new ResponseEvent<TResponse>(response));
         }
     }
