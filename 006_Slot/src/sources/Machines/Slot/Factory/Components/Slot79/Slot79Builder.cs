@@ -4,6 +4,7 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Slot.Slot79;
+    using TelmeRia.Slot.SlotCommon;
 
     public class Slot79Builder : DynamicGameStateMachineIocBuilder<Slot79BuilderModule>
     {

@@ -10,6 +10,7 @@ using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Monosyne.Ext;
+using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 
