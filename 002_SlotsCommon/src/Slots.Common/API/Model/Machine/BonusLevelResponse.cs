@@ -145,5 +145,15 @@ namespace Slots.Common.API.Model.Machine
 			get;
 			set;
 		}
+
+		public TBonusPrizeMessage GetPrizeMessage(System.Func<TBonusPrizeMessage, bool> predicate)
+		{
+			return GetPrizeMessage<TBonusPrizeMessage>(predicate);
+		}
+
+		public T GetPrizeMessage<T>(System.Func<T, bool> predicate) where T : TBonusPrizeMessage
+		{
+			return bonusPrizeMessages == null ? default(T) : System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<T>(bonusPrizeMessages), predicate);
+		}
 	}
 }
