@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot317.FreeSpins
             _eventAggregator.SendMessageAsync<SlotEvents.FreeSpinInResult>(null);
             _musicController.StopAllMusicWithFade();
             await _freeSpinStartPopupController.ShowPopupAsync(token);
-            _eventAggregator.SendMessageAsync(new Core.EventArgs.FreeSpins.Started(current: 0, total: response.TotalFreeSpins, multiplier: _responseProvider.Current.FreeSpins.Count, freeSpinModeId: _responseProvider.Current.freeSpinModeId));
+            _eventAggregator.SendMessageAsync(new Core.EventArgs.FreeSpins.Started(previousFreeSpins: 0, totalFreeSpins: response.TotalFreeSpins, currentFreeSpins: _responseProvider.Current.FreeSpins.Count, freeSpinModeId: _responseProvider.Current.freeSpinModeId));
             _slotSwitcher.SwitchToFreeSpins(_switcherConfig.FreeSpinSlotMode);
             _musicController.PlayFreeSpinsMusic();
             _holdScatFeatureController.ResetProgress();

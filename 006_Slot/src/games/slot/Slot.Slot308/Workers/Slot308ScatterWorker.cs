@@ -42,7 +42,7 @@ namespace TelmeRia.Slot.Slot.Slot308.Workers
                 _response.Current.FreeSpins.Count, _response.Current.freeSpinModeId);
             await _popupManager.OpenPopupAsync<MultipleStatesFreeSpinsReTriggerPopupController,
                 StartFreeSpinsPopupDto, Unit>(dto, token, BlockingActionCommandType.MachineShowSpecialIconPopup);
-            _footer.SetFreeSpinsCounter(_response.Current.FreeSpins.Count);
+            _footer.SetFreeSpinsCounter(_response.Current.FreeSpins.Count, _response.Current.TotalFreeSpins);
         }
     }
 }

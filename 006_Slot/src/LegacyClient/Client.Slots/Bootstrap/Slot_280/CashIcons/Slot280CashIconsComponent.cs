@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot280.CashIcons
             ISlot280Slot4IconsConfig slot4IconsConfig,
             IMultiIconModel multiIconModel,
             Slot280SlotConfigurator slotConfigurator,
-            ICashIconsController cashIconsController) : base(cashIconsController)
+            ICashIconsController cashIconsController) : base(cashIconsController, slot1IconsConfig.CashIconsIds)
         {
             _multiIconModel = multiIconModel;
             _slot1IconsConfig = slot1IconsConfig;

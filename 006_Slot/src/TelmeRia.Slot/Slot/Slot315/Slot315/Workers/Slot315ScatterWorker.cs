@@ -41,8 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot315.Workers
             // To allow player press Spin button
             _footer.SetFreeSpinsCounter(
                 _response.Current.FreeSpins.Count,
-                0,
-                memo: true);
+                0);
         }
     }
 }

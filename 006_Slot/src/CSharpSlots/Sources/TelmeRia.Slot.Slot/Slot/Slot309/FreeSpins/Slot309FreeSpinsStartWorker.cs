@@ -89,7 +89,7 @@ namespace TelmeRia.Slot.Slot.Slot309.FreeSpins
                 await _progressiveController.ShowUpdateProgressiveStateAsync(token);
             }
 
-            await _spinProgressController.UpdateStateAsync(token: token, autoSpin: false);
+            await _spinProgressController.UpdateStateAsync(token: token, isFS: false);
 
             await _framePulse.StartActionSafeAsync(
                 _actionFactory.Create(WinLineActionType.Starts), token);

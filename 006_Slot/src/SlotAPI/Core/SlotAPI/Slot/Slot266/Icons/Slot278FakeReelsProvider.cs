@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Icons
             }
             else
             {
-                reels = _multiGameConfig.GameConfigs[_config.RegularEngineIndex].FreeSpinConfig.SpinedReels;
+                reels = _multiGameConfig.GameConfigs[_config.RegularEngineIndex].FreeSpinConfig.SpinedReels.Select(r => r.ToArray()).ToArray();
             }
 
             return _reelsPreparer.PrepareReels(reels, _slotParams.Params[_config.RegularEngineIndex]);

@@ -34,7 +34,7 @@ internal class Slot308PopupManager
             _response.Current.freeSpinModeId);
 
         return _popupManager.OpenPopupAsync<Slot308FreeSpinsStartPopupController, StartFreeSpinsPopupDto, Unit>(
-                startPopupDto, token, BlockingActionCommandType.OpenPopupStage, isProvider: true,
+                startPopupDto, token, BlockingActionCommandType.OpenPopupStage, isUnique: true,
                 source: BlockingActionSource.BaseGame);
     }
 
@@ -42,7 +42,7 @@ internal class Slot308PopupManager
     {
         var data = _endFreeSpinsPopupDataProvider.GetPopupData();
         return _popupManager.OpenPopupAsync<Slot308FreeSpinsEndPopupController, EndFreeSpinsPopupDto, Unit>(
-            data, token, BlockingActionCommandType.OpenPopupStage, isProvider: true,
+            data, token, BlockingActionCommandType.OpenPopupStage, isUnique: true,
             source: BlockingActionSource.BaseGame);
     }
 }

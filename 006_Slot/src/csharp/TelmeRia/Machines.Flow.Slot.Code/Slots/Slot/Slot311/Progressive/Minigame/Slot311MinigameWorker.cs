@@ -54,7 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot311.Progressive.Minigame
                 var dto = _popupDataProvider.GetPopupDataWithUpdate();
                 await _popupManager.OpenPopupAsync<Slot311ProgressivePopupWithUpdateController,
                     Slot311ProgressiveStatePopupDto,
-                    Unit>(dto, token, BlockingActionCommandType.GameplayLock, checkBonus: true);
+                    Unit>(dto, token, BlockingActionCommandType.GameplayLock, isUnique: true);
             }
             catch (System.OperationCanceledException)
             {

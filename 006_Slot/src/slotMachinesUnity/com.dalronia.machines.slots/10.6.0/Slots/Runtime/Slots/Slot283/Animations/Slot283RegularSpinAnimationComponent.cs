@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot283.Animations
             return MultiEngineUtils.CreateAnticipationAllEnginesSeriesAction(_reelEngines, _gameConfigs,
                 i => new Slot151SlotStopActionWithManyScatters(_reelEngines[i], _responseHolder.SubViewReels[i],
                     _gameConfigs[i].FreeSpinConfig, _gameConfigs[i].AnticipationConfig, GetRegularSoundModel(),
-                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators, delayTime: 1, i));
+                    MachineEnvironment.AnticipatorActivator[i], _landingAnimators, maxWinIconsOnReel: 1, i));
         }
 
         public AbstractIntervalAction GetAction()
