@@ -24,6 +24,7 @@ namespace ReelsEngine
         public string StaticIconPattern => _staticPattern.Replace("{0}", string.Empty);
         public string AnimatedIconPattern => _animatedPattern.Replace("{0}", string.Empty);
         public string GetName(int iconId) => string.Format(_staticPattern, iconId);
+        public string GetName(int iconId, bool animated) => animated ? GetAnimatedName(iconId) : GetName(iconId);
         public string GetAnimatedName(int iconId) => string.Format(_animatedPattern, iconId);
         public string GetSoundName(int iconId) => "sound_" + GetName(iconId);
     }

@@ -189,6 +189,7 @@ namespace ReelsEngine
         string StaticIconPattern { get; }
         string AnimatedIconPattern { get; }
         string GetName(int iconId);
+        string GetName(int iconId, bool animated);
         string GetSoundName(int iconId);
     }
 

@@ -94,7 +94,7 @@ namespace TelmeRia.Slot.MultiEngine
     }
 
     public static AbstractIntervalAction CreateActicipationAllEnginesParallelAction(
-      IReadOnlyList<ReelEngine> engines,
+      this IReadOnlyList<ReelEngine> engines,
       IReadOnlyCollection<IGameConfig> gameConfigs,
       Func<int, AbstractIntervalAction> singleEngineFunc)
     {
