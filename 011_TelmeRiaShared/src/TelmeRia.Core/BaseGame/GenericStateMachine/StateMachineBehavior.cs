@@ -155,6 +155,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         StateMachineProvider,
         WaitForMinAvailableBalance,
         WalkingIcons,
+        WalkingIconsReSpins,
         WinLines,
         WinsAmountLogic
     }

@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot339FakeReelsProvider>().As<IFakeReelsProvider>().InstancePerLifetimeScope();
 
             builder.Register(c => new Slot339GoodFortuneComponent(
-                                                    c.Resolve<IGameStateMachine<SpinResponse>>(),
+                                                    c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>(),
                                                     50,
                                                     8)).InstancePerLifetimeScope();
 
