@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.Register(c => new InfoTooltipComponent(
                                                   c.Resolve<ITouchAreaProvider>(),
-                                                  objectName: "btn_info")).InstancePerLifetimeScope();
+                                                  buttonId: "btn_info")).InstancePerLifetimeScope();
 
             builder.Register(c => new Slot203JackpotTooltipComponent(
                                         c.Resolve<ITouchAreaProvider>(),
