@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot339FakeReelsProvider>().As<IFakeReelsProvider>().InstancePerLifetimeScope();
 
             builder.Register(c => new Slot339GoodFortuneComponent(
-                                                    c.Resolve<IGameStateMachine<SpinResponse>>(),
+                                                    c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>(),
                                                     50,
                                                     8)).InstancePerLifetimeScope();
 
@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.Register(c => new InfoTooltipComponent(
                                                   c.Resolve<ITouchAreaProvider>(),
-                                                  objectName: "btn_info")).InstancePerLifetimeScope();
+                                                  buttonId: "btn_info")).InstancePerLifetimeScope();
 
             builder.Register(c => new Slot203JackpotTooltipComponent(
                                         c.Resolve<ITouchAreaProvider>(),
