@@ -18,7 +18,6 @@ using Monosyne.Ext.Actions.Move;
 using Monosyne.Ext.Actions.Scale;
 using Slots.Common.Utils.AnimatePropertyActions;
 using Monosyne.Scene.V3;
-using Slots.Common.API.Model.Machine;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Popups.Paytable;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;

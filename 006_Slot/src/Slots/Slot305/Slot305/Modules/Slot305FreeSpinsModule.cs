@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

@@ -1,5 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using ZALVETIA.Common.Model.Utils.Static;
+using ZALVETIA.Common.Services;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

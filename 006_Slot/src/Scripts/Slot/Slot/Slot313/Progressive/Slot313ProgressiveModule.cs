@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 using Autofac;
 using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
 using TelmeRia.Shared.Slot.Components.ProgressAccumulator.Listeners;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;

@@ -11,6 +11,7 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.ShiftedCounter;
 using Slots.Common.Utils;
+using static Slots.Common.Utils.RectangleExtension;
 
 namespace TelmeRia.Slot.Slot.Slot242.Jackpot
 {
