@@ -1,11 +1,13 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic.Workers;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WorkersInfra;
