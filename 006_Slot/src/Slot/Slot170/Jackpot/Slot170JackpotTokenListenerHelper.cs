@@ -4,6 +4,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Common.Events;
 using TelmeRia.Slot.Events.Jackpot;
 using Slots.Common;
+using TelmeRia.Slot.SlotCommon.Slot166;
 
 namespace TelmeRia.Slot.Slot.Slot170.Jackpot
 {

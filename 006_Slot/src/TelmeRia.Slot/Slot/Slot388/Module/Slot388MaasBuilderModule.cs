@@ -2,6 +2,7 @@ using Autofac;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot354.Listener;
 using TelmeRia.Slot.Slot.Slot361.Module;
+using TelmeRia.Slot.Slot.Slot361.Jackpot;
 
 namespace TelmeRia.Slot.Slot.Slot388
 {

@@ -8,6 +8,7 @@ using TelmeRia.Slot.Slot.Slot311.Progressive.StatePopup;
 using Core;
 using Monosyne;
 using Slots.Common.BlockingAction;
+using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot311.Progressive.Minigame
 {
