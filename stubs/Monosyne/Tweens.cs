@@ -34,7 +34,6 @@ namespace Monosyne.Utils.Tweeners
     public static class Quart
     {
         public static float EaseIn(float t, float b, float c) => b + c * t * t * t * t;
-        public static float EaseOut(float t, float b, float c) { t -= 1; return b - c * (t * t * t * t - 1); }
     }
 
     public static class Sine
