@@ -284,20 +284,24 @@ namespace Monosyne.Components
         public T TryFindById<T>(string id) where T : class => Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
         public List<T> FindAllById<T>(string id) where T : class => Descendants().Where(n => n.Id == id).OfType<T>().ToList();
         public List<T> FindByType<T>() => Descendants().OfType<T>().ToList();
+        /// <summary>The nodes whose ids the pattern gives for startIndex, startIndex + 1, ... (up to the first missing). A
+        /// series of which the scene has none (not even the first) is looked up as FindById does: its nodes are made blank
+        /// here, up to SeriesOfBlanks of them.</summary>
         public List<T> FindAllByPattern<T>(string pattern, int startIndex = 0) where T : class
         {
             var result = new List<T>();
+            var blanks = TryFindById<T>(string.Format(pattern, startIndex)) == null;
             for (var i = startIndex; ; i++)
             {
                 var id = string.Format(pattern, i);
-                var node = Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
-                if (node == null) break;
+                var node = blanks ? FindById<T>(id) : TryFindById<T>(id);
+                if (node == null || result.Contains(node)) break;
                 result.Add(node);
             }
             return result;
         }
         public List<AbstractNode> FindAllByPattern(string pattern, int startIndex = 0) => FindAllByPattern<AbstractNode>(pattern, startIndex);
-        /// <summary>The nodes whose ids the pattern gives for startIndex, startIndex + 1, ... (up to the first missing).</summary>
+        /// <summary>As FindAllByPattern.</summary>
         public List<T> GetAllChildByPattern<T>(string pattern, int startIndex = 0) where T : class => FindAllByPattern<T>(pattern, startIndex);
         public T GetFirstChildOfType<T>() => _children.OfType<T>().FirstOrDefault();
         public List<T> GetChildrenOfType<T>() => _children.OfType<T>().ToList();

@@ -40,6 +40,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(121)]
         [InlineData(136)]
         [InlineData(99)]
+        [InlineData(253)]
+        [InlineData(274)]
+        [InlineData(238)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the

@@ -1,4 +1,7 @@
 using Autofac;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 
@@ -7,8 +10,9 @@ namespace TelmeRia.Shared.BootstrapperModules
     /// <summary>
     /// The slot scope of a multi engine slot (several reel engines on one screen): the dynamic state machine slot's
     /// components, with the icon enumerator that spins each engine's own reels, the icons render objects of each
-    /// engine, one lines holder that serves every engine, and the game state machine component that gives each engine its part of the response (a machine whose
-    /// animation engine is one of them registers its own).
+    /// engine, one lines holder that serves every engine, the game state machine component that gives each engine its part of the start response and the spin
+    /// requestor that gives each engine its part of each spin's response, without a bet multiplier (a machine whose animation
+    /// engine is one of them, or that has a multiplier, registers its own).
     /// </summary>
     public class MultiEngineComponentsBuilderModule : DynamicGameStateMachineBuilderModule
     {
@@ -21,6 +25,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<MultiEngineAnimRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.AnimRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().As<TelmeRia.Slot.EnvironmentComponents.LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineGameStateMachineComponent>().As<TelmeRia.Slot.EnvironmentComponents.BaseGameLogicComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineSpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
+            builder.RegisterType<NoMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
         }
     }
 }
