@@ -286,7 +286,7 @@ namespace Monosyne.Components
         public List<T> FindByType<T>() => Descendants().OfType<T>().ToList();
         /// <summary>The nodes whose ids the pattern gives for startIndex, startIndex + 1, ... (up to the first missing). A
         /// series of which the scene has none (not even the first) is looked up as FindById does: its nodes are made blank
-        /// here, up to SeriesOfBlanks of them.</summary>
+        /// here, up to SeriesOfBlanks of them (control nodes, a scene's nodes, where the type asked allows).</summary>
         public List<T> FindAllByPattern<T>(string pattern, int startIndex = 0) where T : class
         {
             var result = new List<T>();
@@ -294,7 +294,8 @@ namespace Monosyne.Components
             for (var i = startIndex; ; i++)
             {
                 var id = string.Format(pattern, i);
-                var node = blanks ? FindById<T>(id) : TryFindById<T>(id);
+                var node = !blanks ? TryFindById<T>(id)
+                    : typeof(T).IsAssignableFrom(typeof(ControlNode)) ? FindById<ControlNode>(id) as T : FindById<T>(id);
                 if (node == null || result.Contains(node)) break;
                 result.Add(node);
             }
@@ -445,6 +446,27 @@ namespace Monosyne.Scene.V3
             node.Id = id;
             node.IsPlaceholder = true;
             return node;
+        }
+
+        /// <summary>A scene in plain form (JSON: {"children": [{"id": "...", "children": [...]}, ...]}): a blank root of the
+        /// type, with blank control nodes of the ids given as its children, theirs as theirs.</summary>
+        public static object MakeScene(Type type, string id, System.IO.Stream plainForm)
+        {
+            if (!(Make(type, id) is GameComponent root)) return null;
+            using (var document = System.Text.Json.JsonDocument.Parse(plainForm))
+                AddPlainChildren(root, document.RootElement);
+            return root;
+        }
+
+        private static void AddPlainChildren(GameComponent parent, System.Text.Json.JsonElement element)
+        {
+            if (!element.TryGetProperty("children", out var children)) return;
+            foreach (var child in children.EnumerateArray())
+            {
+                var node = (AbstractNode)Make(typeof(ControlNode), child.TryGetProperty("id", out var childId) ? childId.GetString() : null);
+                parent.AddChild(node);
+                AddPlainChildren(node, child);
+            }
         }
 
         private static Type ConcreteFor(Type type)

@@ -38,6 +38,10 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
             base.Initialize();
         }
 
+        /// <summary>As the free spins begin: waiting for every engine's reels to stop.</summary>
+        protected override AbstractIntervalAction GetBeginFreeSpinsEnterAction() =>
+            MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i => new WaitForSlotStop(_reelEngines[i]));
+
         protected override AbstractIntervalAction CreateStartSpinAnimation(ISpinConfig spinConfig)
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
