@@ -1,8 +1,7 @@
 // Stand-in for the Monosyne engine's older drawing API that the debug console uses: drawable game components,
 // the sprite batch manager with its state stack, glyph maps and their text render parameters, effects, the
 // content manager over a storage, the debug lines. Plain: nothing is drawn; a glyph map measures text by its
-// letters (a fixed size each), the batch manager keeps its pushed states; the content manager loads a scene that its
-// storage holds in plain form (<scene>.json: the tree of its nodes' ids) as blank nodes with those ids.
+// letters (a fixed size each), the batch manager keeps its pushed states.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,15 +68,6 @@ namespace Monosyne.Content
         public T Load<T>(string assetName, Stream stream)
         {
             if (typeof(T) == typeof(GlyphMap)) return (T)(object)new GlyphMap(assetName);
-            // A scene that is here in plain form (<scene>.json beside where the scene would be): its nodes, blank.
-            if (typeof(Monosyne.Components.GameComponent).IsAssignableFrom(typeof(T)))
-            {
-                using (var plainForm = OpenStream(assetName + ".json"))
-                {
-                    if (plainForm != null && Monosyne.Scene.V3.Placeholder.MakeScene(typeof(T), Path.GetFileNameWithoutExtension(assetName), plainForm) is T scene)
-                        return scene;
-                }
-            }
             return default(T);
         }
 

@@ -448,27 +448,6 @@ namespace Monosyne.Scene.V3
             return node;
         }
 
-        /// <summary>A scene in plain form (JSON: {"children": [{"id": "...", "children": [...]}, ...]}): a blank root of the
-        /// type, with blank control nodes of the ids given as its children, theirs as theirs.</summary>
-        public static object MakeScene(Type type, string id, System.IO.Stream plainForm)
-        {
-            if (!(Make(type, id) is GameComponent root)) return null;
-            using (var document = System.Text.Json.JsonDocument.Parse(plainForm))
-                AddPlainChildren(root, document.RootElement);
-            return root;
-        }
-
-        private static void AddPlainChildren(GameComponent parent, System.Text.Json.JsonElement element)
-        {
-            if (!element.TryGetProperty("children", out var children)) return;
-            foreach (var child in children.EnumerateArray())
-            {
-                var node = (AbstractNode)Make(typeof(ControlNode), child.TryGetProperty("id", out var childId) ? childId.GetString() : null);
-                parent.AddChild(node);
-                AddPlainChildren(node, child);
-            }
-        }
-
         private static Type ConcreteFor(Type type)
         {
             lock (Concrete)
