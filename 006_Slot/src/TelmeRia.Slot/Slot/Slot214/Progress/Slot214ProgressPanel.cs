@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.PAR;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;

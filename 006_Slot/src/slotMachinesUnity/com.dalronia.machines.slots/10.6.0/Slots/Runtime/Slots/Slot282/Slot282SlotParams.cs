@@ -1,21 +1,15 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.Conditions;
-using TelmeRia.Core.ReelEngineBase;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.SlotCommon.DefaultGame.Slot323;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282.Regular;
-using TelmeRia.Shared.Slot.SlotCommon.Slot323.Regular;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.DefaultGame.Slot141;
-using TelmeRia.Slot.SlotCommon.Slot323;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
-using IReelConfig = TelmeRia.Core.ReelEngineBase.IReelConfig;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 namespace TelmeRia.Slot.Slot.Slot282
 {
