@@ -9,6 +9,9 @@ namespace Slots.Common.Managers.TotalRewardSocial
 		Platinum,
 		Diamond,
 		RoyalDiamond,
-		BlackDiamond
+		BlackDiamond,
+		// the names another version gives the royal and black diamond tiers (SuperBonusScreen: VIP -> "tpRoyal", YellowDiamond -> "tpBlack")
+		VIP = RoyalDiamond,
+		YellowDiamond = BlackDiamond
 	}
 }

@@ -6,7 +6,6 @@ using TelmeRia.Slot.Components.ProgressPanel;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using IConditionProvider = TelmeRia.Core.Conditions.IConditionProvider;
-using Slot111PuzzleEvents = TelmeRia.Shared.Slot.PuzzleEvents.Events.Slot111PuzzleEvents;
 
 namespace TelmeRia.Slot.Slot.Slot185.Progress
 {

@@ -1,5 +1,4 @@
 using System;
-using ZALVETIA.Common.Networking.Async;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

@@ -13,7 +13,6 @@ namespace TelmeRia.Slot.Slot.Slot390.Module
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
-    using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Input.Provider;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Paytable;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;

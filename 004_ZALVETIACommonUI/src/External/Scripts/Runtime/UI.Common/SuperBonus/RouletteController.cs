@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Model.Utils.Static;
-using ZALVETIA.Common.Services;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
@@ -56,7 +54,7 @@ namespace ZALVETIA.Common.UI.UserInterface.SuperBonus
             _ballOriginalPosition = ball.Position;
             _ballRotationPosition = ballRotationPosition;
 
-            _activator = new ActionActivator(Game.FramePulse);
+            _activator = new ActionActivator(_ballAnimStates.Game.FramePulse);
             _sequence = new MutableSequenceAction();
         }
 
@@ -343,7 +341,7 @@ namespace ZALVETIA.Common.UI.UserInterface.SuperBonus
             _roulette.InnerSpeed = 0;
             _roulette.OuterSpeed = 0;
 
-            _activator = new ActionActivator(Game.FramePulse);
+            _activator = new ActionActivator(_ballAnimStates.Game.FramePulse);
             _sequence = new MutableSequenceAction();
         }
     }

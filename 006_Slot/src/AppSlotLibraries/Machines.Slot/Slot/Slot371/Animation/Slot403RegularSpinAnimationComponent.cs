@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Shared.Slot.SlotCommon.Actions.SlotStop.Anticipation;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -1,10 +1,7 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.Footer;
-using TelmeRia.Shared.Slot.Footer.SpinButtons.Regular;
-using TelmeRia.Shared.SlotFastSpin.Footer;
 using TelmeRia.Slot.Footer.SpinButtons.Regular;
 using TelmeRia.Slot.Slot.Slot360;
-using TelmeRia.Slot.Slot.Slot360.Footer;
 using TelmeRia.Slot.Slot.Slot361.Footer;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
