@@ -1,7 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {
     using System.Collections.Generic;
-    using TelmeRia.Shared.Slot.Common.ReferenceObjects;
+    using TelmeRia.Slot.Components.ReferenceAnimation;
     using Monosyne;
     using Monosyne.Graphics;
     using Monosyne.Scene.V3;

@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {
-    using TelmeRia.Shared.Slot.Common.ReferenceObjects;
+    using TelmeRia.Slot.Components.ReferenceAnimation;
 
     public class Slot178ReferenceFlyingObject : ReferenceSceneObject
     {
