@@ -125,6 +125,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         Slot315,
         Slot317,
         Slot320,
+        Slot321StateMachine,
         Slot333,
         Slot336,
         Slot339,
