@@ -84,7 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot273 {
             => _conditionProvider.GetCondition<Core.Conditions.IResponseCondition<Core.ReelNetAPI.SpinResponse>>(key);
 
         private IActivityEngineDetector CreateActivityConditionDetector(Core.Conditions.IResponseCondition<Core.ReelNetAPI.SpinResponse> condition) {
-            return new Shared.Slot.MultiEngine.ActivityDetectors.ActivityConditionEngineAdapter(condition);
+            return new ActivityConditionEngineAdapter(condition);
         }
     }
 }

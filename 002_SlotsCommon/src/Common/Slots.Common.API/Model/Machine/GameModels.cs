@@ -59,7 +59,9 @@ namespace Slots.Common.API.Model.Machine
 		[Value("UNDEFINED")]
 		Undefined = 2,
 		[Value("ALREADY_RATED")]
-		ALREADY_RATED = 3
+		ALREADY_RATED = 3,
+		// no rate status (a level reward that asks for no rating); the number is a guess
+		None = 4
 	}
 	public enum WheelFeatureMode
 	{

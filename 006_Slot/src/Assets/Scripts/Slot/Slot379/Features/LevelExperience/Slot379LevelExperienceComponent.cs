@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.LevelExperience
                 && LevelUpdate.LevelUpdateRewards != null
                 && LevelUpdate.LevelUpdateRewards != UserLevelUpdateRewardsInfoModel.Empty)
             {
-                EventAggregator.SendMessage(new Shared.Slot.Events.ExtraWinEvents.LevelReward(new Awaiter<bool>(false),
+                EventAggregator.SendMessage(new LevelReward(new Awaiter<bool>(false),
                    new Slots.Common.Slot.Model.LevelRewards { rewardCointAmount = LevelUpdate.LevelUpdateRewards.TotalReward },
                    new Slots.Common.API.Model.Machine.BoostLevelUpInfo(), Slots.Common.API.Model.Machine.RateStatus.None));
             }
