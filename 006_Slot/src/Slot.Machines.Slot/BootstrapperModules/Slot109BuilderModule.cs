@@ -13,6 +13,7 @@ using TelmeRia.Slot.ReferenceAnticipators;
 using TelmeRia.Slot.Slot.Slot109;
 using TelmeRia.Slot.Slot.Slot109.Response;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using Monosyne;
 using ReelsEngine;
 using Slots.Common.Utils;

@@ -91,9 +91,9 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             //asyncRequest
-            builder.RegisterDecorator<SlotAsyncSpinRequestorDecorator, ISpinRequestor<ReelNetAPI.SpinResponse>>();
+            builder.RegisterDecorator<SlotAsyncSpinRequestorDecorator, ISpinRequestor<TelmeRia.Core.ReelNetAPI.SpinResponse>>();
             builder
-                .RegisterDecorator<Slot167SpinRequestorDecorator, ISpinRequestor<ReelNetAPI.SpinResponse>>();
+                .RegisterDecorator<Slot167SpinRequestorDecorator, ISpinRequestor<TelmeRia.Core.ReelNetAPI.SpinResponse>>();
 
             builder.RegisterType<MultiEngineRightIconModelWithoutRecreationComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
 
@@ -101,7 +101,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .RegisterType<Slot167IconEnumeratorComponent>().As<IconEnumeratorComponent>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot167ReelEngineComponent>().As<ReelEngineComponentBase>().InstancePerLifetimeScope();
-            builder.RegisterType<Slot167ResponseProviderFactory>().As<ReelNetAPI.IProviderFactory>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot167ResponseProviderFactory>().As<TelmeRia.Core.ReelNetAPI.IProviderFactory>().InstancePerLifetimeScope();
             builder
                 .RegisterType<DefaultEngineHelper>()
                 .AsSelf()
@@ -125,7 +125,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<DeinitializeIconsVideoComponent>().InstancePerLifetimeScope().WithParameter(TypedParameter.From(20));
 
-            builder.Register(c => new Slot167AlternativeFreeSpinsBgSoundComponent(c.Resolve<IGameStateMachine<ReelNetAPI.SpinResponse>>(),
+            builder.Register(c => new Slot167AlternativeFreeSpinsBgSoundComponent(c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>>(),
                 c.Resolve<SlotStateListenerComponent>(), "reels_spin_0")).InstancePerLifetimeScope();
 
             builder

@@ -324,7 +324,7 @@ namespace TelmeRia.Slot.Slot.Slot109 {
                 }
             }
 
-            MachineEnvironment.ReelEngine.CreateStickyWildIconEntity(data.Reel);
+            MachineEnvironment.ReelEngine.CreateStickyWildIconEntity(data.Reel, 0, 15);
             StartStickyWilds();
             data.IsSticky = true;
         }

@@ -108,6 +108,12 @@ namespace TelmeRia.Slot.Slot.Slot112.Animations
             return CreateSlotStopAction(current, spinConfig, soundModel);
         }
 
+        /// <summary>Whether the re-spins came within free spins that go on after them.</summary>
+        private static bool FreeSpinWasNotInterrupted(SpinResponse current, SpinResponse previous)
+        {
+            return previous != null && previous.CurrentFreeSpins > 0 && current.CurrentFreeSpins > 0;
+        }
+
         private AbstractIntervalAction StopToRespinsAnimation(SpinResponse current)
         {
             return CreateStartSpinAnimation(MachineEnvironment.GameConfig.FreeSpinConfig);

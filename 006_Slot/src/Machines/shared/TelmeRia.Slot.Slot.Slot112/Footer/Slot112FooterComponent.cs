@@ -143,7 +143,7 @@ namespace TelmeRia.Slot.Slot.Slot112.Footer
             var current = _stateMachine.GetStop().CurrentResponse;
             if (!_suspendWinAmountUpdate || previous == null || previous.miniGameId != 12 || current.miniGameId != 13)
             {
-                _footer.SetWin(message.Count, message.FreeSpinsAmount);
+                _footer.SetWin(message.Count, (long)message.FreeSpinsAmount);
             }
         }
 

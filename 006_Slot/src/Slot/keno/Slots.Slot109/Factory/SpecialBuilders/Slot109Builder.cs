@@ -7,6 +7,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.StickyIcons;
 using TelmeRia.Slot.Slot.Slot109;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -4,6 +4,7 @@ using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Slot.Factory.Components.Bootstrapper;
 using TelmeRia.Shared.Slot.Factory.Components.Bootstrapper.RegistrationBuilder;
+using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using Slots.Common.FeatureChecker;
 
@@ -165,6 +166,15 @@ namespace TelmeRia.Slot.Factory.Components
             _registrationCollection.MoveBefore<T, TBefore>("", "");
 
             return this;
+        }
+
+        /// <summary>The line animation components (regular spin, bonus, scatter, free spins) go after TAfter, in their order.</summary>
+        public SlotBootstrapper MoveAnimationsAfter<TAfter>()
+        {
+            return MoveAfter<FreeSpinAnimationComponent, TAfter>()
+                .MoveAfter<ScatterAnimationComponent, TAfter>()
+                .MoveAfter<BonusAnimationComponent, TAfter>()
+                .MoveAfter<RegularSpinAnimationComponent, TAfter>();
         }
 
         public SlotBootstrapper MoveBeforeNamed<T, TAfter>(string componentName = "", string beforeComponentName = "")

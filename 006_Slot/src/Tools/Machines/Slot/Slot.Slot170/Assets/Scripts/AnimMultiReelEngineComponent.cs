@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot170
                         .ToList());
 
                 SetViewReels(ReelEngines[AnimEngineIndex], visibleReels.ToList());
-                SetActiveAnimEngine();
+                SetActiveAnimEngine(true);
             }
 
             if (previousResponse.ReSpinCount > 0 && currentResponse.ReSpinCount == 0)
