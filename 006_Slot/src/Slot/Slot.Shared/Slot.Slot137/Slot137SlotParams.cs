@@ -19,11 +19,11 @@ namespace TelmeRia.Slot.Slot.Slot137
         protected override Monosyne.Size ViewReelsSize => new Monosyne.Size(5, 3);
 
         public Slot137SlotParams()
-	        : base(engineCount:4, 
-		        reelCount:5, rowsCount:3)
+	        : base(4, 
+		        5, 3)
         {
 	        FooterType = FooterType.Free;
-            BonusIcons = new List<ReelsEngine.IconDescr>();
+            BonusIcons = new List<global::ReelsEngine.IconDescr>();
         }
 
         /// <inheritdoc />
@@ -44,9 +44,9 @@ namespace TelmeRia.Slot.Slot.Slot137
 	        {
 		        ReelCount = 5,
 		        LineCount = rowsCount,
-		        ScatterIcons = new List<ReelsEngine.IconDescr> { new ReelsEngine.IconDescr(1, 1) },
-		        WildIcons = new List<ReelsEngine.IconDescr> { new ReelsEngine.IconDescr(2, 1) },
-		        BonusIcons = new List<ReelsEngine.IconDescr>(),
+		        ScatterIcons = new List<global::ReelsEngine.IconDescr> { new global::ReelsEngine.IconDescr(1, 1) },
+		        WildIcons = new List<global::ReelsEngine.IconDescr> { new global::ReelsEngine.IconDescr(2, 1) },
+		        BonusIcons = new List<global::ReelsEngine.IconDescr>(),
 		        ResourceConvention = new MultiEngineResourceNameConvention()
 	        };
         }
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot137
 			ReelMappings.Add(new MultiEngineReelMapping(
 				new Monosyne.Rectangle(0, 0, 5, 3),
 				ViewReelsSize,
-				new WinLinesMapping(specialLineIndex:0, winLinesOffset:50),
+				new WinLinesMapping(0, 50),
 				new AlwaysActiveEngineDetector()));
 		}
 

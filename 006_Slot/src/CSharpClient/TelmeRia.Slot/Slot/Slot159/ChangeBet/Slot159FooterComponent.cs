@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot159.ChangeBet
 		{
 			base.Initialize();
 			
-			Footer.SetBetManager(MachineEnvironment.BetManager);
+			((FooterWithChangeBetRequest)Footer).SetBetManager(MachineEnvironment.BetManager);
 		}
 	}
 }
