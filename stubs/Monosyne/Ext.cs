@@ -90,6 +90,9 @@ namespace Monosyne.Ext
             => new Monosyne.Ext.Actions.Move.MoveToPosition(node, target, durationInMilliseconds);
         public static Monosyne.Ext.Actions.Move.MoveToPosition GetMoveAction(this Monosyne.Scene.V3.AbstractNode node, Monosyne.Scene.V3.AbstractNode target, float durationInMilliseconds)
             => new Monosyne.Ext.Actions.Move.MoveToObject(node, target, durationInMilliseconds);
+        /// <summary>Moves the node along a quadratic Bezier curve (start, control, end) and finishes when it is there.</summary>
+        public static Task QuadraticBezierMoveAsync(this Monosyne.Scene.V3.AbstractNode node, float durationInMilliseconds, Vector2D start, Vector2D control, Vector2D end)
+            => new Monosyne.Ext.Actions.QuadraticBezierMoveAction(node, durationInMilliseconds, start, control, end).StartActionAsync(node.Game.FramePulse);
         /// <summary>Runs the action on the frame pulse (the action-first form of IFramePulse.StartActionAsync).</summary>
         public static Task<bool> StartActionAsync(this Monosyne.Actions.AbstractAction action, IFramePulse framePulse, CancellationToken token = default(CancellationToken))
             => framePulse.StartActionAsync(action, token);

@@ -180,6 +180,20 @@ namespace Monosyne.Ext.Actions
         protected override bool Update(float elapsedTime, float lastUpdateTime) { _model.Opacity = _to; return true; }
     }
 
+    /// <summary>Moves a node from a start position to an end position along a quadratic Bezier curve bent towards a
+    /// control position; the stand-in puts it at the end position when run.</summary>
+    public class QuadraticBezierMoveAction : Monosyne.Ext.Actions.Move.MoveToPosition
+    {
+        private readonly Vector2D _start;
+        public QuadraticBezierMoveAction(Monosyne.Scene.V3.AbstractNode node, float durationInMilliseconds, Vector2D start, Vector2D control, Vector2D end)
+            : base(node, end, durationInMilliseconds)
+        {
+            _start = start;
+            WithInterpolateFunction((a, b, t) => Vector2D.SquaredBezierInterpolation(a, control, b, t));
+        }
+        protected override Vector2D StartPosition() => _start;
+    }
+
     /// <summary>A sequence that actions are added to after it is made.</summary>
     public class MutableSequenceAction : SequenceInterval
     {

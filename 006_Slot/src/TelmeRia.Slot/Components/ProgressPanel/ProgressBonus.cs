@@ -33,6 +33,13 @@ namespace TelmeRia.Slot.Components.ProgressPanel
             return this;
         }
 
+        /// <summary>Adds the minigame ids that start this bonus.</summary>
+        public ProgressBonus WithIds(IEnumerable<int> bonusIds)
+        {
+            BonusIds.AddRange(bonusIds);
+            return this;
+        }
+
         public virtual void InitializeData(MachineEnvironment machineEnvironment)
         {
 #pragma warning disable CS0618 // the popups of the progress bonuses take the requestor over the machine's scatter request

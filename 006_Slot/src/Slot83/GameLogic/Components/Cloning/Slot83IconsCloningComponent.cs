@@ -99,12 +99,12 @@ namespace TelmeRia.Slot.Slot.Slot83
         public override void Subscribe()
         {
             base.Subscribe();
-            _stateMachine.GetResponseState(Slot83GmStates.RespinRecovery).Entered += RespinRecoveryOnParamedEntered;
+            _stateMachine.GetResponseState(Slot83StateMachineStates.RespinRecovery).Entered += RespinRecoveryOnParamedEntered;
         }
 
         public override void Unsubscribe()
         {
-            _stateMachine.GetResponseState(Slot83GmStates.RespinRecovery).Entered -= RespinRecoveryOnParamedEntered;
+            _stateMachine.GetResponseState(Slot83StateMachineStates.RespinRecovery).Entered -= RespinRecoveryOnParamedEntered;
             base.Unsubscribe();
         }
 
