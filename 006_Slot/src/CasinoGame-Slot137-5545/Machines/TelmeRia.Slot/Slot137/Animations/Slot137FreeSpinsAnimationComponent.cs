@@ -9,7 +9,6 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
-using TelmeRia.Slot.Base;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Events.RespinEvents;
