@@ -34,6 +34,13 @@ namespace TelmeRia.Slot.Wheel
 
         public IReadOnlyList<IWheelSector> Sectors => WheelController.Sectors;
 
+        /// <summary>The wheel controller's state changes (its rotation states: acceleration, drop, ...).</summary>
+        public event Action<IWheelState> StateChanged
+        {
+            add => WheelController.StateChanged += value;
+            remove => WheelController.StateChanged -= value;
+        }
+
         public virtual void Initialize()
         {
             WheelController = new WheelController(_framePulse, CreateSectors(), CreateStates(), CreateSectorDetector(),

@@ -20,7 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot180.RandomFeatures
         IListener<SlotEvents.BonusFinished>, IListener<SlotEvents.BonusCanceled>
     {
         public Slot180RespinComponent()
-            : base(Slots.Common.API.Model.Machine.RandomFeatureType.respins)
+            : base(Slots.Common.API.Model.Machine.RandomFeatureType.RESPIN)
         {
         }
 

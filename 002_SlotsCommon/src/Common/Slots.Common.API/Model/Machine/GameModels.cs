@@ -72,6 +72,7 @@ namespace Slots.Common.API.Model.Machine
 	{
 		STANDARD,
 		LONG,
-		NUDGING
+		NUDGING,
+		CustomRandom
 	}
 }

@@ -155,7 +155,7 @@ namespace TelmeRia.Slot.Slot.Slot237.KeyIndicator
 
         public void Handle(TelmeRia.Shared.Slot.Events.SlotEvents.ProgressiveBonusCompleted message)
         {
-            var startGameResponse = MachineEnvironment.Game.ResponseConverter
+            var startGameResponse = MachineEnvironment.ResponseConverter
                 .Convert<Slots.Common.API.Model.Machine.StartGameResponse, TelmeRia.Core.ReelNetAPI.StartGameResponse>(message.StartGame);
 
             MachineEnvironment.ResponseWrapper.REStartGameResponse = startGameResponse;

@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot180.RandomFeatures
         private SlotPopupController slotPopupController;
         
         public Slot180CashPayPopupComponent()
-            : base(RandomFeatureType.Global)
+            : base(RandomFeatureType.CASH_PAY)
         {
         }
 
