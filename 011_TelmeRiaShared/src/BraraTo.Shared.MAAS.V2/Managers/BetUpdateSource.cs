@@ -9,6 +9,7 @@ namespace TelmeRia.Shared.Managers
         AVERAGE_BET = 4,
         PlayerDirectly = 5,
         GameLogic = 6,
-        FromOther = 7
+        FromOther = 7,
+        ClientUi = 8
     }
 }

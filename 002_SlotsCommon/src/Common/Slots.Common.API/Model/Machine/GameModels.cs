@@ -21,7 +21,8 @@ namespace Slots.Common.API.Model.Machine
 		FINISH_PROGRESSIVE = 6,
 		FREE_SPINS = 7,
 		JACKPOT = 8,
-		MULTIPLIER = 9
+		MULTIPLIER = 9,
+		Super = 10
 	}
 	public enum BonusPrizeType
 	{

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Shared.Slot.Events.Jackpot;
+using TelmeRia.Shared.Slot.Events;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Slot.Slot.Slot221.Bonus;

@@ -27,5 +27,11 @@ namespace TelmeRia
 
             return BonusState.Open;
         }
+
+        /// <summary>Whether the server's answer is the bonus game's last one (the game is closed).</summary>
+        public static bool IsLast(this BonusLevelResponse response)
+        {
+            return response.GetBonusState() == BonusState.Closed;
+        }
     }
 }
