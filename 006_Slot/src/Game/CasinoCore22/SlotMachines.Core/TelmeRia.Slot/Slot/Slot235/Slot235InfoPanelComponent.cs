@@ -8,14 +8,13 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.Slot.Slot235.Characters;
-using TelmeRia.Slot.Sounds;
-using TelmeRia.Slot.SpinResult;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using FreeSpinsEvents = TelmeRia.Core.EventArgs.FreeSpins;
+using Start = TelmeRia.Slot.Events.RespinEvents.Start;
 
 namespace TelmeRia.Slot.Slot.Slot235
 {
