@@ -42,6 +42,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.FakeCounting,       FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.Custom,             CustomUpdateBehaviorInfra               },
                 { JackpotUpdateBehavior.OnSpinEnd,          RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Default,            RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -49,6 +50,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Static,          RegisterTextStructureInfra              },
                 { JackpotItemStructureType.Custom,          RegisterCustomStructureInfra            },
                 { JackpotItemStructureType.StandardJPT,     RegisterCustomStructureInfra            },
+                { JackpotItemStructureType.JackpotComplex,  RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Fancy,           RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -57,6 +60,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.PaytableIcons,                     RegisterPaytableIconsSourceInfra        },
                 { JackpotDataSource.Custom,                            RegisterCustomSourceInfra               },      
                 { JackpotDataSource.LocalControlled,                   RegisterCustomSourceInfra               },
+                { JackpotDataSource.Server,                            RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.Persistent,                        RegisterFeatureMessageSourceInfra       },
             };
         }
 

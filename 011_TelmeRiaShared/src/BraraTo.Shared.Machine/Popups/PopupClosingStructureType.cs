@@ -17,19 +17,14 @@ namespace TelmeRia.Shared.Popups
         CollapsingWin,
         Combined,
         ConfirmAnyWay,
-        Default,
         DefaultDelegate,
         DefaultWithNextPopup,
-        DeferredExceptForCollection,
         EmojiifyPopErrorFix,
         Extended,
         Immediately,
         InstantClose,
         LogoAnimationCompletion,
-        Manual,
         Merged,
-        Monoblock,
-        Moscow,
         NextAfterPreviousClosed,
         NoButton,
         None,
@@ -40,23 +35,14 @@ namespace TelmeRia.Shared.Popups
         Paytable,
         Regular,
         Separate,
-        SeparateButtonAndOverlay,
-        SeparateVisibleTimer,
         Separated,
         SeparatedAndBlockSpin,
         SeparatedAndSpinAllowed,
-        Sequential,
         SingleAction,
-        SkipCloseAnimation,
         Slot,
-        Slot401,
-        Subscription,
         Test,
         TransitionEffect,
-        Unite,
         Window,
-        WithShowAndClosingScatIconAnimation,
-        WithShowOnly,
         WithTransitionBeforeStart,
 
         // other versions' names of the same closings
@@ -76,6 +62,23 @@ namespace TelmeRia.Shared.Popups
         ThemeAutoClose = AutoClose,
         Unskippable = AutoClose,
         // machine 367's re-spins popups: the start popup's controller that it registers is the ButtonClose one
-        SingleStructure = ButtonClose
+        SingleStructure = ButtonClose,
+        // the Maas machines' own names (367 and 414 jackpots, 349, 355, 361, 377, 401, 409 free spins, re-spins and
+        // jackpot popups; guesses, nothing in the sources tells them apart): closed by the player (its button, the
+        // button or the overlay, manually), as JackpotPopupModule's default; a visible timer closes it itself
+        Default = ButtonClose,
+        DeferredExceptForCollection = ButtonClose,
+        Manual = ButtonClose,
+        Monoblock = ButtonClose,
+        Moscow = ButtonClose,
+        SeparateButtonAndOverlay = ButtonClose,
+        Sequential = ButtonClose,
+        SkipCloseAnimation = ButtonClose,
+        Slot401 = ButtonClose,
+        Subscription = ButtonClose,
+        Unite = ButtonClose,
+        WithShowAndClosingScatIconAnimation = ButtonClose,
+        WithShowOnly = ButtonClose,
+        SeparateVisibleTimer = AutoClose
     }
 }
