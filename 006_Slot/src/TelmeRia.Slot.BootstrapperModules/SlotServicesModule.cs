@@ -50,6 +50,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<MachineRequestProviderFactory>().As<IMachineRequestProviderFactory>().SingleInstance();
             builder.RegisterType<MachineServiceFacade>().As<IMachineServiceFacade>().SingleInstance();
             builder.RegisterType<NetAPIProviderFactory>().As<Core.ReelNetAPI.IProviderFactory>().SingleInstance();
+            // the Maas machines' provider registrars read the start answer, once turned into the machine service's, with it
+            builder.RegisterType<TelmeRia.Slot.ReelNetAPI.Providers.StartGameResponseProvider>().SingleInstance();
 
             builder.RegisterType<ReelsGameFactory>().OnActivating(e => e.Context.Resolve<ScreenManager>()).ExternallyOwned();
             builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();

@@ -77,7 +77,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Mo
 	        builder.RegisterType<SocialJackpotBonusDataController>().InstancePerLifetimeScope().WithParameter(TypedParameter.From(_socialJackpotInstanceIds)).WithParameter(
 		        ResolvedParameter.ForNamed<ISocialJackpotDataProvider>(_socialJackpotDependencyConstant)
 	        ).Named<ISocialJackpotBonusDataController>(_socialJackpotDependencyConstant);
-	        builder.RegisterType<SocialJackpotBonusProvider>().As<ISocialJackpotBonusConvertor>().InstancePerLifetimeScope();
+	        builder.RegisterType<SocialJackpotBonusProvider>().AsSelf().As<ISocialJackpotBonusConvertor>().InstancePerLifetimeScope();
         }
 
         private void RegisterComponents(ContainerBuilder builder)
