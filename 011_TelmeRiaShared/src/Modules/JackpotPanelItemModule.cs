@@ -43,6 +43,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Custom,             CustomUpdateBehaviorInfra               },
                 { JackpotUpdateBehavior.OnSpinEnd,          RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Default,            RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.SetTimer,           RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -52,6 +53,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.StandardJPT,     RegisterCustomStructureInfra            },
                 { JackpotItemStructureType.JackpotComplex,  RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Fancy,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Full,            RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -62,6 +64,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.LocalControlled,                   RegisterCustomSourceInfra               },
                 { JackpotDataSource.Server,                            RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Persistent,                        RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.MaasApi,                           RegisterFeatureMessageSourceInfra       },
             };
         }
 
