@@ -101,15 +101,15 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot74Builder(b))).Keyed<IComponentsBuilderFactory>(74);
             builder.Register(c => new SlotBuilderFactory(b => new Slot99Builder(b))).Keyed<IComponentsBuilderFactory>(99);
             builder.Register(c => new SlotBuilderFactory(b => new Slot119Builder(b))).Keyed<IComponentsBuilderFactory>(119);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot355.Module.Slot355MaasModule>())).Keyed<IComponentsBuilderFactory>(355);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot377.Module.Slot377MaasModule>())).Keyed<IComponentsBuilderFactory>(377);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot401.Module.Slot401MaasModule>())).Keyed<IComponentsBuilderFactory>(401);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot411.Slot411MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot377.Module.Slot377MaasModule>())).Keyed<IComponentsBuilderFactory>(411);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot349.Slot349MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot349.Module.Slot349MaasModule>())).Keyed<IComponentsBuilderFactory>(349);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot361.Module.Slot361MaasModule>())).Keyed<IComponentsBuilderFactory>(361);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot367.Module.Slot367MaasModule>())).Keyed<IComponentsBuilderFactory>(367);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot409.Module.Slot409MaasModule>())).Keyed<IComponentsBuilderFactory>(409);
-            builder.Register(c => new MachineServicesBuilderFactory(new TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory(), b => b.RegisterModule<TelmeRia.Slot.Slot.Slot367.Module.Slot367MaasModule>())).Keyed<IComponentsBuilderFactory>(414);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot411.Slot411MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(411);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot349.Slot349MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(349);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(361);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(414);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
         }
     }

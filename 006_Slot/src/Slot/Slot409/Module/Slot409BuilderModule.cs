@@ -75,6 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Module
 
             builder.RegisterModule<Slot409BaseGameModule>();
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot409.Module.Slot409MaasModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<Slot409StateMachineModule>();
 

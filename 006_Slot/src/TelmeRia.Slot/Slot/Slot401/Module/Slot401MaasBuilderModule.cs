@@ -93,6 +93,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Module
 		{
 			base.Load(builder);
 			builder.RegisterModule<MaasCommonSlotBuilderModule>();
+			builder.RegisterModule<TelmeRia.Slot.Slot.Slot401.Module.Slot401MaasModule>();
 			builder.RegisterModule<PaytableModule>();
 			builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>().As<PaytablePopupController>().ExternallyOwned();
 			builder.RegisterType<Slot401ConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();

@@ -94,6 +94,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Module
             base.Load(builder);
             
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot377.Module.Slot377MaasModule>();
             builder.Register(c => new InfoTooltipComponent(c.Resolve<ITouchAreaProvider>(), "tooltip_btn"))
                 .InstancePerLifetimeScope();
             

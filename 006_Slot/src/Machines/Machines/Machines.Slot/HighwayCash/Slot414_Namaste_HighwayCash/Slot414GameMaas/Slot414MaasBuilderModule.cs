@@ -116,6 +116,7 @@ namespace TelmeRia.Slot.Slot.Slot414.Module
         .As<IStartSlotPopupValidator>()
         .InstancePerLifetimeScope();
       builder.RegisterModule<MaasCommonSlotBuilderModule>();
+      builder.RegisterModule<TelmeRia.Slot.Slot.Slot367.Module.Slot367MaasModule>();
       builder.Register(c => new InfoTooltipComponent(c.Resolve<ITouchAreaProvider>(), "tooltip_btn"))
         .InstancePerLifetimeScope();
       builder.RegisterType<Slot414ConditionRegistrar>()

@@ -100,6 +100,7 @@ namespace TelmeRia.Slot.Slot.Slot349.Module
 				builder.RegisterModule<StartSlotPopupModule>();
 
 				builder.RegisterModule<MaasCommonSlotBuilderModule>();
+				builder.RegisterModule<TelmeRia.Slot.Slot.Slot349.Module.Slot349MaasModule>();
 				
 				builder.RegisterModule<PaytableModule>();
 				builder

@@ -87,6 +87,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Module
                 .As<IStartSlotPopupValidator>()
                 .InstancePerLifetimeScope();
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot355.Module.Slot355MaasModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()
                 .As<PaytablePopupController>()

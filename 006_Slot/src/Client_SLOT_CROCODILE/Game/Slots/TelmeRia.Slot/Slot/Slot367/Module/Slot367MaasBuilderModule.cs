@@ -100,6 +100,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Module
                 .InstancePerLifetimeScope();
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot367.Module.Slot367MaasModule>();
             builder.Register(c => new InfoTooltipComponent(c.Resolve<ITouchAreaProvider>(), "tooltip_btn")).
                 InstancePerLifetimeScope();
 

@@ -96,6 +96,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Module
             builder.RegisterModule(new DynamicCloseStartSlotPopupModule(StartSlotClosingStructureType.SlotMachine));
             builder.RegisterType<Slot277StartSlotPopupValidator>().As<IStartSlotPopupValidator>().InstancePerLifetimeScope();
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot361.Module.Slot361MaasModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()
                 .As<PaytablePopupController>().ExternallyOwned();
