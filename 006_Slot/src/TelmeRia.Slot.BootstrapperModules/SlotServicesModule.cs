@@ -31,6 +31,8 @@ namespace TelmeRia.Slot.BootstrapperModules
         {
             builder.RegisterType<CheatValueProvider>().As<ICheatValueProvider>().SingleInstance();
             builder.RegisterType<MachineServiceApi>().As<IMachineServiceApi>().SingleInstance();
+            builder.RegisterType<SmartBetApi>().As<ISmartBetApi>().SingleInstance();
+            builder.RegisterType<TelmeRia.Shared.SharedServices.SlotSharedDataStorage>().As<TelmeRia.Shared.SharedServices.ISlotSharedDataStorage>().SingleInstance();
             builder.RegisterType<GameService>().As<IGameService>().SingleInstance();
             builder.Register(c => new Dispatcher(c.Resolve<Game>().Platform.GameThreadEnvironment, c.ResolveOptional<Slots.Common.Config.IDynamicConfig>()))
                 .As<IDispatcher>().SingleInstance();

@@ -44,6 +44,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.OnSpinEnd,          RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Default,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.SetTimer,           RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.IgnoreRepeatingUpdate, RegularUpdateBehaviorInfra           },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -54,6 +55,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.JackpotComplex,  RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Fancy,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Full,            RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Combined,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -65,6 +69,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.Server,                            RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Persistent,                        RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.MaasApi,                           RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.SlotEvent,                         RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
             };
         }
 

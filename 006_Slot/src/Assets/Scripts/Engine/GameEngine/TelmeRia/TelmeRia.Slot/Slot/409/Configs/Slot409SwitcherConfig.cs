@@ -4,7 +4,7 @@ using TelmeRia.Slot.MultiEngine.SlotSwitch;
 
 namespace TelmeRia.Slot.Slot.Slot409.Configs
 {
-    public class Slot409SwitcherConfig : IDefaultSwitcherConfig
+    public class Slot409SwitcherConfig : IDefaultSwitcherConfig, TelmeRia.Slot.MultiEngine.SlotSwitch.ISlotSwitcherModesEngineConfig
     {
         public const int RegularRsEngineIndex1 = 4;
         public const int RegularRsEngineIndex2 = 5;
