@@ -72,6 +72,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
             builder.RegisterType<TelmeRia.Slot.MultiEngine.MultiEngineSlotGame>().ExternallyOwned();
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
+            // the machine's resource names, as its slot params give them (machine 355's icons holder position provider takes them)
+            builder.Register(c => c.Resolve<IGraphicsSlotParams>().ResourceConvention).As<IResourceNameConvention>().ExternallyOwned();
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
             builder.RegisterModule<TelmeRia.Shared.Slot.Components.PolylineSheetInfra.Module.PolylineSheetLoaderModule>();

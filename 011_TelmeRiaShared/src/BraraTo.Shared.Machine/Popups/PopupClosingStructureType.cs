@@ -16,7 +16,6 @@ namespace TelmeRia.Shared.Popups
         Closed,
         CollapsingWin,
         Combined,
-        ConfirmAnyWay,
         DefaultDelegate,
         DefaultWithNextPopup,
         EmojiifyPopErrorFix,
@@ -66,6 +65,7 @@ namespace TelmeRia.Shared.Popups
         // the Maas machines' own names (367 and 414 jackpots, 349, 355, 361, 377, 401, 409 free spins, re-spins and
         // jackpot popups; guesses, nothing in the sources tells them apart): closed by the player (its button, the
         // button or the overlay, manually), as JackpotPopupModule's default; a visible timer closes it itself
+        ConfirmAnyWay = ButtonClose,
         Default = ButtonClose,
         DeferredExceptForCollection = ButtonClose,
         Manual = ButtonClose,
