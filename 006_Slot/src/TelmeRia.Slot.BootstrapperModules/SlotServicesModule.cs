@@ -72,6 +72,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
             builder.RegisterType<TelmeRia.Slot.MultiEngine.MultiEngineSlotGame>().ExternallyOwned();
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
+            builder.RegisterType<TelmeRia.Shared.Slot.Footer.FooterFreeSpinsTotalWinController>().As<TelmeRia.Shared.Slot.Footer.IFooterFreeSpinsTotalWinController>().InstancePerLifetimeScope();
             // the machine's resource names, as its slot params give them (machine 355's icons holder position provider takes them)
             builder.Register(c => c.Resolve<IGraphicsSlotParams>().ResourceConvention).As<IResourceNameConvention>().ExternallyOwned();
 
