@@ -31,6 +31,8 @@ namespace TelmeRia.Slot.BootstrapperModules
         {
             builder.RegisterType<CheatValueProvider>().As<ICheatValueProvider>().SingleInstance();
             builder.RegisterType<MachineServiceApi>().As<IMachineServiceApi>().SingleInstance();
+            builder.RegisterType<SmartBetApi>().As<ISmartBetApi>().SingleInstance();
+            builder.RegisterType<TelmeRia.Shared.SharedServices.SlotSharedDataStorage>().As<TelmeRia.Shared.SharedServices.ISlotSharedDataStorage>().SingleInstance();
             builder.RegisterType<GameService>().As<IGameService>().SingleInstance();
             builder.Register(c => new Dispatcher(c.Resolve<Game>().Platform.GameThreadEnvironment, c.ResolveOptional<Slots.Common.Config.IDynamicConfig>()))
                 .As<IDispatcher>().SingleInstance();
@@ -50,6 +52,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<MachineRequestProviderFactory>().As<IMachineRequestProviderFactory>().SingleInstance();
             builder.RegisterType<MachineServiceFacade>().As<IMachineServiceFacade>().SingleInstance();
             builder.RegisterType<NetAPIProviderFactory>().As<Core.ReelNetAPI.IProviderFactory>().SingleInstance();
+            // the Maas machines' provider registrars read the start answer, once turned into the machine service's, with it
+            builder.RegisterType<TelmeRia.Slot.ReelNetAPI.Providers.StartGameResponseProvider>().SingleInstance();
 
             builder.RegisterType<ReelsGameFactory>().OnActivating(e => e.Context.Resolve<ScreenManager>()).ExternallyOwned();
             builder.RegisterType<SingleEngineConfigManager>().As<ISlotConfigManager>().SingleInstance();
@@ -68,6 +72,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
             builder.RegisterType<TelmeRia.Slot.MultiEngine.MultiEngineSlotGame>().ExternallyOwned();
             builder.RegisterType<SlotBootstrapper>().ExternallyOwned();
+            builder.RegisterType<TelmeRia.Shared.Slot.Footer.FooterFreeSpinsTotalWinController>().As<TelmeRia.Shared.Slot.Footer.IFooterFreeSpinsTotalWinController>().InstancePerLifetimeScope();
+            // the machine's resource names, as its slot params give them (machine 355's icons holder position provider takes them)
+            builder.Register(c => c.Resolve<IGraphicsSlotParams>().ResourceConvention).As<IResourceNameConvention>().ExternallyOwned();
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
             builder.RegisterModule<TelmeRia.Shared.Slot.Components.PolylineSheetInfra.Module.PolylineSheetLoaderModule>();

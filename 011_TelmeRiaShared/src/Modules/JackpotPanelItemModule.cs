@@ -42,6 +42,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.FakeCounting,       FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.Custom,             CustomUpdateBehaviorInfra               },
                 { JackpotUpdateBehavior.OnSpinEnd,          RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Default,            RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.SetTimer,           RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.IgnoreRepeatingUpdate, RegularUpdateBehaviorInfra           },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -49,6 +52,12 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Static,          RegisterTextStructureInfra              },
                 { JackpotItemStructureType.Custom,          RegisterCustomStructureInfra            },
                 { JackpotItemStructureType.StandardJPT,     RegisterCustomStructureInfra            },
+                { JackpotItemStructureType.JackpotComplex,  RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Fancy,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Full,            RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Combined,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -57,6 +66,11 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.PaytableIcons,                     RegisterPaytableIconsSourceInfra        },
                 { JackpotDataSource.Custom,                            RegisterCustomSourceInfra               },      
                 { JackpotDataSource.LocalControlled,                   RegisterCustomSourceInfra               },
+                { JackpotDataSource.Server,                            RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.Persistent,                        RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.MaasApi,                           RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.SlotEvent,                         RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
             };
         }
 
