@@ -42,6 +42,9 @@ namespace Slots.Common.ExternalBonus
         [Value(@"Slot372")] Slot372 = 35,
         [Value(@"Bonus09")] Bonus09 = 36,
         [Value(@"Cashew")] Cashew = 37,
-        [Value(@"PrizePick3x3")] PrizePick3x3 = 38
+        [Value(@"PrizePick3x3")] PrizePick3x3 = 38,
+        [Value(@"Slot277_jackpot")] Slot277JackpotBonusGame = 39,
+        [Value(@"Slot277_freeSpins")] Slot277FreeSpinsBonusGame = 40,
+        [Value(@"Slot277_superbonus")] Slot277SuperBonusGame = 41
     }
 }

@@ -5,7 +5,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.AnimationHelpers;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Scene;

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
 using TelmeRia.Slot.SlotCommon.Slot252;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -33,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot317.SlotSwitcher
             SlotActivationInfo background = GetActivationInfo("bg_sides", _switchConfig.FreeSpinSlotMode, "bg_1", "bg_0");
             SlotActivationInfo backgroundHolder = GetActivationInfo("reel_bg_0", _switchConfig.FreeSpinSlotMode, "fs", "default");
             SlotActivationInfo reSpinGame = GetActivationInfo("slot_1", _switchConfig.RespinSlotMode, "show", "hide");
-            var slotSwitcher = new Slot252SlotSwitcher(new List<SlotActivationInfo>
+            var slotSwitcher = new Slot253SlotSwitcher(new List<SlotActivationInfo>
             {
                 regularGame, freeSpinGame, background, backgroundHolder, reSpinGame
             });

@@ -4,6 +4,7 @@ using System.Linq;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.StagesBase;
@@ -48,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot264.SlotSwitcher
             infos.Add(GetActivationInfo(_switchConfig.RegularSlotMode, regular));
             infos.Add(GetActivationInfo(_switchConfig.FreeSpinSlotMode, regular));
             infos.Add(GetActivationInfo(_switchConfig.RespinSlotMode, respin));
-            var switcher = new Slot252SlotSwitcher(infos);
+            var switcher = new Slot253SlotSwitcher(infos);
             switcher.Initialize();
             return switcher;
         }

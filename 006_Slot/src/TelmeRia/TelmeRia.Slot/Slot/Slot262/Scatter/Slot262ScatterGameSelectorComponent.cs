@@ -5,8 +5,6 @@ using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
 using TelmeRia.Shared.Slot.ScatterGameSelector.V3;
 using TelmeRia.Shared.Slot.SlotCommon.Slot262.Config;
 using TelmeRia.Slot.ScatterGameSelector;
-using TelmeRia.Slot.Stage;
-using TelmeRia.Slot.Stage.States.ScatterGameSelector;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -43,10 +41,10 @@ namespace TelmeRia.Slot.Slot.Slot262.Scatter
             return base.ParseResponse(response, selectedId);
         }
 
-        protected override void StartReSpins(GameSelected gameSelected, Machines.Core.ReelNetAPI.SpinResponse response)
+        protected override void StartReSpins(GameSelected gameSelected, Core.ReelNetAPI.SpinResponse response)
         {
             response.ReSpinCount = (int) gameSelected.TotalWin;
-            response.WinType = Machines.Core.ReelNetAPI.ExtraWinType.None;
+            response.WinType = Core.ReelNetAPI.ExtraWinType.None;
             response.IsScatter = true;
             GameStateMachine.Resume();
         }
