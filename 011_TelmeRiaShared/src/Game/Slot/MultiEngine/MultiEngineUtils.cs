@@ -59,7 +59,7 @@ namespace TelmeRia.Slot.MultiEngine
     }
 
     public static AbstractIntervalAction CreateAnticipationAllEnginesSeriesAction(
-      IReadOnlyList<ReelEngine> engines,
+      this IReadOnlyList<ReelEngine> engines,
       IReadOnlyCollection<IGameConfig> gameConfigs,
       Func<int, AbstractIntervalAction> singleEngineFunc)
     {

@@ -56,6 +56,7 @@ namespace TelmeRia.Slot.Actions.Lines
         Simple,
         SingleWinLine,
         BeforeMultiplierAnimation,
-        Current
+        Current,
+        Starts
     }
 }
