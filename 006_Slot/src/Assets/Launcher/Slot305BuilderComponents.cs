@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot280.ReSpins;
 using TelmeRia.Slot.Slot.Slot280.ReSpins.StickyIcons.Frame;
 using TelmeRia.Slot.Slot.Slot280.ReSpins.StickyIcons.Sticky;
 using TelmeRia.Slot.Slot.Slot305.Tooltip;
+using Slots.Common.Jackpot.GoldenJackpot.Components;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -1,5 +1,4 @@
 using TelmeRia.Shared.OutOfcoins;
-using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;

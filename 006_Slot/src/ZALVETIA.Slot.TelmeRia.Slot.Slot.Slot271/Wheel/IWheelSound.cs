@@ -1,3 +1,5 @@
+using TelmeRia.Slot.Slot.Slot248.Train;
+
 namespace TelmeRia.Slot.Slot.Slot271.Wheel
 {
     public interface IWheelSound : ITrainSound

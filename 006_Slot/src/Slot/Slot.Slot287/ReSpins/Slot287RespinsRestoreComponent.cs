@@ -1,6 +1,7 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
+using TelmeRia.Slot.Events.RespinEvents;
 using TelmeRia.Slot.Slot.Slot287;
 using TelmeRia.Slot.Slot.Slot287.ReSpins;
 using TelmeRia.Slot.Components;

@@ -4,7 +4,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
-using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine;

@@ -52,6 +52,7 @@ using TelmeRia.Slot.Slot.Slot277.GoodFortune;
 using TelmeRia.Slot.Slot.Slot277.Icons;
 using TelmeRia.Slot.Slot.Slot277.Jackpot;
 using TelmeRia.Slot.Slot.Slot277.Modules;
+using TelmeRia.Slot.Slot.Slot277.Progress.Workers;
 using TelmeRia.Slot.Slot.Slot277.ResponseProvider;
 using TelmeRia.Slot.Slot.Slot277.SlotSwitcher;
 using TelmeRia.Slot.Slot.Slot277.StartPopup;

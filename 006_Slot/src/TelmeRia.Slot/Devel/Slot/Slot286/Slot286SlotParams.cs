@@ -144,14 +144,14 @@ namespace TelmeRia.Slot.Slot.Slot286
         {
             return new MultiEngineReelMapping(new Rectangle(0, 0, size.Width, size.Height), size,
                 new WinLinesMapping(1, 50),
-                engineDetector: detector);
+                detector);
         }
 
         protected MultiEngineReelMapping CreateNudgingReelMapping(Size size, IActivityEngineDetector detector)
         {
             return new MultiEngineReelMapping(new Rectangle(0, 0, size.Width, size.Height), size,
                 new WinLinesMapping(51, 100),
-                engineDetector: detector);
+                detector);
         }
     }
 }

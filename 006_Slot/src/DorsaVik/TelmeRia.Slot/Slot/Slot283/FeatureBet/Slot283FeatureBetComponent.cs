@@ -11,6 +11,7 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components.FeatureBet;
 using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.Slot249.FeatureBet;
 using TelmeRia.Slot.Slot.Slot273.FeatureBet;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -7,13 +7,18 @@ using Monosyne.Scene.V3;
 using Slots.Common.Scene.Resources;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Slot.Events;
+using TelmeRia.Slot.Events.BetEvents;
+using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Screen;
 using Slots.Common.SpinSkin;
+using Slots.Common.StatesFactory;
 using IEventAggregator = Slots.Common.IEventAggregator;
+using GameConstants =TelmeRia.Slot.Common.Constants.GameConstants;
+using static TelmeRia.Shared.Slot.Footer.ButtonStates;
+using static Slots.Common.Constants.ButtonState;
 
 namespace TelmeRia.Slot.Slot.Slot307.Footer
 {

@@ -1,3 +1,4 @@
+using TelmeRia.Slot.Slot.Slot248.Train;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.Machine;

@@ -5,6 +5,7 @@ using TelmeRia.Shared.Slot.Events;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Slot.Components;
 using Slots.Common;
+using Monosyne.Ext;
 
 namespace TelmeRia.Slot.Slot.Slot282.Puzzle
 {
@@ -37,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot282.Puzzle
 
         public void Handle(BonusExtraWin message)
         {
-            _responseProvider.Current.WinType = message.WinType;
+            _responseProvider.Current.WinType = message.WinType.ParseValuedEnum<ExtraWinType>();
             if (_freeSpinsStartCondition.IsSatisfied())
             {
                 _responseProvider.Current.ScatterType = "FREE_SPINS";

@@ -67,6 +67,7 @@ using TelmeRia.Slot.Slot.Slot309.FreeSpins;
 using TelmeRia.Slot.Slot.Slot309.Jackpot;
 using TelmeRia.Slot.Slot.Slot309.Progress;
 using TelmeRia.Slot.Slot.Slot309.ReelsSetter;
+using TelmeRia.Slot.Slot.Slot309.ResponseModifier;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot309.WalkingIcons;
 using Slots.Common.Utils;

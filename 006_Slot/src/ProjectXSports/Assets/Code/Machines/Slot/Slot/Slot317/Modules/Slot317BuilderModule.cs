@@ -32,6 +32,7 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot211.ChangeBet;
 using TelmeRia.Slot.Slot.Slot280.Footer;
+using TelmeRia.Slot.Slot.Slot280.ReelsEngine;
 using TelmeRia.Slot.Slot.Slot286.CashIcons;
 using TelmeRia.Slot.Slot.Slot305.Anticipation;
 using TelmeRia.Slot.Slot.Slot305.Config;
