@@ -45,6 +45,7 @@ namespace Slots.Common.ExternalBonus
         [Value(@"PrizePick3x3")] PrizePick3x3 = 38,
         [Value(@"Slot277_jackpot")] Slot277JackpotBonusGame = 39,
         [Value(@"Slot277_freeSpins")] Slot277FreeSpinsBonusGame = 40,
-        [Value(@"Slot277_superbonus")] Slot277SuperBonusGame = 41
+        [Value(@"Slot277_superbonus")] Slot277SuperBonusGame = 41,
+        [Value(@"Cashbonus")] Cashbonus = 42
     }
 }

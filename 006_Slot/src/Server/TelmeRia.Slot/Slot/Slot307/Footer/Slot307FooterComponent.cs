@@ -14,11 +14,7 @@ using Slots.Common;
 using Slots.Common.FeatureChecker;
 using Slots.Common.Screen;
 using Slots.Common.SpinSkin;
-using Slots.Common.StatesFactory;
 using IEventAggregator = Slots.Common.IEventAggregator;
-using GameConstants =TelmeRia.Slot.Common.Constants.GameConstants;
-using static TelmeRia.Shared.Slot.Footer.ButtonStates;
-using static Slots.Common.Constants.ButtonState;
 
 namespace TelmeRia.Slot.Slot.Slot307.Footer
 {
