@@ -1,5 +1,6 @@
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot290.FreeSpins.Counter;
 

@@ -174,6 +174,11 @@ namespace TelmeRia.Slot
 			return response.GetProgressiveStates().Single(x=>x.id == progressiveId).currentProgress;
 		}
 
+		public static int GetProgressValue(this TelmeRia.Core.ReelNetAPI.SpinResponse response)
+		{
+			return response.GetProgressiveStates().First().currentProgress;
+		}
+
 		public static int TryGetProgressValue(this TelmeRia.Core.ReelNetAPI.SpinResponse response, int progressiveId, int defaultValue = 0)
 		{
 			return response.GetProgressiveStates().FirstOrDefault((i) => i.id == progressiveId)?.currentProgress ?? defaultValue;

@@ -184,7 +184,7 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins.Controllers
 
         private int GetWheelMultiplier()
         {
-            var multipliers = _multipliesProvider.GetMultipliersByRow(isSecondaryCounterVisible: false);
+            var multipliers = _multipliesProvider.GetMultipliersByRow(isRecovery: false);
             if (multipliers.IsNullOrEmpty())
             {
                 return NoMultiplier;

@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Popups.FreeSpins.Conditions;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;

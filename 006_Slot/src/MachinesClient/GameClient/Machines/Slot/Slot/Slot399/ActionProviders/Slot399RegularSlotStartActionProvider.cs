@@ -4,6 +4,7 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared;
+using static TelmeRia.Shared.Utils;
 using TelmeRia.Slot.Slot.Slot361;
 using TelmeRia.Slot.Slot.Slot361.ActionProviders;
 using TelmeRia.Slot.Slot.Slot361.Configs;
