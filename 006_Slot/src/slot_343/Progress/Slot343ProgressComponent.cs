@@ -253,7 +253,7 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
                     return;
                 }
 
-                await _popupProgressController.ShowPopupAsync(_stageHolder.CurrentStage.StageCancellationToken);
+                await _popupProgressController.ShowPopupAsync(_stageHolder.CurrentStage.StageCancellationToken, false);
             }
             catch (OperationCanceledException)
             {

@@ -46,6 +46,7 @@ namespace TelmeRia.Core.ReelNetAPI
         UserSpecific,
         BET,
         bet,
-        client_available_bets
+        client_available_bets,
+        betVariants
     }
 }

@@ -95,6 +95,9 @@ namespace Slots.Common.Slot.DynamicAssets
         FreeSpinsEnd_AppearSound,
         FreeSpinsEnd_CloseButtonClickSound,
 
+        [Value("Art_Bonus")]
+        Bonus,
+
         // the names the popups' controllers give the same assets
         [Value("Art_FreeSpinsEndPopup")]
         FreeSpinsEndPopup = EndFreeSpinsPopup,

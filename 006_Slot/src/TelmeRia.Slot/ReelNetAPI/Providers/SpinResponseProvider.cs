@@ -113,6 +113,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 WinAmount = line.winAmount,
                 IsScatter = line.scatter,
                 IsBonus = line.bonus,
+                IsJackpot = line.jackpot,
                 FreeSpinsCount = line.freeSpinsCount
             };
         }

@@ -12,6 +12,7 @@ namespace TelmeRia.Core.ReelNetAPI.Model
         public long WinAmount { get; set; }
         public bool IsScatter { get; set; }
         public bool IsBonus { get; set; }
+        public bool IsJackpot { get; set; }
         public int FreeSpinsCount { get; set; }
     }
 }

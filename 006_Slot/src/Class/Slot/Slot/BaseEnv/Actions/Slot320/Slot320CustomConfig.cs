@@ -8,6 +8,7 @@ using TelmeRia.Slot.Slot.Slot291.Config;
 using TelmeRia.Slot.Slot.Slot320.Configs;
 using TelmeRia.Slot.Slot.Slot320.StickyFeature;
 using Newtonsoft.Json.Linq;
+using LandingAnimator = TelmeRia.Slot.Components.LandingAnimator;
 
 namespace TelmeRia.Slot.Slot.Slot320
 {
