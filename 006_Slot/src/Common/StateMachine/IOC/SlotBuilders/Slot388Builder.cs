@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.Components.AnimMultiReelEngine.Maas;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;

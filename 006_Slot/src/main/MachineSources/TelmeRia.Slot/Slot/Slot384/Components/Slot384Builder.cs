@@ -1,3 +1,4 @@
+using TelmeRia.Slot.Slot.Slot384.Components;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;

@@ -1,3 +1,4 @@
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine;
