@@ -17,6 +17,8 @@ using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;
 using TelmeRia.Slot.Slot.Slot343.Progress;
+using TelmeRia.Slot.Slot.Slot343.Progress.Config;
+using TelmeRia.Slot.Slot.Slot343.Progress.Events;
 using TelmeRia.Slot.Slot.Slot376.Progress;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
