@@ -99,6 +99,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot74Builder(b))).Keyed<IComponentsBuilderFactory>(74);
             builder.Register(c => new SlotBuilderFactory(b => new Slot99Builder(b))).Keyed<IComponentsBuilderFactory>(99);
             builder.Register(c => new SlotBuilderFactory(b => new Slot119Builder(b))).Keyed<IComponentsBuilderFactory>(119);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot3Builder(b))).Keyed<IComponentsBuilderFactory>(3);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot79Builder(b))).Keyed<IComponentsBuilderFactory>(79);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot105Builder(b))).Keyed<IComponentsBuilderFactory>(105);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot114Builder(b))).Keyed<IComponentsBuilderFactory>(114);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot124Builder(b))).Keyed<IComponentsBuilderFactory>(124);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
