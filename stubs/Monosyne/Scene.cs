@@ -253,8 +253,8 @@ namespace Monosyne.Components
         }
 
         /// <summary>Finds a descendant by id; one that the scene does not have is made blank and added here. A numbered
-        /// series (name_0, name_1, ...) that code looks up until one is missing ends after SeriesOfBlanks blanks made
-        /// here: the scene that is not here is taken to hold that many of a series.</summary>
+        /// series (name_0, name_1, ..., or of several numbers, name_0_0, name_0_1, ...) that code looks up until one is
+        /// missing ends after SeriesOfBlanks blanks made here: the scene that is not here is taken to hold that many of a series.</summary>
         public T FindById<T>(string id) where T : class
         {
             var found = Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
@@ -273,10 +273,11 @@ namespace Monosyne.Components
         {
             var number = id == null ? null : Regex.Match(id, @"^(.*?)\d+$");
             if (number == null || !number.Success) return true;
+            var series = Regex.Replace(number.Groups[1].Value, @"\d+", "#");
             _blanksOfSeries ??= new Dictionary<string, int>();
-            _blanksOfSeries.TryGetValue(number.Groups[1].Value, out var made);
+            _blanksOfSeries.TryGetValue(series, out var made);
             if (made >= SeriesOfBlanks) return false;
-            _blanksOfSeries[number.Groups[1].Value] = made + 1;
+            _blanksOfSeries[series] = made + 1;
             return true;
         }
         public T BfSearch<T>(string id) where T : class => FindById<T>(id);
