@@ -64,6 +64,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slots.Common.Scene.Resources.FaceliftFeatureChecker>().As<Slots.Common.Scene.Resources.IFaceliftFeatureChecker>().SingleInstance();
             builder.RegisterType<Slots.Common.SpinSkin.SkinableUnitKeeper>().As<Slots.Common.SpinSkin.ISkinableUnitKeeper>().As<Slots.Common.SpinSkin.ISkinableUnitProvider>().SingleInstance();
             builder.RegisterType<RateUsManager>().As<IRateUsManager>().SingleInstance();
+            builder.RegisterType<OutOfCoinsController>().As<IOutOfCoinsController>().SingleInstance();
             builder.RegisterType<Slots.Common.Controllers.ControllerFactory>().As<Slots.Common.Controllers.IControllerFactory>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Shared.Popups.MachineOpenPopupManager>().As<TelmeRia.Shared.Popups.IMachineOpenPopupManager>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.SlotPopupController>().SingleInstance();

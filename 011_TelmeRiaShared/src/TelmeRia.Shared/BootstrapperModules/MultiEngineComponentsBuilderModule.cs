@@ -27,6 +27,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<MultiEngineGameStateMachineComponent>().As<TelmeRia.Slot.EnvironmentComponents.BaseGameLogicComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<NoMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
+            // the Maas builders add it, as the older machines' modules register it
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
         }
     }
 }

@@ -60,6 +60,7 @@ namespace ZALVETIA.Common.UserInterface.Factory
         Task<IGenericPopup> SocialNetworkErrorPopup(bool canRetry = true);
         Task<IGenericPopup> LoginErrorPopup();
         Task<IGenericPopup> NotEnoughStoragePopup();
+        Task<IGenericPopup> OutOfCoinsPopup();
         Task<IGenericPopup> PlayingAroundPopup();
         Task<IGenericPopup> PPUpgradedPopup();
         Task<IGenericPopup> PurchaseFailedPopup();

@@ -137,6 +137,9 @@ namespace ZALVETIA.Common.UserInterface.Factory
         public Task<IGenericPopup> NotEnoughStoragePopup() =>
             Generic("NOT ENOUGH STORAGE", new[] { Ok }, "Please free some space on your device.");
 
+        public Task<IGenericPopup> OutOfCoinsPopup() =>
+            Generic("OUT OF COINS", new[] { Ok }, "You have run out of coins.", "Get more coins to keep spinning!");
+
         public Task<IGenericPopup> PlayingAroundPopup() =>
             Generic("PLAYING AROUND?", new[] { Ok }, "Please wait a moment before trying again.");
 
