@@ -42,6 +42,10 @@ namespace Slots.Common.ExternalBonus
         [Value(@"Slot372")] Slot372 = 35,
         [Value(@"Bonus09")] Bonus09 = 36,
         [Value(@"Cashew")] Cashew = 37,
-        [Value(@"PrizePick3x3")] PrizePick3x3 = 38
+        [Value(@"PrizePick3x3")] PrizePick3x3 = 38,
+        // values 39 and 40 are guesses
+        [Value(@"Slot223")] Slot223 = 39,
+        [Value(@"MultiBonusSymbolGame")] MultiBonusSymbolGame = 40,
+        [Value(@"MultiBonusGame")] MultiBonusGame = 41
     }
 }

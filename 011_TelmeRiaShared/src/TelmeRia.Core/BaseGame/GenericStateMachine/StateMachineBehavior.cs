@@ -23,6 +23,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         EveSymBit,
         ExtraWin,
         ExtraWins,
+        // the extra win shown before the bonus (place in the list is a guess)
+        ExtraWinBeforeBonus,
         Feature,
         ForceStopSpin,
         FrameExtraPayouts,

@@ -7,6 +7,7 @@ public enum FeaturedType
     FreeSpins,
     Coins,
     Respins,
+    BonusWin,
 
     // the names other machines give the same features
     FreeSpin = FreeSpins,

@@ -310,6 +310,7 @@ namespace Slots.Common.BlockingAction
         DisableWithPause,
         PriorityPopup,
         Wait,
-        BonusStoppingFinished
+        BonusStoppingFinished,
+        OpenJackpotPopup
     }
 }

@@ -12,6 +12,10 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Data
         WhileStateAction = 11,
         // close button and screen press together (guess: button close)
         CompositeStructure = 12,
+        // the whole start flow (value is a guess)
+        FullFlow = 13,
+        // the welcome free spins popup that closes on the first spin (value is a guess)
+        WelcomeFreeSpinsFirstSpin = 14,
 
         // the start popup that closes when the player presses its canvas: a press on the screen
         Canvas = ScreenPress

@@ -29,6 +29,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller
         SetTimer,
         SilentAnim,
         Throttle,
+        ON_EACH_FRAME,
 
         // another version's name of the regular update
         Regular = RegularUpdate,

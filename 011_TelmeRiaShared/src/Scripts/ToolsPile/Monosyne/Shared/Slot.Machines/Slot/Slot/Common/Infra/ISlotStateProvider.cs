@@ -11,7 +11,10 @@ namespace TelmeRia.Slot.Common.Infra
         Regular = 1 << 0,
         RegularFreespins = 1 << 1,
         BaseGame = 1 << 2,
-        BonusGame = 1 << 3
+        BonusGame = 1 << 3,
+        // the two flags below are guesses
+        FTD_WIN_POPUP = 1 << 4,
+        START_BUY_BONUS = 1 << 5
     }
 
     /// <summary>

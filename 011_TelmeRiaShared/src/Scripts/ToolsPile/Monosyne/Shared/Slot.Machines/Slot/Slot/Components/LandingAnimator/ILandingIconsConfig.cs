@@ -43,6 +43,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Mega,
         Multiplier,
         SubstituteIcon,
+        Default,
+        Progressive,
     }
 
     /// <summary>
