@@ -43,9 +43,13 @@ namespace Slots.Common.ExternalBonus
         [Value(@"Bonus09")] Bonus09 = 36,
         [Value(@"Cashew")] Cashew = 37,
         [Value(@"PrizePick3x3")] PrizePick3x3 = 38,
+        // values 39 to 45 are guesses
         [Value(@"Slot277_jackpot")] Slot277JackpotBonusGame = 39,
         [Value(@"Slot277_freeSpins")] Slot277FreeSpinsBonusGame = 40,
         [Value(@"Slot277_superbonus")] Slot277SuperBonusGame = 41,
-        [Value(@"Cashbonus")] Cashbonus = 42
+        [Value(@"Cashbonus")] Cashbonus = 42,
+        [Value(@"Slot223")] Slot223 = 43,
+        [Value(@"MultiBonusSymbolGame")] MultiBonusSymbolGame = 44,
+        [Value(@"MultiBonusGame")] MultiBonusGame = 45
     }
 }
