@@ -6,6 +6,7 @@ using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Core.ReelNetAPI.NetAPIRequest;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
 using TelmeRia.Shared.Slot.Events;

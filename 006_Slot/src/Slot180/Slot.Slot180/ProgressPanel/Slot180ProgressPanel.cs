@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.Settings;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Components.RandomFeature;

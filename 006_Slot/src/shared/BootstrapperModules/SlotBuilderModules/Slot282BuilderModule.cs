@@ -5,7 +5,7 @@ using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.MultiEngine.IconModel;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;

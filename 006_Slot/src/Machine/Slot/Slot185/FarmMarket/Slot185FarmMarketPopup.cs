@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using ZALVETIA.Common.UserInterface.Popups;
-using Slots.Common.Scene.Resources;
+using TelmeRia.Core.Scene.Resources;
 using TelmeRia.Shared.Slot.Actions.Animators;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;

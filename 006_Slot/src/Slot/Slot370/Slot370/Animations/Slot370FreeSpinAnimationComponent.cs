@@ -1,5 +1,7 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
+using TelmeRia.Core.Conditional;
+using TelmeRia.Shared.Slot.StartGame;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.Actions.Spin;

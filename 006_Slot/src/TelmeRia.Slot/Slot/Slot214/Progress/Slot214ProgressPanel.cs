@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.PAR;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelEngine.ValueTypes;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Minigame;
 using TelmeRia.Shared;

@@ -1,4 +1,3 @@
-using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;

@@ -1,7 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {
     using System.Collections.Generic;
-    using TelmeRia.Slot.Components.ReferenceAnimation;
+    using TelmeRia.Shared.Slot.Common.ReferenceObjects;
     using Monosyne;
     using Monosyne.Graphics;
     using Monosyne.Scene.V3;

@@ -1,6 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {
-    using TelmeRia.Slot.Components.ReferenceAnimation;
+    using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 
     public class Slot178ReferenceFlyingObject : ReferenceSceneObject
     {

@@ -2,6 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.EventArgs.FreeSpins;
+using TelmeRia.Core.GameObjects;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Factory;

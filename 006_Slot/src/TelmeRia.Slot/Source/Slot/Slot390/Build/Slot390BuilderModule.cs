@@ -160,7 +160,9 @@ namespace TelmeRia.Slot.Slot.Slot390.Module
 	using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 	using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 	using TelmeRia.Core.BaseGame.GenericStateMachine;
+	using TelmeRia.Core.BaseGame.Transitions;
 	using TelmeRia.Core.Conditions;
+	using TelmeRia.Core.GameState;
 	using TelmeRia.Core.ReelNetAPI;
 	using TelmeRia.Core.Sounds;
 	using TelmeRia.Minigame.Jackpot.Controllers;

@@ -10,12 +10,15 @@ using Monosyne;
 using Slots.Common.StagesBase;
 using Monosyne.Actions.Interval;
 using System.Linq;
+using TelmeRia.Core.BaseGame.ReelNet.Serialization.Common.Features;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.ReelNet;
 using Monosyne.Ext;
 using Monosyne.Actions;
 using System.Threading;
+using TelmeRia.Core.ReelNet.Serialization.V3.Game;
 
 namespace TelmeRia.Slot.Slot.Slot291.Jackpots
 {

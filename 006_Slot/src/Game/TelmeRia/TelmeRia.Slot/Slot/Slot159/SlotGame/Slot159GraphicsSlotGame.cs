@@ -13,7 +13,7 @@ using Slots.Common.Machines;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Slot;
-using SpinResult = Slots.Common.API.Model.Machine.SpinResult;
+using SpinResult = TelmeRia.Core.ReelNetAPI.SpinResult;
 
 namespace TelmeRia.Slot.Slot.Slot159
 {

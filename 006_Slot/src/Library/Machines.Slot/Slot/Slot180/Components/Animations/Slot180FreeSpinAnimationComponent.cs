@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Core.Animation;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;

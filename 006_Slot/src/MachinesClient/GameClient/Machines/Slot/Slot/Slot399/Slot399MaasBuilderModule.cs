@@ -4,7 +4,7 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Shared.Slot.FastSpin.Module;
-using TelmeRia.Shared.Slot.FastSpin.Provider;
+using TelmeRia.Shared.Slot.Utils;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot361.Module;
 using TelmeRia.Slot.Slot.Slot399.ActionProviders;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using Autofac.Core;
+using TelmeRia.Core.BaseGame.GameSpeedController;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;

@@ -7,6 +7,8 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
+using TelmeRia.Core.View;
+using TelmeRia.Core.View.Sounds;
 using TelmeRia.Minigame.EgyptTeasureHunt.Initializers;
 using TelmeRia.Minigame.EgyptTeasureHunt.Providers;
 using TelmeRia.Minigame.EgyptTeasureHunt.UI;

@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot384.Components;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;

@@ -2,7 +2,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Services;
 using TelmeRia.Shared.ReelNetAPI;
 using TelmeRia.Shared.SharedServices;
-using TelmeRia.Shared.Slot.Components.Bonus.AfterBonus;
+using TelmeRia.Shared.Slot.Components.Bonus.AfterBonus.AfterBonusEvent;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.SpinWinPresenter;

@@ -10,7 +10,6 @@ using TelmeRia.Slot.Slot.Slot141.Denomination;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.Slot.Slot141.Jackpot;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Shared.Slot.Components.Sounds;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;

@@ -1,4 +1,3 @@
-using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine;

@@ -4,6 +4,7 @@ using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.ReelEngineInfra;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
