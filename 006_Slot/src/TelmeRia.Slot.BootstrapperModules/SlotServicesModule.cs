@@ -112,6 +112,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot105Builder(b))).Keyed<IComponentsBuilderFactory>(105);
             builder.Register(c => new SlotBuilderFactory(b => new Slot114Builder(b))).Keyed<IComponentsBuilderFactory>(114);
             builder.Register(c => new SlotBuilderFactory(b => new Slot124Builder(b))).Keyed<IComponentsBuilderFactory>(124);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot255Builder(b))).Keyed<IComponentsBuilderFactory>(255);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot388.Slot388MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(388);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
