@@ -185,7 +185,7 @@ namespace TelmeRia.Slot.Slot.Slot249
 
         private void UpdateJackpot()
         {
-            var coinsPrizePool = CurrentResponse.ProgressiveStates.First().coinsPrizePool;
+            var coinsPrizePool = CurrentResponse.ProgressiveStates.Cast<ProgressiveState>().First().coinsPrizePool;
             var roundedCoinsPrizePool = Math.Floor(coinsPrizePool);
 
             var totalBet = _betManager.FeatureValue * _betManager.FeatureBetValue;

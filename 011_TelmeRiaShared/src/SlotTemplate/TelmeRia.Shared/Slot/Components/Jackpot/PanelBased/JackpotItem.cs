@@ -25,7 +25,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.PanelBased
 
         public double TotalBet { get; private set; }
 
-        public long WinAmount { get; private set; }
+        public long WinAmount { get; set; }
 
         public void Recalculate(double multiplier, long prizePool, double totalBet)
         {

@@ -78,7 +78,7 @@ namespace TelmeRia.Slot.Slot.Slot249.Bonus
             }
             _wheelUiControl.Reset();
             
-            Slot221BonusResponse response = await DoRequestAsync(0, BonusAction.PICK);
+            Slot221BonusResponse response = await DoRequestAsync(0, BonusAction.PICKED);
             
             if (ResponseTokenSource.IsCancellationRequested)
             {
