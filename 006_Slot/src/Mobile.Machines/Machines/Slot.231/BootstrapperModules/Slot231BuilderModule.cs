@@ -1,4 +1,5 @@
 using TelmeRia.Shared.BootstrapperModules;
+using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 namespace TelmeRia.Slot.BootstrapperModules
 {
     using Autofac;
