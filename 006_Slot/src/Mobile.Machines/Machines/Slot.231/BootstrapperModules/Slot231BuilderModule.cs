@@ -1,5 +1,4 @@
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 namespace TelmeRia.Slot.BootstrapperModules
 {
     using Autofac;

@@ -14,7 +14,6 @@ using TelmeRia.Slot.Slot.Slot170;
 using TelmeRia.Slot.Slot.Slot170.Animations;
 using TelmeRia.Slot.Slot.Slot170.Jackpot;
 using System;
-using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Factory.Components
 {
