@@ -79,6 +79,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<FooterWithGameStateMachine<FooterWithTotalWinWithoutLines>>().As<FooterComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
             builder.RegisterType<Slot221InGameProcessorFactory>()
                 .AsSelf()
                 .As<IInGameProcessorFactory<object, Slot221BonusItemResult>>()
