@@ -49,11 +49,17 @@ namespace TelmeRia.Slot.Actions.Lines
                 ActionPlans.Sounds.Stop(WinSound));
 
             var lines = WinLines.ToList();
-            var withSound = new SequenceInterval(lines.Select(GetSingleLineWithSoundAction));
+            var withSound = LineByLineWithSound(lines);
             var replay = new RepeatInterval(new LazyAction(() => new SequenceInterval(
                 new[] { AllLineBlinkAction(true) }.Concat(lines.Select(GetSingleLineWithoutSoundAction)))), 0);
 
             return new SequenceInterval(firstShow, withSound, replay);
+        }
+
+        /// <summary>The line by line show after the first, each line with the sound of its icon.</summary>
+        protected virtual AbstractIntervalAction LineByLineWithSound(List<Line> lines)
+        {
+            return new SequenceInterval(lines.Select(GetSingleLineWithSoundAction));
         }
 
         /// <summary>A win line's step: the wilds that make the line are animated too, unless a wild fills its whole reel.</summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using TelmeRia.Core;
@@ -26,23 +25,9 @@ namespace TelmeRia.Shared.Slot.FastSpin.Actions.Lines
         {
         }
 
-        protected override AbstractIntervalAction Build()
+        protected override AbstractIntervalAction LineByLineWithSound(List<Line> lines)
         {
-            if (WinLines.Length == 0)
-            {
-                return new EmptyIntervalAction(0);
-            }
-
-            var firstShow = new SequenceInterval(
-                ActionPlans.Sounds.Play(WinSound),
-                AllLineBlinkAction(false),
-                ActionPlans.Sounds.Stop(WinSound));
-
-            var lines = WinLines.ToList();
-            var replay = new RepeatInterval(new LazyAction(() => new SequenceInterval(
-                new[] { AllLineBlinkAction(true) }.Concat(lines.Select(GetSingleLineWithoutSoundAction)))), 0);
-
-            return new SequenceInterval(firstShow, replay);
+            return new EmptyIntervalAction(0);
         }
     }
 }
