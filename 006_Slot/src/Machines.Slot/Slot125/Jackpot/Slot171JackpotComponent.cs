@@ -8,7 +8,7 @@ using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Slot.Slot.Slot171;
-using TelmeRia.Slot.SlotCommon.Config;
+using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Monosyne.Ext;
 using TelmeRia.Core.ReelNetAPI;
