@@ -12,7 +12,7 @@ namespace TelmeRia.Shared.Popups
             TParameters parameters, CancellationToken token,
             BlockingActionCommandType commandType = BlockingActionCommandType.CancelOthers |
                                                     BlockingActionCommandType.SkipIfSimilarRequest,
-            bool isUnique = true, BlockingActionSource source = BlockingActionSource.Machine)
+            bool isUnique = true, BlockingActionSource source = BlockingActionSource.Machine, bool isInstant = false)
             where TController : ControllerWithResultBase<TResult>;
     }
 }

@@ -24,7 +24,8 @@ namespace TelmeRia.Shared.Popups
             CancellationToken token,
             BlockingActionCommandType commandType = BlockingActionCommandType.OnlineSlotAndPaytableEvents,
             bool isUnique = true,
-            BlockingActionSource source = BlockingActionSource.System)
+            BlockingActionSource source = BlockingActionSource.System,
+            bool isInstant = false)
             where TController: ControllerWithResultBase<TResult>
         {
             var tcs = new TaskCompletionSource<TResult>();
@@ -60,7 +61,11 @@ namespace TelmeRia.Shared.Popups
                 builder = builder.AsNotUnique();
             }
 
-            BlockingActionQueue.Instance.AddAction(builder.Build());
+            // an instant popup opens at once, out of the blocking action queue
+            if (isInstant)
+                builder.Build().Execute();
+            else
+                BlockingActionQueue.Instance.AddAction(builder.Build());
             return tcs.Task;
         }
     }

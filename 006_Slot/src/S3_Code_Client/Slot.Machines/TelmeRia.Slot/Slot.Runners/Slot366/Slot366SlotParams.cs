@@ -73,9 +73,9 @@ namespace TelmeRia.Slot.Slot.Slot366
 
             var lowPayReelSize = TelmeRia.Shared.Utils.Pow(3, 5);
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize,
-                new WinLinesMapping(engine: 1, reelSize: lowPayReelSize), scatActivityAdapter));
+                new WinLinesMapping(1, lowPayReelSize), scatActivityAdapter));
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize,
-                new WinLinesMapping(engine: 1, reelSize: lowPayReelSize), freeSpinAdapter));
+                new WinLinesMapping(1, lowPayReelSize), freeSpinAdapter));
             
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, 5, 1),
                 new Size(1, 5), WinLinesMapping.Wrong, fsRespinAdapter));

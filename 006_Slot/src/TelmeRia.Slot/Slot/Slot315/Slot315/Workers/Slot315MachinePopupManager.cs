@@ -57,7 +57,8 @@ namespace TelmeRia.Slot.Slot.Slot315.Workers
             CancellationToken token,
             BlockingActionCommandType commandType,
             bool isUnique = true,
-            BlockingActionSource source = BlockingActionSource.Slot)
+            BlockingActionSource source = BlockingActionSource.Slot,
+            bool isInstant = false)
             where TController : ControllerWithResultBase<TResult>
         {
             await OpenPopupAsync<TController, TParameters, TResult>(parameters, token);
