@@ -67,6 +67,14 @@ namespace Servers
                 return (200, ListEnvelope(GameCatalog.Value));
             }
 
+            // The dynamic assets service (assets?assetIds=a,b), answered bare as its client reads it: a pack for each
+            // key asked; the stand-in holds no dynamic assets, so each pack is empty.
+            if (method == "assets")
+            {
+                var keys = ((string)data["assetIds"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                return (200, new JArray(keys.Select(k => new JObject { ["Id"] = k, ["Data"] = new JArray() })));
+            }
+
             lock (player)
             {
                 JObject answer;

@@ -32,6 +32,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<CheatValueProvider>().As<ICheatValueProvider>().SingleInstance();
             builder.RegisterType<MachineServiceApi>().As<IMachineServiceApi>().SingleInstance();
             builder.RegisterType<SmartBetApi>().As<ISmartBetApi>().SingleInstance();
+            // the dynamic assets (the slots' popups, paytables and which assets a slot has) through the assets API
+            builder.RegisterType<DynamicAssetsApi>().As<Slots.Common.API.Abstract.IDynamicAssetsApi>().SingleInstance();
+            builder.RegisterType<Slots.Common.Models.WebImageLoader>().As<Slots.Common.Models.IWebImageLoader>().SingleInstance();
+            builder.RegisterType<DynamicAssetsService>().As<IDynamicAssetsService>().SingleInstance();
+            builder.RegisterType<Slots.Common.Slot.DynamicAssets.SlotSupportedDynamicAssetsTypeProvider>().As<Slots.Common.Slot.DynamicAssets.ISlotSupportedDynamicAssetTypesProvider>().SingleInstance();
             builder.RegisterType<TelmeRia.Shared.SharedServices.SlotSharedDataStorage>().As<TelmeRia.Shared.SharedServices.ISlotSharedDataStorage>().SingleInstance();
             builder.RegisterType<GameService>().As<IGameService>().SingleInstance();
             builder.Register(c => new Dispatcher(c.Resolve<Game>().Platform.GameThreadEnvironment, c.ResolveOptional<Slots.Common.Config.IDynamicConfig>()))
