@@ -71,6 +71,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<RateUsManager>().As<IRateUsManager>().SingleInstance();
             builder.RegisterType<OutOfCoinsController>().As<IOutOfCoinsController>().SingleInstance();
             builder.RegisterType<Slots.Common.Controllers.ControllerFactory>().As<Slots.Common.Controllers.IControllerFactory>().InstancePerLifetimeScope();
+            // the blocking action queue that the machines' popups go through (MachineOpenPopupManager), and its command injector: both are read through their Instance
+            builder.RegisterType<Slots.Common.BlockingAction.WaitableQueue>().As<Slots.Common.BlockingAction.IWaitableQueue>().SingleInstance();
+            builder.RegisterType<Slots.Common.BlockingAction.BlockingActionQueue>().AsSelf().As<Slots.Common.BlockingAction.IBlockingActionQueue>().SingleInstance()
+                .OnActivated(e => Slots.Common.BlockingAction.BlockingActionQueue.Instance = e.Instance).AutoActivate();
+            builder.RegisterType<Slots.Common.BlockingAction.BlockingActionsCommandInjector>().SingleInstance().AutoActivate();
             builder.RegisterType<TelmeRia.Shared.Popups.MachineOpenPopupManager>().As<TelmeRia.Shared.Popups.IMachineOpenPopupManager>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.SlotPopupController>().SingleInstance();
             builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.SlotStagePopupController>().InstancePerLifetimeScope();

@@ -47,6 +47,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(79)]
         [InlineData(14)]
         [InlineData(29)]
+        [InlineData(74)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the

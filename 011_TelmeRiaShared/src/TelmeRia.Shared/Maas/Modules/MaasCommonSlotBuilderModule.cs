@@ -34,6 +34,10 @@ namespace TelmeRia.Shared.Maas.Modules
             builder.RegisterType<ProgressStateProvider>().AsSelf().As<IProvider<ProgressStateDto, MaasProgressStateModel>>().InstancePerLifetimeScope();
             builder.RegisterType<ProgressUpdateProvider>().AsSelf().As<IProvider<ProgressUpdateDto, MaasProgressUpdateModel>>().InstancePerLifetimeScope();
 
+            // the Maas listener components that the builders add (ConfigureMaasComponents)
+            builder.RegisterType<TelmeRia.Shared.Slot.Components.Route.MaasRouteChangeEventListenerComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Slot.Components.Sku.MaasPowerPlaySkuFeatureListenerComponent>().InstancePerLifetimeScope();
+
             builder.RegisterModule<MaasSlotRequestsModule>();
         }
     }

@@ -53,6 +53,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 .As<IJackpotLineCellsBuilder>()
                 .InstancePerLifetimeScope();
 
+            // the panel's update on a bet change, which the builders add (AddDefaultJackpotComponents)
+            builder.RegisterType<TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Component.JackpotPanelBetUpdateComponent>().InstancePerLifetimeScope();
+
             builder.RegisterType<JackpotPanelConditionRegistrar>()
                 .As<IConditionRegistrar>()
                 .InstancePerLifetimeScope();
