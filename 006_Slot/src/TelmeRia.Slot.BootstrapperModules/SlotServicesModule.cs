@@ -1,3 +1,4 @@
+using System.Linq;
 using Autofac;
 using Monosyne;
 using Slots.Common;
@@ -86,6 +87,15 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Shared.Slot.Footer.FooterFreeSpinsTotalWinController>().As<TelmeRia.Shared.Slot.Footer.IFooterFreeSpinsTotalWinController>().InstancePerLifetimeScope();
             // the machine's resource names, as its slot params give them (machine 355's icons holder position provider takes them)
             builder.Register(c => c.Resolve<IGraphicsSlotParams>().ResourceConvention).As<IResourceNameConvention>().ExternallyOwned();
+
+            // the machines' social jackpots (SlotNNN<Name>Jackpot, SocialJackpotConstants): a ticker each, named by its constant, for its machine
+            foreach (var name in typeof(Slots.Common.Machines.SocialJackpot.SocialJackpotConstants).GetFields().Select(f => (string)f.GetRawConstantValue()))
+            {
+                var machineId = int.Parse(new string(name.Substring("Slot".Length).TakeWhile(char.IsDigit).ToArray()));
+                builder.Register(c => new Slots.Common.Machines.SocialJackpot.Ticker.DefaultSocialJackpotTicker(c.Resolve<Slots.Common.FeatureChecker.IFeaturesChecker>(),
+                        new Slots.Common.Machines.SocialJackpot.Interpolator.SocialJackpotPrizePoolInterpolationController(machineId), machineId, Slots.Common.FeatureChecker.FeatureType.SocialJackpot))
+                    .Named<Slots.Common.Machines.SocialJackpot.Ticker.ISocialJackpotTicker>(name).Named<Slots.Common.API.Model.SocialJackpot.ISocialJackpotDataProvider>(name).SingleInstance();
+            }
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
             builder.RegisterModule<TelmeRia.Shared.Slot.Components.PolylineSheetInfra.Module.PolylineSheetLoaderModule>();

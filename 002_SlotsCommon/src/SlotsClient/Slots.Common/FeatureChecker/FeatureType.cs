@@ -834,5 +834,6 @@ namespace Slots.Common.FeatureChecker
         ImprovedLabelVaultTopPanel = 2054,
         WelcomeBonusShowPrice = 2055,
         BuyMoreBoardGame = 2056,
+        SocialJackpot = 2057,
     }
 }
