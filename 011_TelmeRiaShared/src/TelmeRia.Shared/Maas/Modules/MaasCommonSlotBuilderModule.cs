@@ -38,6 +38,11 @@ namespace TelmeRia.Shared.Maas.Modules
             builder.RegisterType<TelmeRia.Shared.Slot.Components.Route.MaasRouteChangeEventListenerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Shared.Slot.Components.Sku.MaasPowerPlaySkuFeatureListenerComponent>().InstancePerLifetimeScope();
 
+            // the footer's common parts (its win amount controller and state workers) and the win line action factory
+            // over the machine's win line action providers, which the Maas machines' workers take
+            builder.RegisterModule<TelmeRia.Shared.Slot.Footer.Modules.FooterCommonModule>();
+            builder.RegisterType<TelmeRia.Slot.Actions.Lines.WinLineActionFactory>().InstancePerLifetimeScope();
+
             builder.RegisterModule<MaasSlotRequestsModule>();
         }
     }
