@@ -43,6 +43,9 @@ namespace TelmeRia.Shared.Maas.Modules
             builder.RegisterModule<TelmeRia.Shared.Slot.Footer.Modules.FooterCommonModule>();
             builder.RegisterType<TelmeRia.Slot.Actions.Lines.WinLineActionFactory>().InstancePerLifetimeScope();
 
+            // the extra win's worker (big, mega... win of the response) that the Maas machines' workers name "ExtraWin"
+            builder.RegisterType<TelmeRia.Shared.Popups.ExtraWin.Worker.ExtraWinWorker>().AsSelf().Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("ExtraWin").InstancePerLifetimeScope();
+
             builder.RegisterModule<MaasSlotRequestsModule>();
         }
     }

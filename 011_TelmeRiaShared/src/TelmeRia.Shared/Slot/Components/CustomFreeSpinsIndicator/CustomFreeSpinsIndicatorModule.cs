@@ -16,6 +16,12 @@ namespace TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator
 
             builder.RegisterType<CustomFreeSpinsIndicatorComponent>()
                 .InstancePerLifetimeScope();
+
+            // the free spins' workers' steps that show the counter (at the start, and restored)
+            builder.Register(c => new CustomFreeSpinsIndicatorShowWorker(c.Resolve<ICustomFreeSpinsIndicatorController>(), false))
+                .Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("Indicator_Show").InstancePerLifetimeScope();
+            builder.Register(c => new CustomFreeSpinsIndicatorShowWorker(c.Resolve<ICustomFreeSpinsIndicatorController>(), true))
+                .Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("Indicator_Restore").InstancePerLifetimeScope();
         }
     }
 }
