@@ -1,3 +1,4 @@
+using System.Linq;
 using Autofac;
 using Monosyne;
 using Slots.Common;
@@ -32,6 +33,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<CheatValueProvider>().As<ICheatValueProvider>().SingleInstance();
             builder.RegisterType<MachineServiceApi>().As<IMachineServiceApi>().SingleInstance();
             builder.RegisterType<SmartBetApi>().As<ISmartBetApi>().SingleInstance();
+            // the dynamic assets (the slots' popups, paytables and which assets a slot has) through the assets API
+            builder.RegisterType<DynamicAssetsApi>().As<Slots.Common.API.Abstract.IDynamicAssetsApi>().SingleInstance();
+            builder.RegisterType<Slots.Common.Models.WebImageLoader>().As<Slots.Common.Models.IWebImageLoader>().SingleInstance();
+            builder.RegisterType<DynamicAssetsService>().As<IDynamicAssetsService>().SingleInstance();
+            builder.RegisterType<Slots.Common.Slot.DynamicAssets.SlotSupportedDynamicAssetsTypeProvider>().As<Slots.Common.Slot.DynamicAssets.ISlotSupportedDynamicAssetTypesProvider>().SingleInstance();
             builder.RegisterType<TelmeRia.Shared.SharedServices.SlotSharedDataStorage>().As<TelmeRia.Shared.SharedServices.ISlotSharedDataStorage>().SingleInstance();
             builder.RegisterType<GameService>().As<IGameService>().SingleInstance();
             builder.Register(c => new Dispatcher(c.Resolve<Game>().Platform.GameThreadEnvironment, c.ResolveOptional<Slots.Common.Config.IDynamicConfig>()))
@@ -66,6 +72,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<RateUsManager>().As<IRateUsManager>().SingleInstance();
             builder.RegisterType<OutOfCoinsController>().As<IOutOfCoinsController>().SingleInstance();
             builder.RegisterType<Slots.Common.Controllers.ControllerFactory>().As<Slots.Common.Controllers.IControllerFactory>().InstancePerLifetimeScope();
+            // the blocking action queue that the machines' popups go through (MachineOpenPopupManager), and its command injector: both are read through their Instance
+            builder.RegisterType<Slots.Common.BlockingAction.WaitableQueue>().As<Slots.Common.BlockingAction.IWaitableQueue>().SingleInstance();
+            builder.RegisterType<Slots.Common.BlockingAction.BlockingActionQueue>().AsSelf().As<Slots.Common.BlockingAction.IBlockingActionQueue>().SingleInstance()
+                .OnActivated(e => Slots.Common.BlockingAction.BlockingActionQueue.Instance = e.Instance).AutoActivate();
+            builder.RegisterType<Slots.Common.BlockingAction.BlockingActionsCommandInjector>().SingleInstance().AutoActivate();
             builder.RegisterType<TelmeRia.Shared.Popups.MachineOpenPopupManager>().As<TelmeRia.Shared.Popups.IMachineOpenPopupManager>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.SlotPopupController>().SingleInstance();
             builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.SlotStagePopupController>().InstancePerLifetimeScope();
@@ -76,6 +87,15 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Shared.Slot.Footer.FooterFreeSpinsTotalWinController>().As<TelmeRia.Shared.Slot.Footer.IFooterFreeSpinsTotalWinController>().InstancePerLifetimeScope();
             // the machine's resource names, as its slot params give them (machine 355's icons holder position provider takes them)
             builder.Register(c => c.Resolve<IGraphicsSlotParams>().ResourceConvention).As<IResourceNameConvention>().ExternallyOwned();
+
+            // the machines' social jackpots (SlotNNN<Name>Jackpot, SocialJackpotConstants): a ticker each, named by its constant, for its machine
+            foreach (var name in typeof(Slots.Common.Machines.SocialJackpot.SocialJackpotConstants).GetFields().Select(f => (string)f.GetRawConstantValue()))
+            {
+                var machineId = int.Parse(new string(name.Substring("Slot".Length).TakeWhile(char.IsDigit).ToArray()));
+                builder.Register(c => new Slots.Common.Machines.SocialJackpot.Ticker.DefaultSocialJackpotTicker(c.Resolve<Slots.Common.FeatureChecker.IFeaturesChecker>(),
+                        new Slots.Common.Machines.SocialJackpot.Interpolator.SocialJackpotPrizePoolInterpolationController(machineId), machineId, Slots.Common.FeatureChecker.FeatureType.SocialJackpot))
+                    .Named<Slots.Common.Machines.SocialJackpot.Ticker.ISocialJackpotTicker>(name).Named<Slots.Common.API.Model.SocialJackpot.ISocialJackpotDataProvider>(name).SingleInstance();
+            }
 
             builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.SlotEnvironmentModule>();
             builder.RegisterModule<TelmeRia.Shared.Slot.Components.PolylineSheetInfra.Module.PolylineSheetLoaderModule>();

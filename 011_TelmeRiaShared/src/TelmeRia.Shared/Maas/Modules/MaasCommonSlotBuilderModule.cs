@@ -34,6 +34,18 @@ namespace TelmeRia.Shared.Maas.Modules
             builder.RegisterType<ProgressStateProvider>().AsSelf().As<IProvider<ProgressStateDto, MaasProgressStateModel>>().InstancePerLifetimeScope();
             builder.RegisterType<ProgressUpdateProvider>().AsSelf().As<IProvider<ProgressUpdateDto, MaasProgressUpdateModel>>().InstancePerLifetimeScope();
 
+            // the Maas listener components that the builders add (ConfigureMaasComponents)
+            builder.RegisterType<TelmeRia.Shared.Slot.Components.Route.MaasRouteChangeEventListenerComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Slot.Components.Sku.MaasPowerPlaySkuFeatureListenerComponent>().InstancePerLifetimeScope();
+
+            // the footer's common parts (its win amount controller and state workers) and the win line action factory
+            // over the machine's win line action providers, which the Maas machines' workers take
+            builder.RegisterModule<TelmeRia.Shared.Slot.Footer.Modules.FooterCommonModule>();
+            builder.RegisterType<TelmeRia.Slot.Actions.Lines.WinLineActionFactory>().InstancePerLifetimeScope();
+
+            // the extra win's worker (big, mega... win of the response) that the Maas machines' workers name "ExtraWin"
+            builder.RegisterType<TelmeRia.Shared.Popups.ExtraWin.Worker.ExtraWinWorker>().AsSelf().Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("ExtraWin").InstancePerLifetimeScope();
+
             builder.RegisterModule<MaasSlotRequestsModule>();
         }
     }
