@@ -5,7 +5,9 @@
 // the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame): the bet is
 // taken from the player's balance, the reels are drawn from the machine and the count of the player's spins, and a line of equal icons
 // from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
-// older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id. The lobby's game catalog
+// older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
+// on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
+// none) and with its feature bets where it has them. The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
@@ -45,6 +47,16 @@ namespace Servers
             public int FreeSpinsLeft => FreeSpinsTotal - FreeSpinsPlayed;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
+            public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
+        }
+
+        // A machine as the server holds it (Machines.json): its reels and rows, and whether it offers feature bets (one for
+        // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count).
+        private class Machine
+        {
+            public int Reels = ReelCount;
+            public int Rows = LineCount;
+            public bool FeatureBets;
         }
 
         // The balance that the stand-in keeps for a player (the key the requests name the player by).
@@ -74,7 +86,7 @@ namespace Servers
                     && (method == "startGame" || method == "state" || method == "spin"))
                 {
                     // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make.
-                    answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data) : MachineStartGame(player);
+                    answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data) : MachineStartGame(player, segments[segments.Length - 2]);
                     if (answer == null)
                     {
                         return (400, Error(2, "The spin cannot be played: no such bet or too low a balance"));
@@ -154,58 +166,74 @@ namespace Servers
         // as Draw draws them), the bets offered (their ids are the
         // places in BetValues, counted from 1), the lines (one per row), the personal minimum bet (the lowest), and
         // the pay table the spins are paid by.
-        private static JObject MachineStartGame(Player player)
+        private static JObject MachineStartGame(Player player, string slotId)
         {
+            var machine = MachineOf(slotId);
             var features = new JArray();
             for (var index = 0; index < BetValues.Length; index++)
             {
                 features.Add(new JObject { ["id"] = index + 1, ["levelId"] = 0, ["value"] = BetValues[index], ["type"] = "BET_STEP" });
             }
 
-            features.Add(new JObject { ["id"] = BetValues.Length + 1, ["levelId"] = 0, ["value"] = LineCount, ["type"] = "LINE_BET" });
+            features.Add(new JObject { ["id"] = BetValues.Length + 1, ["levelId"] = 0, ["value"] = machine.Rows, ["type"] = "LINE_BET" });
             features.Add(new JObject { ["id"] = BetValues.Length + 2, ["levelId"] = 0, ["value"] = BetValues.Min(), ["type"] = "FREE_SPIN_BET" });
             var payTable = new JArray(Enumerable.Range(1, IconCount).Select(icon => new JObject
             {
                 ["id"] = icon,
                 ["name"] = $"icon{icon}",
-                ["prizes"] = new JArray(Enumerable.Range(1, ReelCount).Select(length => length >= 3 ? (length - 2) * 5 : 0))
+                ["prizes"] = new JArray(Enumerable.Range(1, machine.Reels).Select(length => length >= 3 ? (length - 2) * 5 : 0))
             }));
             return new JObject
             {
-                ["lastSpinResult"] = MachineSpinResult(Draw(Guid.NewGuid().ToString()), new JArray(), 0, player.LastBet, player.AverageLineBet),
-                ["reelsToSpin"] = new JArray(Enumerable.Range(0, ReelCount).Select(reel => new JArray(Enumerable.Range(1, IconCount)))),
+                ["lastSpinResult"] = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
+                    player.AverageLineBet, FeatureBets(player, slotId, machine)),
+                ["reelsToSpin"] = new JArray(Enumerable.Range(0, machine.Reels).Select(reel => new JArray(Enumerable.Range(1, IconCount)))),
                 ["gameFeatures"] = features,
-                ["linesCount"] = LineCount,
+                ["linesCount"] = machine.Rows,
                 ["payTable"] = payTable,
                 ["bonusGameCompleted"] = true,
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
         }
 
-        // The machine service's spin: the bet (betId, per line) times linesCount is taken from the balance; a row
-        // of three or more equal icons from the first reel wins the line bet times its pay table prize; the lines are
-        // counted from 1 (line 0 is a win that is no line, as the scatters' in the Maas answer).
+        // The machine service's spin: the bet (betId, per line) times linesCount, times the feature bet's multiplier
+        // (betMultiplierId) on a machine of feature bets, is taken from the balance; a row of three or more equal icons
+        // from the first reel wins the line bet times its pay table prize; the lines are counted from 1 (line 0 is a win
+        // that is no line, as the scatters' in the Maas answer).
         private static JObject MachineSpin(Player player, string slotId, JObject data)
         {
+            var machine = MachineOf(slotId);
             var betId = (int?)data["betId"] ?? 0;
-            var linesCount = Math.Max(1, Math.Min(LineCount, (int?)data["linesCount"] ?? LineCount));
-            if (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount > player.Balance)
+            var linesCount = Math.Max(1, Math.Min(machine.Rows, (int?)data["linesCount"] ?? machine.Rows));
+            var featureBetId = machine.FeatureBets ? (int?)data["betMultiplierId"] ?? 0 : 0;
+            if (featureBetId > machine.Reels || featureBetId < 0)
             {
                 return null;
             }
 
+            var multiplier = Math.Max(1, featureBetId);
+            if (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount * multiplier > player.Balance)
+            {
+                return null;
+            }
+
+            if (featureBetId > 0)
+            {
+                player.FeatureBetIds[slotId] = featureBetId;
+            }
+
             var lineBet = BetValues[betId - 1];
-            player.Balance -= lineBet * linesCount;
+            player.Balance -= lineBet * linesCount * multiplier;
             player.LastBet = lineBet;
             player.MachineSpins++;
             player.MachineLineBets += lineBet;
-            var icons = Draw($"{slotId}/{++player.Spins}");
+            var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
             var winLines = new JArray();
             long win = 0;
             for (var line = 0; line < linesCount; line++)
             {
                 var length = 1;
-                while (length < ReelCount && icons[length, line] == icons[0, line])
+                while (length < machine.Reels && icons[length, line] == icons[0, line])
                 {
                     length++;
                 }
@@ -217,39 +245,72 @@ namespace Servers
                     winLines.Add(new JObject
                     {
                         ["lineId"] = line + 1,
-                        ["icons"] = new JArray(Enumerable.Range(0, length).Select(reel => line * ReelCount + reel)),
+                        ["icons"] = new JArray(Enumerable.Range(0, length).Select(reel => line * machine.Reels + reel)),
                         ["winAmount"] = lineWin
                     });
                 }
             }
 
             player.Balance += win;
-            var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet);
+            var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
             return new JObject
             {
                 ["spinResult"] = spinResult,
-                ["winType"] = win == 0 ? "None" : win >= lineBet * linesCount * 15 ? "BigWin" : "Regular",
+                ["winType"] = win == 0 ? "None" : win >= lineBet * linesCount * multiplier * 15 ? "BigWin" : "Regular",
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
         }
 
         // A spin result as the machine service writes it: the reels (each reel's icons from the top), the win lines
         // and the bet they were played with; its features: the bets offered (DENOMINATION_FEATURE, their ids) and the
-        // player's average line bet over the machine's spins (AVERAGE_BET; the current bet before the first spin).
-        private static JObject MachineSpinResult(int[,] icons, JArray winLines, long win, long lineBet, double averageLineBet) => new JObject
+        // player's average line bet over the machine's spins (AVERAGE_BET; the current bet before the first spin); and
+        // the machine's feature bets (FEATURE_BET_MULTIPLIER) where it has them.
+        private static JObject MachineSpinResult(int[,] icons, JArray winLines, long win, long lineBet, double averageLineBet, JObject featureBets)
         {
-            ["viewReels"] = new JArray(Enumerable.Range(0, ReelCount).Select(reel => new JArray(Enumerable.Range(0, LineCount).Select(line => icons[reel, line])))),
-            ["winLines"] = winLines,
-            ["winAmount"] = win,
-            ["linesCount"] = LineCount,
-            ["bet"] = new JObject { ["id"] = Array.IndexOf(BetValues, lineBet) + 1, ["levelId"] = 0, ["value"] = lineBet, ["type"] = "BET_STEP" },
-            ["features"] = new JArray
+            var features = new JArray
             {
                 new JObject { ["triggerType"] = "DENOMINATION_FEATURE", ["values"] = new JArray(Enumerable.Range(1, BetValues.Length)) },
                 new JObject { ["triggerType"] = "AVERAGE_BET", ["values"] = new JArray(new JObject { ["AverageBet"] = averageLineBet }) }
+            };
+            if (featureBets != null)
+            {
+                features.Add(featureBets);
             }
-        };
+
+            return new JObject
+            {
+                ["viewReels"] = new JArray(Enumerable.Range(0, icons.GetLength(0)).Select(reel => new JArray(Enumerable.Range(0, icons.GetLength(1)).Select(line => icons[reel, line])))),
+                ["winLines"] = winLines,
+                ["winAmount"] = win,
+                ["linesCount"] = icons.GetLength(1),
+                ["bet"] = new JObject { ["id"] = Array.IndexOf(BetValues, lineBet) + 1, ["levelId"] = 0, ["value"] = lineBet, ["type"] = "BET_STEP" },
+                ["features"] = features
+            };
+        }
+
+        // A machine's feature bets: the n-th (its id and multiplier n) plays the feature on the first n reels; the one the
+        // player last spun with is the active one (the first before that).
+        private static JObject FeatureBets(Player player, string slotId, Machine machine)
+        {
+            if (!machine.FeatureBets)
+            {
+                return null;
+            }
+
+            var active = player.FeatureBetIds.TryGetValue(slotId, out var id) ? id : 1;
+            return new JObject
+            {
+                ["triggerType"] = "FEATURE_BET_MULTIPLIER",
+                ["values"] = new JArray(Enumerable.Range(1, machine.Reels).Select(n => new JObject
+                {
+                    ["Active"] = n == active,
+                    ["BetId"] = n,
+                    ["BetValue"] = n,
+                    ["Reels"] = new JArray(Enumerable.Range(0, n))
+                }))
+            };
+        }
 
         // The free spins of the round: how many were given and how many are played.
         private static JObject FreeSpins(Player player) =>
@@ -339,7 +400,9 @@ namespace Servers
         }
 
         // The reels' icons, the same for the same request GUID.
-        private static int[,] Draw(string seed)
+        private static int[,] Draw(string seed) => Draw(seed, ReelCount, LineCount);
+
+        private static int[,] Draw(string seed, int reelCount, int lineCount)
         {
             byte[] hash;
             using (var sha = SHA256.Create())
@@ -348,10 +411,10 @@ namespace Servers
             }
 
             var random = new Random(BitConverter.ToInt32(hash, 0));
-            var icons = new int[ReelCount, LineCount];
-            for (var reel = 0; reel < ReelCount; reel++)
+            var icons = new int[reelCount, lineCount];
+            for (var reel = 0; reel < reelCount; reel++)
             {
-                for (var line = 0; line < LineCount; line++)
+                for (var line = 0; line < lineCount; line++)
                 {
                     icons[reel, line] = random.Next(1, IconCount + 1);
                 }
@@ -408,6 +471,18 @@ namespace Servers
                 return JArray.Parse(reader.ReadToEnd());
             }
         });
+
+        // The machines the server holds data for (Machines.json), by their ids; the others are of five reels of three rows.
+        private static readonly Lazy<Dictionary<string, Machine>> Machines = new Lazy<Dictionary<string, Machine>>(() =>
+        {
+            using (var stream = typeof(StandInServer).Assembly.GetManifestResourceStream("Servers.Machines.json"))
+            using (var reader = new System.IO.StreamReader(stream))
+            {
+                return JsonConvert.DeserializeObject<Dictionary<string, Machine>>(reader.ReadToEnd());
+            }
+        });
+
+        private static Machine MachineOf(string slotId) => Machines.Value.TryGetValue(slotId, out var machine) ? machine : new Machine();
 
         private static JObject Error(long code, string description) => new JObject
         {

@@ -45,6 +45,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(238)]
         [InlineData(3)]
         [InlineData(79)]
+        [InlineData(124)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
