@@ -193,8 +193,23 @@ namespace Monosyne.Components
 
         public Monosyne.Fsm.StateMachine StateMachine => _stateMachine ?? (_stateMachine = new Monosyne.Fsm.StateMachine(this));
         public List<AbstractEventFilter> EventFilters { get; } = new List<AbstractEventFilter>();
-        /// <summary>The animation of each state of the node's state machine, by state id.</summary>
-        public IDictionary<string, AbstractIntervalAction> Actions => StateMachine.AllStates().Where(s => s.Id != null).GroupBy(s => s.Id).ToDictionary(g => g.Key, g => g.First().EnterAction);
+        /// <summary>The node's animations by name: each state's of its state machine (by state id, taken in once a state is
+        /// there), and those the code puts in or takes out (kept).</summary>
+        public IDictionary<string, AbstractIntervalAction> Actions
+        {
+            get
+            {
+                _actions ??= new Dictionary<string, AbstractIntervalAction>();
+                _actionStatesTaken ??= new HashSet<string>();
+                foreach (var state in StateMachine.AllStates().Where(s => s.Id != null))
+                {
+                    if (_actionStatesTaken.Add(state.Id) && !_actions.ContainsKey(state.Id)) _actions[state.Id] = state.EnterAction;
+                }
+                return _actions;
+            }
+        }
+        private Dictionary<string, AbstractIntervalAction> _actions;
+        private HashSet<string> _actionStatesTaken;
 
         // --- tree
         public virtual void AddChild(AbstractNode child)

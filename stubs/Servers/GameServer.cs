@@ -50,14 +50,18 @@ namespace Servers
             public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
         }
 
-        // A machine as the server holds it (Machines.json): its reels and rows, and whether it offers feature bets (one for
-        // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count).
+        // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
+        // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
+        // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps).
         private class Machine
         {
             public int Reels = ReelCount;
             public int Rows = LineCount;
             public bool FeatureBets;
+            public int[] Progressives = new int[0];
         }
+
+        private const int ProgressiveSize = 10;
 
         // The balance that the stand-in keeps for a player (the key the requests name the player by).
         public long BalanceOf(string playerKey) => _players.TryGetValue(playerKey, out var player) ? player.Balance : StartBalance;
@@ -183,10 +187,12 @@ namespace Servers
                 ["name"] = $"icon{icon}",
                 ["prizes"] = new JArray(Enumerable.Range(1, machine.Reels).Select(length => length >= 3 ? (length - 2) * 5 : 0))
             }));
+            var lastSpinResult = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
+                player.AverageLineBet, FeatureBets(player, slotId, machine));
+            lastSpinResult["progressiveStates"] = ProgressiveStates(machine);
             return new JObject
             {
-                ["lastSpinResult"] = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
-                    player.AverageLineBet, FeatureBets(player, slotId, machine)),
+                ["lastSpinResult"] = lastSpinResult,
                 ["reelsToSpin"] = new JArray(Enumerable.Range(0, machine.Reels).Select(reel => new JArray(Enumerable.Range(1, IconCount)))),
                 ["gameFeatures"] = features,
                 ["linesCount"] = machine.Rows,
@@ -254,6 +260,7 @@ namespace Servers
             player.Balance += win;
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
+            spinResult["progressiveStates"] = ProgressiveStates(machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -288,6 +295,18 @@ namespace Servers
                 ["features"] = features
             };
         }
+
+        // A machine's progressives, each at its start.
+        private static JArray ProgressiveStates(Machine machine) => new JArray(machine.Progressives.Select(id => new JObject
+        {
+            ["id"] = id,
+            ["active"] = true,
+            ["isActive"] = true,
+            ["currentProgress"] = 0,
+            ["progressiveSize"] = ProgressiveSize,
+            ["coinsPrizePool"] = 0,
+            ["checkpoints"] = new JArray()
+        }));
 
         // A machine's feature bets: the n-th (its id and multiplier n) plays the feature on the first n reels; the one the
         // player last spun with is the active one (the first before that).

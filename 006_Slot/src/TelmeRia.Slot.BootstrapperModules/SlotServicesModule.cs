@@ -115,6 +115,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot255Builder(b))).Keyed<IComponentsBuilderFactory>(255);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot388.Slot388MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(388);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot336.Slot336MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(336);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Slot377MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(377);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Slot401MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(401);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot411.Slot411MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(411);

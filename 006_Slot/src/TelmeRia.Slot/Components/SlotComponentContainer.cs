@@ -59,11 +59,9 @@ namespace TelmeRia.Slot.Components
 
         public void Deinitialize() => _components.ForEach(component => component.Deinitialize());
 
-        public void Clear()
-        {
-            _components.ForEach(component => component.Dispose());
-            _components.Clear();
-        }
+        // The components are the slot's lifetime scope's (SlotBootstrapper resolves them there), which disposes them with the
+        // components builder; the slot forgets them.
+        public void Clear() => _components.Clear();
 
         public IEnumerator<ISlotComponent> GetEnumerator() => _components.GetEnumerator();
 

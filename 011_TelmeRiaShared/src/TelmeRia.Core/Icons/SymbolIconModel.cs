@@ -11,7 +11,8 @@ namespace TelmeRia.Core.Icons
     /// <summary>
     /// The icon model of a slot with super symbols (icons that cover several cells): the icons scene holds the
     /// ordinary icons by their id and the super symbols by their complex index (<see cref="Symbol.ComplexIndex"/>);
-    /// each icon is wrapped in a reference node, an animated one with its animations collected.
+    /// each icon is wrapped in a reference node, an animated one with its animations collected. An icon that is not
+    /// among the scene's children is looked up in the scene by its name when it is first asked for.
     /// </summary>
     public class SymbolIconModel : IconModelBase, IIconModel
     {
@@ -19,10 +20,16 @@ namespace TelmeRia.Core.Icons
         protected readonly IconDictionary _animIcons = new IconDictionary();
         protected readonly Dictionary<int, SoundPlayerNode> _sounds = new Dictionary<int, SoundPlayerNode>();
         protected readonly Dictionary<int, Symbol> _superSymbols = new Dictionary<int, Symbol>();
+        private readonly ContainerNode _iconsScene;
+        private readonly IIconNameConvention _nameConvention;
+        private readonly string[] _animationNames;
 
         public SymbolIconModel(ContainerNode iconsScene, ContainerNode soundsScene, IIconNameConvention nameConvention,
             IList<Symbol> superSymbols, params string[] animationNames)
         {
+            _iconsScene = iconsScene;
+            _nameConvention = nameConvention;
+            _animationNames = animationNames;
             foreach (var symbol in superSymbols ?? new List<Symbol>())
             {
                 _superSymbols[symbol.ComplexIndex] = symbol;
@@ -90,7 +97,17 @@ namespace TelmeRia.Core.Icons
 
         public virtual AbstractNode Icon(int icon, bool animated, int reelIndex = 0)
         {
-            (animated ? _animIcons : _staticIcons).TryGetValue(icon, out var node);
+            if (!(animated ? _animIcons : _staticIcons).TryGetValue(icon, out var node))
+            {
+                var found = _iconsScene.FindById<ControlNode>(_nameConvention.GetName(icon, animated));
+                if (found != null)
+                {
+                    CreateIcon(found, _nameConvention, _animationNames);
+                }
+
+                (animated ? _animIcons : _staticIcons).TryGetValue(icon, out node);
+            }
+
             return node;
         }
 

@@ -1,4 +1,3 @@
-using System;
 using Autofac;
 using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
 using TelmeRia.Slot.Slot.Slot237.Progress;
@@ -6,6 +5,7 @@ using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 using TelmeRia.Slot.Slot.Slot237.Progress.Data;
 using TelmeRia.Slot.Slot.Slot326.Progressive;
 using TelmeRia.Slot.Slot.Slot336.Features.Progression;
+using TelmeRia.Slot.Slot.Slot336.Features.Progression.Progress;
 using TelmeRia.Slot.SlotCommon.Slot237;
 
 namespace TelmeRia.Slot.Slot.Slot336.Module

@@ -17,6 +17,7 @@ using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.OutOfcoins;
+using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -57,6 +57,7 @@ using TelmeRia.Slot.Slot.Slot336.Actions;
 using TelmeRia.Slot.Slot.Slot336.ApiService;
 using TelmeRia.Slot.Slot.Slot336.ConditionRegistrar;
 using TelmeRia.Slot.Slot.Slot336.Configs;
+using TelmeRia.Slot.Slot.Slot336.FakeReels;
 using TelmeRia.Slot.Slot.Slot336.Features;
 using TelmeRia.Slot.Slot.Slot336.Features.Animations;
 using TelmeRia.Slot.Slot.Slot336.Features.Footer;
@@ -224,9 +225,9 @@ namespace TelmeRia.Slot.Slot.Slot336.Module
             builder.Register(c => new CompositeSequenceWorker(c.ResolveNamed<IWorker>(Workers.ResetSubstitutions), c.ResolveNamed<IWorker>(Workers.UpdateProgression),
                 c.ResolveNamed<IWorker>(Workers.WinLineAnimation))).Named<IWorker>(Workers.ResetUpdateSubstitutions).InstancePerLifetimeScope();
             builder.RegisterType<WorkerTransitionController>().As<ITransitionController>().WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.RestoreProgression))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<InitToIdle<SpinResponse>>(nameof(InitGame), nameof(Idle)))).InstancePerLifetimeScope();
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<InitToIdle<SpinResponse>>("InitGame", "Idle"))).InstancePerLifetimeScope();
             builder.RegisterType<WorkerTransitionController>().As<ITransitionController>().WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.ResetUpdateSubstitutions))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<RegularSpinToIdle<SpinResponse>>(nameof(RegularSpin), nameof(Idle)))).InstancePerLifetimeScope();
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<RegularSpinToIdle<SpinResponse>>("RegularSpin", "Idle"))).InstancePerLifetimeScope();
         }
 
         private static class Workers
