@@ -46,6 +46,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(3)]
         [InlineData(79)]
         [InlineData(124)]
+        [InlineData(255)]
+        [InlineData(114)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
