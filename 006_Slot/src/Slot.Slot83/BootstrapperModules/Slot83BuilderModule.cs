@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot83FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot83IconModelComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
 
-            builder.Register(c => new ReelEngineComponent<Slot83ReelEngine>(isSelectiveRun: true))
+            builder.Register(c => new ReelEngineComponent<Slot83ReelEngine>(fixFirstLineShift: true))
                 .As<ReelEngineComponentBase>().InstancePerLifetimeScope();
 
             builder.RegisterType<SlotCenteringComponentLayout>().As<SlotCenteringComponent>().InstancePerLifetimeScope();

@@ -7,6 +7,7 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Slot;

@@ -20,6 +20,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine;
 using Slots.Common;
 using Slots.Common.Utils;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
 namespace TelmeRia.Slot.Slot.Slot154.BreakingTiles
 {

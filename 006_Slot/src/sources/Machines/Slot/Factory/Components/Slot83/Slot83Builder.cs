@@ -7,6 +7,8 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.Footer;
     using TelmeRia.Slot.Slot.Slot83;
     using TelmeRia.Slot.Slot.Slot83.Praise;
+    using TelmeRia.Slot.SlotCommon;
+    using TelmeRia.Slot.Components.StartSlot;
 
     public class Slot83Builder : CommonGameStateMachineBuilderNew<Slot83BuilderModule>
     {
