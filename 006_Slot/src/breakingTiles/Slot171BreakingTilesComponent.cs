@@ -89,7 +89,7 @@ namespace TelmeRia.Slot.Slot.Slot171.BreakingTiles
 
         private int GetCurrentTilesLevel()
         {
-            ProgressiveState tilesProgressiveState = Response.ProgressiveStates.First(i => i.id == TilesBonusProgressiveId);
+            ProgressiveState tilesProgressiveState = Response.ProgressiveStates.Cast<ProgressiveState>().First(i => i.id == TilesBonusProgressiveId);
             int currentTilesLevel = tilesProgressiveState.currentProgress == tilesProgressiveState.progressiveSize
                 ? 0
                 : tilesProgressiveState.currentProgress / TilesProgressToReachNextLevel;

@@ -49,9 +49,9 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.Register(c => new AlternativeCustomFreeSpinsBgSoundComponent(
                 c.Resolve<SlotStateListenerComponent>(),
-                soundActionOption: "on",
-                componentFsTypes: "default",
-                fsTriggers: new[] { "fs_sound" })).InstancePerLifetimeScope();
+                "on",
+                "default",
+                new[] { "fs_sound" })).InstancePerLifetimeScope();
 
             builder.RegisterType<StaticLinesBetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
         }

@@ -3,14 +3,14 @@ namespace TelmeRia.Core.EventArgs.ReSpins
     /// <summary>Re-spins start; listeners that need time take a reference on the awaiter.</summary>
     public class Start
     {
-        public Start(Awaiter awaiter, int previousReSpins, int reSpinCount)
+        public Start(Awaiter<bool> awaiter, int previousReSpins, int reSpinCount)
         {
             Awaiter = awaiter;
             PreviousReSpins = previousReSpins;
             ReSpinCount = reSpinCount;
         }
 
-        public Awaiter Awaiter { get; }
+        public Awaiter<bool> Awaiter { get; }
         public int PreviousReSpins { get; }
         public int ReSpinCount { get; }
     }

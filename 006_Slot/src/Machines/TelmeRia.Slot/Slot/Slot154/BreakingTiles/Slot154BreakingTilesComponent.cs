@@ -237,7 +237,7 @@ namespace TelmeRia.Slot.Slot.Slot154.BreakingTiles
         {
             var flyingObject = _gameScene.FindById<ControlNode>($"fly_{index}");
 
-            if (CommonUtils.Is4X3)
+            if (TelmeRia.Shared.Utils.Is4X3)
             {
                 var scale = _gameScene.TransformModel.Scale;
                 flyingObject.TransformModel.Scale = new Vector2D(scale.X, scale.Y);

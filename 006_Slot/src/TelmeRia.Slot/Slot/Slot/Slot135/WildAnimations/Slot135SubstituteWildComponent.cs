@@ -16,6 +16,7 @@ using Slots.Common;
 using ReelsEngine;
 using ReelsEngine.Components;
 using Slots.Common.Utils;
+using Index = Monosyne.Entities.Index;
 namespace TelmeRia.Slot.Slot.Slot135.WildAnimations
 {
     internal class Slot135SubstituteWildComponent : Slot134SubstituteWildComponent
