@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZALVETIA.Common.Extensions;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;
@@ -17,6 +16,7 @@ using Slots.Common;
 using ReelsEngine;
 using ReelsEngine.Components;
 using Slots.Common.Utils;
+using Index = Monosyne.Entities.Index;
 namespace TelmeRia.Slot.Slot.Slot135.WildAnimations
 {
     internal class Slot135SubstituteWildComponent : Slot134SubstituteWildComponent
