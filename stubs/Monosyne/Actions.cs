@@ -181,6 +181,12 @@ namespace Monosyne.Actions.Interval
         }
     }
 
+    /// <summary>The repeated action under its other name (a count of 0 repeats it as long as it runs).</summary>
+    public class Repeat : RepeatInterval
+    {
+        public Repeat(AbstractAction action, int count = 1) : base(action, count) { }
+    }
+
     public class TimedIntervalAction : AbstractIntervalAction
     {
         private readonly AbstractAction _action;

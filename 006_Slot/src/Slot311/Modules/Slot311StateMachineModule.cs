@@ -15,6 +15,7 @@ using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Slot.Slot73.Worker;
 using TelmeRia.Slot.Slot.Slot290.ReSpins.Worker;
+using TelmeRia.Slot.Slot.Slot277.Progress.Workers;
 using TelmeRia.Slot.Slot.Slot311.Actions;
 using TelmeRia.Slot.Slot.Slot311.Actions.Component;
 using TelmeRia.Slot.Slot.Slot311.Progressive.Bonus;

@@ -62,6 +62,10 @@ namespace TelmeRia.Slot
         public static IconIndex GetIndex(this int position, int reelCount, int drawableIndex) =>
             new IconIndex(position % reelCount, position / reelCount, drawableIndex);
 
+        /// <summary>The cell of a position on the reels, with the given icon in place of the one drawn there.</summary>
+        public static IconIndex GetReplacedIconIndex(this List<List<int>> reels, int position, int iconId) =>
+            position.GetIndex(reels.Count, iconId);
+
         public static int GetPosition(this List<List<int>> reels, int reel, int line) => line * reels.Count + reel;
 
         /// <summary>Position of the first icon of that id, line by line; -1 if it is not on the reels.</summary>

@@ -29,6 +29,10 @@ namespace TelmeRia.Core.Conditions
     public class ResponseFuncCondition<TResponse> : FuncCondition<TResponse, TResponse>, IResponseCondition<TResponse>
     {
         public ResponseFuncCondition(Func<TResponse, TResponse, bool> func) : base(func) { }
+
+        /// <summary>Satisfied when both conditions are.</summary>
+        public static CompositeResponseCondition<TResponse> operator &(ICondition<TResponse, TResponse> left, ResponseFuncCondition<TResponse> right) =>
+            new CompositeResponseCondition<TResponse>(false, left, right);
     }
 
     /// <summary>Always answers the value it was made with.</summary>

@@ -29,6 +29,10 @@ namespace TelmeRia.Core.Conditions
         private readonly int _modeId;
         public IsFreeSpinModeId(int modeId) { _modeId = modeId; }
         public bool IsSatisfied(TResponse current, TResponse previous) => current != null && current.freeSpinModeId == _modeId;
+
+        /// <summary>Satisfied when either condition is.</summary>
+        public static CompositeResponseCondition<TResponse> operator |(ICondition<TResponse, TResponse> left, IsFreeSpinModeId<TResponse> right) =>
+            new CompositeResponseCondition<TResponse>(true, left, right);
     }
 
     /// <summary>The current spin is a re-spin.</summary>

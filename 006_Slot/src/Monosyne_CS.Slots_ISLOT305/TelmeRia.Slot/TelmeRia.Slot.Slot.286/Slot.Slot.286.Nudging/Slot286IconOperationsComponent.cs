@@ -3,6 +3,7 @@ using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot124;
 using System.Linq;
+using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot286.Nudging
 {

@@ -4,6 +4,7 @@ using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot256;
+using TelmeRia.Slot.Slot.Slot256.SlotEventSenders;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
