@@ -79,14 +79,16 @@ namespace Monosyne.Actions
         private readonly Action _func;
         /// <summary>The flags name how the engine runs the call (at once, completing by itself, resetting); the
         /// stand-in runs every call at once.</summary>
-        public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false, bool shouldAutoRemove = false)
+        public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false, bool shouldAutoRemove = false, bool isCritical = false)
         {
-            _func = func; CallOnBegin = callOnBegin; IsInstant = isInstant; SelfishCompletion = selfishCompletion; Autoreset = autoreset;
+            _func = func; CallOnBegin = callOnBegin; IsInstant = isInstant; SelfishCompletion = selfishCompletion; Autoreset = autoreset; IsCritical = isCritical;
         }
         public bool CallOnBegin { get; }
         public bool IsInstant { get; }
         public bool SelfishCompletion { get; }
         public bool Autoreset { get; }
+        /// <summary>Whether the engine runs the call even when the action is stopped before its end.</summary>
+        public bool IsCritical { get; }
         /// <summary>Whether the engine runs the call while the game is idle too.</summary>
         public bool ExecuteInIdle { get; set; }
         protected override bool Update(float elapsedTime, float lastUpdateTime) { _func?.Invoke(); return true; }

@@ -4,7 +4,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Minigame.HitCease;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Common.Infra;
@@ -19,7 +18,6 @@ using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
-using Slot.Common.Extensions;
 using Slots.Common.StagesBase;
 
 namespace TelmeRia.Slot.Slot.Slot321

@@ -6,7 +6,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.ReelNetAPI.NetAPIRequest;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
 using TelmeRia.Shared.Slot.Events;
@@ -74,7 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot320.Respins
       var currentResponse = _responseProvider.Current;
 
       _footer.ToBusyStop();
-      _eventAggregator.SendMessage<End>();
+      _eventAggregator.SendMessage<TelmeRia.Slot.Events.RespinEvents.End>();
 
       await _reSpinsEndController.ShowPopupAsync(token);
       await _slotSwitcher.SwitchAsync((int)ReelsEngineIndexes.Main, token);

@@ -20,6 +20,14 @@ namespace TelmeRia.Slot.Slot.Slot326.Respin
 
         public void Spins_Spin() => _spins.StateMachine.SendEvent(States.Spin);
 
+        // the board is full: the page in the given state, the re-spins left ("spin" for one, "spins" otherwise)
+        public void Init(int spinsLeft, string state)
+        {
+            _spinsLeft_text.TextRenderer.Text = spinsLeft.ToString();
+            _page.StateMachine.SendEvent(state);
+            if (spinsLeft == 1) Spins_Spin(); else Spins_Spins();
+        }
+
         public static class States
         {
             public const string Spins = "spins";

@@ -42,6 +42,9 @@ namespace TelmeRia.Slot.Slot.Slot322.Jackpots
         public void Page_Jackpot2() { _page.StateMachine.SendEvent(States.Jackpot2); }
         public void Page_Jackpot3() { _page.StateMachine.SendEvent(States.Jackpot3); }
 
+        // the page of the jackpot won (jackpot_0 .. jackpot_3)
+        public void ShowAnim(int jackpotIndex) { _page.StateMachine.SendEvent("jackpot_" + jackpotIndex); }
+
 
         //Класс состояний. Состояния, в которые можно переключить автомат.
         public static class States

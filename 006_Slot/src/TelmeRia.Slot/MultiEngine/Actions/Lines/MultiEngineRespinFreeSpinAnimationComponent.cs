@@ -22,6 +22,9 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
 
         protected SpinResponse CurrentResponse => _stateMachine.GetStop().CurrentResponse;
 
+        // the re-spins' spin config: the game config's own, or its free spins' (as RespinFreeSpinAnimationComponent)
+        protected ISpinConfig ReSpinConfig => MachineEnvironment.GameConfig.ReSpinConfig ?? MachineEnvironment.GameConfig.FreeSpinConfig;
+
         public override void Initialize()
         {
             base.Initialize();

@@ -16,20 +16,22 @@ internal class Slot321FakeReelsProvider : IFakeReelsProvider
     private readonly IGameConfig _gameConfig;
     private readonly Slot321MainConfig _mainConfig;
     private readonly IConfigReelsPreparer _reelsPreparer;
+    private readonly IGraphicsSlotParams _slotParams;
 
     public Slot321FakeReelsProvider(ISlotStateProvider slotStateProvider, IGameConfig gameConfig,
-        Slot321MainConfig mainConfig, IConfigReelsPreparer reelsPreparer) {
+        Slot321MainConfig mainConfig, IConfigReelsPreparer reelsPreparer, IGraphicsSlotParams slotParams) {
         _slotStateProvider = slotStateProvider;
         _gameConfig = gameConfig;
         _mainConfig = mainConfig;
         _reelsPreparer = reelsPreparer;
+        _slotParams = slotParams;
     }
 
     public List<List<int>> GetFakeReels() {
         var fakeReels = GetDefaultFakeReels();
         var iconIdToReplace = _mainConfig.SlotConfig.FakeReelsIconIdToReplace;
         fakeReels.Find(new[] { iconIdToReplace }).ForEach(i => fakeReels[i.Reel][i.Line] = GetRandomCashIcon());
-        return _reelsPreparer.PrepareReels(fakeReels.Select(i => i.ToArray()).ToArray());
+        return _reelsPreparer.PrepareReels(fakeReels.Select(i => i.ToArray()).ToArray(), _slotParams);
     }
 
     private List<List<int>> GetDefaultFakeReels() {

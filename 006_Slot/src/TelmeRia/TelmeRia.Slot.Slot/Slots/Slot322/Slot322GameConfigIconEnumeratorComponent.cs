@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot322
 
 		protected override void PrepareReels()
 		{
-			_dragonBonusFakeReelsSet = _reelsPreparer.PrepareReels(_config.DragonFakeReels ?? _config.DragonFakeReels ?? _gameConfig.StaticConfig.SpinedReels, _slotParams);
+			_dragonBonusFakeReelsSet = _reelsPreparer.PrepareReels(_config.DragonFakeReels ?? _config.DragonFakeReels ?? _gameConfig.StaticConfig.SpinedReels.Select(r => r.ToArray()).ToArray(), _slotParams);
 			base.PrepareReels();
 		}
 

@@ -34,6 +34,9 @@ namespace TelmeRia.Shared.Maas.Model.Progress
             CheckPointsDelta = checkPointsDelta ?? new List<double>();
             CheckPointsTotal = checkPointsTotal ?? new List<double>();
         }
+
+        // the progression moved in this update
+        public bool Updated() => Delta != 0;
     }
 
     // Progressions by id.

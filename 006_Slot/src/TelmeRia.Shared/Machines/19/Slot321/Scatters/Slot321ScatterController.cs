@@ -136,7 +136,7 @@ namespace TelmeRia.Slot.Slot.Slot321.Scatters
                 return Task.CompletedTask;
             }
 
-            return _framePulse.StartActionAsync(Utils.GetPlaySoundAnimation(_freeSpinsWonSound.Value), token);
+            return _framePulse.StartActionAsync(TelmeRia.Shared.Utils.GetPlaySoundAnimation(_freeSpinsWonSound.Value), token);
         }
 
         private IEnumerable<int> GetScatterPositions() =>

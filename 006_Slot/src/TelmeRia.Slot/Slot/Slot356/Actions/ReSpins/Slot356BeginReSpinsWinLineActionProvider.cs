@@ -51,10 +51,10 @@ namespace TelmeRia.Slot.Slot.Slot356.Actions.ReSpins
                 _multiEngineSlotParams.MultiLineModels[engineIndex],
                 _multiEngineReelsLinesObject.MultiLinesRenderObjects[engineIndex],
                 _slotStateProvider.GetSpinConfig(_multiGameConfig.GameConfigs[engineIndex]),
-                winType: "repeated",
+                animation: "repeated",
                 _soundModel.GetWinSound(),
                 _soundModel.GetStartSpinSound(),
-                scatterIconIndexes: _multiEngineSlotParams.Params[engineIndex].ScatterIcons.Select(icon => icon.IconIndex));
+                scatterIcons: _multiEngineSlotParams.Params[engineIndex].ScatterIcons.Select(icon => icon.IconIndex));
 
         public AbstractIntervalAction GetAction() =>
             !_responseHolder.SubWinLines.All(i => i.IsNullOrEmpty())
