@@ -41,6 +41,13 @@ namespace TelmeRia.Slot.Wheel
             remove => WheelController.StateChanged -= value;
         }
 
+        /// <summary>The wheel controller's stop, with the sector it stopped on.</summary>
+        public event Action<IWheelSector> WheelStopped
+        {
+            add => WheelController.WheelStopped += value;
+            remove => WheelController.WheelStopped -= value;
+        }
+
         public virtual void Initialize()
         {
             WheelController = new WheelController(_framePulse, CreateSectors(), CreateStates(), CreateSectorDetector(),

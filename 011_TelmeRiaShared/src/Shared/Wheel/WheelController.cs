@@ -80,6 +80,7 @@ namespace TelmeRia.Slot.Wheel
                { WheelSegmentType.CellByCell, _currentSector.Segment.StartAngle },
                { WheelSegmentType.Left, _currentSector.Segment.StartAngle },
                { WheelSegmentType.InsideWheel, _currentSector.Segment.MedianAngle },
+               { WheelSegmentType.BounceIn, _currentSector.Segment.StartAngle },
            };
            CurrentAngle = angleDictionary[segmentType];
         }

@@ -8,5 +8,6 @@ public enum WheelSegmentType
     Cell,
     CellByCell,
     Left,
-    InsideWheel
+    InsideWheel,
+    BounceIn
 }

@@ -60,16 +60,16 @@ public class Slot383LineActionProvider : ISlotActionProvider
     private AbstractIntervalAction CreateLineAnimation(SpinResponse response)
     {
         return new RegularSpinScaleAction(
-            reelEngine: _reelEngine,
-            reelsData: response.ViewReels,
-            winData: response.WinLines,
-            spinConfig: GetRegularSpinConfig(),
-            winOnRepeatCommand: "repeated",
-            wildIcons: _slotParams.WildIcons.Select(descr => descr.IconIndex).ToList(),
-            bonusIcons: _slotParams.BonusIcons.Select(descr => descr.IconIndex).ToList(),
-            scatterIcons: _slotParams.ScatterIcons.Select(descr => descr.IconIndex).ToList(),
-            winSound: GetRegularSoundModel().GetWinSound(),
-            objectToScale: GetObjectToScale());
+            _reelEngine,
+            response.ViewReels,
+            response.WinLines,
+            GetRegularSpinConfig(),
+            "repeated",
+            _slotParams.WildIcons.Select(descr => descr.IconIndex).ToList(),
+            _slotParams.BonusIcons.Select(descr => descr.IconIndex).ToList(),
+            _slotParams.ScatterIcons.Select(descr => descr.IconIndex).ToList(),
+            GetRegularSoundModel().GetWinSound(),
+            GetObjectToScale());
     }
 
     private AbstractIntervalAction CreateAutoSpinsLineAnimation(SpinResponse response,

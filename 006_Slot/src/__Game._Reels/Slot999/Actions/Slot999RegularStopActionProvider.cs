@@ -58,7 +58,7 @@ public class Slot383RegularStopActionProvider : ISlotActionProvider
                     (rb, reelIndex) =>
                         rb.AddReelStop(_responseProvider.Current.ViewReels[reelIndex])
                             .AddStopAllAnticipations()
-                            .AddLandingAnimation(animators: _landingAnimators)
+                            .AddLandingAnimation(_landingAnimators)
                             .AddDelayIf(300, () => !_stopPressedProvider.HasStopPressed)
                             .AddWaitReelStopIf(() => reelIndex + 1 < _reelEngine.ReelConfig.ReelCount &&
                                                      !_stopPressedProvider.HasStopPressed)

@@ -60,15 +60,15 @@ public class Slot383ScatterActionProvider : ISlotActionProvider
     public AbstractIntervalAction GetAction()
     {
         return new Slot383ScatterScaleAction(
-            reelEngine: _reelEngine,
-            reelsData: Response.ViewReels,
-            winData: Response.WinLines,
-            spinConfig: GetRegularSpinConfig(),
-            winOnRepeatCommand: "repeated",
-            regularSound: GetRegularSoundModel().GetWinSound(),
-            scatterWinSound: _scatterWinSound.Value ?? GetRegularSoundModel().GetStartSpinSound(),
-            scatterIcons: _scatterIcons,
-            objectToScale: GetObjectToScale());
+            _reelEngine,
+            Response.ViewReels,
+            Response.WinLines,
+            GetRegularSpinConfig(),
+            "repeated",
+            GetRegularSoundModel().GetWinSound(),
+            _scatterWinSound.Value ?? GetRegularSoundModel().GetStartSpinSound(),
+            _scatterIcons,
+            GetObjectToScale());
     }
 
     private ISpinConfig GetRegularSpinConfig()

@@ -123,4 +123,5 @@ public enum FooterType
     ClassicScatter,
     Free,
     ArrowWithCloseButton,
+    Slot360,
 }

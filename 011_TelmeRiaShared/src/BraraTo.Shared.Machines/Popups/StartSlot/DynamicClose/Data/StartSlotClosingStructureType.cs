@@ -16,6 +16,12 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Data
         FullFlow = 13,
         // the welcome free spins popup that closes on the first spin (value is a guess)
         WelcomeFreeSpinsFirstSpin = 14,
+        // closes by itself after a delay, without the dynamic close (guess: auto close; value is a guess)
+        DelayedClosingNoDynamicClose = 15,
+        // slot 267's start popup, which slot 408 takes (guess: button close; value is a guess)
+        Slot267 = 16,
+        // the popup that animates in two steps and closes on its button (guess: button close; value is a guess)
+        DoubleAnimated = 17,
 
         // the start popup that closes when the player presses its canvas: a press on the screen
         Canvas = ScreenPress

@@ -5,7 +5,6 @@ using TelmeRia.Slot.Slot.Slot383.Configs;
 using TelmeRia.Slot.Slot.Slot383.Enumerators;
 using TelmeRia.Slot.Slot.Slot383.Model;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.Configs;
 using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot383

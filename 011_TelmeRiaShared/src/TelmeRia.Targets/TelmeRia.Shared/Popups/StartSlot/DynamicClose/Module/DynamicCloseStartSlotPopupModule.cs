@@ -26,10 +26,13 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Module
             {
                 case StartSlotClosingStructureType.AutoClose:
                 case StartSlotClosingStructureType.WhileStateAction:
+                case StartSlotClosingStructureType.DelayedClosingNoDynamicClose:
                     AutoCloseStructure(builder);
                     break;
                 case StartSlotClosingStructureType.ButtonClose:
                 case StartSlotClosingStructureType.CompositeStructure:
+                case StartSlotClosingStructureType.Slot267:
+                case StartSlotClosingStructureType.DoubleAnimated:
                     ButtonCloseStructure(builder);
                     break;
                 case StartSlotClosingStructureType.ScreenPress:

@@ -1,11 +1,9 @@
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Maas.Services;
-using TelmeRia.Shared.ReelNetAPI;
 using TelmeRia.Shared.SharedServices;
-using TelmeRia.Shared.Slot.Components.Bonus.AfterBonus.AfterBonusEvent;
+using TelmeRia.Shared.Slot.Components.Bonus.AfterBonus;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Components.SpinWinPresenter;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot383.Footer;
 using TelmeRia.Slot.Slot.Slot383.FreeSpins;

@@ -106,8 +106,8 @@ namespace TelmeRia.Slot.Slot.Slot408.ActionProviders
                 .Select(icon => icon.IconIndex)
                 .ToList();
             return new Slot377RegularSpinNoWinLineAction(_engineProvider.GetEngine(), response.ViewReels, response.WinLines, _lineModelProvider.LineModel, _reelsLinesObject,
-                GetRegularSpinConfig(), "repeated", jokers: jokers, bonusIcons: bonusIcons,
-                scatterIcons: scatterIcons, winSound: GetWinSound(soundModelFactory));
+                GetRegularSpinConfig(), "repeated", jokers, bonusIcons,
+                scatterIcons, GetWinSound(soundModelFactory));
         }
 
         private static Monosyne.Scene.V3.SoundPlayerNode GetWinSound(IReelSoundModel soundModelFactory)
