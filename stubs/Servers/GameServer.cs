@@ -55,10 +55,10 @@ namespace Servers
         // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps).
         private class Machine
         {
-            public int Reels = ReelCount;
-            public int Rows = LineCount;
-            public bool FeatureBets;
-            public int[] Progressives = new int[0];
+            public int Reels { get; set; } = ReelCount;
+            public int Rows { get; set; } = LineCount;
+            public bool FeatureBets { get; set; }
+            public int[] Progressives { get; set; } = new int[0];
         }
 
         private const int ProgressiveSize = 10;
