@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Footer
 			return message.TotalFreeSpins;
 		}
 
-		protected virtual void SetWin(long count, long winAmount)
+		protected virtual void SetWin(long count, long winAmount = 0)
 		{
 			_footer.SetWin(count, winAmount);
 		}

@@ -180,7 +180,7 @@ namespace TelmeRia.Slot.Slot.Slot348.Modules
 
         private void RegisterInfoTooltip(ContainerBuilder builder) =>
             builder.Register(c => new InfoTooltipComponent(
-                    tooltipKey: "tooltip_btn",
+                    buttonId: "tooltip_btn",
                     touchAreaProvider: c.Resolve<ITouchAreaProvider>()))
                 .InstancePerLifetimeScope();
 
@@ -226,7 +226,7 @@ namespace TelmeRia.Slot.Slot.Slot348.Modules
                     new LandedIconComponent(
                         c.Resolve<Slot348IconsConfig>()
                             .LandingIconsIds
-                            .Union(c.Resolve<Slot348IconsConfig>().CashIconsIds).Union(c.Resolve<Slot348IconsConfig>().WildIconId).ToList(),
+                            .Union(c.Resolve<Slot348IconsConfig>().CashIconsIds).Union(new[] { c.Resolve<Slot348IconsConfig>().WildIconId }).ToList(),
                         "anim",
                         "anticipation"))
                 .InstancePerLifetimeScope();

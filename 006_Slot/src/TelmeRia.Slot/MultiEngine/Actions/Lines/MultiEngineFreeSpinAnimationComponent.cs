@@ -26,13 +26,23 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected MultiEngineResponseHolder _responseHolder;
         protected MultiEngineSlotParams _slotParams;
 
+        public MultiEngineFreeSpinAnimationComponent()
+        {
+        }
+
+        /// <summary>A machine that hands in its response holder: the engines' parts of the response are read from it.</summary>
+        public MultiEngineFreeSpinAnimationComponent(IMultiEngineResponseHolder responseHolder)
+        {
+            _responseHolder = responseHolder as MultiEngineResponseHolder;
+        }
+
         public override void Initialize()
         {
             var environment = (MultiEngineMachineEnvironment)MachineEnvironment;
             _reelEngines = environment.MultiReelEngines.ReelEngines;
             _gameConfigs = environment.MultiGameConfigs;
             _linesRenderObjects = environment.MultiLinesRenderObjects;
-            _responseHolder = environment.MultiResponseHolder;
+            _responseHolder = _responseHolder ?? environment.MultiResponseHolder;
             _slotParams = environment.MultiSlotParams;
 
             base.Initialize();

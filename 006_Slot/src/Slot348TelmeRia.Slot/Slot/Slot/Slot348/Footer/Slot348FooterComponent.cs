@@ -3,25 +3,16 @@ using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Reels;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotUi;
-using TelmeRia.Slot.SlotUi.Computerized;
-using TelmeRia.Slot.SlotUi.MiniReels;
-using TelmeRia.Slot.SlotUi.Vertigo;
 using TelmeRia.Slot.Slot.Slot348.Progress.Events;
-using TelmeRia.Slot.Slot.Slot348.SpinStates;
 using TelmeRia.Shared.Slot.Events;
-using TelmeRia.Shared.ReelNetAPI;
 using Slots.Common;
 using Slots.Common.Constants;
 using Slots.Common.FeatureChecker;
-using Slots.Common.Machines.Configs;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Scene;
 using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
-using Slots.Common.Sound;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
 using System;
@@ -63,18 +54,18 @@ namespace TelmeRia.Slot.Slot.Slot348.Footer
         {
             if (!_progressComplete.IsSatisfied() && _isRegularSpin.IsSatisfied())
             {
-                SetWin(message.Count, message.FreeSpinsAmount);
+                SetWin(message.Count, (long)message.FreeSpinsAmount);
             }
         }
 
         public void Handle(Slot348ProgressPrizeRevealEvent message)
         {
-            SetWin(message.WinAmount, message.FreeSpinsAmount);
+            SetWin(message.WinAmount, (long)message.FreeSpinsAmount);
         }
 
         public void Handle(Slot348ReSpinWinEvent message)
         {
-            SetWin(message.WinAmount);
+            SetWin((long)message.WinAmount);
         }
 
         public void Handle(Slot348ReSpinResetWinEvent message)

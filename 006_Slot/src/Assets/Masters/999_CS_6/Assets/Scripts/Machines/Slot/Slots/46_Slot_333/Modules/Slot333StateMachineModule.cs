@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.EnvironmentComponents;
+using TelmeRia.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Slot.Slot333.StateMachine;
 
 namespace TelmeRia.Slot.Slot.Slot333.Modules
@@ -29,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot333.Modules
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
             
             builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>()

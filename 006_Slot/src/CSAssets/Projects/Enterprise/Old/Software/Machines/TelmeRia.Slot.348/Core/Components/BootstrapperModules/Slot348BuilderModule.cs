@@ -6,17 +6,9 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.Sounds;
-using TelmeRia.Minigame.UI.ReSpin.ReelIcon.Animators;
 using TelmeRia.Slot.ReelNetAPI.Providers;
-using TelmeRia.Slot.Slot.Slot262.AnticipationAnimator;
-using TelmeRia.Slot.Slot.Slot332.Animation;
-using TelmeRia.Slot.Slot.Slot326.SpecialIconConfig;
-using TelmeRia.Slot.Slot.Slot348.Anticipation.AnticipationAnimator;
 using TelmeRia.Slot.Slot.Slot348.CashIcons;
-using TelmeRia.Slot.Slot.Slot348.CashIcons.Animators;
-using TelmeRia.Slot.Slot.Slot348.CashMultiplier.Panel;
 using TelmeRia.Slot.Slot.Slot348.Config;
-using TelmeRia.Slot.Slot.Slot348.Icons.AnimationMapping;
 using TelmeRia.Slot.Slot.Slot348.ResponseModifier;
 using TelmeRia.Slot.Slot.Slot348.Switcher;
 using TelmeRia.Slot.MultiEngine;
@@ -34,7 +26,6 @@ using TelmeRia.Slot.Slot.Slot348.Modules;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Shared.Slot;
-using TelmeRia.Slot.Slot.Slot348.RepeatingPlan;
 using TelmeRia.Slot.Slot.Slot278;
 using TelmeRia.Slot.Slot.Slot348;
 using TelmeRia.Slot.Slot.Slot348.Anticipation;
@@ -77,7 +68,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
         private void RegisterSpinRequestor(ContainerBuilder builder)
         {
-            builder.RegisterType<NullMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<NoMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
             builder.RegisterType<Slot348NetAPIFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
             builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
             builder.RegisterType<ModifiableStartGameResponseProvider>().As<StartGameResponseProvider>().InstancePerLifetimeScope();
