@@ -42,6 +42,7 @@ using TelmeRia.Slot.Slot.Slot321.ReelHighlighter;
 using TelmeRia.Slot.Slot.Slot321.Response;
 using TelmeRia.Slot.Slot.Slot321.CashIcons;
 using TelmeRia.Slot.Slot.Slot321.Scatters;
+using TelmeRia.Slot.Slot.Slot288.Animations.Worker;
 using TelmeRia.Slot.Slot.Slot321.StickyIcons;
 using TelmeRia.Slot.Slot.Slot321.StickyIcons.Controller;
 using TelmeRia.Slot.Slot.Slot321.StickyIcons.Icons;
@@ -487,7 +488,7 @@ namespace TelmeRia.Slot.Slot.Slot321.Modules
                 .InstancePerLifetimeScope();
             
             builder.Register(c => new Slot321SoundComponent(
-                    c.Resolve<IGameStateMachine<SpinResponse>>(),
+                    c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>(),
                     c.Resolve<SlotStateListenerComponent>(),
                     "free_spins_bg",
                     "reels_spin",
