@@ -34,6 +34,11 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Infra
             builder.RegisterType<EndFreeSpinPopupWorker>()
                 .Named<IWorker>("Popup_EndFreeSpins_ShowPopup")
                 .InstancePerLifetimeScope();
+
+            // the popups' conditions (start validation, re-trigger, end with a win)
+            builder.RegisterType<TelmeRia.Shared.Popups.FreeSpins.Conditions.FreeSpinPopupsConditionRegistrar>()
+                .As<TelmeRia.Core.Conditions.IConditionRegistrar>()
+                .InstancePerLifetimeScope();
         }
     }
 }
