@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Factory.Components
         }
     }
 
-    public class Slot361Builder<T> : DynamicGameStateMachineIocBuilder<T>
+    public class Slot361Builder<T> : MultiEngineGameStateMachineIocBuilder<T>
         where T : Slot361MaasBuilderModule, new()
     {
         public Slot361Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
