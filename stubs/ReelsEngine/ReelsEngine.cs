@@ -162,7 +162,7 @@ namespace ReelsEngine
     /// <summary>An enumerator over reel strips of symbols that may cover several cells.</summary>
     public class SymbolEnumerator : DefaultIconEnumerator
     {
-        public SymbolEnumerator(int reelCount, int lineCount, List<Symbol> superSymbols, Func<int, int> correctFunction, int[][] symbolReels = null)
+        public SymbolEnumerator(int reelCount, int lineCount, List<Symbol> superSymbols, Func<int, int> correctFunction = null, int[][] symbolReels = null)
             : base(reelCount, lineCount)
         {
             Symbols = superSymbols ?? new List<Symbol>();

@@ -213,7 +213,7 @@ namespace TelmeRia.Slot.Slot.Slot190
                     state = string.Format(ReelStripItemStatePattern, 4);
                     item.FindById<BitmapTextNode>("prill_result").TextRenderer.Text = win.ToShortenedString(3, 1, "#.#");
                     break;
-                case BonusPrizeType.Jackpot:
+                case BonusPrizeType.JACKPOT:
                     state = string.Format(ReelStripItemStatePattern, jackpotId);
                     break;
             }
@@ -227,7 +227,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             var bonus = CurrentResponse ?? StartResponse;
             int selection = (int)bonus.icons.Last();
             var prizeMessage = bonus.bonusPrizeMessages.First(i => i.id == selection);
-            result.IsJackpot = prizeMessage.type == BonusPrizeType.Jackpot;
+            result.IsJackpot = prizeMessage.type == BonusPrizeType.JACKPOT;
             result.WinAmount = bonus.bonusGamePrizes[prizeMessage.id];
             result.JackpotId = prizeMessage.jackpotId;
             SetItemState(item, prizeMessage.type, result.WinAmount, result.JackpotId);

@@ -49,7 +49,9 @@ namespace Slots.Common.API.Model.Machine
 		RESPINS,
 		WIN_BONUS_WITH_AMOUNT,
 		BingoPack,
-		Multipliers
+		Multipliers,
+		// a bonus prize paying a win (slot 190's bonus reels); the value is a guess
+		Bonus
     }
 	public enum RateStatus
 	{

@@ -6,7 +6,7 @@ using Slots.Common.Scene.Resources.Slot;
 
 namespace TelmeRia.Slot.Slot.Slot214.Moving {
 	[SlotResource("slot/popups/respins/scene.object")]
-	internal class Slot214RespinsWinPopup : InnerJackpotPopupV3 {
+	internal partial class Slot214RespinsWinPopup : InnerJackpotPopupV3 {
 		private const int PopupAutoCloseDelay = 5000;
 		private AbstractNode _page;
 		private GameTimer _timer;
