@@ -19,7 +19,6 @@ using Monosyne.Ext.Actions.Scale;
 using Slots.Common.Utils.AnimatePropertyActions;
 using Monosyne.Scene.V3;
 using Slots.Common.Helpers;
-using Slots.Common.API.Model.Machine;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 

@@ -7,10 +7,8 @@ using TelmeRia.Slot.Slot.Slot191.StateMachine;
 using Monosyne.Scene.V3;
 using System.Collections.Generic;
 using TelmeRia.Core.AnimationActivators;
-using TelmeRia.Slot.Animation;
 using Monosyne.Actions.Interval;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine.Actions;
 
 namespace TelmeRia.Slot.Slot.Slot191
 {

@@ -228,7 +228,7 @@ namespace TelmeRia.Slot.Slot.Slot190
             int selection = (int)bonus.icons.Last();
             var prizeMessage = bonus.bonusPrizeMessages.First(i => i.id == selection);
             result.IsJackpot = prizeMessage.type == BonusPrizeType.JACKPOT;
-            result.WinAmount = bonus.bonusGamePrizes[prizeMessage.id];
+            result.WinAmount = (long)bonus.bonusGamePrizes[prizeMessage.id];
             result.JackpotId = prizeMessage.jackpotId;
             SetItemState(item, prizeMessage.type, result.WinAmount, result.JackpotId);
             return result;

@@ -1,5 +1,3 @@
-using TelmeRia.Core.BaseGame;
-
 namespace TelmeRia.Shared.Slot.SlotCommon
 {
     /// <summary>
@@ -38,12 +36,6 @@ namespace TelmeRia.Shared.Slot.SlotCommon
         public ReplaceableIcon Create(int reelId, int lineId, int iconId)
         {
             return new ReplaceableIcon(reelId, lineId, iconId, _reelCount);
-        }
-
-        /// <summary>The icon at the cell of the icon index.</summary>
-        public ReplaceableIcon Create(IconIndex icon, int iconId)
-        {
-            return Create(icon.Reel, icon.Line, iconId);
         }
 
         /// <summary>The icon at the position (counted line by line) of the reels.</summary>

@@ -173,7 +173,7 @@ namespace TelmeRia.Slot.Slot.Slot180.ProgressPanel
 			pointActions.Add(new ParallelInterval(new []
 			{
 				isFullProgress ? GetIndicatorBigWinAction() : GetIndicatorWinAction(),
-				Slot166Helper.SmoothUpdate(Progress, 0, size + 1, _currentProgress, value, 1000)
+				Slot166Helper.SmoothUpdate(Progress, 0, size + 1, _currentProgress, value)
 			}));
 			
 			_currentProgress = value;
