@@ -101,7 +101,7 @@ namespace TelmeRia.Slot.Slot.Slot264.ReSpins
                 _stopActionProvider.GetAction(), // Stop current reels
                 new OnceFactoredLazyAction(_iconsAnimationController
                     .GetWinAnimation), // Play win animations after reels stopped
-                new FuncIntervalAction(() => _spinStopFooter.SetWin(totalWinAmount, 0)),
+                new FuncIntervalAction(() => _spinStopFooter.SetWin((long)totalWinAmount, 0)),
                 _winLinesActionProvider.GetAction(), // Show win lines after animation ended        
                 setFreeSpinModeAction,
                 new LazyTaskAction((token) => _reSpinsPopup.ShowStartPopupAsync(token), cancellationToken),

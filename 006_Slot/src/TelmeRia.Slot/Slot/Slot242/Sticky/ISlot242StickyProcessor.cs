@@ -10,6 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Sticky
         void PreStickIcons(int reel = -1);
         Task StickIconsAsync();
         AbstractIntervalAction GetBankPigIconsWinAnimation();
+        AbstractIntervalAction GetWinAnimation();
         void UnStickIcons();
     }
 }
