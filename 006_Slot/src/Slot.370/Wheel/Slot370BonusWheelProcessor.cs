@@ -7,7 +7,6 @@ using Slots.Common.Utils;
 using Slots.Common.Helpers;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Minigame.Common.Platform;
 using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
 using TelmeRia.Slot.Common.Infra;
 using TelmeRia.Slot.Footer;

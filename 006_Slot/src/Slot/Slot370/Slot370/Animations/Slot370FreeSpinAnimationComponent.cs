@@ -1,16 +1,12 @@
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame.Config;
-using TelmeRia.Core.Conditional;
-using TelmeRia.Shared.Slot.StartGame;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
 using TelmeRia.Slot.Actions.Spin;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
 using TelmeRia.Slot.MultiEngine.Actions.Scale;
-using TelmeRia.Slot.Sounds;
 using Monosyne.Actions.Interval;
-using TelmeRia.Slot.Common.Sounds;
 
 namespace TelmeRia.Slot.Slot.Slot370.Animations
 {
@@ -19,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Animations
         protected override AbstractIntervalAction CreateStartSpinAnimation(ISpinConfig spinConfig)
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, 
-                i => new StartSpinAction(_reelEngines[i], animationActivator: null, _gameConfigs[i].AnticipationConfig, MachineEnvironment.FreeSpinSoundModel.GetStartSpinSound(),
+                i => new StartSpinAction(_reelEngines[i], null, _gameConfigs[i].AnticipationConfig, MachineEnvironment.FreeSpinSoundModel.GetStartSpinSound(),
                     MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i])));
         }
     }

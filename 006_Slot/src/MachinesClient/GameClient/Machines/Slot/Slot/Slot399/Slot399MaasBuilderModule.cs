@@ -4,7 +4,7 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.Slot.FastSpin;
 using TelmeRia.Shared.Slot.FastSpin.Module;
-using TelmeRia.Shared.Slot.Utils;
+using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Slot.Slot361.Module;
 using TelmeRia.Slot.Slot.Slot399.ActionProviders;
@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot399
                     .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot399RegularSlotStopActionProvider>()
-                    .As<global::Slot361RegularSlotStopActionProvider>()
+                    .As<Slot361.Slot361RegularSlotStopActionProvider>()
                     .Named<ISlotActionProvider>(ActionProviders.RegularSlotStopActionProvider)
                     .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("RegularSounds"))
                     .Keyed<ISlotActionProvider>(SpinType.Regular);

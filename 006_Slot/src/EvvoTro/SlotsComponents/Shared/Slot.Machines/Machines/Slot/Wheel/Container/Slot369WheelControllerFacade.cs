@@ -3,7 +3,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Wheel
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Core.ReelNetAPI;
+    using TelmeRia.Core.ReelNetAPI;
     using TelmeRia.Shared.Managers;
     using TelmeRia.Shared.Slot.Wheel.Sector;
     using TelmeRia.Shared.Slot.Wheel.WheelStates;
