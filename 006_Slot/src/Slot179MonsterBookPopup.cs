@@ -29,7 +29,7 @@ using StartGameResponse = TelmeRia.Core.ReelNetAPI.StartGameResponse;
 namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
 {
     [SlotResource("slot/popups/monstersbook/scene.object")]
-    internal class Slot179MonsterBookPopup : BaseSlotMarketPopup
+    internal partial class Slot179MonsterBookPopup : BaseSlotMarketPopup
     {
         private const string PageFileName = "slot/popups/monstersbook/page{0}/page.object";
         private const string FeedFlyObjectName = "slot/popups/monstersbook/feed_fly.object";
@@ -423,7 +423,7 @@ namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
         private void SetGemsCount(int count)
         {
             _gemsCount = count;
-            _eventAggregator.SendMessage(new Slot179Events.GemsCountChanged(count));
+            _eventAggregator.SendMessage(new TelmeRia.Shared.Slot.SlotCommon.Slot179.Slot179Events.GemsCountChanged(count));
         }
 
         private bool IsLastBonus()
