@@ -27,6 +27,11 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<MultiEngineGameStateMachineComponent>().As<TelmeRia.Slot.EnvironmentComponents.BaseGameLogicComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<NoMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
+            // each engine's own win-line animations (a machine that has its own registers them after)
+            builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineRegularSpinAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.RegularSpinAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineBonusAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.BonusAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineScatterAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.ScatterAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineFreeSpinAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.FreeSpinAnimationComponent>().InstancePerLifetimeScope();
             // the Maas builders add it, as the older machines' modules register it
             builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
         }

@@ -45,6 +45,8 @@ namespace TelmeRia.Shared.Maas.Modules
 
             // the extra win's worker (big, mega... win of the response) that the Maas machines' workers name "ExtraWin"
             builder.RegisterType<TelmeRia.Shared.Popups.ExtraWin.Worker.ExtraWinWorker>().AsSelf().Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("ExtraWin").InstancePerLifetimeScope();
+            // and the extra win controller it plays them with (the slot's big, mega and super win popups)
+            builder.RegisterModule<TelmeRia.Shared.BootstrapperModules.CustomExtraWinModule>();
 
             builder.RegisterModule<MaasSlotRequestsModule>();
         }

@@ -41,6 +41,11 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<JackpotCommonPanelUiHolder>().InstancePerLifetimeScope();
+            // the panel shown (base game, re-spins, free spins...), which a machine's own registration replaces
+            builder.RegisterType<TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Switcher.ActiveJackpotPanelController>()
+                .As<TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Switcher.IActiveJackpotPanelController>()
+                .As<TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.Switcher.IActiveJackpotPanelProvider>()
+                .InstancePerLifetimeScope();
             builder.RegisterType<JackpotPanelCountingUiElementsProvider>().InstancePerLifetimeScope();
             builder.RegisterType<JackpotPanelStaticTextUiProvider>().InstancePerLifetimeScope();
             builder.RegisterType<JackpotPanelItemAnimationController>().InstancePerLifetimeScope();
