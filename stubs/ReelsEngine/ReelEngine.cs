@@ -261,6 +261,8 @@ namespace TelmeRia.Core
             for (var reel = 0; reel < InternalConfig.ReelCount; reel++)
                 for (var line = 0; line < InternalConfig.LineCount; line++)
                     EntityCache[reel, line] = CreateCellEntity(reel, line, IconEnumerator?.GetInitial(reel, (uint)line) ?? 0);
+            // the after-braking system holds the entity cache from the start (a rhombus engine reads it as its entities are made)
+            AfterBrakingSystem = new AfterBrakingSystem(EntitiesEngine, EntityCache) { UpdateOrder = 800 };
         }
 
         protected virtual void CreateSystems()
