@@ -12,7 +12,8 @@ using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot105
 {
-    /// <summary>Texas Oil's action plans: the reels stop as TexasOilActionPlans.AnticipationSpinStop plays it.</summary>
+    /// <summary>Texas Oil's action plans: an anticipated stop as TexasOilActionPlans.AnticipationSpinStop plays it (as Slot108's
+    /// builder does), the rest BaseActionPlanBuilder's.</summary>
     class TexasOilActionPlanBuilder : BaseActionPlanBuilder
     {
         public TexasOilActionPlanBuilder(ReelEngine engine, ILineModel lineModel, IReelsLinesObject lineRenderer,
@@ -22,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot105
         {
         }
 
-        protected override AbstractIntervalAction BuildStopPlan(List<List<int>> viewReels, IAnticipationConfig anticipation, ISpinConfig config, IReelSoundModel sounds)
+        public override AbstractIntervalAction BuildStopAnticipatedSpinPlan(List<List<int>> viewReels, IAnticipationConfig anticipation, ISpinConfig config, IReelSoundModel sounds)
         {
             return TexasOilActionPlans.AnticipationSpinStop(Engine, viewReels, anticipation, config, anticipatorActivator, sounds);
         }

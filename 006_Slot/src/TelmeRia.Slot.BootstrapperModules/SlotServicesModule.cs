@@ -122,6 +122,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot211Builder(b))).Keyed<IComponentsBuilderFactory>(211);
             builder.Register(c => new SlotBuilderFactory(b => new Slot215Builder(b))).Keyed<IComponentsBuilderFactory>(215);
             builder.Register(c => new SlotBuilderFactory(b => new Slot223Builder(b))).Keyed<IComponentsBuilderFactory>(223);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot348Builder(b))).Keyed<IComponentsBuilderFactory>(348);
             builder.Register(c => new SlotBuilderFactory(b => new Slot238Builder(b))).Keyed<IComponentsBuilderFactory>(238);
             builder.Register(c => new SlotBuilderFactory(b => new Slot274Builder(b))).Keyed<IComponentsBuilderFactory>(274);
             builder.Register(c => new SlotBuilderFactory(b => new Slot74Builder(b))).Keyed<IComponentsBuilderFactory>(74);

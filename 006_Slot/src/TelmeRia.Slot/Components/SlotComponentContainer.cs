@@ -50,9 +50,7 @@ namespace TelmeRia.Slot.Components
             foreach (var component in _components)
             {
                 token.ThrowIfCancellationRequested();
-#pragma warning disable 618
-                component.Initialize();
-#pragma warning restore 618
+                // SlotComponent.InitializeAsync calls its Initialize (obsolete for callers)
                 await component.InitializeAsync(token);
             }
         }

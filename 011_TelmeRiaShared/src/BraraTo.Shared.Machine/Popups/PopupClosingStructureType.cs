@@ -24,13 +24,11 @@ namespace TelmeRia.Shared.Popups
         InstantClose,
         LogoAnimationCompletion,
         Merged,
-        NextAfterPreviousClosed,
         NoButton,
         None,
         NotAutoSet,
         Old,
         OnAnimation,
-        OnlyNext,
         Paytable,
         Regular,
         Separate,
@@ -79,6 +77,10 @@ namespace TelmeRia.Shared.Popups
         Unite = ButtonClose,
         WithShowAndClosingScatIconAnimation = ButtonClose,
         WithShowOnly = ButtonClose,
-        SeparateVisibleTimer = AutoClose
+        SeparateVisibleTimer = AutoClose,
+        // machine 336's free spins and jackpot popups (Slot336FreeSpinsModule): each shown after the one before it is closed,
+        // closed by its button (guess)
+        NextAfterPreviousClosed = ButtonClose,
+        OnlyNext = ButtonClose
     }
 }
