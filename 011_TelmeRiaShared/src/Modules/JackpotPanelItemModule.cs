@@ -45,6 +45,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Default,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.SetTimer,           RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.IgnoreRepeatingUpdate, RegularUpdateBehaviorInfra           },
+                { JackpotUpdateBehavior.Online,             RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.DelayIfPopupPlaying, RegularUpdateBehaviorInfra             },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {

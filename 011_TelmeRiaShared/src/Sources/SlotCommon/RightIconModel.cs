@@ -20,8 +20,15 @@ namespace TelmeRia.Slot.SlotCommon
 		
 		protected readonly Dictionary<int, SoundPlayerNode> _sounds = new Dictionary<int, SoundPlayerNode>();
 		
+		private readonly ContainerNode _iconsScene;
+		private readonly IIconNameConvention _nameConvention;
+		private readonly string[] _animationNames;
+
 		public RightIconModel(ContainerNode iconsScene, ContainerNode soundsScene, IIconNameConvention nameConvention, params string[] animationNames)
 		{
+			_iconsScene = iconsScene;
+			_nameConvention = nameConvention;
+			_animationNames = animationNames;
 			Init(iconsScene, soundsScene, nameConvention, animationNames);
 		}
 
@@ -106,7 +113,16 @@ namespace TelmeRia.Slot.SlotCommon
 
 		public virtual AbstractNode Icon(int iconIndex, bool animated, int reelIndex = 0)
 		{
-			(animated ? _animIcons : _staticIcons).TryGetValue(iconIndex, out var icon);
+			if (!(animated ? _animIcons : _staticIcons).TryGetValue(iconIndex, out var icon))
+			{
+				// an icon not among the icons scene's children is looked up by its name, as SymbolIconModel does
+				var found = _iconsScene.FindById<ControlNode>(_nameConvention.GetName(iconIndex, animated));
+				if (found != null)
+				{
+					CreateIcons(found, _nameConvention, _animationNames);
+				}
+				(animated ? _animIcons : _staticIcons).TryGetValue(iconIndex, out icon);
+			}
 			return icon;
 		}
 
