@@ -58,6 +58,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Fancy,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Full,            RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Combined,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Featured,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Displayless,     RegisterTextStructureInfra              },
                 { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
             };
@@ -73,6 +75,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.MaasApi,                           RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.SlotEvent,                         RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
             };
         }
 
