@@ -11,7 +11,6 @@ namespace TelmeRia.Shared.Popups
         Append,
         AutoPlay,
         BeforeAnimation,
-        ByFlyAndCount,
         CloseAfterCoroutines,
         Closed,
         CollapsingWin,
@@ -81,6 +80,8 @@ namespace TelmeRia.Shared.Popups
         // machine 336's free spins and jackpot popups (Slot336FreeSpinsModule): each shown after the one before it is closed,
         // closed by its button (guess)
         NextAfterPreviousClosed = ButtonClose,
-        OnlyNext = ButtonClose
+        OnlyNext = ButtonClose,
+        // machine 336's re-spins end popup: it closes itself once its win has flown and counted (guess)
+        ByFlyAndCount = AutoClose
     }
 }

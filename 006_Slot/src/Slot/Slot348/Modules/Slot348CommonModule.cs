@@ -200,6 +200,7 @@ namespace TelmeRia.Slot.Slot.Slot348.Modules
                 .As<ISlotActionProvider<WinLineActionType>>()
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("RegularSounds"))
                 .InstancePerLifetimeScope();
+            builder.RegisterType<WinLineActionFactory>().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot261RegularSpinToIdleTransitionController>()
                 .As<ITransitionController>()
