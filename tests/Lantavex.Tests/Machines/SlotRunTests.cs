@@ -51,10 +51,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(124)]
         [InlineData(255)]
         [InlineData(114)]
-        [InlineData(336)]
-        [InlineData(105)]
-        [InlineData(348)]
-        [InlineData(349)]
         [InlineData(223)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {

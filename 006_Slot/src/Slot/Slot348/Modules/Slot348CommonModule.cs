@@ -200,7 +200,6 @@ namespace TelmeRia.Slot.Slot.Slot348.Modules
                 .As<ISlotActionProvider<WinLineActionType>>()
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("RegularSounds"))
                 .InstancePerLifetimeScope();
-            builder.RegisterType<WinLineActionFactory>().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot261RegularSpinToIdleTransitionController>()
                 .As<ITransitionController>()

@@ -110,12 +110,14 @@ namespace TelmeRia.Slot.BootstrapperModules
             
             builder.RegisterType<Slot348SlotParams>().InstancePerLifetimeScope();
             builder.Register(c => c.Resolve<Slot348SlotParams>()).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Slot.SlotCommon.SlotParams.SlotParamsFacade>().InstancePerLifetimeScope();
         }
 
         private void RegisterBaseModules(ContainerBuilder builder)
         {
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<ModifiableProvidersRegistrarModule>();
+            builder.RegisterModule<TelmeRia.Shared.Maas.Modules.MaasCommonSlotBuilderModule>();
             builder.RegisterModule<Slot348CommonModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<Slot348StateMachineModule>();
