@@ -45,6 +45,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Default,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.SetTimer,           RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.IgnoreRepeatingUpdate, RegularUpdateBehaviorInfra           },
+                { JackpotUpdateBehavior.Online,             RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.DelayIfPopupPlaying, RegularUpdateBehaviorInfra             },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -56,6 +58,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Fancy,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Full,            RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Combined,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Featured,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Displayless,     RegisterTextStructureInfra              },
                 { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
             };
@@ -71,6 +75,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.MaasApi,                           RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.SlotEvent,                         RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
             };
         }
 

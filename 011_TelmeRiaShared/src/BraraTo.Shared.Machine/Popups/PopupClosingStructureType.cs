@@ -11,7 +11,6 @@ namespace TelmeRia.Shared.Popups
         Append,
         AutoPlay,
         BeforeAnimation,
-        ByFlyAndCount,
         CloseAfterCoroutines,
         Closed,
         CollapsingWin,
@@ -24,13 +23,11 @@ namespace TelmeRia.Shared.Popups
         InstantClose,
         LogoAnimationCompletion,
         Merged,
-        NextAfterPreviousClosed,
         NoButton,
         None,
         NotAutoSet,
         Old,
         OnAnimation,
-        OnlyNext,
         Paytable,
         Regular,
         Separate,
@@ -79,6 +76,12 @@ namespace TelmeRia.Shared.Popups
         Unite = ButtonClose,
         WithShowAndClosingScatIconAnimation = ButtonClose,
         WithShowOnly = ButtonClose,
-        SeparateVisibleTimer = AutoClose
+        SeparateVisibleTimer = AutoClose,
+        // machine 336's free spins and jackpot popups (Slot336FreeSpinsModule): each shown after the one before it is closed,
+        // closed by its button (guess)
+        NextAfterPreviousClosed = ButtonClose,
+        OnlyNext = ButtonClose,
+        // machine 336's re-spins end popup: it closes itself once its win has flown and counted (guess)
+        ByFlyAndCount = AutoClose
     }
 }
