@@ -140,7 +140,7 @@ namespace Lantavex.Tests.Start
             // The server's catalog: the games with their sub-games (machines of 006); the lobby's are the first game's.
             Assert.Equal(2, gamesInfo.RawResponse.games.Count);
             Assert.All(gamesInfo.RawResponse.games, game => Assert.NotEmpty(game.subGames));
-            Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388 }, gamesInfo.SubGames.Select(g => g.gameSubTypeId));
+            Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388, 349, 355, 361, 367, 414, 14, 29, 377, 401, 411, 409, 348 }, gamesInfo.SubGames.Select(g => g.gameSubTypeId));
             Assert.Equal("game290", gamesInfo.SubGames[1].ResourceName);
         }
 
@@ -158,7 +158,7 @@ namespace Lantavex.Tests.Start
                 Assert.NotNull(lobbyStage.Screen);
                 Assert.True(container.Resolve<IComponentManager>().Contains(lobbyStage.LobbyScreen));
 
-                Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388 }, lobbyStage.LobbyScreen.ShownGames);
+                Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388, 349, 355, 361, 367, 414, 14, 29, 377, 401, 411, 409, 348 }, lobbyStage.LobbyScreen.ShownGames);
                 Assert.Equal(RoomName.Lobby, lobbyStage.LobbyScreen.CurrentRoom);
             });
 
@@ -174,10 +174,10 @@ namespace Lantavex.Tests.Start
 
             RunningGame.AfterFrames(LobbyWait, container =>
             {
-                // The click on the catalog machine 336's icon (the machine whose chain is being brought in) reaches the
+                // The click on the catalog machine 276's icon (a machine whose chain is being brought in) reaches the
                 // lobby stage's opening of the machine; its builder factory is not in the build yet, so it stops there.
                 var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
-                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game336").Click();
+                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game276").Click();
 
                 Assert.Equal("the machine's builder factory", lobbyStage.OpeningStep);
             });

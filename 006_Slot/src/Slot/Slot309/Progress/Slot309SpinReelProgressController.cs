@@ -13,6 +13,7 @@ using Slots.Common.Utils;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using IntegerReel = Slots.Common.API.Model.Machine.IntegerReel;
 
 namespace TelmeRia.Slot.Slot.Slot309.Progress
 {

@@ -7,7 +7,6 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Shared.Popups.ExtraWin.Components;
     using Shared.Managers;
     using Shared.Popups.FreeSpins.Modules.Infra;
-    using Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
     using Shared.Popups.StartSlot;
     using Shared.Slot.Components.DrawOrder;
     using Shared.Slot.SlotCommon;
