@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Module
             builder.RegisterModule(new FreeSpinSeparatePopupsEndNoWinModule(PopupClosingStructureType.Manual));
 
             builder.RegisterModule(new CustomFreeSpinsIndicatorModule());
-            builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Counter.Slot355FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
         }
     }
 }

@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Module
         {
             // Module: Custom FreeSpins Indicator 
             builder.RegisterModule(new CustomFreeSpinsIndicatorModule());
-            builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Counter.Slot409FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
             
             // FreeSpin popups
             RegisterFreeSpinPopups(builder);

@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Module
             #region Components
 
             builder.RegisterModule<CustomFreeSpinsIndicatorModule>();
-            builder.RegisterType<TelmeRia.Slot.Slot.Slot401.Counter.Slot401FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
 
             #endregion
 

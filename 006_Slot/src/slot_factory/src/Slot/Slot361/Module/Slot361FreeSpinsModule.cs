@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Module
             
             builder.RegisterModule<FreeSpinPopupsCommonModule>();
             builder.RegisterModule(new CustomFreeSpinsIndicatorModule());
-            builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Counter.Slot361FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
             RegisterWorkers(builder);
         }
 

@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Module
             builder.RegisterModule(new FreeSpinSeparatePopupsEndNoWinModule(PopupClosingStructureType.SeparateButtonAndOverlay));
 
             builder.RegisterModule(new CustomFreeSpinsIndicatorModule());
-            builder.RegisterType<TelmeRia.Slot.Slot.Slot377.Counter.Slot377FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
         }
     }
 }
