@@ -52,6 +52,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(255)]
         [InlineData(114)]
         [InlineData(223)]
+        [InlineData(105)]
+        [InlineData(349)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the

@@ -108,6 +108,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Standalone:
                     return actions[0];
                 case BuildType.Sequential:
+                case BuildType.Corotine:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                     return new ParallelInterval(actions);
