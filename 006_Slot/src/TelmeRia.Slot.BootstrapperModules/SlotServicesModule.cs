@@ -145,6 +145,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(414);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot369.Slot369MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(369);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot394.Slot394MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(394);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot399.Slot399MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(399);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
         }
     }
