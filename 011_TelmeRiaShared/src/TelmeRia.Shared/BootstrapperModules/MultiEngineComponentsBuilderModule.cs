@@ -26,7 +26,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().As<TelmeRia.Slot.EnvironmentComponents.LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineGameStateMachineComponent>().As<TelmeRia.Slot.EnvironmentComponents.BaseGameLogicComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
-            builder.RegisterType<NoMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<NullMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
             // each engine's own win-line animations (a machine that has its own registers them after)
             builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineRegularSpinAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.RegularSpinAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineBonusAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.BonusAnimationComponent>().InstancePerLifetimeScope();

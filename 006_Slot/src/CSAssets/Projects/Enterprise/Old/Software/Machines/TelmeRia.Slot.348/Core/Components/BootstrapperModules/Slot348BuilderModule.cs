@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
         private void RegisterSpinRequestor(ContainerBuilder builder)
         {
-            builder.RegisterType<NoMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<NullMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
             builder.RegisterType<Slot348NetAPIFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
             builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
             builder.RegisterType<ModifiableStartGameResponseProvider>().As<StartGameResponseProvider>().InstancePerLifetimeScope();

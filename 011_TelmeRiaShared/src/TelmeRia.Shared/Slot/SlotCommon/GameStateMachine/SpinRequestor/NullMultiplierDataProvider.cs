@@ -6,7 +6,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor
     /// The spin request's bet multiplier of a slot that has no bet multiplier: none, so the spin goes without one (as the
     /// plain <see cref="SpinRequestor"/>'s does). Slots with a multiplier register their own provider.
     /// </summary>
-    public class NoMultiplierDataProvider : IMultiplierDataProvider
+    public class NullMultiplierDataProvider : IMultiplierDataProvider
     {
         public MultiplierData GetMultiplier()
         {
