@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot332.StickyIcons
             }
             catch (InvalidOperationException)
             {
-                await _openPopupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing, token, BlockingActionCommandType.Machine_Spin, shouldAffectDailySpins: true);
+                await _openPopupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing, token, BlockingActionCommandType.Machine_Spin);
                 throw new OperationCanceledException();
             }
         }

@@ -201,9 +201,9 @@ namespace TelmeRia.Slot.Slot.Slot332.Module
             builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(
                     Slots.Common.Utils.TypeExtensions.GetArray<int>(0),
                     false,
-                    len: 3,
-                    steps: new[] { 1, 1, 1, 1, 1 },
-                    icons: c.Resolve<IGraphicsSlotParams>().ScatterIcons.ToConvertedList(i => i.IconIndex).ToArray()))
+                    minIconsToWin: 3,
+                    maxIconOnReel: new[] { 1, 1, 1, 1, 1 },
+                    iconsIds: c.Resolve<IGraphicsSlotParams>().ScatterIcons.ToConvertedList(i => i.IconIndex).ToArray()))
                 .As<ILandingAnimator>()
                 .InstancePerLifetimeScope();
         }
