@@ -120,7 +120,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(
-                    TypeExtensions.GetArray<int>(0),
+                    Slots.Common.Utils.TypeExtensions.GetArray<int>(0),
                     false,
                     3,
                     new[] { 0, 1, 1, 1, 0 },

@@ -124,4 +124,5 @@ public enum FooterType
     Free,
     ArrowWithCloseButton,
     Slot360,
+    WithoutDropZones,
 }
