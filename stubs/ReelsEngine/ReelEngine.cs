@@ -246,8 +246,9 @@ namespace TelmeRia.Core
         public virtual ReelEngine Initialize()
         {
             CreateInternalConfig(_config);
-            CreateEntities();
+            // the systems first: a rhombus engine's entities are placed by its braking system and after-braking cache
             CreateSystems();
+            CreateEntities();
             return this;
         }
 
@@ -261,8 +262,6 @@ namespace TelmeRia.Core
             for (var reel = 0; reel < InternalConfig.ReelCount; reel++)
                 for (var line = 0; line < InternalConfig.LineCount; line++)
                     EntityCache[reel, line] = CreateCellEntity(reel, line, IconEnumerator?.GetInitial(reel, (uint)line) ?? 0);
-            // the after-braking system holds the entity cache from the start (a rhombus engine reads it as its entities are made)
-            AfterBrakingSystem = new AfterBrakingSystem(EntitiesEngine, EntityCache) { UpdateOrder = 800 };
         }
 
         protected virtual void CreateSystems()

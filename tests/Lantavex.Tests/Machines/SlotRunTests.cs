@@ -54,6 +54,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(223)]
         [InlineData(105)]
         [InlineData(349)]
+        [InlineData(355)]
+        [InlineData(361)]
+        [InlineData(401)]
+        [InlineData(367)]
+        [InlineData(414)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
