@@ -53,7 +53,11 @@ namespace TelmeRia.Shared.Popups.ExtraWin
                    .MakeTransitionTo("BeginFreeSpins", t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("FreeSpin", t => new StopToFreeSpin<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder))
-                   .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
+                   .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("Idle", t => new EndFreeSpinToIdle<TResponse>(t, ResponseHolder));
+            // the end of the free spins' extra win, tried after its way to idle (a machine's behavior may put it first or take it out)
+            builder.From("EndOfFreeSpins")
+                   .MakeTransitionTo("ExtraWin", t => new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder, _conditionProvider.GetCondition<ICondition>("IsExtraWin")));
         }
     }
 }

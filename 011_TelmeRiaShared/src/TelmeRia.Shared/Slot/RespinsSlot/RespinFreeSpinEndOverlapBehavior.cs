@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
+using TelmeRia.Core.Conditions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using Monosyne.Fsm;
@@ -37,6 +39,9 @@ namespace TelmeRia.Shared.Slot.RespinsSlot
                    .RefreshTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins");
 
             builder.From("EndOfRespins")
+                   .MakeTransitionTo("EndOfFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,
+                        new ResponseFuncCondition<TResponse>((response, previous) => SpinOutcome.IsFreeSpinsEnd(response))))
+                   .RefreshTransitionTo<EndRespinsToEndFreeSpin<TResponse>>("EndOfFreeSpins")
                    .RefreshTransitionTo<EndRespinsToIdle<TResponse>>("Idle");
         }
     }
