@@ -109,8 +109,11 @@ namespace TelmeRia.Slot.Actions
                     return actions[0];
                 case BuildType.Sequential:
                 case BuildType.Corotine:
+                case BuildType.Basic:
+                case BuildType.Regular:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
+                case BuildType.All:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
