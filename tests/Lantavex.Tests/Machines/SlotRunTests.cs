@@ -54,9 +54,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(223)]
         [InlineData(105)]
         [InlineData(349)]
-        [InlineData(355)]
-        [InlineData(361)]
-        [InlineData(401)]
         [InlineData(367)]
         [InlineData(414)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)

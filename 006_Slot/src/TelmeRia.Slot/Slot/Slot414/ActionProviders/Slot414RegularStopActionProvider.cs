@@ -58,7 +58,7 @@ namespace TelmeRia.Slot.Slot.Slot414.ActionProviders {
 			
 			var engine = _reelEngine.ReelEngines.FirstOrDefault(x => x.Active);
 			
-			var stopActionBuilder = new SlotStopActionBuilder(engine,  _soundModel)
+			var stopActionBuilder = new SlotStopActionBuilder(engine,  _soundModel, BuildType.Series)
 				.AddCustom(_precogController.GetAction())
 				.AddReelStopSound().AddReelStopAction((rb, reelIndex) =>
 				rb.AddStartAnticipation(_anticipationProvider, _stageHolder.CurrentStage.StageCancellationToken)
