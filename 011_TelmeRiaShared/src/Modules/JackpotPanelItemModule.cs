@@ -47,6 +47,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.IgnoreRepeatingUpdate, RegularUpdateBehaviorInfra           },
                 { JackpotUpdateBehavior.Online,             RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.DelayIfPopupPlaying, RegularUpdateBehaviorInfra             },
+                { JackpotUpdateBehavior.AtSpinEnd,          RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -62,6 +63,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Displayless,     RegisterTextStructureInfra              },
                 { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.MONEY,           RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -76,6 +78,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.SlotEvent,                         RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
             };
         }
 

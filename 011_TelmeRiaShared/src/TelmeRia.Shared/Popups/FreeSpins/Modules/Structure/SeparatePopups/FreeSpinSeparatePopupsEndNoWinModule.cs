@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autofac;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
 using TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopups.EndNoWin;
 
@@ -30,6 +31,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
         protected override void Load(ContainerBuilder builder)
         {
             _closingStructuresRegistrationMapping[_closingStructureType].Invoke(builder);
+            // the end popup of the separate popups (as the win module registers it, for a machine that registers its own win popup)
+            builder.RegisterType<SeparatePopupsFreeSpinsEndController>().As<IFreeSpinEndPopupController>().InstancePerLifetimeScope().PreserveExistingDefaults();
         }
 
         private void RegisterButtonCloseStructure(ContainerBuilder builder)
