@@ -140,7 +140,7 @@ namespace TelmeRia.Core.ReelsSceneObjects
 
 namespace TelmeRia.Core
 {
-    public interface IReelEngine
+    public interface IReelEngine : TelmeRia.Shared.Slot.Common.Environment.IUpdatable
     {
         IReelsConfig ReelConfig { get; }
         InternalReelsConfig InternalConfig { get; }

@@ -20,6 +20,8 @@ namespace TelmeRia.Shared.BootstrapperModules
         {
             base.Load(builder);
 
+            // a reel engine for each engine (a machine that shifts its first line registers its own after)
+            builder.Register(c => new TelmeRia.Shared.Slot.MultiEngine.MultiEngineReelEngineComponent()).As<TelmeRia.Shared.Slot.EnvironmentComponents.ReelEngineComponentBase>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineIconEnumeratorComponent>().As<IconEnumeratorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineIconRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.IconRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineAnimRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.AnimRenderObjectComponent>().InstancePerLifetimeScope();

@@ -65,6 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot369.Modules
             base.Load(builder);
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot369MaasModule>();
 
             builder.RegisterModule<PaytableModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()

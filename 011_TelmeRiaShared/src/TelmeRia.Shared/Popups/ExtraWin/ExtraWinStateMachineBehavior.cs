@@ -54,6 +54,12 @@ namespace TelmeRia.Shared.Popups.ExtraWin
                    .MakeTransitionTo("FreeSpin", t => new StopToFreeSpin<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
+            // the extra win at the free spins' end (machines attach workers to it, listen to it, move it before the end's
+            // way to Idle or take it out); tried after that way here
+            builder.From("EndOfFreeSpins")
+                   .MakeTransitionTo("ExtraWin", t => new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder, _conditionProvider.GetCondition<ICondition>("IsExtraWin")));
+            builder.From("ExtraWin")
+                   .MakeTransitionTo("Idle", t => new EndFreeSpinToIdle<TResponse>(t, ResponseHolder));
         }
     }
 }

@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
             return MultiEngineUtils.CreateActicipationAllEnginesParallelAction(_reelEngines, _gameConfigs, i =>
                 new SequentialAnticipatedSlotStopAction(_reelEngines[i], _responseHolder.SubViewReels[i],
                     MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]), _gameConfigs[i].AnticipationConfig,
-                    GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator[i]));
+                    GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator?[i]));
         }
 
         protected override AbstractIntervalAction CreateBonusAnimation(SpinResponse response)

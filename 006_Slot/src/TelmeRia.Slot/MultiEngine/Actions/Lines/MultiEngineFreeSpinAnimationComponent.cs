@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected override AbstractIntervalAction CreateStartSpinAnimation(ISpinConfig spinConfig)
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
-                new StartSpinAction(_reelEngines[i], MachineEnvironment.AnticipatorActivator[i], _gameConfigs[i].AnticipationConfig,
+                new StartSpinAction(_reelEngines[i], MachineEnvironment.AnticipatorActivator?[i], _gameConfigs[i].AnticipationConfig,
                     MachineEnvironment.FreeSpinSoundModel.GetStartSpinSound(), _gameConfigs[i].FreeSpinConfig));
         }
 
@@ -63,7 +63,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         {
             return MultiEngineUtils.CreateActicipationAllEnginesParallelAction(_reelEngines, _gameConfigs, i =>
                 new SequentialAnticipatedSlotStopAction(_reelEngines[i], _responseHolder.SubViewReels[i],
-                    _gameConfigs[i].FreeSpinConfig, _gameConfigs[i].AnticipationConfig, soundModel, MachineEnvironment.AnticipatorActivator[i]));
+                    _gameConfigs[i].FreeSpinConfig, _gameConfigs[i].AnticipationConfig, soundModel, MachineEnvironment.AnticipatorActivator?[i]));
         }
 
         protected override AbstractIntervalAction BuildFreeSpinLineAction(SpinResponse response, ISpinConfig spinConfig)

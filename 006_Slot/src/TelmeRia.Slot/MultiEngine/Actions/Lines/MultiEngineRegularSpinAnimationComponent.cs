@@ -57,7 +57,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
             return MultiEngineUtils.CreateAllEnginesParallelAction(rotationEngines, i =>
             {
                 var engineIndex = _reelEngines.IndexOf(rotationEngines[i]);
-                return new StartSpinAction(rotationEngines[i], MachineEnvironment.AnticipatorActivator[engineIndex],
+                return new StartSpinAction(rotationEngines[i], MachineEnvironment.AnticipatorActivator?[engineIndex],
                     _gameConfigs[engineIndex].AnticipationConfig, GetRegularSoundModel().GetStartSpinSound(),
                     MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[engineIndex]));
             });
@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
             return MultiEngineUtils.CreateActicipationAllEnginesParallelAction(_reelEngines, _gameConfigs, i =>
                 new SequentialAnticipatedSlotStopAction(_reelEngines[i], _responseHolder.SubViewReels[i],
                     MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]), _gameConfigs[i].AnticipationConfig,
-                    GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator[i]));
+                    GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator?[i]));
         }
 
         protected override AbstractIntervalAction CreateLineAnimation(SpinResponse response, IReelSoundModel soundModelFactory)

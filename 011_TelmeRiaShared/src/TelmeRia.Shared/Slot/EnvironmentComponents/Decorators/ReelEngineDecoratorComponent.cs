@@ -27,6 +27,8 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents.Decorators
         public IReelsIconsObject IconRenderObject => Engine.IconRenderObject;
         public IReelsIconsObject AnimIconRenderObject => Engine.AnimIconRenderObject;
 
+        public void Update(GameTime gameTime) => Engine.Update(gameTime);
+
         public bool Active
         {
             get => Engine.Active;

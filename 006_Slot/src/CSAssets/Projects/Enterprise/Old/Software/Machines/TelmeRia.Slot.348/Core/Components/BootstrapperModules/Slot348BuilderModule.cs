@@ -108,7 +108,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<Slot348ConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
             
-            builder.RegisterType<Slot348SlotParams>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot348SlotParams>().InstancePerLifetimeScope().OnActivated(h => h.Instance.PostConstruction());
             builder.Register(c => c.Resolve<Slot348SlotParams>()).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Shared.Slot.SlotCommon.SlotParams.SlotParamsFacade>().InstancePerLifetimeScope();
         }
