@@ -33,6 +33,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<CheatValueProvider>().As<ICheatValueProvider>().SingleInstance();
             builder.RegisterType<MachineServiceApi>().As<IMachineServiceApi>().SingleInstance();
             builder.RegisterType<SmartBetApi>().As<ISmartBetApi>().SingleInstance();
+            builder.RegisterType<Slots.Common.FastSpin.Configuration.FastSpinConfigurationProvider>().As<Slots.Common.FastSpin.Configuration.IFastSpinConfigurationProvider>().SingleInstance();
             // the dynamic assets (the slots' popups, paytables and which assets a slot has) through the assets API
             builder.RegisterType<DynamicAssetsApi>().As<Slots.Common.API.Abstract.IDynamicAssetsApi>().SingleInstance();
             builder.RegisterType<Slots.Common.Models.WebImageLoader>().As<Slots.Common.Models.IWebImageLoader>().SingleInstance();

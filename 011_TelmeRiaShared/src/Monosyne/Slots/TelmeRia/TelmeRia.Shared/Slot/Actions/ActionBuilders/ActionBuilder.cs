@@ -111,6 +111,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Corotine:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
+                case BuildType.ForceInstantImmediately:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
