@@ -128,6 +128,8 @@ namespace TelmeRia.Slot.Slot.Slot369.Modules
 
             builder.RegisterType<LevelExperienceComponent>().InstancePerLifetimeScope();
 
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
+
             builder.RegisterType<AfterStopDelayComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<RunnerComponentsLauncherComponent>().InstancePerLifetimeScope();
