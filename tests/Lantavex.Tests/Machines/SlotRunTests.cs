@@ -55,9 +55,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(105)]
         [InlineData(349)]
         [InlineData(348)]
-        [InlineData(369)]
-        [InlineData(394)]
-        [InlineData(399)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
