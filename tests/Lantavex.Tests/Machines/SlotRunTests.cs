@@ -56,6 +56,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(349)]
         [InlineData(367)]
         [InlineData(414)]
+        [InlineData(348)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the

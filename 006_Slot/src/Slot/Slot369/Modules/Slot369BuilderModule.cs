@@ -65,6 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot369.Modules
             base.Load(builder);
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot369MaasModule>();
 
             builder.RegisterModule<PaytableModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()
@@ -126,6 +127,8 @@ namespace TelmeRia.Slot.Slot.Slot369.Modules
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<LevelExperienceComponent>().InstancePerLifetimeScope();
+
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<AfterStopDelayComponent>().InstancePerLifetimeScope();
 

@@ -114,6 +114,7 @@ namespace TelmeRia.Slot.Actions
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
+                case BuildType.ForceInstantImmediately:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
