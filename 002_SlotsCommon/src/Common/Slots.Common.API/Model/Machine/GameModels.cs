@@ -22,7 +22,13 @@ namespace Slots.Common.API.Model.Machine
 		FREE_SPINS = 7,
 		JACKPOT = 8,
 		MULTIPLIER = 9,
-		Super = 10
+		Super = 10,
+		// slot 180's random features (wheel, post bonus, free spins, goblin, well); the numbers are guesses
+		wheel = 11,
+		post_bonus = 12,
+		Free = 13,
+		Goblin = 14,
+		Well = 15
 	}
 	public enum BonusPrizeType
 	{

@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot166
             this ProgressBarNode bar,
             int min, int max,
             int from, int to,
-            int duration)
+            int duration = 1000)
         {
             var normalizedFrom = (from - (float)min) / ((float)max - min);
             var normalizedTo = (to - (float)min) / ((float)max - min);

@@ -1,4 +1,5 @@
 using TelmeRia.Shared.Slot.Components.Background;
+using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Shared.Slot.SlotCommon;
