@@ -27,6 +27,7 @@ namespace Monosyne.Utils.Tweeners
     public static class Cubic
     {
         public static float EaseIn(float t, float b, float c) => b + c * t * t * t;
+        public static float EaseIn(float t) => EaseIn(t, 0, 1);
         public static float EaseOut(float t, float b, float c) { t -= 1; return b + c * (t * t * t + 1); }
         public static float EaseInOut(float t, float b, float c) => t < 0.5f ? b + c * 4 * t * t * t : b + c * (1 - (float)System.Math.Pow(-2 * t + 2, 3) / 2);
     }

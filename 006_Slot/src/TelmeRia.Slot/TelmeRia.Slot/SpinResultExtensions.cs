@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.ReelNetAPI.Providers;
@@ -14,5 +16,9 @@ namespace TelmeRia.Slot
         /// <summary>The icons of the result's view reels that are among the given ones.</summary>
         public static List<IconIndex> FindIcons(this SpinResult spinResult, IEnumerable<int> icons) =>
             new List<IconIndex>(spinResult.viewReels.Find(icons));
+
+        /// <summary>The icons of the result's view reels that the given test picks.</summary>
+        public static List<IconIndex> FindIcons(this SpinResult spinResult, Func<int, bool> isIcon) =>
+            spinResult.FindIcons(spinResult.viewReels.SelectMany(reel => reel).Where(isIcon).Distinct().ToList());
     }
 }
