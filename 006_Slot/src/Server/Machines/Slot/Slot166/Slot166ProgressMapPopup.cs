@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using ZALVETIA.Common.UserInterface;
 using ZALVETIA.Common.UserInterface.Popups;
-using TelmeRia.Shared.Slot.Components.PopupCollection;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.SlotCommon;
