@@ -9,7 +9,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Core;
 using Monosyne.Scene.Common.System;
-using static TelmeRia.Slot.Slot.Slot118.AdditionalDeck.Controls.AdditionalDeckControlsStateModelConverterAdapter;
 
 #pragma warning disable 1591
 namespace TelmeRia.Slot.Factory.Components

@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot118GameZoneManager>()
                 .InstancePerLifetimeScope();
-            builder.RegisterType<Slot118FooterComponent>()
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot118.Slot118FooterComponent>()
                 .As<FooterWithTotalWinComponent>()
                 .As<FooterComponent>()
                 .InstancePerLifetimeScope();
