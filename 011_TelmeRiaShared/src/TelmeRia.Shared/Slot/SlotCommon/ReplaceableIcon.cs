@@ -43,5 +43,11 @@ namespace TelmeRia.Shared.Slot.SlotCommon
         {
             return Create(position % _reelCount, position / _reelCount, iconId);
         }
+
+        /// <summary>The icon at the cell of the reels.</summary>
+        public ReplaceableIcon Create(TelmeRia.Core.BaseGame.IconIndex index, int iconId)
+        {
+            return Create(index.Reel, index.Line, iconId);
+        }
     }
 }
