@@ -7,7 +7,8 @@
 // from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
 // on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
-// none) and with its feature bets where it has them. The lobby's game catalog
+// none) and with its feature bets where it has them; there too three scatters give free spins, which the next spins play
+// free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount). The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
@@ -40,6 +41,7 @@ namespace Servers
             public long LastBet = BetValues[0];
             public int FreeSpinsTotal;
             public int FreeSpinsPlayed;
+            public long FreeSpinsWin;
             public int Spins;
             public int MachineSpins;
             public long MachineLineBets;
@@ -198,6 +200,7 @@ namespace Servers
             var lastSpinResult = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
             lastSpinResult["progressiveStates"] = ProgressiveStates(machine);
+            MachineFreeSpins(lastSpinResult, player, 0);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -225,8 +228,10 @@ namespace Servers
                 return null;
             }
 
+            // While free spins are left the spin is one of them: played free on the bet that won them.
+            var freeSpin = player.FreeSpinsLeft > 0;
             var multiplier = Math.Max(1, featureBetId);
-            if (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount * multiplier > player.Balance)
+            if (!freeSpin && (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount * multiplier > player.Balance))
             {
                 return null;
             }
@@ -236,11 +241,21 @@ namespace Servers
                 player.FeatureBetIds[slotId] = featureBetId;
             }
 
-            var lineBet = BetValues[betId - 1];
-            player.Balance -= lineBet * linesCount * multiplier;
-            player.LastBet = lineBet;
-            player.MachineSpins++;
-            player.MachineLineBets += lineBet;
+            var lineBet = freeSpin ? player.LastBet : BetValues[betId - 1];
+            if (freeSpin)
+            {
+                player.FreeSpinsPlayed++;
+            }
+            else
+            {
+                player.Balance -= lineBet * linesCount * multiplier;
+                player.LastBet = lineBet;
+                player.MachineSpins++;
+                player.MachineLineBets += lineBet;
+                player.FreeSpinsTotal = player.FreeSpinsPlayed = 0;
+                player.FreeSpinsWin = 0;
+            }
+
             var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
             var winLines = new JArray();
             long win = 0;
@@ -265,9 +280,25 @@ namespace Servers
                 }
             }
 
+            // Three or more scatters (the last icon) anywhere give free spins: a scatter win line of the free spins won.
+            var scatters = Enumerable.Range(0, machine.Rows).SelectMany(line => Enumerable.Range(0, machine.Reels)
+                .Where(reel => icons[reel, line] == IconCount).Select(reel => line * machine.Reels + reel)).ToList();
+            var newFreeSpins = scatters.Count >= 3 ? FreeSpinsPerScatterWin : 0;
+            if (newFreeSpins > 0)
+            {
+                player.FreeSpinsTotal += newFreeSpins;
+                winLines.Add(new JObject { ["lineId"] = 0, ["icons"] = new JArray(scatters), ["winAmount"] = 0, ["scatter"] = true, ["freeSpinsCount"] = newFreeSpins });
+            }
+
             player.Balance += win;
+            if (freeSpin)
+            {
+                player.FreeSpinsWin += win;
+            }
+
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
+            MachineFreeSpins(spinResult, player, newFreeSpins);
             spinResult["progressiveStates"] = ProgressiveStates(machine);
             return new JObject
             {
@@ -302,6 +333,17 @@ namespace Servers
                 ["bet"] = new JObject { ["id"] = Array.IndexOf(BetValues, lineBet) + 1, ["levelId"] = 0, ["value"] = lineBet, ["type"] = "BET_STEP" },
                 ["features"] = features
             };
+        }
+
+        // The free spins as the machine service's spin result carries them: those left (the first free spin starts
+        // them when left and given are equal, the spin that leaves none after some were given ends them), those given in
+        // all, those this spin gave, and what the free spins won so far.
+        private static void MachineFreeSpins(JObject spinResult, Player player, int newFreeSpins)
+        {
+            spinResult["freeSpins"] = player.FreeSpinsLeft;
+            spinResult["totalFreeSpins"] = player.FreeSpinsTotal;
+            spinResult["newFreeSpinsCount"] = newFreeSpins;
+            spinResult["freeSpinsAmount"] = player.FreeSpinsWin;
         }
 
         // A machine's progressives, each at its start.

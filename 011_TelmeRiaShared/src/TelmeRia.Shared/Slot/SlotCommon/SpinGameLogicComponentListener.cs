@@ -191,7 +191,9 @@ namespace TelmeRia.Shared.Slot.SlotCommon
 
         protected virtual async Task DoSpinAsync(CancellationToken token)
         {
-            if (!_gameStateMachine.ActiveStateIs("FreeSpin"))
+            // A free spin (the first one is pressed from BeginFreeSpins, a recovered one from FreeSpinRecovery) costs nothing.
+            if (!_gameStateMachine.ActiveStateIs("FreeSpin") && !_gameStateMachine.ActiveStateIs("BeginFreeSpins")
+                && !_gameStateMachine.ActiveStateIs("FreeSpinRecovery"))
             {
                 if (!await IsBalanceEnoughAsync(token))
                 {

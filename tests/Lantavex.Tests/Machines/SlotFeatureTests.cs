@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using Slots.Common;
+using Slots.Common.Scene.Components;
+using Slots.Common.StagesBase;
+using TelmeRia.Core.BaseGame;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.SlotCommon;
+using Xunit;
+using ZALVETIA.Common.UI.UserInterface.Lobby;
+using ButtonNode = Monosyne.Scene.V3.Widgets.ButtonNode;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+using IGameStateMachine = TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>;
+
+namespace Lantavex.Tests.Machines
+{
+    // The features that the machines share, played in a machine of the lobby opened in the running game, against the
+    // stand-in game server.
+    [Collection("Device")]
+    public class SlotFeatureTests
+    {
+        private static readonly TimeSpan LobbyWait = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
+
+        // The footer's paytable press shows the machine's paytable popup over the slot; its back-to-game press closes it.
+        [Fact]
+        public void FooterPaytablePressOpensThePaytableAndItsBackButtonClosesIt()
+        {
+            InOpenedSlot(14, (container, slot, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                ButtonNode BackToGame() => Enumerable.Range(0, components.Count).Select(i => components[i])
+                    .SelectMany(component => component.Descendants().OfType<ButtonNode>()).FirstOrDefault(button => button.Id == "backtogame_button");
+                Assert.Null(BackToGame());
+
+                slot.Footer.SlotFooter.PaytableButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => BackToGame() != null, SlotWait), "no paytable shown");
+
+                BackToGame().Click();
+                Assert.True(RunningGame.RunFramesUntil(() => BackToGame() == null, SlotWait), "the paytable stays");
+                Assert.True(stateMachine.ActiveStateIs("Idle"));
+            });
+        }
+
+        // Spins of an older machine (the machine service's spin) until three scatters give free spins; the free spins are
+        // then spun by the footer's presses without taking a bet, their wins paid, until they end and the game is idle.
+        [Fact]
+        public void ScattersGiveFreeSpinsThatArePlayedWithoutABetUntilTheyEnd()
+        {
+            InOpenedSlot(59, (container, slot, stateMachine, server) =>
+            {
+                var events = container.Resolve<IEventAggregator>();
+                var session = container.Resolve<IGameSession>();
+                SpinResponse Spin(params string[] states)
+                {
+                    var previous = slot.ResponseWrapper.LastResponse;
+                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
+                        && states.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
+                    return slot.ResponseWrapper.LastResponse;
+                }
+
+                for (var spin = 0; spin < 30 && !stateMachine.ActiveStateIs("BeginFreeSpins"); spin++)
+                {
+                    Spin("Idle", "BeginFreeSpins");
+                }
+
+                Assert.True(stateMachine.ActiveStateIs("BeginFreeSpins"), "no free spins in 30 spins");
+                var trigger = slot.ResponseWrapper.LastResponse;
+                Assert.True(trigger.FreeSpins.IsBegin);
+                Assert.Contains(trigger.WinLines, line => line.IsScatter && line.FreeSpinsCount > 0);
+
+                var balance = session.CurrentCoins;
+                var freeSpins = new List<SpinResponse>();
+                while (!stateMachine.ActiveStateIs("Idle") && freeSpins.Count < 100)
+                {
+                    freeSpins.Add(Spin("FreeSpin", "Idle"));
+                }
+
+                var last = freeSpins.Last();
+                Assert.Equal(0, last.FreeSpins.Count);
+                Assert.Equal(last.TotalFreeSpins, freeSpins.Count);
+                Assert.Equal(balance + freeSpins.Sum(response => response.WinAmount), session.CurrentCoins);
+            });
+        }
+
+        // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
+        private static void InOpenedSlot(int id, Action<IContainer, GraphicsSlotGame, IGameStateMachine, Servers.StandInServer> job)
+        {
+            Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
+            using var server = RunningGame.StartServers();
+            RunningGame.AfterFrames(LobbyWait, container =>
+            {
+                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
+                lobbyStage.LobbyScreen.Node.TryFindById<ButtonNode>($"game{id}").Click();
+                RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
+                Assert.Equal("the slot opened", lobbyStage.OpeningStep);
+                var slot = lobbyStage.SlotGame;
+                var reelsGame = (BaseReelsGame)typeof(AbstractSlotGame<BaseReelsGame>)
+                    .GetField("ReelsGame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
+                var stateMachine = reelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine>();
+                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), SlotWait), "not idle after the start");
+                job(container, slot, stateMachine, server);
+            });
+        }
+    }
+}
