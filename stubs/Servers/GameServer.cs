@@ -7,7 +7,7 @@
 // from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
 // on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
-// none) and with its feature bets where it has them; there too three scatters give free spins, which the next spins play
+// none) and with its feature bets where it has them; there scatters on four reels from the first give free spins, which the next spins play
 // free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount). The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
@@ -280,10 +280,17 @@ namespace Servers
                 }
             }
 
-            // Three or more scatters (the last icon) anywhere give free spins: a scatter win line of the free spins won.
-            var scatters = Enumerable.Range(0, machine.Rows).SelectMany(line => Enumerable.Range(0, machine.Reels)
+            // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185) give free spins: a scatter win line
+            // (the scatters of those reels) of the free spins won.
+            var scatterReels = 0;
+            while (scatterReels < machine.Reels && Enumerable.Range(0, machine.Rows).Any(line => icons[scatterReels, line] == IconCount))
+            {
+                scatterReels++;
+            }
+
+            var scatters = Enumerable.Range(0, machine.Rows).SelectMany(line => Enumerable.Range(0, scatterReels)
                 .Where(reel => icons[reel, line] == IconCount).Select(reel => line * machine.Reels + reel)).ToList();
-            var newFreeSpins = scatters.Count >= 3 ? FreeSpinsPerScatterWin : 0;
+            var newFreeSpins = scatterReels >= 4 ? FreeSpinsPerScatterWin : 0;
             if (newFreeSpins > 0)
             {
                 player.FreeSpinsTotal += newFreeSpins;

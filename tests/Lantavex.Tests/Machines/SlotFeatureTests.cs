@@ -63,12 +63,12 @@ namespace Lantavex.Tests.Machines
                     return slot.ResponseWrapper.LastResponse;
                 }
 
-                for (var spin = 0; spin < 30 && !stateMachine.ActiveStateIs("BeginFreeSpins"); spin++)
+                for (var spin = 0; spin < 1000 && !stateMachine.ActiveStateIs("BeginFreeSpins"); spin++)
                 {
                     Spin("Idle", "BeginFreeSpins");
                 }
 
-                Assert.True(stateMachine.ActiveStateIs("BeginFreeSpins"), "no free spins in 30 spins");
+                Assert.True(stateMachine.ActiveStateIs("BeginFreeSpins"), "no free spins in 1000 spins");
                 var trigger = slot.ResponseWrapper.LastResponse;
                 Assert.True(trigger.FreeSpins.IsBegin);
                 Assert.Contains(trigger.WinLines, line => line.IsScatter && line.FreeSpinsCount > 0);
