@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Autofac;
+using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Scene.Components;
 using Slots.Common.StagesBase;
@@ -84,6 +85,36 @@ namespace Lantavex.Tests.Machines
                 Assert.Equal(0, last.FreeSpins.Count);
                 Assert.Equal(last.TotalFreeSpins, freeSpins.Count);
                 Assert.Equal(balance + freeSpins.Sum(response => response.WinAmount), session.CurrentCoins);
+            });
+        }
+
+        // The jackpot panel of a machine with progressives shows each jackpot's win (the bet times its multiplier and its
+        // prize pool, from the server's progressive state) once the slot is opened, and again after the footer's bet press.
+        [Fact]
+        public void JackpotPanelShowsEachProgressivesWinForTheBet()
+        {
+            InOpenedSlot(255, (container, slot, stateMachine, server) =>
+            {
+                var panel = slot.Descendants().OfType<Monosyne.Scene.V3.AbstractNode>().First(node => node.Id == "jackpot_panel");
+                string Shown(int id) => panel.Descendants().OfType<Monosyne.Scene.V3.AbstractNode>().FirstOrDefault(node => node.Id == $"jackpot_{id}")?
+                    .Descendants().OfType<Monosyne.Scene.V3.AbstractTextRendererNode>().First(node => node.Id == "jp_txt").TextRenderer.Text;
+                var start = ((StartGameResponse)typeof(GraphicsSlotGame).GetField("_gameResp", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .GetValue(slot)).SpinResponse;
+                string Expected(int id)
+                {
+                    var state = ((List<Slots.Common.API.Model.Machine.ProgressiveState>)start.ProgressiveStates).Single(s => s.id == id);
+                    return ((long)Math.Round(slot.BetManager.FeatureValue * Slots.Common.API.Model.Machine.ProgressiveStateExtensions
+                        .GetTotalBetMultiplier(state) + state.coinsPrizePool)).ToCommaSeparatedString();
+                }
+
+                var ids = Enumerable.Range(0, 4).ToList();
+                Assert.Equal(ids.Select(Expected), ids.Select(Shown));
+
+                var bet = slot.BetManager.FeatureValue;
+                slot.Footer.SlotFooter.BetIncreaseButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => slot.BetManager.FeatureValue != bet, SlotWait), "the bet stays");
+                RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
+                Assert.Equal(ids.Select(Expected), ids.Select(Shown));
             });
         }
 

@@ -21,6 +21,14 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.DataProviders
             return new JackpotItem(id, name);
         }
 
+        /// <summary>The jackpots are made once the component is initialized (a slot's provider readies what its items
+        /// read before it calls this).</summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+            InitializeItems();
+        }
+
         public void InitializeItems()
         {
             DisposeItems();
