@@ -46,7 +46,7 @@ namespace Lantavex.Tests.Machines
             });
         }
 
-        // Spins of an older machine (the machine service's spin) until three scatters give free spins; the free spins are
+        // Spins of an older machine (the machine service's spin) until scatters give free spins; the free spins are
         // then spun by the footer's presses without taking a bet, their wins paid, until they end and the game is idle.
         [Fact]
         public void ScattersGiveFreeSpinsThatArePlayedWithoutABetUntilTheyEnd()
