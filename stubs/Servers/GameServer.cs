@@ -52,13 +52,15 @@ namespace Servers
 
         // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
         // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
-        // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps).
+        // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps), and the game
+        // zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
             public int Rows { get; set; } = LineCount;
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
+            public int[] ActiveGameZones { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -198,6 +200,7 @@ namespace Servers
             var lastSpinResult = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
             lastSpinResult["progressiveStates"] = ProgressiveStates(machine);
+            AddGameZones(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -269,6 +272,7 @@ namespace Servers
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
             spinResult["progressiveStates"] = ProgressiveStates(machine);
+            AddGameZones(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -302,6 +306,15 @@ namespace Servers
                 ["bet"] = new JObject { ["id"] = Array.IndexOf(BetValues, lineBet) + 1, ["levelId"] = 0, ["value"] = lineBet, ["type"] = "BET_STEP" },
                 ["features"] = features
             };
+        }
+
+        // The game zones of a machine of several zones, as its spin results name them.
+        private static void AddGameZones(JObject spinResult, Machine machine)
+        {
+            if (machine.ActiveGameZones != null)
+            {
+                spinResult["activeGameZones"] = new JArray(machine.ActiveGameZones);
+            }
         }
 
         // A machine's progressives, each at its start.

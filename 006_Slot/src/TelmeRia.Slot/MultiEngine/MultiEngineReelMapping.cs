@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.MultiEngine
     /// <summary>
     /// The part of the response's view reels that one reel engine shows: the cells inside Bounds (X, Y: the first reel and
     /// line; Width reels, Height lines), laid out reel by reel into the engine's own size (ViewReelsSize: Width reels,
-    /// Height lines), its win lines (<see cref="WinLinesMapping"/>), and the detector that says whether the engine is active.
+    /// Height lines, where it has as many cells as Bounds; else Bounds' size), its win lines (<see cref="WinLinesMapping"/>), and the detector that says whether the engine is active.
     /// </summary>
     public class MultiEngineReelMapping
     {
@@ -46,12 +46,15 @@ namespace TelmeRia.Slot.MultiEngine
                 }
             }
 
-            var result = new List<List<int>>(ViewReelsSize.Width);
+            // A ViewReelsSize of another number of cells than Bounds is the whole view's (the machines that pass their slot
+            // params' ViewReelsSize for each engine): the engine then has the size of its Bounds.
+            var size = ViewReelsSize.Width * ViewReelsSize.Height == cells.Count ? ViewReelsSize : new Size(Bounds.Width, Bounds.Height);
+            var result = new List<List<int>>(size.Width);
             var index = 0;
-            for (var reel = 0; reel < ViewReelsSize.Width; reel++)
+            for (var reel = 0; reel < size.Width; reel++)
             {
-                var icons = new List<int>(ViewReelsSize.Height);
-                for (var line = 0; line < ViewReelsSize.Height; line++)
+                var icons = new List<int>(size.Height);
+                for (var line = 0; line < size.Height; line++)
                 {
                     icons.Add(index < cells.Count ? cells[index] : -1);
                     index++;

@@ -12,7 +12,8 @@ namespace TelmeRia.Shared.Popups.ExtraWin
     /// <summary>
     /// The extra win (big, mega, super win) of the base game: a stopped spin with an extra win (the condition IsExtraWin)
     /// goes to the ExtraWin state first, and from there on where the stop would have gone (scatter, bonus, free spins or
-    /// the regular spin's end).
+    /// the regular spin's end). The last free spin goes to the end of the free spins first, and from there to the ExtraWin
+    /// state (EndOfFreeSpinExtraWinTransition) and on to idle (EndFreeSpinToIdle).
     /// </summary>
     public class ExtraWinStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse : SpinResponse
     {
@@ -39,8 +40,10 @@ namespace TelmeRia.Shared.Popups.ExtraWin
 
         protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
         {
+            var isExtraWin = _conditionProvider.GetCondition<ICondition>("IsExtraWin");
+            var isNotFreeSpinsEnd = new FuncCondition<TResponse, TResponse>((current, previous) => !SpinOutcome.IsFreeSpinsEnd(current));
             builder.From("Stop")
-                   .MakeTransitionTo("ExtraWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, _conditionProvider.GetCondition<ICondition>("IsExtraWin"), null))
+                   .MakeTransitionTo("ExtraWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, isExtraWin, isNotFreeSpinsEnd))
                    .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter")
                    .RefreshTransitionTo<StopToBonus<TResponse>>("Bonus")
                    .RefreshTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins")
@@ -52,8 +55,11 @@ namespace TelmeRia.Shared.Popups.ExtraWin
                    .MakeTransitionTo("Bonus", t => new StopToBonus<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("BeginFreeSpins", t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder))
                    .MakeTransitionTo("FreeSpin", t => new StopToFreeSpin<TResponse>(t, ResponseHolder))
-                   .MakeTransitionTo("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder))
-                   .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
+                   .MakeTransitionTo("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder))
+                   .MakeTransitionTo("Idle", t => new EndFreeSpinToIdle<TResponse>(t, ResponseHolder));
+            builder.From("EndOfFreeSpins")
+                   .MakeTransitionTo("ExtraWin", t => new EndOfFreeSpinExtraWinTransition<TResponse>(t, ResponseHolder, isExtraWin))
+                   .RefreshTransitionTo<EndFreeSpinToIdle<TResponse>>("Idle");
         }
     }
 }
