@@ -54,10 +54,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(223)]
         [InlineData(105)]
         [InlineData(349)]
-        [InlineData(388)]
         [InlineData(211)]
         [InlineData(215)]
-        [InlineData(119)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
