@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Module
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
 
 

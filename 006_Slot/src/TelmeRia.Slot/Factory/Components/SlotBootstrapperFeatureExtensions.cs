@@ -1,3 +1,4 @@
+using TelmeRia.Shared.Slot.BuyBonus.Button;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Component;
 using TelmeRia.Shared.Slot.FastSpin.Components;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule;
@@ -9,8 +10,8 @@ namespace TelmeRia.Slot.Factory.Components
 {
     /// <summary>
     /// The sets of components that the machines' builders add together: the jackpot panel's, the social jackpot's
-    /// (those of one social jackpot are registered under its name), the fast spin's (only where the fast spin feature
-    /// of the machine is on) and the Maas machines' listeners.
+    /// (those of one social jackpot are registered under its name), the fast spin's and the buy bonus button's (only where
+    /// the machine's feature is on) and the Maas machines' listeners.
     /// </summary>
     public static class SlotBootstrapperFeatureExtensions
     {
@@ -54,6 +55,20 @@ namespace TelmeRia.Slot.Factory.Components
 
             return bootstrapper
                 .BuildComponentRegistration<DefaultFastSpinIdlingComponent>()
+                .AvailableWithSegmentCondition(checker => checker.IsEnabled(featureType))
+                .BuildRegistration();
+        }
+
+        /// <summary>The buy bonus button's components (its availability in Idle, its visibility), where the machine's buy bonus feature is on.</summary>
+        public static SlotBootstrapper AddBuyBonusComponents(this SlotBootstrapper bootstrapper, FeatureType featureType)
+        {
+            bootstrapper
+                .BuildComponentRegistration<BuyBonusButtonAvailabilityComponent>()
+                .AvailableWithSegmentCondition(checker => checker.IsEnabled(featureType))
+                .BuildRegistration();
+
+            return bootstrapper
+                .BuildComponentRegistration<DefaultBuyBonusButtonVisibilityComponent>()
                 .AvailableWithSegmentCondition(checker => checker.IsEnabled(featureType))
                 .BuildRegistration();
         }
