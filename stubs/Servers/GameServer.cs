@@ -54,13 +54,15 @@ namespace Servers
 
         // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
         // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
-        // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps).
+        // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps), and the game
+        // zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
             public int Rows { get; set; } = LineCount;
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
+            public int[] ActiveGameZones { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -201,6 +203,7 @@ namespace Servers
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
             lastSpinResult["progressiveStates"] = ProgressiveStates(machine);
             MachineFreeSpins(lastSpinResult, player, 0);
+            AddGameZones(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -307,6 +310,7 @@ namespace Servers
             spinResult["linesCount"] = linesCount;
             MachineFreeSpins(spinResult, player, newFreeSpins);
             spinResult["progressiveStates"] = ProgressiveStates(machine);
+            AddGameZones(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -351,6 +355,15 @@ namespace Servers
             spinResult["totalFreeSpins"] = player.FreeSpinsTotal;
             spinResult["newFreeSpinsCount"] = newFreeSpins;
             spinResult["freeSpinsAmount"] = player.FreeSpinsWin;
+        }
+
+        // The game zones of a machine of several zones, as its spin results name them.
+        private static void AddGameZones(JObject spinResult, Machine machine)
+        {
+            if (machine.ActiveGameZones != null)
+            {
+                spinResult["activeGameZones"] = new JArray(machine.ActiveGameZones);
+            }
         }
 
         // A machine's progressives, each at its start.

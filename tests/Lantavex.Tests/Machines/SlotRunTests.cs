@@ -57,6 +57,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(367)]
         [InlineData(414)]
         [InlineData(348)]
+        [InlineData(211)]
+        [InlineData(215)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
