@@ -1,5 +1,4 @@
 using TelmeRia.Shared.Slot.Components.Background;
-using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Shared.Slot.SlotCommon;
