@@ -21,6 +21,7 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Utils;
+using TelmeRia.Shared.Slot.ReelNetAPI.Module;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

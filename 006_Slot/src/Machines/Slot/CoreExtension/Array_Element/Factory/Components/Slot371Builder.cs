@@ -19,6 +19,7 @@ using TelmeRia.Slot.Slot.Slot336.Features.Progression;
 using TelmeRia.Slot.Slot.Slot336.ReSpin.Counter;
 using TelmeRia.Slot.Slot.Slot336.Switcher;
 using TelmeRia.Slot.Slot.Slot371.Modules;
+using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -45,6 +45,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         SubstituteIcon,
         Default,
         Progressive,
+        RegularScatters,
     }
 
     /// <summary>
