@@ -46,6 +46,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Default,
         Progressive,
         RegularScatters,
+        UniqueScatters,
     }
 
     /// <summary>
