@@ -45,6 +45,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         SubstituteIcon,
         Default,
         Progressive,
+        RegularScatters,
+        UniqueScatters,
     }
 
     /// <summary>
