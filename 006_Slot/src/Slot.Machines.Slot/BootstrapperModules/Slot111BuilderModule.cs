@@ -21,7 +21,6 @@ using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;
 using Slots.Common.Utils;
-using TelmeRia.Shared.Slot.ReelNetAPI.Module;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -12,7 +12,6 @@ using TelmeRia.Slot.Slot.Slot286.Progressive;
 using TelmeRia.Slot.Slot.Slot313.Config;
 using TelmeRia.Slot.Slot.Slot313.Progress;
 using TelmeRia.Slot.SlotCommon.Slot237;
-using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 
 namespace TelmeRia.Slot.Slot.Slot313.Progressive
 {

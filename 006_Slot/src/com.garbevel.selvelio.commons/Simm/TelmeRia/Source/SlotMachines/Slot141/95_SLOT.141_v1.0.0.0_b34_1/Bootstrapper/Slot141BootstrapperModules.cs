@@ -17,7 +17,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Iso;
 using Monosyne.Utils;
 using Math = System.Math;
-using TelmeRia.Shared.Slot.Components.Sounds;
 
 namespace TelmeRia.Slot.Factory.Components
 {
