@@ -30,4 +30,5 @@ public interface ICommonComponentsBuilder : IDisposable
     ISlotComponent[] GetComponents();
     FooterComponent FooterComponent { get; }
     GameFeatureManager BuildFeatureManager(StartGameResponse startGame);
+    System.Threading.Tasks.Task<Slots.Common.API.Model.Machine.StartGameResponse> StartMaasGameAsync(System.Threading.CancellationToken token);
 }

@@ -20,6 +20,9 @@ namespace TelmeRia.Shared.Slot.Factory.Components
 
         public abstract IMaasRequestDtoConfiguration GetRequestDtoConfiguration();
 
+        /// <summary>The start of a Maas slot (its "start" route); null where the slot has no Maas routes (it starts through the SpinFacade).</summary>
+        public virtual System.Threading.Tasks.Task<Slots.Common.API.Model.Machine.StartGameResponse> StartMaasGameAsync(System.Threading.CancellationToken token) => null;
+
         public virtual IProviderFactory BuildResponseProviderFactory() => new NetAPIProviderFactory();
         public virtual IProviderRegistrar BuildProviderRegistrar() => new CommonProviderRegistrar();
         public virtual IGraphicsSlotParams GetSlotParameters() => new  DefaultGraphicsSlotParams();

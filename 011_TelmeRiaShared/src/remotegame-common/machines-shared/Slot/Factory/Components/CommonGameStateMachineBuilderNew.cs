@@ -130,6 +130,29 @@ namespace TelmeRia.Shared.Slot.Factory.Components
             return Bootstrapper.Resolve<IMaasRequestDtoConfiguration>();
         }
 
+        /// <summary>
+        /// The Maas slot's start: its request dtos registered, then the request of its "start" route (which writes the
+        /// start game model and the next route) run; answered by the start game dto its response was adapted to.
+        /// </summary>
+        public override System.Threading.Tasks.Task<Slots.Common.API.Model.Machine.StartGameResponse> StartMaasGameAsync(System.Threading.CancellationToken token)
+        {
+            if (!Bootstrapper.Resolve<System.Collections.Generic.IEnumerable<TelmeRia.Shared.Maas.Request.Configuration.IMaasRequestRouteConfiguration>>().Any())
+            {
+                return null;
+            }
+
+            return RunMaasStartAsync(token);
+        }
+
+        private async System.Threading.Tasks.Task<Slots.Common.API.Model.Machine.StartGameResponse> RunMaasStartAsync(System.Threading.CancellationToken token)
+        {
+            Bootstrapper.Resolve<IMaasRequestDtoRegistrar>().Register(GetRequestDtoConfiguration());
+            var request = Bootstrapper.Resolve<TelmeRia.Shared.Maas.Request.Configuration.MaasRequestConfigurationProvider>().GetRequest("start");
+            await request.ExecuteAsync(Bootstrapper.Resolve<TelmeRia.Shared.Maas.Request.IMaasRequestDtoProvider>().GetDto("start"), token);
+
+            return Bootstrapper.Resolve<TelmeRia.Shared.Maas.Services.IMaasResponseAdapterService>().LastAdaptedStartGameDto;
+        }
+
         public override IProviderFactory BuildResponseProviderFactory()
         {
             return Bootstrapper.Resolve<IProviderFactory>();
