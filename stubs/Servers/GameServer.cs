@@ -2,7 +2,8 @@
 // ApiCommunication sends them (base URL + service path + RPC method; the data as JSON, as form fields or in
 // the query). It keeps, for each player, what each service was sent and answers with it, in an envelope
 // that every server communicator of the game reads (data/result, service and result codes); and it plays
-// the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame): the bet is
+// the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame; the bets with their tokens
+// also from the smart bet service's external/bets/eligibility/{slotId}): the bet is
 // taken from the player's balance, the reels are drawn from the machine and the count of the player's spins, and a line of equal icons
 // from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
@@ -107,6 +108,12 @@ namespace Servers
                     return (200, Envelope(answer));
                 }
 
+                // The smart bet service's bets of a machine (external/bets/eligibility/{id}).
+                if (segments.Length >= 2 && segments[segments.Length - 2] == "eligibility")
+                {
+                    return (200, Envelope(Bets(player)));
+                }
+
                 switch (method)
                 {
                     case "startGame":
@@ -156,22 +163,29 @@ namespace Servers
 
         private static JObject StartGame(Player player)
         {
-            var bets = new JObject();
-            foreach (var bet in BetValues)
-            {
-                var token = Guid.NewGuid().ToString("N");
-                player.BetTokens[token] = bet;
-                bets[bet.ToString()] = new JObject { ["Token"] = token };
-            }
-
             return new JObject
             {
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["GameField"] = new JObject { ["Reels"] = Reels(Draw(Guid.NewGuid().ToString())) },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
-                ["Bets"] = new JObject { ["Bets"] = bets, ["LastBet"] = player.LastBet, ["HigherMaxBet"] = false, ["OriginalMaxBet"] = BetValues.Max() },
+                ["Bets"] = Bets(player),
                 ["FreeSpins"] = FreeSpins(player)
             };
+        }
+
+        // The bets offered to the player, each with a new token that a spin may be played with (its eligibility id is its
+        // place in BetValues, counted from 1), as the start game and the smart bet service answer them.
+        private static JObject Bets(Player player)
+        {
+            var bets = new JObject();
+            for (var index = 0; index < BetValues.Length; index++)
+            {
+                var token = Guid.NewGuid().ToString("N");
+                player.BetTokens[token] = BetValues[index];
+                bets[BetValues[index].ToString()] = new JObject { ["Token"] = token, ["EligibleId"] = index + 1, ["BetIndex"] = index };
+            }
+
+            return new JObject { ["Bets"] = bets, ["LastBet"] = player.LastBet, ["HigherMaxBet"] = false, ["OriginalMaxBet"] = BetValues.Max() };
         }
 
         // The machine service's start game answer: the last spin's reels, the reel strips spun (every icon on each reel,

@@ -241,7 +241,9 @@ namespace ZALVETIA.Common.Bootstrapper
                         ["event_stream_service_path"] = "eventstream/",
                         ["user_service_path"] = "user-service/",
                         ["payment_page_service_path"] = "paymentpage/",
-                        ["internal_purchase_service_path"] = "internalpurchase/"
+                        ["internal_purchase_service_path"] = "internalpurchase/",
+                        ["maas_machine_service_path"] = "maas/",
+                        ["smart_bet_service_path"] = "smartbet/"
                     },
                     ["social"] = new JObject(),
                     ["other"] = new JObject
