@@ -169,9 +169,17 @@ namespace Servers
                 ["GameField"] = new JObject { ["Reels"] = Reels(Draw(Guid.NewGuid().ToString())) },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bets"] = Bets(player),
-                ["FreeSpins"] = FreeSpins(player)
+                ["FreeSpins"] = FreeSpins(player),
+                ["ScatIcons"] = ScatIcons(),
+                ["Jackpots"] = new JObject { ["JackpotsInfo"] = new JArray() }
             };
         }
+
+        // The Maas machines' pay table of scatter icons (ScatIcons): the scatter (the last icon) pays once the bet.
+        private static JObject ScatIcons() => new JObject
+        {
+            ["ScatIcons"] = new JArray(new JObject { ["IconId"] = IconCount, ["Value"] = 1, ["Multiplier"] = 1 })
+        };
 
         // The bets offered to the player, each with a new token that a spin may be played with (its eligibility id is its
         // place in BetValues, counted from 1), as the start game and the smart bet service answer them.

@@ -37,7 +37,8 @@ namespace TelmeRia.Shared.BootstrapperModules
     /// The slot's own scope (SlotBootstrapper.RegisterComponentsModule): the default of every component that
     /// CommonGameStateMachineBuilderNew adds, the game state machine put together from its behaviors (the base and the extra win) (with its adapter to the older
     /// slots' IGameStateMachine, which NewGameStateMachineComponent makes the machine environment's), and the slot's
-    /// params. A slot's module calls base.Load first and then registers its own classes, which replace these defaults.
+    /// params. The provider factory is the game's (SlotServicesModule), the one the slot game registers the slot's
+    /// providers in, so that the slot's Maas requests convert their answers with them; a slot may register its own. A slot's module calls base.Load first and then registers its own classes, which replace these defaults.
     /// </summary>
     public class CommonGameStateMachineBuilderModule : Module
     {
@@ -47,7 +48,6 @@ namespace TelmeRia.Shared.BootstrapperModules
             RegisterComponents(builder);
 
             builder.RegisterType<DefaultGraphicsSlotParams>().As<IGraphicsSlotParams>().InstancePerLifetimeScope();
-            builder.RegisterType<NetAPIProviderFactory>().As<IProviderFactory>().InstancePerLifetimeScope();
             builder.RegisterType<CommonProviderRegistrar>().As<IProviderRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<NullMaasRequestDtoConfiguration>().As<IMaasRequestDtoConfiguration>().InstancePerLifetimeScope();
         }

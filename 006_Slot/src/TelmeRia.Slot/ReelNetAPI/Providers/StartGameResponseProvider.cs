@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 InitialReels = spinResponse.ViewReels.Select(reel => new List<int>(reel)).ToList(),
                 SpinedReels = gameResponse.reelsToSpin?.Select(reel => new List<int>(reel)).ToList(),
                 Paytable = ConvertPaytable(gameResponse.payTable),
-                GameFeatures = gameResponse.gameFeatures?.Select(ConvertGameFeature).ToList() ?? new List<GameFeatureModel>(),
+                GameFeatures = WithMaasDefaults(gameResponse.gameFeatures?.Select(ConvertGameFeature).ToList() ?? new List<GameFeatureModel>(), gameResponse.linesCount),
                 LinesCount = gameResponse.linesCount,
                 TypedBetValue = gameResponse.typedBetValue,
                 HasBonus = !gameResponse.bonusGameCompleted
@@ -53,6 +53,24 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             return result;
         }
 
+        // A start that names its bets only (a Maas slot's) has its lowest bet as the free-spin bet (the bet manager's
+        // personal minimum) and its lines count as the line bet.
+        private static List<GameFeatureModel> WithMaasDefaults(List<GameFeatureModel> features, int linesCount)
+        {
+            var lowest = features.Where(f => f.Type == GameFeatureType.BetStep).OrderBy(f => f.Value).FirstOrDefault();
+            if (lowest != null && features.All(f => f.Type != GameFeatureType.FreeSpinBet))
+            {
+                features.Add(new GameFeatureModel { Id = lowest.Id, Type = GameFeatureType.FreeSpinBet, Value = lowest.Value, LevelId = lowest.LevelId });
+            }
+
+            if (lowest != null && features.All(f => f.Type != GameFeatureType.LineBet))
+            {
+                features.Add(new GameFeatureModel { Id = features.Count + 1, Type = GameFeatureType.LineBet, Value = linesCount, LevelId = lowest.LevelId });
+            }
+
+            return features;
+        }
+
         private static GameFeatureModel ConvertGameFeature(GameFeature feature)
         {
             GameFeatureType type;
@@ -60,6 +78,12 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
             if (!Enum.TryParse(typeName, true, out type))
             {
                 type = GameFeatureType.UserSpecific;
+            }
+
+            // The Maas slots' start providers name their bets Bet, BET or bet: the slot's bet steps.
+            if (type == GameFeatureType.Bet || type == GameFeatureType.BET || type == GameFeatureType.bet)
+            {
+                type = GameFeatureType.BetStep;
             }
 
             return new GameFeatureModel
