@@ -108,6 +108,12 @@ namespace Servers
                     return (200, Envelope(answer));
                 }
 
+                // The lobby's user info (client-types/{id}/user-info): the player's balance.
+                if (method == "user-info")
+                {
+                    return (200, Envelope(new JObject { ["balance"] = player.Balance, ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance } }));
+                }
+
                 // The smart bet service's bets of a machine (external/bets/eligibility/{id}).
                 if (segments.Length >= 2 && segments[segments.Length - 2] == "eligibility")
                 {

@@ -104,7 +104,9 @@ namespace BrivaRix
 
                 LoadingStep = "the lobby's data";
                 var lobbyService = container.Resolve<ILobbyService>();
-                await lobbyService.GetUserInfoAsync();
+                // the player's balance and level as the user info gives them (a Maas machine's start keeps the session's)
+                var userInfo = await lobbyService.GetUserInfoAsync();
+                container.Resolve<IGameSession>().UpdateData(userInfo.userLevel, userInfo.userStatus);
                 var gamesInfo = await lobbyService.GetGamesInfoAsync();
 
                 Log.Info($"Lobby data loaded: {gamesInfo.SubGames.Count} games");
