@@ -15,6 +15,9 @@ namespace ZALVETIA.Common.UserInterface.Popups
     {
         private readonly CancellationTokenSource _cancelationTokenSource = new CancellationTokenSource();
         private bool _closed;
+        private bool _opened;
+        private bool _closedBeforeOpen;
+        private T _resultBeforeOpen;
 
         /// <summary>Cancelled when the popup is disposed: the popup's state animations stop waiting then.</summary>
         protected readonly CancellationToken _cancelationToken;
@@ -40,7 +43,14 @@ namespace ZALVETIA.Common.UserInterface.Popups
         public virtual void Open()
         {
             _closed = false;
+            _opened = true;
             OnOpened?.Invoke();
+            // a popup closed before the view context opened it (its state animation ended first) closes now
+            if (_closedBeforeOpen)
+            {
+                _closedBeforeOpen = false;
+                Close(_resultBeforeOpen);
+            }
         }
 
         public virtual void Close()
@@ -52,6 +62,13 @@ namespace ZALVETIA.Common.UserInterface.Popups
         {
             if (_closed)
             {
+                return;
+            }
+
+            if (!_opened)
+            {
+                _closedBeforeOpen = true;
+                _resultBeforeOpen = result;
                 return;
             }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Autofac;
+using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Maas.Api.Dto;
@@ -14,7 +15,7 @@ using TelmeRia.Shared.Managers;
 namespace TelmeRia.Shared.Maas.Modules
 {
     /// <summary>
-    /// What every Maas slot shares: its bet manager, the guid of its requests, the request dto registry, the
+    /// What every Maas slot shares: its bet manager, its spin (through its Maas routes), the guid of its requests, the request dto registry, the
     /// processing of the features of its raw responses and the converters of the Maas dtos to the slot's models.
     /// A slot's own module registered after it replaces any of them.
     /// </summary>
@@ -25,6 +26,9 @@ namespace TelmeRia.Shared.Maas.Modules
             builder.RegisterType<MaasDefaultBetManager>().AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
 
             builder.RegisterType<RequestGuidManager>().As<IRequestGuidManager>().InstancePerLifetimeScope();
+            // the spin through the slot's Maas routes (the route the last response named), which the slots' spin requestor decorators wrap
+            builder.RegisterType<TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor.MaasSpinRequestor>().AsSelf()
+                .As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<MaasRequestDtoProvider>().As<IMaasRequestDtoProvider>().As<IMaasRequestDtoRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<RawResponseProcessor>().As<IRawResponseProcessor>().InstancePerLifetimeScope();
 

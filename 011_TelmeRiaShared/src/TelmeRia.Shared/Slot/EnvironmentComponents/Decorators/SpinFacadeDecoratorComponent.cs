@@ -3,9 +3,11 @@ using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Shared.Slot.EnvironmentComponents.Decorators
 {
-    /// <summary>The slot's spin facade as a service, read from the machine environment.</summary>
+    /// <summary>The slot's spin facade (and the response wrapper it keeps the last spin in) as a service, read from the machine environment.</summary>
     public class SpinFacadeDecoratorComponent : SlotComponent, ISpinFacadeProvider
     {
         public ISpinFacade SpinFacade => MachineEnvironment.SpinFacade;
+
+        public global::TelmeRia.Slot.ResponseWrapper ResponseWrapper => MachineEnvironment.ResponseWrapper;
     }
 }

@@ -402,7 +402,7 @@ namespace TelmeRia.Slot.SlotCommon {
             var startGame =
                 await _requestFacade.CallAndRepeatWhileFails(
                     async () => {
-                        var loadRequest = SpinFacade.StartGameAsync(_gameInfo.gameSubTypeId);
+                        var loadRequest = _componentBuilder.StartMaasGameAsync(cancellationToken) ?? SpinFacade.StartGameAsync(_gameInfo.gameSubTypeId);
                         await endLoad;
 
                         return await loadRequest;
