@@ -53,13 +53,15 @@ namespace Servers
 
         // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
         // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
-        // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps).
+        // its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps) and the ids of the
+        // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
             public int Rows { get; set; } = LineCount;
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
+            public string[] Progressions { get; set; } = new string[0];
         }
 
         private const int ProgressiveSize = 10;
@@ -124,6 +126,15 @@ namespace Servers
                 {
                     case "startGame":
                         answer = StartGame(player);
+                        var progressions = segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]).Progressions : new string[0];
+                        if (progressions.Length > 0)
+                        {
+                            answer["Progressions"] = new JObject { ["State"] = new JObject(progressions.Select(id => new JProperty(id, new JObject
+                            {
+                                ["Current"] = 0, ["Target"] = ProgressiveSize, ["CheckPoints"] = new JArray(ProgressiveSize / 2, ProgressiveSize), ["UserCheckPoints"] = new JArray()
+                            }))) };
+                        }
+
                         break;
                     case "spin":
                     case "freeSpin":
