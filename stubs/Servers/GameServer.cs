@@ -54,7 +54,8 @@ namespace Servers
         // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
         // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
         // its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps) and the ids of the
-        // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize).
+        // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize),
+        // and whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it.
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -62,6 +63,7 @@ namespace Servers
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
             public string[] Progressions { get; set; } = new string[0];
+            public bool ScatIconsList { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -127,6 +129,11 @@ namespace Servers
                     case "startGame":
                         answer = StartGame(player);
                         var progressions = segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]).Progressions : new string[0];
+                        if (segments.Length >= 2 && MachineOf(segments[segments.Length - 2]).ScatIconsList)
+                        {
+                            answer["ScatIcons"] = answer["ScatIcons"]["ScatIcons"];
+                        }
+
                         if (progressions.Length > 0)
                         {
                             answer["Progressions"] = new JObject { ["State"] = new JObject(progressions.Select(id => new JProperty(id, new JObject
@@ -188,7 +195,8 @@ namespace Servers
                 ["Bets"] = Bets(player),
                 ["FreeSpins"] = FreeSpins(player),
                 ["ScatIcons"] = ScatIcons(),
-                ["Jackpots"] = new JObject { ["JackpotsInfo"] = new JArray() }
+                // no jackpots, under both names the machines read (JackpotsInfo, and 361's JackpotInfo)
+                ["Jackpots"] = new JObject { ["JackpotsInfo"] = new JArray(), ["JackpotInfo"] = new JArray() }
             };
         }
 

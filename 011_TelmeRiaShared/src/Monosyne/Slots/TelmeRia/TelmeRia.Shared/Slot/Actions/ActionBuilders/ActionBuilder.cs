@@ -109,6 +109,7 @@ namespace TelmeRia.Slot.Actions
                     return actions[0];
                 case BuildType.Sequential:
                 case BuildType.Corotine:
+                case BuildType.Basic:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                     return new ParallelInterval(actions);
