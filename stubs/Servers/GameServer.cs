@@ -2,7 +2,8 @@
 // ApiCommunication sends them (base URL + service path + RPC method; the data as JSON, as form fields or in
 // the query). It keeps, for each player, what each service was sent and answers with it, in an envelope
 // that every server communicator of the game reads (data/result, service and result codes); and it plays
-// the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame): the bet is
+// the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame; the bets with their tokens
+// also from the smart bet service's external/bets/eligibility/{slotId}): the bet is
 // taken from the player's balance, the reels are drawn from the machine and the count of the player's spins, and a line of equal icons
 // from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
@@ -54,8 +55,10 @@ namespace Servers
 
         // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
         // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
-        // and its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps), and the game
-        // zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first).
+        // its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps) and the ids of the
+        // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize),
+        // whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it,
+        // and the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -63,6 +66,8 @@ namespace Servers
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
             public int[] ActiveGameZones { get; set; }
+            public string[] Progressions { get; set; } = new string[0];
+            public bool ScatIconsList { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -111,10 +116,36 @@ namespace Servers
                     return (200, Envelope(answer));
                 }
 
+                // The lobby's user info (client-types/{id}/user-info): the player's balance.
+                if (method == "user-info")
+                {
+                    return (200, Envelope(new JObject { ["balance"] = player.Balance, ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance } }));
+                }
+
+                // The smart bet service's bets of a machine (external/bets/eligibility/{id}).
+                if (segments.Length >= 2 && segments[segments.Length - 2] == "eligibility")
+                {
+                    return (200, Envelope(Bets(player)));
+                }
+
                 switch (method)
                 {
                     case "startGame":
                         answer = StartGame(player);
+                        var progressions = segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]).Progressions : new string[0];
+                        if (segments.Length >= 2 && MachineOf(segments[segments.Length - 2]).ScatIconsList)
+                        {
+                            answer["ScatIcons"] = answer["ScatIcons"]["ScatIcons"];
+                        }
+
+                        if (progressions.Length > 0)
+                        {
+                            answer["Progressions"] = new JObject { ["State"] = new JObject(progressions.Select(id => new JProperty(id, new JObject
+                            {
+                                ["Current"] = 0, ["Target"] = ProgressiveSize, ["CheckPoints"] = new JArray(ProgressiveSize / 2, ProgressiveSize), ["UserCheckPoints"] = new JArray()
+                            }))) };
+                        }
+
                         break;
                     case "spin":
                     case "freeSpin":
@@ -160,22 +191,38 @@ namespace Servers
 
         private static JObject StartGame(Player player)
         {
-            var bets = new JObject();
-            foreach (var bet in BetValues)
-            {
-                var token = Guid.NewGuid().ToString("N");
-                player.BetTokens[token] = bet;
-                bets[bet.ToString()] = new JObject { ["Token"] = token };
-            }
-
             return new JObject
             {
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["GameField"] = new JObject { ["Reels"] = Reels(Draw(Guid.NewGuid().ToString())) },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
-                ["Bets"] = new JObject { ["Bets"] = bets, ["LastBet"] = player.LastBet, ["HigherMaxBet"] = false, ["OriginalMaxBet"] = BetValues.Max() },
-                ["FreeSpins"] = FreeSpins(player)
+                ["Bets"] = Bets(player),
+                ["FreeSpins"] = FreeSpins(player),
+                ["ScatIcons"] = ScatIcons(),
+                // no jackpots, under both names the machines read (JackpotsInfo, and 361's JackpotInfo)
+                ["Jackpots"] = new JObject { ["JackpotsInfo"] = new JArray(), ["JackpotInfo"] = new JArray() }
             };
+        }
+
+        // The Maas machines' pay table of scatter icons (ScatIcons): the scatter (the last icon) pays once the bet.
+        private static JObject ScatIcons() => new JObject
+        {
+            ["ScatIcons"] = new JArray(new JObject { ["IconId"] = IconCount, ["Value"] = 1, ["Multiplier"] = 1 })
+        };
+
+        // The bets offered to the player, each with a new token that a spin may be played with (its eligibility id is its
+        // place in BetValues, counted from 1), as the start game and the smart bet service answer them.
+        private static JObject Bets(Player player)
+        {
+            var bets = new JObject();
+            for (var index = 0; index < BetValues.Length; index++)
+            {
+                var token = Guid.NewGuid().ToString("N");
+                player.BetTokens[token] = BetValues[index];
+                bets[BetValues[index].ToString()] = new JObject { ["Token"] = token, ["EligibleId"] = index + 1, ["BetIndex"] = index };
+            }
+
+            return new JObject { ["Bets"] = bets, ["LastBet"] = player.LastBet, ["HigherMaxBet"] = false, ["OriginalMaxBet"] = BetValues.Max() };
         }
 
         // The machine service's start game answer: the last spin's reels, the reel strips spun (every icon on each reel,
