@@ -204,10 +204,12 @@ namespace Servers
             };
         }
 
-        // The Maas machines' pay table of scatter icons (ScatIcons): the scatter (the last icon) pays once the bet.
+        // The Maas machines' pay table of scatter icons (ScatIcons): the scatter (the last icon) pays once the bet; and the
+        // values of the scatters standing on the start's reels by their positions (Icons, as 367 reads them): none.
         private static JObject ScatIcons() => new JObject
         {
-            ["ScatIcons"] = new JArray(new JObject { ["IconId"] = IconCount, ["Value"] = 1, ["Multiplier"] = 1 })
+            ["ScatIcons"] = new JArray(new JObject { ["IconId"] = IconCount, ["Value"] = 1, ["Multiplier"] = 1 }),
+            ["Icons"] = new JObject()
         };
 
         // The bets offered to the player, each with a new token that a spin may be played with (its eligibility id is its

@@ -80,8 +80,8 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 type = GameFeatureType.UserSpecific;
             }
 
-            // The Maas slots' start providers name their bets Bet, BET or bet: the slot's bet steps.
-            if (type == GameFeatureType.Bet || type == GameFeatureType.BET || type == GameFeatureType.bet)
+            // The Maas slots' start providers name their bets Bet, BET, bet or client_available_bets: the slot's bet steps.
+            if (type == GameFeatureType.Bet || type == GameFeatureType.BET || type == GameFeatureType.bet || feature.type == GameFeatureType.client_available_bets.ToString())
             {
                 type = GameFeatureType.BetStep;
             }
