@@ -30,7 +30,7 @@ namespace Lantavex.Tests.Machines
         [Fact]
         public void FooterPaytablePressOpensThePaytableAndItsBackButtonClosesIt()
         {
-            InOpenedSlot(14, (container, slot, stateMachine, server) =>
+            InOpenedSlot(14, (container, slot, _, stateMachine, server) =>
             {
                 var components = container.Resolve<IComponentManager>();
                 ButtonNode BackToGame() => Enumerable.Range(0, components.Count).Select(i => components[i])
@@ -51,7 +51,7 @@ namespace Lantavex.Tests.Machines
         [Fact]
         public void ScattersGiveFreeSpinsThatArePlayedWithoutABetUntilTheyEnd()
         {
-            InOpenedSlot(59, (container, slot, stateMachine, server) =>
+            InOpenedSlot(59, (container, slot, _, stateMachine, server) =>
             {
                 var events = container.Resolve<IEventAggregator>();
                 var session = container.Resolve<IGameSession>();
@@ -93,7 +93,7 @@ namespace Lantavex.Tests.Machines
         [Fact]
         public void JackpotPanelShowsEachProgressivesWinForTheBet()
         {
-            InOpenedSlot(255, (container, slot, stateMachine, server) =>
+            InOpenedSlot(255, (container, slot, _, stateMachine, server) =>
             {
                 var panel = slot.Descendants().OfType<Monosyne.Scene.V3.AbstractNode>().First(node => node.Id == "jackpot_panel");
                 string Shown(int id) => panel.Descendants().OfType<Monosyne.Scene.V3.AbstractNode>().FirstOrDefault(node => node.Id == $"jackpot_{id}")?
@@ -119,8 +119,12 @@ namespace Lantavex.Tests.Machines
         }
 
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
-        private static void InOpenedSlot(int id, Action<IContainer, GraphicsSlotGame, IGameStateMachine, Servers.StandInServer> job)
+        // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its reels game;
+        // the slot loads (its start-game request), is shown and its state machine goes idle; then the job runs in it.
+        internal static void InOpenedSlot(int id, Action<IContainer, GraphicsSlotGame, BaseReelsGame, IGameStateMachine, Servers.StandInServer> job)
         {
+            // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
+            // assets elsewhere).
             Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
             using var server = RunningGame.StartServers();
             RunningGame.AfterFrames(LobbyWait, container =>
@@ -134,7 +138,7 @@ namespace Lantavex.Tests.Machines
                     .GetField("ReelsGame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
                 var stateMachine = reelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine>();
                 Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), SlotWait), "not idle after the start");
-                job(container, slot, stateMachine, server);
+                job(container, slot, reelsGame, stateMachine, server);
             });
         }
     }

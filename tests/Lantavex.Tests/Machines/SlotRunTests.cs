@@ -1,16 +1,12 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Autofac;
 using Slots.Common;
-using Slots.Common.StagesBase;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
-using ZALVETIA.Common.UI.UserInterface.Lobby;
 using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
-using IGameStateMachine = TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 
 namespace Lantavex.Tests.Machines
 {
@@ -18,7 +14,6 @@ namespace Lantavex.Tests.Machines
     [Collection("Device")]
     public class SlotRunTests
     {
-        private static readonly TimeSpan LobbyWait = TimeSpan.FromSeconds(20);
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
         [Theory]
@@ -61,25 +56,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(215)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
-            // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
-            // assets elsewhere).
-            Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
-            using var server = RunningGame.StartServers();
-
-            RunningGame.AfterFrames(LobbyWait, container =>
+            SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
             {
-                // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its
-                // reels game; the slot loads (its start-game request), is shown and its state machine goes idle.
-                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
-                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>($"game{id}").Click();
-                RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
-                Assert.Equal("the slot opened", lobbyStage.OpeningStep);
-                var slot = lobbyStage.SlotGame;
-                var reelsGame = (BaseReelsGame)typeof(AbstractSlotGame<BaseReelsGame>)
-                    .GetField("ReelsGame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
-                var stateMachine = reelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine>();
-                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), SlotWait), "not idle after the start");
-
                 // The footer's spin press: the bet is taken, the spin request is answered, the reels stop on the
                 // response's symbols, the win is paid and the game is idle again.
                 var session = container.Resolve<IGameSession>();
