@@ -81,14 +81,12 @@ namespace Monosyne.Actions
         /// stand-in runs every call at once.</summary>
         public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false, bool shouldAutoRemove = false, bool isCritical = false)
         {
-            _func = func; CallOnBegin = callOnBegin; IsInstant = isInstant; SelfishCompletion = selfishCompletion; Autoreset = autoreset; IsCritical = isCritical;
+            _func = func; CallOnBegin = callOnBegin; IsInstant = isInstant; SelfishCompletion = selfishCompletion; Autoreset = autoreset;
         }
         public bool CallOnBegin { get; }
         public bool IsInstant { get; }
         public bool SelfishCompletion { get; }
         public bool Autoreset { get; }
-        /// <summary>Whether the engine runs the call even when the action is stopped before its end.</summary>
-        public bool IsCritical { get; }
         /// <summary>Whether the engine runs the call while the game is idle too.</summary>
         public bool ExecuteInIdle { get; set; }
         protected override bool Update(float elapsedTime, float lastUpdateTime) { _func?.Invoke(); return true; }

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using TelmeRia.Core.AnimationActivators;
 using Monosyne.Actions.Interval;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.MultiEngine.Actions;
 
 namespace TelmeRia.Slot.Slot.Slot191
 {
