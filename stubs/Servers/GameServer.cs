@@ -9,7 +9,8 @@
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
 // on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
 // none) and with its feature bets where it has them; there scatters on four reels from the first give free spins, which the next spins play
-// free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount). The lobby's game catalog
+// free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount), and a jackpot's
+// icon on every reel wins that jackpot, whose pool grows from the bets (see MachineSpin). The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
@@ -51,6 +52,7 @@ namespace Servers
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
             public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
+            public readonly Dictionary<string, Dictionary<int, long>> JackpotPools = new Dictionary<string, Dictionary<int, long>>();
         }
 
         // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
@@ -58,7 +60,8 @@ namespace Servers
         // its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps) and the ids of the
         // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize),
         // whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it,
-        // and the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first).
+        // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
+        // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -68,6 +71,7 @@ namespace Servers
             public int[] ActiveGameZones { get; set; }
             public string[] Progressions { get; set; } = new string[0];
             public bool ScatIconsList { get; set; }
+            public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
         }
 
         private const int ProgressiveSize = 10;
@@ -250,7 +254,7 @@ namespace Servers
             }));
             var lastSpinResult = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
-            lastSpinResult["progressiveStates"] = ProgressiveStates(machine);
+            lastSpinResult["progressiveStates"] = ProgressiveStates(machine, JackpotPools(player, slotId, machine), new HashSet<int>());
             MachineFreeSpins(lastSpinResult, player, 0);
             AddGameZones(lastSpinResult, machine);
             return new JObject
@@ -308,6 +312,13 @@ namespace Servers
                 player.FreeSpinsWin = 0;
             }
 
+            // A jackpot's pool grows by (its place among the machine's jackpots + 1) hundredths of each bet taken.
+            var pools = JackpotPools(player, slotId, machine);
+            foreach (var (id, place) in pools.Keys.ToList().Select((id, place) => (id, place)))
+            {
+                pools[id] += freeSpin ? 0 : lineBet * linesCount * multiplier * (place + 1) / 100;
+            }
+
             var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
             var winLines = new JArray();
             long win = 0;
@@ -349,6 +360,13 @@ namespace Servers
                 winLines.Add(new JObject { ["lineId"] = 0, ["icons"] = new JArray(scatters), ["winAmount"] = 0, ["scatter"] = true, ["freeSpinsCount"] = newFreeSpins });
             }
 
+            // The stand-in's jackpot rule: a jackpot whose icon (Machines.json jackpotIcons) stands on every reel, in any row, is won
+            // (about one spin in 675 for each jackpot of five reels of three rows): it pays the line bet (its multiplier, 1, as the
+            // machine's panel counts it) plus its pool, within the spin's win; its state tells it won once (currentProgress 1) with the
+            // pool won, and its pool starts again from nothing.
+            var jackpots = new HashSet<int>(machine.JackpotIcons.Where(jackpot => Enumerable.Range(0, machine.Reels)
+                .All(reel => Enumerable.Range(0, machine.Rows).Any(line => icons[reel, line] == jackpot.Value))).Select(jackpot => jackpot.Key));
+            win += jackpots.Sum(id => lineBet + pools[id]);
             player.Balance += win;
             if (freeSpin)
             {
@@ -358,7 +376,12 @@ namespace Servers
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
             MachineFreeSpins(spinResult, player, newFreeSpins);
-            spinResult["progressiveStates"] = ProgressiveStates(machine);
+            spinResult["progressiveStates"] = ProgressiveStates(machine, pools, jackpots);
+            foreach (var id in jackpots)
+            {
+                pools[id] = 0;
+            }
+
             AddGameZones(spinResult, machine);
             return new JObject
             {
@@ -415,17 +438,29 @@ namespace Servers
             }
         }
 
-        // A machine's progressives, each at its start.
-        private static JArray ProgressiveStates(Machine machine) => new JArray(machine.Progressives.Select(id => new JObject
+        // A machine's progressives, each at its start but for its jackpots: their pools, and the jackpots won by the spin told
+        // won once (currentProgress).
+        private static JArray ProgressiveStates(Machine machine, Dictionary<int, long> pools, HashSet<int> won) => new JArray(machine.Progressives.Select(id => new JObject
         {
             ["id"] = id,
             ["active"] = true,
             ["isActive"] = true,
-            ["currentProgress"] = 0,
+            ["currentProgress"] = won.Contains(id) ? 1 : 0,
             ["progressiveSize"] = ProgressiveSize,
-            ["coinsPrizePool"] = 0,
+            ["coinsPrizePool"] = pools.TryGetValue(id, out var pool) ? pool : 0,
             ["checkpoints"] = new JArray()
         }));
+
+        // The pools of a machine's jackpots that the player plays for (each from nothing).
+        private static Dictionary<int, long> JackpotPools(Player player, string slotId, Machine machine)
+        {
+            if (!player.JackpotPools.TryGetValue(slotId, out var pools))
+            {
+                player.JackpotPools[slotId] = pools = machine.JackpotIcons.Keys.OrderBy(id => id).ToDictionary(id => id, id => 0L);
+            }
+
+            return pools;
+        }
 
         // A machine's feature bets: the n-th (its id and multiplier n) plays the feature on the first n reels; the one the
         // player last spun with is the active one (the first before that).

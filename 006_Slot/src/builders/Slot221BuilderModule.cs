@@ -180,6 +180,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<JackpotTooltipComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot221JackpotPopupListenerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<JackpotPanel<DefaultJackpotPanelItem>>()
                 .As<IJackpotPanel<DefaultJackpotPanelItem>>()
                 .InstancePerLifetimeScope();

@@ -118,6 +118,59 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // Spins of a machine of jackpots (255: the stand-in server gives a jackpot whose icon stands on every reel, its pool grown
+        // from the bets) until one is won: the spin's win holds the jackpot (the bet times its multiplier plus the pool won, as its
+        // panel counts it) and is paid to the balance once the jackpot popup closes; the next spin's answer starts the jackpot's
+        // pool again, and the panel shows it so.
+        [Fact]
+        public void AJackpotWonIsPaidToTheBalanceAndItsPanelStartsAgain()
+        {
+            InOpenedSlot(255, (container, slot, _, stateMachine, server) =>
+            {
+                var events = container.Resolve<IEventAggregator>();
+                var session = container.Resolve<IGameSession>();
+                var panel = slot.Descendants().OfType<Monosyne.Scene.V3.AbstractNode>().First(node => node.Id == "jackpot_panel");
+                string Shown(int id) => panel.Descendants().OfType<Monosyne.Scene.V3.AbstractNode>().First(node => node.Id == $"jackpot_{id}")
+                    .Descendants().OfType<Monosyne.Scene.V3.AbstractTextRendererNode>().First(node => node.Id == "jp_txt").TextRenderer.Text;
+                List<Slots.Common.API.Model.Machine.ProgressiveState> States(SpinResponse response) =>
+                    (List<Slots.Common.API.Model.Machine.ProgressiveState>)response.ProgressiveStates;
+                long Jackpot(Slots.Common.API.Model.Machine.ProgressiveState state) => (long)Math.Round(slot.BetManager.FeatureValue
+                    * Slots.Common.API.Model.Machine.ProgressiveStateExtensions.GetTotalBetMultiplier(state) + state.coinsPrizePool);
+                SpinResponse Spin()
+                {
+                    var previous = slot.ResponseWrapper.LastResponse;
+                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
+                        && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
+                    return slot.ResponseWrapper.LastResponse;
+                }
+
+                // A regular spin that ends idle with a jackpot won (free spins, which the scatters give, are played on).
+                SpinResponse won = null;
+                long balance = 0, bet = 0;
+                for (var spin = 0; spin < 3000 && won == null; spin++)
+                {
+                    var regular = stateMachine.ActiveStateIs("Idle");
+                    balance = session.CurrentCoins;
+                    bet = slot.BetManager.TotalFeatureValue;
+                    var response = Spin();
+                    won = regular && stateMachine.ActiveStateIs("Idle") && States(response).Any(state => state.currentProgress > 0) ? response : null;
+                }
+
+                Assert.NotNull(won);
+                var jackpot = States(won).Single(state => state.currentProgress > 0);
+                Assert.True(jackpot.coinsPrizePool > 0, "the pool did not grow from the bets");
+                Assert.Equal(Jackpot(jackpot), won.WinAmount - won.WinLines.Sum(line => line.WinAmount));
+                Assert.Equal(balance - bet + won.WinAmount, session.CurrentCoins);
+
+                var next = Spin();
+                var again = States(next).Single(state => state.id == jackpot.id);
+                Assert.True(again.coinsPrizePool < jackpot.coinsPrizePool, "the jackpot's pool did not start again");
+                RunningGame.RunFramesUntil(() => Shown(jackpot.id) == Jackpot(again).ToCommaSeparatedString(), SlotWait);
+                Assert.Equal(Jackpot(again).ToCommaSeparatedString(), Shown(jackpot.id));
+            });
+        }
+
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
         // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its reels game;
         // the slot loads (its start-game request), is shown and its state machine goes idle; then the job runs in it.

@@ -44,6 +44,7 @@ namespace TelmeRia.Slot.Factory.Components
                 .AddComponent<Slot221CashIconComponent>()
                 .AddComponent<Slot221JackpotDataProvider>()
                 .AddComponent<Slot221JackpotComponent>()
+                .AddComponent<Slot221JackpotPopupListenerComponent>()
                 .AddComponent<Slot221InGameProcessorFactory>()
                 .AddComponent<CustomBackgroundComponent>()
                 .AddComponent<StartSlotPopupComponent>()

@@ -23,12 +23,19 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.DataProviders
             UpdateItem();
         }
 
+        /// <summary>After a spin the update condition lets through, the jackpot is read again from it (Refresh), then told won
+        /// where it is (UpdateItem).</summary>
         public void Update()
         {
             if (CanUpdate())
             {
+                Refresh();
                 UpdateItem();
             }
+        }
+
+        protected virtual void Refresh()
+        {
         }
 
         protected abstract void UpdateItem();

@@ -12,8 +12,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.DataProviders
 
     /// <summary>
     /// A jackpot the server keeps as a progressive state (the state with the jackpot's id): its multiplier is the value of the
-    /// named checkpoint, its prize pool the state's; after the spins the update condition lets through it is read again,
-    /// and when the win condition holds for the state the jackpot is won.
+    /// named checkpoint, its prize pool the state's; after the spins the update condition lets through it is read again
+    /// (Refresh: a slot that tells the win its own way keeps this), and when the win condition holds for the state the jackpot
+    /// is won (at what the state tells: the pool won).
     /// </summary>
     public class ProgressiveStateJackpotDataProvider : JackpotItemDataProviderBase
     {
@@ -52,10 +53,14 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.DataProviders
             return _isUpdateAllowed.IsSatisfied(LastResponse, JackpotItem.Id);
         }
 
+        protected override void Refresh()
+        {
+            Recalculate(LastResponse);
+        }
+
         protected override void UpdateItem()
         {
-            var state = Recalculate(LastResponse);
-            if (state != null && WinCondition.IsSatisfied(state))
+            if (LastResponse != null && LastResponse.TryGetProgressiveState(JackpotItem.Id, out var state) && WinCondition.IsSatisfied(state))
             {
                 JackpotItem.TriggerWin();
             }
