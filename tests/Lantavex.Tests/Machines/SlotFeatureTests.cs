@@ -145,6 +145,9 @@ namespace Lantavex.Tests.Machines
                     return slot.ResponseWrapper.LastResponse;
                 }
 
+                var listener = new JackpotWonListener();
+                events.AddListener(listener, true);
+
                 // A regular spin that ends idle with a jackpot won (free spins, which the scatters give, are played on).
                 SpinResponse won = null;
                 long balance = 0, bet = 0;
@@ -163,12 +166,25 @@ namespace Lantavex.Tests.Machines
                 Assert.Equal(Jackpot(jackpot), won.WinAmount - won.WinLines.Sum(line => line.WinAmount));
                 Assert.Equal(balance - bet + won.WinAmount, session.CurrentCoins);
 
+                // The jackpot is told won (its popup shows its win) and the slot goes on once the popup is closed.
+                Assert.True(RunningGame.RunFramesUntil(() => listener.Won?.IsReleased == true, SlotWait), "the jackpot was not shown");
+                Assert.Equal(jackpot.id, listener.Won.JackpotId);
+                Assert.Equal(Jackpot(jackpot), listener.Won.WinAmount);
+                RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
+
                 var next = Spin();
                 var again = States(next).Single(state => state.id == jackpot.id);
                 Assert.True(again.coinsPrizePool < jackpot.coinsPrizePool, "the jackpot's pool did not start again");
                 RunningGame.RunFramesUntil(() => Shown(jackpot.id) == Jackpot(again).ToCommaSeparatedString(), SlotWait);
                 Assert.Equal(Jackpot(again).ToCommaSeparatedString(), Shown(jackpot.id));
             });
+        }
+
+        private class JackpotWonListener : IListener<TelmeRia.Shared.Slot.Events.Jackpot.JackpotEvents.Won>
+        {
+            public TelmeRia.Shared.Slot.Events.Jackpot.JackpotEvents.Won Won { get; private set; }
+
+            public void Handle(TelmeRia.Shared.Slot.Events.Jackpot.JackpotEvents.Won message) => Won = message;
         }
 
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
