@@ -361,7 +361,7 @@ namespace Servers
             }
 
             // The stand-in's jackpot rule: a jackpot whose icon (Machines.json jackpotIcons) stands on every reel, in any row, is won
-            // (about one spin in 675 for each jackpot of five reels of three rows): it pays the line bet (its multiplier, 1, as the
+            // (about one spin in 680 for each jackpot on five reels of three rows): it pays the line bet (its multiplier, 1, as the
             // machine's panel counts it) plus its pool, within the spin's win; its state tells it won once (currentProgress 1) with the
             // pool won, and its pool starts again from nothing.
             var jackpots = new HashSet<int>(machine.JackpotIcons.Where(jackpot => Enumerable.Range(0, machine.Reels)
