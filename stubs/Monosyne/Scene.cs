@@ -299,7 +299,18 @@ namespace Monosyne.Components
         public ContainerNode BfSearch(string id) => FindById<ContainerNode>(id);
         public T TryFindById<T>(string id) where T : class => Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
         public List<T> FindAllById<T>(string id) where T : class => Descendants().Where(n => n.Id == id).OfType<T>().ToList();
-        public List<T> FindByType<T>() => Descendants().OfType<T>().ToList();
+        /// <summary>The descendants of the type; a blank placeholder node that code named (a scene resource that is not here,
+        /// looked up by its id) and that has none gives one blank node of the type, made and added here, as its look-ups by id do.</summary>
+        public List<T> FindByType<T>()
+        {
+            var found = Descendants().OfType<T>().ToList();
+            if (found.Count == 0 && IsPlaceholder && Id != null && Placeholder.Make(typeof(T), null) is T blank)
+            {
+                AddChild((AbstractNode)(object)blank);
+                found.Add(blank);
+            }
+            return found;
+        }
         /// <summary>The nodes whose ids the pattern gives for startIndex, startIndex + 1, ... (up to the first missing). A
         /// series of which the scene has none (not even the first) is looked up as FindById does: its nodes are made blank
         /// here, up to SeriesOfBlanks of them (control nodes, a scene's nodes, where the type asked allows).</summary>
