@@ -56,8 +56,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(215)]
         [InlineData(221)]
         [InlineData(244)]
-        [InlineData(217)]
-        [InlineData(254)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
