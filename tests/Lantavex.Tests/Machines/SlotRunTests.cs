@@ -4,6 +4,7 @@ using Autofac;
 using Slots.Common;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
 using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
@@ -54,6 +55,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(348)]
         [InlineData(211)]
         [InlineData(215)]
+        [InlineData(377)]
+        [InlineData(119)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
@@ -69,9 +72,29 @@ namespace Lantavex.Tests.Machines
 
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
                 var response = slot.ResponseWrapper.LastResponse;
-                var shown = Enumerable.Range(0, response.ViewReels.Count).Select(reel => Enumerable
-                    .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
-                Assert.Equal(response.ViewReels, shown);
+                if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
+                {
+                    // A machine of several reel engines spreads the response over them (MultiEngineResponseHolderUpdater):
+                    // each active engine stops on its part of the view reels.
+                    var holder = multi.MultiResponseHolder;
+                    Assert.Contains(true, holder.IsActiveEngines);
+                    for (var engine = 0; engine < multi.MultiReelEngines.ReelEngines.Count; engine++)
+                    {
+                        if (!holder.IsActiveEngines[engine])
+                            continue;
+                        var engineReels = holder.SubViewReels[engine];
+                        var reelEngine = multi.MultiReelEngines.ReelEngines[engine];
+                        var engineShown = Enumerable.Range(0, engineReels.Count).Select(reel => Enumerable
+                            .Range(0, engineReels[reel].Count).Select(line => reelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
+                        Assert.Equal(engineReels, engineShown);
+                    }
+                }
+                else
+                {
+                    var shown = Enumerable.Range(0, response.ViewReels.Count).Select(reel => Enumerable
+                        .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
+                    Assert.Equal(response.ViewReels, shown);
+                }
                 Assert.Equal(balance - bet + response.WinAmount, session.CurrentCoins);
             });
         }

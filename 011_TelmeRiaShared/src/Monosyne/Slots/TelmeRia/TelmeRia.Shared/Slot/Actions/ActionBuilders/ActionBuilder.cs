@@ -106,7 +106,7 @@ namespace TelmeRia.Slot.Actions
             switch (type)
             {
                 case BuildType.Standalone:
-                    return actions[0];
+                    return actions.Count == 1 ? actions[0] : new SequenceInterval(actions);
                 case BuildType.Sequential:
                 case BuildType.Corotine:
                 case BuildType.Basic:
