@@ -59,6 +59,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(244)]
         [InlineData(377)]
         [InlineData(119)]
+        [InlineData(217)]
+        [InlineData(254)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
