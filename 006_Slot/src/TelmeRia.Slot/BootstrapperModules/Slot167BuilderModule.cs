@@ -155,6 +155,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot167RegularSpinAnimationComponent>().As<RegularSpinAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot167ScatterAnimationComponent>().As<ScatterAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot167FreeSpinAnimationComponent>().As<FreeSpinAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TotalWinAnimationComponent>().InstancePerLifetimeScope();
         }
     }
 }

@@ -107,6 +107,8 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot118ReelSoundModelComponent>()
                 .InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>()
+                .InstancePerLifetimeScope();
             builder.RegisterType<Slot118TotalWinAnimationComponent>()
                 .As<TotalWinAnimationComponent>()
                 .InstancePerLifetimeScope();
