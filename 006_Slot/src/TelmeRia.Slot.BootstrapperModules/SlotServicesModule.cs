@@ -136,6 +136,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot124Builder(b))).Keyed<IComponentsBuilderFactory>(124);
             builder.Register(c => new SlotBuilderFactory(b => new Slot255Builder(b))).Keyed<IComponentsBuilderFactory>(255);
             builder.Register(c => new SlotBuilderFactory(b => new Slot109Builder(b))).Keyed<IComponentsBuilderFactory>(109);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot116Builder(b))).Keyed<IComponentsBuilderFactory>(116);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot388.Slot388MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(388);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot336.Slot336MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(336);

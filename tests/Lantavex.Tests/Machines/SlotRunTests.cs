@@ -55,6 +55,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(211)]
         [InlineData(215)]
         [InlineData(109)]
+        [InlineData(116)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
