@@ -139,6 +139,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot244Builder(b))).Keyed<IComponentsBuilderFactory>(244);
             builder.Register(c => new SlotBuilderFactory(b => new Slot217Builder(b))).Keyed<IComponentsBuilderFactory>(217);
             builder.Register(c => new SlotBuilderFactory(b => new Slot254Builder(b))).Keyed<IComponentsBuilderFactory>(254);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot109Builder(b))).Keyed<IComponentsBuilderFactory>(109);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot116Builder(b))).Keyed<IComponentsBuilderFactory>(116);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot388.Slot388MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(388);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot336.Slot336MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(336);

@@ -61,6 +61,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(119)]
         [InlineData(217)]
         [InlineData(254)]
+        [InlineData(109)]
+        [InlineData(116)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
