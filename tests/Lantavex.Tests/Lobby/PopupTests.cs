@@ -69,19 +69,24 @@ namespace Lantavex.Tests.Lobby
             });
         }
 
-        // The rate-us flow (RateUsManager, RateUsPopupController) shows the rate-us popup; a star pressed down sets the
-        // stars container to that many stars, and the fifth star's click closes the popup as a loyal rating.
-        [Fact]
-        public void RateUsShowsTheStarsAndClosesOnAStar()
+        // The rate-us flow (RateUsManager's call: RateUsPopupController through the machine popup manager) shows the
+        // rate-us popup's five stars; the star clicked closes it with its rating.
+        [Theory]
+        [InlineData("star1", LoyalRatingResult.NotLoyalRating)]
+        [InlineData("star4", LoyalRatingResult.IgnoredRating)]
+        [InlineData("star5", LoyalRatingResult.LoyalRating)]
+        public void RateUsClosesWithTheRatingOfTheStarClicked(string star, LoyalRatingResult rating)
         {
             InLobby(container =>
             {
-                var shown = container.Resolve<IRateUsManager>().ShowRateUsAsync();
+                var shown = container.Resolve<IMachineOpenPopupManager>().OpenPopupAsync<RateUsPopupController, Unit, LoyalRatingResult>(
+                    Unit.Nothing, CancellationToken.None, BlockingActionCommandType.RateUs);
 
-                var popup = WaitForShown(container, "StarsContainer");
-                var stars = popup.TryFindById<ControlNode>("StarsContainer");
-                Button(popup, "star5").Click();
+                WaitForShown(container, "StarsContainer");
+                Assert.Equal(5, Enumerable.Range(1, 5).Count(i => Shown(container, $"star{i}") != null));
+                Assert.IsType<ButtonNode>(Shown(container, star)).Click();
                 Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
+                Assert.Equal(rating, shown.Result);
                 Assert.Null(Shown(container, "StarsContainer"));
             });
         }
