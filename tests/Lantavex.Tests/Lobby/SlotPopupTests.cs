@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using Monosyne.Components;
+using Monosyne.Ext;
+using Monosyne.Scene.V3;
+using Slots.Common;
+using Slots.Common.Scene.Components;
+using TelmeRia.Core.ReelNetAPI;
+using Xunit;
+using Lantavex.Tests.Machines;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+
+namespace Lantavex.Tests.Lobby
+{
+    // The popups of ZALVETIA.Common.UI that a machine opened from the lobby shows while it is played, against the
+    // stand-in game server.
+    [Collection("Device")]
+    public class SlotPopupTests
+    {
+        private static readonly TimeSpan SpinWait = TimeSpan.FromSeconds(5);
+
+        // A Maas machine's spin whose win is a big win (the server's winType: 15 bets or more; for 367 the first comes at
+        // the stand-in's 3059th spin of the machine) goes through the extra win
+        // worker and controller (CustomExtraWinModule) to the big win popup's controller, which shows the machine's big
+        // win popup with the response's win on its total win text.
+        [Fact]
+        public void BigWinOfASpinShowsTheBigWinPopupWithTheWin()
+        {
+            SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
+            {
+                var machine = new PlayedMachine(container, slot, stateMachine);
+                SpinResponse response = null;
+                for (var spin = 0; spin < 4000 && response?.WinType != ExtraWinType.BigWin; spin++)
+                {
+                    machine.Shown.Clear();
+                    response = machine.Spin();
+                }
+
+                Assert.Equal(ExtraWinType.BigWin, response.WinType);
+                Assert.Equal(response.WinAmount.ToCommaSeparatedString(), Assert.Single(machine.Texts("totalwin_text")));
+            });
+        }
+
+        // The free spins of a Maas machine with separate popups (FreeSpinSeparatePopups*Module): the start popup shows the
+        // free spins won, and the end popup the free spins' total win and their count.
+        [Fact]
+        public void FreeSpinsShowTheirStartAndEndPopupsWithTheirCountAndWin()
+        {
+            SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
+            {
+                var machine = new PlayedMachine(container, slot, stateMachine);
+                for (var spin = 0; spin < 1000 && !stateMachine.ActiveStateIs("BeginFreeSpins"); spin++)
+                {
+                    machine.Shown.Clear();
+                    machine.Spin();
+                }
+
+                Assert.True(stateMachine.ActiveStateIs("BeginFreeSpins"), "no free spins in 1000 spins");
+                var trigger = slot.ResponseWrapper.LastResponse;
+                Assert.True(RunningGame.RunFramesUntil(() => machine.Texts("spin_count_text").Any(), SpinWait), "no free spins start popup");
+                Assert.Equal(new[] { trigger.TotalFreeSpins.ToString() }, machine.Texts("spin_count_text"));
+
+                machine.Shown.Clear();
+                var last = trigger;
+                for (var spin = 0; spin < 100 && !stateMachine.ActiveStateIs("Idle"); spin++)
+                {
+                    last = machine.Spin();
+                }
+
+                Assert.True(stateMachine.ActiveStateIs("Idle"), "the free spins do not end");
+                Assert.Equal(0, last.FreeSpins.Count);
+                RunningGame.RunFramesUntil(() => machine.Texts("total_win_text").Any(), SpinWait);
+                Assert.Equal(new[] { ((long)last.FreeSpinsAmount).ToCommaSeparatedString() }, machine.Texts("total_win_text"));
+            });
+        }
+
+        // The machine as a player plays it: the footer's spin press, then the frames until the spin's response has come
+        // and the machine waits again (idle, or at the free spins' start or between them); what is shown meanwhile is kept.
+        private class PlayedMachine
+        {
+            private readonly IEventAggregator _events;
+            private readonly TelmeRia.Slot.SlotCommon.GraphicsSlotGame _slot;
+            private readonly TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse> _stateMachine;
+
+            public PlayedMachine(IContainer container, TelmeRia.Slot.SlotCommon.GraphicsSlotGame slot,
+                TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse> stateMachine)
+            {
+                _events = container.Resolve<IEventAggregator>();
+                _slot = slot;
+                _stateMachine = stateMachine;
+                container.Resolve<IComponentManager>().Added += Shown.Add;
+            }
+
+            public List<GameComponent> Shown { get; } = new List<GameComponent>();
+
+            public IEnumerable<string> Texts(string id) => Shown.SelectMany(component => component.Descendants().OfType<AbstractTextRendererNode>())
+                .Where(node => node.Id == id).Select(node => node.Text).ToList();
+
+            public SpinResponse Spin()
+            {
+                var previous = _slot.ResponseWrapper.LastResponse;
+                _events.SendMessageAsync<FooterEvents.SpinPressed>();
+                Assert.True(RunningGame.RunFramesUntil(() => _slot.ResponseWrapper.LastResponse != previous
+                    && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(_stateMachine.ActiveStateIs), SpinWait),
+                    $"the spin did not end: {_stateMachine.GetActiveState()?.Id}, {_slot.ResponseWrapper.LastResponse?.WinType} "
+                    + $"{_slot.ResponseWrapper.LastResponse?.WinAmount}, shown: " + string.Join(", ", Shown
+                        .SelectMany(component => component.Descendants().OfType<AbstractTextRendererNode>()).Select(node => $"{node.Id}={node.Text}")));
+                return _slot.ResponseWrapper.LastResponse;
+            }
+        }
+    }
+}
