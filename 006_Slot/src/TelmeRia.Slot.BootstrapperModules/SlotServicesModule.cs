@@ -74,9 +74,6 @@ namespace TelmeRia.Slot.BootstrapperModules
             // the popup controllers that the machine popup manager makes (SlotsBaseModule, which nothing loads, registers the first; nothing registers the rate-us one)
             builder.RegisterType<TelmeRia.Shared.Popups.SomethingWentWrong.SlotSomethingWentWrongPopupController>().ExternallyOwned();
             builder.RegisterType<ZALVETIA.Common.UI.UserInterface.Popups.RateUsPopups.RateUsPopupController>().ExternallyOwned();
-            // the extra win popups' controllers that the extra win popup controllers open (nothing registered them), for each popup type
-            builder.RegisterGeneric(typeof(TelmeRia.Shared.Popups.ExtraWin.Controllers.Popup.ShowCustomExtraWinPopupController<>)).ExternallyOwned();
-            builder.RegisterGeneric(typeof(TelmeRia.Shared.Popups.ExtraWin.Controllers.Popup.ShowExtraWinPopupController<>)).ExternallyOwned();
             builder.RegisterType<OutOfCoinsController>().As<IOutOfCoinsController>().SingleInstance();
             builder.RegisterType<Slots.Common.Controllers.ControllerFactory>().As<Slots.Common.Controllers.IControllerFactory>().InstancePerLifetimeScope();
             // the blocking action queue that the machines' popups go through (MachineOpenPopupManager), and its command injector: both are read through their Instance

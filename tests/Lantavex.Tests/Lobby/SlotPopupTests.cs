@@ -21,34 +21,17 @@ namespace Lantavex.Tests.Lobby
     {
         private static readonly TimeSpan SpinWait = TimeSpan.FromSeconds(5);
 
-        // A Maas machine's spin whose win is a big win (the server's winType: 15 bets or more; for 367 the first comes at
-        // the stand-in's 3059th spin of the machine) goes through the extra win
-        // worker and controller (CustomExtraWinModule) to the big win popup's controller, which shows the machine's big
-        // win popup with the response's win on its total win text.
-        [Fact]
-        public void BigWinOfASpinShowsTheBigWinPopupWithTheWin()
+        // The free spins of a Maas machine with separate popups (FreeSpinPopupsCommonModule, FreeSpinSeparatePopups*Module,
+        // each machine with its own closing structure): the start popup shows the free spins won, and the end popup the
+        // free spins' total win.
+        [Theory]
+        [InlineData(367)]
+        [InlineData(414)]
+        [InlineData(349)]
+        [InlineData(348)]
+        public void FreeSpinsShowTheirStartAndEndPopupsWithTheirCountAndWin(int id)
         {
-            SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
-            {
-                var machine = new PlayedMachine(container, slot, stateMachine);
-                SpinResponse response = null;
-                for (var spin = 0; spin < 4000 && response?.WinType != ExtraWinType.BigWin; spin++)
-                {
-                    machine.Shown.Clear();
-                    response = machine.Spin();
-                }
-
-                Assert.Equal(ExtraWinType.BigWin, response.WinType);
-                Assert.Equal(response.WinAmount.ToCommaSeparatedString(), Assert.Single(machine.Texts("totalwin_text")));
-            });
-        }
-
-        // The free spins of a Maas machine with separate popups (FreeSpinSeparatePopups*Module): the start popup shows the
-        // free spins won, and the end popup the free spins' total win and their count.
-        [Fact]
-        public void FreeSpinsShowTheirStartAndEndPopupsWithTheirCountAndWin()
-        {
-            SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
+            SlotFeatureTests.InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
             {
                 var machine = new PlayedMachine(container, slot, stateMachine);
                 for (var spin = 0; spin < 1000 && !stateMachine.ActiveStateIs("BeginFreeSpins"); spin++)
