@@ -88,7 +88,9 @@ namespace TelmeRia.Slot.Slot.Slot369.Modules
 
             builder.RegisterType<Slot369FreeSpinsCounterComponent>()
                    .InstancePerLifetimeScope();
+            // its slot state is the game's, which it takes from the machine environment at Initialize (the game makes it at load)
             builder.RegisterType<Slot369FreeSpinsTotalWinAnimationComponent>()
+                   .WithParameter(TypedParameter.From((TelmeRia.Slot.Common.Infra.SlotStateProvider)null))
                    .InstancePerLifetimeScope();
             builder.RegisterType<ReelEngineComponent>()
                    .As<ReelEngineComponentBase>()
