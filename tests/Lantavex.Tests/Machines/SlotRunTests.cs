@@ -57,6 +57,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(215)]
         [InlineData(377)]
         [InlineData(119)]
+        [InlineData(369)]
+        [InlineData(394)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
