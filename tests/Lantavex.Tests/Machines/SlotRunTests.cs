@@ -63,6 +63,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(254)]
         [InlineData(109)]
         [InlineData(116)]
+        [InlineData(369)]
+        [InlineData(394)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
