@@ -38,9 +38,10 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         public ExclusiveState Root { get; }
         public ResponseHolder<TResponse> ResponseHolder { get; }
 
-        /// <summary>Starts the machine in InitGame with the start (or recovery) response.</summary>
+        /// <summary>Starts the machine in InitGame with the start (or recovery) response (a hold left from a spin is let go).</summary>
         public void DoStart(TResponse response)
         {
+            Root.Resume();
             ResponseHolder.PushResponse(response);
             var init = _builder.Find(InitGameState);
             if (Root.ActiveState == null) Root.ChangeState(init ?? Root.States.FirstOrDefault());
