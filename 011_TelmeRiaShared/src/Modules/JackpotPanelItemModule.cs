@@ -48,6 +48,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Online,             RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.DelayIfPopupPlaying, RegularUpdateBehaviorInfra             },
                 { JackpotUpdateBehavior.AtSpinEnd,          RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.ByWin,              RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
