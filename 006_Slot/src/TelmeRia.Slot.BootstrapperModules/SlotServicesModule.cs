@@ -150,6 +150,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot394.Slot394MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(394);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot399.Slot399MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(399);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot393.Slot393MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(393);
         }
     }
 }

@@ -18,7 +18,7 @@ using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Factory.Components
 {
-    public class Slot393Builder : MultiEngineGameStateMachineIocBuilder<Slot367MaasBuilderModule>
+    public class Slot393Builder : MultiEngineGameStateMachineIocBuilder<TelmeRia.Slot.Slot.Slot393.Slot393MaasBuilderModule>
     {
         public Slot393Builder(SlotBootstrapper bootstrapper) : base(bootstrapper)
         {

@@ -42,6 +42,7 @@ namespace TelmeRia.Slot.Slot.Slot393
             builder.RegisterType<Slot277.StartPopup.Slot277StartSlotPopupValidator>().As<Shared.Popups.StartSlot.IStartSlotPopupValidator>().InstancePerLifetimeScope();
             
             builder.RegisterModule<Shared.Maas.Modules.MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot.Slot367.Module.Slot367MaasModule>();
 
             builder.Register(c => new Shared.Slot.Components.InfoTooltip.InfoTooltipComponent(c.Resolve<Shared.Slot.CheatArea.AreaHolder.ITouchAreaProvider>(), "tooltip_btn")).InstancePerLifetimeScope();
             
