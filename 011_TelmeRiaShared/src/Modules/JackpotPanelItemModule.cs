@@ -49,6 +49,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.DelayIfPopupPlaying, RegularUpdateBehaviorInfra             },
                 { JackpotUpdateBehavior.AtSpinEnd,          RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.ByWin,              RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Incremental,        RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -65,6 +66,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.MONEY,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Common,          RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.MultipleLabels,  RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -80,6 +83,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
+                { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
             };
         }
 
