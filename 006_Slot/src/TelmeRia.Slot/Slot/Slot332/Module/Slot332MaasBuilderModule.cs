@@ -54,6 +54,7 @@ namespace TelmeRia.Slot.Slot.Slot332.Module
             base.Load(builder);
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot332MaasModule>();
             builder.RegisterModule<MaasProgressByBetModule>();
             
             builder.RegisterModule<PaytableModule>();

@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot332.Api
         private readonly RpcAddress _freeSpin;
 
         public Slot332MaasApi(IRequestConveyorWithSessionCheck requestConveyor, ICurrentSlotIdStorage slotIdStorage)
-            :base(requestConveyor, new EmptyServerCommunicator(ServerType.Api))
+            :base(requestConveyor, new EmptyServerCommunicator(ServerType.MaasMachine))
         {
             _slotIdStorage = slotIdStorage;
             _startGame = CreateAddressPost($"{_slotIdStorage.CurrentSlotId}/startGame");
