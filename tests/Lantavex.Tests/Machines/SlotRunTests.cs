@@ -65,6 +65,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(116)]
         [InlineData(369)]
         [InlineData(394)]
+        [InlineData(393)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
