@@ -149,6 +149,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot369.Slot369MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(369);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot394.Slot394MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(394);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot399.Slot399MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(399);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot306Builder(b))).Keyed<IComponentsBuilderFactory>(306);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
         }
     }

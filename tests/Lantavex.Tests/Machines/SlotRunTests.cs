@@ -54,6 +54,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(348)]
         [InlineData(211)]
         [InlineData(215)]
+        [InlineData(306)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
