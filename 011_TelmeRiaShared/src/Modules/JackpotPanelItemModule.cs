@@ -48,6 +48,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Online,             RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.DelayIfPopupPlaying, RegularUpdateBehaviorInfra             },
                 { JackpotUpdateBehavior.AtSpinEnd,          RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.SilentAnim,         FakeCountingUpdateBehaviorInfra         },
+                { JackpotUpdateBehavior.ByWin,              RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Incremental,        RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -64,6 +67,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.MONEY,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Mini,            RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Common,          RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -79,6 +84,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
+                { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
+                { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
             };
         }
 

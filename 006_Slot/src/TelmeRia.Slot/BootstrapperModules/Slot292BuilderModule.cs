@@ -90,6 +90,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<OutOfCoinsComponent>().InstancePerLifetimeScope();
             builder.Register(c => new CustomBackgroundComponent("sceneStates", "state_0", "state_1", "respin")).InstancePerLifetimeScope();
             builder.RegisterType<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot283InfoTooltipComponent>().WithParameter(TypedParameter.From(true)).InstancePerLifetimeScope();
             builder.RegisterType<ConditionalWelcomeSoundComponent>().InstancePerLifetimeScope();
             builder.Register(c => new AlternativeAutoSpinsSoundComponent(c.Resolve<SlotStateListenerComponent>(), "free_spins_bg", "reels_spin_2")).InstancePerLifetimeScope();

@@ -114,6 +114,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.Register(c => new ScaleComponent(c.Resolve<DeviceScreen>(), default(Vector2D), Vector2D.One)).InstancePerLifetimeScope();
             builder.RegisterType<TransitionComponent>().InstancePerLifetimeScope();
             builder.RegisterType<StateMachineStateComponent>().InstancePerLifetimeScope();
+            // the win line action factory over the machine's win line action providers, which the machines' workers take
+            builder.RegisterType<TelmeRia.Slot.Actions.Lines.WinLineActionFactory>().InstancePerLifetimeScope();
         }
     }
 }
