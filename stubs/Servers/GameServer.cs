@@ -68,6 +68,7 @@ namespace Servers
             public int[] ActiveGameZones { get; set; }
             public string[] Progressions { get; set; } = new string[0];
             public bool ScatIconsList { get; set; }
+            public bool Book { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -253,6 +254,7 @@ namespace Servers
             lastSpinResult["progressiveStates"] = ProgressiveStates(machine);
             MachineFreeSpins(lastSpinResult, player, 0);
             AddGameZones(lastSpinResult, machine);
+            AddBook(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -360,6 +362,7 @@ namespace Servers
             MachineFreeSpins(spinResult, player, newFreeSpins);
             spinResult["progressiveStates"] = ProgressiveStates(machine);
             AddGameZones(spinResult, machine);
+            AddBook(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -412,6 +415,28 @@ namespace Servers
             if (machine.ActiveGameZones != null)
             {
                 spinResult["activeGameZones"] = new JArray(machine.ActiveGameZones);
+            }
+        }
+
+        // The book of a machine that has one (BOOK feature, Machines.json book: 292's market): its one page open, no card
+        // collected or picked yet, a card at 10 gems.
+        private static void AddBook(JObject spinResult, Machine machine)
+        {
+            if (machine.Book)
+            {
+                var page = new JObject
+                {
+                    ["pageId"] = 0, ["locked"] = false, ["freePickAmount"] = 0, ["cardPrices"] = new JArray(10),
+                    ["selectedCardIds"] = new JArray(), ["selectedCardIndexes"] = new JArray(), ["maxBonusPrizes"] = new JArray(),
+                    ["complexCardMessages"] = new JArray(), ["prizeDetails"] = new JArray()
+                };
+                // no free spins mode is played (the book opens at idle after a mode's free spins)
+                spinResult["freeSpinModeId"] = -1;
+                ((JArray)spinResult["features"]).Add(new JObject
+                {
+                    ["triggerType"] = "BOOK",
+                    ["values"] = new JArray(new JObject { ["pages"] = new JArray(page), ["currentPage"] = 0 })
+                });
             }
         }
 

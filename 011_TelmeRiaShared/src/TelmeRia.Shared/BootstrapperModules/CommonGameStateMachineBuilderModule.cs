@@ -116,6 +116,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<StateMachineStateComponent>().InstancePerLifetimeScope();
             // the win line action factory over the machine's win line action providers, which the machines' workers take
             builder.RegisterType<TelmeRia.Slot.Actions.Lines.WinLineActionFactory>().InstancePerLifetimeScope();
+            // the special icons of the machine's slot params, which the machines' win line action providers and workers take
+            builder.RegisterType<TelmeRia.Shared.Slot.SlotCommon.SlotParams.SlotParamsFacade>().InstancePerLifetimeScope();
         }
     }
 }

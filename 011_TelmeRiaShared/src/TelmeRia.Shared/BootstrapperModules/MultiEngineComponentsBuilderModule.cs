@@ -22,6 +22,8 @@ namespace TelmeRia.Shared.BootstrapperModules
 
             // a reel engine for each engine (a machine that shifts its first line registers its own after)
             builder.Register(c => new TelmeRia.Shared.Slot.MultiEngine.MultiEngineReelEngineComponent()).As<TelmeRia.Shared.Slot.EnvironmentComponents.ReelEngineComponentBase>().InstancePerLifetimeScope();
+            // each engine's icon model (a machine whose icons differ registers its own after)
+            builder.RegisterType<TelmeRia.Shared.Slot.MultiEngine.IconModel.MultiEngineRightIconModelWithoutRecreationComponent>().As<TelmeRia.Slot.EnvironmentComponents.DefaultIconModelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineIconEnumeratorComponent>().As<IconEnumeratorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineIconRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.IconRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineAnimRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.AnimRenderObjectComponent>().InstancePerLifetimeScope();

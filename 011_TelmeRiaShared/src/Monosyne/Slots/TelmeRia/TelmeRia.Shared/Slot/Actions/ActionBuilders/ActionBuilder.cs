@@ -115,6 +115,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Parallel:
                 case BuildType.All:
                 case BuildType.ForceInstantImmediately:
+                case BuildType.SlotSynchronized:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
