@@ -150,6 +150,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot394.Slot394MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(394);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot399.Slot399MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(399);
             builder.Register(c => new SlotBuilderFactory(b => new Slot306Builder(b))).Keyed<IComponentsBuilderFactory>(306);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot292Builder(b))).Keyed<IComponentsBuilderFactory>(292);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot307Builder(b))).Keyed<IComponentsBuilderFactory>(307);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
         }
     }

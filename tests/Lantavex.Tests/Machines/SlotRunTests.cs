@@ -55,6 +55,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(211)]
         [InlineData(215)]
         [InlineData(306)]
+        [InlineData(292)]
+        [InlineData(307)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

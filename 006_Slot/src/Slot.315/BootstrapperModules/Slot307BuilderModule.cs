@@ -78,6 +78,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<PaytableModule>();
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
             builder.RegisterModule<Slot307JackpotModule>();
             builder.RegisterModule<FreeSpinPopupsCommonModule>();
             builder.RegisterModule<FreeSpinPopupsMultipleStatesStartModule>();
