@@ -111,6 +111,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Corotine:
                 case BuildType.Basic:
                 case BuildType.Regular:
+                case BuildType.Act:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
