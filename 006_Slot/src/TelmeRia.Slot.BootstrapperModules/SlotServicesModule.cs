@@ -152,6 +152,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot306Builder(b))).Keyed<IComponentsBuilderFactory>(306);
             builder.Register(c => new SlotBuilderFactory(b => new Slot292Builder(b))).Keyed<IComponentsBuilderFactory>(292);
             builder.Register(c => new SlotBuilderFactory(b => new Slot307Builder(b))).Keyed<IComponentsBuilderFactory>(307);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot286Builder(b))).Keyed<IComponentsBuilderFactory>(286);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
         }
     }

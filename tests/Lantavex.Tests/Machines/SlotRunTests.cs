@@ -57,6 +57,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(306)]
         [InlineData(292)]
         [InlineData(307)]
+        [InlineData(286)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
