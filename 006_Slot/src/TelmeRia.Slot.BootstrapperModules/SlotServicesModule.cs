@@ -158,6 +158,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot369.Slot369MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(369);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot394.Slot394MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(394);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot399.Slot399MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(399);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot306Builder(b))).Keyed<IComponentsBuilderFactory>(306);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot292Builder(b))).Keyed<IComponentsBuilderFactory>(292);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot307Builder(b))).Keyed<IComponentsBuilderFactory>(307);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot286Builder(b))).Keyed<IComponentsBuilderFactory>(286);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot393.Slot393MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(393);
         }

@@ -48,6 +48,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Online,             RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.DelayIfPopupPlaying, RegularUpdateBehaviorInfra             },
                 { JackpotUpdateBehavior.AtSpinEnd,          RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.SilentAnim,         FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.ByWin,              RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Incremental,        RegularUpdateBehaviorInfra              },
             };
@@ -68,6 +69,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.MONEY,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Common,          RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.MultipleLabels,  RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Mini,            RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -83,6 +85,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
+                { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
             };
         }

@@ -66,6 +66,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(369)]
         [InlineData(394)]
         [InlineData(393)]
+        [InlineData(306)]
+        [InlineData(292)]
+        [InlineData(307)]
+        [InlineData(286)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

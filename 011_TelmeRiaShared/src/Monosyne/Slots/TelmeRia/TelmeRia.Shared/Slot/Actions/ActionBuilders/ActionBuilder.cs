@@ -112,10 +112,12 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Safe:
                 case BuildType.Basic:
                 case BuildType.Regular:
+                case BuildType.Act:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
                 case BuildType.ForceInstantImmediately:
+                case BuildType.SlotSynchronized:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
