@@ -20,5 +20,9 @@ namespace TelmeRia.Slot
         /// <summary>The icons of the result's view reels that the given test picks.</summary>
         public static List<IconIndex> FindIcons(this SpinResult spinResult, Func<int, bool> isIcon) =>
             spinResult.FindIcons(spinResult.viewReels.SelectMany(reel => reel).Where(isIcon).Distinct().ToList());
+
+        /// <summary>The icons the server kept from the previous spin (its restoredIconsIndexes: positions line by line).</summary>
+        public static List<IconIndex> FindRestoredIcons(this SpinResult spinResult) =>
+            spinResult.restoredIconsIndexes?.Select(position => spinResult.viewReels.GetIndex(position)).ToList() ?? new List<IconIndex>();
     }
 }

@@ -11,7 +11,6 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
-using TelmeRia.Core.BaseGame.GameStateMachine.GameData;
 using Core.ReelNetAPI;
 using Core.BaseGame.GameStateMachine.Events;
 using Core.BaseGame.GameStateMachine.States;
@@ -23,7 +22,6 @@ using Monosyne.Ext;
 using ReelsEngine.ReelsSceneObjects;
 using SlotCommon;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Slot.Extensions;
 using Slots.Common.Utils.Machines;
 
 /// <summary>

@@ -21,5 +21,5 @@ internal class Slot280IconOperationsComponent(
         _reelEngine = _multiReelEngine.ReelEngines[_engineIndex];
 
     protected override void InitIconEnumerator() =>
-        _iconEnumerator = (ReelsEngine.IIconMovingEnumerator)_iconEnumerators.IconEnumerators[_engineIndex];
+        _iconEnumerator = (global::ReelsEngine.IIconMovingEnumerator)_iconEnumerators.IconEnumerators[_engineIndex];
 }

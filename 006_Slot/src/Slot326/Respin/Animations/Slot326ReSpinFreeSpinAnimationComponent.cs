@@ -3,14 +3,10 @@ using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
-using TelmeRia.Core.BaseGame.GenericSwitchGameState;
 using TelmeRia.Core;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Shared.Slot.GenericStates;
-using TelmeRia.Shared.Slot.MiscComponents.AnticipatorActivators;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.Actions.Lines;
-using TelmeRia.Shared.Slot.Spin;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Scale;
@@ -21,7 +17,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Actions.Stop;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot259.Actions.Stop;
 
 namespace TelmeRia.Slot.Slot.Slot326.Respin.Animations
 {
@@ -95,7 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot326.Respin.Animations
                     GetRegularSoundModel(), 
                     MachineEnvironment.AnticipatorActivator[i],
                     _landingAnimators,
-                    needPlayAnimatorLandingSound: true, null));
+                    true, null));
         }
 
         private ReadOnlyCollection<AbstractNode> GetObjectsToScale()

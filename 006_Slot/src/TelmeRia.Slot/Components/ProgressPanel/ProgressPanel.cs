@@ -59,6 +59,9 @@ namespace TelmeRia.Slot.Components.ProgressPanel
             return result;
         }
 
+        /// <summary>On a full panel: the icons of the progress past its end (the first <paramref name="next"/> ones).</summary>
+        protected List<IconIndex> GetIconsToAnimate(List<IconIndex> icons, int next) => icons.Take(next).ToList();
+
         public virtual void SetLock(bool value)
         {
             IsLocked = value;

@@ -7,10 +7,6 @@ using Autofac;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
-using TelmeRia.Core.BaseGame.GameStateMachine.States.Middlewares;
-using TelmeRia.Core.BaseGame.GameStateMachine.States.Middlewares.Results;
-using TelmeRia.Core.BaseGame.GameStateMachine.States.Middlewares.Transitions;
-using TelmeRia.Core.BaseGame.GameStateMachine.States.Middlewares.Utils;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.EventArgs;
 using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
@@ -19,12 +15,10 @@ using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.CoreInterfaces;
 using TelmeRia.Slot.Events.ReelsEvents;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using TelmeRia.Slot.Slot.Slot203;
-using TelmeRia.Slot.Slot.Slot203.Popups.BonusJackpot;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot203;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
@@ -207,7 +201,7 @@ namespace TelmeRia.Slot.Slot.Slot234.Progressive
 
         public void Handle(SlotEvents.ProgressiveBonusCompleted message)
         {
-            var response = message.StartGame.lastSpinResult.ToInternalSpinResponse();
+            var response = message.StartGame.lastSpinResult.ToSpinResponse();
             UpdateGoblinsProgressBar(response);
         }
 

@@ -10,15 +10,12 @@ using Monosyne;
 using Slots.Common.StagesBase;
 using Monosyne.Actions.Interval;
 using System.Linq;
-using TelmeRia.Core.BaseGame.ReelNet.Serialization.Common.Features;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.ReelNet;
 using Monosyne.Ext;
 using Monosyne.Actions;
 using System.Threading;
-using TelmeRia.Core.ReelNet.Serialization.V3.Game;
 
 namespace TelmeRia.Slot.Slot.Slot291.Jackpots
 {
@@ -66,7 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot291.Jackpots
         {
             var icons = _responseProvider.Current.FindIcons(_bonusConfig.BonusIconIds);
             var bonus = _bonusAnimationController.CreateAnimation(
-                new Slot221CashIconAnimationModel(icons, 0, icons.Count));
+                new[] { new Slot221CashIconAnimationModel(icons, 0, icons.Count) });
             var wins = new ParallelInterval(_panel.Items
                 .Where(i => icons.Select(j => j.Reel).Contains(i.JackpotId))
                 .Select(item => item.GetWinAction())
