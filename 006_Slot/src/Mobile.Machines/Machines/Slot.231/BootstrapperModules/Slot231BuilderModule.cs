@@ -14,7 +14,9 @@ namespace TelmeRia.Slot.BootstrapperModules
     using Shared;
     using Shared.Slot.MultiEngine;
     using Shared.Slot.RespinsSlot;
+    using Shared.Slot.RespinsSlot.ExtraWin;
     using ReelsEngine;
+    using Slot.Slot203.Landing;
     using Slot.Slot214.StateMachine;
     using Slot.Slot231;
     using Slot.Slot231.DataProvider;
