@@ -61,6 +61,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(119)]
         [InlineData(217)]
         [InlineData(254)]
+        [InlineData(231)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
