@@ -140,6 +140,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot217Builder(b))).Keyed<IComponentsBuilderFactory>(217);
             builder.Register(c => new SlotBuilderFactory(b => new Slot254Builder(b))).Keyed<IComponentsBuilderFactory>(254);
             builder.Register(c => new SlotBuilderFactory(b => new Slot231Builder(b))).Keyed<IComponentsBuilderFactory>(231);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot257Builder(b))).Keyed<IComponentsBuilderFactory>(257);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot388.Slot388MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(388);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot336.Slot336MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(336);

@@ -62,6 +62,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(217)]
         [InlineData(254)]
         [InlineData(231)]
+        [InlineData(257)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

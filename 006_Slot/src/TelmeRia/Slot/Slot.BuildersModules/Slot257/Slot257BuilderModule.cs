@@ -13,6 +13,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.Slot.Slot203.Landing;
 using TelmeRia.Slot.Slot.Slot214.StateMachine;
 using TelmeRia.Slot.Slot.Slot231;
 using TelmeRia.Slot.Slot.Slot231.DataProvider;
@@ -44,7 +45,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<IGraphicsSlotParams>()
                 .InstancePerLifetimeScope();
             builder.Register(c => new LandedIconComponent(Slot231Constants.LandingIcons, "anim", "anticipation")).InstancePerLifetimeScope();
-            builder.Register(c => new BaseLandingAnimationComponent<Slot203ScatterLandingAnimator>(TypeExtensions.GetArray(0), false, new int[] { 1 })).As<ILandingAnimator>().InstancePerLifetimeScope();
+            builder.Register(c => new BaseLandingAnimationComponent<Slot203ScatterLandingAnimator>(Slots.Common.Utils.TypeExtensions.GetArray(0), false, new int[] { 1 })).As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot231FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSymbolIconModelWithoutRecreationComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
