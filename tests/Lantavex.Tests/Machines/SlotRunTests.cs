@@ -70,6 +70,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(292)]
         [InlineData(307)]
         [InlineData(286)]
+        [InlineData(231)]
+        [InlineData(257)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
