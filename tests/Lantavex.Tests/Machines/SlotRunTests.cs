@@ -63,6 +63,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(254)]
         [InlineData(109)]
         [InlineData(116)]
+        [InlineData(137)]
+        [InlineData(149)]
+        [InlineData(118)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
