@@ -66,6 +66,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(137)]
         [InlineData(149)]
         [InlineData(118)]
+        [InlineData(167)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
