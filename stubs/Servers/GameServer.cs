@@ -61,7 +61,8 @@ namespace Servers
         // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize),
         // whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it,
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
-        // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it).
+        // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
+        // and whether its spin results carry a book (BOOK: 179's monster book).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -72,6 +73,7 @@ namespace Servers
             public string[] Progressions { get; set; } = new string[0];
             public bool ScatIconsList { get; set; }
             public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
+            public bool Book { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -257,6 +259,7 @@ namespace Servers
             lastSpinResult["progressiveStates"] = ProgressiveStates(machine, JackpotPools(player, slotId, machine), new HashSet<int>());
             MachineFreeSpins(lastSpinResult, player, 0);
             AddGameZones(lastSpinResult, machine);
+            AddBook(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -383,6 +386,7 @@ namespace Servers
             }
 
             AddGameZones(spinResult, machine);
+            AddBook(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -436,6 +440,32 @@ namespace Servers
             {
                 spinResult["activeGameZones"] = new JArray(machine.ActiveGameZones);
             }
+        }
+
+        // The book of a machine that has one, as its spin results carry it (a BOOK feature): one open page, its current one, of
+        // three cards of BookCardsCount to collect, none collected yet, the n-th card's price n times BookCardsCount; no bonus prizes.
+        private const int BookCardsCount = 10;
+
+        private static void AddBook(JObject spinResult, Machine machine)
+        {
+            if (!machine.Book)
+            {
+                return;
+            }
+
+            var page = new JObject
+            {
+                ["pageId"] = 0,
+                ["locked"] = false,
+                ["cardPrices"] = new JArray(Enumerable.Range(1, 3).Select(card => card * BookCardsCount)),
+                ["complexCardMessages"] = new JArray(Enumerable.Range(1, 3).Select(card => new JObject { ["cardsCount"] = BookCardsCount, ["collectedCardsCount"] = 0 })),
+                ["maxBonusPrizes"] = new JArray()
+            };
+            ((JArray)spinResult["features"]).Add(new JObject
+            {
+                ["triggerType"] = "BOOK",
+                ["values"] = new JArray(new JObject { ["pages"] = new JArray(page), ["currentPage"] = 0 })
+            });
         }
 
         // A machine's progressives, each at its start but for its jackpots: their pools, and the jackpots won by the spin told
