@@ -443,7 +443,8 @@ namespace Monosyne.Scene.V3
         public AbstractNode(IGame game) : base(game) { }
     }
 
-    /// <summary>A node's children; in a blank placeholder node, a child looked up by index that is not there is made blank.</summary>
+    /// <summary>A node's children; in a blank placeholder node, a child looked up by index that is not there is made blank
+    /// (a control in a blank control).</summary>
     public class NodeList : List<AbstractNode>
     {
         private readonly GameComponent _owner;
@@ -452,7 +453,7 @@ namespace Monosyne.Scene.V3
         {
             get
             {
-                while (_owner.IsPlaceholder && index >= Count) _owner.AddChild((AbstractNode)Placeholder.Make(typeof(AbstractNode), null));
+                while (_owner.IsPlaceholder && index >= Count) _owner.AddChild((AbstractNode)Placeholder.Make(_owner is ControlNode ? typeof(ControlNode) : typeof(AbstractNode), null));
                 return base[index];
             }
             set => base[index] = value;
