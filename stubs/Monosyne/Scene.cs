@@ -194,12 +194,13 @@ namespace Monosyne.Components
         public Monosyne.Fsm.StateMachine StateMachine => _stateMachine ?? (_stateMachine = new Monosyne.Fsm.StateMachine(this));
         public List<AbstractEventFilter> EventFilters { get; } = new List<AbstractEventFilter>();
         /// <summary>The node's animations by name: each state's of its state machine (by state id, taken in once a state is
-        /// there), and those the code puts in or takes out (kept).</summary>
+        /// there), and those the code puts in or takes out (kept); a blank placeholder node's animation of a name it lacks
+        /// is its state's of that name (made blank, as GetAnimation does).</summary>
         public IDictionary<string, AbstractIntervalAction> Actions
         {
             get
             {
-                _actions ??= new Dictionary<string, AbstractIntervalAction>();
+                _actions ??= IsPlaceholder ? new BlankActions(this) : new Dictionary<string, AbstractIntervalAction>();
                 _actionStatesTaken ??= new HashSet<string>();
                 foreach (var state in StateMachine.AllStates().Where(s => s.Id != null))
                 {
@@ -210,6 +211,17 @@ namespace Monosyne.Components
         }
         private Dictionary<string, AbstractIntervalAction> _actions;
         private HashSet<string> _actionStatesTaken;
+
+        private class BlankActions : Dictionary<string, AbstractIntervalAction>, IDictionary<string, AbstractIntervalAction>
+        {
+            private readonly GameComponent _owner;
+            public BlankActions(GameComponent owner) { _owner = owner; }
+            AbstractIntervalAction IDictionary<string, AbstractIntervalAction>.this[string key]
+            {
+                get => TryGetValue(key, out var action) ? action : this[key] = _owner.GetAnimation(key);
+                set => this[key] = value;
+            }
+        }
 
         // --- tree
         public virtual void AddChild(AbstractNode child)

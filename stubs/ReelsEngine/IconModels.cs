@@ -59,13 +59,13 @@ namespace ReelsEngine
         public IList<IconDescr> LongIcons { get; }
         public string[] AnimationNames { get; }
 
-        /// <summary>The icon's node; an animated icon that a blank placeholder icons scene (not here) lacks is made blank
-        /// there, a control as the engine's animated icons are, as the scene's look-ups by id do.</summary>
+        /// <summary>The icon's node; an icon that a blank placeholder icons scene (not here) lacks is made blank there, a
+        /// control as the engine's icons are, as the scene's look-ups by id do.</summary>
         public AbstractNode Icon(int iconId, bool animated = false, int reelIndex = 0)
         {
             var name = (animated ? _nameConvention.AnimatedIconPattern : _nameConvention.StaticIconPattern) + iconId;
             var icon = _icons.Descendants().FirstOrDefault(node => node.Id == name);
-            return icon ?? (animated && _icons.IsPlaceholder ? _icons.FindById<ControlNode>(name) : null);
+            return icon ?? (_icons.IsPlaceholder ? _icons.FindById<ControlNode>(name) : null);
         }
 
         public SoundPlayerNode GetIconSound(int iconId) =>

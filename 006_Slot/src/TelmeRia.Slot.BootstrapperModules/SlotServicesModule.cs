@@ -145,6 +145,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot149Builder(b))).Keyed<IComponentsBuilderFactory>(149);
             builder.Register(c => new SlotBuilderFactory(b => new Slot118Builder(b))).Keyed<IComponentsBuilderFactory>(118);
             builder.Register(c => new SlotBuilderFactory(b => new Slot167Builder(b))).Keyed<IComponentsBuilderFactory>(167);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot83Builder(b))).Keyed<IComponentsBuilderFactory>(83);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot388.Slot388MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(388);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot355.Slot355MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(355);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot336.Slot336MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(336);

@@ -67,6 +67,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(149)]
         [InlineData(118)]
         [InlineData(167)]
+        [InlineData(83)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
