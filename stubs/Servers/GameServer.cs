@@ -61,7 +61,8 @@ namespace Servers
         // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize),
         // whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it,
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
-        // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it).
+        // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
+        // and whether its spin results carry a book (BOOK: 179's monster book).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;

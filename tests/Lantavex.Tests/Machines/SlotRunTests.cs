@@ -72,6 +72,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(286)]
         [InlineData(231)]
         [InlineData(257)]
+        [InlineData(137)]
+        [InlineData(149)]
+        [InlineData(118)]
+        [InlineData(167)]
+        [InlineData(83)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
