@@ -485,9 +485,10 @@ namespace Servers
             };
         }
 
-        // The free spins of the round: how many were given and how many are played.
+        // The free spins of the round: how many were given and how many are left to play (as the machines read
+        // CurrentFreeSpinAmount: the spins left, 0 when the round has ended).
         private static JObject FreeSpins(Player player) =>
-            new JObject { ["TotalFreeSpinAmount"] = player.FreeSpinsTotal, ["CurrentFreeSpinAmount"] = player.FreeSpinsPlayed };
+            new JObject { ["TotalFreeSpinAmount"] = player.FreeSpinsTotal, ["CurrentFreeSpinAmount"] = player.FreeSpinsLeft };
 
         private static JObject Spin(Player player, string slotId, string method, JObject data)
         {
@@ -551,14 +552,15 @@ namespace Servers
             // Three or more scatters (the last icon) anywhere give free spins.
             var scatters = Enumerable.Range(0, ReelCount).SelectMany(reel => Enumerable.Range(0, LineCount).Where(line => icons[reel, line] == IconCount)
                 .Select(line => $"pos_{reel}_{line}")).ToList();
-            if (scatters.Count >= 3)
+            var freeSpinsWon = scatters.Count >= 3 ? FreeSpinsPerScatterWin : 0;
+            if (freeSpinsWon > 0)
             {
                 player.FreeSpinsTotal += FreeSpinsPerScatterWin;
                 combinations.Add(new JObject { ["LineIndex"] = 0, ["Positions"] = new JArray(scatters), ["Win"] = 0, ["IsScatter"] = true, ["FreeSpins"] = FreeSpinsPerScatterWin });
             }
 
             player.Balance += win;
-            return new JObject
+            var answer = new JObject
             {
                 ["WinInfo"] = new JObject { ["WinAmount"] = win },
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
@@ -570,6 +572,13 @@ namespace Servers
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["FreeSpins"] = FreeSpins(player)
             };
+            if (freeSpinsWon > 0)
+            {
+                // the spins this spin won (FreeSpinWon.Amount), sent only on the winning spin
+                answer["FreeSpinWon"] = new JObject { ["Amount"] = freeSpinsWon };
+            }
+
+            return answer;
         }
 
         // The reels' icons, the same for the same request GUID.

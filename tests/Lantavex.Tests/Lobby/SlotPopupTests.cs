@@ -33,13 +33,14 @@ namespace Lantavex.Tests.Lobby
             SlotFeatureTests.InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
             {
                 var machine = new PlayedMachine(container, slot, stateMachine);
-                for (var spin = 0; spin < 1000 && !stateMachine.ActiveStateIs("BeginFreeSpins"); spin++)
+                bool FreeSpinsBegun() => slot.ResponseWrapper.LastResponse?.FreeSpins?.IsBegin == true;
+                for (var spin = 0; spin < 1000 && !FreeSpinsBegun(); spin++)
                 {
                     machine.Shown.Clear();
                     machine.Spin();
                 }
 
-                Assert.True(stateMachine.ActiveStateIs("BeginFreeSpins"), "no free spins in 1000 spins");
+                Assert.True(FreeSpinsBegun(), "no free spins in 1000 spins");
                 var trigger = slot.ResponseWrapper.LastResponse;
                 var last = trigger;
                 for (var spin = 0; spin < 100 && !stateMachine.ActiveStateIs("Idle"); spin++)
@@ -49,7 +50,11 @@ namespace Lantavex.Tests.Lobby
 
                 Assert.True(stateMachine.ActiveStateIs("Idle"), "the free spins do not end");
                 Assert.Equal(0, last.FreeSpins.Count);
-                RunningGame.RunFramesUntil(() => machine.Texts("total_win_text").Any(), SpinWait);
+                // the start popup that waits for its button (the end popup is queued behind it) is closed as a player does
+                foreach (var button in machine.Shown.SelectMany(component => component.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>())
+                    .Where(button => button.Id == "start_button").ToList())
+                    button.Click();
+                RunningGame.RunFramesUntil(() => machine.Texts("total_win_text").Any(), SpinWait + SpinWait); // a popup ahead in the queue may hold it up to 5 s
                 Assert.Equal(trigger.TotalFreeSpins.ToString(), machine.Texts("spin_count_text").FirstOrDefault());
                 Assert.Equal(((long)last.FreeSpinsAmount).ToCommaSeparatedString(), machine.Texts("total_win_text").LastOrDefault());
             });

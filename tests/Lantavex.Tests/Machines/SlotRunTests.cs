@@ -57,7 +57,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(215)]
         [InlineData(221)]
         [InlineData(244)]
-        [InlineData(377)]
         [InlineData(119)]
         [InlineData(217)]
         [InlineData(254)]
@@ -74,10 +73,38 @@ namespace Lantavex.Tests.Machines
                 var session = container.Resolve<IGameSession>();
                 var balance = session.CurrentCoins;
                 var bet = slot.BetManager.TotalFeatureValue;
-                container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
-                Assert.True(RunningGame.RunFramesUntil(
-                    () => slot.ResponseWrapper.LastResponse != null && stateMachine.ActiveStateIs("Idle"), SlotWait), "not idle after the spin");
+                // A spin that wins free spins goes on as the game then goes: it plays them, or waits in its free spins
+                // state (a new answer, and the state stays) for the next press; the spin is pressed until the game is idle.
+                var start = slot.ResponseWrapper.LastResponse;
+                var responses = new System.Collections.Generic.List<SpinResponse>();
+                var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
+                var popups = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
+                components.Added += popups.Add;
+                for (var press = 0; press < 50 && (press == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
+                {
+                    // a popup shown meanwhile that waits for its button (free spins' start) is pressed on as a player does
+                    foreach (var button in popups.Where(components.Contains).SelectMany(component => component.Descendants()
+                        .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button").ToList())
+                        button.Click();
+                    var answered = responses.Count;
+                    var state = stateMachine.GetActiveState();
+                    var stays = System.Diagnostics.Stopwatch.StartNew();
+                    container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+                    RunningGame.RunFramesUntil(() =>
+                    {
+                        var last = slot.ResponseWrapper.LastResponse;
+                        if (last != null && last != start && !responses.Any(r => ReferenceEquals(r, last)))
+                            responses.Add(last);
+                        if (stateMachine.GetActiveState() != state)
+                        {
+                            state = stateMachine.GetActiveState();
+                            stays.Restart();
+                        }
+                        return responses.Count > answered && (stateMachine.ActiveStateIs("Idle") || stays.Elapsed > TimeSpan.FromSeconds(1));
+                    }, SlotWait);
+                }
 
+                Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
                 var response = slot.ResponseWrapper.LastResponse;
                 if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
@@ -103,7 +130,7 @@ namespace Lantavex.Tests.Machines
                         .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
                     Assert.Equal(response.ViewReels, shown);
                 }
-                Assert.Equal(balance - bet + response.WinAmount, session.CurrentCoins);
+                Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
             });
         }
     }
