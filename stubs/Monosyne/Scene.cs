@@ -277,6 +277,9 @@ namespace Monosyne.Components
             if (!MayMakeBlankOfSeries(id)) return null;
             if (!(Placeholder.Make(typeof(T), id) is T placeholder)) return null;
             AddChild((AbstractNode)(object)placeholder);
+            // a blank sounds scene's (slot/sounds.object) named control node stands for a sound: it holds its blank sound player
+            if (IsPlaceholder && Id == "sounds" && placeholder is Monosyne.Scene.V3.ControlNode control && !(control is Monosyne.Scene.V3.SoundPlayerNode))
+                control.AddChild((Monosyne.Scene.V3.AbstractNode)Monosyne.Scene.V3.Placeholder.Make(typeof(Monosyne.Scene.V3.SoundPlayerNode), id));
             return placeholder;
         }
         public AbstractNode FindById(string id) => FindById<ContainerNode>(id);

@@ -64,6 +64,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(116)]
         [InlineData(369)]
         [InlineData(394)]
+        [InlineData(411)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
