@@ -6,6 +6,7 @@ using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SoundsComponents;
+using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
@@ -16,7 +17,6 @@ using TelmeRia.Slot.Slot.Slot280.ReSpins;
 using TelmeRia.Slot.Slot.Slot280.ReSpins.StickyIcons.Frame;
 using TelmeRia.Slot.Slot.Slot280.ReSpins.StickyIcons.Sticky;
 using TelmeRia.Slot.Slot.Slot305.Tooltip;
-using Slots.Common.Jackpot.GoldenJackpot.Components;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -36,6 +36,17 @@ namespace TelmeRia.Slot.Factory.Components
                 .AddNamedComponent<SocialJackpotTickingLifetimeComponent>(socialJackpotDependencyConstant);
         }
 
+        /// <summary>The social jackpot's components, added under one name by a base builder, under another name (a machine built on another's base).</summary>
+        public static SlotBootstrapper ReplaceSocialJackpotComponentsWithDifferentName(this SlotBootstrapper bootstrapper,
+            string socialJackpotDependencyConstant, string newSocialJackpotDependencyConstant)
+        {
+            return bootstrapper
+                .ReplaceNamedComponent<SocialJackpotAnotherPlayerWinComponent, SocialJackpotAnotherPlayerWinComponent>(socialJackpotDependencyConstant, newSocialJackpotDependencyConstant)
+                .ReplaceNamedComponent<SocialJackpotBetUpdateComponent, SocialJackpotBetUpdateComponent>(socialJackpotDependencyConstant, newSocialJackpotDependencyConstant)
+                .ReplaceNamedComponent<SocialJackpotPanelUpdateRangesInitComponent, SocialJackpotPanelUpdateRangesInitComponent>(socialJackpotDependencyConstant, newSocialJackpotDependencyConstant)
+                .ReplaceNamedComponent<SocialJackpotTickingLifetimeComponent, SocialJackpotTickingLifetimeComponent>(socialJackpotDependencyConstant, newSocialJackpotDependencyConstant);
+        }
+
         public static SlotBootstrapper AddDefaultFastSpinComponents(this SlotBootstrapper bootstrapper, FeatureType featureType)
         {
             bootstrapper
