@@ -14,6 +14,7 @@ using TelmeRia.Slot.Slot.Slot336.Services;
 using ReelsEngine.Core.ReelNetAPI;
 using Slots.Common.API.Analytics;
 using Slots.Common.API.RequestConveyor;
+using ApiCommunication.API.Infra.Conveyor;
 using Slots.Common.Analytics.EventStreaming;
 
 namespace TelmeRia.Slot.Slot.Slot336.Module

@@ -91,6 +91,7 @@ namespace TelmeRia.Slot.Slot.Slot371.Modules
         {
             base.Load(builder);
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot336MaasModule>();
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<Slot336FreeSpinsModule>();

@@ -83,6 +83,7 @@ namespace TelmeRia.Slot.Slot.Slot336.Module
         {
             base.Load(builder);
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot336MaasModule>();
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<Slot336FreeSpinsModule>();
