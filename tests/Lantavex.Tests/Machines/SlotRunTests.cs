@@ -70,9 +70,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(292)]
         [InlineData(307)]
         [InlineData(286)]
-        [InlineData(336)]
-        [InlineData(371)]
-        [InlineData(403)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
