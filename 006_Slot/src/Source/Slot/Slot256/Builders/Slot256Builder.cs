@@ -9,6 +9,8 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot256.CashIcon;
 using TelmeRia.Slot.Slot.Slot256;
+using TelmeRia.Slot.Slot.Slot256.FeatureBet;
+using TelmeRia.Slot.Slot.Slot256.Jackpot;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
 

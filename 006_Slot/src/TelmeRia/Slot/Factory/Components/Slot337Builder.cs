@@ -1,5 +1,6 @@
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Slot.Slot256;
+using TelmeRia.Slot.Slot.Slot256.FeatureBet;
 using TelmeRia.Slot.Slot.Slot337;
 using TelmeRia.Shared.Slot.Factory.Components;
 

@@ -1,0 +1,83 @@
+using System.Linq;
+using Autofac;
+using Autofac.Core;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Shared;
+using TelmeRia.Shared.BootstrapperModules;
+using TelmeRia.Shared.OutOfcoins;
+using TelmeRia.Shared.Popups.Paytable;
+using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
+using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
+using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Slot.Actions;
+using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Slot.Slot256;
+using TelmeRia.Slot.Slot.Slot256.CashIcon;
+using TelmeRia.Slot.Slot.Slot256.Conditions;
+using TelmeRia.Slot.Slot.Slot256.Config;
+using TelmeRia.Slot.Slot.Slot256.FeatureBet;
+using TelmeRia.Slot.Slot.Slot256.Jackpot;
+using TelmeRia.Slot.Slot.Slot256.SlotEventSenders;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+    /// <summary>
+    /// The scope of slot 256 and its family (337): config, params, cash icons, feature bet, jackpot panel,
+    /// substitute wilds, landing animations, footer event sender and conditions (what Slot256Builder adds).
+    /// </summary>
+    public class Slot256BuilderModule : DynamicGameStateMachineBuilderModule
+    {
+        protected virtual int MachineId => 256;
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            base.Load(builder);
+
+            builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot256Config>(MachineId))
+                .AsSelf()
+                .As<ILandingIconsConfig>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<Slot256SlotParams>()
+                .As<IGraphicsSlotParams>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot256ConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot256FooterEventSenderComponent>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot256CashIconController>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot256CashIconComponent>().InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot256BetManager>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot256FeatureBetController>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot256FeatureBetComponent>().InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot256JackpotDataProviderComponent>().As<IJackpotDataProvider>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<JackpotPanel<DefaultJackpotPanelItem>>().As<IJackpotPanel<DefaultJackpotPanelItem>>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot256JackpotComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<JackpotTooltipComponent>().InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot256SubstituteWildActionProvider>().Named<ISlotActionProvider>("SubstituteWild").InstancePerLifetimeScope();
+            builder.RegisterType<Slot256SubstituteWildComponent>()
+                .WithParameter(ResolvedParameter.ForNamed<ISlotActionProvider>("SubstituteWild"))
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<CustomBackgroundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new LandedIconComponent(
+                    c.Resolve<ILandingIconsConfig>().LandingIcons.SelectMany(kvp => kvp.Value).Distinct().ToList(),
+                    "anim",
+                    "anticipation"))
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<AlternativeFreeSpinsBgSoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<OutOfCoinsComponent>().InstancePerLifetimeScope();
+            builder.RegisterModule<PaytableModule>();
+        }
+    }
+}
