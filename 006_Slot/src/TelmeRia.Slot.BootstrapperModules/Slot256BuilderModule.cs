@@ -40,6 +40,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot256Config>(MachineId))
                 .AsSelf()
                 .As<ILandingIconsConfig>()
+                .As<TelmeRia.Shared.Slot.Components.CashIcons.IMappedPaytableCashIconsConfig>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot256SlotParams>()
                 .As<IGraphicsSlotParams>()
@@ -51,7 +52,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot256CashIconController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot256CashIconComponent>().InstancePerLifetimeScope();
 
-            builder.RegisterType<Slot256BetManager>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot256BetManager>().AsSelf().As<TelmeRia.Slot.Components.FeatureBet.FeatureBetFeatureManager>().InstancePerLifetimeScope();
             builder.RegisterType<Slot256FeatureBetController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot256FeatureBetComponent>().InstancePerLifetimeScope();
 
