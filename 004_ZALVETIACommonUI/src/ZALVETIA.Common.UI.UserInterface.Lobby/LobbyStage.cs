@@ -137,6 +137,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
                 }
 
                 OpeningStep = "the machine's components";
+                // the machine's id is current before its components are made (builders resolve its API, which names it)
+                _scope.Resolve<CurrentSlotIdStorage>().CurrentSlotId = gameSubTypeId;
                 var componentsBuilder = builderFactory.Create(_scope);
 
                 // A machine of several reel engines (its builder a MultiEngineGameStateMachineIocBuilder) plays on the
@@ -149,7 +151,6 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
                     : _scope.Resolve<ReelsGameFactory>().Create<BaseReelsGame>(gameSubTypeId);
 
                 OpeningStep = "the slot game";
-                _scope.Resolve<CurrentSlotIdStorage>().CurrentSlotId = gameSubTypeId;
                 SlotGame = multiEngine
                     ? _scope.Resolve<MultiEngineSlotGame>(
                         TypedParameter.From(componentsBuilder),
