@@ -170,6 +170,7 @@ namespace Lantavex.Tests.Machines
                 Assert.True(RunningGame.RunFramesUntil(() => listener.Won?.IsReleased == true, SlotWait), "the jackpot was not shown");
                 Assert.Equal(jackpot.id, listener.Won.JackpotId);
                 Assert.Equal(Jackpot(jackpot), listener.Won.WinAmount);
+                RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
 
                 var next = Spin();
                 var again = States(next).Single(state => state.id == jackpot.id);

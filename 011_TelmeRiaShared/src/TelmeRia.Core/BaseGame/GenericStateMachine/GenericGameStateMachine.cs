@@ -29,19 +29,14 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             var ordered = Order(behaviors.ToList());
             foreach (var behavior in ordered) behavior.ConfigureStates(_builder, Root);
             foreach (var behavior in ordered) behavior.ConfigureTransitions(_builder);
-            // The stop state holds the machine (its response goes on no further) until the slot's after-spin components
-            // have run and Resume is called (GraphicsSlotGame, RunnerComponentsLauncherComponent).
-            var stop = _builder.Find("Stop");
-            if (stop != null) stop.Entering += Root.Pause;
         }
 
         public ExclusiveState Root { get; }
         public ResponseHolder<TResponse> ResponseHolder { get; }
 
-        /// <summary>Starts the machine in InitGame with the start (or recovery) response (a hold left from a spin is let go).</summary>
+        /// <summary>Starts the machine in InitGame with the start (or recovery) response.</summary>
         public void DoStart(TResponse response)
         {
-            Root.Resume();
             ResponseHolder.PushResponse(response);
             var init = _builder.Find(InitGameState);
             if (Root.ActiveState == null) Root.ChangeState(init ?? Root.States.FirstOrDefault());
@@ -53,13 +48,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
 
         public void DoStop() => Root.SendEvent(new StopEvent());
 
-        /// <summary>Lets a held machine go on: the current response is posted again for the held state's transitions.</summary>
-        public void Resume()
-        {
-            if (!Root.IsPaused) return;
-            Root.Resume();
-            Root.SendEvent(new ResponseEvent<TResponse>(ResponseHolder.CurrentResponse));
-        }
+        public void Resume() => Root.Resume();
 
         public void SendEvent(Event e) => Root.SendEvent(e);
 
