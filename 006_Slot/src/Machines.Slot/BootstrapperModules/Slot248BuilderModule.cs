@@ -78,7 +78,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
             builder.RegisterType<MultiEngineSymbolIconModelWithoutRecreationComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<InitialReelsSetter>().As<IInitialReelsSetter>().InstancePerLifetimeScope();
             builder.RegisterType<Slot137FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<MultiEngineLineRendererComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineWithConfigDefaultReelEngineComponent>()
                 .WithParameter(TypedParameter.From(0))
                 .InstancePerLifetimeScope();

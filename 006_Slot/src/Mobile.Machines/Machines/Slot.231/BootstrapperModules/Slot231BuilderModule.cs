@@ -83,7 +83,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<DefaultIconModelComponent>()
                 .InstancePerLifetimeScope();
 
-            builder.RegisterType<MultiEngineLineRendererComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<MultiEngineWithConfigDefaultReelEngineComponent>()
                 .WithParameter(TypedParameter.From(0))

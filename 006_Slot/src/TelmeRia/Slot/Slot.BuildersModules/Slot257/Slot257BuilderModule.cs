@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot231FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSymbolIconModelWithoutRecreationComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<MultiEngineLineRendererComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineWithConfigDefaultReelEngineComponent>().WithParameter(new TypedParameter(typeof(int), 0)).InstancePerLifetimeScope();
             builder.RegisterType<StartSlotPopupComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot231ResponseCorrector>().InstancePerLifetimeScope();
