@@ -4,7 +4,7 @@ using TelmeRia.Core.ReelNetAPI;
 namespace TelmeRia.Slot.Slot.Slot275.Conditions
 {
     /// <summary>
-    /// The conditions slot 275's family reads: free spins (Slot275StopWinTransitionController) and the free spins' start
+    /// The conditions slot 275's family reads: regular spins (ConditionalWelcomeSoundComponent), free spins (Slot275StopWinTransitionController) and the free spins' start
     /// (Slot275FooterWithTotalWinComponent).
     /// </summary>
     public class Slot275ConditionRegistrar : IConditionRegistrar
@@ -18,7 +18,9 @@ namespace TelmeRia.Slot.Slot.Slot275.Conditions
 
         public void RegisterConditions(IConditionProvider conditionProvider)
         {
-            conditionProvider.RegisterCondition("IsFreeSpins", new IsFreeSpins<SpinResponse>().ToWrappedShortCondition(_responseProvider));
+            var isFreeSpins = new IsFreeSpins<SpinResponse>();
+            conditionProvider.RegisterCondition("IsRegularSpins", new IsRegularSpin<SpinResponse>(isFreeSpins, new IsReSpins<SpinResponse>()).ToWrappedShortCondition(_responseProvider));
+            conditionProvider.RegisterCondition("IsFreeSpins", isFreeSpins.ToWrappedShortCondition(_responseProvider));
             conditionProvider.RegisterCondition("IsFreeSpinsStart", new IsFreeSpinsStart<SpinResponse>().ToWrappedShortCondition(_responseProvider));
         }
     }

@@ -74,6 +74,11 @@ namespace TelmeRia.Slot.Slot.Slot275.StateMachine
             builder.From(Slot275StateMachineStates.WildWinLine)
                    .MakeTransitionTo(Slot275StateMachineStates.ExtraWinLine, t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, extraLine));
 
+            // the free spins' recovery shows the free spins panel and background first (Slot275FreeSpinRecoveryTransitionController)
+            builder.From("FreeSpinRecovery")
+                   .MakeTransitionTo("FreeSpin", t => new FreeSpinRecoveryToFreeSpin<TResponse>(t, ResponseHolder))
+                   .RefreshTransitionTo<FreeSpinToMakeRequest>("MakeRequest");
+
             var isExtraWin = _conditionProvider.GetCondition<ICondition>("IsExtraWin");
             var isNotFreeSpinsEnd = new FuncCondition<TResponse, TResponse>((current, previous) => !SpinOutcome.IsFreeSpinsEnd(current));
             foreach (var state in new[] { Jackpot, Slot275StateMachineStates.WildWinLine, Slot275StateMachineStates.ExtraWinLine })
