@@ -172,6 +172,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot393.Slot393MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(393);
             builder.Register(c => new SlotBuilderFactory(b => new Slot275Builder(b))).Keyed<IComponentsBuilderFactory>(275);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot341Builder(b))).Keyed<IComponentsBuilderFactory>(341);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot364Builder(b))).Keyed<IComponentsBuilderFactory>(364);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot373Builder(b))).Keyed<IComponentsBuilderFactory>(373);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot374Builder(b))).Keyed<IComponentsBuilderFactory>(374);
         }
     }
 }

@@ -70,6 +70,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Common,          RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.MultipleLabels,  RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Mini,            RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.SimpleWithPlayer, RegisterTextStructureInfra             },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {

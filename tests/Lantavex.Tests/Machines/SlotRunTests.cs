@@ -78,6 +78,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(83)]
         [InlineData(411)]
         [InlineData(275)]
+        [InlineData(341)]
+        [InlineData(364)]
+        [InlineData(373)]
+        [InlineData(374)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
