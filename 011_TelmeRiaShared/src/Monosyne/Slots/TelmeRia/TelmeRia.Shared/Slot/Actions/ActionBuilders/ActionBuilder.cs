@@ -113,6 +113,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Basic:
                 case BuildType.Regular:
                 case BuildType.Act:
+                case BuildType.Fast:
+                case BuildType.ForceNoWin:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
