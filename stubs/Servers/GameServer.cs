@@ -62,7 +62,8 @@ namespace Servers
         // whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it,
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
-        // and whether its spin results carry a book (BOOK: 179's monster book).
+        // whether its spin results carry a book (BOOK: 179's monster book), and the further parts of its Maas start answer
+        // that its start reads without a check (start: 336's re-spin state, 409's milestones configuration).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -74,6 +75,7 @@ namespace Servers
             public bool ScatIconsList { get; set; }
             public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
             public bool Book { get; set; }
+            public JObject Start { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -144,6 +146,11 @@ namespace Servers
                             answer["ScatIcons"] = answer["ScatIcons"]["ScatIcons"];
                         }
 
+                        if (segments.Length >= 2 && MachineOf(segments[segments.Length - 2]).Start != null)
+                        {
+                            answer.Merge(MachineOf(segments[segments.Length - 2]).Start.DeepClone());
+                        }
+
                         if (progressions.Length > 0)
                         {
                             answer["Progressions"] = new JObject { ["State"] = new JObject(progressions.Select(id => new JProperty(id, new JObject
@@ -199,7 +206,9 @@ namespace Servers
         {
             return new JObject
             {
+                // the balance under both names the machines' start answers read (UserBalance, and 336's and 409's UserStatus)
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
+                ["UserStatus"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["GameField"] = new JObject { ["Reels"] = Reels(Draw(Guid.NewGuid().ToString())) },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bets"] = Bets(player),

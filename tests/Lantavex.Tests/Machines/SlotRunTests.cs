@@ -78,6 +78,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(83)]
         [InlineData(411)]
         [InlineData(355)]
+        [InlineData(409)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
