@@ -541,6 +541,7 @@ namespace Servers
                 if (player.FreeSpinsLeft <= 0)
                 {
                     player.FreeSpinsTotal = player.FreeSpinsPlayed = 0;
+                    player.FreeSpinsWin = 0;
                 }
             }
             else
@@ -595,9 +596,16 @@ namespace Servers
             }
 
             player.Balance += win;
+            if (method == "freeSpin")
+            {
+                player.FreeSpinsWin += win;
+            }
+
             var answer = new JObject
             {
                 ["WinInfo"] = new JObject { ["WinAmount"] = win },
+                // what the free spins played so far won (AccumulatedWin.Value; 377 pays it as the free spins end)
+                ["AccumulatedWin"] = new JObject { ["Value"] = player.FreeSpinsWin },
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
                 ["Combinations"] = new JObject { ["ReelCount"] = ReelCount, ["Items"] = combinations },
                 ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },

@@ -79,6 +79,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(411)]
         [InlineData(355)]
         [InlineData(409)]
+        [InlineData(336)]
+        [InlineData(371)]
+        [InlineData(403)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -25,6 +25,7 @@ namespace TelmeRia.Shared.BootstrapperModules
                 .AddComponent<IconEnumeratorDecoratorComponent>()
                 .AddComponent<MultiReelEngineDecoratorComponent>()
                 .AddComponent<ReelSoundModelDecoratorComponent>()
+                .AddComponent<FreeSpinReelSoundModelDecoratorComponent>()
                 .AddComponent<SlotStateProviderDecoratorComponent>()
                 .AddComponent<GameConfigDecoratorComponent>()
                 .AddComponent<LineModelDecoratorComponent>()

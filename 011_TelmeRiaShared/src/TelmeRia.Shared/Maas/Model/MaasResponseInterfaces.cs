@@ -5,8 +5,9 @@ namespace TelmeRia.Shared.Maas.Model
     {
     }
 
-    // A Maas start-game answer: the route of the first request.
-    public interface IStartGameRoutResponse
+    // A Maas start-game answer: the route of the first request and the user's balance (a route and balance response, as
+    // the start's common decorators, SetNextRoute and UpdateSessionData, read it).
+    public interface IStartGameRoutResponse : IRouteResponse, IUserBalanceResponse
     {
         string NextRoute { get; }
     }

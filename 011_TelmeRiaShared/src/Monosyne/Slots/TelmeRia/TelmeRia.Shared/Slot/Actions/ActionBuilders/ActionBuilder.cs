@@ -115,11 +115,13 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Act:
                 case BuildType.Fast:
                 case BuildType.ForceNoWin:
+                case BuildType.Enqueue:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
                 case BuildType.ForceInstantImmediately:
                 case BuildType.SlotSynchronized:
+                case BuildType.PlayNow:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
