@@ -176,6 +176,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot364Builder(b))).Keyed<IComponentsBuilderFactory>(364);
             builder.Register(c => new SlotBuilderFactory(b => new Slot373Builder(b))).Keyed<IComponentsBuilderFactory>(373);
             builder.Register(c => new SlotBuilderFactory(b => new Slot374Builder(b))).Keyed<IComponentsBuilderFactory>(374);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot371.Slot371MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(371);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot403.Slot403MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(403);
         }
     }
 }

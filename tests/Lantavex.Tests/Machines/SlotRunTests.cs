@@ -82,6 +82,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(364)]
         [InlineData(373)]
         [InlineData(374)]
+        [InlineData(355)]
+        [InlineData(409)]
+        [InlineData(336)]
+        [InlineData(371)]
+        [InlineData(403)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

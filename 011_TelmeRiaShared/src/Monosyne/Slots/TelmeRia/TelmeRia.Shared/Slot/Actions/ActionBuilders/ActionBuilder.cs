@@ -113,11 +113,15 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Basic:
                 case BuildType.Regular:
                 case BuildType.Act:
+                case BuildType.Fast:
+                case BuildType.ForceNoWin:
+                case BuildType.Enqueue:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
                 case BuildType.ForceInstantImmediately:
                 case BuildType.SlotSynchronized:
+                case BuildType.PlayNow:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
