@@ -162,6 +162,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         WalkingIcons,
         WalkingIconsReSpins,
         WinLines,
-        WinsAmountLogic
+        WinsAmountLogic,
+        // the big icons played between the stop and where it goes on (value a guess)
+        BigIcons
     }
 }
