@@ -87,6 +87,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(336)]
         [InlineData(371)]
         [InlineData(403)]
+        [InlineData(73)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
