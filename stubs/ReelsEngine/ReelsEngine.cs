@@ -24,8 +24,12 @@ namespace ReelsEngine
     public class IconDescr
     {
         public IconDescr(int iconIndex, int length = 1) { IconIndex = iconIndex; Length = length; }
+        public IconDescr() : this(0) { }
         public int IconIndex { get; set; }
         public int Length { get; set; }
+        /// <summary>The engine's field names (object initializers of older params): the icon and its cells on a reel.</summary>
+        public int iconId { get => IconIndex; set => IconIndex = value; }
+        public int minCountIconOnReel { get => Length; set => Length = value; }
         /// <summary>The icon takes more than one cell of its reel.</summary>
         public bool IsLong => Length > 1;
     }

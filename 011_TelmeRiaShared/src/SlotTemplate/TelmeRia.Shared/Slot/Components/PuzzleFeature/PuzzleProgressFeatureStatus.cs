@@ -43,6 +43,15 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature
         /// <summary>
         /// The progress state of locked and inactive.
         /// </summary>
-        LockedInactive = 7
+        LockedInactive = 7,
+
+        // The states of Slot185's progress panel (values are guesses, distinct from the others).
+        None = 8,
+        Active1 = 9,
+        Active2 = 10,
+        Active3 = 11,
+        Active4 = 12,
+        InitialSwitchOff = 13,
+        PuzzleFinished = 14
     }
 }
