@@ -88,6 +88,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(371)]
         [InlineData(403)]
         [InlineData(73)]
+        [InlineData(204)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
