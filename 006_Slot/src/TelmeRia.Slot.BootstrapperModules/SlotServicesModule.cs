@@ -171,6 +171,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot286Builder(b))).Keyed<IComponentsBuilderFactory>(286);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot393.Slot393MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(393);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot150Builder(b))).Keyed<IComponentsBuilderFactory>(150);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot226Builder(b))).Keyed<IComponentsBuilderFactory>(226);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot125Builder(b))).Keyed<IComponentsBuilderFactory>(125);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot139Builder(b))).Keyed<IComponentsBuilderFactory>(139);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot202Builder(b))).Keyed<IComponentsBuilderFactory>(202);
         }
     }
 }

@@ -77,6 +77,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(167)]
         [InlineData(83)]
         [InlineData(411)]
+        [InlineData(150)]
+        [InlineData(226)]
+        [InlineData(125)]
+        [InlineData(139)]
+        [InlineData(202)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
