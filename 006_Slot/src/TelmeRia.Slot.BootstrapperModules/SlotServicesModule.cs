@@ -180,6 +180,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot403.Slot403MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(403);
             builder.Register(c => new SlotBuilderFactory(b => new Slot73Builder(b))).Keyed<IComponentsBuilderFactory>(73);
             builder.Register(c => new SlotBuilderFactory(b => new Slot204Builder(b))).Keyed<IComponentsBuilderFactory>(204);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot150Builder(b))).Keyed<IComponentsBuilderFactory>(150);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot226Builder(b))).Keyed<IComponentsBuilderFactory>(226);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot125Builder(b))).Keyed<IComponentsBuilderFactory>(125);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot139Builder(b))).Keyed<IComponentsBuilderFactory>(139);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot202Builder(b))).Keyed<IComponentsBuilderFactory>(202);
         }
     }
 }

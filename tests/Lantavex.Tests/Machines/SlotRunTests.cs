@@ -89,6 +89,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(403)]
         [InlineData(73)]
         [InlineData(204)]
+        [InlineData(150)]
+        [InlineData(226)]
+        [InlineData(125)]
+        [InlineData(139)]
+        [InlineData(202)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
