@@ -27,6 +27,12 @@ namespace Slots.Common.Utils
             return source.Select(converter).ToList();
         }
 
+        /// <summary>The first item that matches, or the default when there is none or no source at all.</summary>
+        public static T SafeGetFirstOrDefault<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            return source == null ? default(T) : source.FirstOrDefault(predicate);
+        }
+
         /// <summary>The items in groups of the given size, in order (the last group may be smaller).</summary>
         public static IEnumerable<IEnumerable<T>> Batch<T>(this IEnumerable<T> source, int size)
         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Slot.Slot309.SlotComponents.Utils;
 using TelmeRia.Slot.Scene;
 using Monosyne;
 using Monosyne.Ext;
@@ -13,7 +12,6 @@ using Slots.Common.Utils;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using IntegerReel = Slots.Common.API.Model.Machine.IntegerReel;
 
 namespace TelmeRia.Slot.Slot.Slot309.Progress
 {

@@ -4,7 +4,6 @@ using TelmeRia.Shared.Slot.Progress;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress.Controller;
 using TelmeRia.Slot.Slot.Slot261.WalkingIcons;
-using TelmeRia.Slot.Slot.Slot309.SlotComponents.StickyIconsController;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.Helpers;
@@ -12,7 +11,6 @@ using Slots.Common.Utils;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using IntegerReel = Slots.Common.API.Model.Machine.IntegerReel;
 
 namespace TelmeRia.Slot.Slot.Slot309.Progress
 {

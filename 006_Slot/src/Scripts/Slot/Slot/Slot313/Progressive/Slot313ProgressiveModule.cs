@@ -5,6 +5,7 @@ using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Slot.Slot178.Animation;
 using TelmeRia.Slot.Slot.Slot237.Progress;
+using TelmeRia.Slot.Slot.Slot237.Progress.Accumulator;
 using TelmeRia.Slot.Slot.Slot237.Progress.Data;
 using TelmeRia.Slot.Slot.Slot237.Progress.Replace;
 using TelmeRia.Slot.Slot.Slot237.Progress.Substitute;
