@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Autofac;
+using Monosyne.Ext;
+using Monosyne.Scene.V3;
+using Slots.Common;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Popups.ExtraWin.Controllers;
+using TelmeRia.Slot.Factory.Components;
+using TelmeRia.Slot.SlotCommon;
+using Xunit;
+using Lantavex.Tests.Machines;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
+
+namespace Lantavex.Tests.Lobby
+{
+    // The extra win popups (ZALVETIA.Common.UI's Custom*WinPopup) of a Maas machine opened from the lobby: its
+    // "ExtraWin" worker hands the spin's extra win type to the extra win controller (CustomExtraWinModule), which opens
+    // the type's popup through the machine popup manager with the spin's win.
+    [Collection("Device")]
+    public class ExtraWinPopupTests
+    {
+        private static readonly TimeSpan SpinWait = TimeSpan.FromSeconds(5);
+
+        // Each extra win type's popup shows the win of the spin; its scene's end ("static", where its animation ends)
+        // closes it and the extra win is done.
+        [Theory]
+        [InlineData(ExtraWinType.BigWin)]
+        [InlineData(ExtraWinType.MegaWin)]
+        [InlineData(ExtraWinType.SZ_SUPERWIN)]
+        public void ExtraWinShowsItsPopupWithTheSpinsWin(ExtraWinType winType)
+        {
+            SlotFeatureTests.InOpenedSlot(411, (container, slot, _, stateMachine, server) =>
+            {
+                var events = container.Resolve<IEventAggregator>();
+                for (var spin = 0; spin < 200 && !(slot.ResponseWrapper.LastResponse?.WinAmount > 0); spin++)
+                {
+                    var previous = slot.ResponseWrapper.LastResponse;
+                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
+                        && stateMachine.ActiveStateIs("Idle"), SpinWait), "the spin did not end");
+                }
+
+                var win = slot.ResponseWrapper.LastResponse.WinAmount;
+                Assert.True(win > 0, "no win in 200 spins");
+                Assert.Null(PopupTests.Shown(container, "totalwin_text"));
+
+                var shown = SlotScope(slot).Resolve<IExtraWinController>().ProcessExtraWinAsync(winType, CancellationToken.None);
+
+                var text = (AbstractTextRendererNode)PopupTests.WaitForShown(container, "totalwin_text");
+                Assert.Equal(win.ToCommaSeparatedString(), text.Text);
+                ((ControlNode)text.Parent).StateMachine.SendEvent("static");
+                Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, SpinWait), "the popup stays");
+                Assert.Null(PopupTests.Shown(container, "totalwin_text"));
+            });
+        }
+
+        // The opened machine's own scope (its builder's bootstrapper), where its workers and controllers are registered.
+        private static SlotBootstrapper SlotScope(GraphicsSlotGame slot)
+        {
+            var builder = typeof(GraphicsSlotGame).GetField("_componentBuilder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
+            for (var type = builder.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(f => f.FieldType == typeof(SlotBootstrapper));
+                if (field != null)
+                    return (SlotBootstrapper)field.GetValue(builder);
+            }
+
+            throw new InvalidOperationException($"{builder.GetType()} has no slot bootstrapper");
+        }
+    }
+}
