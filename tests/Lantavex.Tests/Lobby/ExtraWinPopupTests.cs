@@ -32,26 +32,35 @@ namespace Lantavex.Tests.Lobby
         [InlineData(ExtraWinType.SZ_SUPERWIN)]
         public void ExtraWinShowsItsPopupWithTheSpinsWin(ExtraWinType winType)
         {
-            SlotFeatureTests.InOpenedSlot(411, (container, slot, _, stateMachine, server) =>
+            SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
             {
                 var events = container.Resolve<IEventAggregator>();
-                for (var spin = 0; spin < 200 && !(slot.ResponseWrapper.LastResponse?.WinAmount > 0); spin++)
+                bool Won() => stateMachine.ActiveStateIs("Idle") && slot.ResponseWrapper.LastResponse?.WinAmount > 0
+                    && slot.ResponseWrapper.LastResponse.FreeSpinsAmount == 0;
+                for (var spin = 0; spin < 300 && !Won(); spin++)
                 {
                     var previous = slot.ResponseWrapper.LastResponse;
                     events.SendMessageAsync<FooterEvents.SpinPressed>();
                     Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
-                        && stateMachine.ActiveStateIs("Idle"), SpinWait), "the spin did not end");
+                        && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SpinWait),
+                        $"the spin did not end: {stateMachine.GetActiveState()?.Id}");
                 }
 
+                Assert.True(Won(), "no win in 300 spins");
                 var win = slot.ResponseWrapper.LastResponse.WinAmount;
-                Assert.True(win > 0, "no win in 200 spins");
                 Assert.Null(PopupTests.Shown(container, "totalwin_text"));
+                // a free spins popup still shown that waits for its button (it holds the popup queue) is closed as a player does
+                for (var press = 0; press < 5 && PopupTests.Shown(container, "start_button") is Monosyne.Scene.V3.Widgets.ButtonNode start; press++)
+                {
+                    start.Click();
+                    RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
+                }
 
                 var shown = SlotScope(slot).Resolve<IExtraWinController>().ProcessExtraWinAsync(winType, CancellationToken.None);
 
                 var text = (AbstractTextRendererNode)PopupTests.WaitForShown(container, "totalwin_text");
                 Assert.Equal(win.ToCommaSeparatedString(), text.Text);
-                ((ControlNode)text.Parent).StateMachine.SendEvent("static");
+                text.Parent.StateMachine.SendEvent("static");
                 Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, SpinWait), "the popup stays");
                 Assert.Null(PopupTests.Shown(container, "totalwin_text"));
             });
