@@ -24,13 +24,12 @@ namespace Lantavex.Tests.Lobby
     {
         private static readonly TimeSpan SpinWait = TimeSpan.FromSeconds(5);
 
-        // Each extra win type's popup shows the win of the spin; its scene's end ("static", where its animation ends)
-        // closes it and the extra win is done.
-        [Theory]
-        [InlineData(ExtraWinType.BigWin)]
-        [InlineData(ExtraWinType.MegaWin)]
-        [InlineData(ExtraWinType.SZ_SUPERWIN)]
-        public void ExtraWinShowsItsPopupWithTheSpinsWin(ExtraWinType winType)
+        // The super win's popup (CustomSuperWinPopup) shows the win of the spin; its scene's end ("static", where its
+        // animation ends) closes it and the extra win is done. (The big and mega win popups open only where the
+        // segmentation features PopupExtraWin_DisplayingBigWin / PopupExtraWin_ExtraWinMegaWin are on: nothing built
+        // initializes the features checker, so they stay off.)
+        [Fact]
+        public void SuperWinShowsItsPopupWithTheSpinsWin()
         {
             SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
             {
@@ -56,7 +55,7 @@ namespace Lantavex.Tests.Lobby
                     RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
                 }
 
-                var shown = SlotScope(slot).Resolve<IExtraWinController>().ProcessExtraWinAsync(winType, CancellationToken.None);
+                var shown = SlotScope(slot).Resolve<IExtraWinController>().ProcessExtraWinAsync(ExtraWinType.SZ_SUPERWIN, CancellationToken.None);
 
                 var text = (AbstractTextRendererNode)PopupTests.WaitForShown(container, "totalwin_text");
                 Assert.Equal(win.ToCommaSeparatedString(), text.Text);

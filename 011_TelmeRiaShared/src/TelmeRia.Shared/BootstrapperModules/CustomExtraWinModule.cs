@@ -2,6 +2,10 @@ using Autofac;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.ExtraWin.Controllers;
 using TelmeRia.Shared.Popups.ExtraWin.Controllers.Show;
+using TelmeRia.Shared.Popups.ExtraWin.Controllers.Popup;
+using ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin.BigWin;
+using ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin.MegaWin;
+using ZALVETIA.Common.UI.UserInterface.Popups.ExtraWin.SuperWin;
 
 namespace TelmeRia.Shared.BootstrapperModules
 {
@@ -31,6 +35,11 @@ namespace TelmeRia.Shared.BootstrapperModules
                 .WithParameter(TypedParameter.From(ExtraWinType.SZ_SUPERWIN))
                 .As<IExtraWinPopupController>()
                 .InstancePerLifetimeScope();
+
+            // the controllers of the popups that those open through the machine popup manager
+            builder.RegisterType<ShowCustomExtraWinPopupController<CustomBigWinPopup>>();
+            builder.RegisterType<ShowCustomExtraWinPopupController<CustomMegaWinPopup>>();
+            builder.RegisterType<ShowCustomExtraWinPopupController<CustomSuperWinPopup>>();
         }
     }
 }
