@@ -70,6 +70,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Common,          RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.MultipleLabels,  RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Mini,            RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.CasinoUnitAmounts, RegisterCountingStructureInfra        },
+                { JackpotItemStructureType.ComplexItem,     RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -87,6 +89,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
                 { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
+                { JackpotDataSource.Local,                             RegisterPaytableIconsSourceInfra        },
             };
         }
 

@@ -25,6 +25,7 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoButtonCloseStructure},
+                {PopupClosingStructureType.Paytable, RegisterButtonCloseStructure},
             };
         }
 
