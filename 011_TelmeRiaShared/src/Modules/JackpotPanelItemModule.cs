@@ -71,6 +71,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.MultipleLabels,  RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Mini,            RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.SimpleWithPlayer, RegisterTextStructureInfra             },
+                { JackpotItemStructureType.CasinoUnitAmounts, RegisterCountingStructureInfra        },
+                { JackpotItemStructureType.ComplexItem,     RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -88,6 +90,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
                 { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
+                { JackpotDataSource.Local,                             RegisterPaytableIconsSourceInfra        },
             };
         }
 
