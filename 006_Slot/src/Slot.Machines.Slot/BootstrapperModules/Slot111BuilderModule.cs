@@ -3,6 +3,7 @@ using Autofac;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.ReelNetAPI.Module;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.Actions.ExpandableWilds;
 using TelmeRia.Slot.Actions.Lines.Animations;

@@ -106,6 +106,12 @@ namespace TelmeRia.Core.BaseGame
         /// <summary>The free spins the player has (set when a feature outside the reels gives some).</summary>
         public int FreeSpinsCount { get; private set; }
 
+        /// <summary>The most re-spins in a row that the game plays (the older reel games set it).</summary>
+        protected int _maxReSpinsQuantity;
+
+        /// <summary>The response of the spin before the current one, where the game keeps it.</summary>
+        protected SpinResponse previousResponse;
+
         public override void StartGame(GameEnvironment environment, StartGameResponse startGameResp)
         {
             CreateGame(environment);
@@ -153,6 +159,15 @@ namespace TelmeRia.Core.BaseGame
         }
 
         private void RaiseSlotStop() => OnSlotStop?.Invoke();
+
+        /// <summary>One spin of the auto spins.</summary>
+        protected virtual void DoAutoSpin() => DoSpin();
+
+        /// <summary>Whether the response starts the scatter game.</summary>
+        protected virtual bool IsScatterGame(SpinResponse response) => response.IsScatter;
+
+        /// <summary>The game starts in the scatter (mini) game of the given id.</summary>
+        protected virtual void ScatterOnStartGame(int miniGameId) => OnScatterInResponse?.Invoke();
 
         public virtual void SetCountFreeSpins(int count)
         {
