@@ -51,6 +51,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.SilentAnim,         FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.ByWin,              RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Incremental,        RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.DEFERRED,           RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.IMMEDIATELY,        RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.ServerOnly,         RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -70,6 +73,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Common,          RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.MultipleLabels,  RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Mini,            RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.LINE_CONTAINERS_WITHOUT_CURRENCY, RegisterCountingStructureInfra },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -87,6 +91,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
                 { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
+                { JackpotDataSource.REGULAR,                           RegisterCustomSourceInfra               },
+                { JackpotDataSource.Fs,                                RegisterFeatureMessageSourceInfra       },
             };
         }
 

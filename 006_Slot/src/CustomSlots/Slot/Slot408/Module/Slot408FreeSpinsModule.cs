@@ -1,14 +1,9 @@
 using Autofac;
-using TelmeRia.Shared.New.Popups.FreeSpins;
-using TelmeRia.Shared.New.Popups.FreeSpins.Models;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Popups.FreeSpins.Common.ViewFreeSpinPopups;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Slot.Slot384.Components;
-using TelmeRia.Slot.Slot.Slot384.Provider;
-using TelmeRia.Slot.Slot.Slot384.ViewModel;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene.V3;
 

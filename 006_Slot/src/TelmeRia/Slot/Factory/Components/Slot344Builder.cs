@@ -6,6 +6,7 @@ using TelmeRia.Slot.Slot.Slot307.Jackpot;
 using TelmeRia.Slot.Slot.Slot307.StartSlot;
 using TelmeRia.Slot.Slot.Slot307.FreeSpins;
 using TelmeRia.Slot.Slot.Slot344.Module;
+using TelmeRia.Slot.Slot.Slot344.FeatureBet;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.OutOfcoins;

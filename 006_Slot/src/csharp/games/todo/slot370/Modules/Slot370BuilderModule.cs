@@ -30,11 +30,7 @@ using TelmeRia.Slot.Slot.Slot370.Providers;
 using TelmeRia.Slot.Slot.Slot370.Wheel;
 using TelmeRia.Slot.Slot.Slot370.Wheel.Wilds;
 using TelmeRia.Slot.Slot.Slot370.Workers;
-using TelmeRia.Slot.Slot.Slot370.Slot370Jackpot;
-using TelmeRia.Slot.Slot.Slot370.Slot370ExtraWin;
 using Slots;
-using TelmeRia.Slot.Slot.Slot370.Slot370StateMachine;
-using TelmeRia.Slot.Slot.Slot370.Slot370FreeSpins;
 using TelmeRia.Slot.SlotCommon;
 using System.Collections.Generic;
 using System.Linq;
@@ -502,10 +498,10 @@ namespace TelmeRia.Slot.Slot.Slot370.Modules
                 .InstancePerLifetimeScope();
             
             builder.Register(c => new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(
-                    hasDelays: false,
-                    unstableIndex: 0,
-                    unstableSequence: new[] {0, 1, 1, 1, 0},
-                    stableIndexes: new [] { c.Resolve<Slot370IconsConfig>().ScatterIcons.First()}))
+                    false,
+                    0,
+                    new[] {0, 1, 1, 1, 0},
+                    new [] { c.Resolve<Slot370IconsConfig>().ScatterIcons.First()}))
                 .As<ILandingAnimator>()
                 .As<BaseLandingAnimationComponent>()
                 .InstancePerLifetimeScope();

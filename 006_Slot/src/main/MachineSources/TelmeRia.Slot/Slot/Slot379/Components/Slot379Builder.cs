@@ -27,6 +27,7 @@ using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot379.Module;
 using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
+using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -1,6 +1,5 @@
 using Autofac;
 using TelmeRia.Shared.Slot.FastSpin.Module;
-using static TelmeRia.Slot.Actions.ActionConstants;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Slot.Slot370.ActionProviders;
@@ -20,7 +19,6 @@ using TelmeRia.Shared.Slot.FastSpin.Provider;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Slot.Slot370.Features.Precog.Configs;
 using Monosyne.Ext.Actions;
 using Slots.Common.FastSpin.Configuration;
 

@@ -24,7 +24,11 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
             {
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoCloseWithButtonStructure}
+                {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoCloseWithButtonStructure},
+                {PopupClosingStructureType.OnAnimation, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.InstantClose, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.DefaultWithNextPopup, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure}
             };
         }
 
