@@ -51,6 +51,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.SilentAnim,         FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.ByWin,              RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Incremental,        RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.DEFERRED,           RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.IMMEDIATELY,        RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.ServerOnly,         RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -73,6 +76,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.SimpleWithPlayer, RegisterTextStructureInfra             },
                 { JackpotItemStructureType.CasinoUnitAmounts, RegisterCountingStructureInfra        },
                 { JackpotItemStructureType.ComplexItem,     RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.LINE_CONTAINERS_WITHOUT_CURRENCY, RegisterCountingStructureInfra },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -91,6 +95,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
                 { JackpotDataSource.Local,                             RegisterPaytableIconsSourceInfra        },
+                { JackpotDataSource.REGULAR,                           RegisterCustomSourceInfra               },
+                { JackpotDataSource.Fs,                                RegisterFeatureMessageSourceInfra       },
             };
         }
 
