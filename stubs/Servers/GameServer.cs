@@ -62,7 +62,8 @@ namespace Servers
         // whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it,
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
-        // and whether its spin results carry a book (BOOK: 179's monster book).
+        // and whether its spin results carry a book (BOOK: 179's monster book), and whether they carry the broken tiles
+        // (brokenTiles: 171's breaking tiles; the stand-in breaks none).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -74,6 +75,7 @@ namespace Servers
             public bool ScatIconsList { get; set; }
             public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
             public bool Book { get; set; }
+            public bool BrokenTiles { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -260,6 +262,7 @@ namespace Servers
             MachineFreeSpins(lastSpinResult, player, 0);
             AddGameZones(lastSpinResult, machine);
             AddBook(lastSpinResult, machine);
+            AddBrokenTiles(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -387,6 +390,7 @@ namespace Servers
 
             AddGameZones(spinResult, machine);
             AddBook(spinResult, machine);
+            AddBrokenTiles(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -439,6 +443,15 @@ namespace Servers
             if (machine.ActiveGameZones != null)
             {
                 spinResult["activeGameZones"] = new JArray(machine.ActiveGameZones);
+            }
+        }
+
+        // The tiles a spin broke, of a machine of breaking tiles: none.
+        private static void AddBrokenTiles(JObject spinResult, Machine machine)
+        {
+            if (machine.BrokenTiles)
+            {
+                spinResult["brokenTilesPosition"] = new JArray();
             }
         }
 

@@ -176,6 +176,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot125Builder(b))).Keyed<IComponentsBuilderFactory>(125);
             builder.Register(c => new SlotBuilderFactory(b => new Slot139Builder(b))).Keyed<IComponentsBuilderFactory>(139);
             builder.Register(c => new SlotBuilderFactory(b => new Slot202Builder(b))).Keyed<IComponentsBuilderFactory>(202);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot171Builder(b))).Keyed<IComponentsBuilderFactory>(171);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot186Builder(b))).Keyed<IComponentsBuilderFactory>(186);
         }
     }
 }

@@ -82,6 +82,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(125)]
         [InlineData(139)]
         [InlineData(202)]
+        [InlineData(171)]
+        [InlineData(186)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

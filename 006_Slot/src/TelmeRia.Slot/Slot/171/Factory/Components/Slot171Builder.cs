@@ -13,6 +13,9 @@ using TelmeRia.Slot.Slot.Slot171.BreakingTiles;
 
 namespace TelmeRia.Slot.Factory.Components
 {
+    using Slot = TelmeRia.Slot;
+    using LandingAnimator = TelmeRia.Slot.Components.LandingAnimator;
+
     public class Slot171Builder<TModule> : DynamicGameStateMachineIocBuilder<TModule> where TModule : DynamicGameStateMachineBuilderModule, new()
     {
         public Slot171Builder(SlotBootstrapper bootstrapper) : base(bootstrapper) { }
