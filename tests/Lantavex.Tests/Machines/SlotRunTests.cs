@@ -95,6 +95,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(139)]
         [InlineData(202)]
         [InlineData(265)]
+        [InlineData(171)]
+        [InlineData(186)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
