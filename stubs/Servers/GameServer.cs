@@ -139,7 +139,7 @@ namespace Servers
                 switch (method)
                 {
                     case "startGame":
-                        answer = StartGame(player);
+                        answer = StartGame(player, segments.Length >= 2 ? segments[segments.Length - 2] : "");
                         var progressions = segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]).Progressions : new string[0];
                         if (segments.Length >= 2 && MachineOf(segments[segments.Length - 2]).ScatIconsList)
                         {
@@ -202,14 +202,15 @@ namespace Servers
             return answer;
         }
 
-        private static JObject StartGame(Player player)
+        // The start's reels are drawn from the machine (the same each run, as the spins' are).
+        private static JObject StartGame(Player player, string slotId)
         {
             return new JObject
             {
                 // the balance under both names the machines' start answers read (UserBalance, and 336's and 409's UserStatus)
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["UserStatus"] = new JObject { ["BalanceInCoins"] = player.Balance },
-                ["GameField"] = new JObject { ["Reels"] = Reels(Draw(Guid.NewGuid().ToString())) },
+                ["GameField"] = new JObject { ["Reels"] = Reels(Draw($"{slotId}/start")) },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bets"] = Bets(player),
                 ["FreeSpins"] = FreeSpins(player),

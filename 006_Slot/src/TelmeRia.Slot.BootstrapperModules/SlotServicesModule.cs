@@ -173,6 +173,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot393.Slot393MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(393);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot371.Slot371MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(371);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot403.Slot403MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(403);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot363Builder(b))).Keyed<IComponentsBuilderFactory>(363);
         }
     }
 }

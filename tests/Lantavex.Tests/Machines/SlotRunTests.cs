@@ -82,6 +82,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(336)]
         [InlineData(371)]
         [InlineData(403)]
+        [InlineData(361)]
+        [InlineData(388)]
+        [InlineData(399)]
+        [InlineData(363)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -116,6 +116,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Fast:
                 case BuildType.ForceNoWin:
                 case BuildType.Enqueue:
+                case BuildType.QuickStop:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
