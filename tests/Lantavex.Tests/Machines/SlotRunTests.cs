@@ -97,6 +97,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(265)]
         [InlineData(171)]
         [InlineData(186)]
+        [InlineData(361)]
+        [InlineData(388)]
+        [InlineData(399)]
+        [InlineData(363)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
