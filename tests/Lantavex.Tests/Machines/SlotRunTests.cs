@@ -77,6 +77,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(167)]
         [InlineData(83)]
         [InlineData(411)]
+        [InlineData(305)]
+        [InlineData(360)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

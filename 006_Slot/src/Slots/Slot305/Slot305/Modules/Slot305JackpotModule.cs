@@ -11,6 +11,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using System.Collections.Generic;
 using TelmeRia.Slot.Slot.Slot305.Config;
@@ -79,6 +80,12 @@ namespace TelmeRia.Slot.Slot.Slot305.Modules
                     }
                 }
             }).As<IJackpotPanelNodesCommonStructureConfig>().InstancePerLifetimeScope();
+
+            builder.Register(c => new SocialJackpotIntegrationStructureConfig
+            {
+                RootNodeId = "social_jp",
+                PlayerNameTextNodeId = "player_name_txt"
+            }).As<ISocialJackpotIntegrationStructureConfig>().InstancePerLifetimeScope();
             
             // tooltip
             builder.RegisterType<Slot305JackpotTooltipComponent>()
