@@ -101,6 +101,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(388)]
         [InlineData(399)]
         [InlineData(363)]
+        [InlineData(305)]
+        [InlineData(360)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
