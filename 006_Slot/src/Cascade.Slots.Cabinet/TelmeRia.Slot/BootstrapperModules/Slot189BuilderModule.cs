@@ -18,6 +18,9 @@ using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot155;
 using TelmeRia.Slot.Slot.Slot180;
 using TelmeRia.Slot.Slot.Slot189;
+using TelmeRia.Slot.Slot.Slot189.Progressive;
+using TelmeRia.Slot.Slot.Slot189.ScatterGame;
+using TelmeRia.Slot.SlotCommon.Slot189;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 

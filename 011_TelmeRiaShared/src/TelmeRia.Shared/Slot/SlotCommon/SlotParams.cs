@@ -125,4 +125,6 @@ public enum FooterType
     ArrowWithCloseButton,
     Slot360,
     WithoutDropZones,
+    Respin,
+    FreeSpins,
 }
