@@ -187,6 +187,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot125Builder(b))).Keyed<IComponentsBuilderFactory>(125);
             builder.Register(c => new SlotBuilderFactory(b => new Slot139Builder(b))).Keyed<IComponentsBuilderFactory>(139);
             builder.Register(c => new SlotBuilderFactory(b => new Slot202Builder(b))).Keyed<IComponentsBuilderFactory>(202);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot189Builder(b))).Keyed<IComponentsBuilderFactory>(189);
         }
     }
 }

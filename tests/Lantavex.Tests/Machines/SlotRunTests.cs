@@ -94,6 +94,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(125)]
         [InlineData(139)]
         [InlineData(202)]
+        [InlineData(189)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
