@@ -188,6 +188,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot139Builder(b))).Keyed<IComponentsBuilderFactory>(139);
             builder.Register(c => new SlotBuilderFactory(b => new Slot202Builder(b))).Keyed<IComponentsBuilderFactory>(202);
             builder.Register(c => new SlotBuilderFactory(b => new Slot189Builder(b))).Keyed<IComponentsBuilderFactory>(189);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot220Builder(b))).Keyed<IComponentsBuilderFactory>(220);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot233Builder(b))).Keyed<IComponentsBuilderFactory>(233);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot246Builder(b))).Keyed<IComponentsBuilderFactory>(246);
         }
     }
 }

@@ -95,6 +95,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(139)]
         [InlineData(202)]
         [InlineData(189)]
+        [InlineData(220)]
+        [InlineData(233)]
+        [InlineData(246)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
