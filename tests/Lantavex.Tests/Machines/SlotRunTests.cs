@@ -103,6 +103,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(363)]
         [InlineData(305)]
         [InlineData(360)]
+        [InlineData(189)]
+        [InlineData(220)]
+        [InlineData(233)]
+        [InlineData(246)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
