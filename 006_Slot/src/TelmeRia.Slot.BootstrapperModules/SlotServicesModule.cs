@@ -171,6 +171,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot286Builder(b))).Keyed<IComponentsBuilderFactory>(286);
             builder.RegisterType<Slot290BuilderFactory>().Keyed<IComponentsBuilderFactory>(290);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot393.Slot393MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(393);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot344Builder(b))).Keyed<IComponentsBuilderFactory>(344);
         }
     }
 }

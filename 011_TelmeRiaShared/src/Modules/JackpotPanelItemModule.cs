@@ -51,9 +51,12 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.SilentAnim,         FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.ByWin,              RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Incremental,        RegularUpdateBehaviorInfra              },
-                { JackpotUpdateBehavior.DEFERRED,           RegularUpdateBehaviorInfra              },
-                { JackpotUpdateBehavior.IMMEDIATELY,        RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.DEFERRED,           FakeCountingUpdateBehaviorInfra         },
+                { JackpotUpdateBehavior.IMMEDIATELY,        FakeCountingUpdateBehaviorInfra         },
                 { JackpotUpdateBehavior.ServerOnly,         RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Base,               RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Instant,            RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.ON_EACH_FRAME,      RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -74,6 +77,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.MultipleLabels,  RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Mini,            RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LINE_CONTAINERS_WITHOUT_CURRENCY, RegisterCountingStructureInfra },
+                { JackpotItemStructureType.DEFAULT,         RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Split,           RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -93,6 +98,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
                 { JackpotDataSource.REGULAR,                           RegisterCustomSourceInfra               },
                 { JackpotDataSource.Fs,                                RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.DATA,                              RegisterCustomSourceInfra               },
+                { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
             };
         }
 

@@ -77,6 +77,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(167)]
         [InlineData(83)]
         [InlineData(411)]
+        [InlineData(344)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

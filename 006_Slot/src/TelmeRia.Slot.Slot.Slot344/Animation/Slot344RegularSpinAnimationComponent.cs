@@ -1,16 +1,11 @@
-using System.Collections.Generic;
-using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Slot.Slot221;
+using TelmeRia.Slot.Actions.Lines.Animations;
 
 namespace TelmeRia.Slot.Slot.Slot344.Animation
 {
     /// <summary>
-    /// Slot 344's regular spin: the reels stop with the landing animations of its landing icons (slot 221's).
+    /// Slot 344's regular spin: the reels start and stop as slot 307's (no anticipators: the builder removes them).
     /// </summary>
-    internal class Slot344RegularSpinAnimationComponent : Slot221RegularAnimationComponent
+    internal class Slot344RegularSpinAnimationComponent : RegularSpinAnimationComponent
     {
-        public Slot344RegularSpinAnimationComponent(IList<ILandingAnimator> landingAnimators) : base(landingAnimators)
-        {
-        }
     }
 }

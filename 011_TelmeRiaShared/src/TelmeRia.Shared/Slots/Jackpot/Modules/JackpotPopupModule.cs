@@ -25,6 +25,8 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoButtonCloseStructure},
+                {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.AREA, RegisterButtonCloseStructure},
             };
         }
 

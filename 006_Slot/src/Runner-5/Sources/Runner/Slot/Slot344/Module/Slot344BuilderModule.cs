@@ -90,6 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot344.Module
 
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<PaytableModule>();
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
 
             builder.RegisterModule<Slot344JackpotModule>();
             builder.RegisterModule<FreeSpinPopupsCommonModule>();
