@@ -197,6 +197,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot220Builder(b))).Keyed<IComponentsBuilderFactory>(220);
             builder.Register(c => new SlotBuilderFactory(b => new Slot233Builder(b))).Keyed<IComponentsBuilderFactory>(233);
             builder.Register(c => new SlotBuilderFactory(b => new Slot246Builder(b))).Keyed<IComponentsBuilderFactory>(246);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot344Builder(b))).Keyed<IComponentsBuilderFactory>(344);
         }
     }
 }

@@ -107,6 +107,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(220)]
         [InlineData(233)]
         [InlineData(246)]
+        [InlineData(344)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -26,6 +26,8 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoButtonCloseStructure},
                 {PopupClosingStructureType.Paytable, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.AREA, RegisterButtonCloseStructure},
             };
         }
 
