@@ -140,7 +140,7 @@ namespace Lantavex.Tests.Start
             // The server's catalog: the games with their sub-games (machines of 006); the lobby's are the first game's.
             Assert.Equal(2, gamesInfo.RawResponse.games.Count);
             Assert.All(gamesInfo.RawResponse.games, game => Assert.NotEmpty(game.subGames));
-            Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388, 349, 355, 361, 367, 414, 14, 29, 377, 401, 411, 409, 348, 369, 394, 399, 215, 119, 221, 244, 217, 254, 109, 116, 393, 306, 292, 307, 286, 231, 257, 137, 149, 118, 167, 83 }, gamesInfo.SubGames.Select(g => g.gameSubTypeId));
+            Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388, 349, 355, 361, 367, 414, 14, 29, 377, 401, 411, 409, 348, 369, 394, 399, 215, 119, 221, 244, 217, 254, 109, 116, 393, 306, 292, 307, 286, 231, 257, 137, 149, 118, 167, 83, 275, 341, 364, 373, 374, 371, 403, 73, 204, 150, 226, 125, 139, 202, 265, 171, 186, 363, 305, 360, 189, 220, 233, 246, 344 }, gamesInfo.SubGames.Select(g => g.gameSubTypeId));
             Assert.Equal("game290", gamesInfo.SubGames[1].ResourceName);
         }
 
@@ -158,7 +158,7 @@ namespace Lantavex.Tests.Start
                 Assert.NotNull(lobbyStage.Screen);
                 Assert.True(container.Resolve<IComponentManager>().Contains(lobbyStage.LobbyScreen));
 
-                Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388, 349, 355, 361, 367, 414, 14, 29, 377, 401, 411, 409, 348, 369, 394, 399, 215, 119, 221, 244, 217, 254, 109, 116, 393, 306, 292, 307, 286, 231, 257, 137, 149, 118, 167, 83 }, lobbyStage.LobbyScreen.ShownGames);
+                Assert.Equal(new[] { 276, 290, 336, 366, 59, 4, 22, 57, 66, 77, 78, 84, 38, 61, 82, 251, 55, 49, 42, 121, 136, 99, 211, 74, 253, 274, 223, 238, 3, 79, 105, 114, 124, 255, 388, 349, 355, 361, 367, 414, 14, 29, 377, 401, 411, 409, 348, 369, 394, 399, 215, 119, 221, 244, 217, 254, 109, 116, 393, 306, 292, 307, 286, 231, 257, 137, 149, 118, 167, 83, 275, 341, 364, 373, 374, 371, 403, 73, 204, 150, 226, 125, 139, 202, 265, 171, 186, 363, 305, 360, 189, 220, 233, 246, 344 }, lobbyStage.LobbyScreen.ShownGames);
                 Assert.Equal(RoomName.Lobby, lobbyStage.LobbyScreen.CurrentRoom);
             });
 
