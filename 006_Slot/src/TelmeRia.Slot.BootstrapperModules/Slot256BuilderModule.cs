@@ -6,6 +6,8 @@ using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.OutOfcoins;
 using TelmeRia.Shared.Popups.Paytable;
+using TelmeRia.Shared.Slot.Anticipation;
+using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
@@ -15,7 +17,9 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Slot.Slot256;
+using TelmeRia.Slot.Slot.Slot256.Anticipation;
 using TelmeRia.Slot.Slot.Slot256.CashIcon;
 using TelmeRia.Slot.Slot.Slot256.Conditions;
 using TelmeRia.Slot.Slot.Slot256.Config;
@@ -79,6 +83,39 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<AlternativeFreeSpinsBgSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<OutOfCoinsComponent>().InstancePerLifetimeScope();
             builder.RegisterModule<PaytableModule>();
+            RegisterAnticipation(builder);
+        }
+
+        // The anticipation (as the sibling modules register it): the feature bet gates it, a wild on the reels
+        // must be found first, then the config's anticipation icons; scatter and cash icons pick the reel's effects.
+        private static void RegisterAnticipation(ContainerBuilder builder)
+        {
+            builder.RegisterModule<AnticipationModule>();
+            builder.Register(c =>
+                {
+                    var config = c.Resolve<Slot256Config>();
+                    return new Slot256AnticipationCalculator(
+                        new ContinuousCalculator(config.AnticipationCalculatorConfig),
+                        new ContinuousCalculator(config.AnticipationCalculatorConfig),
+                        config.WildIconsSubstituteMap.Keys.ToList());
+                })
+                .As<IAnticipatorCalculator>()
+                .InstancePerLifetimeScope();
+            builder.Register(c => new Slot256AnticipationController(
+                    c.Resolve<Slot256Config>().AnticipationIconIds,
+                    c.Resolve<IAnticipatorCalculator>(),
+                    c.Resolve<IAnticipationProvider>(),
+                    c.Resolve<Slot256BetManager>()))
+                .As<IAnticipationController>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<Slot256ReelAnticipatorFactory>()
+                .WithParameter(ResolvedParameter.ForKeyed<IReelSoundModel>("RegularSounds"))
+                .WithParameter((p, c) => p.Name == "scatterIconIds",
+                    (p, c) => c.Resolve<IGraphicsSlotParams>().ScatterIcons.Select(i => i.IconIndex).ToList())
+                .WithParameter((p, c) => p.Name == "cashIconIds", (p, c) => c.Resolve<Slot256Config>().CashIconIds)
+                .WithParameter((p, c) => p.Name == "config", (p, c) => c.Resolve<Slot256Config>().AnticipationConfig)
+                .As<TelmeRia.Shared.Slot.Anticipation.ReelAnticipator.IReelAnticipatorFactory>()
+                .InstancePerLifetimeScope();
         }
     }
 }
