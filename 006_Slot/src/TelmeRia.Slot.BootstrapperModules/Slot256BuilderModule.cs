@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot256CashIconController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot256CashIconComponent>().InstancePerLifetimeScope();
 
-            builder.RegisterType<Slot256BetManager>().AsSelf().As<TelmeRia.Slot.Components.FeatureBet.FeatureBetFeatureManager>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot256BetManager>().AsSelf().As<TelmeRia.Slot.Components.FeatureBet.FeatureBetFeatureManager>().As<TelmeRia.Shared.Managers.GameFeatureManager>().InstancePerLifetimeScope();
             builder.RegisterType<Slot256FeatureBetController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot256FeatureBetComponent>().InstancePerLifetimeScope();
 
@@ -72,6 +72,11 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<CustomBackgroundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new BaseSingleLandingAnimationComponent<BaseLandingAnimator>(
+                    false,
+                    c.Resolve<ILandingIconsConfig>().LandingIcons.SelectMany(kvp => kvp.Value).Distinct().ToArray()))
+                .As<ILandingAnimator>()
+                .InstancePerLifetimeScope();
             builder.Register(c => new LandedIconComponent(
                     c.Resolve<ILandingIconsConfig>().LandingIcons.SelectMany(kvp => kvp.Value).Distinct().ToList(),
                     "anim",

@@ -108,6 +108,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(233)]
         [InlineData(246)]
         [InlineData(344)]
+        [InlineData(337)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
