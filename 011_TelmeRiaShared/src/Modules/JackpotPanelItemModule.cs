@@ -82,6 +82,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.LINE_CONTAINERS_WITHOUT_CURRENCY, RegisterCountingStructureInfra },
                 { JackpotItemStructureType.DEFAULT,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Split,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.LARGE,           RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {

@@ -127,6 +127,7 @@ namespace TelmeRia.Slot.Slot.Slot379.Module
             builder.RegisterType<Slot277StartSlotPopupValidator>().As<IStartSlotPopupValidator>().InstancePerLifetimeScope();
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot379.Module.Slot379MaasModule>();
 
             builder.RegisterModule<PaytableModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()

@@ -95,6 +95,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Modules
                .WithParameter(TypedParameter.From("btn_info"));
             
            builder.RegisterModule<MaasCommonSlotBuilderModule>();
+           builder.RegisterModule<TelmeRia.Slot.Slot.Slot370.Modules.Slot370MaasModule>();
            
            builder.RegisterModule<PaytableModule>();
            

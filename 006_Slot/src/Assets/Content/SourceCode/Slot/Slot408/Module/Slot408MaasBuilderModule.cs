@@ -83,6 +83,7 @@ namespace TelmeRia.Slot.Slot.Slot408.Module
 			builder.Register(c => new InfoTooltipComponent(c.Resolve<ITouchAreaProvider>(), "btn_jackpot")).InstancePerLifetimeScope();
 			builder.RegisterModule(new DynamicCloseStartSlotPopupModule(StartSlotClosingStructureType.Slot267));
 			builder.RegisterModule<MaasCommonSlotBuilderModule>();
+			builder.RegisterModule<TelmeRia.Slot.Slot.Slot408.Module.Slot408MaasModule>();
 			builder.RegisterModule<PaytableModule>();
 			builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()
 				.As<PaytablePopupController>()
