@@ -146,6 +146,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<BrowserInfoAwarener>().As<IBrowserInfoAwarener>().SingleInstance();
             builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
+            builder.RegisterType<TelmeRia.Shared.Maas.EventStream.MaasMessagingEventStream>().As<TelmeRia.Shared.Maas.EventStream.IMaasMessagingEventStream>().SingleInstance();
             builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
             builder.RegisterType<DynamicConfigController>().As<IDynamicConfigController>().SingleInstance();
             builder.RegisterType<GameLoadingEventStream>().As<IGameLoadingEventStream>().SingleInstance();
@@ -201,6 +202,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<FeaturesChecker>().As<IFeaturesChecker>().SingleInstance();
 
             builder.RegisterModule<TelmeRia.Slot.BootstrapperModules.SlotServicesModule>();
+            builder.RegisterModule<TelmeRia.Shared.Services.SlotServicesModule>();
         }
 
         /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>
