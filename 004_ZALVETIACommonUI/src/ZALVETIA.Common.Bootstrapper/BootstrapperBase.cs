@@ -196,6 +196,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<RequestConveyorWithAnalytics>().As<IRequestConveyorWithAnalytics>().SingleInstance();
             builder.RegisterType<RequestConveyorWithSessionCheck>().As<IRequestConveyorWithSessionCheck>().SingleInstance();
             builder.RegisterType<UserInfoApi>().As<IUserInfoApi>().SingleInstance();
+            builder.RegisterType<UserScoreApi>().As<IUserScoreApi>().SingleInstance();
             builder.RegisterType<LobbyServiceApi>().As<ILobbyServiceApi>().SingleInstance();
             builder.RegisterType<LobbyService>().As<ILobbyService>().SingleInstance();
             builder.RegisterType<FeaturesCheckerApi>().As<IFeaturesCheckerApi>().SingleInstance();
