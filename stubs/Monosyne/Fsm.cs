@@ -137,13 +137,23 @@ namespace Monosyne.Input
 
     public abstract class AbstractTouchTranslator
     {
-        public TouchPanel TouchPanel { get; } = new TouchPanel();
+        protected AbstractTouchTranslator() : this(new TouchPanel()) { }
+        protected AbstractTouchTranslator(TouchPanel touchPanel) { TouchPanel = touchPanel; }
+        /// <summary>The touches the game gets, as the screen's touch panel gives them.</summary>
+        public TouchPanel TouchPanel { get; }
         public event Action<Touch> TouchDown;
         public event Action<Touch> TouchUp;
         public event Action<Touch> TouchMove;
         public virtual void OnTouchDown(Touch t) => TouchDown?.Invoke(t);
         public virtual void OnTouchUp(Touch t) => TouchUp?.Invoke(t);
         public virtual void OnTouchMove(Touch t) => TouchMove?.Invoke(t);
+    }
+
+    /// <summary>The platform's translator: hands on the touches of the platform's touch panel (the stand-in's screen is
+    /// the game's design size, so a touch's location needs no translating).</summary>
+    public class TouchTranslator : AbstractTouchTranslator
+    {
+        public TouchTranslator(Monosyne.Platform.IPlatform platform) : base(platform.TouchPanel) { }
     }
 }
 

@@ -64,7 +64,8 @@ namespace Servers
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
         // whether its spin results carry a book (BOOK: 179's monster book) and the broken tiles (brokenTiles: 171's
         // breaking tiles; the stand-in breaks none), and the further parts of its Maas start answer that its start reads
-        // without a check (start: 336's re-spin state, 409's milestones configuration).
+        // without a check (start: 336's re-spin state, 409's milestones configuration, 379's watermarks), and whether its
+        // spin answers' bet is an object holding the value (betObject: 379's Bet.Value) rather than the value itself.
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -78,6 +79,7 @@ namespace Servers
             public bool Book { get; set; }
             public JObject Start { get; set; }
             public bool BrokenTiles { get; set; }
+            public bool BetObject { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -633,6 +635,11 @@ namespace Servers
             {
                 // the spins this spin won (FreeSpinWon.Amount), sent only on the winning spin
                 answer["FreeSpinWon"] = new JObject { ["Amount"] = freeSpinsWon };
+            }
+
+            if (MachineOf(slotId).BetObject)
+            {
+                answer["Bet"] = new JObject { ["Value"] = bet };
             }
 
             return answer;

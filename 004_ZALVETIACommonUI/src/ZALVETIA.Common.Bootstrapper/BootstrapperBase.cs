@@ -98,6 +98,7 @@ namespace ZALVETIA.Common.Bootstrapper
         {
             builder.RegisterInstance(game).As<BrivaRixGame>().As<SlotsGame>().As<Game>().ExternallyOwned();
             builder.RegisterInstance(game.Platform).As<IPlatform>().ExternallyOwned();
+            builder.RegisterType<Monosyne.Input.TouchTranslator>().As<Monosyne.Input.AbstractTouchTranslator>().SingleInstance();
             builder.RegisterInstance(game.FramePulse).As<IFramePulse>().ExternallyOwned();
             builder.RegisterInstance(game.ComponentManager).As<IComponentManager>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper).As<EarlyBootstrapper>().ExternallyOwned();
