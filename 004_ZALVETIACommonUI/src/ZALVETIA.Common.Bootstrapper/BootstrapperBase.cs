@@ -98,6 +98,7 @@ namespace ZALVETIA.Common.Bootstrapper
         {
             builder.RegisterInstance(game).As<BrivaRixGame>().As<SlotsGame>().As<Game>().ExternallyOwned();
             builder.RegisterInstance(game.Platform).As<IPlatform>().ExternallyOwned();
+            builder.RegisterType<Monosyne.Input.TouchTranslator>().As<Monosyne.Input.AbstractTouchTranslator>().SingleInstance();
             builder.RegisterInstance(game.FramePulse).As<IFramePulse>().ExternallyOwned();
             builder.RegisterInstance(game.ComponentManager).As<IComponentManager>().ExternallyOwned();
             builder.RegisterInstance(_earlyBootstrapper).As<EarlyBootstrapper>().ExternallyOwned();
@@ -146,6 +147,7 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<BrowserInfoAwarener>().As<IBrowserInfoAwarener>().SingleInstance();
             builder.RegisterType<EventStreamController>().As<IEventStream>().SingleInstance();
             builder.RegisterType<FeaturesErrorsEventStream>().As<IFeaturesErrorsEventStream>().SingleInstance();
+            builder.RegisterType<TelmeRia.Shared.Maas.EventStream.MaasMessagingEventStream>().As<TelmeRia.Shared.Maas.EventStream.IMaasMessagingEventStream>().SingleInstance();
             builder.RegisterType<SegmentationClientController>().As<ISegmentationClientController>().SingleInstance();
             builder.RegisterType<DynamicConfigController>().As<IDynamicConfigController>().SingleInstance();
             builder.RegisterType<GameLoadingEventStream>().As<IGameLoadingEventStream>().SingleInstance();
@@ -195,12 +197,14 @@ namespace ZALVETIA.Common.Bootstrapper
             builder.RegisterType<RequestConveyorWithAnalytics>().As<IRequestConveyorWithAnalytics>().SingleInstance();
             builder.RegisterType<RequestConveyorWithSessionCheck>().As<IRequestConveyorWithSessionCheck>().SingleInstance();
             builder.RegisterType<UserInfoApi>().As<IUserInfoApi>().SingleInstance();
+            builder.RegisterType<UserScoreApi>().As<IUserScoreApi>().SingleInstance();
             builder.RegisterType<LobbyServiceApi>().As<ILobbyServiceApi>().SingleInstance();
             builder.RegisterType<LobbyService>().As<ILobbyService>().SingleInstance();
             builder.RegisterType<FeaturesCheckerApi>().As<IFeaturesCheckerApi>().SingleInstance();
             builder.RegisterType<FeaturesChecker>().As<IFeaturesChecker>().SingleInstance();
 
             builder.RegisterModule<TelmeRia.Slot.BootstrapperModules.SlotServicesModule>();
+            builder.RegisterModule<TelmeRia.Shared.Services.SlotServicesModule>();
         }
 
         /// <summary>The setting that names where the game's servers answer: a URL on this machine.</summary>
