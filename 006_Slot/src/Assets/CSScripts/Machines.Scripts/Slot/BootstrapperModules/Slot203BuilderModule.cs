@@ -18,6 +18,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot141;
 using TelmeRia.Slot.Slot.Slot178.Animation;
 using TelmeRia.Slot.Slot.Slot203;
+using TelmeRia.Slot.Slot.Slot203.Landing;
 using TelmeRia.Slot.Slot.Slot203.Progressive;
 using TelmeRia.Slot.Slot.Slot203.ScatterGame;
 using TelmeRia.Slot.Slot.Slot234.Progressive;
