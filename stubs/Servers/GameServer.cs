@@ -63,7 +63,8 @@ namespace Servers
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
         // whether its spin results carry a book (BOOK: 179's monster book) and the broken tiles (brokenTiles: 171's
-        // breaking tiles; the stand-in breaks none), and the further parts of its Maas start answer that its start reads
+        // breaking tiles; the stand-in breaks none), whether they carry a count (countFeature: COUNT_FEATURE, 203's goblins
+        // collected; the stand-in counts none), and the further parts of its Maas start answer that its start reads
         // without a check (start: 336's re-spin state, 409's milestones configuration).
         private class Machine
         {
@@ -78,6 +79,7 @@ namespace Servers
             public bool Book { get; set; }
             public JObject Start { get; set; }
             public bool BrokenTiles { get; set; }
+            public bool CountFeature { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -273,6 +275,7 @@ namespace Servers
             AddGameZones(lastSpinResult, machine);
             AddBook(lastSpinResult, machine);
             AddBrokenTiles(lastSpinResult, machine);
+            AddCount(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -401,6 +404,7 @@ namespace Servers
             AddGameZones(spinResult, machine);
             AddBook(spinResult, machine);
             AddBrokenTiles(spinResult, machine);
+            AddCount(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -462,6 +466,19 @@ namespace Servers
             if (machine.BrokenTiles)
             {
                 spinResult["brokenTilesPosition"] = new JArray();
+            }
+        }
+
+        // The count of a machine whose spin results carry one (COUNT_FEATURE): nothing counted yet.
+        private static void AddCount(JObject spinResult, Machine machine)
+        {
+            if (machine.CountFeature)
+            {
+                ((JArray)spinResult["features"]).Add(new JObject
+                {
+                    ["triggerType"] = "COUNT_FEATURE",
+                    ["values"] = new JArray(new JObject { ["count"] = 0, ["points"] = new JArray() })
+                });
             }
         }
 

@@ -3,17 +3,17 @@ using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.MultiEngine.Actions.Lines;
+using TelmeRia.Slot.MultiEngine.Actions.Scale;
 using TelmeRia.Slot.Slot.Slot234.Progressive;
 using Monosyne.Actions.Interval;
 
 namespace TelmeRia.Slot.Slot.Slot203
 {
     /// <summary>
-    /// The free spins of slot 203: the landing animators hear each stop's response; after the last free spin's lines
+    /// The free spins of slot 203 (wins shown by scaling the icons): the landing animators hear each stop's response; after the last free spin's lines
     /// the jackpot panel's end of free spins action (the presents left) is shown.
     /// </summary>
-    internal class Slot203FreeSpinsAnimationComponent : MultiEngineFreeSpinAnimationComponent
+    internal class Slot203FreeSpinsAnimationComponent : MultiEngineScaleFreeSpinAnimationComponent
     {
         private readonly IList<ILandingAnimator> _landingAnimators;
         private readonly Slot203JackpotPanelProgressiveComponent _jackpotPanel;
