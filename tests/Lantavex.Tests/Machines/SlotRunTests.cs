@@ -110,6 +110,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(344)]
         [InlineData(337)]
         [InlineData(203)]
+        [InlineData(284)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
