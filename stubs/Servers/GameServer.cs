@@ -66,6 +66,9 @@ namespace Servers
         // breaking tiles; the stand-in breaks none), and the further parts of its Maas start answer that its start reads
         // without a check (start: 336's re-spin state, 409's milestones configuration, 379's watermarks), and whether its
         // spin answers' bet is an object holding the value (betObject: 379's Bet.Value) rather than the value itself.
+        // breaking tiles; the stand-in breaks none), whether they carry a count (countFeature: COUNT_FEATURE, 203's goblins
+        // collected; the stand-in counts none), and the further parts of its Maas start answer that its start reads
+        // without a check (start: 336's re-spin state, 409's milestones configuration).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -80,6 +83,7 @@ namespace Servers
             public JObject Start { get; set; }
             public bool BrokenTiles { get; set; }
             public bool BetObject { get; set; }
+            public bool CountFeature { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -275,6 +279,7 @@ namespace Servers
             AddGameZones(lastSpinResult, machine);
             AddBook(lastSpinResult, machine);
             AddBrokenTiles(lastSpinResult, machine);
+            AddCount(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -403,6 +408,7 @@ namespace Servers
             AddGameZones(spinResult, machine);
             AddBook(spinResult, machine);
             AddBrokenTiles(spinResult, machine);
+            AddCount(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -464,6 +470,19 @@ namespace Servers
             if (machine.BrokenTiles)
             {
                 spinResult["brokenTilesPosition"] = new JArray();
+            }
+        }
+
+        // The count of a machine whose spin results carry one (COUNT_FEATURE): nothing counted yet.
+        private static void AddCount(JObject spinResult, Machine machine)
+        {
+            if (machine.CountFeature)
+            {
+                ((JArray)spinResult["features"]).Add(new JObject
+                {
+                    ["triggerType"] = "COUNT_FEATURE",
+                    ["values"] = new JArray(new JObject { ["count"] = 0, ["points"] = new JArray() })
+                });
             }
         }
 
