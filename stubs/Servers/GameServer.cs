@@ -60,6 +60,9 @@ namespace Servers
         // its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps) and the ids of the
         // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize),
         // whether its start's pay table of scatter icons is the list itself (401's ScatIcons) rather than an object holding it,
+        // the types of those progressives that have one (progressiveTypes: 152's RANDOM_COLLECTIBLE puzzle progressive) and
+        // the win type of those that have checkpoints (progressiveCheckpoints: at half and at the end of ProgressiveSize, each
+        // worth once the bet),
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
         // whether its spin results carry a book (BOOK: 179's monster book) and the broken tiles (brokenTiles: 171's
@@ -71,6 +74,8 @@ namespace Servers
             public int Rows { get; set; } = LineCount;
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
+            public Dictionary<int, string> ProgressiveTypes { get; set; } = new Dictionary<int, string>();
+            public Dictionary<int, string> ProgressiveCheckpoints { get; set; } = new Dictionary<int, string>();
             public int[] ActiveGameZones { get; set; }
             public string[] Progressions { get; set; } = new string[0];
             public bool ScatIconsList { get; set; }
@@ -492,12 +497,18 @@ namespace Servers
         private static JArray ProgressiveStates(Machine machine, Dictionary<int, long> pools, HashSet<int> won) => new JArray(machine.Progressives.Select(id => new JObject
         {
             ["id"] = id,
+            ["progressiveType"] = machine.ProgressiveTypes.TryGetValue(id, out var type) ? type : null,
             ["active"] = true,
             ["isActive"] = true,
             ["currentProgress"] = won.Contains(id) ? 1 : 0,
             ["progressiveSize"] = ProgressiveSize,
             ["coinsPrizePool"] = pools.TryGetValue(id, out var pool) ? pool : 0,
-            ["checkpoints"] = new JArray()
+            ["checkpoints"] = machine.ProgressiveCheckpoints.TryGetValue(id, out var winType)
+                ? new JArray(new[] { ProgressiveSize / 2, ProgressiveSize }.Select((at, i) => new JObject
+                {
+                    ["id"] = i, ["coordinate"] = at, ["winType"] = winType, ["value"] = "1"
+                }))
+                : new JArray()
         }));
 
         // The pools of a machine's jackpots that the player plays for (each from nothing).
