@@ -200,6 +200,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot344Builder(b))).Keyed<IComponentsBuilderFactory>(344);
             builder.Register(c => new SlotBuilderFactory(b => new Slot337Builder(b))).Keyed<IComponentsBuilderFactory>(337);
             builder.Register(c => new SlotBuilderFactory(b => new Slot152Builder(b))).Keyed<IComponentsBuilderFactory>(152);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot179Builder(b))).Keyed<IComponentsBuilderFactory>(179);
         }
     }
 }

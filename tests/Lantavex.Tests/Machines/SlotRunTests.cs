@@ -110,6 +110,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(344)]
         [InlineData(337)]
         [InlineData(152)]
+        [InlineData(179)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -19,10 +19,11 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
 
         private AbstractIntervalAction _transitionAction;
 
-        /// <summary>The animation the transition made when it last fired; set, it is the animation the transition plays.</summary>
+        /// <summary>The animation the transition made when it last fired (before that, its lazy animation, made when run: callers
+        /// wrap it in theirs); set, it is the animation the transition plays.</summary>
         public AbstractIntervalAction TransitionAction
         {
-            get => _transitionAction;
+            get => _transitionAction ?? (LazyAnimation == null ? null : new LazyAction(LazyAnimation));
             set
             {
                 _transitionAction = value;
