@@ -201,6 +201,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot337Builder(b))).Keyed<IComponentsBuilderFactory>(337);
             builder.Register(c => new SlotBuilderFactory(b => new Slot152Builder(b))).Keyed<IComponentsBuilderFactory>(152);
             builder.Register(c => new SlotBuilderFactory(b => new Slot179Builder(b))).Keyed<IComponentsBuilderFactory>(179);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot111Builder(b))).Keyed<IComponentsBuilderFactory>(111);
         }
     }
 }

@@ -111,6 +111,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(337)]
         [InlineData(152)]
         [InlineData(179)]
+        [InlineData(111)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

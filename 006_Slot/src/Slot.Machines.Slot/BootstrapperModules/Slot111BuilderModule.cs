@@ -40,6 +40,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 			builder.Register(c => new Slot111WildActivatorComponent(5, c.Resolve<IGraphicsSlotParams>().WildIcons, 1, new List<int> { 1, 2, 3, 4 }, c.Resolve<FooterComponent>(), c.Resolve<IDispatcher>())).As<CommonWildActivatorComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot111Helper>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot111StartGameResponseModifier>().As<TelmeRia.Shared.Slot.ReelNetAPI.Modifiers.IStartGameResponseModifier>().InstancePerLifetimeScope();
+			builder.RegisterType<Slot111SpinResponseModifier>().As<TelmeRia.Shared.Slot.ReelNetAPI.Modifiers.ISpinResponseModifier>().InstancePerLifetimeScope();
 			builder.Register(c => new ReelEngineComponent(true)).InstancePerLifetimeScope();
 			builder.Register(c => new ScaleComponent(c.Resolve<DeviceScreen>(), new Vector2D(-37, 0f), new Vector2D(1.1f, 1.1f))).InstancePerLifetimeScope();
 			builder.Register(c => new RandomVoiceComponent(9)).InstancePerLifetimeScope();
