@@ -202,6 +202,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot379.Slot379MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(379);
             builder.Register(c => new SlotBuilderFactory(b => new Slot203Builder(b))).Keyed<IComponentsBuilderFactory>(203);
             builder.Register(c => new SlotBuilderFactory(b => new Slot284Builder(b))).Keyed<IComponentsBuilderFactory>(284);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot152Builder(b))).Keyed<IComponentsBuilderFactory>(152);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot179Builder(b))).Keyed<IComponentsBuilderFactory>(179);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot111Builder(b))).Keyed<IComponentsBuilderFactory>(111);
         }
     }
 }

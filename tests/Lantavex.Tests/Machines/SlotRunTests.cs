@@ -112,6 +112,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(379)]
         [InlineData(203)]
         [InlineData(284)]
+        [InlineData(152)]
+        [InlineData(179)]
+        [InlineData(111)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
