@@ -14,6 +14,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 
 namespace TelmeRia.Slot.Factory.Components
 {
