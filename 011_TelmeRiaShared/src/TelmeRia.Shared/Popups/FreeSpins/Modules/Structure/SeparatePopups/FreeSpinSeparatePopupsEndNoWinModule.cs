@@ -29,7 +29,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.InstantClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.DefaultWithNextPopup, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
-                {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
+                // machine 333: the popup closes itself once its animations are done
+                {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure}
             };
         }
 

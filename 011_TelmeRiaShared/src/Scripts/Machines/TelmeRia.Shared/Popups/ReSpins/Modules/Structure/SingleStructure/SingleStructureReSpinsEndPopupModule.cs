@@ -21,7 +21,9 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructure
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose,RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure},
-                {PopupClosingStructureType.Immediately,RegisterAutoCloseStructure}
+                {PopupClosingStructureType.Immediately,RegisterAutoCloseStructure},
+                // machine 333's: the default closing, by the popup's button (as PopupClosingStructureType.Default)
+                {PopupClosingStructureType.DefaultDelegate,RegisterButtonCloseStructure}
             };
         }
 
