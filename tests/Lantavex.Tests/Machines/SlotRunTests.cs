@@ -115,6 +115,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(152)]
         [InlineData(179)]
         [InlineData(111)]
+        [InlineData(333)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
