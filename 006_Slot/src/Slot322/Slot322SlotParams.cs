@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TelmeRia.Core.ReelEngineAdapter;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot322.Config;
 using SlotsHelper.SlotParams9x3;

@@ -31,15 +31,11 @@ namespace TelmeRia.Shared.BootstrapperModules
                 .As<IExtraWinPopupController>()
                 .InstancePerLifetimeScope();
 
-            builder.RegisterType<CustomSuperWinPopupController>()
-                .WithParameter(TypedParameter.From(ExtraWinType.SZ_SUPERWIN))
-                .As<IExtraWinPopupController>()
-                .InstancePerLifetimeScope();
+            builder.RegisterModule<CustomSuperWinModule>();
 
             // the controllers of the popups that those open through the machine popup manager
             builder.RegisterType<ShowCustomExtraWinPopupController<CustomBigWinPopup>>();
             builder.RegisterType<ShowCustomExtraWinPopupController<CustomMegaWinPopup>>();
-            builder.RegisterType<ShowCustomExtraWinPopupController<CustomSuperWinPopup>>();
         }
     }
 }

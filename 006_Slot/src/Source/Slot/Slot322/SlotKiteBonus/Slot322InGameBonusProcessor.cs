@@ -11,7 +11,6 @@ using TelmeRia.Shared.Popups;
 using TelmeRia.Slot.Slot.Slot322.Config;
 using TelmeRia.Slot.Slot.Slot322.Controllers;
 using TelmeRia.Slot.Slot.Slot322.Events;
-using TelmeRia.Slot.Slot.Slot322.SlotBonus;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Controller;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Model;
 using TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Popups;
@@ -138,7 +137,7 @@ namespace TelmeRia.Slot.Slot.Slot322.SlotKiteBonus
                         .SendMessageAsync(new Slot322BonusFinishedEvent((long)response.totalWin));
                     
                     EventAggregator
-                        .SendMessageAsync(new Machines.Shared.Slot.Events.SlotEvents.BonusExtraWin(response.winType));
+                        .SendMessageAsync(new TelmeRia.Shared.Slot.Events.SlotEvents.BonusExtraWin(response.winType));
                     Log.Info($"Bonus game status is {response.bonusState}");
                     break;
                 }
@@ -229,7 +228,7 @@ namespace TelmeRia.Slot.Slot.Slot322.SlotKiteBonus
         {
             var dto = new Slot322KiteBonusDto(winAmount, isGoldenDragon,0);
 
-            return _machineOpenPopupManager.OpenPopupAsync<Slot322InGameBonusFinalPopupController, Slot322KiteBonusDto, Unit>(dto, CancelToken, closeWithAwait: true);
+            return _machineOpenPopupManager.OpenPopupAsync<Slot322InGameBonusFinalPopupController, Slot322KiteBonusDto, Unit>(dto, CancelToken);
         }
     }
 }

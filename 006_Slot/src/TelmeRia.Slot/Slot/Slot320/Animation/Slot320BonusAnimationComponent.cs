@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot320.Animation
                 GetRegularSoundModel(),
                 MachineEnvironment.AnticipatorActivator.FirstOrDefault(),
                 _landingAnimators,
-                isBonusTransition: true));
+                isUseAnticipation: true));
         }
     }
 
@@ -105,7 +105,7 @@ namespace TelmeRia.Slot.Slot.Slot320.Animation
                     soundModel,
                     MachineEnvironment.AnticipatorActivator[i],
                     _landingAnimators,
-                    isBonusTransition:true));
+                    isUseAnticipation:true));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Autofac;
+using Autofac.Core;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;

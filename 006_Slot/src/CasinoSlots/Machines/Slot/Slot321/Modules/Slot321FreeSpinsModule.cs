@@ -6,6 +6,7 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic;
+using TelmeRia.Shared.Slot.FreeSpinsLogic.ControllerLogic.Workers;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;

@@ -1,6 +1,7 @@
 using Autofac;
 using Autofac.Core;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.Panel;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
 using TelmeRia.Slot.Slot.Slot221.ScatterPay;
 using TelmeRia.Slot.Slot.Slot291.Jackpots;

@@ -47,6 +47,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Progressive,
         RegularScatters,
         UniqueScatters,
+        Special,
+        BonusFreeSpins,
     }
 
     /// <summary>
