@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
         private void OnReSpinsRecovery(SpinResponse current, SpinResponse previous)
         {
             var inlineWin = _iconsProvider.GetRedPigWin(current, _betProvider.GetBet());
-            var @event = new Start(){WinAmount = current.FreeSpinsAmount + inlineWin};
+            var @event = new Start(){WinAmount = (long)(current.FreeSpinsAmount + inlineWin)};
             _publisher.SendMessage(@event);
         }
     }

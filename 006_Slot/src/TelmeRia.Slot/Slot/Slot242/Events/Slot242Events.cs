@@ -26,4 +26,9 @@ namespace TelmeRia.Slot.SlotCommon.Slot242.Slot242Events
     public class OnPigPriceUpdate
     {
     }
+
+    /// <summary>A plus spin icon of the respins has given one more respin.</summary>
+    public class OnRespinRetrigger
+    {
+    }
 }
