@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Autofac;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Controller;

@@ -1,14 +1,11 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using ZALVETIA.Common.Settings.Api;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Core.Server;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.Events;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
 using TelmeRia.Shared.Slot.Progress;
-using TelmeRia.Shared.Slot.State;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Footer;
@@ -17,10 +14,6 @@ using TelmeRia.Slot.Slot.Slot261.SpinProgress;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress.Controller;
 using TelmeRia.Slot.Slot.Slot309;
 using TelmeRia.Slot.Slot.Slot309.Progress;
-using TelmeRia.Slot.Slot.Slot309.SpinResponses;
-using TelmeRia.Slot.Slot.Slot343.SpinResponses;
-using TelmeRia.Slot.Slot1;
-using TelmeRia.Slot.WinLines;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -28,6 +21,7 @@ using Slots.Common;
 using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.Features;
 using Slots.Common.Helpers;
+using Slots.Common.StagesBase;
 using Log = XLog.LogManager;
 
 namespace TelmeRia.Slot.Slot.Slot343.Progress
