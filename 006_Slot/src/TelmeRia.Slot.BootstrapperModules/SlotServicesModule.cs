@@ -199,6 +199,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot246Builder(b))).Keyed<IComponentsBuilderFactory>(246);
             builder.Register(c => new SlotBuilderFactory(b => new Slot344Builder(b))).Keyed<IComponentsBuilderFactory>(344);
             builder.Register(c => new SlotBuilderFactory(b => new Slot337Builder(b))).Keyed<IComponentsBuilderFactory>(337);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot256Builder(b))).Keyed<IComponentsBuilderFactory>(256);
         }
     }
 }
