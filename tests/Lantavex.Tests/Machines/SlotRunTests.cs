@@ -116,6 +116,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(179)]
         [InlineData(111)]
         [InlineData(333)]
+        [InlineData(256)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
