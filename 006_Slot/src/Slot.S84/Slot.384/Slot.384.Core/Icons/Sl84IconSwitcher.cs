@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Icons
 
             for (int reelIndex = 0; reelIndex < reelEngine.ReelConfig.ReelCount; reelIndex++)
             {
-                for (int rowIndex = 0; rowIndex < iconsCount; rowIndex++)
+                for (int rowIndex = 0; rowIndex < iconsCount && rowIndex < iconsSet[reelIndex].Count; rowIndex++)
                 {
                     int iconId = iconsSet[reelIndex][rowIndex];
                     reelEngine.GetForceStopedEntity(reelIndex, rowIndex).Set(iconIndex, iconId);
