@@ -58,6 +58,8 @@ using TelmeRia.Slot.Slot.Slot261.WalkingIcons;
 using TelmeRia.Slot.Slot.Slot270;
 using TelmeRia.Slot.Slot.Slot278.Animations;
 using TelmeRia.Slot.Slot.Slot278.Background;
+using TelmeRia.Slot.ReplaceWithCommonClasses;
+using TelmeRia.Slot.Slot.Slot277.ScatterGame;
 using TelmeRia.Slot.Slot.Slot283;
 using TelmeRia.Slot.Slot.Slot286.FreeSpins;
 using TelmeRia.Slot.Slot.Slot286.Switcher;
@@ -490,6 +492,8 @@ namespace TelmeRia.Slot.BootstrapperModules
         private void RegisterScatter(ContainerBuilder builder)
         {
             builder.RegisterType<Slot261ScatterGameDataProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot277ScatterGameRequestor>().InstancePerLifetimeScope();
+            builder.Register(c => new GameInfo(c.Resolve<ICurrentSlotIdStorage>().CurrentSlotId)).InstancePerLifetimeScope();
             builder.RegisterType<Slot261ScatterGameController>()
                 .WithParameter(TypedParameter.From(MachineId))
                 .InstancePerLifetimeScope();

@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Slot.Slot.Slot290.Jackpot;
 using TelmeRia.Slot.Slot.Slot290.Jackpot.Component;
@@ -45,6 +46,8 @@ public class Slot343JackpotModule : Module
 
         builder.RegisterModule<SocialJackpotExternalBonusSlotScopeModule>();
         builder.RegisterModule<SocialJackpotPanelCommonModule>();
+        builder.Register(c => new SocialJackpotIntegrationStructureConfig { RootNodeId = "social_jackpot", PlayerNameTextNodeId = "player_name_txt" })
+            .As<ISocialJackpotIntegrationStructureConfig>().InstancePerLifetimeScope();
         RegisterSocialJackpotSpecificModule(builder);
 
         builder.Register(c => new JackpotPanelNodesCommonStructureConfig
