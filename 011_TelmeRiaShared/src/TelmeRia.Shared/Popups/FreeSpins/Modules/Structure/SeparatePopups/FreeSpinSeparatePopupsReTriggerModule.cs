@@ -30,6 +30,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.LogoAnimationCompletion, RegisterAutoCloseStructure}
             };
         }
