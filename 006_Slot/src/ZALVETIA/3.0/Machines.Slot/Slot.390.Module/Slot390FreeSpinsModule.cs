@@ -1,6 +1,7 @@
 namespace TelmeRia.Slot.Slot.Slot390.Module
 {
     using Autofac;
+    using Autofac.Core;
 
     using TelmeRia.Shared.Popups;
     using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;

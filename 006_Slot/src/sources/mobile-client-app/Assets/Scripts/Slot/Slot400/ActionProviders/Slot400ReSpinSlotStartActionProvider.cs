@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Monosyne.Actions.Interval;
 using TelmeRia.Core.Actions;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
