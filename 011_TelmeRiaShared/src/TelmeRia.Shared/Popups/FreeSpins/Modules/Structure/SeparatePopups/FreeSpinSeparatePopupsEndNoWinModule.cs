@@ -31,7 +31,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 // machine 333: the popup closes itself once its animations are done
-                {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure}
+                {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure}
             };
         }
