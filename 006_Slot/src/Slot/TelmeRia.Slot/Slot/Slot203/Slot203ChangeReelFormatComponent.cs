@@ -139,14 +139,14 @@ namespace TelmeRia.Slot.Slot.Slot203
 
         private void AddAnimationOnTransitionBeforeMakeRequest(ITransition transition)
         {
-            var baseAnimation = ((Monosyne.Fsm.AbstractTransition)transition).LazyAnimation;
-            transition.SetLazyAnimation(() => CreateAnimationActionsBeforeMakeRequest(GameStateMachine.Stop.CurrentResponse, baseAnimation?.Invoke()));
+            var baseAnimation = transition.TransitionAction;
+            transition.SetLazyAnimation(() => CreateAnimationActionsBeforeMakeRequest(GameStateMachine.Stop.CurrentResponse, baseAnimation));
         }
 
         private void AddAnimationOnTransitionAfterMakeRequest(ITransition transition)
         {
-            var baseAnimation = ((Monosyne.Fsm.AbstractTransition)transition).LazyAnimation;
-            transition.SetLazyAnimation(() => CreateAnimationActionsAfterMakeRequest(GameStateMachine.Stop.CurrentResponse, baseAnimation?.Invoke()));
+            var baseAnimation = transition.TransitionAction;
+            transition.SetLazyAnimation(() => CreateAnimationActionsAfterMakeRequest(GameStateMachine.Stop.CurrentResponse, baseAnimation));
         }
     }
 }
