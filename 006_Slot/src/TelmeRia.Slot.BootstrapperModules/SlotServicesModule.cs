@@ -200,6 +200,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot344Builder(b))).Keyed<IComponentsBuilderFactory>(344);
             builder.Register(c => new SlotBuilderFactory(b => new Slot337Builder(b))).Keyed<IComponentsBuilderFactory>(337);
             builder.Register(c => new SlotBuilderFactory(b => new Slot256Builder(b))).Keyed<IComponentsBuilderFactory>(256);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot293Builder(b))).Keyed<IComponentsBuilderFactory>(293);
         }
     }
 }

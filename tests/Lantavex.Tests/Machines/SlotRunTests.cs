@@ -110,6 +110,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(344)]
         [InlineData(337)]
         [InlineData(256)]
+        [InlineData(291)]
+        [InlineData(293)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -93,9 +93,17 @@ namespace TelmeRia.Slot.Slot.Slot291.Modules
                 .As<ISlot221BonusConfig>()
                 .As<ISlot221LowIconsConfig>()
                 .As<IMultiBonusConfiguration>()
+                .As<Slot221CustomConfig>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot221IconProgressFactory>()
                 .InstancePerLifetimeScope();
+            builder.RegisterType<Slot221InGameProcessorFactory>()
+                .AsSelf()
+                .As<IInGameProcessorFactory<object, Slot221BonusItemResult>>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<Slot221InGameBonusController>().As<InGameBonusControllerBase<Slot221BonusResult>>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<Slot221SpinAgainPopupController>().InstancePerLifetimeScope();
             
             builder.Register(c => new Slot221StartBonusComponent(
                     c.Resolve<InGameBonusControllerBase<Slot221BonusResult>>(),

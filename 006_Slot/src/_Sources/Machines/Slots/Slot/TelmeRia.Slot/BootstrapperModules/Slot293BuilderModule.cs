@@ -180,7 +180,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             #region SLOT_PARAMS
 
             builder.RegisterType<Slot293SlotParams>()
-                .InstancePerLifetimeScope();
+                .InstancePerLifetimeScope()
+                .OnActivated(h => h.Instance.PostConstruction());
             builder
                 .Register(c => c.Resolve<Slot293SlotParams>())
                 .As<IGraphicsSlotParams>()
@@ -375,6 +376,8 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<AutoSpinsFreeSpinsSoundComponent>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<ConditionalWelcomeSoundComponent>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>()
                 .InstancePerLifetimeScope();
 
             builder
