@@ -32,7 +32,7 @@ namespace TelmeRia.Slot.Slot.Slot236.Animations
             var reelIndex = 0;
             return new SequentialAnticipatedSlotStopActionWithLandingAnimation(reelIndex, MachineEnvironment.ReelEngine,
                 response.ViewReels, GetRegularSpinConfig(), MachineEnvironment.GameConfig.AnticipationConfig,
-                GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator?.FirstOrDefault(), _landingAnimators, createNewFrame: true);
+                GetRegularSoundModel(), MachineEnvironment.AnticipatorActivator?.FirstOrDefault(), _landingAnimators);
         }
 
         protected override AbstractIntervalAction CreateLineAnimation(SpinResponse response, IReelSoundModel soundModelFactory)
