@@ -207,6 +207,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot111Builder(b))).Keyed<IComponentsBuilderFactory>(111);
             builder.Register(c => new SlotBuilderFactory(b => new Slot333Builder(b))).Keyed<IComponentsBuilderFactory>(333);
             builder.Register(c => new SlotBuilderFactory(b => new Slot256Builder(b))).Keyed<IComponentsBuilderFactory>(256);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot293Builder(b))).Keyed<IComponentsBuilderFactory>(293);
         }
     }
 }

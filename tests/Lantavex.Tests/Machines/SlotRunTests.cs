@@ -117,6 +117,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(111)]
         [InlineData(333)]
         [InlineData(256)]
+        [InlineData(291)]
+        [InlineData(293)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
