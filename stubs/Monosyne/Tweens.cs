@@ -238,6 +238,8 @@ namespace Monosyne.Polyline
             Vertices = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Select(points, p => new PolylinePoint(p.Position, p.Color)));
             Width = width; IsClosed = isClosed;
         }
+        /// <summary>The form slot 155's line border calls: width, closed, then the points.</summary>
+        public Polyline(float width, bool isClosed, params PolylinePoint[] points) : this(points, width, isClosed) { }
         public PolylinePoint[] Vertices { get; }
         public float Width { get; set; }
         public bool IsClosed { get; }

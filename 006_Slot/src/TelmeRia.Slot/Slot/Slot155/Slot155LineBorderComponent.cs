@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ZALVETIA.Common.UI.Blurring.BlurrableScene;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelsSceneObjects;
@@ -35,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot155
 
         public override void Initialize()
         {
-            _linesSceneObject = new LinesSceneObject(BaseGameEnvironment.Game);
+            _linesSceneObject = new LinesSceneObject(MachineEnvironment.Game);
             if (!string.IsNullOrEmpty(LineImagePath))
             {
                 _linesSceneObject.Texture = MachineEnvironment.ResourceFactory.Load<Texture2D>(LineImagePath);
@@ -43,7 +42,7 @@ namespace TelmeRia.Slot.Slot.Slot155
             _linesSceneObject.Initialize();
             MachineEnvironment.SlotScene.FindById<ContainerNode>("border_holder").AddChild(_linesSceneObject);
             _lineWidth = MachineEnvironment.SlotScene.FindById<ControlNode>("line_width").BoundingRect.Width;
-            _reelConfig = BaseGameEnvironment.ReelConfig;
+            _reelConfig = MachineEnvironment.ReelConfig;
             _drawLineSound = MachineEnvironment.SlotScene.FindById<ControlNode>("rose_framing_snd");
         }
 

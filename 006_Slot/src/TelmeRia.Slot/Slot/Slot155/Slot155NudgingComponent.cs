@@ -8,8 +8,6 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot124;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.MultiEngine;
-using TelmeRia.Slot.States;
-using Ext;
 using Monosyne.Components;
 using Monosyne.Ext;
 
@@ -176,12 +174,12 @@ namespace TelmeRia.Slot.Slot.Slot155
                     }
                 }
 
-                if (righSideReels == BaseGameEnvironment.ReelConfig.LineCount || righSideReels == 0)
+                if (righSideReels == MachineEnvironment.ReelConfig.LineCount || righSideReels == 0)
                 {
                     continue;
                 }
 
-                var direction = BaseGameEnvironment.ReelConfig.LineCount - righSideReels;
+                var direction = MachineEnvironment.ReelConfig.LineCount - righSideReels;
 
                 if (bottonScatter)
                 {
