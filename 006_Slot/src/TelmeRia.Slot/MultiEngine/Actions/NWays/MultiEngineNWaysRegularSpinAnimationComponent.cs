@@ -12,6 +12,9 @@ namespace TelmeRia.Slot.MultiEngine.Actions.NWays
     /// </summary>
     public class MultiEngineNWaysRegularSpinAnimationComponent : MultiEngineRegularSpinAnimationComponent
     {
+        /// <summary>The free spins sound the no-win auto spin lines of derived slots (155) pass on; set by nothing, as in NoWinLinesRegularSpinAnimationComponent.</summary>
+        protected Monosyne.Scene.V3.SoundPlayerNode FsSound;
+
         protected override AbstractIntervalAction CreateLineAnimation(SpinResponse response, IReelSoundModel soundModelFactory)
         {
             return new RegularSpinLineAction(MachineEnvironment.ReelEngine, response.ViewReels, response.WinLines,
