@@ -109,6 +109,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(246)]
         [InlineData(344)]
         [InlineData(337)]
+        [InlineData(290)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

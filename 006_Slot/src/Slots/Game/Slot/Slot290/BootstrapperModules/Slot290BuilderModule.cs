@@ -61,6 +61,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterModule<Slot290ConfigModule>();
 
             builder.RegisterModule<CustomExtraWinModule>();
+            builder.RegisterType<TelmeRia.Shared.Slot.Footer.WinAmount.FooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountCalculatorController>().InstancePerLifetimeScope();
 
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<PaytableModule>();

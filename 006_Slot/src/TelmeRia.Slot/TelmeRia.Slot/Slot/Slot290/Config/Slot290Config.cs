@@ -28,7 +28,7 @@ namespace TelmeRia.Slot.Slot.Slot290.Config
 
         public Slot290FeatureBetConfig FeatureBet { get; set; } = new Slot290FeatureBetConfig();
 
-        public AnticipationCalculatorConfig ScatterAnticipation { get; set; } = new AnticipationCalculatorConfig();
+        public AnticipationCalculatorConfig ScatterAnticipation { get; set; } = new AnticipationCalculatorConfig { IconCountLimit = new Range(2, 2), ReelIndexLimit = new Range(0, 4) };
 
         public Slot290AnticipationConfig Anticipation { get; set; } = new Slot290AnticipationConfig();
 

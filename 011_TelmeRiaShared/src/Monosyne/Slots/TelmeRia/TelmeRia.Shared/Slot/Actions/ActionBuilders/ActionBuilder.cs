@@ -117,6 +117,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.ForceNoWin:
                 case BuildType.Enqueue:
                 case BuildType.QuickStop:
+                case BuildType.ReelStop:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
