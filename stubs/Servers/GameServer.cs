@@ -5,7 +5,7 @@
 // the machines' Maas requests ({slotId}/startGame, spin, freeSpin, reSpin, playBonusGame; the bets with their tokens
 // also from the smart bet service's external/bets/eligibility/{slotId}): the bet is
 // taken from the player's balance, the reels are drawn from the machine and the count of the player's spins, and a line of equal icons
-// from the first reel wins, three scatters (the last icon) give free spins; and the machine service's requests of the
+// from the first reel wins, three scatters (the last icon) give free spins (not on a free spin); and the machine service's requests of the
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
 // on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
 // none) and with its feature bets where it has them; there scatters on four reels from the first give free spins, which the next spins play
@@ -599,10 +599,10 @@ namespace Servers
                 }
             }
 
-            // Three or more scatters (the last icon) anywhere give free spins.
+            // Three or more scatters (the last icon) anywhere give free spins, off the free spins (a free spin wins no more of them).
             var scatters = Enumerable.Range(0, ReelCount).SelectMany(reel => Enumerable.Range(0, LineCount).Where(line => icons[reel, line] == IconCount)
                 .Select(line => $"pos_{reel}_{line}")).ToList();
-            var freeSpinsWon = scatters.Count >= 3 ? FreeSpinsPerScatterWin : 0;
+            var freeSpinsWon = scatters.Count >= 3 && method != "freeSpin" ? FreeSpinsPerScatterWin : 0;
             if (freeSpinsWon > 0)
             {
                 player.FreeSpinsTotal += FreeSpinsPerScatterWin;
