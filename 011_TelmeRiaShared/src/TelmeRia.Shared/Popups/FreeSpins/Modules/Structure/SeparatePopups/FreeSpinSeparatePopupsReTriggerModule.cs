@@ -29,6 +29,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.DefaultWithNextPopup, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.LogoAnimationCompletion, RegisterAutoCloseStructure}
             };
         }

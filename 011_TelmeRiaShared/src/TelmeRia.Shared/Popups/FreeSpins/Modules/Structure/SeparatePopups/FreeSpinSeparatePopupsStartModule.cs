@@ -28,7 +28,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.InstantClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.DefaultWithNextPopup, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
-                {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure}
             };
         }
 
