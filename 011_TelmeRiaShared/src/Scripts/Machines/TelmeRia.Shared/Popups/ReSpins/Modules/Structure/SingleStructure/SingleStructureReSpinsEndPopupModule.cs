@@ -21,7 +21,8 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructure
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose,RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure},
-                {PopupClosingStructureType.Immediately,RegisterAutoCloseStructure}
+                {PopupClosingStructureType.Immediately,RegisterAutoCloseStructure},
+                {PopupClosingStructureType.Window,RegisterButtonCloseStructure}
             };
         }
 
