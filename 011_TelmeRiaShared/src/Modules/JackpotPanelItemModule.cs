@@ -57,6 +57,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Base,               RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Instant,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.ON_EACH_FRAME,      RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Restore,            RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
