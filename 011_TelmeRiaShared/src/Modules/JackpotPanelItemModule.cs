@@ -84,6 +84,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.DEFAULT,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Split,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LARGE,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.LabelAndFlashNodes, RegisterCountingStructureInfra       },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -106,6 +107,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.Fs,                                RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.DATA,                              RegisterCustomSourceInfra               },
                 { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
             };
         }
 
