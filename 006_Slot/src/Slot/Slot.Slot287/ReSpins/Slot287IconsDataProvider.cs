@@ -70,22 +70,29 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
         /// order on the reels; a bank icon has its price, a green emerald the sum of the bank icons before it, a black
         /// emerald the sum of all icons before it; the win is the sum of the black emeralds'.
         /// </summary>
-        public long GetRedPigWin(SpinResponse response, double bet)
+        public long GetRedPigWin(SpinResponse response, double bet) => (long)CollectPots(response, bet).Item2;
+
+        /// <summary>What the green emeralds of the response collect (counted as in <see cref="GetRedPigWin"/>).</summary>
+        public long GetCopperPigWin(SpinResponse response, double bet) => (long)CollectPots(response, bet).Item1;
+
+        private Tuple<double, double> CollectPots(SpinResponse response, double bet)
         {
             var icons = GetIcons(response, IsStickyIcon).Select(x => new Slot242StickedIcon(x)).ToList().SortByPosition();
             var collected = new List<Slot242StickedIcon>();
-            double win = 0;
+            double green = 0;
+            double black = 0;
             foreach (var icon in icons)
             {
                 var id = icon.Icon.DrawableIndex;
                 if (_respinsConfig.GreenEmeraldIcons.Item1.Contains(id))
                 {
                     icon.Price = _respinsConfig.GetBankPigIcons(collected).Sum(x => x.Price);
+                    green += icon.Price;
                 }
                 else if (_respinsConfig.BlackEmeraldIcons.Item1.Contains(id))
                 {
                     icon.Price = collected.Sum(x => x.Price);
-                    win += icon.Price;
+                    black += icon.Price;
                 }
                 else
                 {
@@ -95,7 +102,7 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
                 collected.Add(icon);
             }
 
-            return (long)win;
+            return Tuple.Create(green, black);
         }
 
         /// <summary>

@@ -1,9 +1,7 @@
-using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
 using TelmeRia.Slot.Actions.Sounds;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot242.Sticky;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using Slots.Common.Utils;
@@ -64,10 +62,8 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
         public void UpdateCounters(SpinResponse response)
         {
             var bet = _betProvider.GetBet();
-            var icons = _iconsProvider.GetIcons(response, _ => true).Select(x => new Slot242StickedIcon(x)).ToList();
-            var greenIcons = _iconsProvider.GetGreenIcons(icons).Count;
+            _greenPotWin = _iconsProvider.GetCopperPigWin(response, bet);
             _blackPotWin = _iconsProvider.GetRedPigWin(response, bet);
-            _greenPotWin = greenIcons == 0 ? 0 : _greenPotWin;
             ShowCounters();
         }
 
