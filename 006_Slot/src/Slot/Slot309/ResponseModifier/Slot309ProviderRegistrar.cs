@@ -3,6 +3,7 @@ using TelmeRia.Shared.Slot.ReponseModifiers;
 using TelmeRia.Slot.ReelNetAPI;
 using TelmeRia.Slot.ReelNetAPI.Providers;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Slot.Slot.Slot137;
 
 namespace TelmeRia.Slot.Slot.Slot309.ResponseModifier
 {
@@ -21,49 +22,13 @@ namespace TelmeRia.Slot.Slot.Slot309.ResponseModifier
 
         protected override void RegisterSpinProvider(IProviderFactory factory)
         {
-            factory.Register<SpinGameResponse, SpinResponse>(new ModifiedSpinResponseProvider(_modifier));
+            factory.Register<SpinGameResponse, SpinResponse>(new Game137NetApiProviderFactory.ModifiedSpinResponseProvider(_modifier));
         }
 
         protected override void RegisterStartGameProvider(IProviderFactory factory)
         {
             factory.Register<Slots.Common.API.Model.Machine.StartGameResponse, Core.ReelNetAPI.StartGameResponse>(
-                new ModifiedStartGameResponseProvider(_modifier));
-        }
-
-        private class ModifiedSpinResponseProvider : SpinResponseProvider
-        {
-            private readonly IResponseModifier<SpinResponse> _modifier;
-            private SpinResponse _previous;
-
-            public ModifiedSpinResponseProvider(IResponseModifier<SpinResponse> modifier)
-            {
-                _modifier = modifier;
-            }
-
-            public override SpinResponse ConvertObject(SpinGameResponse obj)
-            {
-                var response = base.ConvertObject(obj);
-                _modifier.Modify(response, _previous);
-                _previous = response;
-                return response;
-            }
-        }
-
-        private class ModifiedStartGameResponseProvider : StartGameResponseProvider
-        {
-            private readonly IResponseModifier<SpinResponse> _modifier;
-
-            public ModifiedStartGameResponseProvider(IResponseModifier<SpinResponse> modifier)
-            {
-                _modifier = modifier;
-            }
-
-            public override Core.ReelNetAPI.StartGameResponse ConvertObject(Slots.Common.API.Model.Machine.StartGameResponse gameResponse)
-            {
-                var response = base.ConvertObject(gameResponse);
-                _modifier.Modify(response.SpinResponse, null);
-                return response;
-            }
+                new Game137NetApiProviderFactory.ModifiedStartGameResponseProvider(_modifier));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot137
             Register<ScatterMiniGameMessage, Core.ReelNetAPI.Model.ScatterResponse>(new ScatterGameResponseProvider());
         }
 
-        private class ModifiedSpinResponseProvider : SpinResponseProvider
+        internal class ModifiedSpinResponseProvider : SpinResponseProvider
         {
             private readonly IResponseModifier<SpinResponse> _modifier;
             private SpinResponse _previous;
@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot137
             }
         }
 
-        private class ModifiedStartGameResponseProvider : StartGameResponseProvider
+        internal class ModifiedStartGameResponseProvider : StartGameResponseProvider
         {
             private readonly IResponseModifier<SpinResponse> _modifier;
 
