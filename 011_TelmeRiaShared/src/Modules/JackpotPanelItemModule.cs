@@ -58,7 +58,6 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Instant,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.ON_EACH_FRAME,      RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Min,                RegularUpdateBehaviorInfra              },
-                { JackpotUpdateBehavior.Restore,            RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -85,7 +84,6 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.DEFAULT,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Split,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LARGE,           RegisterCountingStructureInfra          },
-                { JackpotItemStructureType.LabelAndFlashNodes, RegisterCountingStructureInfra       },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -108,7 +106,6 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.Fs,                                RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.DATA,                              RegisterCustomSourceInfra               },
                 { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
-                { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
             };
         }
 

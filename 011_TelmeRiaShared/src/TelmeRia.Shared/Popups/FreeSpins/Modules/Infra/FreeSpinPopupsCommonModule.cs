@@ -28,7 +28,6 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Infra
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<TriggerFreeSpinPopupWorker>()
-                .AsSelf()
                 .Named<IWorker>("Popup_TriggerFreeSpins_ShowPopup")
                 .InstancePerLifetimeScope();
 

@@ -32,8 +32,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 // machine 333: the popup closes itself once its animations are done
                 {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.Combined, RegisterAutoCloseStructure}
             };
         }
 

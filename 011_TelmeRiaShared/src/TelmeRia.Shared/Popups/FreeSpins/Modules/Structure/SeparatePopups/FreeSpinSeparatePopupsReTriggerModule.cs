@@ -31,7 +31,6 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.LogoAnimationCompletion, RegisterAutoCloseStructure}
             };
         }

@@ -20,8 +20,7 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructureWithMo
             {
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose,RegisterAutoCloseStructure},
-                {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure},
-                {PopupClosingStructureType.Window,RegisterButtonCloseStructure}
+                {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure}
             };
         }
 
