@@ -71,9 +71,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slots.Common.Scene.Resources.FaceliftFeatureChecker>().As<Slots.Common.Scene.Resources.IFaceliftFeatureChecker>().SingleInstance();
             builder.RegisterType<Slots.Common.SpinSkin.SkinableUnitKeeper>().As<Slots.Common.SpinSkin.ISkinableUnitKeeper>().As<Slots.Common.SpinSkin.ISkinableUnitProvider>().SingleInstance();
             builder.RegisterType<RateUsManager>().As<IRateUsManager>().SingleInstance();
-            // the popup controllers that the machine popup manager makes (SlotsBaseModule, which nothing loads, registers the first; nothing registers the rate-us one)
+            // the popup controllers that the machine popup manager makes (SlotsBaseModule, which nothing loads, registers the first; nothing registers the rate-us and bonus-recovery ones)
             builder.RegisterType<TelmeRia.Shared.Popups.SomethingWentWrong.SlotSomethingWentWrongPopupController>().ExternallyOwned();
             builder.RegisterType<ZALVETIA.Common.UI.UserInterface.Popups.RateUsPopups.RateUsPopupController>().ExternallyOwned();
+            builder.RegisterType<TelmeRia.Shared.Popups.BonusRecovery.BonusRecoveryPopupController>().ExternallyOwned();
             builder.RegisterType<OutOfCoinsController>().As<IOutOfCoinsController>().SingleInstance();
             builder.RegisterType<Slots.Common.Controllers.ControllerFactory>().As<Slots.Common.Controllers.IControllerFactory>().InstancePerLifetimeScope();
             // the blocking action queue that the machines' popups go through (MachineOpenPopupManager), and its command injector: both are read through their Instance
