@@ -183,10 +183,11 @@ namespace TelmeRia.Core
         private readonly IReelsConfig _config;
 
         public ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject, IIconModel iconModel,
-            IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift = false)
+            IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift = false, bool mirrorReelFramesAddPosition = false)
         {
             Game = game; IconRenderObject = iconRenderObject; AnimIconRenderObject = animIconRenderObject;
             IconModel = iconModel; _config = config; IconEnumerator = iconEnumerator; FixFirstLineShift = fixFirstLineShift;
+            MirrorReelFramesAddPosition = mirrorReelFramesAddPosition;
             var entitiesEngine = new ReelEntitiesEngine();
             entitiesEngine.EntityStopped += e => EntityStoped?.Invoke(e);
             EntitiesEngine = entitiesEngine;
@@ -208,6 +209,8 @@ namespace TelmeRia.Core
 
         public Game Game { get; }
         public bool FixFirstLineShift { get; }
+        /// <summary>Whether the reel frames' added position is mirrored (the stand-in draws no frames: it keeps the choice).</summary>
+        public bool MirrorReelFramesAddPosition { get; }
         public IReelsConfig ReelConfig => InternalConfig ?? _config;
         public InternalReelsConfig InternalConfig { get; protected set; }
         public Engine EntitiesEngine { get; }

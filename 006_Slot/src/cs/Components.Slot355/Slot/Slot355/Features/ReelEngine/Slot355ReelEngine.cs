@@ -13,8 +13,8 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.ReelEngine
 
         public Slot355ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject,
             IIconModel iconModel, IReelsConfig config, IIconEnumerator iconEnumerator,
-            bool fixFirstLineShift = false) : base(game,
-            iconRenderObject, animIconRenderObject, iconModel, config, iconEnumerator, fixFirstLineShift)
+            bool fixFirstLineShift = false, bool mirrorReelFramesAddPosition = false) : base(game,
+            iconRenderObject, animIconRenderObject, iconModel, config, iconEnumerator, fixFirstLineShift, mirrorReelFramesAddPosition)
         {
         }
 
