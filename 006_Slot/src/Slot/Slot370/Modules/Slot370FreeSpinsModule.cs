@@ -24,6 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Modules
             builder.RegisterModule(new FreeSpinSeparatePopupsEndNoWinModule(PopupClosingStructureType.SingleAction));
 
             builder.RegisterModule<CustomFreeSpinsIndicatorModule>();
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
 
             builder.Register(c =>
             {

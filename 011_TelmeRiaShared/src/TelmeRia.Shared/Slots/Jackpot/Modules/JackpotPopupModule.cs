@@ -28,6 +28,8 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.Paytable, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AREA, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
             };
         }
 

@@ -184,6 +184,8 @@ namespace TelmeRia.Slot.Slot.Slot370.Modules
             builder.Register<AutoSpinsFreeSpinsSoundComponent>(c => 
                 new AutoSpinsFreeSpinsSoundComponent(c.Resolve<SlotStateListenerComponent>(), "reels_spin_2", "reels_spin_1", "respin_background")).InstancePerLifetimeScope();
             
+            builder.RegisterType<TelmeRia.Shared.SlotGame.Balance.SlotBalanceController>().InstancePerLifetimeScope();
+
             builder.RegisterType<Slot370CustomFreeSpinsIndicatorComponent>()
                 .As<CustomFreeSpinsIndicatorComponent>()
                 .InstancePerLifetimeScope();

@@ -32,7 +32,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 // machine 333: the popup closes itself once its animations are done
                 {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.Combined, RegisterAutoCloseStructure}
+                {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure}
             };
         }
 
