@@ -17,6 +17,9 @@ namespace TelmeRia.Slot.Slot.Slot370.Modules
                 .WithParameter(new TypedParameter(typeof(string), "ExtraWin"))
                 .InstancePerLifetimeScope();
 
+            builder.RegisterType<TelmeRia.Shared.Popups.ExtraWin.ExtraWinPopupProcessor>().As<TelmeRia.Shared.Popups.ExtraWin.IExtraWinPopupProcessor>()
+                .InstancePerLifetimeScope();
+
             builder.RegisterType<Slot370ExtraWinWorker>()
              .Named<IWorker>("Slot370_Popup_ExtraWin_ProcessWin")
              .InstancePerLifetimeScope();

@@ -20,7 +20,8 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructureWithMo
             {
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose,RegisterAutoCloseStructure},
-                {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure}
+                {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure},
+                {PopupClosingStructureType.Window,RegisterButtonCloseStructure}
             };
         }
 
