@@ -58,6 +58,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Instant,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.ON_EACH_FRAME,      RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Min,                RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Restore,            RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {

@@ -28,6 +28,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Infra
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<TriggerFreeSpinPopupWorker>()
+                .AsSelf()
                 .Named<IWorker>("Popup_TriggerFreeSpins_ShowPopup")
                 .InstancePerLifetimeScope();
 
