@@ -85,6 +85,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.DEFAULT,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Split,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LARGE,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.LabelAndFlashNodes, RegisterCountingStructureInfra       },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -107,6 +108,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.Fs,                                RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.DATA,                              RegisterCustomSourceInfra               },
                 { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
             };
         }
 
