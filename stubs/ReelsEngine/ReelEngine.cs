@@ -183,15 +183,22 @@ namespace TelmeRia.Core
         private readonly IReelsConfig _config;
 
         public ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject, IIconModel iconModel,
-            IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift = false, bool mirrorReelFramesAddPosition = false)
+            IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift = false)
         {
             Game = game; IconRenderObject = iconRenderObject; AnimIconRenderObject = animIconRenderObject;
             IconModel = iconModel; _config = config; IconEnumerator = iconEnumerator; FixFirstLineShift = fixFirstLineShift;
-            MirrorReelFramesAddPosition = mirrorReelFramesAddPosition;
             var entitiesEngine = new ReelEntitiesEngine();
             entitiesEngine.EntityStopped += e => EntityStoped?.Invoke(e);
             EntitiesEngine = entitiesEngine;
             EntityComponents = new EntityComponentCollection(EntitiesEngine);
+        }
+
+        // a second constructor, not an optional parameter: engines are made by reflection (Activator) with an argument list
+        public ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject, IIconModel iconModel,
+            IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift, bool mirrorReelFramesAddPosition)
+            : this(game, iconRenderObject, animIconRenderObject, iconModel, config, iconEnumerator, fixFirstLineShift)
+        {
+            MirrorReelFramesAddPosition = mirrorReelFramesAddPosition;
         }
 
         // --- the inner systems (ReelsEngine.Systems), made by CreateSystems; engines for other reels replace them

@@ -13,7 +13,15 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.ReelEngine
 
         public Slot355ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject,
             IIconModel iconModel, IReelsConfig config, IIconEnumerator iconEnumerator,
-            bool fixFirstLineShift = false, bool mirrorReelFramesAddPosition = false) : base(game,
+            bool fixFirstLineShift = false) : base(game,
+            iconRenderObject, animIconRenderObject, iconModel, config, iconEnumerator, fixFirstLineShift)
+        {
+        }
+
+        // 366's (mirrored reel frames): a second constructor, as engines are made by reflection with an argument list
+        public Slot355ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject,
+            IIconModel iconModel, IReelsConfig config, IIconEnumerator iconEnumerator,
+            bool mirrorReelFramesAddPosition, bool fixFirstLineShift = false) : base(game,
             iconRenderObject, animIconRenderObject, iconModel, config, iconEnumerator, fixFirstLineShift, mirrorReelFramesAddPosition)
         {
         }
