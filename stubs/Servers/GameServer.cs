@@ -71,7 +71,8 @@ namespace Servers
         // spin answers' bet is an object holding the value (betObject: 379's Bet.Value) rather than the value itself.
         // breaking tiles; the stand-in breaks none), whether they carry a count (countFeature: COUNT_FEATURE, 203's goblins
         // collected; the stand-in counts none), and the further parts of its Maas start answer that its start reads
-        // without a check (start: 336's re-spin state, 409's milestones configuration).
+        // without a check (start: 336's re-spin state, 409's milestones configuration), and the wedges of its wheel
+        // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -89,6 +90,8 @@ namespace Servers
             public bool BrokenTiles { get; set; }
             public bool BetObject { get; set; }
             public bool CountFeature { get; set; }
+            public int WheelWedges { get; set; }
+            public string[] WheelPrizes { get; set; } = new string[0];
         }
 
         private const int ProgressiveSize = 10;
@@ -164,6 +167,11 @@ namespace Servers
                             answer.Merge(MachineOf(segments[segments.Length - 2]).Start.DeepClone());
                         }
 
+                        if (segments.Length >= 2 && MachineOf(segments[segments.Length - 2]).WheelWedges > 0)
+                        {
+                            answer["StartMiniGame"] = StartMiniGame(segments[segments.Length - 2], MachineOf(segments[segments.Length - 2]));
+                        }
+
                         if (progressions.Length > 0)
                         {
                             answer["Progressions"] = new JObject { ["State"] = new JObject(progressions.Select(id => new JProperty(id, new JObject
@@ -230,6 +238,25 @@ namespace Servers
                 ["ScatIcons"] = ScatIcons(),
                 // no jackpots, under both names the machines read (JackpotsInfo, and 361's JackpotInfo)
                 ["Jackpots"] = new JObject { ["JackpotsInfo"] = new JArray(), ["JackpotInfo"] = new JArray() }
+            };
+        }
+
+        // The wheel the start answers (StartMiniGame: one wheel of the machine's wedges, counted from 0): each wedge's prize
+        // is one of the machine's prize types, worth 1 to IconCount, drawn from the machine as its reels are (the same each run).
+        private static JObject StartMiniGame(string slotId, Machine machine)
+        {
+            var drawn = Draw($"{slotId}/wheel", machine.WheelWedges, 2);
+            return new JObject
+            {
+                ["Items"] = new JArray(new JObject
+                {
+                    ["GameId"] = "RegularWheel",
+                    ["Wedges"] = new JArray(Enumerable.Range(0, machine.WheelWedges).Select(wedge => new JObject
+                    {
+                        ["Id"] = wedge,
+                        ["Prize"] = new JObject { ["Type"] = machine.WheelPrizes[drawn[wedge, 0] % machine.WheelPrizes.Length], ["Value"] = drawn[wedge, 1] }
+                    }))
+                })
             };
         }
 

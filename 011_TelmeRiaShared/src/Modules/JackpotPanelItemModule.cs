@@ -86,6 +86,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Split,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LARGE,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LabelAndFlashNodes, RegisterCountingStructureInfra       },
+                { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {

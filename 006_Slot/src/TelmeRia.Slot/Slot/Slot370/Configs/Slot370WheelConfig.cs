@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Slot.Slot.Slot370.Wheel;
 using TelmeRia.Slot.Wheel;
 
@@ -35,6 +36,11 @@ namespace TelmeRia.Slot.Slot.Slot370.Configs
 
         public float DecelerationFactor { get; set; } = 0.25f;
 
-        public List<Slot370WheelSector> WheelSectors { get; set; } = new List<Slot370WheelSector>();
+        /// <summary>
+        /// The wheel's 16 wedges of five sectors each (a sector's SectorId is its wedge, its ServerId its place), as
+        /// Slot370BonusWheelProcessor counts them; the wedges' prizes come with the start answer.
+        /// </summary>
+        public List<Slot370WheelSector> WheelSectors { get; set; } = Enumerable.Range(0, 16 * 5)
+            .Select(sector => new Slot370WheelSector { ServerId = sector, SectorId = sector / 5 }).ToList();
     }
 }

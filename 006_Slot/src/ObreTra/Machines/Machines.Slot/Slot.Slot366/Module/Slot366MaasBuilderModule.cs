@@ -94,6 +94,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Module
             builder.RegisterType<Slot366AutoSpinAnimationComponent>().As<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot366.Module.Slot366MaasModule>();
             builder.RegisterModule<PaytableModule>();
             builder
                 .RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()
