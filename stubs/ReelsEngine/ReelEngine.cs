@@ -193,6 +193,14 @@ namespace TelmeRia.Core
             EntityComponents = new EntityComponentCollection(EntitiesEngine);
         }
 
+        // a second constructor, not an optional parameter: engines are made by reflection (Activator) with an argument list
+        public ReelEngine(Game game, IReelsIconsObject iconRenderObject, IReelsIconsObject animIconRenderObject, IIconModel iconModel,
+            IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift, bool mirrorReelFramesAddPosition)
+            : this(game, iconRenderObject, animIconRenderObject, iconModel, config, iconEnumerator, fixFirstLineShift)
+        {
+            MirrorReelFramesAddPosition = mirrorReelFramesAddPosition;
+        }
+
         // --- the inner systems (ReelsEngine.Systems), made by CreateSystems; engines for other reels replace them
         public MovementSystem MovementSystemSystem { get; protected set; }
         public AccelerationSystem AccelerationSystem { get; protected set; }
@@ -208,6 +216,8 @@ namespace TelmeRia.Core
 
         public Game Game { get; }
         public bool FixFirstLineShift { get; }
+        /// <summary>Whether the reel frames' added position is mirrored (the stand-in draws no frames: it keeps the choice).</summary>
+        public bool MirrorReelFramesAddPosition { get; }
         public IReelsConfig ReelConfig => InternalConfig ?? _config;
         public InternalReelsConfig InternalConfig { get; protected set; }
         public Engine EntitiesEngine { get; }

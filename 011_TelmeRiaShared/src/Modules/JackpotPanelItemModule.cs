@@ -58,6 +58,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Instant,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.ON_EACH_FRAME,      RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Min,                RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Restore,            RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -84,6 +85,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.DEFAULT,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Split,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LARGE,           RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.LabelAndFlashNodes, RegisterCountingStructureInfra       },
+                { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -106,6 +109,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.Fs,                                RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.DATA,                              RegisterCustomSourceInfra               },
                 { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
             };
         }
 
