@@ -1,9 +1,11 @@
 // Stand-in for the Monosyne state machines (Monosyne.Fsm) and engine events (Monosyne.Events, Monosyne.Events.Filters).
 // Plain: a state machine keeps its states and transitions; an event moves it along a matching transition, or to the
-// state of that name (made blank when the scene has none); entering a state runs its enter action at once.
+// state of that name (made blank when the scene has none); entering a state runs its enter action, and events posted
+// meanwhile wait until it is done (a task action is done when its task is).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Monosyne.Actions.Interval;
 using Monosyne.Events;
 
@@ -193,12 +195,26 @@ namespace Monosyne.Fsm
             Status = StateStatus.Entering;
             Entering?.Invoke();
             Status = StateStatus.Active;
+            var run = _entering = new TaskCompletionSource<bool>();
             Entered?.Invoke();
-            EnterAction.RunToEnd();
+            FinishEnter(EnterAction.RunToEndAsync(), run);
+        }
+        private TaskCompletionSource<bool> _entering;
+        /// <summary>Whether the enter action still runs (a task action runs until its task is done): the state takes
+        /// the events posted meanwhile once it is done.</summary>
+        public bool IsEnterActionRunning => _entering != null;
+        private async void FinishEnter(Task action, TaskCompletionSource<bool> run)
+        {
+            try { await action; }
+            catch (Exception e) { Console.Error.WriteLine($"{this}: enter action failed: {e}"); }
+            if (_entering != run) return;
+            _entering = null;
             EnterActionDone?.Invoke();
+            Parent?.PostHeld();
         }
         public virtual void Exit()
         {
+            _entering = null;
             Status = StateStatus.Exiting;
             ExitAction?.RunToEnd();
             Status = StateStatus.Exited;
@@ -314,20 +330,41 @@ namespace Monosyne.Fsm
 
         /// <summary>Takes an event: the innermost active state's matching transition fires; a named event with no
         /// transition moves to the state of that name.</summary>
-        protected virtual bool Post(Event e)
+        protected virtual bool Post(Event e) => Post(e, true);
+
+        // An event that would leave the active state while its enter action runs waits until that is done.
+        private bool Post(Event e, bool posted)
         {
-            OnEventPosted(e);
-            ActiveState?.OnEventPosted(e);
+            if (posted)
+            {
+                OnEventPosted(e);
+                ActiveState?.OnEventPosted(e);
+            }
             if (IsPaused) return false;
             if (ActiveState is ExclusiveState inner && inner.Post(e)) return true;
             var t = _transitions.FirstOrDefault(x => x.Enabled && (x.Source == null || x.Source == ActiveState) && x.Test(e));
+            var named = t == null && e is ParamEvent<string> p && (Parent == null || _states.Any(s => s.Id == p.Param));
+            if ((t != null || named) && ActiveState != null && ActiveState.IsEnterActionRunning) { _held.Add(e); return true; }
             if (t != null) { ChangeState(t.Target, () => t.OnFire(e)); return true; }
-            if (e is ParamEvent<string> p && (Parent == null || _states.Any(s => s.Id == p.Param)))
+            if (named)
             {
-                ChangeState(_states.FirstOrDefault(s => s.Id == p.Param) ?? AddState(new BaseState(p.Param)), null);
+                var name = ((ParamEvent<string>)e).Param;
+                ChangeState(_states.FirstOrDefault(s => s.Id == name) ?? AddState(new BaseState(name)), null);
                 return true;
             }
             return false;
+        }
+
+        private readonly List<Event> _held = new List<Event>();
+        /// <summary>Posts the events held while the active state's enter action ran.</summary>
+        internal void PostHeld()
+        {
+            while (_held.Count > 0 && !(ActiveState?.IsEnterActionRunning ?? false))
+            {
+                var e = _held[0];
+                _held.RemoveAt(0);
+                Post(e, false);
+            }
         }
 
         public void ChangeState(AbstractState target, Action onFire = null)

@@ -74,7 +74,19 @@ namespace Lantavex.Tests.Lobby
                 _events = container.Resolve<IEventAggregator>();
                 _slot = slot;
                 _stateMachine = stateMachine;
-                container.Resolve<IComponentManager>().Added += Shown.Add;
+                _components = container.Resolve<IComponentManager>();
+                _components.Added += Shown.Add;
+            }
+
+            private readonly IComponentManager _components;
+
+            // a popup still shown that waits for its button (the free spins' start, an end popup's back button) is closed as a player does
+            private bool PressStart()
+            {
+                foreach (var button in Shown.Where(_components.Contains).SelectMany(component => component.Descendants()
+                    .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
+                    button.Click();
+                return true;
             }
 
             public List<GameComponent> Shown { get; } = new List<GameComponent>();
@@ -86,7 +98,7 @@ namespace Lantavex.Tests.Lobby
             {
                 var previous = _slot.ResponseWrapper.LastResponse;
                 _events.SendMessageAsync<FooterEvents.SpinPressed>();
-                Assert.True(RunningGame.RunFramesUntil(() => _slot.ResponseWrapper.LastResponse != previous
+                Assert.True(RunningGame.RunFramesUntil(() => PressStart() && _slot.ResponseWrapper.LastResponse != previous
                     && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(_stateMachine.ActiveStateIs), SpinWait),
                     $"the spin did not end: {_stateMachine.GetActiveState()?.Id}, {_slot.ResponseWrapper.LastResponse?.WinType} "
                     + $"{_slot.ResponseWrapper.LastResponse?.WinAmount}, shown: " + string.Join(", ", Shown

@@ -138,10 +138,16 @@ namespace Lantavex.Tests.Machines
                 components.Added += popups.Add;
                 for (var press = 0; press < 50 && (press == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
                 {
-                    // a popup shown meanwhile that waits for its button (free spins' start) is pressed on as a player does
+                    // a popup shown meanwhile that waits for its button (free spins' start, or an end popup that closes on
+                    // its back button) is pressed on as a player does
                     foreach (var button in popups.Where(components.Contains).SelectMany(component => component.Descendants()
-                        .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button").ToList())
+                        .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
+                    {
                         button.Click();
+                        // a popup whose close ends the free spins leaves the game idle: no further press then
+                        if (RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), TimeSpan.FromSeconds(1)))
+                            goto idle;
+                    }
                     var answered = responses.Count;
                     var state = stateMachine.GetActiveState();
                     var stays = System.Diagnostics.Stopwatch.StartNew();
@@ -160,6 +166,7 @@ namespace Lantavex.Tests.Machines
                     }, SlotWait);
                 }
 
+                idle:
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
                 var response = slot.ResponseWrapper.LastResponse;
