@@ -136,37 +136,47 @@ namespace Lantavex.Tests.Machines
                 var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
                 var popups = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
                 components.Added += popups.Add;
-                for (var press = 0; press < 50 && (press == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
+                var touchPanel = container.Resolve<Monosyne.Input.AbstractTouchTranslator>().TouchPanel;
+                // The game waits for the player when it is idle, or when its state's action is done (no state of it is
+                // still entering) and the state stays; the answers that come meanwhile are kept.
+                var state = stateMachine.GetActiveState();
+                var stays = System.Diagnostics.Stopwatch.StartNew();
+                bool Waits()
                 {
+                    var last = slot.ResponseWrapper.LastResponse;
+                    if (last != null && last != start && !responses.Any(r => ReferenceEquals(r, last)))
+                        responses.Add(last);
+                    if (stateMachine.GetActiveState() != state)
+                    {
+                        state = stateMachine.GetActiveState();
+                        stays.Restart();
+                    }
+                    var busy = false;
+                    for (var active = state; active != null; active = active.Parent)
+                        busy |= active.IsEnterActionRunning;
+                    return stateMachine.ActiveStateIs("Idle") || !busy && stays.Elapsed > TimeSpan.FromSeconds(1);
+                }
+                for (var press = 0; press < 50; press++)
+                {
+                    // the player's tap on the screen closes a popup that waits for one (388's start popup, shown as the
+                    // machine opened, holds the popups queued after it)
+                    var tap = new Monosyne.Input.Touch();
+                    touchPanel.RaiseDown(tap);
+                    touchPanel.RaiseUp(tap);
                     // a popup shown meanwhile that waits for its button (free spins' start, or an end popup that closes on
                     // its back button) is pressed on as a player does
                     foreach (var button in popups.Where(components.Contains).SelectMany(component => component.Descendants()
                         .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
-                    {
                         button.Click();
-                        // a popup whose close ends the free spins leaves the game idle: no further press then
-                        if (RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), TimeSpan.FromSeconds(1)))
-                            goto idle;
-                    }
+                    // the spin is pressed when the game waits for it; idle again after the first, it is done
+                    RunningGame.RunFramesUntil(Waits, SlotWait);
+                    if (press > 0 && stateMachine.ActiveStateIs("Idle"))
+                        break;
                     var answered = responses.Count;
-                    var state = stateMachine.GetActiveState();
-                    var stays = System.Diagnostics.Stopwatch.StartNew();
                     container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
-                    RunningGame.RunFramesUntil(() =>
-                    {
-                        var last = slot.ResponseWrapper.LastResponse;
-                        if (last != null && last != start && !responses.Any(r => ReferenceEquals(r, last)))
-                            responses.Add(last);
-                        if (stateMachine.GetActiveState() != state)
-                        {
-                            state = stateMachine.GetActiveState();
-                            stays.Restart();
-                        }
-                        return responses.Count > answered && (stateMachine.ActiveStateIs("Idle") || stays.Elapsed > TimeSpan.FromSeconds(1));
-                    }, SlotWait);
+                    RunningGame.RunFramesUntil(() => Waits() && responses.Count > answered, SlotWait);
                 }
 
-                idle:
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
                 var response = slot.ResponseWrapper.LastResponse;
