@@ -71,7 +71,8 @@ namespace Servers
         // spin answers' bet is an object holding the value (betObject: 379's Bet.Value) rather than the value itself.
         // breaking tiles; the stand-in breaks none), whether they carry a count (countFeature: COUNT_FEATURE, 203's goblins
         // collected; the stand-in counts none), and the further parts of its Maas start answer that its start reads
-        // without a check (start: 336's re-spin state, 409's milestones configuration).
+        // without a check (start: 336's re-spin state, 409's milestones configuration), and whether its spin results carry
+        // the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in collects none).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -89,6 +90,7 @@ namespace Servers
             public bool BrokenTiles { get; set; }
             public bool BetObject { get; set; }
             public bool CountFeature { get; set; }
+            public bool ProgressivePrizes { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -125,10 +127,13 @@ namespace Servers
             {
                 JObject answer;
                 if (segments.Length >= 3 && segments[segments.Length - 3] == "slots" && LooksLikeSlotId(segments[segments.Length - 2])
-                    && (method == "startGame" || method == "state" || method == "spin"))
+                    && (method == "startGame" || method == "state" || method == "spin" || method == "extendedSpin"))
                 {
-                    // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make.
-                    answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data) : MachineStartGame(player, segments[segments.Length - 2]);
+                    // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make; an
+                    // extended spin (343's) is the spin its requestVideoslot holds, played as one.
+                    answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data)
+                        : method == "extendedSpin" ? MachineSpin(player, segments[segments.Length - 2], (JObject)data["requestVideoslot"] ?? new JObject())
+                        : MachineStartGame(player, segments[segments.Length - 2]);
                     if (answer == null)
                     {
                         return (400, Error(2, "The spin cannot be played: no such bet or too low a balance"));
@@ -285,6 +290,7 @@ namespace Servers
             AddBook(lastSpinResult, machine);
             AddBrokenTiles(lastSpinResult, machine);
             AddCount(lastSpinResult, machine);
+            AddProgressivePrizes(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -414,6 +420,7 @@ namespace Servers
             AddBook(spinResult, machine);
             AddBrokenTiles(spinResult, machine);
             AddCount(spinResult, machine);
+            AddProgressivePrizes(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -487,6 +494,19 @@ namespace Servers
                 {
                     ["triggerType"] = "COUNT_FEATURE",
                     ["values"] = new JArray(new JObject { ["count"] = 0, ["points"] = new JArray() })
+                });
+            }
+        }
+
+        // The prizes of a machine whose progression collects them (PROGRESSIVE_PRIZES): none collected yet.
+        private static void AddProgressivePrizes(JObject spinResult, Machine machine)
+        {
+            if (machine.ProgressivePrizes)
+            {
+                ((JArray)spinResult["features"]).Add(new JObject
+                {
+                    ["triggerType"] = "PROGRESSIVE_PRIZES",
+                    ["values"] = new JArray(new JObject { ["ProgressionId"] = 0, ["PrizeMessages"] = new JArray() })
                 });
             }
         }

@@ -120,6 +120,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(291)]
         [InlineData(293)]
         [InlineData(290)]
+        [InlineData(343)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
@@ -161,7 +162,7 @@ namespace Lantavex.Tests.Machines
                 }
 
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
-                Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
+                Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin") || request.Path.EndsWith($"/{id}/extendedSpin"));
                 var response = slot.ResponseWrapper.LastResponse;
                 if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
                 {
