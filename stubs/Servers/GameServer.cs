@@ -72,7 +72,9 @@ namespace Servers
         // breaking tiles; the stand-in breaks none), whether they carry a count (countFeature: COUNT_FEATURE, 203's goblins
         // collected; the stand-in counts none), and the further parts of its Maas start answer that its start reads
         // without a check (start: 336's re-spin state, 409's milestones configuration), and whether its spin results carry
-        // the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in collects none).
+        // the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in collects none),
+        // and the further parts of its Maas spin answers that its spin reads without a check (spin: 332's progressions
+        // unchanged, by bet none, its rising wild not triggered).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -87,6 +89,7 @@ namespace Servers
             public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
             public bool Book { get; set; }
             public JObject Start { get; set; }
+            public JObject Spin { get; set; }
             public bool BrokenTiles { get; set; }
             public bool BetObject { get; set; }
             public bool CountFeature { get; set; }
@@ -175,6 +178,8 @@ namespace Servers
                             {
                                 ["Current"] = 0, ["Target"] = ProgressiveSize, ["CheckPoints"] = new JArray(ProgressiveSize / 2, ProgressiveSize), ["UserCheckPoints"] = new JArray()
                             }))) };
+                            // the state they started from, as 332's start reads it (ProgressionsInitialState): the same
+                            answer["ProgressionsInitialState"] = answer["Progressions"].DeepClone();
                         }
 
                         break;
@@ -228,7 +233,7 @@ namespace Servers
                 // the balance under both names the machines' start answers read (UserBalance, and 336's and 409's UserStatus)
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["UserStatus"] = new JObject { ["BalanceInCoins"] = player.Balance },
-                ["GameField"] = new JObject { ["Reels"] = Reels(Draw($"{slotId}/start")) },
+                ["GameField"] = new JObject { ["Reels"] = Reels(Draw($"{slotId}/start", MachineOf(slotId).Reels, MachineOf(slotId).Rows)) },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bets"] = Bets(player),
                 ["FreeSpins"] = FreeSpins(player),
@@ -624,14 +629,15 @@ namespace Servers
                 }
             }
 
-            var icons = Draw($"{slotId}/{++player.Spins}");
+            var machine = MachineOf(slotId);
+            var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
             var combinations = new JArray();
             long win = 0;
-            for (var line = 0; line < LineCount; line++)
+            for (var line = 0; line < machine.Rows; line++)
             {
                 var icon = icons[0, line];
                 var length = 1;
-                while (length < ReelCount && icons[length, line] == icon)
+                while (length < machine.Reels && icons[length, line] == icon)
                 {
                     length++;
                 }
@@ -652,7 +658,7 @@ namespace Servers
             }
 
             // Three or more scatters (the last icon) anywhere give free spins, off the free spins (a free spin wins no more of them).
-            var scatters = Enumerable.Range(0, ReelCount).SelectMany(reel => Enumerable.Range(0, LineCount).Where(line => icons[reel, line] == IconCount)
+            var scatters = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows).Where(line => icons[reel, line] == IconCount)
                 .Select(line => $"pos_{reel}_{line}")).ToList();
             var freeSpinsWon = scatters.Count >= 3 && method != "freeSpin" ? FreeSpinsPerScatterWin : 0;
             if (freeSpinsWon > 0)
@@ -673,7 +679,7 @@ namespace Servers
                 // what the free spins played so far won (AccumulatedWin.Value; 377 pays it as the free spins end)
                 ["AccumulatedWin"] = new JObject { ["Value"] = player.FreeSpinsWin },
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
-                ["Combinations"] = new JObject { ["ReelCount"] = ReelCount, ["Items"] = combinations },
+                ["Combinations"] = new JObject { ["ReelCount"] = machine.Reels, ["Items"] = combinations },
                 ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bet"] = bet,
@@ -687,9 +693,14 @@ namespace Servers
                 answer["FreeSpinWon"] = new JObject { ["Amount"] = freeSpinsWon };
             }
 
-            if (MachineOf(slotId).BetObject)
+            if (machine.BetObject)
             {
                 answer["Bet"] = new JObject { ["Value"] = bet };
+            }
+
+            if (machine.Spin != null)
+            {
+                answer.Merge(machine.Spin.DeepClone());
             }
 
             return answer;
@@ -722,9 +733,9 @@ namespace Servers
         private static JObject Reels(int[,] icons)
         {
             var reels = new JObject();
-            for (var reel = 0; reel < ReelCount; reel++)
+            for (var reel = 0; reel < icons.GetLength(0); reel++)
             {
-                for (var line = 0; line < LineCount; line++)
+                for (var line = 0; line < icons.GetLength(1); line++)
                 {
                     reels[$"pos_{reel}_{line}"] = icons[reel, line];
                 }

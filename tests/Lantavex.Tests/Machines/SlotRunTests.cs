@@ -121,6 +121,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(293)]
         [InlineData(290)]
         [InlineData(343)]
+        [InlineData(332)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
