@@ -65,13 +65,13 @@ namespace Servers
         // worth once the bet),
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
-        // whether its spin results carry a book (BOOK: 179's monster book) and the broken tiles (brokenTiles: 171's
-        // breaking tiles; the stand-in breaks none), and the further parts of its Maas start answer that its start reads
-        // without a check (start: 336's re-spin state, 409's milestones configuration, 379's watermarks), and whether its
-        // spin answers' bet is an object holding the value (betObject: 379's Bet.Value) rather than the value itself.
-        // breaking tiles; the stand-in breaks none), whether they carry a count (countFeature: COUNT_FEATURE, 203's goblins
-        // collected; the stand-in counts none), and the further parts of its Maas start answer that its start reads
-        // without a check (start: 336's re-spin state, 409's milestones configuration), and the wedges of its wheel
+        // whether its spin results carry a book (BOOK: 179's monster book), the broken tiles (brokenTiles: 171's breaking
+        // tiles; the stand-in breaks none), a count (countFeature: COUNT_FEATURE, 203's goblins collected; the stand-in counts
+        // none) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
+        // collects none), the further parts of its Maas start answer that its start reads without a check (start: 336's
+        // re-spin state, 409's milestones configuration, 379's watermarks) and of its Maas spin answers (spin: 332's
+        // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
+        // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them).
         private class Machine
         {
@@ -87,11 +87,13 @@ namespace Servers
             public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
             public bool Book { get; set; }
             public JObject Start { get; set; }
+            public JObject Spin { get; set; }
             public bool BrokenTiles { get; set; }
             public bool BetObject { get; set; }
             public bool CountFeature { get; set; }
             public int WheelWedges { get; set; }
             public string[] WheelPrizes { get; set; } = new string[0];
+            public bool ProgressivePrizes { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -128,10 +130,13 @@ namespace Servers
             {
                 JObject answer;
                 if (segments.Length >= 3 && segments[segments.Length - 3] == "slots" && LooksLikeSlotId(segments[segments.Length - 2])
-                    && (method == "startGame" || method == "state" || method == "spin"))
+                    && (method == "startGame" || method == "state" || method == "spin" || method == "extendedSpin"))
                 {
-                    // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make.
-                    answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data) : MachineStartGame(player, segments[segments.Length - 2]);
+                    // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make; an
+                    // extended spin (343's) is the spin its requestVideoslot holds, played as one.
+                    answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data)
+                        : method == "extendedSpin" ? MachineSpin(player, segments[segments.Length - 2], (JObject)data["requestVideoslot"] ?? new JObject())
+                        : MachineStartGame(player, segments[segments.Length - 2]);
                     if (answer == null)
                     {
                         return (400, Error(2, "The spin cannot be played: no such bet or too low a balance"));
@@ -178,6 +183,8 @@ namespace Servers
                             {
                                 ["Current"] = 0, ["Target"] = ProgressiveSize, ["CheckPoints"] = new JArray(ProgressiveSize / 2, ProgressiveSize), ["UserCheckPoints"] = new JArray()
                             }))) };
+                            // the state they started from, as 332's start reads it (ProgressionsInitialState): the same
+                            answer["ProgressionsInitialState"] = answer["Progressions"].DeepClone();
                         }
 
                         break;
@@ -231,7 +238,7 @@ namespace Servers
                 // the balance under both names the machines' start answers read (UserBalance, and 336's and 409's UserStatus)
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
                 ["UserStatus"] = new JObject { ["BalanceInCoins"] = player.Balance },
-                ["GameField"] = new JObject { ["Reels"] = Reels(Draw($"{slotId}/start")) },
+                ["GameField"] = new JObject { ["Reels"] = Reels(Draw($"{slotId}/start", MachineOf(slotId).Reels, MachineOf(slotId).Rows)) },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bets"] = Bets(player),
                 ["FreeSpins"] = FreeSpins(player),
@@ -312,6 +319,7 @@ namespace Servers
             AddBook(lastSpinResult, machine);
             AddBrokenTiles(lastSpinResult, machine);
             AddCount(lastSpinResult, machine);
+            AddProgressivePrizes(lastSpinResult, machine);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -441,6 +449,7 @@ namespace Servers
             AddBook(spinResult, machine);
             AddBrokenTiles(spinResult, machine);
             AddCount(spinResult, machine);
+            AddProgressivePrizes(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -514,6 +523,19 @@ namespace Servers
                 {
                     ["triggerType"] = "COUNT_FEATURE",
                     ["values"] = new JArray(new JObject { ["count"] = 0, ["points"] = new JArray() })
+                });
+            }
+        }
+
+        // The prizes of a machine whose progression collects them (PROGRESSIVE_PRIZES): none collected yet.
+        private static void AddProgressivePrizes(JObject spinResult, Machine machine)
+        {
+            if (machine.ProgressivePrizes)
+            {
+                ((JArray)spinResult["features"]).Add(new JObject
+                {
+                    ["triggerType"] = "PROGRESSIVE_PRIZES",
+                    ["values"] = new JArray(new JObject { ["ProgressionId"] = 0, ["PrizeMessages"] = new JArray() })
                 });
             }
         }
@@ -631,14 +653,15 @@ namespace Servers
                 }
             }
 
-            var icons = Draw($"{slotId}/{++player.Spins}");
+            var machine = MachineOf(slotId);
+            var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
             var combinations = new JArray();
             long win = 0;
-            for (var line = 0; line < LineCount; line++)
+            for (var line = 0; line < machine.Rows; line++)
             {
                 var icon = icons[0, line];
                 var length = 1;
-                while (length < ReelCount && icons[length, line] == icon)
+                while (length < machine.Reels && icons[length, line] == icon)
                 {
                     length++;
                 }
@@ -659,7 +682,7 @@ namespace Servers
             }
 
             // Three or more scatters (the last icon) anywhere give free spins, off the free spins (a free spin wins no more of them).
-            var scatters = Enumerable.Range(0, ReelCount).SelectMany(reel => Enumerable.Range(0, LineCount).Where(line => icons[reel, line] == IconCount)
+            var scatters = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows).Where(line => icons[reel, line] == IconCount)
                 .Select(line => $"pos_{reel}_{line}")).ToList();
             var freeSpinsWon = scatters.Count >= 3 && method != "freeSpin" ? FreeSpinsPerScatterWin : 0;
             if (freeSpinsWon > 0)
@@ -680,7 +703,7 @@ namespace Servers
                 // what the free spins played so far won (AccumulatedWin.Value; 377 pays it as the free spins end)
                 ["AccumulatedWin"] = new JObject { ["Value"] = player.FreeSpinsWin },
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
-                ["Combinations"] = new JObject { ["ReelCount"] = ReelCount, ["Items"] = combinations },
+                ["Combinations"] = new JObject { ["ReelCount"] = machine.Reels, ["Items"] = combinations },
                 ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },
                 ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bet"] = bet,
@@ -694,9 +717,14 @@ namespace Servers
                 answer["FreeSpinWon"] = new JObject { ["Amount"] = freeSpinsWon };
             }
 
-            if (MachineOf(slotId).BetObject)
+            if (machine.BetObject)
             {
                 answer["Bet"] = new JObject { ["Value"] = bet };
+            }
+
+            if (machine.Spin != null)
+            {
+                answer.Merge(machine.Spin.DeepClone());
             }
 
             return answer;
@@ -729,9 +757,9 @@ namespace Servers
         private static JObject Reels(int[,] icons)
         {
             var reels = new JObject();
-            for (var reel = 0; reel < ReelCount; reel++)
+            for (var reel = 0; reel < icons.GetLength(0); reel++)
             {
-                for (var line = 0; line < LineCount; line++)
+                for (var line = 0; line < icons.GetLength(1); line++)
                 {
                     reels[$"pos_{reel}_{line}"] = icons[reel, line];
                 }
