@@ -66,7 +66,7 @@ namespace Lantavex.Tests.Lobby
         }
 
         // The opened machine's own scope (its builder's bootstrapper), where its workers and controllers are registered.
-        private static SlotBootstrapper SlotScope(GraphicsSlotGame slot)
+        internal static SlotBootstrapper SlotScope(GraphicsSlotGame slot)
         {
             var builder = typeof(GraphicsSlotGame).GetField("_componentBuilder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
             for (var type = builder.GetType(); type != null; type = type.BaseType)
