@@ -2,14 +2,19 @@ using System;
 using System.Threading;
 using Autofac;
 using Monosyne;
+using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using Slots.Common;
 using Slots.Common.BlockingAction;
+using TelmeRia.Shared.Popups.ReSpins.Controllers;
+using TelmeRia.Slot;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
 using Xunit;
 using Lantavex.Tests.Machines;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using static Lantavex.Tests.Lobby.PopupTests;
+using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 using ButtonNode = Monosyne.Scene.V3.Widgets.ButtonNode;
 
 namespace Lantavex.Tests.Lobby
@@ -39,6 +44,56 @@ namespace Lantavex.Tests.Lobby
                 Assert.IsType<ButtonNode>(Shown(container, "back_button")).Click();
                 Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
                 Assert.Null(Shown(container, "totalWin_text"));
+            });
+        }
+
+        // Machine 348's re-spins start popup (StartReSpinsPopup; SingleStructureReSpinsStartPopupModule, closed by its
+        // button), opened as the re-spins trigger worker opens it (IReSpinsStartPopupController, through the machine popup
+        // manager): the re-spins count of the current answer; its start button closes it.
+        [Fact]
+        public void ReSpinsStartPopupShowsTheReSpinsCountAndClosesOnItsButton()
+        {
+            SlotFeatureTests.InOpenedSlot(348, (container, slot, _, _, _) =>
+            {
+                var shown = ExtraWinPopupTests.SlotScope(slot).Resolve<IReSpinsStartPopupController>().ShowPopupAsync(CancellationToken.None);
+
+                var start = Assert.IsType<ButtonNode>(WaitForShown(container, "start_button"));
+                Assert.Equal(slot.ResponseWrapper.CurrentResponse.ReSpinCount.ToString(), ((AbstractTextRendererNode)Shown(container, "spin_count_text")).Text);
+
+                start.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
+                Assert.Null(Shown(container, "start_button"));
+            });
+        }
+
+        // Machine 348's re-spins end popup (EndOfReSpinsPopup, closed by its button), opened as the end re-spins worker
+        // opens it (IReSpinsEndPopupController) after a spin that won: the spin's win and its re-spins; its back button
+        // closes it.
+        [Fact]
+        public void ReSpinsEndPopupShowsTheWinAndClosesOnItsBackButton()
+        {
+            SlotFeatureTests.InOpenedSlot(348, (container, slot, _, stateMachine, _) =>
+            {
+                var events = container.Resolve<IEventAggregator>();
+                for (var spin = 0; spin < 100 && !(slot.ResponseWrapper.LastResponse?.WinAmount > 0); spin++)
+                {
+                    var previous = slot.ResponseWrapper.LastResponse;
+                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle"),
+                        TimeSpan.FromSeconds(5)), $"the spin did not end: {stateMachine.GetActiveState()?.Id}");
+                }
+
+                var response = slot.ResponseWrapper.LastResponse;
+                Assert.True(response?.WinAmount > 0, "no win in 100 spins");
+                var shown = ExtraWinPopupTests.SlotScope(slot).Resolve<IReSpinsEndPopupController>().ShowPopupAsync(CancellationToken.None);
+
+                var back = Assert.IsType<ButtonNode>(WaitForShown(container, "back_button"));
+                Assert.Equal(response.WinAmount.ToCommaSeparatedString(), ((AbstractTextRendererNode)Shown(container, "total_win_text")).Text);
+                Assert.Equal(response.TotalReSpins.ToString(), ((AbstractTextRendererNode)Shown(container, "spin_count_text")).Text);
+
+                back.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
+                Assert.Null(Shown(container, "total_win_text"));
             });
         }
     }
