@@ -7,7 +7,6 @@ using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.BlockingAction;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
-using TelmeRia.Slot;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
 using Xunit;
@@ -47,13 +46,16 @@ namespace Lantavex.Tests.Lobby
             });
         }
 
-        // Machine 348's re-spins start popup (StartReSpinsPopup; SingleStructureReSpinsStartPopupModule, closed by its
-        // button), opened as the re-spins trigger worker opens it (IReSpinsStartPopupController, through the machine popup
-        // manager): the re-spins count of the current answer; its start button closes it.
-        [Fact]
-        public void ReSpinsStartPopupShowsTheReSpinsCountAndClosesOnItsButton()
+        // The re-spins start popup closed by its button, opened as the re-spins trigger worker opens it
+        // (IReSpinsStartPopupController, through the machine popup manager): 348's StartReSpinsPopup
+        // (SingleStructureReSpinsStartPopupModule), 409's StartReSpinsPopupWithModes (its ...WithModesModule, states per
+        // re-spins mode); the re-spins count of the current answer; its start button closes it.
+        [Theory]
+        [InlineData(348)]
+        [InlineData(409)]
+        public void ReSpinsStartPopupShowsTheReSpinsCountAndClosesOnItsButton(int id)
         {
-            SlotFeatureTests.InOpenedSlot(348, (container, slot, _, _, _) =>
+            SlotFeatureTests.InOpenedSlot(id, (container, slot, _, _, _) =>
             {
                 var shown = ExtraWinPopupTests.SlotScope(slot).Resolve<IReSpinsStartPopupController>().ShowPopupAsync(CancellationToken.None);
 
@@ -94,6 +96,22 @@ namespace Lantavex.Tests.Lobby
                 back.Click();
                 Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
                 Assert.Null(Shown(container, "total_win_text"));
+            });
+        }
+
+        // Machine 293's re-spins end popup of the split structure (EndReSpinsPopup; SplitedPopupsReSpinsEndPopupModule),
+        // opened as the end re-spins worker opens it (IReSpinsEndPopupController): shown with its back button, which
+        // closes it.
+        [Fact]
+        public void SplitReSpinsEndPopupClosesOnItsBackButton()
+        {
+            SlotFeatureTests.InOpenedSlot(293, (container, slot, _, _, _) =>
+            {
+                var shown = ExtraWinPopupTests.SlotScope(slot).Resolve<IReSpinsEndPopupController>().ShowPopupAsync(CancellationToken.None);
+
+                Assert.IsType<ButtonNode>(WaitForShown(container, "back_button")).Click();
+                Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
+                Assert.Null(Shown(container, "back_button"));
             });
         }
     }
