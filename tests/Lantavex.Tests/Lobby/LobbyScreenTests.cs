@@ -6,6 +6,9 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common;
 using Slots.Common.BlockingAction;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.SeparatePopups.End;
+using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
 using TelmeRia.Shared.Popups.ReSpins.Controllers;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.Jackpot.Old.InnerJackpot;
@@ -112,6 +115,49 @@ namespace Lantavex.Tests.Lobby
                 Assert.IsType<ButtonNode>(WaitForShown(container, "back_button")).Click();
                 Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
                 Assert.Null(Shown(container, "back_button"));
+            });
+        }
+
+        // Machine 348's free spins end popup without a win (NoWinEndFreeSpinsPopup; FreeSpinSeparatePopupsEndNoWinModule,
+        // closed by its button), opened as the end free spins worker opens it (IFreeSpinEndNoWinPopupController): the
+        // free spins played and a win of 0; its back button closes it.
+        [Fact]
+        public void FreeSpinsEndPopupWithoutAWinShowsTheSpinsAndClosesOnItsBackButton()
+        {
+            SlotFeatureTests.InOpenedSlot(348, (container, slot, _, _, _) =>
+            {
+                var response = slot.ResponseWrapper.CurrentResponse;
+                Assert.Equal(0, response.FreeSpinsAmount);
+                var shown = ExtraWinPopupTests.SlotScope(slot).Resolve<IFreeSpinEndNoWinPopupController>().ShowPopupAsync(CancellationToken.None);
+
+                var back = Assert.IsType<ButtonNode>(WaitForShown(container, "back_button"));
+                Assert.Equal("0", ((AbstractTextRendererNode)Shown(container, "total_win_text")).Text);
+                Assert.Equal(response.TotalFreeSpins.ToString(), ((AbstractTextRendererNode)Shown(container, "spin_count_text")).Text);
+
+                back.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
+                Assert.Null(Shown(container, "total_win_text"));
+            });
+        }
+
+        // Machine 409's free spins re-trigger popup (ReTriggerFreeSpinsPopup; FreeSpinSeparatePopupsReTriggerModule,
+        // closed by its button), opened as the re-trigger worker opens it (IFreeSpinReTriggerPopupController): the free
+        // spins count that its data provider gives; its start button closes it.
+        [Fact]
+        public void FreeSpinsReTriggerPopupShowsTheCountAndClosesOnItsStartButton()
+        {
+            SlotFeatureTests.InOpenedSlot(409, (container, slot, _, _, _) =>
+            {
+                var scope = ExtraWinPopupTests.SlotScope(slot);
+                var count = scope.Resolve<IStartFreeSpinsPopupDataProvider>().GetPopupData().CurrentFreeSpinsCount;
+                var shown = scope.Resolve<IFreeSpinReTriggerPopupController>().ShowPopupAsync(CancellationToken.None);
+
+                var start = Assert.IsType<ButtonNode>(WaitForShown(container, "start_button"));
+                Assert.Equal(count.ToString(), ((AbstractTextRendererNode)Shown(container, "spin_count_text")).Text);
+
+                start.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, PopupWait), "the popup stays");
+                Assert.Null(Shown(container, "start_button"));
             });
         }
     }
