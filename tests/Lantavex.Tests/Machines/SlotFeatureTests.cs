@@ -187,6 +187,85 @@ namespace Lantavex.Tests.Machines
             public void Handle(TelmeRia.Shared.Slot.Events.Jackpot.JackpotEvents.Won message) => Won = message;
         }
 
+        // A spin whose reels hold the machine's scatter on two reels (379: its scatter icon 1, counted one a reel on reels 0 to 4 by
+        // the shared OnePerReelCalculator) anticipates each reel after the second of them: as such a reel stops, its anticipator is
+        // shown in the slot's anticipators (anticipators_0), and it is taken away again when the reel has stopped.
+        [Fact]
+        public void TwoScattersAnticipateTheReelsAfterThem()
+        {
+            InOpenedSlot(379, (container, slot, _, stateMachine, server) =>
+            {
+                var anticipators = InSlotScope<TelmeRia.Slot.Scene.ISlotSceneProvider>(slot).SlotScene
+                    .FindById<Monosyne.Scene.V3.ContainerNode>("anticipators_0");
+                var shown = 0;
+                anticipators.ChildAdded += _ => shown++;
+                int Anticipated(SpinResponse response) => Enumerable.Range(0, 5)
+                    .Count(reel => Enumerable.Range(0, reel).Count(before => response.ViewReels[before].Contains(1)) >= 2);
+
+                SpinResponse spun = null;
+                for (var spin = 0; spin < 300 && (spun == null || Anticipated(spun) == 0); spin++)
+                {
+                    shown = 0;
+                    spun = Spin(container, slot, stateMachine);
+                }
+
+                Assert.True(Anticipated(spun) > 0, "no spin of two scatters in 300 spins");
+                Assert.Equal(Anticipated(spun), shown);
+                Assert.Empty(anticipators.Children);
+            });
+        }
+
+        // The footer shows each spin's win as the slot's event senders (FooterEventSenderComponent) tell it: the win once the reels
+        // have stopped, and none ("0") again once the next spin's reels accelerate.
+        [Fact]
+        public void TheFooterShowsEachSpinsWinAsTheEventSendersTellIt()
+        {
+            InOpenedSlot(59, (container, slot, _, stateMachine, server) =>
+            {
+                string Shown() => slot.Footer.SlotFooter.WinText.TextRenderer.Text;
+                SpinResponse won = null;
+                for (var spin = 0; spin < 300 && (won == null || won.WinAmount == 0 || !stateMachine.ActiveStateIs("Idle")); spin++)
+                {
+                    won = Spin(container, slot, stateMachine);
+                }
+
+                Assert.True(won.WinAmount > 0, "no win in 300 spins");
+                Assert.Equal(((long)won.WinAmount).ToCommaSeparatedString(), Shown());
+
+                var shown = new List<string>();
+                slot.Footer.SlotFooter.WinText.TextRenderer.TextChanged += shown.Add;
+                var next = Spin(container, slot, stateMachine);
+                Assert.Equal("0", shown.First());
+                Assert.Equal(((long)next.WinAmount).ToCommaSeparatedString(), Shown());
+            });
+        }
+
+        // The footer's spin press, then the frames until the answer has come and the machine waits again (idle, or at or between
+        // its free spins).
+        internal static SpinResponse Spin(IContainer container, GraphicsSlotGame slot, IGameStateMachine stateMachine)
+        {
+            var previous = slot.ResponseWrapper.LastResponse;
+            container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+            Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
+                && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
+            return slot.ResponseWrapper.LastResponse;
+        }
+
+        // What the opened slot's own scope (its components builder's bootstrapper) holds.
+        internal static T InSlotScope<T>(GraphicsSlotGame slot)
+        {
+            var builder = typeof(GraphicsSlotGame).GetField("_componentBuilder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
+            var bootstrapper = Ancestors(builder.GetType()).SelectMany(type => type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic
+                    | BindingFlags.Public | BindingFlags.DeclaredOnly)).First(field => field.FieldType == typeof(TelmeRia.Slot.Factory.Components.SlotBootstrapper));
+            return ((TelmeRia.Slot.Factory.Components.SlotBootstrapper)bootstrapper.GetValue(builder)).Resolve<T>();
+        }
+
+        private static IEnumerable<Type> Ancestors(Type type)
+        {
+            for (; type != null; type = type.BaseType)
+                yield return type;
+        }
+
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
         // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its reels game;
         // the slot loads (its start-game request), is shown and its state machine goes idle; then the job runs in it.
