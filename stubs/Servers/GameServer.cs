@@ -71,7 +71,8 @@ namespace Servers
         // spin answers' bet is an object holding the value (betObject: 379's Bet.Value) rather than the value itself.
         // breaking tiles; the stand-in breaks none), whether they carry a count (countFeature: COUNT_FEATURE, 203's goblins
         // collected; the stand-in counts none), and the further parts of its Maas start answer that its start reads
-        // without a check (start: 336's re-spin state, 409's milestones configuration).
+        // without a check (start: 336's re-spin state, 409's milestones configuration), and the mode its free spins are played in
+        // (freeSpinMode: 286's slot of free spins; none where not given).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -89,6 +90,7 @@ namespace Servers
             public bool BrokenTiles { get; set; }
             public bool BetObject { get; set; }
             public bool CountFeature { get; set; }
+            public int FreeSpinMode { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -280,7 +282,7 @@ namespace Servers
             var lastSpinResult = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
             lastSpinResult["progressiveStates"] = ProgressiveStates(machine, JackpotPools(player, slotId, machine), new HashSet<int>());
-            MachineFreeSpins(lastSpinResult, player, 0);
+            MachineFreeSpins(lastSpinResult, player, 0, machine);
             AddGameZones(lastSpinResult, machine);
             AddBook(lastSpinResult, machine);
             AddBrokenTiles(lastSpinResult, machine);
@@ -403,7 +405,7 @@ namespace Servers
 
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
-            MachineFreeSpins(spinResult, player, newFreeSpins);
+            MachineFreeSpins(spinResult, player, newFreeSpins, machine);
             spinResult["progressiveStates"] = ProgressiveStates(machine, pools, jackpots);
             foreach (var id in jackpots)
             {
@@ -451,9 +453,15 @@ namespace Servers
 
         // The free spins as the machine service's spin result carries them: those left (the first free spin starts
         // them when left and given are equal, the spin that leaves none after some were given ends them), those given in
-        // all, those this spin gave, and what the free spins won so far.
-        private static void MachineFreeSpins(JObject spinResult, Player player, int newFreeSpins)
+        // all, those this spin gave, and what the free spins won so far; from the spin that gives them to the last, the machine's
+        // mode they are played in (freeSpinModeId), where it has one.
+        private static void MachineFreeSpins(JObject spinResult, Player player, int newFreeSpins, Machine machine)
         {
+            if (machine.FreeSpinMode > 0 && player.FreeSpinsTotal > 0)
+            {
+                spinResult["freeSpinModeId"] = machine.FreeSpinMode;
+            }
+
             spinResult["freeSpins"] = player.FreeSpinsLeft;
             spinResult["totalFreeSpins"] = player.FreeSpinsTotal;
             spinResult["newFreeSpinsCount"] = newFreeSpins;

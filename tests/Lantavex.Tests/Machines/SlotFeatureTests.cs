@@ -240,6 +240,41 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // The free spins of a machine of several slots are played on the slot of their mode (286: its free spins' workers switch its
+        // slots through the shared MultiModeSlotSwitcherBase and SlotActivationController; the stand-in plays them in the machine's
+        // mode, Machines.json freeSpinMode): that slot's reel engine is the active one while they are played, and the regular slot's
+        // again once they have ended.
+        [Fact]
+        public void FreeSpinsArePlayedOnTheSlotOfTheirMode()
+        {
+            InOpenedSlot(286, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var engines = ((TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment).MultiReelEngines.ReelEngines;
+                List<int> Active() => Enumerable.Range(0, engines.Count).Where(engine => engines[engine].Active).ToList();
+                Assert.Equal(new[] { 0 }, Active());
+
+                SpinResponse trigger = null;
+                for (var spin = 0; spin < 1000 && trigger?.FreeSpins?.IsBegin != true; spin++)
+                {
+                    trigger = Spin(container, slot, stateMachine);
+                }
+
+                Assert.True(trigger.FreeSpins.IsBegin, "no free spins in 1000 spins");
+                var mode = trigger.freeSpinModeId;
+                Assert.True(mode > 0);
+                var free = Spin(container, slot, stateMachine);
+                Assert.Equal(new[] { mode }, Active());
+
+                for (var spin = 0; spin < 100 && (free.FreeSpins.Count > 0 || !stateMachine.ActiveStateIs("Idle")); spin++)
+                {
+                    free = Spin(container, slot, stateMachine);
+                }
+
+                Assert.True(stateMachine.ActiveStateIs("Idle"), "the free spins do not end");
+                Assert.Equal(new[] { 0 }, Active());
+            });
+        }
+
         // The footer's spin press, then the frames until the answer has come and the machine waits again (idle, or at or between
         // its free spins).
         internal static SpinResponse Spin(IContainer container, GraphicsSlotGame slot, IGameStateMachine stateMachine)

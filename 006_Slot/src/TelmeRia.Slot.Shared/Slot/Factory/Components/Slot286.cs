@@ -36,9 +36,9 @@ namespace TelmeRia.Slot.Factory.Components
             base.AddComponentsInternal();
             Bootstrapper
                 .RemoveComponent<CommonWildActivatorComponent>()
-                .RemoveComponent<StartBonusComponent>();
+                .RemoveComponent<StartBonusComponent>().RemoveComponent<AnticipatorsActivatorComponent>();
             
-            Bootstrapper.AddComponent<MultiEngineDefaultReelEngineComponent>(0)
+            Bootstrapper.AddComponent<MultiEngineDefaultReelEngineComponent>(0).AddComponent<MultiEngineAnticipatorActivatorComponent>()
             .AddComponent<LandedIconComponent>()
             .AddComponent<CompositeLandingAnimatorComponent>()
             .AddComponent<Slot286OrdinaryNudgingComponent>()

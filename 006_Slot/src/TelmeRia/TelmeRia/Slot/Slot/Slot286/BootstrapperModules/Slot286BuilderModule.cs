@@ -253,6 +253,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot286SlotSwitcher>().AsSelf().As<ISlotSwitcher>().InstancePerLifetimeScope();
             builder.RegisterType<Slot286SlotSwitcherController>().As<ISlotSwitcherController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot286IconSwitcher>();
+            builder.RegisterType<MultiEngineAnticipatorActivatorComponent>().InstancePerLifetimeScope();
         }
 
         private void RegisterLanding(ContainerBuilder builder)
