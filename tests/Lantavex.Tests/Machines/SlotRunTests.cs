@@ -121,6 +121,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(293)]
         [InlineData(290)]
         [InlineData(126)]
+        [InlineData(87)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

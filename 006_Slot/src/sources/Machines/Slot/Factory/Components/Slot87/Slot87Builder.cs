@@ -3,6 +3,7 @@ namespace TelmeRia.Slot.Factory.Components
     using Shared.Slot.Factory.Components;
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
+    using TelmeRia.Slot.Components.StartSlot;
 
     public class Slot87Builder : DynamicGameStateMachineIocBuilder<Slot87BuilderModule>
     {
