@@ -120,6 +120,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(291)]
         [InlineData(293)]
         [InlineData(290)]
+        [InlineData(377)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
@@ -136,6 +137,36 @@ namespace Lantavex.Tests.Machines
                 var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
                 var popups = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
                 components.Added += popups.Add;
+                // The reels stop on the last answer's symbols: each engine's part of them, or the reels game's. They are
+                // read as they are at the end, or, when the free spins end, as that state is entered (its work may put
+                // the base game's icons on them then, as 377's Slot377FreeSpinsEndWorker does).
+                System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>> Answer,
+                    System.Collections.Generic.List<System.Collections.Generic.List<int>> Shown)> Reels()
+                {
+                    System.Collections.Generic.List<System.Collections.Generic.List<int>> Shown(TelmeRia.Core.ReelEngine reelEngine,
+                        System.Collections.Generic.List<System.Collections.Generic.List<int>> answer) => Enumerable.Range(0, answer.Count)
+                        .Select(reel => Enumerable.Range(0, answer[reel].Count).Select(line => reelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
+                    if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
+                    {
+                        // A machine of several reel engines spreads the response over them (MultiEngineResponseHolderUpdater):
+                        // each active engine stops on its part of the view reels.
+                        var holder = multi.MultiResponseHolder;
+                        return Enumerable.Range(0, multi.MultiReelEngines.ReelEngines.Count).Where(engine => holder.IsActiveEngines[engine])
+                            .Select(engine => (holder.SubViewReels[engine], Shown(multi.MultiReelEngines.ReelEngines[engine], holder.SubViewReels[engine]))).ToList();
+                    }
+                    var viewReels = slot.ResponseWrapper.LastResponse.ViewReels;
+                    return new System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>>,
+                        System.Collections.Generic.List<System.Collections.Generic.List<int>>)> { (viewReels, Shown(reelsGame.ReelEngine, viewReels)) };
+                }
+                SpinResponse endAnswer = null;
+                System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>>,
+                    System.Collections.Generic.List<System.Collections.Generic.List<int>>)> reelsAtEnd = null;
+                foreach (var end in ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).FindAllStatesById("EndOfFreeSpins").ToList())
+                    end.Entering += () =>
+                    {
+                        endAnswer = slot.ResponseWrapper.LastResponse;
+                        reelsAtEnd = Reels();
+                    };
                 var touchPanel = container.Resolve<Monosyne.Input.AbstractTouchTranslator>().TouchPanel;
                 // The game waits for the player when it is idle, or when its state's action is done (no state of it is
                 // still entering) and the state stays; the answers that come meanwhile are kept.
@@ -179,30 +210,11 @@ namespace Lantavex.Tests.Machines
 
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin"));
-                var response = slot.ResponseWrapper.LastResponse;
                 if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
-                {
-                    // A machine of several reel engines spreads the response over them (MultiEngineResponseHolderUpdater):
-                    // each active engine stops on its part of the view reels.
-                    var holder = multi.MultiResponseHolder;
-                    Assert.Contains(true, holder.IsActiveEngines);
-                    for (var engine = 0; engine < multi.MultiReelEngines.ReelEngines.Count; engine++)
-                    {
-                        if (!holder.IsActiveEngines[engine])
-                            continue;
-                        var engineReels = holder.SubViewReels[engine];
-                        var reelEngine = multi.MultiReelEngines.ReelEngines[engine];
-                        var engineShown = Enumerable.Range(0, engineReels.Count).Select(reel => Enumerable
-                            .Range(0, engineReels[reel].Count).Select(line => reelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
-                        Assert.Equal(engineReels, engineShown);
-                    }
-                }
-                else
-                {
-                    var shown = Enumerable.Range(0, response.ViewReels.Count).Select(reel => Enumerable
-                        .Range(0, response.ViewReels[reel].Count).Select(line => reelsGame.ReelEngine.GetStopedIconIndex(reel, line)).ToList()).ToList();
-                    Assert.Equal(response.ViewReels, shown);
-                }
+                    Assert.Contains(true, multi.MultiResponseHolder.IsActiveEngines);
+                var reels = reelsAtEnd != null && endAnswer == slot.ResponseWrapper.LastResponse ? reelsAtEnd : Reels();
+                foreach (var (answer, shown) in reels)
+                    Assert.Equal(answer, shown);
                 Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
             });
         }
