@@ -207,15 +207,6 @@ namespace Monosyne.Fsm
         {
             try { await action; }
             catch (Exception e) { Console.Error.WriteLine($"{this}: enter action failed: {e}"); }
-            // the engine ends a state's action in a frame, on the game thread (a task may end on another)
-            var main = Android.OS.Looper.MainLooper;
-            if (main.Thread != null && main.Thread != Java.Lang.Thread.CurrentThread())
-                new Android.OS.Handler(main).Post(() => EndEnter(run));
-            else
-                EndEnter(run);
-        }
-        private void EndEnter(TaskCompletionSource<bool> run)
-        {
             if (_entering != run) return;
             _entering = null;
             EnterActionDone?.Invoke();

@@ -172,11 +172,17 @@ namespace Lantavex.Tests.Machines
                 // still entering) and the state stays; the answers that come meanwhile are kept.
                 var state = stateMachine.GetActiveState();
                 var stays = System.Diagnostics.Stopwatch.StartNew();
-                bool Waits()
+                void Collect()
                 {
                     var last = slot.ResponseWrapper.LastResponse;
                     if (last != null && last != start && !responses.Any(r => ReferenceEquals(r, last)))
                         responses.Add(last);
+                }
+                // each answer is kept as the game's state changes on it too (answers that follow each other within a frame)
+                ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).StateChanged += _ => Collect();
+                bool Waits()
+                {
+                    Collect();
                     if (stateMachine.GetActiveState() != state)
                     {
                         state = stateMachine.GetActiveState();
@@ -187,7 +193,7 @@ namespace Lantavex.Tests.Machines
                         busy |= active.IsEnterActionRunning;
                     return stateMachine.ActiveStateIs("Idle") || !busy && stays.Elapsed > TimeSpan.FromSeconds(1);
                 }
-                for (var press = 0; press < 50; press++)
+                for (var press = 0; press < 50 && (press == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
                 {
                     // the player's tap on the screen closes a popup that waits for one (388's start popup, shown as the
                     // machine opened, holds the popups queued after it)
