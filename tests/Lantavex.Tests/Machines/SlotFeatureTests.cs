@@ -281,7 +281,12 @@ namespace Lantavex.Tests.Machines
         {
             var previous = slot.ResponseWrapper.LastResponse;
             container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
-            Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
+            // a popup shown meanwhile that waits for its button (the free spins' start, an end popup's back) is pressed as a player does
+            var components = container.Resolve<IComponentManager>();
+            bool Pressed() => Enumerable.Range(0, components.Count).SelectMany(index => components[index].Descendants()
+                .OfType<ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button")
+                .ToList().All(button => { button.Click(); return true; });
+            Assert.True(RunningGame.RunFramesUntil(() => Pressed() && slot.ResponseWrapper.LastResponse != previous
                 && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
             return slot.ResponseWrapper.LastResponse;
         }
