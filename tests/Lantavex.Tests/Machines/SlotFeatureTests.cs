@@ -265,12 +265,12 @@ namespace Lantavex.Tests.Machines
                 var free = Spin(container, slot, stateMachine);
                 Assert.Equal(new[] { mode }, Active());
 
-                for (var spin = 0; spin < 100 && (free.FreeSpins.Count > 0 || !stateMachine.ActiveStateIs("Idle")); spin++)
+                for (var spin = 0; spin < 100 && free.FreeSpins.Count > 0; spin++)
                 {
                     free = Spin(container, slot, stateMachine);
                 }
 
-                Assert.True(stateMachine.ActiveStateIs("Idle"), "the free spins do not end");
+                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"), SlotWait), "the free spins do not end");
                 Assert.Equal(new[] { 0 }, Active());
             });
         }
@@ -281,14 +281,19 @@ namespace Lantavex.Tests.Machines
         {
             var previous = slot.ResponseWrapper.LastResponse;
             container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
-            // a popup shown meanwhile that waits for its button (the free spins' start, an end popup's back) is pressed as a player does
-            var components = container.Resolve<IComponentManager>();
-            bool Pressed() => Enumerable.Range(0, components.Count).SelectMany(index => components[index].Descendants()
-                .OfType<ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button")
-                .ToList().All(button => { button.Click(); return true; });
-            Assert.True(RunningGame.RunFramesUntil(() => Pressed() && slot.ResponseWrapper.LastResponse != previous
+            Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && slot.ResponseWrapper.LastResponse != previous
                 && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
             return slot.ResponseWrapper.LastResponse;
+        }
+
+        // A popup shown that waits for its button (the free spins' start, an end popup's back) is pressed as a player does.
+        private static bool PressShown(IContainer container)
+        {
+            var components = container.Resolve<IComponentManager>();
+            foreach (var button in Enumerable.Range(0, components.Count).SelectMany(index => components[index].Descendants()
+                .OfType<ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
+                button.Click();
+            return true;
         }
 
         // What the opened slot's own scope (its components builder's bootstrapper) holds.
