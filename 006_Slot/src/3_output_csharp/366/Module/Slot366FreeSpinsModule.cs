@@ -27,6 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Module
             builder.RegisterModule(new FreeSpinSeparatePopupsEndNoWinModule(PopupClosingStructureType.Separate));
 
             builder.RegisterModule(new CustomFreeSpinsIndicatorModule());
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
 
             RegisterWorkers(builder);
         }

@@ -16,6 +16,14 @@ namespace TelmeRia.Shared.Slot.Components.CustomReSpinsIndicator
 
             builder.RegisterType<CustomReSpinsIndicatorComponent>()
                 .InstancePerLifetimeScope();
+
+            // the re-spins' workers' steps of the counter (shown at the start, restored, re-triggered)
+            builder.Register(c => new CustomReSpinsIndicatorShowWorker(c.Resolve<ICustomReSpinsIndicatorController>(), false))
+                .Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("Respins_Indicator_Show").InstancePerLifetimeScope();
+            builder.Register(c => new CustomReSpinsIndicatorShowWorker(c.Resolve<ICustomReSpinsIndicatorController>(), true))
+                .Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("Respins_Indicator_Restore").InstancePerLifetimeScope();
+            builder.RegisterType<CustomReSpinsIndicatorRetriggerWorker>()
+                .Named<TelmeRia.Shared.Slot.WorkersInfra.Workers.IWorker>("Respins_Indicator_Retrigger").InstancePerLifetimeScope();
         }
     }
 }

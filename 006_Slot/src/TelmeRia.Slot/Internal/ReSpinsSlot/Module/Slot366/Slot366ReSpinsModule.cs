@@ -57,6 +57,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Module
                    .InstancePerLifetimeScope();
 
             builder.RegisterModule(new CustomReSpinsIndicatorModule());
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot366.Configs.Slot366ReSpinsCounterConfig>().As<ICustomReSpinsIndicatorConfig>().InstancePerLifetimeScope();
             
             builder.RegisterType<Slot336PositionsProvider>()
                    .As<ISlot336PositionsProvider>()
