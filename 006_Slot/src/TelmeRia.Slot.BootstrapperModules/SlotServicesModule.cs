@@ -200,6 +200,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot344Builder(b))).Keyed<IComponentsBuilderFactory>(344);
             builder.Register(c => new SlotBuilderFactory(b => new Slot337Builder(b))).Keyed<IComponentsBuilderFactory>(337);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot379.Slot379MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(379);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot370.Slot370MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(370);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot404.Slot404MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(404);
             builder.Register(c => new SlotBuilderFactory(b => new Slot203Builder(b))).Keyed<IComponentsBuilderFactory>(203);
             builder.Register(c => new SlotBuilderFactory(b => new Slot284Builder(b))).Keyed<IComponentsBuilderFactory>(284);
             builder.Register(c => new SlotBuilderFactory(b => new Slot152Builder(b))).Keyed<IComponentsBuilderFactory>(152);

@@ -120,6 +120,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(291)]
         [InlineData(293)]
         [InlineData(290)]
+        [InlineData(370)]
+        [InlineData(404)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

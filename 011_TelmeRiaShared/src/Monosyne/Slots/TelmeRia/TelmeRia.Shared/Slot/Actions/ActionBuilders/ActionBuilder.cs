@@ -118,6 +118,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Enqueue:
                 case BuildType.QuickStop:
                 case BuildType.ReelStop:
+                case BuildType.Both:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
