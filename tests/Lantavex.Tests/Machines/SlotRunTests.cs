@@ -125,6 +125,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(126)]
         [InlineData(87)]
         [InlineData(377)]
+        [InlineData(370)]
+        [InlineData(404)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
