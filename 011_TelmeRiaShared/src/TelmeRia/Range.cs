@@ -1,9 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace TelmeRia
 {
     /// <summary>The whole numbers from <see cref="Min"/> to <see cref="Max"/>, both included (a limit of a config, a run of icon ids).</summary>
+    /// <remarks>Read from a config as the object it is (Min, Max), not as a list of its numbers.</remarks>
+    [JsonObject]
     public class Range : IEnumerable<int>
     {
         public int Min { get; set; }

@@ -13,9 +13,9 @@ namespace TelmeRia.Slot.Slot.Slot408.Configs
 
         public Dictionary<NamedJackpot, int> TypeToIdMapping = new Dictionary<NamedJackpot, int>
         {
-            {NamedJackpot.JackpotPot1, 25},
-            {NamedJackpot.JackpotPot2, 24},
-            {NamedJackpot.JackpotPot5, 23}
+            {NamedJackpot.Mini, 25},
+            {NamedJackpot.Minor, 24},
+            {NamedJackpot.MEGA, 23}
         };
 
         private readonly IDictionary<int, string> _jackpotTypeMapping = new Dictionary<int, string>
