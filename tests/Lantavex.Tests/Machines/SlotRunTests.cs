@@ -122,6 +122,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(290)]
         [InlineData(343)]
         [InlineData(332)]
+        [InlineData(408)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

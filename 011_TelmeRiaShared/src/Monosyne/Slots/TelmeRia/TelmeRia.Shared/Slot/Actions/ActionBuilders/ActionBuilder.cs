@@ -124,6 +124,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.ForceInstantImmediately:
                 case BuildType.SlotSynchronized:
                 case BuildType.PlayNow:
+                case BuildType.Async:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
