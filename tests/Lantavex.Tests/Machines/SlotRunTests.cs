@@ -127,6 +127,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(377)]
         [InlineData(370)]
         [InlineData(404)]
+        [InlineData(408)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
