@@ -13,7 +13,6 @@ using Monosyne.Core;
 using Monosyne.Scene.Common.ContentVisibility;
 using Monosyne.Scene.Common.EngineProvider;
 using Monosyne.Scene.Common.Reels;
-using V3.Common.Audio;
 
 #pragma warning disable 1591
 namespace TelmeRia.Slot.Factory.Components {

@@ -211,6 +211,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);
             builder.Register(c => new SlotBuilderFactory(b => new Slot293Builder(b))).Keyed<IComponentsBuilderFactory>(293);
             builder.Register(c => new SlotBuilderFactory(b => new Slot87Builder(b))).Keyed<IComponentsBuilderFactory>(87);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot140Builder(b))).Keyed<IComponentsBuilderFactory>(140);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot129Builder(b))).Keyed<IComponentsBuilderFactory>(129);
         }
     }
 }

@@ -122,6 +122,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(290)]
         [InlineData(126)]
         [InlineData(87)]
+        [InlineData(140)]
+        [InlineData(129)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
