@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.BootstrapperModules
     /// <summary>
     /// Slot161's module (it exists nowhere; no sibling module repeats Slot161Builder, which is made of Slot147's components):
     /// the components its builder adds, on Slot147's slot params and config. Guesses: jackpot progressives 0-2, the puzzle's
-    /// bonus id 31 (as 152's), good fortune at one spin in ten for a win of five times the bet, the sounds' names (179's).
+    /// bonus id 31 (as 152's) on its one engine (0), good fortune at one spin in ten for a win of five times the bet, the sounds' names (179's).
     /// </summary>
     public class Slot161BuilderModule : MultiEngineComponentsBuilderModule
     {
@@ -68,7 +68,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<PuzzleFeatureActivationFactory>().As<IPuzzleFeatureActivationFactory>().InstancePerLifetimeScope();
             builder.Register(c => new PuzzleProgressBonus(c.Resolve<IStageHolder>(), c.Resolve<IEventAggregator>()).WithBonusId(31)).As<ISlotBonus>()
                 .InstancePerLifetimeScope();
-            builder.Register(c => new PuzzleProgressPanel(c.Resolve<PuzzleProgressPanelView>(), c.Resolve<ISlotStateProvider>(), new List<int>(), 1))
+            builder.Register(c => new PuzzleProgressPanel(c.Resolve<PuzzleProgressPanelView>(), c.Resolve<ISlotStateProvider>(), new List<int>(), 0))
                 .InstancePerLifetimeScope();
         }
     }
