@@ -128,6 +128,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(370)]
         [InlineData(404)]
         [InlineData(408)]
+        [InlineData(140)]
+        [InlineData(129)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
