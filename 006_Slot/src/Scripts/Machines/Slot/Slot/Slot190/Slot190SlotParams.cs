@@ -21,6 +21,9 @@ namespace TelmeRia.Slot.Slot.Slot190
 {
     internal class Slot190SlotParams : MultiEngineWithAnimEngineSlotParams
     {
+        private const int BaseColumns = 5;
+        private const int BaseRows = 3;
+
         private readonly Random _random;
         
         private List<int> _lowIcons;
