@@ -120,7 +120,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
         private void RegisterProgressPanel(ContainerBuilder builder)
         {
-            builder.Register(c => new Slot190ProgressiveStateConverter(Slot190Constants.ProgressiveIdToLevel, "COLLECT_AVG_BET_MULTIPLIER_PRIZE", "FLUSH_PROGRESS"))
+            builder.Register(c => new Slot190ProgressiveStateConverter(Slot190Constants.ProgressiveIdToLevel, "COLLECT_AVG_BET_MULTIPLIER_PRIZE", "START_MINI_GAME"))
                 .InstancePerLifetimeScope();
             builder.Register(c => new Slot190ProgressPanelView(c.Resolve<IReelsEffect>(), Slot190Constants.ProgressiveDynamiteIconId, Slot190Constants.RegularDynamiteIconId))
                 .InstancePerLifetimeScope();
