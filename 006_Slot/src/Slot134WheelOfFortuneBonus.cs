@@ -5,7 +5,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.PopupsComponents;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Slot.SlotCommon.ActionTimer;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
@@ -14,7 +13,6 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.Navigation;
 using Slots.Common.Screen;
 using Slots.Common.StagesBase;
-using Slots.Common.StagesBase.Popups;
 
 namespace TelmeRia.Slot.Slot.Slot134.Scatter
 {

@@ -8,7 +8,6 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot171;
-using TelmeRia.Slot.SlotCommon.Slot188;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Slot.SlotCommon.Slot171;
-using TelmeRia.Slot.SlotCommon.Slot188;
 using ZALVETIA.Common.UI.UserInterface.Popups;
 using Monosyne;
 using Slots.Common;

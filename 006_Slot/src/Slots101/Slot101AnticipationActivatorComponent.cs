@@ -1,6 +1,5 @@
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Slot.ReferenceAnticipators;
-using TelmeRia.Slot.Slot.Slot101.View.Scene;
 
 namespace TelmeRia.Slot.Slot.Slot101
 {

@@ -1,5 +1,4 @@
 using TelmeRia.Slot.Slot.Slot218.DataProvider;
-using TelmeRia.Slot.Slot.Slot218.EggTetris;
 using TelmeRia.Slot.Slot.Slot218.IconsPriceProvider;
 using TelmeRia.Slot.Slot.Slot218.Progressive;
 using Slots.Common.Utils;

@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.States;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
-using TelmeRia.Core.Graphics2.Editor;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.RespinsSlot;

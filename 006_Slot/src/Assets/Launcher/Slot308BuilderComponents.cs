@@ -15,6 +15,7 @@ using TelmeRia.Slot.Slot.Slot308.Jackpot;
 using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Shared.Slot.Factory.Components;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Slot.Slot.Slot242.Popups;
-using TelmeRia.Slot.SlotCommon.Config;
 using Monosyne.Components;
 using Slots.Common;
 using Slots.Common.Machines.Resources;

@@ -1,6 +1,5 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Slot.Slot390.Conditions;
-using TelmeRia.Slot.Slot.Slot390.Minigame;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using System.Threading;
 using System.Threading.Tasks;

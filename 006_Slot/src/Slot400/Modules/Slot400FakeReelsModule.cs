@@ -1,8 +1,6 @@
 using Autofac;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
 using TelmeRia.Slot.Slot.Slot355.Features.FakeReels;
-using TelmeRia.Slot.Slot.Slot355.Modules.FakeReels;
-using TelmeRia.Slot.Slot.Slot400.Features.FakeReels;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.FakeReels;
 

@@ -4,7 +4,6 @@ using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Scats.Controller;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Scats.Processor;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Scats.Data;
-using TelmeRia.Slot.Slot.Slot400.Features.FreeSpins.Scats;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.Controller;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.Fly;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.UI;
@@ -18,7 +17,6 @@ using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Slot.Slot.Slot336.FreeSpins;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Scats.Worker;
-using TelmeRia.Slot.Slot.Slot400.Features.FreeSpins;
 
 namespace TelmeRia.Slot.Slot.Slot400.Modules
 {

@@ -21,6 +21,7 @@ using Monosyne.Ext;
 using Monosyne.Extensions;
 using Monosyne.Models;
 using Monosyne.Scene.V3;
+using AspectRatio = Slots.Common.Screen.AspectRatio;
 
 namespace TelmeRia.Slot.Slot.Slot178
 {

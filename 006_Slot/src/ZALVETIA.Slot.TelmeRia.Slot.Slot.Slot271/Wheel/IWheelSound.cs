@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot248.Train;
 
 namespace TelmeRia.Slot.Slot.Slot271.Wheel
 {

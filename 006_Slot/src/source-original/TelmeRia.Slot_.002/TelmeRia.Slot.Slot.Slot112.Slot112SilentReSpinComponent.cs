@@ -1,12 +1,9 @@
 namespace TelmeRia.Slot.Slot.Slot112;
 
 using System.Threading;
-using TelmeRia.Shared.BaseGame;
-using TelmeRia.Shared.Slot.BaseGame.Statistics;
 using Transitions;
 using Components;
 using Core.BaseGame;
-using Core.BaseGame.GameStateMachine.GameData;
 using Core.ReelNetAPI;
 using Core.BaseGame.GameStateMachine.Events;
 using Core.BaseGame.GenericStateMachine;
@@ -14,7 +11,6 @@ using Monosyne;
 using Monosyne.Events;
 using ProgressPanel;
 using SlotCommon;
-using Slots.Common.API.Model.MachineBonus;
 using Slots.Common.Slot;
 
 internal class Slot112SilentReSpinComponent : SlotComponent

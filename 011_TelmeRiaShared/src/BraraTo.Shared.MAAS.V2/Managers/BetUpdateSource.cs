@@ -10,6 +10,7 @@ namespace TelmeRia.Shared.Managers
         PlayerDirectly = 5,
         GameLogic = 6,
         FromOther = 7,
-        ClientUi = 8
+        ClientUi = 8,
+        BetPanel = 9
     }
 }

@@ -13,7 +13,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot199;
 using TelmeRia.Slot.Slot.Slot199.Components;
-using TelmeRia.Slot.Slot.Slot199.WheelOfFortune;
 
 namespace TelmeRia.Slot.Factory.Components
 {

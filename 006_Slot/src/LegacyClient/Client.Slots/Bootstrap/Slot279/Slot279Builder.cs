@@ -16,7 +16,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Slot.Slot.Slot278;
 using TelmeRia.Slot.Slot.Slot278.Jackpot;
-using TelmeRia.Slot.Slot.Slot278.SlotSwitcher;
 using TelmeRia.Slot.SlotCommon;
 using AutoSpinsFreeSpinsSoundComponent = TelmeRia.Shared.Slot.SlotCommon.AutoSpinsFreeSpinsSoundComponent;
 

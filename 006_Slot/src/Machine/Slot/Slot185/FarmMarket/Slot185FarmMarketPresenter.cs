@@ -1,7 +1,5 @@
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Market;
 
 namespace TelmeRia.Slot.Slot.Slot185.FarmMarket
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using TelmeRia.Shared.ModelUpdate.Events;
 using TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.SlotCommon.Slot179;

@@ -6,7 +6,6 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Counters;
 using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot236.Scatter;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;

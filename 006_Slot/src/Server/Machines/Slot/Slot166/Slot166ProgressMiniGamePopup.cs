@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Shared.Slot.Components.PopupsComponents.Scatter;
-using TelmeRia.Shared.Slot.SlotCommon.Slot134;
 using TelmeRia.Slot.SlotCommon.Slot166;
 using Monosyne;
 using Monosyne.Actions;
@@ -11,7 +10,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.API.Model.Machine;
-using Slots.Common.Scene.Resources.Slot.Controls;
 
 namespace TelmeRia.Slot.Slot.Slot166.Progress
 {

@@ -1,7 +1,6 @@
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Slot.Components.ProgressPanel;
 using TelmeRia.Slot.Extensions;
-using TelmeRia.Slot.ScatterPay.MiniGames;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using Slots.Common;
 using Slots.Common.API.Model.Machine;

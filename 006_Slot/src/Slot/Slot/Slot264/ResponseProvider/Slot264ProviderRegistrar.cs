@@ -1,6 +1,5 @@
 using System.Linq;
 using TelmeRia.Slot.ReelNetAPI;
-using TelmeRia.Slot.Slot.Slot252.DataProviders.UserData;
 using TelmeRia.Slot.Slot.Slot252.ResponseProvider;
 using Slots.Common.API.Model.Machine;
 using TelmeRia.Core.ReelNetAPI;

@@ -5,7 +5,6 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Slot.Slot.Slot278.Jackpot;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic;
-using TelmeRia.Slot.Slot.Slot278.SlotSwitcher;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.AverageBet;

@@ -27,7 +27,6 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.MultiEngine.Slot317.Sounds;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Scene;

@@ -9,8 +9,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Systems.AddNewStickyIconToEntitiesSystem;
-using TelmeRia.Shared.Slot.ReelEngineInfra.Systems.RemoveStickyIconEntitiesSystem;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Slot.Slot178.Denomination;

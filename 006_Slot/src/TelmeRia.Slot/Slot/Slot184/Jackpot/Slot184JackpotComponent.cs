@@ -21,7 +21,6 @@ using System.Linq;
 using System;
 using System.Threading.Tasks;
 using TelmeRia.Core;
-using TelmeRia.Slot.Components.CounterUiComponent;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Panel.Item;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 

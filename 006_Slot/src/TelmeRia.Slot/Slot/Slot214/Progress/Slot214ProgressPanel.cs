@@ -3,14 +3,12 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.PAR;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.ProgressPanel;
-using TelmeRia.Slot.Slot.Slot187.Backgrounds;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
-using TelmeRia.Core.ReelEngine.ValueTypes;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Minigame;
 using TelmeRia.Shared;
@@ -12,17 +11,10 @@ using TelmeRia.Shared.Slot.ReelEngineInfra;
 using TelmeRia.Shared.Slot.ReelEngineInfra.Systems;
 using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Protocols.BaseSlot.Actions;
 using TelmeRia.Slot.ReelNetAPI.Providers;
-using TelmeRia.Slot.ReelNetAPI.Responses;
 using TelmeRia.Slot.Slot.Slot125;
 using TelmeRia.Slot.Slot.Slot178.Animation;
-using TelmeRia.Slot.Slot.Slot237.Actions;
-using TelmeRia.Slot.Slot.Slot237.HitMap;
-using TelmeRia.Slot.Slot.Slot237.Test;
 using TelmeRia.Slot.SlotCommon.Slot237;
-using TelmeRia.Slot.Test.Slot237;
-using TelmeRia.Slot.Youtube;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Aligment;
@@ -35,6 +27,7 @@ using Slots.Common.API.Model.Machine;
 using StartGameResponse = Slots.Common.API.Model.Machine.StartGameResponse;
 using Slots.Common.Utils;
 using Slots.Common.Utils.Machines;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
 namespace TelmeRia.Slot.Slot.Slot237.ProgressiveChests
 {

@@ -9,7 +9,6 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
-using Slots.CommonSlotModule.Module;
 using TelmeRia.Slot.Slot.Slot354.Configs;
 using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Popups;

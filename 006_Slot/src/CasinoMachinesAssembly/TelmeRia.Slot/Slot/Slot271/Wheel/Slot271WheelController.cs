@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TelmeRia.Slot.Slot.Slot248.Train;
 using Monosyne;
 using Slots.Common.API.Model.Machine;
 

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.SlotCommon.Slot248;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot248.Train;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.Machine;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using TelmeRia.Slot.Scene;
-using TelmeRia.Slot.Slot.Slot248.Train;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -1,10 +1,10 @@
 namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
 {
     using System.Collections.Generic;
-    using TelmeRia.Shared.Slot.Common.ReferenceObjects;
     using Monosyne;
     using Monosyne.Graphics;
     using Monosyne.Scene.V3;
+using TelmeRia.Slot.Components.ReferenceAnimation;
 
     internal class Slot178MovableReferenceRenderNode : MovableReferenceRenderNode, IReference178FlyingObjectConteiner
     {

@@ -10,7 +10,6 @@ using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot240.FreeSpins;
 using TelmeRia.Slot.Slot.Slot248;
-using TelmeRia.Slot.Slot.Slot248.Train;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot271.Wheel;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;

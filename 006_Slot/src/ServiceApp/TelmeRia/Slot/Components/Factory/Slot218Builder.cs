@@ -4,10 +4,6 @@ using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Background;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.Components.Jackpot.Progressive;
-using TelmeRia.Shared.Slot.Components.Winnings;
-using TelmeRia.Shared.Slot.Components.Winnings.SplashedIcons;
-using TelmeRia.Shared.Slot.Components.Winnings.TotalWinPhase;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.MultiEngine;
@@ -17,7 +13,6 @@ using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
-using TelmeRia.Slot.Shared.Components.Buffer.Simple;
 using TelmeRia.Slot.Slot.Slot124;
 using TelmeRia.Slot.Slot.Slot218;
 using TelmeRia.Slot.Slot.Slot218.DataProvider;
@@ -25,7 +20,6 @@ using TelmeRia.Slot.Slot.Slot218.IconsPriceProvider;
 using TelmeRia.Slot.Slot.Slot218.Progressive;
 using TelmeRia.Slot.Slot.Slot218.Respins;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.ReelEngine;
 using TelmeRia.Slot.Components.LandingAnimator;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -1,7 +1,6 @@
 using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.Components;
 using TelmeRia.Shared.Slot.Components.Background;
-using TelmeRia.Shared.Slot.Components.CommonSplashMechanic;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotCommon;
@@ -10,19 +9,15 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot170.Animations;
-using TelmeRia.Slot.Slot.Slot170.Respins;
 using TelmeRia.Slot.Slot.Slot178;
 using TelmeRia.Slot.Slot.Slot178.Animation;
 using TelmeRia.Slot.Slot.Slot178.Animation.Reference;
 using TelmeRia.Slot.Slot.Slot178.Denomination.Popup;
-using TelmeRia.Slot.Slot.Slot178.Jackpot;
 using TelmeRia.Slot.Slot.Slot219;
 using TelmeRia.Slot.Slot.Slot219.Denomination;
 using TelmeRia.Slot.Slot.Slot219.IconModel;
 using TelmeRia.Slot.Slot.Slot219.ReSpin;
-using TelmeRia.Slot.Slot.Slot219.Scatter;
 using TelmeRia.Slot.SlotCommon;
-using TelmeRia.Slot.SlotCommon.ReelEngine;
 using TelmeRia.Slot.Components.LandingAnimator;
 
 namespace TelmeRia.Slot.Factory.Components

@@ -16,7 +16,6 @@ using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot273.Icons;
 using TelmeRia.Slot.Slot.Slot277.Icons;
 using TelmeRia.Slot.Slot.Slot288.Animations.Worker;
-using TelmeRia.Slot.Slot.Slot340.ActionProvider;
 using TelmeRia.Slot.Slot.Slot340.Animations;
 using TelmeRia.Slot.Slot.Slot340.CashIcons;
 using TelmeRia.Slot.Slot.Slot340.Configs;

@@ -4,7 +4,6 @@ using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
-using TelmeRia.Shared.Popups.ReSpins.BigWins;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Infra;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructure;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructureWithModes;
@@ -27,7 +26,6 @@ using TelmeRia.Slot.Slot.Slot390.ReSpins.BlueRespins.Processors;
 using TelmeRia.Slot.Slot.Slot390.ReSpins.Controllers;
 using TelmeRia.Slot.Slot.Slot390.ReSpins.Multipliers;
 using TelmeRia.Slot.Slot.Slot390.Providers.ReSpins;
-using TelmeRia.Slot.Slot.Slot390.Transitions;
 using TelmeRia.Slot.Slot.Slot390.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot390.Module

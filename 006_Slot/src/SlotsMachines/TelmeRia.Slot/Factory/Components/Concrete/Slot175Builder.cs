@@ -3,7 +3,6 @@ using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot175;
-using TelmeRia.Slot.Slot.Slot175.Jackpot;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SlotCommon;

@@ -17,6 +17,7 @@ using TelmeRia.Slot.Slot.Slot178.Animation.Reference;
 using TelmeRia.Slot.Slot.Slot178.Denomination;
 using TelmeRia.Slot.Slot.Slot178.Denomination.Popup;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.Factory.Components;
 
 
 namespace TelmeRia.Slot.Factory.Components

@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.EventArgs.FreeSpins;
-using TelmeRia.Core.GameObjects;
 using TelmeRia.Shared.Slot.Footer;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Factory;
@@ -19,6 +18,7 @@ using Slots.Common.Scene.Resources;
 using Slots.Common.Screen;
 using Slots.Common.SlotUi.Footer;
 using Slots.Common.SpinSkin;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
 namespace TelmeRia.Slot.Slot.Slot376.Footer
 {

@@ -12,15 +12,10 @@ namespace TelmeRia.Slot.Slot.Slot166.Jackpot
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;
-    using ZALVETIA.Common.Core.Resource;
     using TelmeRia.Core.EventArgs.FreeSpins;
     using TelmeRia.Core.ReelNetAPI;
-    using TelmeRia.Shared.Slot.SlotCommon.Slot166;
     using TelmeRia.Slot.Events.BetEvents;
-    using TelmeRia.Slot.Events.FreeSpins;
     using TelmeRia.Slot.Events.Jackpot;
-    using TelmeRia.Slot.Events.MoneyDistribution;
-    using TelmeRia.Slot.Events.ResultManagment;
     using TelmeRia.Slot.SlotCommon.Slot166;
     using Monosyne.Scene.V3;
     using Slot144;

@@ -7,7 +7,6 @@ using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon.Slot218;
 using TelmeRia.Slot.Components;
-using TelmeRia.Slot.Slot.Slot218.EggTetris;
 using TelmeRia.Slot.Slot.Slot218.IconsPriceProvider;
 using Monosyne;
 using Monosyne.Actions;

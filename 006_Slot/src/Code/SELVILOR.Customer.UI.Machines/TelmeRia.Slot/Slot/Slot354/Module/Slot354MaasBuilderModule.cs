@@ -58,7 +58,6 @@ using TelmeRia.Slot.Slot.Slot354.ActionProviders;
 using TelmeRia.Slot.Slot.Slot354.Animations.Workers;
 using TelmeRia.Slot.Slot.Slot354.Api.ApiService;
 using TelmeRia.Slot.Slot.Slot354.Configs;
-using TelmeRia.Slot.Slot.Slot354.FakeReels;
 using TelmeRia.Slot.Slot.Slot354.Features.FreeSpins;
 using TelmeRia.Slot.Slot.Slot354.Footer;
 using TelmeRia.Slot.Slot.Slot354.Icons;

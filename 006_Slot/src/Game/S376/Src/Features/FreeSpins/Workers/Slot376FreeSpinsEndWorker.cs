@@ -4,7 +4,6 @@ using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.FakeReels;
-using TelmeRia.Shared.Slot.Scripts.Helpers;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;

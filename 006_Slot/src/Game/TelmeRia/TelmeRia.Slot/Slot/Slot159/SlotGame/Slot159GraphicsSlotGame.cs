@@ -13,7 +13,6 @@ using Slots.Common.Machines;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
 using Slots.Common.Slot;
-using SpinResult = TelmeRia.Core.ReelNetAPI.SpinResult;
 
 namespace TelmeRia.Slot.Slot.Slot159
 {

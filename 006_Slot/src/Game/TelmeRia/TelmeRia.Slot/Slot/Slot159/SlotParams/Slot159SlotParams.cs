@@ -5,7 +5,6 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne.Scene.V3;
 using ReelsEngine;
-using Symbol = TelmeRia.Slot.Slot.Slot96.Symbol;
 
 namespace TelmeRia.Slot.Slot.Slot159
 {

@@ -1,17 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Core.Animation;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Actions;
-using TelmeRia.Slot.Actions.Interval;
 using TelmeRia.Slot.Actions.Lines.Animations;
-using TelmeRia.Slot.BaseGame.Services;
-using TelmeRia.Slot.Components.Bonus.Events;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Components.Respins;
 using TelmeRia.Slot.Events;
 using TelmeRia.Slot.Slot.Slot129.NonAnticipator;
 using Monosyne.Actions.Interval;

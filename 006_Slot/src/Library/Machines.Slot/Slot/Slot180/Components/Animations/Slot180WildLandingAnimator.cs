@@ -4,7 +4,6 @@ using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Components.LandingAnimator;
-using TelmeRia.Slot.Slot.Slot129.Helpers;
 using TelmeRia.Slot.Slot.Slot144;
 
 namespace TelmeRia.Slot.Slot.Slot180.Animations

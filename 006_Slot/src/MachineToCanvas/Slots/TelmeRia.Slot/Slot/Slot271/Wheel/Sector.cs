@@ -1,4 +1,3 @@
-using TelmeRia.Slot.Slot.Slot248.Train;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Slots.Common.API.Model.Machine;

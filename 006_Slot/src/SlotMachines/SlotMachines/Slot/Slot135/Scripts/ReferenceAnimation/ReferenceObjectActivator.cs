@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TelmeRia.Shared.Slot.Common.ReferenceObjects;
 using TelmeRia.Slot.ReferenceAnticipators;
 using Monosyne;
 using Monosyne.Ext;

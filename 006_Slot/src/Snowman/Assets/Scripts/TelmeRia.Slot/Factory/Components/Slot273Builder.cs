@@ -12,12 +12,10 @@ using TelmeRia.Slot.Paytable;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.Slot.Slot273;
-using TelmeRia.Slot.Slot.Slot273.Jackpot;
 using TelmeRia.Slot.Slot.Slot273.FeatureBet;
 using TelmeRia.Slot.Slot.Slot273.Footer;
 using TelmeRia.Slot.Slot.Slot273.FreeSpins;
 using TelmeRia.Slot.Slot.Slot273.Icons;
-using TelmeRia.Slot.Slot.Slot273.Progress.Component;
 using TelmeRia.Slot.Slot.Slot273.ScatterGame;
 using TelmeRia.Slot.Slot.Slot273.SlotSwitcher;
 

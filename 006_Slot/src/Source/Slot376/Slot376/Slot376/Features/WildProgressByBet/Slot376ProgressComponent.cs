@@ -17,14 +17,13 @@ using TelmeRia.Slot.Events.BetEvents;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot261.SpinProgress;
 using TelmeRia.Slot.Slot.Slot343.Progress;
-using TelmeRia.Slot.Slot.Slot343.Progress.Config;
-using TelmeRia.Slot.Slot.Slot343.Progress.Events;
 using TelmeRia.Slot.Slot.Slot376.Progress;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;
 using Slots.Common.StagesBase;
+using static TelmeRia.Shared.Slot.Events.SlotEvents;
 
 namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
 {

@@ -1,15 +1,8 @@
 using TelmeRia.Core.ReelNetAPI;
 using static TelmeRia.Shared.Slot.Events.SlotEvents;
-using TelmeRia.Shared.Slot.SlotCommon.Slot185.Config;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.ReelsEvents;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.CropLogic;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Events;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Farm;
-using TelmeRia.Slot.Slot.Slot185.FarmMarket.Market;
 using TelmeRia.Slot.Slot.Slot185.Progress;
-using TelmeRia.Shared.ReelNetAPI;
-using TelmeRia.Slot.Slots.GameLogic;
 using TelmeRia.Slot.SlotMarket;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common;

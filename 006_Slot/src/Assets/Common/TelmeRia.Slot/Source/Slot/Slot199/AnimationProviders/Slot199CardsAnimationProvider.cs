@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Shared.Slot.SlotCommon.Slot199;
 using TelmeRia.Slot.Extensions;
-using TelmeRia.Slot.Slot.Slot199.Models;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

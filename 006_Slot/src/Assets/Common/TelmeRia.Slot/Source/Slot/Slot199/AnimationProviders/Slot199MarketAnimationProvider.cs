@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TelmeRia.Slot.Extensions;
-using TelmeRia.Slot.Slot.Slot199.Models;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

@@ -1,6 +1,5 @@
 using Autofac;
 using TelmeRia.Shared.Slot.Components.Jackpot;
-using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.ConfigSwitcher;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;

@@ -25,7 +25,6 @@ using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Slot.Slot.Slot376.Configs;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.BoosterZone;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.CustomCounters;
-using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.IconMovement;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.JackpotsProgression;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.JackpotsProgression.Fly;
 using TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Processors;

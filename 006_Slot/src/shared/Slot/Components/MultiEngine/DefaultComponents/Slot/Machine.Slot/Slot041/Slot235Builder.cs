@@ -1,12 +1,10 @@
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.Factory.Components;
-using TelmeRia.Shared.Slot.Math;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot188;
-using TelmeRia.Slot.Slot.Slot214.Switcher;
 using TelmeRia.Slot.Slot.Slot235.Animations;
 using TelmeRia.Slot.Slot.Slot235.Characters;
 using TelmeRia.Slot.SlotCommon;

@@ -1,9 +1,7 @@
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
-using TelmeRia.Shared.Factory.Components;
 using TelmeRia.Shared.Popups.ExtraWin.Components;
 using TelmeRia.Shared.Slot.Components;
-using TelmeRia.Shared.Slot.Components.FooterUnlockOnIdle;
 using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotCommon;
@@ -11,7 +9,6 @@ using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
-using TelmeRia.Slot.EnvironmentComponents.Respin;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot137.Respins;
@@ -21,8 +18,6 @@ using TelmeRia.Slot.Slot.Slot237.KeyIndicator;
 using TelmeRia.Slot.Slot.Slot242;
 using TelmeRia.Slot.Slot.Slot242.Footer;
 using TelmeRia.Slot.Slot.Slot242.Jackpot;
-using TelmeRia.Slot.Slot.Slot242.Rapids;
-using TelmeRia.Slot.Slot.Slot242.SlotSwitcher;
 using TelmeRia.Slot.Slot.Slot242.Sticky;
 using TelmeRia.Slot.SlotCommon;
 

@@ -6,8 +6,6 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.SlotCommon;
-using TelmeRia.Shared.Wild;
-using TelmeRia.Shared.Wild.AlternativeWildsProviders;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
