@@ -282,7 +282,7 @@ namespace Lantavex.Tests.Machines
             var previous = slot.ResponseWrapper.LastResponse;
             container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
             Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && slot.ResponseWrapper.LastResponse != previous
-                && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
+                && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), $"the spin did not end (state {stateMachine.GetActiveState()?.Id})");
             return slot.ResponseWrapper.LastResponse;
         }
 
