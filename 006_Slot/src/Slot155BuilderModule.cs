@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<ReSpinGameStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<RespinFreeSpinEndOverlapBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<ReSpinExtraWinStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
-            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<IGameStateMachine<SpinResponse>, IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
+            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>, IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
 
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot137Config>(SubGameId)).InstancePerLifetimeScope();
             builder.Register(c => PostConstructionFactory.Create(() => new Slot155SlotParams())).As<IGraphicsSlotParams>().InstancePerLifetimeScope();
@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot137FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<RespinsAutoSpinAnimationComponent>().As<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
             builder.RegisterType<Slot137FooterEventSenderComponent>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<AutoSpinsFreeSpinsSoundComponent>().As<AlternativeFreeSpinsBgSoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<AutoSpinsFreeSpinsSoundComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSpinRequestor>().As<ISpinRequestor<SpinResponse>>().WithParameter(TypedParameter.From(4))
                 .InstancePerLifetimeScope();
             builder.Register(c => new MultiEngineStickyIconsDrawOrderComponent(new List<int>(), Slot155Helper.RoseStickyIconsIds.Concat(Slot155Helper.JackpotStickyIconsIds).Concat(Slot155Helper.TransformIcons).ToArray())).InstancePerLifetimeScope();

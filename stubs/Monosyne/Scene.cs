@@ -313,7 +313,19 @@ namespace Monosyne.Components
         public T BfSearch<T>(string id) where T : class => FindById<T>(id);
         public ContainerNode BfSearch(string id) => FindById<ContainerNode>(id);
         public T TryFindById<T>(string id) where T : class => Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);
-        public List<T> FindAllById<T>(string id) where T : class => Descendants().Where(n => n.Id == id).OfType<T>().ToList();
+        /// <summary>The descendants of that id; a blank placeholder node (a scene resource that is not here), or a reference
+        /// node that draws one (an engine's icon), that has none gives the one blank node that its FindById makes, as
+        /// FindByType does.</summary>
+        public List<T> FindAllById<T>(string id) where T : class
+        {
+            var found = Descendants().Where(n => n.Id == id).OfType<T>().ToList();
+            if (found.Count > 0 || id == null) return found;
+            if (this is Monosyne.Scene.V3.ReferenceNode reference && reference.DrawObject is { IsPlaceholder: true } drawn)
+                return drawn.FindAllById<T>(id);
+            if (IsPlaceholder && Id != null && FindById<T>(id) is T blank)
+                found.Add(blank);
+            return found;
+        }
         /// <summary>The descendants of the type; a blank placeholder node that code named (a scene resource that is not here,
         /// looked up by its id) and that has none gives one blank node of the type, made and added here, as its look-ups by id do.</summary>
         public List<T> FindByType<T>()

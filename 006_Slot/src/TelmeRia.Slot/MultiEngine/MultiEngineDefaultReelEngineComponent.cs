@@ -20,6 +20,8 @@ namespace TelmeRia.Slot.MultiEngine
         {
             var env = (MultiEngineMachineEnvironment)MachineEnvironment;
             env.ReelEngine = env.MultiReelEngines.ReelEngines[_defaultReelEngineIndex];
+            // slots whose params make no single reels config (155's CreateReelConfig) take the default engine's
+            env.ReelConfig = env.ReelConfig ?? env.ReelEngine.ReelConfig;
         }
     }
 }

@@ -11,6 +11,7 @@ using TelmeRia.Slot.Slot.Slot155;
 
 namespace TelmeRia.Slot.Factory.Components
 {
+    using Slot = TelmeRia.Slot;
     public class Slot155Builder<TModule> : MultiEngineGameStateMachineIocBuilder<TModule> where TModule : MultiEngineComponentsBuilderModule, new()
     {
         public Slot155Builder(SlotBootstrapper bootstrapper) : base(bootstrapper) { }
@@ -24,7 +25,7 @@ namespace TelmeRia.Slot.Factory.Components
 
             Bootstrapper
                 .RemoveComponent<CommonWildActivatorComponent>()
-                .RemoveComponent<Machines.Slot.Actions.Lines.Animations.BonusAnimationComponent>();
+                .RemoveComponent<Slot.Actions.Lines.Animations.BonusAnimationComponent>();
 
             Bootstrapper
                 .InsertAfter<LandedIconComponent, Slot.ScaleComponent>()
@@ -42,8 +43,8 @@ namespace TelmeRia.Slot.Factory.Components
 
                 .InsertAfter<Slot.Slot.Slot155.Slot155StickyIconComponent, Slot.SlotCommon.TotalWinAnimationComponent>()
                 .InsertAfter<Slot.Slot.Slot155.Slot155JackpotTooltipComponent, Slot.Slot.Slot155.Slot155StickyIconComponent>()
-                .InsertAfter<Slot.SlotCommon.AlternativeFreeSpinsBgSoundComponent, Slot.Slot.Slot155.Slot155JackpotTooltipComponent>()
-                .InsertAfter<Shared.Slot.Components.Background.FreeSpinsBackgroundChangeOnEnteredComponent, Slot.SlotCommon.AlternativeFreeSpinsBgSoundComponent>()
+                .InsertAfter<Shared.Slot.SlotCommon.AutoSpinsFreeSpinsSoundComponent, Slot.Slot.Slot155.Slot155JackpotTooltipComponent>()
+                .InsertAfter<Shared.Slot.Components.Background.FreeSpinsBackgroundChangeOnEnteredComponent, Shared.Slot.SlotCommon.AutoSpinsFreeSpinsSoundComponent>()
                 .InsertAfter<Slot.SlotCommon.RandomSlotSoundsComponent, TelmeRia.Slot.Actions.Lines.Animations.FreeSpinAnimationComponent>()
                 ;
             Bootstrapper
