@@ -209,8 +209,6 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot256Builder(b))).Keyed<IComponentsBuilderFactory>(256);
             builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);
             builder.Register(c => new SlotBuilderFactory(b => new Slot293Builder(b))).Keyed<IComponentsBuilderFactory>(293);
-            builder.Register(c => new SlotBuilderFactory(b => new Slot155Builder(b))).Keyed<IComponentsBuilderFactory>(155);
-            builder.Register(c => new SlotBuilderFactory(b => new Slot176Builder(b))).Keyed<IComponentsBuilderFactory>(176);
         }
     }
 }
