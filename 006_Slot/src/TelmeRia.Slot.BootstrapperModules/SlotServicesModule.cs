@@ -207,6 +207,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot179Builder(b))).Keyed<IComponentsBuilderFactory>(179);
             builder.Register(c => new SlotBuilderFactory(b => new Slot111Builder(b))).Keyed<IComponentsBuilderFactory>(111);
             builder.Register(c => new SlotBuilderFactory(b => new Slot126Builder(b))).Keyed<IComponentsBuilderFactory>(126);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot181Builder(b))).Keyed<IComponentsBuilderFactory>(181);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot234Builder(b))).Keyed<IComponentsBuilderFactory>(234);
             builder.Register(c => new SlotBuilderFactory(b => new Slot333Builder(b))).Keyed<IComponentsBuilderFactory>(333);
             builder.Register(c => new SlotBuilderFactory(b => new Slot256Builder(b))).Keyed<IComponentsBuilderFactory>(256);
             builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);

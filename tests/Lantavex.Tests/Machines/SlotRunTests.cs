@@ -124,6 +124,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(332)]
         [InlineData(126)]
         [InlineData(87)]
+        [InlineData(181)]
+        [InlineData(234)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
