@@ -126,6 +126,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(87)]
         [InlineData(181)]
         [InlineData(234)]
+        [InlineData(261)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
