@@ -130,6 +130,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(408)]
         [InlineData(140)]
         [InlineData(129)]
+        [InlineData(181)]
+        [InlineData(234)]
+        [InlineData(261)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
