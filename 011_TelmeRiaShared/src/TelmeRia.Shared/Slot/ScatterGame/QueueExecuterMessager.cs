@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using MinigameEngine.Infrastructure.Messaging;
+using Monosyne.Scene.V3;
+using Slots.Common.Machines.Resources;
+
+namespace TelmeRia.Shared.Slot.ScatterGame
+{
+    /// <summary>Plays a scene's messages one after another: each message posted to the scene as its state machine
+    /// event (the message's name), and ends (OnMessageEnded) before the next one starts. The executor file
+    /// (executorPath) names the scene's message animations.</summary>
+    public class QueueExecuterMessager
+    {
+        private readonly Queue<IMessageCore> _queue = new Queue<IMessageCore>();
+        private readonly AbstractNode _scene;
+        private bool _running;
+
+        public QueueExecuterMessager(IResourceFactory resourceFactory, string executorPath, AbstractNode scene)
+        {
+            _scene = scene;
+        }
+
+        public event Action<IMessageCore> OnMessageEnded;
+
+        public void Proceed(IMessageCore message)
+        {
+            _queue.Enqueue(message);
+            if (_running)
+            {
+                return;
+            }
+            _running = true;
+            while (_queue.Count > 0)
+            {
+                IMessageCore current = _queue.Dequeue();
+                _scene?.PostStateMachineEvent(current.Name);
+                OnMessageEnded?.Invoke(current);
+            }
+            _running = false;
+        }
+    }
+}
