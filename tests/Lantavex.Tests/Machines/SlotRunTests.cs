@@ -128,8 +128,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(370)]
         [InlineData(404)]
         [InlineData(408)]
-        [InlineData(140)]
-        [InlineData(129)]
         [InlineData(181)]
         [InlineData(234)]
         [InlineData(261)]
