@@ -265,12 +265,14 @@ namespace Lantavex.Tests.Machines
                 var free = Spin(container, slot, stateMachine);
                 Assert.Equal(new[] { mode }, Active());
 
-                for (var spin = 0; spin < 100 && free.FreeSpins.Count > 0; spin++)
+                // the next free spin is pressed while the game stays in them; once they end it goes idle
+                for (var spin = 0; spin < 100 && !RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"),
+                    TimeSpan.FromSeconds(1)); spin++)
                 {
                     free = Spin(container, slot, stateMachine);
                 }
 
-                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"), SlotWait), "the free spins do not end");
+                Assert.True(stateMachine.ActiveStateIs("Idle"), "the free spins do not end");
                 Assert.Equal(new[] { 0 }, Active());
             });
         }
