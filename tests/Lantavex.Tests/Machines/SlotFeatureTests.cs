@@ -265,9 +265,18 @@ namespace Lantavex.Tests.Machines
                 var free = Spin(container, slot, stateMachine);
                 Assert.Equal(new[] { mode }, Active());
 
-                // the next free spin is pressed while the game stays in them; once they end it goes idle
-                for (var spin = 0; spin < 100 && !RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"),
-                    TimeSpan.FromSeconds(1)); spin++)
+                // the next free spin is pressed while the game stays in them; once they end (their end popup tapped away) it goes idle
+                bool Ended()
+                {
+                    var touchPanel = container.Resolve<Monosyne.Input.AbstractTouchTranslator>().TouchPanel;
+                    var tap = new Monosyne.Input.Touch();
+                    touchPanel.RaiseDown(tap);
+                    touchPanel.RaiseUp(tap);
+                    RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"), TimeSpan.FromSeconds(1));
+                    return RunningGame.RunFramesUntil(() => PressShown(container) && !stateMachine.ActiveStateIs("EndOfFreeSpins"), SlotWait)
+                        && stateMachine.ActiveStateIs("Idle");
+                }
+                for (var spin = 0; spin < 100 && !Ended(); spin++)
                 {
                     free = Spin(container, slot, stateMachine);
                 }
