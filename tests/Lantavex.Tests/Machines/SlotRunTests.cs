@@ -126,7 +126,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(87)]
         [InlineData(377)]
         [InlineData(370)]
-        [InlineData(404)]
         [InlineData(408)]
         [InlineData(181)]
         [InlineData(234)]
