@@ -198,7 +198,7 @@ namespace TelmeRia.Core
             IReelsConfig config, IIconEnumerator iconEnumerator, bool fixFirstLineShift, bool mirrorReelFramesAddPosition)
             : this(game, iconRenderObject, animIconRenderObject, iconModel, config, iconEnumerator, fixFirstLineShift)
         {
-            MirrorReelFramesAddPosition = mirrorReelFramesAddPosition;
+            // the stand-in draws no reel frames: nothing reads whether their added position is mirrored
         }
 
         // --- the inner systems (ReelsEngine.Systems), made by CreateSystems; engines for other reels replace them
@@ -216,8 +216,6 @@ namespace TelmeRia.Core
 
         public Game Game { get; }
         public bool FixFirstLineShift { get; }
-        /// <summary>Whether the reel frames' added position is mirrored (the stand-in draws no frames: it keeps the choice).</summary>
-        public bool MirrorReelFramesAddPosition { get; }
         public IReelsConfig ReelConfig => InternalConfig ?? _config;
         public InternalReelsConfig InternalConfig { get; protected set; }
         public Engine EntitiesEngine { get; }
