@@ -324,6 +324,10 @@ namespace Monosyne.Components
                 return drawn.FindAllById<T>(id);
             if (IsPlaceholder && Id != null && FindById<T>(id) is T blank)
                 found.Add(blank);
+            // a blank of that id made as a base node type (looked up as one before) stands for the scene's node of the type
+            // asked too: a blank of that type is made beside it (140's progress balls, asked as AbstractNode, then as ControlNode)
+            else if (Descendants().FirstOrDefault(n => n.Id == id && n.IsPlaceholder && n.GetType().IsAssignableFrom(typeof(T)))?.Parent?.FindById<T>(id) is T beside)
+                found.Add(beside);
             return found;
         }
         /// <summary>The descendants of the type; a blank placeholder node that code named (a scene resource that is not here,

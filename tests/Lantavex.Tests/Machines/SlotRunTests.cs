@@ -131,6 +131,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(234)]
         [InlineData(261)]
         [InlineData(129)]
+        [InlineData(140)]
+        [InlineData(404)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
@@ -149,7 +151,9 @@ namespace Lantavex.Tests.Machines
                 components.Added += popups.Add;
                 // The reels stop on the last answer's symbols: each engine's part of them, or the reels game's. They are
                 // read as they are at the end, or, when the free spins end, as that state is entered (its work may put
-                // the base game's icons on them then, as 377's Slot377FreeSpinsEndWorker does).
+                // the base game's icons on them then, as 377's Slot377FreeSpinsEndWorker does), or else as the last answer's
+                // stop is entered (the work after the stop may change its icons, as 140's progress panel puts its substitute
+                // icon on the progression icons that it collects).
                 System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>> Answer,
                     System.Collections.Generic.List<System.Collections.Generic.List<int>> Shown)> Reels()
                 {
@@ -176,6 +180,15 @@ namespace Lantavex.Tests.Machines
                     {
                         endAnswer = slot.ResponseWrapper.LastResponse;
                         reelsAtEnd = Reels();
+                    };
+                SpinResponse stopAnswer = null;
+                System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>>,
+                    System.Collections.Generic.List<System.Collections.Generic.List<int>>)> reelsAtStop = null;
+                foreach (var stop in ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).FindAllStatesById("Stop").ToList())
+                    stop.Entering += () =>
+                    {
+                        stopAnswer = slot.ResponseWrapper.LastResponse;
+                        reelsAtStop = Reels();
                     };
                 var touchPanel = container.Resolve<Monosyne.Input.AbstractTouchTranslator>().TouchPanel;
                 // The game waits for the player when it is idle, or when its state's action is done (no state of it is
@@ -215,8 +228,11 @@ namespace Lantavex.Tests.Machines
                     foreach (var button in popups.Where(components.Contains).SelectMany(component => component.Descendants()
                         .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
                         button.Click();
-                    // the spin is pressed when the game waits for it; idle again after the first, it is done
-                    RunningGame.RunFramesUntil(Waits, SlotWait);
+                    // the spin is pressed when the game waits for it; idle again after the first, it is done. While a
+                    // state's action still runs (404's free spins end popup) it is not pressed: the press would be taken
+                    // once the game is idle, as a second bet; the screen is tapped and the game waited for again.
+                    if (!RunningGame.RunFramesUntil(Waits, SlotWait))
+                        continue;
                     if (press > 0 && stateMachine.ActiveStateIs("Idle"))
                         break;
                     var answered = responses.Count;
@@ -229,6 +245,11 @@ namespace Lantavex.Tests.Machines
                 if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
                     Assert.Contains(true, multi.MultiResponseHolder.IsActiveEngines);
                 var reels = reelsAtEnd != null && endAnswer == slot.ResponseWrapper.LastResponse ? reelsAtEnd : Reels();
+                bool Shows(System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>> Answer,
+                    System.Collections.Generic.List<System.Collections.Generic.List<int>> Shown)> read) =>
+                    read.All(r => r.Answer.Count == r.Shown.Count && r.Answer.Zip(r.Shown).All(p => p.First.SequenceEqual(p.Second)));
+                if (!Shows(reels) && reelsAtStop != null && stopAnswer == slot.ResponseWrapper.LastResponse && Shows(reelsAtStop))
+                    reels = reelsAtStop;
                 foreach (var (answer, shown) in reels)
                     Assert.Equal(answer, shown);
                 Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
