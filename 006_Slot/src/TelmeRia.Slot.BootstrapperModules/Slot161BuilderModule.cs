@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.BootstrapperModules
     /// <summary>
     /// Slot161's module (it exists nowhere; no sibling module repeats Slot161Builder, which is made of Slot147's components):
     /// the components its builder adds, on Slot147's slot params and config. Guesses: jackpot progressives 0-2, the puzzle's
-    /// bonus id 31 (as 152's) on its one engine (0), good fortune at one spin in ten for a win of five times the bet, the sounds' names (179's).
+    /// bonus id 31 (as 152's) on its one engine (0), good fortune at one spin in ten for a win of five times the bet, the sounds' names (179's), its scatters' landing (as 179's, three to win).
     /// </summary>
     public class Slot161BuilderModule : MultiEngineComponentsBuilderModule
     {
@@ -51,6 +51,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot147MysterySymbolComponent>().InstancePerLifetimeScope();
             builder.Register(c => new Slot147LandedIconComponent(c.Resolve<IGraphicsSlotParams>().ScatterIcons.Select(i => i.IconIndex).ToList(), "anim", "anticipation"))
                 .InstancePerLifetimeScope();
+            builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(new[] { 0 }, false, 3, new[] { 1, 1, 1, 1, 1 },
+                c.Resolve<IGraphicsSlotParams>().ScatterIcons.Select(i => i.IconIndex).ToArray())).As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TotalWinAnimationComponent>().InstancePerLifetimeScope();
             builder.Register(c => new MultiEngineIconsDrawOrderComponent(new List<int> { 1 })).InstancePerLifetimeScope();

@@ -210,6 +210,12 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot111Builder(b))).Keyed<IComponentsBuilderFactory>(111);
             builder.Register(c => new SlotBuilderFactory(b => new Slot126Builder(b))).Keyed<IComponentsBuilderFactory>(126);
             builder.Register(c => new SlotBuilderFactory(b => new Slot181Builder(b))).Keyed<IComponentsBuilderFactory>(181);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot190Builder(b))).Keyed<IComponentsBuilderFactory>(190);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot191Builder(b))).Keyed<IComponentsBuilderFactory>(191);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot239Builder(b))).Keyed<IComponentsBuilderFactory>(239);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot161Builder(b))).Keyed<IComponentsBuilderFactory>(161);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot155Builder(b))).Keyed<IComponentsBuilderFactory>(155);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot176Builder(b))).Keyed<IComponentsBuilderFactory>(176);
             builder.Register(c => new SlotBuilderFactory(b => new Slot234Builder(b))).Keyed<IComponentsBuilderFactory>(234);
             builder.Register(c => new SlotBuilderFactory(b => new Slot261Builder(b))).Keyed<IComponentsBuilderFactory>(261);
             builder.Register(c => new SlotBuilderFactory(b => new Slot333Builder(b))).Keyed<IComponentsBuilderFactory>(333);

@@ -130,6 +130,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(181)]
         [InlineData(234)]
         [InlineData(261)]
+        [InlineData(190)]
+        [InlineData(191)]
+        [InlineData(239)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

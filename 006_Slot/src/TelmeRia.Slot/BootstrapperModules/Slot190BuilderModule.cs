@@ -40,7 +40,8 @@ namespace TelmeRia.Slot.BootstrapperModules
     /// <summary>
     /// Slot 190's module (the lock-it-link slot; 191 and 239 derive from it): a regular 5x3 engine and three one-line
     /// respin engines (Slot190SlotParams), the respin state machine, the lock-it-link stacks with their animations and
-    /// bonus, the progress panel, the jackpot and the components its builder adds.
+    /// bonus, the progress panel, the jackpot and the components its builder adds. Its landing animator (scatters on the
+    /// regular engine, as 179's) is a guess.
     /// </summary>
     public class Slot190BuilderModule : MultiEngineComponentsBuilderModule
     {
@@ -82,6 +83,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             var landedIcons = Slot190Constants.ScatterIcons.Concat(Slot190Constants.DynamiteIcons).ToList();
             builder.Register(c => new LandedIconComponent(landedIcons, "anim", "anticipation")).InstancePerLifetimeScope();
             builder.Register(c => new MultiEngineLandedIconComponent(landedIcons, "anim", "anticipation")).InstancePerLifetimeScope();
+            builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(new[] { Slot190Constants.RegularEngineIndex }, false,
+                Slot190Constants.ScatterCountToFreeSpins.Keys.Min(), new[] { 1, 1, 1, 1, 1 }, Slot190Constants.ScatterIcons.ToArray())).As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
             builder.Register(c => new Slot190WildActivatorComponent(Slot190Constants.RegularWildIconIndex)).InstancePerLifetimeScope();
 
