@@ -63,6 +63,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot147FloatingTextComponent>().InstancePerLifetimeScope();
             builder.Register(c => new Slot147GoodFortuneComponent(10, 5)).InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineDefaultReelEngineComponent>().InstancePerLifetimeScope();
+            // its builder takes the line renderer out (243 ways): wins are shown scaled, as 125's and 203's
+            builder.RegisterType<MultiEngine.Actions.Scale.MultiEngineScaleRegularSpinAnimationComponent>().As<Actions.Lines.Animations.RegularSpinAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngine.Actions.Scale.MultiEngineScaleBonusAnimationComponent>().As<Actions.Lines.Animations.BonusAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngine.Actions.Scale.MultiEngineScaleScatterAnimationComponent>().As<Actions.Lines.Animations.ScatterAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<MultiEngine.Actions.Scale.MultiEngineScaleFreeSpinAnimationComponent>().As<Actions.Lines.Animations.FreeSpinAnimationComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<PuzzleProgressPanelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<PuzzleConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();

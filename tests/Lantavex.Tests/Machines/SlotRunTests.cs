@@ -133,6 +133,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(190)]
         [InlineData(191)]
         [InlineData(239)]
+        [InlineData(161)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
