@@ -134,6 +134,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(191)]
         [InlineData(239)]
         [InlineData(161)]
+        [InlineData(155)]
+        [InlineData(176)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

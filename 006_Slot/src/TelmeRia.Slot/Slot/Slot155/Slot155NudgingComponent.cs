@@ -163,7 +163,7 @@ namespace TelmeRia.Slot.Slot.Slot155
 
                 for (var line = 0; line < 3; line++)
                 {
-                    if (viewReels[line][reelIndex] == 2)
+                    if (viewReels[reelIndex][line] == 2)
                     {
                         if (line == 2)
                         {
