@@ -133,6 +133,12 @@ namespace Lantavex.Tests.Machines
         [InlineData(129)]
         [InlineData(140)]
         [InlineData(404)]
+        [InlineData(190)]
+        [InlineData(191)]
+        [InlineData(239)]
+        [InlineData(161)]
+        [InlineData(155)]
+        [InlineData(176)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
