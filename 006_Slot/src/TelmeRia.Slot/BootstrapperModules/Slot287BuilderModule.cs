@@ -1,6 +1,7 @@
 using System.Linq;
 using Autofac;
 using Autofac.Core;
+using Slots.Common.Utils;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared;
@@ -13,6 +14,7 @@ using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.RespinsSlot.Transitions;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot199.Components;
@@ -93,6 +95,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot287BetProvider>().InstancePerLifetimeScope();
             builder.RegisterType<Slot287BankIconController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot287StickyIconController>().InstancePerLifetimeScope();
+            builder.RegisterType<ActionLauncher>().ExternallyOwned();
+            builder.RegisterType<Slot287SlotSwitcher>().As<IActionSlotSwitcher>().InstancePerLifetimeScope();
             builder.RegisterType<Slot287StickyIconProcessor>().AsSelf().As<ISlot242StickyProcessor>().InstancePerLifetimeScope();
             builder.RegisterType<Slot287GameFieldModifier>().As<IGameFieldModifier>().InstancePerLifetimeScope();
             builder.RegisterType<Slot287GiantStickyIconController>().InstancePerLifetimeScope();
