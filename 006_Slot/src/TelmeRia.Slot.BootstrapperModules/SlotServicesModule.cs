@@ -220,6 +220,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot332Builder(b))).Keyed<IComponentsBuilderFactory>(332);
             builder.Register(c => new SlotBuilderFactory(b => new Slot87Builder(b))).Keyed<IComponentsBuilderFactory>(87);
             builder.Register(c => new SlotBuilderFactory(b => new Slot287Builder(b))).Keyed<IComponentsBuilderFactory>(287);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot308Builder(b))).Keyed<IComponentsBuilderFactory>(308);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot408.Slot408MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(408);
         }
     }

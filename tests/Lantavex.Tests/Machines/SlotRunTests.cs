@@ -131,6 +131,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(234)]
         [InlineData(261)]
         [InlineData(287)]
+        [InlineData(308)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

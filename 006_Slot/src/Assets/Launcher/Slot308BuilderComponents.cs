@@ -16,6 +16,7 @@ using TelmeRia.Slot.CheatArea.Component;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.Slot.Factory.Components;
+using TelmeRia.Shared.Slot.SlotEventSenders;
 
 namespace TelmeRia.Slot.Factory.Components
 {
