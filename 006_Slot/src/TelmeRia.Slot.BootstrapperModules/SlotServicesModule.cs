@@ -225,6 +225,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot343Builder(b))).Keyed<IComponentsBuilderFactory>(343);
             builder.Register(c => new SlotBuilderFactory(b => new Slot332Builder(b))).Keyed<IComponentsBuilderFactory>(332);
             builder.Register(c => new SlotBuilderFactory(b => new Slot87Builder(b))).Keyed<IComponentsBuilderFactory>(87);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot287Builder(b))).Keyed<IComponentsBuilderFactory>(287);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot308Builder(b))).Keyed<IComponentsBuilderFactory>(308);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot408.Slot408MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(408);
             builder.Register(c => new SlotBuilderFactory(b => new Slot129Builder(b))).Keyed<IComponentsBuilderFactory>(129);
             builder.Register(c => new SlotBuilderFactory(b => new Slot140Builder(b))).Keyed<IComponentsBuilderFactory>(140);

@@ -139,6 +139,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(161)]
         [InlineData(155)]
         [InlineData(176)]
+        [InlineData(287)]
+        [InlineData(308)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
