@@ -73,7 +73,9 @@ namespace Servers
         // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
         // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them),
-        // and the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given).
+        // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given), and whether
+        // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
+        // FREE_SPINS, which 286's scatter state reads to start its free spins).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -96,6 +98,7 @@ namespace Servers
             public string[] WheelPrizes { get; set; } = new string[0];
             public bool ProgressivePrizes { get; set; }
             public int FreeSpinMode { get; set; }
+            public bool ScatterFreeSpins { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -441,6 +444,12 @@ namespace Servers
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
             MachineFreeSpins(spinResult, player, newFreeSpins, machine);
+            if (machine.ScatterFreeSpins && newFreeSpins > 0)
+            {
+                spinResult["scatter"] = true;
+                spinResult["scatterType"] = "FREE_SPINS";
+            }
+
             spinResult["progressiveStates"] = ProgressiveStates(machine, pools, jackpots);
             foreach (var id in jackpots)
             {

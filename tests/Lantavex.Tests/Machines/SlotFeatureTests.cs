@@ -240,10 +240,13 @@ namespace Lantavex.Tests.Machines
             });
         }
 
-        // The free spins of a machine of several slots are played on the slot of their mode (286: its free spins' workers switch its
-        // slots through the shared MultiModeSlotSwitcherBase and SlotActivationController; the stand-in plays them in the machine's
-        // mode, Machines.json freeSpinMode): that slot's reel engine is the active one while they are played. (Their end is not
-        // awaited here: 286's end popup waits behind the machine's PlayPopup action in the popup queue, not traced.)
+        // The free spins of a machine of several slots are played on the slot of their mode (286: the spin whose scatters give them
+        // is a scatter of free spins (the stand-in: Machines.json scatterFreeSpins), whose transition to the free spins runs 286's
+        // workers: its start popup, pressed as a player does, then the switch of its slots to the mode through the shared
+        // MultiModeSlotSwitcherBase and SlotActivationController; the stand-in plays them in Machines.json's freeSpinMode): that
+        // slot's reel engine is the active one while they are played. (Their end is not awaited here: the last free spin, with no
+        // free spins left, is mapped to the regular slot while the switcher stays in the mode, and Slot286SpinRequestor's check of
+        // the mode opens its "something went wrong" popup, ahead of the end popup in the popup queue.)
         [Fact]
         public void FreeSpinsArePlayedOnTheSlotOfTheirMode()
         {
@@ -251,6 +254,7 @@ namespace Lantavex.Tests.Machines
             {
                 var engines = ((TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment).MultiReelEngines.ReelEngines;
                 List<int> Active() => Enumerable.Range(0, engines.Count).Where(engine => engines[engine].Active).ToList();
+                var switcher = InSlotScope<TelmeRia.Slot.MultiEngine.SlotSwitch.ISlotSwitcher>(slot);
                 Assert.Equal(new[] { 0 }, Active());
 
                 SpinResponse trigger = null;
@@ -262,8 +266,13 @@ namespace Lantavex.Tests.Machines
                 Assert.True(trigger.FreeSpins.IsBegin, "no free spins in 1000 spins");
                 var mode = trigger.freeSpinModeId;
                 Assert.True(mode > 0);
+                // the start popup is pressed and the queue of popups is done before the first free spin is pressed
+                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && Slots.Common.BlockingAction.BlockingActionQueue.Instance.ActionList.Count == 0
+                    && Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand == null, SlotWait), "the start popup stays");
+                Assert.True(RunningGame.RunFramesUntil(() => switcher.CurrentMode == mode, SlotWait), "the slot was not switched to the free spins' mode");
                 Spin(container, slot, stateMachine);
                 Assert.Equal(new[] { mode }, Active());
+                Assert.Null(Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand);
             });
         }
 
@@ -278,13 +287,19 @@ namespace Lantavex.Tests.Machines
             return slot.ResponseWrapper.LastResponse;
         }
 
-        // A popup shown that waits for its button (the free spins' start, an end popup's back) is pressed as a player does.
+        // A popup shown that waits for its button (the free spins' start, an end popup's back) is pressed as a player does (a
+        // button clicked; a widget that is no button, as 286's start popup takes its start_button, touched).
         private static bool PressShown(IContainer container)
         {
             var components = container.Resolve<IComponentManager>();
-            foreach (var button in Enumerable.Range(0, components.Count).SelectMany(index => components[index].Descendants()
-                .OfType<ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
-                button.Click();
+            foreach (var widget in Enumerable.Range(0, components.Count).SelectMany(index => components[index].Descendants()
+                .OfType<Monosyne.Scene.V3.Widgets.WidgetNode>()).Where(widget => widget.Id == "start_button" || widget.Id == "back_button").ToList())
+            {
+                if (widget is ButtonNode button)
+                    button.Click();
+                else
+                    widget.Touch(new Monosyne.Events.UpEvent());
+            }
             return true;
         }
 

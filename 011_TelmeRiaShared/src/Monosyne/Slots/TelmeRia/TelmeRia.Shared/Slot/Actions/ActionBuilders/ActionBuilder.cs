@@ -109,6 +109,7 @@ namespace TelmeRia.Slot.Actions
                     return actions.Count == 1 ? actions[0] : new SequenceInterval(actions);
                 case BuildType.Sequential:
                 case BuildType.Corotine:
+                case BuildType.Lazy:
                 case BuildType.Safe:
                 case BuildType.Basic:
                 case BuildType.Regular:
