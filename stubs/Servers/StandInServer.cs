@@ -280,8 +280,24 @@ namespace Servers
                 });
             }
 
+            // The segmentation server's evaluation (public/evaluation/v3): of the features asked, those on for the player (FeaturesOn,
+            // which a test sets; none by default), and the segments sent.
+            if (path.EndsWith("/public/evaluation/v3"))
+            {
+                var asked = (json["featureIds"] as JArray)?.Select(id => (string)id) ?? Enumerable.Empty<string>();
+                return (200, new JObject
+                {
+                    ["FeatureIds"] = new JArray(asked.Where(FeaturesOn.Contains)),
+                    ["SegmentIds"] = json["segmentIds"] ?? new JArray(),
+                    ["service"] = new JObject { ["errorCode"] = 0, ["code"] = 0, ["statusCode"] = 0 }
+                });
+            }
+
             return AnswerGame(path, request, body);
         }
+
+        // The ids of the features that the segmentation server tells on for the player.
+        public HashSet<string> FeaturesOn { get; } = new HashSet<string>();
 
         // STOMP over WebSocket: CONNECT -> CONNECTED, SUBSCRIBE is kept, ACK is recorded, DISCONNECT closes.
         private async Task HandleStomp(HttpListenerContext context)

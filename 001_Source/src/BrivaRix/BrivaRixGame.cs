@@ -15,6 +15,7 @@ using Slots.Common.Analytics.Network;
 using Slots.Common.AppsFlyer;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.Authentication.Model;
+using Slots.Common.FeatureChecker;
 using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.Lobby;
 using Slots.Common.Scene.Components;
@@ -67,7 +68,8 @@ namespace BrivaRix
         /// <summary>
         /// The loading: the sign-in flow signs the player in again as last time, or, when no sign-in is kept, as
         /// the standalone guest (the login screen, where the player would choose, is not in the sources); the
-        /// session it opens is the game's; then the lobby's data: the user's info and the games.
+        /// session it opens is the game's; then the features on for the player (the segmentation server's); then the
+        /// lobby's data: the user's info and the games.
         /// </summary>
         private async Task LoadAsync(IContainer container, CancellationToken token)
         {
@@ -99,6 +101,10 @@ namespace BrivaRix
 
                 ((GameSession)container.Resolve<IGameSession>()).SessionInfo = successfulLogin.Response.sessionInfo;
                 Log.Info($"Signed in ({successfulLogin.State}) as user {successfulLogin.Response.sessionInfo.userDbId}");
+
+                // the features that are on for the player, as the segmentation server tells them (the screens and popups ask them)
+                LoadingStep = "the features";
+                await container.Resolve<IFeaturesChecker>().InitializeAsync();
 
                 loadingEventStream.PreLobbyLoad();
 

@@ -247,7 +247,8 @@ namespace ZALVETIA.Common.Bootstrapper
                         ["payment_page_service_path"] = "paymentpage/",
                         ["internal_purchase_service_path"] = "internalpurchase/",
                         ["maas_machine_service_path"] = "maas/",
-                        ["smart_bet_service_path"] = "smartbet/"
+                        ["smart_bet_service_path"] = "smartbet/",
+                        ["segmentation_service_path"] = "segmentation/"
                     },
                     ["social"] = new JObject(),
                     ["other"] = new JObject

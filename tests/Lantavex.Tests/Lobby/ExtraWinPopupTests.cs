@@ -25,9 +25,7 @@ namespace Lantavex.Tests.Lobby
         private static readonly TimeSpan SpinWait = TimeSpan.FromSeconds(5);
 
         // The super win's popup (CustomSuperWinPopup) shows the win of the spin; its scene's end ("static", where its
-        // animation ends) closes it and the extra win is done. (The big and mega win popups open only where the
-        // segmentation features PopupExtraWin_DisplayingBigWin / PopupExtraWin_ExtraWinMegaWin are on: nothing built
-        // initializes the features checker, so they stay off.)
+        // animation ends) closes it and the extra win is done.
         [Fact]
         public void SuperWinShowsItsPopupWithTheSpinsWin()
         {
@@ -63,6 +61,28 @@ namespace Lantavex.Tests.Lobby
                 Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, SpinWait), "the popup stays");
                 Assert.Null(PopupTests.Shown(container, "totalwin_text"));
             });
+        }
+
+        // The big and mega win popups (CustomBigWinPopup, CustomMegaWinPopup) open where the segmentation server tells their
+        // features on (PopupExtraWin_DisplayingBigWin, PopupExtraWin_ExtraWinMegaWin: the features checker asks them as the game
+        // loads): after a spin, each shows the spin's win and closes at its scene's end.
+        [Fact]
+        public void BigAndMegaWinsShowTheirPopupsWhereTheirFeaturesAreOn()
+        {
+            SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
+            {
+                var win = SlotFeatureTests.Spin(container, slot, stateMachine).WinAmount;
+                foreach (var type in new[] { ExtraWinType.BigWin, ExtraWinType.MegaWin })
+                {
+                    var shown = SlotScope(slot).Resolve<IExtraWinController>().ProcessExtraWinAsync(type, CancellationToken.None);
+                    var text = (AbstractTextRendererNode)PopupTests.WaitForShown(container, "totalwin_text");
+                    Assert.Equal(win.ToCommaSeparatedString(), text.Text);
+                    text.Parent.StateMachine.SendEvent("static");
+                    Assert.True(RunningGame.RunFramesUntil(() => shown.IsCompleted, SpinWait), $"the {type} popup stays");
+                    Assert.Null(PopupTests.Shown(container, "totalwin_text"));
+                }
+            }, server => server.FeaturesOn.UnionWith(new[] { Slots.Common.FeatureChecker.FeatureType.PopupExtraWin_DisplayingBigWin,
+                Slots.Common.FeatureChecker.FeatureType.PopupExtraWin_ExtraWinMegaWin }.Select(feature => ((int)feature).ToString())));
         }
 
         // The opened machine's own scope (its builder's bootstrapper), where its workers and controllers are registered.

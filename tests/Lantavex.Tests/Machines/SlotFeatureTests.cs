@@ -321,12 +321,15 @@ namespace Lantavex.Tests.Machines
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
         // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its reels game;
         // the slot loads (its start-game request), is shown and its state machine goes idle; then the job runs in it.
-        internal static void InOpenedSlot(int id, Action<IContainer, GraphicsSlotGame, BaseReelsGame, IGameStateMachine, Servers.StandInServer> job)
+        // (A test that needs the servers to answer otherwise sets them before the game starts.)
+        internal static void InOpenedSlot(int id, Action<IContainer, GraphicsSlotGame, BaseReelsGame, IGameStateMachine, Servers.StandInServer> job,
+            Action<Servers.StandInServer> servers = null)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
             // assets elsewhere).
             Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
             using var server = RunningGame.StartServers();
+            servers?.Invoke(server);
             RunningGame.AfterFrames(LobbyWait, container =>
             {
                 var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
