@@ -7,6 +7,7 @@ using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Scene.Components;
 using Slots.Common.StagesBase;
+using Slots.Common.Utils;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
@@ -273,6 +274,35 @@ namespace Lantavex.Tests.Machines
                 Spin(container, slot, stateMachine);
                 Assert.Equal(new[] { mode }, Active());
                 Assert.Null(Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand);
+            });
+        }
+
+        // The cash icons of a machine (286's coins, icons 47 and 48, priced 1 and 10 times the total bet on the slots of its free
+        // spins: Slot286CashIconsComponent on the shared CashIconsComponent and CashIconsController) show their value on their
+        // price texts (coin_txt) for the bet as the game starts, and for the new bet once a spin is made on it.
+        [Fact]
+        public void CashIconsShowTheirValueForTheBet()
+        {
+            InOpenedSlot(286, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var icons = ((TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment).MultiIconModels[1];
+                IEnumerable<string> Shown(int icon) => new[] { false, true }.SelectMany(big => icons.Icon(icon, big)
+                    .FindAllById<Monosyne.Scene.V3.AbstractTextRendererNode>("coin_txt")).Select(text => text.TextRenderer.Text);
+                void AssertShownFor(double bet)
+                {
+                    foreach (var (icon, price) in new[] { (47, 1), (48, 10) })
+                        Assert.All(Shown(icon), text => Assert.Equal("$" + ((long)(bet * price)).ToShortenedString(3, 1, "#.#"), text));
+                }
+
+                Assert.NotEmpty(Shown(47));
+                AssertShownFor(slot.BetManager.TotalFeatureValue);
+
+                var bet = slot.BetManager.TotalFeatureValue;
+                slot.Footer.SlotFooter.BetIncreaseButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => slot.BetManager.TotalFeatureValue != bet, SlotWait), "the bet stays");
+                Spin(container, slot, stateMachine);
+                AssertShownFor(slot.BetManager.TotalFeatureValue);
+                Assert.NotEqual(bet, slot.BetManager.TotalFeatureValue);
             });
         }
 
