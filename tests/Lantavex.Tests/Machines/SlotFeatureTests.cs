@@ -306,6 +306,33 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // Fake reels (379: Slot379FakeReelsModule, the shared fake reels on 355's and 311's components): each engine's reels spin on
+        // the fake reels of its game config (its regular spins' reel strips), set as the slot starts and again before each spin
+        // (the mystery icon's placeholder replaced).
+        [Fact]
+        public void ReelsSpinOnTheFakeReelsOfTheirConfig()
+        {
+            InOpenedSlot(379, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var enumerators = InSlotScope<TelmeRia.Shared.Slot.EnvironmentComponents.Decorators.IMultiEngineIconEnumerators>(slot).IconEnumerators;
+                var configs = InSlotScope<TelmeRia.Shared.Slot.EnvironmentComponents.Decorators.IMultiGameConfig>(slot).GameConfigs;
+                void AssertSpinningOnTheFakeReels()
+                {
+                    for (var engine = 0; engine < enumerators.Count; engine++)
+                    {
+                        // the first reel's fake strip, as the reel shows it while it spins
+                        var fake = configs[engine].RegularSpinConfig.SpinedReels[0];
+                        Assert.NotEmpty(fake);
+                        Assert.Equal(fake, Enumerable.Range(0, fake.Count).Select(row => enumerators[engine].GetNext(0, (uint)row)));
+                    }
+                }
+
+                AssertSpinningOnTheFakeReels();
+                Spin(container, slot, stateMachine);
+                AssertSpinningOnTheFakeReels();
+            });
+        }
+
         // The footer's spin press, then the frames until the answer has come and the machine waits again (idle, or at or between
         // its free spins).
         internal static SpinResponse Spin(IContainer container, GraphicsSlotGame slot, IGameStateMachine stateMachine)
