@@ -7,6 +7,7 @@ using Monosyne.Ext;
 using Slots.Common;
 using Slots.Common.Scene.Components;
 using Slots.Common.StagesBase;
+using Slots.Common.Utils;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
@@ -240,10 +241,13 @@ namespace Lantavex.Tests.Machines
             });
         }
 
-        // The free spins of a machine of several slots are played on the slot of their mode (286: its free spins' workers switch its
-        // slots through the shared MultiModeSlotSwitcherBase and SlotActivationController; the stand-in plays them in the machine's
-        // mode, Machines.json freeSpinMode): that slot's reel engine is the active one while they are played. (Their end is not
-        // awaited here: 286's end popup waits behind the machine's PlayPopup action in the popup queue, not traced.)
+        // The free spins of a machine of several slots are played on the slot of their mode (286: the spin whose scatters give them
+        // is a scatter of free spins (the stand-in: Machines.json scatterFreeSpins), whose transition to the free spins runs 286's
+        // workers: its start popup, pressed as a player does, then the switch of its slots to the mode through the shared
+        // MultiModeSlotSwitcherBase and SlotActivationController; the stand-in plays them in Machines.json's freeSpinMode): that
+        // slot's reel engine is the active one while they are played. (Their end is not awaited here: the last free spin, with no
+        // free spins left, is mapped to the regular slot while the switcher stays in the mode, and Slot286SpinRequestor's check of
+        // the mode opens its "something went wrong" popup, ahead of the end popup in the popup queue.)
         [Fact]
         public void FreeSpinsArePlayedOnTheSlotOfTheirMode()
         {
@@ -251,6 +255,7 @@ namespace Lantavex.Tests.Machines
             {
                 var engines = ((TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment).MultiReelEngines.ReelEngines;
                 List<int> Active() => Enumerable.Range(0, engines.Count).Where(engine => engines[engine].Active).ToList();
+                var switcher = InSlotScope<TelmeRia.Slot.MultiEngine.SlotSwitch.ISlotSwitcher>(slot);
                 Assert.Equal(new[] { 0 }, Active());
 
                 SpinResponse trigger = null;
@@ -262,8 +267,69 @@ namespace Lantavex.Tests.Machines
                 Assert.True(trigger.FreeSpins.IsBegin, "no free spins in 1000 spins");
                 var mode = trigger.freeSpinModeId;
                 Assert.True(mode > 0);
+                // the start popup is pressed and the queue of popups is done before the first free spin is pressed
+                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && Slots.Common.BlockingAction.BlockingActionQueue.Instance.ActionList.Count == 0
+                    && Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand == null, SlotWait), "the start popup stays");
+                Assert.True(RunningGame.RunFramesUntil(() => switcher.CurrentMode == mode, SlotWait), "the slot was not switched to the free spins' mode");
                 Spin(container, slot, stateMachine);
                 Assert.Equal(new[] { mode }, Active());
+                Assert.Null(Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand);
+            });
+        }
+
+        // The cash icons of a machine (286's coins, icons 47 and 48, priced 1 and 10 times the total bet on the slots of its free
+        // spins: Slot286CashIconsComponent on the shared CashIconsComponent and CashIconsController) show their value on their
+        // price texts (coin_txt) for the bet as the game starts, and for the new bet once a spin is made on it.
+        [Fact]
+        public void CashIconsShowTheirValueForTheBet()
+        {
+            InOpenedSlot(286, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var icons = ((TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment).MultiIconModels[1];
+                IEnumerable<string> Shown(int icon) => new[] { false, true }.SelectMany(big => icons.Icon(icon, big)
+                    .FindAllById<Monosyne.Scene.V3.AbstractTextRendererNode>("coin_txt")).Select(text => text.TextRenderer.Text);
+                void AssertShownFor(double bet)
+                {
+                    foreach (var (icon, price) in new[] { (47, 1), (48, 10) })
+                        Assert.All(Shown(icon), text => Assert.Equal("$" + ((long)(bet * price)).ToShortenedString(3, 1, "#.#"), text));
+                }
+
+                Assert.NotEmpty(Shown(47));
+                AssertShownFor(slot.BetManager.TotalFeatureValue);
+
+                var bet = slot.BetManager.TotalFeatureValue;
+                slot.Footer.SlotFooter.BetIncreaseButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => slot.BetManager.TotalFeatureValue != bet, SlotWait), "the bet stays");
+                Spin(container, slot, stateMachine);
+                AssertShownFor(slot.BetManager.TotalFeatureValue);
+                Assert.NotEqual(bet, slot.BetManager.TotalFeatureValue);
+            });
+        }
+
+        // Fake reels (379: Slot379FakeReelsModule, the shared fake reels on 355's and 311's components): each engine's reels spin on
+        // the fake reels of its game config (its regular spins' reel strips), set as the slot starts and again before each spin
+        // (the mystery icon's placeholder replaced).
+        [Fact]
+        public void ReelsSpinOnTheFakeReelsOfTheirConfig()
+        {
+            InOpenedSlot(379, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var enumerators = InSlotScope<TelmeRia.Shared.Slot.EnvironmentComponents.Decorators.IMultiEngineIconEnumerators>(slot).IconEnumerators;
+                var configs = InSlotScope<TelmeRia.Shared.Slot.EnvironmentComponents.Decorators.IMultiGameConfig>(slot).GameConfigs;
+                void AssertSpinningOnTheFakeReels()
+                {
+                    for (var engine = 0; engine < enumerators.Count; engine++)
+                    {
+                        // the first reel's fake strip, as the reel shows it while it spins
+                        var fake = configs[engine].RegularSpinConfig.SpinedReels[0];
+                        Assert.NotEmpty(fake);
+                        Assert.Equal(fake, Enumerable.Range(0, fake.Count).Select(row => enumerators[engine].GetNext(0, (uint)row)));
+                    }
+                }
+
+                AssertSpinningOnTheFakeReels();
+                Spin(container, slot, stateMachine);
+                AssertSpinningOnTheFakeReels();
             });
         }
 
@@ -278,13 +344,19 @@ namespace Lantavex.Tests.Machines
             return slot.ResponseWrapper.LastResponse;
         }
 
-        // A popup shown that waits for its button (the free spins' start, an end popup's back) is pressed as a player does.
+        // A popup shown that waits for its button (the free spins' start, an end popup's back) is pressed as a player does (a
+        // button clicked; a widget that is no button, as 286's start popup takes its start_button, touched).
         private static bool PressShown(IContainer container)
         {
             var components = container.Resolve<IComponentManager>();
-            foreach (var button in Enumerable.Range(0, components.Count).SelectMany(index => components[index].Descendants()
-                .OfType<ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
-                button.Click();
+            foreach (var widget in Enumerable.Range(0, components.Count).SelectMany(index => components[index].Descendants()
+                .OfType<Monosyne.Scene.V3.Widgets.WidgetNode>()).Where(widget => widget.Id == "start_button" || widget.Id == "back_button").ToList())
+            {
+                if (widget is ButtonNode button)
+                    button.Click();
+                else
+                    widget.Touch(new Monosyne.Events.UpEvent());
+            }
             return true;
         }
 
@@ -306,12 +378,15 @@ namespace Lantavex.Tests.Machines
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
         // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its reels game;
         // the slot loads (its start-game request), is shown and its state machine goes idle; then the job runs in it.
-        internal static void InOpenedSlot(int id, Action<IContainer, GraphicsSlotGame, BaseReelsGame, IGameStateMachine, Servers.StandInServer> job)
+        // (A test that needs the servers to answer otherwise sets them before the game starts.)
+        internal static void InOpenedSlot(int id, Action<IContainer, GraphicsSlotGame, BaseReelsGame, IGameStateMachine, Servers.StandInServer> job,
+            Action<Servers.StandInServer> servers = null)
         {
             // The app's assets as the build puts them (the reels configs among them; another test may have pointed the
             // assets elsewhere).
             Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
             using var server = RunningGame.StartServers();
+            servers?.Invoke(server);
             RunningGame.AfterFrames(LobbyWait, container =>
             {
                 var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
