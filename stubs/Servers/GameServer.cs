@@ -73,7 +73,8 @@ namespace Servers
         // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
         // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them),
-        // and the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given).
+        // and the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given),
+        // and the names its Maas start and spin answers' parts go under where it names them otherwise (names: 366's).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -96,6 +97,7 @@ namespace Servers
             public string[] WheelPrizes { get; set; } = new string[0];
             public bool ProgressivePrizes { get; set; }
             public int FreeSpinMode { get; set; }
+            public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
         }
 
         private const int ProgressiveSize = 10;
@@ -188,6 +190,8 @@ namespace Servers
                             // the state they started from, as 332's start reads it (ProgressionsInitialState): the same
                             answer["ProgressionsInitialState"] = answer["Progressions"].DeepClone();
                         }
+
+                        Rename(answer, segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]) : new Machine());
 
                         break;
                     case "spin":
@@ -735,7 +739,18 @@ namespace Servers
                 answer.Merge(machine.Spin.DeepClone());
             }
 
+            Rename(answer, machine);
             return answer;
+        }
+
+        // A Maas answer's parts under the names the machine reads them by (Machines.json names).
+        private static void Rename(JObject answer, Machine machine)
+        {
+            foreach (var name in machine.Names.Where(name => answer[name.Key] != null))
+            {
+                answer[name.Value] = answer[name.Key];
+                answer.Remove(name.Key);
+            }
         }
 
         // The reels' icons, the same for the same request GUID.

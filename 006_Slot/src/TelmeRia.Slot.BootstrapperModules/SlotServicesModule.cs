@@ -217,6 +217,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);
             builder.Register(c => new SlotBuilderFactory(b => new Slot293Builder(b))).Keyed<IComponentsBuilderFactory>(293);
             builder.Register(c => new SlotBuilderFactory(b => new Slot343Builder(b))).Keyed<IComponentsBuilderFactory>(343);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot372Builder(b))).Keyed<IComponentsBuilderFactory>(372);
             builder.Register(c => new SlotBuilderFactory(b => new Slot332Builder(b))).Keyed<IComponentsBuilderFactory>(332);
             builder.Register(c => new SlotBuilderFactory(b => new Slot87Builder(b))).Keyed<IComponentsBuilderFactory>(87);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot408.Slot408MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(408);

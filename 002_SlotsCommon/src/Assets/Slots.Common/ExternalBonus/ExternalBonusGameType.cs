@@ -50,6 +50,12 @@ namespace Slots.Common.ExternalBonus
         [Value(@"Cashbonus")] Cashbonus = 42,
         [Value(@"Slot223")] Slot223 = 43,
         [Value(@"MultiBonusSymbolGame")] MultiBonusSymbolGame = 44,
-        [Value(@"MultiBonusGame")] MultiBonusGame = 45
+        [Value(@"MultiBonusGame")] MultiBonusGame = 45,
+        // 326's free spins and re-spins bonus games (Slot326BonusGameTypeProvider; names and values are guesses)
+        [Value(@"FreeSpins")] FreeSpins = 46,
+        [Value(@"ReSpins")] ReSpins = 47,
+        // 353's (Slot353BonusGameTypeProvider): its free spins under the name it gives them, and its mini game (a guess)
+        Freespins = FreeSpins,
+        [Value(@"Minigame")] Minigame = 48
     }
 }

@@ -19,5 +19,6 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine
         public const string Respins = "Respins";
         public const string RespinsRecovery = "RespinsRecovery";
         public const string EndOfRespins = "EndOfRespins";
+        public const string MakeRequest = "MakeRequest";
     }
 }

@@ -16,8 +16,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             ToState = toState;
         }
 
-        public static TransitionIndex FromType<TTransition>(string fromState, string toState) =>
-            new TransitionIndex(typeof(TTransition), fromState, toState);
+        public static TransitionIndex FromType<TTransition>(string source, string destination) =>
+            new TransitionIndex(typeof(TTransition), source, destination);
 
         public bool Matches(Type transitionType, string fromState, string toState) =>
             TransitionType == transitionType && FromState == fromState && ToState == toState;

@@ -75,6 +75,7 @@ using TelmeRia.Slot.Slot.Slot326.Sticky;
 using TelmeRia.Slot.Slot.Slot326.Transitions;
 using TelmeRia.Slot.Slot.Slot333.Respins;
 using TelmeRia.Slot.SlotCommon;
+using SlotGameStates = TelmeRia.Core.BaseGame.GameStateMachine.GameStates;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -72,9 +72,9 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.Register(c => new Slot203JackpotTooltipComponent(
                                         c.Resolve<ITouchAreaProvider>(),
-                                        buttonObjectName: "btn_jp",
-                                        sceneObjectName: "tooltip_jp",
-                                        isSceneEnabledAtStart: false)).InstancePerLifetimeScope();
+                                        buttonName: "btn_jp",
+                                        tooltipName: "tooltip_jp",
+                                        isShowOnStart: false)).InstancePerLifetimeScope();
         }
 
         private void RegisterConfiguration(ContainerBuilder builder)

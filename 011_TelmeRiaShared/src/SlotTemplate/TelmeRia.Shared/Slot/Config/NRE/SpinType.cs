@@ -25,5 +25,6 @@ namespace TelmeRia.Shared.Slot.Config.NRE
         RegularSpin = Regular,
         FreeSpins = FreeSpin,
         Free = FreeSpin,
+        Base = Regular,
     }
 }

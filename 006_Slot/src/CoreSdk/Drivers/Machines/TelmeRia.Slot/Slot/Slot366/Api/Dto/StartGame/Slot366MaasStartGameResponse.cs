@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Api.Dto.StartGame
         [JsonProperty("nextRoute")]
         public NextRouteModel Route { get; set; }
 
-        [JsonProperty("bet")]
+        [JsonProperty("bets")]
         public MaasBetDto Bets { get; set; }
 
         [JsonProperty("userInfo")]
