@@ -163,6 +163,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot349.Slot349MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(349);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(361);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot366.Slot366MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(366);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(414);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot369.Slot369MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(369);

@@ -17,6 +17,7 @@ using TelmeRia.Slot.Slot.Slot273.Icons;
 using TelmeRia.Slot.Slot.Slot277.Icons;
 using TelmeRia.Slot.Slot.Slot288.Animations.Worker;
 using TelmeRia.Slot.Slot.Slot340.Animations;
+using TelmeRia.Slot.Slot.Slot336.Features.FreeSpins;
 using TelmeRia.Slot.Slot.Slot340.CashIcons;
 using TelmeRia.Slot.Slot.Slot340.Configs;
 using TelmeRia.Slot.Slot.Slot340.Footer;

@@ -33,7 +33,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 // machine 333: the popup closes itself once its animations are done
                 {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure}
             };
         }
 

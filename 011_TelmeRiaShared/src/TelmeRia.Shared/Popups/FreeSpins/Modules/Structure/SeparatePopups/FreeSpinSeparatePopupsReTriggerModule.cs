@@ -32,7 +32,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.LogoAnimationCompletion, RegisterAutoCloseStructure}
+                {PopupClosingStructureType.LogoAnimationCompletion, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure}
             };
         }
 

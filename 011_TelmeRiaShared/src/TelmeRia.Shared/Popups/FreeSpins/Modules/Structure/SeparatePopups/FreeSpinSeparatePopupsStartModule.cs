@@ -29,7 +29,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.DefaultWithNextPopup, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
-                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure}
             };
         }
 
