@@ -76,6 +76,8 @@ namespace Servers
         // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
         // FREE_SPINS, which 286's scatter state reads to start its free spins).
+        // and the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given),
+        // and the names its Maas start and spin answers' parts go under where it names them otherwise (names: 366's).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -99,6 +101,7 @@ namespace Servers
             public bool ProgressivePrizes { get; set; }
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
+            public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
         }
 
         private const int ProgressiveSize = 10;
@@ -191,6 +194,8 @@ namespace Servers
                             // the state they started from, as 332's start reads it (ProgressionsInitialState): the same
                             answer["ProgressionsInitialState"] = answer["Progressions"].DeepClone();
                         }
+
+                        Rename(answer, segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]) : new Machine());
 
                         break;
                     case "spin":
@@ -744,7 +749,18 @@ namespace Servers
                 answer.Merge(machine.Spin.DeepClone());
             }
 
+            Rename(answer, machine);
             return answer;
+        }
+
+        // A Maas answer's parts under the names the machine reads them by (Machines.json names).
+        private static void Rename(JObject answer, Machine machine)
+        {
+            foreach (var name in machine.Names.Where(name => answer[name.Key] != null))
+            {
+                answer[name.Value] = answer[name.Key];
+                answer.Remove(name.Key);
+            }
         }
 
         // The reels' icons, the same for the same request GUID.

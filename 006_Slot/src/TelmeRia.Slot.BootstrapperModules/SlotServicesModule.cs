@@ -163,6 +163,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot349.Slot349MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(349);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(361);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot366.Slot366MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(366);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(414);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot369.Slot369MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(369);
@@ -223,6 +224,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);
             builder.Register(c => new SlotBuilderFactory(b => new Slot293Builder(b))).Keyed<IComponentsBuilderFactory>(293);
             builder.Register(c => new SlotBuilderFactory(b => new Slot343Builder(b))).Keyed<IComponentsBuilderFactory>(343);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot372Builder(b))).Keyed<IComponentsBuilderFactory>(372);
             builder.Register(c => new SlotBuilderFactory(b => new Slot332Builder(b))).Keyed<IComponentsBuilderFactory>(332);
             builder.Register(c => new SlotBuilderFactory(b => new Slot87Builder(b))).Keyed<IComponentsBuilderFactory>(87);
             builder.Register(c => new SlotBuilderFactory(b => new Slot287Builder(b))).Keyed<IComponentsBuilderFactory>(287);

@@ -141,6 +141,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(176)]
         [InlineData(287)]
         [InlineData(308)]
+        [InlineData(366)]
+        [InlineData(372)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
