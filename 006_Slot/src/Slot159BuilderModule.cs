@@ -36,6 +36,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot.Slot159.Towers.Slot159TowersComponent>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot.Slot159.ExtraWin.Slot159ExtraWinShowPopupListenerComponent>().InstancePerLifetimeScope();
+            builder.RegisterModule<Shared.BootstrapperModules.CustomExtraWinModule>();
+            builder.RegisterType<Shared.Popups.ExtraWin.ExtraWinPopupProcessor>().As<Shared.Popups.ExtraWin.IExtraWinPopupProcessor>().InstancePerLifetimeScope();
             builder.Register(c => new ParametricSingleLandingAnimationComponent<Slot.Slot159.Animation.Slot159LandingAnimator>(true, 1, 1.GetArray(), SlotCommon.Slot159.Slot159Constants.LandedIcons.ToArray()))
                 .As<ILandingAnimator>().InstancePerLifetimeScope();
         }

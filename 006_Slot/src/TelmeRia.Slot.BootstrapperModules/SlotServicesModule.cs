@@ -212,6 +212,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot181Builder(b))).Keyed<IComponentsBuilderFactory>(181);
             builder.Register(c => new SlotBuilderFactory(b => new Slot234Builder(b))).Keyed<IComponentsBuilderFactory>(234);
             builder.Register(c => new SlotBuilderFactory(b => new Slot261Builder(b))).Keyed<IComponentsBuilderFactory>(261);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot159Builder(b))).Keyed<IComponentsBuilderFactory>(159);
             builder.Register(c => new SlotBuilderFactory(b => new Slot333Builder(b))).Keyed<IComponentsBuilderFactory>(333);
             builder.Register(c => new SlotBuilderFactory(b => new Slot256Builder(b))).Keyed<IComponentsBuilderFactory>(256);
             builder.Register(c => new SlotBuilderFactory(b => new Slot291Builder(b))).Keyed<IComponentsBuilderFactory>(291);

@@ -127,4 +127,5 @@ public enum FooterType
     WithoutDropZones,
     Respin,
     FreeSpins,
+    Four,
 }

@@ -1,4 +1,6 @@
+using System.Linq;
 using Slots.Common.API.Model.Machine;
+using TelmeRia.Slot.SlotCommon.Slot159;
 
 namespace TelmeRia.Slot.Slot.Slot159
 {
@@ -17,5 +19,29 @@ namespace TelmeRia.Slot.Slot.Slot159
         public static bool CanCollectPrize(long prize) => prize > 0;
 
         public static string GetButtonState(bool isEnable) => isEnable ? EnabledButtonState : DisabledButtonState;
+
+        /// <summary>
+        /// A long icon covers its reel: where the server names one on a reel, each place of that reel shows it (a guess from
+        /// the slot params' long icons, as high as the reel).
+        /// </summary>
+        public static void ChangeSpinResult(SpinResult spinResult)
+        {
+            if (spinResult?.viewReels == null)
+            {
+                return;
+            }
+
+            foreach (var reel in spinResult.viewReels)
+            {
+                var longIcon = reel.FirstOrDefault(icon => Slot159Constants.LongIcons.Contains(icon));
+                if (Slot159Constants.LongIcons.Contains(longIcon))
+                {
+                    for (var place = 0; place < reel.Count; place++)
+                    {
+                        reel[place] = longIcon;
+                    }
+                }
+            }
+        }
     }
 }

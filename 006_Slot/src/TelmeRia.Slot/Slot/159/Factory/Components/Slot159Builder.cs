@@ -29,13 +29,13 @@ namespace TelmeRia.Slot.Factory.Components
             Bootstrapper
                 .InsertAfter<LandedIconComponent, ScaleComponent>()
                 .InsertAfter<CompositeLandingAnimatorComponent, LandedIconComponent>()
-                .InsertAfter<Slot.SlotCommon.StartSlotPopupComponent, TelmeRia.Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
-                .InsertAfter<Machines.Slot.Slot.Slot159.Collect.Slot159CollectComponent, CheatArea.Component.ReelsTouchAreaComponent>()
-                .InsertAfter<Machines.Slot.Slot.Slot159.Towers.Slot159TowersComponent, Machines.Slot.Slot.Slot159.Collect.Slot159CollectComponent>()
+                .InsertAfter<SlotCommon.StartSlotPopupComponent, TelmeRia.Shared.Slot.SlotEventSenders.PopupEventSenderComponent>()
+                .InsertAfter<Slot159CollectComponent, CheatArea.Component.ReelsTouchAreaComponent>()
+                .InsertAfter<Slot159TowersComponent, Slot159CollectComponent>()
                 ;
 
             Bootstrapper
-                .AddComponent<Slot.Slot.Slot159.ExtraWin.Slot159ExtraWinShowPopupListenerComponent>();
+                .AddComponent<Slot159ExtraWinShowPopupListenerComponent>();
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.SlotCommon.Slot159;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 
