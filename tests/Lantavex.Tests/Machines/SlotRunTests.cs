@@ -143,6 +143,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(308)]
         [InlineData(366)]
         [InlineData(372)]
+        [InlineData(159)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
