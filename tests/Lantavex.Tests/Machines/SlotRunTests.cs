@@ -130,6 +130,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(181)]
         [InlineData(234)]
         [InlineData(261)]
+        [InlineData(91)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

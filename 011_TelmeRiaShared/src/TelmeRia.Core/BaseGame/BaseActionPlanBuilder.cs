@@ -32,6 +32,7 @@ namespace TelmeRia.Core.BaseGame
         protected readonly IReelAnimationActivator featureActivator;
         protected readonly List<IconDescr> WildIcons;
         protected readonly IWildEnumerator WildEnumerator;
+        protected readonly Monosyne.Graphics.Primitives.PolylineExcluder lineExcluder = new Monosyne.Graphics.Primitives.PolylineExcluder();
 
         public BaseActionPlanBuilder(ReelEngine engine, ILineModel lineModel, IReelsLinesObject lineRenderer, string animationName,
             IList<IReelAnimationActivator> anticipatorActivator, IReelAnimationActivator wildActivator, IReelAnimationActivator featureActivator,
@@ -314,6 +315,12 @@ namespace TelmeRia.Core.BaseGame
             dataItem.LinesBatch.Add(line);
             return dataItem;
         }
+
+        /// <summary>The frame of a win line's icon and its points (taken out of the line): the whole reel's for a wild as tall as the reel, else the symbol's.</summary>
+        protected virtual System.Tuple<ColoringLine, Monosyne.Polyline.PolylinePoints> GetBoundParams(bool isWild, int reel, int icon, int iconId) =>
+            isWild
+                ? System.Tuple.Create(lineModel.GetReelBoundLine(reel, iconId), lineModel.GetReelBoundLineData(reel, iconId))
+                : System.Tuple.Create(lineModel.GetSymbolBoundLine(icon), lineModel.GetSymbolBoundLineData(icon));
 
         protected virtual AnimationLinesDataItem MakeScatterDataItem(Line winLine, List<List<int>> viewReels)
         {

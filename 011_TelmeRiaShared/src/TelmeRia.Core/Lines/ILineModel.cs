@@ -38,6 +38,10 @@ namespace TelmeRia.Core.Lines
             get => _color;
             set { _color = value; Line?.SetColor(value); }
         }
+
+        /// <summary>A copy with points of its own (colouring the copy leaves this one as it is).</summary>
+        public ColoringLine Clone() =>
+            new ColoringLine(Color, new Polyline(Line.Vertices.Select(v => new PolylinePoint(v.Position, v.Color)), Line.Width, Line.IsClosed));
     }
 
     /// <summary>The line model read from polyline sheets: pay lines, symbol bounds and reel bounds.</summary>

@@ -4,6 +4,8 @@ namespace TelmeRia.Slot.Factory.Components
     using TelmeRia.Slot.BootstrapperModules;
     using TelmeRia.Slot.EnvironmentComponents;
     using TelmeRia.Slot.Slot.Slot91;
+    using TelmeRia.Slot.SlotCommon;
+    using TelmeRia.Slot.Components.StartSlot;
 
     public class Slot91Builder : CommonGameStateMachineBuilderNew<Slot91BuilderModule>
     {
