@@ -233,6 +233,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot408.Slot408MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(408);
             builder.Register(c => new SlotBuilderFactory(b => new Slot129Builder(b))).Keyed<IComponentsBuilderFactory>(129);
             builder.Register(c => new SlotBuilderFactory(b => new Slot140Builder(b))).Keyed<IComponentsBuilderFactory>(140);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot91Builder(b))).Keyed<IComponentsBuilderFactory>(91);
         }
     }
 }

@@ -144,6 +144,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(366)]
         [InlineData(372)]
         [InlineData(159)]
+        [InlineData(91)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
