@@ -75,9 +75,8 @@ namespace Servers
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them),
         // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
-        // FREE_SPINS, which 286's scatter state reads to start its free spins).
-        // and the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given),
-        // and the names its Maas start and spin answers' parts go under where it names them otherwise (names: 366's).
+        // FREE_SPINS, which 286's scatter state reads to start its free spins), and the names its Maas start and spin
+        // answers' parts go under where it names them otherwise (names: 366's).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
