@@ -281,7 +281,7 @@ namespace TelmeRia.Slot.Slot.Slot137.Animations
             MachineEnvironment.EventAggregator.SendMessage<Events.RespinEvents.End>();
         }
 
-        protected Task RetriggerRespins(int count)
+        protected virtual Task RetriggerRespins(int count)
         {
             return ActionLauncher.StartActionAsync(CounterPanel.GetManualUpdateAction(count, true));
         }
