@@ -3,10 +3,12 @@ using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Core.Conditions
 {
-    /// <summary>The current spin is a free spin.</summary>
+    /// <summary>The current spin is a free spin: free spins are left, and it is not the regular spin that began them (whose
+    /// answer holds the free spins it won: 401's Scatter state plays its free spins' tall wilds only when this holds).</summary>
     public class IsFreeSpins<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
     {
-        public bool IsSatisfied(TResponse current, TResponse previous) => current?.FreeSpins != null && current.FreeSpins.Count > 0;
+        public bool IsSatisfied(TResponse current, TResponse previous) => current?.FreeSpins != null && current.FreeSpins.Count > 0
+            && (!current.FreeSpins.IsBegin || previous?.FreeSpins != null && previous.FreeSpins.Count > 0);
     }
 
     /// <summary>The current spin starts free spins.</summary>
