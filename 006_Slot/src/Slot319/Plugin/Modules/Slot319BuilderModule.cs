@@ -56,7 +56,6 @@ using Slots.Common.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using GameInfo = TelmeRia.Slot.ReplaceWithCommonClasses.GameInfo;
-using GameType = TelmeRia.Slot.ReplaceWithCommonClasses.GameType;
 
 namespace TelmeRia.Slot.Slot.Slot319.Modules
 {

@@ -49,6 +49,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         UniqueScatters,
         Special,
         BonusFreeSpins,
+        FreeSpinsWithSwap,
     }
 
     /// <summary>
