@@ -120,6 +120,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.QuickStop:
                 case BuildType.ReelStop:
                 case BuildType.Both:
+                case BuildType.Incremental:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
