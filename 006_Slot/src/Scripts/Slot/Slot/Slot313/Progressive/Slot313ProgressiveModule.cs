@@ -59,7 +59,6 @@ namespace TelmeRia.Slot.Slot.Slot313.Progressive
             {
                 IProgress<Slot237ProgressData> progress = new CompositeSequenceProgress<Slot237ProgressData>(
                     c.Resolve<Slot237AccumulatorUpdateProgress>(),
-                    c.Resolve<ISlot237FlyProgressProcessor>(),
                     c.Resolve<Slot286StateProgressAccumulator>(),
                     new CompositeParallelProgress<Slot237ProgressData>(c.Resolve<Slot313IconTransitionProgress>(), c.Resolve<Slot286FlyProgress>(), c.Resolve<Slot286IconSubstitutionProgress>(), c.Resolve<Slot286AccumulatorWinProgress>()),
                     c.Resolve<Slot237AccumulatorActivateProgress>(),
