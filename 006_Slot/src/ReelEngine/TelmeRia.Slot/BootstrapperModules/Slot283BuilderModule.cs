@@ -68,6 +68,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine;
 using Slots.Common.ExternalBonus;
 using Slots.Common.Utils;
+using MultiplierIndicator = TelmeRia.Slot.Slot.Slot283.MultiplierIndicator;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -246,7 +247,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
 		protected virtual void RegisterJackpots(ContainerBuilder builder)
 		{
-			builder.Register(c => new Slot283JackpotComponent(new[] { 0, 1, 2, 3, 4 }, c.Resolve<IJackpotConfig>(), c.Resolve<IGameStateMachine<SpinResponse>>()))
+			builder.Register(c => new Slot283JackpotComponent(new[] { 0, 1, 2, 3, 4 }, c.Resolve<IJackpotConfig>(), c.Resolve<Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>()))
 				.InstancePerLifetimeScope();
 		}
 		

@@ -15,6 +15,7 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Shared.Slot.SlotCommon.Slot282.Regular;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
@@ -82,10 +83,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterDecorator<ModifiableDecoratorSpinRequestor, ISpinRequestor<SpinResponse>>();
             builder.Register(c => new LandedIconComponent(c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Default], "anim", new[] {"anticipation"}))
                 .InstancePerLifetimeScope();
-            builder.Register(c => new ParametricLandingAnimationComponent<Slot282ParametricLandingAnimator>(c.Resolve<Slot282RegularConfig>().LandingEngineIndexes, animateNext: false 
-            ,columnCount:3
-            , initialAmountsForLandingAnimation: new int[5] {1, 1, 1, 1, 1},
-                landingIcons: c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Default].ToArray())).As<ILandingAnimator>().InstancePerLifetimeScope();
+            builder.Register(c => new ParametricLandingAnimationComponent<Slot282ParametricLandingAnimator>(c.Resolve<Slot282RegularConfig>().LandingEngineIndexes, false 
+            ,3
+            , new int[5] {1, 1, 1, 1, 1},
+                c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Default].ToArray())).As<ILandingAnimator>().InstancePerLifetimeScope();
             
             builder.RegisterType<Slot282ConditionRegistrar>().As<IConditionRegistrar>()
                 .InstancePerLifetimeScope();

@@ -8,6 +8,7 @@ using TelmeRia.Shared.Popups.Paytable;
 using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Slot.Slot203;
+using TelmeRia.Slot.Slot.Slot282;
 using TelmeRia.Slot.Slot.Slot282.Puzzle;
 
 namespace TelmeRia.Slot.Factory.Components
