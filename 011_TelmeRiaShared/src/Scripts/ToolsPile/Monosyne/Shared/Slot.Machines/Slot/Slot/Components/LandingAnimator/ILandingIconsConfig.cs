@@ -50,6 +50,9 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Special,
         BonusFreeSpins,
         FreeSpinsWithSwap,
+        GoldenApple,
+        Scale,
+        ScaleAbove128,
     }
 
     /// <summary>
