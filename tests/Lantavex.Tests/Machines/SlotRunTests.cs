@@ -147,6 +147,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(91)]
         [InlineData(401)]
         [InlineData(283)]
+        [InlineData(249)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
