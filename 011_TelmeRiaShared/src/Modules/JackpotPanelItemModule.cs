@@ -87,6 +87,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.LARGE,           RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.LabelAndFlashNodes, RegisterCountingStructureInfra       },
                 { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
+                { JackpotItemStructureType.CASINO_TIED,     RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {

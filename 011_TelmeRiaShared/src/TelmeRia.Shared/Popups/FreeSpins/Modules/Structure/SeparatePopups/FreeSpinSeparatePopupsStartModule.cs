@@ -30,7 +30,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
-                {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure},
+                // machine 340's free spins popups (Slot340FreeSpinsModule): closed by their button (a guess)
+                {PopupClosingStructureType.Test, RegisterButtonCloseStructure}
             };
         }
 
