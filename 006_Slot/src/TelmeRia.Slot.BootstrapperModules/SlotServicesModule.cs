@@ -237,6 +237,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot282Builder(b))).Keyed<IComponentsBuilderFactory>(282);
             builder.Register(c => new SlotBuilderFactory(b => new Slot283Builder(b))).Keyed<IComponentsBuilderFactory>(283);
             builder.Register(c => new SlotBuilderFactory(b => new Slot249Builder(b))).Keyed<IComponentsBuilderFactory>(249);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot340Builder(b))).Keyed<IComponentsBuilderFactory>(340);
         }
     }
 }
