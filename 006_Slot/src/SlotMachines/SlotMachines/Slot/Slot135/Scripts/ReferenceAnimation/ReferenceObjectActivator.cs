@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot135.ReferenceAnimation
     internal class ReferenceObjectActivator : IReferenceObjectActivator
     {
         protected readonly AnimationNameConvention AnimationConvention;
-        protected ReferenceModelNode ReferencedObject;
+        protected ReferenceNode ReferencedObject;
         protected List<ObjectInfo?> AnticipatorsByReels;
 
         protected MovableReferenceRenderNode Render;
@@ -41,7 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot135.ReferenceAnimation
             AnticipatorsByReels = new List<ObjectInfo?>();
             CorrectBlendMode(referencedObject);
             var parent = (ContainerNode)referencedObject.Parent;
-            var model = new ReferenceModelNode(referencedObject.Game);
+            var model = new ReferenceNode(referencedObject.Game);
             parent.RemoveChild(referencedObject);
             model.AddChild(referencedObject);
             parent.AddChild(model);
