@@ -238,6 +238,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot283Builder(b))).Keyed<IComponentsBuilderFactory>(283);
             builder.Register(c => new SlotBuilderFactory(b => new Slot249Builder(b))).Keyed<IComponentsBuilderFactory>(249);
             builder.Register(c => new SlotBuilderFactory(b => new Slot340Builder(b))).Keyed<IComponentsBuilderFactory>(340);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot263Builder(b))).Keyed<IComponentsBuilderFactory>(263);
         }
     }
 }

@@ -148,6 +148,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(401)]
         [InlineData(283)]
         [InlineData(249)]
+        [InlineData(263)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
