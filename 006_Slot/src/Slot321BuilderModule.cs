@@ -31,6 +31,8 @@ namespace TelmeRia.Slot.BootstrapperModules
         protected override void Load(ContainerBuilder builder)
         {
             base.Load(builder);
+            // the footer's win amount controller, as FooterCommonModule registers it (its footer controller takes it)
+            builder.RegisterType<TelmeRia.Shared.Slot.Footer.WinAmount.FooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountCalculatorController>().InstancePerLifetimeScope();
 
             RegisterConfiguration(builder);
             RegisterBaseModules(builder);

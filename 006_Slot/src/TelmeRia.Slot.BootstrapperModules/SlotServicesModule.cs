@@ -234,6 +234,12 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot129Builder(b))).Keyed<IComponentsBuilderFactory>(129);
             builder.Register(c => new SlotBuilderFactory(b => new Slot140Builder(b))).Keyed<IComponentsBuilderFactory>(140);
             builder.Register(c => new SlotBuilderFactory(b => new Slot91Builder(b))).Keyed<IComponentsBuilderFactory>(91);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot320Builder(b))).Keyed<IComponentsBuilderFactory>(320);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot321Builder(b))).Keyed<IComponentsBuilderFactory>(321);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot322Builder(b))).Keyed<IComponentsBuilderFactory>(322);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot326Builder(b))).Keyed<IComponentsBuilderFactory>(326);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot353Builder(b))).Keyed<IComponentsBuilderFactory>(353);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot356Builder(b))).Keyed<IComponentsBuilderFactory>(356);
         }
     }
 }

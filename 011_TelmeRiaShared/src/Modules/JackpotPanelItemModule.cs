@@ -59,10 +59,12 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.ON_EACH_FRAME,      RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Min,                RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Restore,            RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.Auto,               RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
                 { JackpotItemStructureType.Counting,        RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Base,            RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Static,          RegisterTextStructureInfra              },
                 { JackpotItemStructureType.Custom,          RegisterCustomStructureInfra            },
                 { JackpotItemStructureType.StandardJPT,     RegisterCustomStructureInfra            },
@@ -102,6 +104,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.FullQueueWithRepeatIgnoring,       RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
+                { JackpotDataSource.Balance,                           RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
                 { JackpotDataSource.Local,                             RegisterPaytableIconsSourceInfra        },

@@ -67,6 +67,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         protected override void Load(ContainerBuilder builder)
         {
             base.Load(builder);
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope(); // its builder adds it, as Slot343BuilderModule registers it
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<AnticipationModule>();
             builder.RegisterModule<PaytableModule>();

@@ -30,6 +30,7 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.AREA, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.Regular, RegisterButtonCloseStructure},
             };
         }
 
