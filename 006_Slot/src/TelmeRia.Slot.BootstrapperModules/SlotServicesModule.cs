@@ -239,6 +239,12 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot249Builder(b))).Keyed<IComponentsBuilderFactory>(249);
             builder.Register(c => new SlotBuilderFactory(b => new Slot340Builder(b))).Keyed<IComponentsBuilderFactory>(340);
             builder.Register(c => new SlotBuilderFactory(b => new Slot263Builder(b))).Keyed<IComponentsBuilderFactory>(263);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot320Builder(b))).Keyed<IComponentsBuilderFactory>(320);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot321Builder(b))).Keyed<IComponentsBuilderFactory>(321);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot322Builder(b))).Keyed<IComponentsBuilderFactory>(322);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot326Builder(b))).Keyed<IComponentsBuilderFactory>(326);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot353Builder(b))).Keyed<IComponentsBuilderFactory>(353);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot356Builder(b))).Keyed<IComponentsBuilderFactory>(356);
         }
     }
 }
