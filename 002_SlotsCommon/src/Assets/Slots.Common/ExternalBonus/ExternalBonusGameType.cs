@@ -56,6 +56,8 @@ namespace Slots.Common.ExternalBonus
         [Value(@"ReSpins")] ReSpins = 47,
         // 353's (Slot353BonusGameTypeProvider): its free spins under the name it gives them, and its mini game (a guess)
         Freespins = FreeSpins,
-        [Value(@"Minigame")] Minigame = 48
+        [Value(@"Minigame")] Minigame = 48,
+        // 311's bonus game (its multiple reels, Slot311BuilderModule; name and value are guesses)
+        [Value(@"MultipleReels")] MultipleReels = 49
     }
 }

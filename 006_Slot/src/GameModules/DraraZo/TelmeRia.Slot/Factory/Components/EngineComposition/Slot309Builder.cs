@@ -56,6 +56,7 @@ using TelmeRia.Slot.Slot.Slot310.Modules;
 using TelmeRia.Slot.Slot.Slot310.Sounds;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
 using TelmeRia.Slot.Slot.Slot311.Progressive.Components;
+using TelmeRia.Slot.Slot.Slot311.Scatter.Icon;
 using TelmeRia.Slot.Slot.Slot313;
 using TelmeRia.Slot.Slot.Slot313.ExtraBonus;
 using TelmeRia.Slot.Slot.Slot315.Panels;
