@@ -145,6 +145,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(372)]
         [InlineData(159)]
         [InlineData(91)]
+        [InlineData(282)]
         [InlineData(283)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {

@@ -26,6 +26,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoCloseWithButtonStructure},
                 {PopupClosingStructureType.OnAnimation, RegisterAutoCloseStructure},
+                // slot 282's: the popup closes itself after its animation, as OnAnimation (guess)
+                {PopupClosingStructureType.AfterAnimation, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.InstantClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.DefaultWithNextPopup, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},

@@ -25,6 +25,8 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.AutoClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton, RegisterAutoCloseWithButtonStructure},
                 {PopupClosingStructureType.OnAnimation, RegisterAutoCloseStructure},
+                // slot 282's: the popup closes itself, before its animation (guess)
+                {PopupClosingStructureType.BeforeAnimation, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.InstantClose, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.DefaultWithNextPopup, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AnimationCompletionOnCloseButtonPress, RegisterButtonCloseStructure},
