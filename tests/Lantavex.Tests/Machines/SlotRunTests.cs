@@ -146,6 +146,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(159)]
         [InlineData(91)]
         [InlineData(401)]
+        [InlineData(282)]
         [InlineData(283)]
         [InlineData(249)]
         [InlineData(263)]
