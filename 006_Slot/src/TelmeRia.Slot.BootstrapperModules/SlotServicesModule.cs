@@ -230,6 +230,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot87Builder(b))).Keyed<IComponentsBuilderFactory>(87);
             builder.Register(c => new SlotBuilderFactory(b => new Slot287Builder(b))).Keyed<IComponentsBuilderFactory>(287);
             builder.Register(c => new SlotBuilderFactory(b => new Slot308Builder(b))).Keyed<IComponentsBuilderFactory>(308);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot205Builder(b))).Keyed<IComponentsBuilderFactory>(205);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot285Builder(b))).Keyed<IComponentsBuilderFactory>(285);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot408.Slot408MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(408);
             builder.Register(c => new SlotBuilderFactory(b => new Slot129Builder(b))).Keyed<IComponentsBuilderFactory>(129);
             builder.Register(c => new SlotBuilderFactory(b => new Slot140Builder(b))).Keyed<IComponentsBuilderFactory>(140);

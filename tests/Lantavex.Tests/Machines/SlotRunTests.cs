@@ -145,6 +145,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(372)]
         [InlineData(159)]
         [InlineData(91)]
+        [InlineData(205)]
+        [InlineData(285)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -23,6 +23,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot285NudgingAnimationController>().As<INudgingAnimationController>()
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot285AnimationConfig>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Popups.FreeSpins.Conditions.FreeSpinPopupsConditionRegistrar>().As<TelmeRia.Core.Conditions.IConditionRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<Slot285StickyIconComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot285StickyIconsController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot285StickyIconsControl>().InstancePerLifetimeScope();

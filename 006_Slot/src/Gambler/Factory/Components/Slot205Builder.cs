@@ -6,6 +6,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Slot.Slot151;
 using TelmeRia.Slot.Slot.Slot151.Jackpot;
 using TelmeRia.Slot.Slot.Slot205;
 using TelmeRia.Slot.Slot.Slot205.Bugs;

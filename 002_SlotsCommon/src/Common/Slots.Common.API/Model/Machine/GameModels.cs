@@ -22,7 +22,8 @@ namespace Slots.Common.API.Model.Machine
 		FREE_SPINS = 7,
 		JACKPOT = 8,
 		MULTIPLIER = 9,
-		Super = 10,
+		// slot 205's jackpot bug: the newer name of JACKPOT (its wheel feature's jackpot prizes, which its jackpot component pays)
+		Super = JACKPOT,
 		// slot 180's random features (wheel, post bonus, free spins, goblin, well); the numbers are guesses
 		wheel = 11,
 		post_bonus = 12,
