@@ -150,6 +150,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(283)]
         [InlineData(249)]
         [InlineData(263)]
+        [InlineData(205)]
+        [InlineData(285)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
