@@ -10,6 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Modules
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
+    using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
     using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
     using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
     using TelmeRia.Slot.Slot.Slot340.Configs;
@@ -30,6 +31,8 @@ namespace TelmeRia.Slot.Slot.Slot340.Modules
 
             builder.RegisterModule(new SocialJackpotPanelItemCasinoModule(NamedJackpot.SUPER_JACKPOT, "Slot340MegaJackpot", JackpotItemStructureType.CASINO_TIED, "Mega - Wild/Wild or Frenzy Mode"));
             builder.RegisterModule(new SocialJackpotPanelItemCasinoModule(NamedJackpot.REGULAR_JACKPOT, "Slot340SuperJackpot", JackpotItemStructureType.CASINO_TIED, "Super - Wild/Wild or Frenzy Mode"));
+            builder.Register(c => new SocialJackpotIntegrationStructureConfig { RootNodeId = "social_jackpot", PlayerNameTextNodeId = "player_name_txt" })
+                .As<ISocialJackpotIntegrationStructureConfig>().InstancePerLifetimeScope();
 
             builder.Register(c => new JackpotPanelNodesCommonStructureConfig
             {
