@@ -140,6 +140,8 @@ namespace TelmeRia.Slot.Slot.Slot340.Modules
             builder.RegisterType<TelmeRia.Slot.SlotCommon.TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
             builder.RegisterType<FooterWithGameStateMachine<Slot340Footer>>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot340FooterBalanceController>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Slot.Footer.WinAmount.FooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountController>()
+                .As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountCalculatorController>().AsSelf().InstancePerLifetimeScope();
             builder.RegisterType<Slot340FooterEventSenderComponent>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
         }
         
