@@ -234,6 +234,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot129Builder(b))).Keyed<IComponentsBuilderFactory>(129);
             builder.Register(c => new SlotBuilderFactory(b => new Slot140Builder(b))).Keyed<IComponentsBuilderFactory>(140);
             builder.Register(c => new SlotBuilderFactory(b => new Slot91Builder(b))).Keyed<IComponentsBuilderFactory>(91);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot135Builder(b))).Keyed<IComponentsBuilderFactory>(135);
         }
     }
 }

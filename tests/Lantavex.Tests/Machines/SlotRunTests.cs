@@ -145,6 +145,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(372)]
         [InlineData(159)]
         [InlineData(91)]
+        [InlineData(135)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

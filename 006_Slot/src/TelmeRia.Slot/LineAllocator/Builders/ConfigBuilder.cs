@@ -55,14 +55,16 @@ namespace TelmeRia.Slot.LineAllocator.Builders
 
         private static Vector2D Middle(Rectangle cell) => new Vector2D(cell.X + cell.Width / 2f, cell.Y + cell.Height / 2f);
 
-        /// <summary>A closed rectangle, corner by corner.</summary>
+        /// <summary>A closed rectangle, corner by corner, back to its first corner (slot 135's line model moves its
+        /// middle reel's bounds by the points 0, 3 and 4).</summary>
         private static PolylinePoints Frame(float left, float top, float right, float bottom) =>
             new PolylinePoints(new[]
             {
                 new PolylinePoint(new Vector2D(left, top)),
                 new PolylinePoint(new Vector2D(right, top)),
                 new PolylinePoint(new Vector2D(right, bottom)),
-                new PolylinePoint(new Vector2D(left, bottom))
+                new PolylinePoint(new Vector2D(left, bottom)),
+                new PolylinePoint(new Vector2D(left, top))
             });
 
         private static Color ParseColor(string hex)

@@ -86,6 +86,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
             builder.RegisterType<Slot135ProgressPanelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot135RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<WelcomeSoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TotalWinAnimationComponent>().InstancePerLifetimeScope();
             builder.Register(
                     c => new AutoSpinsFreeSpinsSoundComponent(c.Resolve<SlotStateListenerComponent>(), "reels_spin_0",
                         "reels_spin_1", "reels_spin_0"))
