@@ -152,6 +152,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(263)]
         [InlineData(205)]
         [InlineData(285)]
+        [InlineData(135)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
