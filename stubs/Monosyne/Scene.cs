@@ -664,6 +664,8 @@ namespace Monosyne.Scene.V3
     public class ProgressBarNode : ControlNode
     {
         public Numeric Numeric { get; } = new Numeric();
+        /// <summary>The bar's value as it changes.</summary>
+        public event Action<float> ValueChange { add => Numeric.ValueChanged += value; remove => Numeric.ValueChanged -= value; }
         public AbstractIntervalAction GetAnimateProgressBarValueAction(float value, float duration = 0)
             => new FuncIntervalAction(() => Numeric.Value = value);
         /// <summary>From one value to another: ends at the second at once.</summary>
