@@ -80,7 +80,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<TelmeRia.Core.Conditions.IConditionRegistrar>()
                 .InstancePerLifetimeScope();
                 
-            builder.RegisterType<Slot321SlotParams>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot321SlotParams>().InstancePerLifetimeScope().OnActivated(h => h.Instance.PostConstruction()); // its params defined, as 293's module does
             
             builder.Register(c => c.Resolve<Slot321SlotParams>())
                 .As<IGraphicsSlotParams>()

@@ -146,6 +146,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(159)]
         [InlineData(91)]
         [InlineData(401)]
+        [InlineData(320)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

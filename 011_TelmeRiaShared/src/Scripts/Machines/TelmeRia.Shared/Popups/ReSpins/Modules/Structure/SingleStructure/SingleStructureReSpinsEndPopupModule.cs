@@ -24,7 +24,8 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructure
                 {PopupClosingStructureType.Immediately,RegisterAutoCloseStructure},
                 // machine 333's: the default closing, by the popup's button (as PopupClosingStructureType.Default)
                 {PopupClosingStructureType.DefaultDelegate,RegisterButtonCloseStructure},
-                {PopupClosingStructureType.Window,RegisterButtonCloseStructure}
+                {PopupClosingStructureType.Window,RegisterButtonCloseStructure},
+                {PopupClosingStructureType.NotAutoSet,RegisterButtonCloseStructure}
             };
         }
 

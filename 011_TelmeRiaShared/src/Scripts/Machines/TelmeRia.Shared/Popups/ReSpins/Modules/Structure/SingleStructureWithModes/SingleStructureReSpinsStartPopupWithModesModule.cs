@@ -21,7 +21,8 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructureWithMo
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose,RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure},
-                {PopupClosingStructureType.Window,RegisterButtonCloseStructure}
+                {PopupClosingStructureType.Window,RegisterButtonCloseStructure},
+                {PopupClosingStructureType.NotAutoSet,RegisterButtonCloseStructure}
             };
         }
 
