@@ -76,6 +76,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         private void RegisterBaseModules(ContainerBuilder builder)
         {
             builder.RegisterModule<PaytableModule>();
+            builder.RegisterModule<CustomExtraWinModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<Slot340DynamicPaytablePopup>>().As<PaytablePopupController>().ExternallyOwned();
 
             builder.RegisterModule<StartSlotPopupModule>();
