@@ -1,17 +1,30 @@
+using System.Threading;
+using System.Threading.Tasks;
 using Monosyne;
+using Monosyne.Ext;
 using TelmeRia.Core.ReelsSceneObjects;
-using TelmeRia.Slot.Slot.Slot336.Configs;
-using TelmeRia.Slot.Slot.Slot400.WinLines;
+using TelmeRia.Slot.Actions.Lines;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot336.Features.FreeSpins;
 
 /// <summary>
-/// Clears the win lines of the free spins slot as the free spins begin (as slot 400's worker does).
+/// Clears the win lines of the slot as the free spins begin (as slot 400's worker does; slot 340 has one reel engine,
+/// its free spins play on it, so its lines are the ones cleared).
 /// </summary>
-public class Slot340ClearWinLinesWorker : Slot400ClearWinLinesWorker
+public class Slot340ClearWinLinesWorker : IWorker
 {
-    public Slot340ClearWinLinesWorker(IFramePulse framePulse, IMultiEngineReelsLinesObject lineRenderer, Slot336SwitcherConfig slotSwitcher)
-        : base(framePulse, lineRenderer, slotSwitcher)
+    private readonly IFramePulse _framePulse;
+    private readonly IReelsLinesObject _lineRenderer;
+
+    public Slot340ClearWinLinesWorker(IFramePulse framePulse, IReelsLinesObject lineRenderer)
     {
+        _framePulse = framePulse;
+        _lineRenderer = lineRenderer;
+    }
+
+    public Task DoWorkAsync(CancellationToken token)
+    {
+        return _framePulse.StartActionSafeAsync(new ClearLinesAction(_lineRenderer), token);
     }
 }
