@@ -85,6 +85,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot340ShowStartSlotPopupController>().As<ShowStartSlotPopupController>().ExternallyOwned();
 
             builder.RegisterType<SlotCoinsController>().As<ISlotCoinsController>().InstancePerLifetimeScope();
+            builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
 
             builder.RegisterType<SlotCenteringComponentLayout>().As<SlotCenteringComponent>().InstancePerLifetimeScope();
 
