@@ -76,6 +76,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         private void RegisterBaseModules(ContainerBuilder builder)
         {
             builder.RegisterModule<PaytableModule>();
+            builder.RegisterModule<CustomExtraWinModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<Slot340DynamicPaytablePopup>>().As<PaytablePopupController>().ExternallyOwned();
 
             builder.RegisterModule<StartSlotPopupModule>();
@@ -84,6 +85,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot340ShowStartSlotPopupController>().As<ShowStartSlotPopupController>().ExternallyOwned();
 
             builder.RegisterType<SlotCoinsController>().As<ISlotCoinsController>().InstancePerLifetimeScope();
+            builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
 
             builder.RegisterType<SlotCenteringComponentLayout>().As<SlotCenteringComponent>().InstancePerLifetimeScope();
 
