@@ -77,6 +77,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         {
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<CustomExtraWinModule>();
+            builder.RegisterModule<TelmeRia.Shared.Slot.Footer.Modules.FooterCommonModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<Slot340DynamicPaytablePopup>>().As<PaytablePopupController>().ExternallyOwned();
 
             builder.RegisterModule<StartSlotPopupModule>();
