@@ -37,6 +37,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         protected override void Load(ContainerBuilder builder)
         {
             base.Load(builder);
+            builder.RegisterModule<Shared.Popups.Paytable.PaytableModule>();
 
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot237Config>(MachineId))
                 .AsSelf()
