@@ -10,6 +10,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot178.Animation;
 using TelmeRia.Slot.Slot.Slot237;
@@ -50,6 +51,8 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<IGraphicsSlotParams>()
                 .InstancePerLifetimeScope();
 
+            // Its total win animation counts on the footer's total win (guess: the shared footer with total win).
+            builder.RegisterType<FooterWithTotalWinComponent>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.Register(c => new MultiEngineDefaultReelEngineComponent(0)).InstancePerLifetimeScope();
             builder.RegisterType<Slot237TotalWinAnimationComponent>().InstancePerLifetimeScope();
             // The sound names are slot 211's (guess).
