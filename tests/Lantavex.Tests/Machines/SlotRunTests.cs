@@ -153,6 +153,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(205)]
         [InlineData(285)]
         [InlineData(135)]
+        [InlineData(154)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
