@@ -10,6 +10,7 @@ using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components.BreakingTiles;
 using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot144;
 using TelmeRia.Slot.Slot.Slot154;
 using TelmeRia.Slot.Slot.Slot154.Animation;
@@ -36,6 +37,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             base.Load(builder);
 
             builder.RegisterType<Slot154SlotParams>().As<IGraphicsSlotParams>().AsSelf().InstancePerLifetimeScope();
+            builder.RegisterType<FooterWithTotalWinComponent>().As<FooterComponent>().InstancePerLifetimeScope();
 
             builder.Register(c => new LandedIconComponent(ScatterIconIds, "anim", new[] { "anticipation" })).InstancePerLifetimeScope();
             builder.Register(c => new BaseSingleLandingAnimationComponent<Slot144ScatterLandingAnimator>(false, ScatterIconIds)).As<ILandingAnimator>().InstancePerLifetimeScope();
