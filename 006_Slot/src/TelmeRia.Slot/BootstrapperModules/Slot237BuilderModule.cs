@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .As<ISlot237ChestConfig>()
                 .InstancePerLifetimeScope();
 
-            builder.Register(c => PostConstructionFactory.Create(() => new Slot237SlotParams()))
+            builder.Register(c => PostConstructionFactory.Create(() => new Slot.Slot211.Slot211SlotParams())) // the reels of slot 211, whose jackpot 237 reuses (guess)
                 .As<IGraphicsSlotParams>()
                 .InstancePerLifetimeScope();
 

@@ -12,43 +12,14 @@ namespace TelmeRia.Slot.Slot.Slot270.ResponseValidator
 {
     /// <summary>
     /// Checks the response the game goes on from: free spins that end with none played are broken, and the player is
-    /// told something went wrong. Written as slot 292's validator of the same family (Slot292ResponseValidator) does
+    /// told something went wrong, as slot 292's validator of the same family (Slot292ResponseValidator), on which it stands, does
     /// it; that slot 270's checks the same is a guess.
     /// </summary>
-    public class Slot270ResponseValidator : IResponseValidator
+    public class Slot270ResponseValidator : Slot292.Slot292ResponseValidator
     {
-        private readonly IMachineOpenPopupManager _popupManager;
-        private readonly IStageHolder _stageHolder;
-        private readonly IConditionProvider _conditionProvider;
-        private bool IsFreeSpinsEnd => _conditionProvider.GetCondition<ICondition>("IsFreeSpinsEnd").IsSatisfied();
-
         public Slot270ResponseValidator(IMachineOpenPopupManager popupManager, IStageHolder stageHolder, IConditionProvider conditionProvider)
+            : base(popupManager, stageHolder, conditionProvider)
         {
-            _popupManager = popupManager;
-            _stageHolder = stageHolder;
-            _conditionProvider = conditionProvider;
-        }
-
-        public async void Validate(SpinResponse current, SpinResponse previous)
-        {
-            if (IsFreeSpinsEnd && current.TotalFreeSpins == 0)
-            {
-                await ShowErrorPopupAsync();
-            }
-        }
-
-        private async Task ShowErrorPopupAsync()
-        {
-            try
-            {
-                var token = _stageHolder.CurrentStage.StageCancellationToken;
-                await _popupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(
-                    Unit.Nothing,
-                    token,
-                    BlockingActionCommandType.GameErrorMessage);
-            }
-            catch (OperationCanceledException)
-            { }
         }
     }
 }
