@@ -74,6 +74,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Combined,        RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Featured,        RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Displayless,     RegisterTextStructureInfra              },
+                { JackpotItemStructureType.Display,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Default,         RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.WithStopState,   RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.MONEY,           RegisterCountingStructureInfra          },
