@@ -324,6 +324,50 @@ namespace Monosyne.Ext.Scene
     }
 }
 
+namespace Monosyne.Scene.V3
+{
+    /// <summary>A node that dims what is under it: its behaviour sets how far (Fade), its renderer draws it (nothing
+    /// here: the engine's renderer is not rebuilt).</summary>
+    public class FadeNode : AbstractNode
+    {
+        private Monosyne.Ext.Scene.Behaviors.PartialInterpolateFadeBehaviour _fadeBehaviour;
+        public FadeNode(IGame game) : base(game) { }
+        /// <summary>0 (nothing dimmed) .. 1.</summary>
+        public float Fade { get; set; }
+        public Monosyne.Ext.Scene.Behaviors.PartialInterpolateFadeBehaviour FadeBehaviour
+        {
+            get => _fadeBehaviour;
+            set { _fadeBehaviour = value; if (value != null) value.Node = this; }
+        }
+        public Monosyne.Ext.Scene.Renderers.ColoredProjectionRectangleFadeRenderer FadeRenderer { get; set; }
+    }
+}
+
+namespace Monosyne.Ext.Scene.Behaviors
+{
+    /// <summary>Fades its node in up to a part of full (MaxFade) and out to none; its action's time function shapes the
+    /// fade, and, as the stand-in's actions do, it ends at once.</summary>
+    public class PartialInterpolateFadeBehaviour
+    {
+        public PartialInterpolateFadeBehaviour(float maxFade) { MaxFade = maxFade; }
+        public float MaxFade { get; }
+        public Monosyne.Actions.Interval.InterpolateIntervalAction<float> Action { get; } = new Monosyne.Actions.Interval.InterpolateIntervalAction<float>();
+        public Monosyne.Scene.V3.FadeNode Node { get; set; }
+        public void AnimateFadeIn() => Node.Fade = MaxFade;
+        public void AnimateFadeOut() => Node.Fade = 0;
+    }
+}
+
+namespace Monosyne.Ext.Scene.Renderers
+{
+    /// <summary>Draws a fade node as a rectangle of one colour over the projection (the stand-in keeps the colour).</summary>
+    public class ColoredProjectionRectangleFadeRenderer
+    {
+        public ColoredProjectionRectangleFadeRenderer(Monosyne.Graphics.RenderSupport renderSupport, Color color) { Color = color; }
+        public Color Color { get; }
+    }
+}
+
 namespace Monosyne.Ext
 {
     /// <summary>The text an enum member stands for (in server data and the like).</summary>
