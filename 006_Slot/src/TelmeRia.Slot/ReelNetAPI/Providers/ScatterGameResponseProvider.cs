@@ -24,7 +24,8 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 ProgressivePrize = (long)obj.progressivePrizePool,
                 JackpotWon = obj.jackPotWon,
                 WinType = SpinResponseProvider.ParseWinType(obj.winType),
-                AverageBet = obj.averageBet
+                AverageBet = obj.averageBet,
+                ProceedEvaluation = obj.proceedEvaluation
             };
         }
 

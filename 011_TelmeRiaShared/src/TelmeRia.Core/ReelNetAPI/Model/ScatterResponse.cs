@@ -15,5 +15,6 @@ namespace TelmeRia.Core.ReelNetAPI.Model
         public int ScatterGameBoost { get; set; }
         public ExtraWinType WinType { get; set; }
         public double AverageBet { get; set; }
+        public bool ProceedEvaluation { get; set; }
     }
 }
