@@ -599,7 +599,7 @@ namespace Servers
                 {
                     ["id"] = i, ["coordinate"] = at, ["winType"] = winType, ["value"] = "1"
                 }))
-                : new JArray()
+                : null // a progressive of no checkpoints sends none (the older machines' jackpot panels read checkpoints as a jackpot won: 154's)
         }));
 
         // The pools of a machine's jackpots that the player plays for (each from nothing).
