@@ -204,6 +204,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<Slot322FreeSpinsBgComponent>()
                 .InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope(); // its builder adds it, as Slot223BuilderModule registers it
 
             builder.RegisterType<Slot322GameConfigIconEnumeratorComponent>()
                 .As<IconEnumeratorComponent>()
