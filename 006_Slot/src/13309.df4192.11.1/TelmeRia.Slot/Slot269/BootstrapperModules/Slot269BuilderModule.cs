@@ -36,7 +36,9 @@ using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.RespinsSlot.Transitions;
+using TelmeRia.Slot.Slot.Slot189;
 using TelmeRia.Slot.Slot.Slot214.Animations;
+using TelmeRia.Slot.Slot.Slot218.Animations;
 using TelmeRia.Slot.Slot.Slot253;
 using TelmeRia.Slot.Slot.Slot253.Animations;
 using TelmeRia.Slot.Slot.Slot253.Footer;
@@ -312,6 +314,9 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<AutoSpinsFreeSpinsSoundComponent>()
                 .InstancePerLifetimeScope();
+
+            builder.RegisterType<StartSlotPopupComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<SlotCenteringComponentLayout>()
                 .As<SlotCenteringComponent>()

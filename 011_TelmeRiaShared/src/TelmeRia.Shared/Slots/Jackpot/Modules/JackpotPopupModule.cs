@@ -31,6 +31,7 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Regular, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Old, RegisterButtonCloseStructure},
             };
         }
 

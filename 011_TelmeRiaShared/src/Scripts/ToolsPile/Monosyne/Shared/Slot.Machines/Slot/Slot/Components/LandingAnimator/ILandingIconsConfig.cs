@@ -53,6 +53,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         GoldenApple,
         Scale,
         ScaleAbove128,
+        ScatterPrizes,
     }
 
     /// <summary>
