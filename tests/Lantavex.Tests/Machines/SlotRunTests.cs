@@ -157,6 +157,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(382)]
         [InlineData(154)]
         [InlineData(322)]
+        [InlineData(269)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
