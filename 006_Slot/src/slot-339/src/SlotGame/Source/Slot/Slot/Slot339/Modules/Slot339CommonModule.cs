@@ -12,6 +12,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.FakeReels;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.IconEnumerator;
 using TelmeRia.Slot.Actions.Lines.Animations;
