@@ -79,7 +79,7 @@ namespace Monosyne.Actions
         private readonly Action _func;
         /// <summary>The flags name how the engine runs the call (at once, completing by itself, resetting); the
         /// stand-in runs every call at once.</summary>
-        public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false, bool shouldAutoRemove = false, bool isCritical = false)
+        public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false, bool shouldAutoRemove = false, bool isCritical = false, bool fade = false)
         {
             _func = func; CallOnBegin = callOnBegin; IsInstant = isInstant; SelfishCompletion = selfishCompletion; Autoreset = autoreset;
         }
@@ -100,9 +100,15 @@ namespace Monosyne.Actions
     }
 }
 
+namespace Monosyne.Actions
+{
+    /// <summary>An action that runs over a time (AbstractIntervalAction).</summary>
+    public interface IIntervalAction { }
+}
+
 namespace Monosyne.Actions.Interval
 {
-    public abstract class AbstractIntervalAction : AbstractAction
+    public abstract class AbstractIntervalAction : AbstractAction, IIntervalAction
     {
         private float _elapsed;
         protected AbstractIntervalAction() { }
