@@ -1,4 +1,5 @@
 using Autofac;
+using Autofac.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Shared.Slot.Components.InfoTooltip;
 using TelmeRia.Shared.Maas.Modules;
