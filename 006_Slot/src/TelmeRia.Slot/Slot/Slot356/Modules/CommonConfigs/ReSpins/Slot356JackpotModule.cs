@@ -14,6 +14,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.JackpotId;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.PanelBased;
@@ -68,6 +69,10 @@ namespace TelmeRia.Slot.Slot.Slot356.Modules
                 JackpotDataSource.Balance, JackpotItemStructureType.Base, JackpotUpdateBehavior.Auto));
 
             builder.RegisterModule<SocialJackpotPanelCommonModule>();
+            // its social jackpot's nodes, as Slot305JackpotModule names them (a guess: 356's scene is not here)
+            builder.Register(c => new SocialJackpotIntegrationStructureConfig { RootNodeId = "social_jp", PlayerNameTextNodeId = "player_name_txt" })
+                .As<ISocialJackpotIntegrationStructureConfig>()
+                .InstancePerLifetimeScope();
             RegisterSocialJackpotSpecificModule(builder);
 
             builder.Register(c => new JackpotPaytableIconToIdMappingConfig

@@ -71,6 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot356.Modules
 			base.Load(builder);
 			builder.RegisterModule<PaytableModule>();
 			builder.RegisterModule<AnticipationModule>();
+			builder.RegisterModule<TelmeRia.Shared.Popups.StartSlot.StartSlotPopupModule>(); // the start popup's controller and validator that StartSlotPopupComponentNew takes, as Slot307BuilderModule's
 			builder.RegisterModule<Slot317StateMachineModule>();
 			builder.RegisterModule<Slot317BaseGameModule>();
 			builder.RegisterModule<Slot356FreeSpinsModule>();
