@@ -6,6 +6,8 @@ using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Managers;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.Slot252.DataProviders.Mappings;
+using TelmeRia.Slot.Slot.Slot252.Extensions;
 using TelmeRia.Slot.Slot.Slot252.Popups;
 using TelmeRia.Slot.SlotCommon.Slot252;
 using Monosyne.Actions;

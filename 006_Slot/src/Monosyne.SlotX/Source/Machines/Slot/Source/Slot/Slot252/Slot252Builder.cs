@@ -12,6 +12,7 @@ using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot204.Jackpot;
 using TelmeRia.Slot.Slot.Slot252.Footer;
 using TelmeRia.Slot.Slot.Slot252.Jackpot;
+using TelmeRia.Slot.Slot.Slot252.StickyIcons;
 
 namespace TelmeRia.Slot.Factory.Components
 {
