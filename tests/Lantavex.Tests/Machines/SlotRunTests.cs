@@ -159,6 +159,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(322)]
         [InlineData(269)]
         [InlineData(339)]
+        [InlineData(252)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
