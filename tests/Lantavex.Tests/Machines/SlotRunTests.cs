@@ -154,6 +154,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(285)]
         [InlineData(135)]
         [InlineData(320)]
+        [InlineData(214)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

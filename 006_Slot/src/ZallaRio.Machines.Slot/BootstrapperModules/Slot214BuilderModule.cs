@@ -30,6 +30,7 @@ using TelmeRia.Slot.Slot.Slot214.Footer;
 using TelmeRia.Slot.Slot.Slot214.Moving;
 using TelmeRia.Slot.Slot.Slot214.Progress;
 using TelmeRia.Slot.Slot.Slot214.StateMachine;
+using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.Slot;
 using Slots.Common.Utils;
@@ -108,6 +109,13 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot214BackgroundSoundComponent>()
                 .InstancePerLifetimeScope();
 
+            builder.RegisterType<RandomSlotSoundsComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<MultiEngineAnticipatorActivatorComponent>()
+                .As<AnticipatorsActivatorComponent>()
+                .InstancePerLifetimeScope();
+
             builder.RegisterType<Slot214CompetitiveFreeSpinsComponent>()
                 .InstancePerLifetimeScope();
 
@@ -128,7 +136,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                     c.Resolve<IList<ActivityDetectorBridge>>()))
                 .InstancePerLifetimeScope();
 
-            builder.RegisterType<Slot214EventSender>()
+            builder.RegisterType<Slot253EventSender>()
                 .WithParameter(ResolvedParameter.ForNamed<IActivityReSpinDetector>(ReSpinsActivityEngineDetectorKey))
                 .InstancePerLifetimeScope();
             

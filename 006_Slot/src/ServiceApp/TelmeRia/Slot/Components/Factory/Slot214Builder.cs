@@ -1,4 +1,5 @@
 using TelmeRia.Shared.Slot.Components.Background;
+using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SoundsComponents;
@@ -12,6 +13,8 @@ using TelmeRia.Slot.Slot.Slot214.Animations;
 using TelmeRia.Slot.Slot.Slot214.Features;
 using TelmeRia.Slot.Slot.Slot214.Moving;
 using TelmeRia.Slot.Slot.Slot214.Progress;
+using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
+using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Factory.Components
@@ -26,6 +29,8 @@ namespace TelmeRia.Slot.Factory.Components
         {
             base.AddComponentsInternal();
             Bootstrapper.RemoveComponent<CommonWildActivatorComponent>();
+            // the engines' anticipators (the module's MultiEngineAnticipatorActivatorComponent) are made on the reel engines
+            Bootstrapper.MoveAfter<AnticipatorsActivatorComponent, ReelEngineComponentBase>();
             Bootstrapper
                 .MoveBefore<FooterComponent, FooterSoundComponent>()
                 .InsertBefore<Slot214PreliminaryLineAnimationComponent, FooterComponent>()
@@ -38,7 +43,7 @@ namespace TelmeRia.Slot.Factory.Components
                 .InsertAfter<Slot214LeftProgressPanelComponent, Slot214SherlokWalkingWildComponent>()
                 .InsertAfter<Slot214RightProgressPanelComponent, Slot214LeftProgressPanelComponent>()
                 .InsertAfter<Slot214BonusIndicatorComponent, Slot214RightProgressPanelComponent>()
-                .InsertAfter<Slot214EventSender, LevelExperienceComponent>()
+                .InsertAfter<Slot253EventSender, LevelExperienceComponent>()
                 .InsertAfter<Slot214LockComponent, ReelsTouchAreaComponent>()
                 .InsertAfter<Slot214TooltipComponent, Slot214LockComponent>()
                 .InsertAfter<Slot214WildReelComponent, Slot214TooltipComponent>()
