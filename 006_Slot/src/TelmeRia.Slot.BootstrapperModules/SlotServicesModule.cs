@@ -251,6 +251,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot237Builder(b))).Keyed<IComponentsBuilderFactory>(237);
             builder.Register(c => new SlotBuilderFactory(b => new Slot154Builder(b))).Keyed<IComponentsBuilderFactory>(154);
             builder.Register(c => new SlotBuilderFactory(b => new Slot214Builder(b))).Keyed<IComponentsBuilderFactory>(214);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot235Builder(b))).Keyed<IComponentsBuilderFactory>(235);
         }
     }
 }

@@ -155,6 +155,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(135)]
         [InlineData(320)]
         [InlineData(214)]
+        [InlineData(235)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

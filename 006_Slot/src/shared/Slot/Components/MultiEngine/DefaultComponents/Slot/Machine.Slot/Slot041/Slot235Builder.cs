@@ -7,6 +7,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Slot.Slot188;
 using TelmeRia.Slot.Slot.Slot235.Animations;
 using TelmeRia.Slot.Slot.Slot235.Characters;
+using TelmeRia.Slot.Slot.Slot253.SlotSwitcher;
 using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Factory.Components
@@ -35,7 +36,7 @@ namespace TelmeRia.Slot.Factory.Components
                 .AddComponent<RandomSlotSoundsComponent>()
                 .AddComponent<Slot235MonsterComponent>()
                 .AddComponent<Slot.Slot235.Slot235SoundComponent>()
-                .AddComponent<Slot214EventSender>();
+                .AddComponent<Slot253EventSender>();
         }
     }
 }
