@@ -254,6 +254,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot269Builder(b))).Keyed<IComponentsBuilderFactory>(269);
             builder.Register(c => new SlotBuilderFactory(b => new Slot339Builder(b))).Keyed<IComponentsBuilderFactory>(339);
             builder.Register(c => new SlotBuilderFactory(b => new Slot252Builder(b))).Keyed<IComponentsBuilderFactory>(252);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot214Builder(b))).Keyed<IComponentsBuilderFactory>(214);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot235Builder(b))).Keyed<IComponentsBuilderFactory>(235);
         }
     }
 }

@@ -160,6 +160,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(269)]
         [InlineData(339)]
         [InlineData(252)]
+        [InlineData(214)]
+        [InlineData(235)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
