@@ -90,6 +90,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.LabelAndFlashNodes, RegisterCountingStructureInfra       },
                 { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
                 { JackpotItemStructureType.CASINO_TIED,     RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Integrated,      RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {

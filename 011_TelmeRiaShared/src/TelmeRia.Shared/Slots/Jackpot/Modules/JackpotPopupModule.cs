@@ -29,6 +29,7 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AREA, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Separated, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Regular, RegisterButtonCloseStructure},
             };

@@ -105,6 +105,7 @@ namespace TelmeRia.Slot.Slot.Slot339.Conditions
             conditionProvider.RegisterCondition("IsReSpins", isReSpins.WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition("IsFreeSpinsEnd", isFse.WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition("IsReSpinsStart", startSuperCondition.WrapWithProvider(_responseProvider));
+            conditionProvider.RegisterCondition("IsReSpinTrigger", startSuperCondition.WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition("IsReSpinsEnd", endSuperCondition.WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition("IsReSpinWithGiantLeft", isReSpinWithGiantLeft.ToResponseCondition().WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition("IsReSpinWithGiantRight", isReSpinWithGiantRight.ToResponseCondition().WrapWithProvider(_responseProvider));

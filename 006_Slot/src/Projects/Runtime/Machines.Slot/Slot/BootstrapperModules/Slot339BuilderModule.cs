@@ -110,6 +110,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         private void RegisterBaseModules(ContainerBuilder builder)
         {
             builder.RegisterModule<PaytableModule>();
+            builder.RegisterType<TelmeRia.Shared.Slot.Footer.WinAmount.FooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountCalculatorController>().InstancePerLifetimeScope();
             builder.RegisterType<PaytablePopupWithCloseSoundController>().As<PaytablePopupController>().ExternallyOwned();
 
             builder.RegisterType<SlotCenteringComponentLayout>()

@@ -36,6 +36,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.CloseAfterCoroutines, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Separated, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure}
             };
         }

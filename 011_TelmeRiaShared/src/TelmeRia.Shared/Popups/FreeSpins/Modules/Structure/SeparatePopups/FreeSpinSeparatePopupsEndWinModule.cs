@@ -34,6 +34,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.SingleAction, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Separated, RegisterButtonCloseStructure},
                 // machine 340's free spins popups (Slot340FreeSpinsModule): closed by their button (a guess)
                 {PopupClosingStructureType.Test, RegisterButtonCloseStructure}
             };

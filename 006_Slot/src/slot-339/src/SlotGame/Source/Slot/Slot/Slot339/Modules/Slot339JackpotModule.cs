@@ -9,6 +9,7 @@ using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Animation.Anticipation;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Controller;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Module;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot339.Jackpot.Worker;
 using System.Collections.Generic;
@@ -32,6 +33,11 @@ namespace TelmeRia.Slot.Slot.Slot339.Modules
                     ));
 
             builder.RegisterModule<JackpotPopupCommonModule>();
+
+            // the social jackpot's node names (nothing else registers the structure config its item controllers take): 354's names, a guess
+            builder.Register(c => new SocialJackpotIntegrationStructureConfig { RootNodeId = "social_jp", PlayerNameTextNodeId = "player_name_txt" })
+                .As<ISocialJackpotIntegrationStructureConfig>()
+                .InstancePerLifetimeScope();
 
             builder.RegisterModule(new JackpotPopupModule("mega", PopupClosingStructureType.Separated));
 

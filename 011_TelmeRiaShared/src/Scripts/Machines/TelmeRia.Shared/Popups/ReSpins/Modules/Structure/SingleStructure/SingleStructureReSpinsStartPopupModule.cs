@@ -19,6 +19,7 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructure
             _closingStructuresRegistrationMapping = new Dictionary<PopupClosingStructureType, Action<ContainerBuilder>>
             {
                 {PopupClosingStructureType.ButtonClose, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.Regular, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoClose,RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure},
                 {PopupClosingStructureType.Immediately,RegisterAutoCloseStructure}
