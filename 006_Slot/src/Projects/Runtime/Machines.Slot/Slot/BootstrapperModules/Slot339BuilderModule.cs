@@ -110,7 +110,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         private void RegisterBaseModules(ContainerBuilder builder)
         {
             builder.RegisterModule<PaytableModule>();
-            builder.RegisterType<TelmeRia.Shared.Slot.Footer.WinAmount.FooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountController>().As<TelmeRia.Shared.Slot.Footer.WinAmount.IFooterWinAmountCalculatorController>().InstancePerLifetimeScope();
+            builder.RegisterModule<TelmeRia.Shared.Slot.Footer.Modules.FooterCommonModule>();
             builder.RegisterType<PaytablePopupWithCloseSoundController>().As<PaytablePopupController>().ExternallyOwned();
 
             builder.RegisterType<SlotCenteringComponentLayout>()
