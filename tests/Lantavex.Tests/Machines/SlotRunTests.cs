@@ -156,6 +156,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(320)]
         [InlineData(154)]
         [InlineData(322)]
+        [InlineData(340)]
+        [InlineData(237)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

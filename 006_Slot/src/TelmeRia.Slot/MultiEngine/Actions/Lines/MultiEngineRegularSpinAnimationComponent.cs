@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
                 new RegularSpinLineAction(_reelEngines[i], _responseHolder.SubViewReels[i], _responseHolder.SubWinLines[i],
-                    _slotParams.MultiLineModels[i], _linesRenderObjects[i], MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
+                    _slotParams.MultiLineModels[i], _linesRenderObjects?[i], MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
                     "repeated", _multiWildsIndexes[i], _multiBonusIndexes[i], _multiScattersIndexes[i], soundModelFactory.GetWinSound()));
         }
 
@@ -83,7 +83,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
                 new AutoSpinLineAction(_reelEngines[i], _responseHolder.SubWinLines[i], _slotParams.MultiLineModels[i],
-                    _linesRenderObjects[i], _gameConfigs[i].FreeSpinConfig, soundModelFactory.GetWinSound()));
+                    _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, soundModelFactory.GetWinSound()));
         }
     }
 }

@@ -121,6 +121,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.ReelStop:
                 case BuildType.Both:
                 case BuildType.Incremental:
+                case BuildType.Synced:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
