@@ -314,7 +314,9 @@ namespace Servers
 
             features.Add(new JObject { ["id"] = BetValues.Length + 1, ["levelId"] = 0, ["value"] = machine.Rows, ["type"] = "LINE_BET" });
             features.Add(new JObject { ["id"] = BetValues.Length + 2, ["levelId"] = 0, ["value"] = BetValues.Min(), ["type"] = "FREE_SPIN_BET" });
-            var payTable = new JArray(Enumerable.Range(1, IconCount).Select(icon => new JObject
+            // the pay table lists the machine's jackpot icons too (Machines.json jackpotIcons: 321's 27-30, whose jackpot panel
+            // reads their lines)
+            var payTable = new JArray(Enumerable.Range(1, IconCount).Union(machine.JackpotIcons.Values).Select(icon => new JObject
             {
                 ["id"] = icon,
                 ["name"] = $"icon{icon}",
