@@ -58,6 +58,8 @@ namespace Slots.Common.ExternalBonus
         Freespins = FreeSpins,
         [Value(@"Minigame")] Minigame = 48,
         // 311's bonus game (its multiple reels, Slot311BuilderModule; name and value are guesses)
-        [Value(@"MultipleReels")] MultipleReels = 49
+        [Value(@"MultipleReels")] MultipleReels = 49,
+        // 281's accumulator bonus game (Slot281BuilderModule; as Slot223's, name and value are guesses)
+        [Value(@"Slot281")] Slot281 = 50
     }
 }

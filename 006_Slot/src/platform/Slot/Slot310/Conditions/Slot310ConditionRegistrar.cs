@@ -9,6 +9,7 @@ using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.Machine.TileMap;
 using Slots.Common.API.Model.Machine.TileMapMovement;
 using ICondition = TelmeRia.Core.Conditions.ICondition;
+using PrizeType = TelmeRia.Shared.TileMapInfra.Models.MovementTileMap.PrizeType;
 
 namespace TelmeRia.Slot.Slot.Slot310.Conditions {
     public class Slot310ConditionRegistrar : IConditionRegistrar {

@@ -16,6 +16,8 @@ using TelmeRia.Slot.Slot.Slot273.FeatureBet;
 using TelmeRia.Slot.Slot.Slot273.Footer;
 using TelmeRia.Slot.Slot.Slot273.FreeSpins;
 using TelmeRia.Slot.Slot.Slot273.Icons;
+using TelmeRia.Slot.Slot.Slot273.Jackpot;
+using TelmeRia.Slot.Slot.Slot273.Progress.Component;
 using TelmeRia.Slot.Slot.Slot273.ScatterGame;
 using TelmeRia.Slot.Slot.Slot273.SlotSwitcher;
 

@@ -12,6 +12,10 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.DataProviders
 
         public IReadOnlyList<IJackpotItem> Items { get; private set; } = new List<IJackpotItem>();
 
+        /// <summary>The jackpots' provider, as a slot's own component names it (Slot310JackpotDataProviderComponent
+        /// updates its jackpots through it): this component.</summary>
+        protected IJackpotDataProvider Provider => this;
+
         protected abstract IEnumerable<IJackpotItemDataProvider> GetItems();
 
         protected abstract IJackpotItemDataProvider CreateItemDataProvider(IJackpotItem item);

@@ -4,6 +4,9 @@ namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
     {
         None,
         Death,
-        Saved
+        Saved,
+        // slot 310's condition registrar (another version): Continue, the saved option; Save, the not saved one (a guess)
+        Save = Death,
+        Continue = Saved
     }
 }

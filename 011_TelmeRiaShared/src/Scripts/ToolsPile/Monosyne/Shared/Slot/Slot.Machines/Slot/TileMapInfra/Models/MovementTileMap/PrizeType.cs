@@ -10,6 +10,10 @@ namespace TelmeRia.Shared.TileMapInfra.Models.MovementTileMap
         [Value("BONUS")]Bonus,
         [Value("FREE_SPINS")]FreeSpins,
         [Value("CHEST")]Chest,
-        [Value("JACKPOT")]Jackpot
+        [Value("JACKPOT")]Jackpot,
+        // the names slot 310's condition registrar (another version) gives the coins, jackpot and free spins prizes
+        [Value("COINS")]CoinBur = Coins,
+        [Value("JACKPOT")]JackpotChest = Jackpot,
+        [Value("FREE_SPINS")]Fs = FreeSpins
     }
 }
