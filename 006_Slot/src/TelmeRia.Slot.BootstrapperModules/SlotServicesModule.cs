@@ -250,6 +250,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot135Builder(b))).Keyed<IComponentsBuilderFactory>(135);
             builder.Register(c => new SlotBuilderFactory(b => new Slot237Builder(b))).Keyed<IComponentsBuilderFactory>(237);
             builder.Register(c => new SlotBuilderFactory(b => new Slot154Builder(b))).Keyed<IComponentsBuilderFactory>(154);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot30Builder(b))).Keyed<IComponentsBuilderFactory>(30);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot311Builder(b))).Keyed<IComponentsBuilderFactory>(311);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot313Builder(b))).Keyed<IComponentsBuilderFactory>(313);
         }
     }
 }

@@ -154,6 +154,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(285)]
         [InlineData(135)]
         [InlineData(320)]
+        [InlineData(30)]
+        [InlineData(311)]
+        [InlineData(313)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

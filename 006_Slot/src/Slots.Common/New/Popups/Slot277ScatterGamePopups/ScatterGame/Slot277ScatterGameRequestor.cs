@@ -11,7 +11,7 @@ using TelmeRia.Slot.ReplaceWithCommonClasses;
 
 namespace TelmeRia.Slot.Slot.Slot277.ScatterGame
 {
-    public class Slot277ScatterGameRequestor : ISlot277ScatterGameRequestor
+    public class Slot277ScatterGameRequestor : ISlot277ScatterGameRequestor, TelmeRia.Shared.Slot.ScatterGameSelector.Requestor.IScatterGameRequestor
     {
         private readonly IGameService _gameService;
         private readonly ISlotRequestFacade _requestFacade;

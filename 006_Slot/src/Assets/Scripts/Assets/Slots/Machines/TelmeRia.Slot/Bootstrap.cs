@@ -86,6 +86,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new ScatterType(true, 13, "PICK A LIMBO", "back_button")).InstancePerLifetimeScope();
             builder.RegisterType<SlotCenteringComponentLayout>().As<SlotCenteringComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot30ScatterGameComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot.Slot277.ScatterGame.Slot277ScatterGameRequestor>().As<Shared.Slot.ScatterGameSelector.Requestor.IScatterGameRequestor>().InstancePerLifetimeScope();
+            builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
             builder.RegisterType<BetManager>().WithParameter(new TypedParameter(typeof(int), 10)).AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
         }
     }
@@ -179,6 +181,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<MultiEngineReelEngineComponent>().As<ReelEngineComponentBase>().WithParameter(new TypedParameter(typeof(bool), true)).InstancePerLifetimeScope();
             builder.RegisterType<AdditionalFreeSpinsBgComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot313SoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot313TotalWinAnimationComponent>().As<TotalWinAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<FooterWithTotalWinComponent>().As<FooterComponent>().InstancePerLifetimeScope();
 
