@@ -88,6 +88,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot30ScatterGameComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot.Slot277.ScatterGame.Slot277ScatterGameRequestor>().As<Shared.Slot.ScatterGameSelector.Requestor.IScatterGameRequestor>().InstancePerLifetimeScope();
             builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
+            builder.Register(c => new GameInfo(c.Resolve<ICurrentSlotIdStorage>().CurrentSlotId)).InstancePerLifetimeScope();
             builder.RegisterType<BetManager>().WithParameter(new TypedParameter(typeof(int), 10)).AsSelf().As<GameFeatureManager>().InstancePerLifetimeScope();
         }
     }
