@@ -253,6 +253,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot30Builder(b))).Keyed<IComponentsBuilderFactory>(30);
             builder.Register(c => new SlotBuilderFactory(b => new Slot311Builder(b))).Keyed<IComponentsBuilderFactory>(311);
             builder.Register(c => new SlotBuilderFactory(b => new Slot313Builder(b))).Keyed<IComponentsBuilderFactory>(313);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot318Builder(b))).Keyed<IComponentsBuilderFactory>(318);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot319Builder(b))).Keyed<IComponentsBuilderFactory>(319);
         }
     }
 }

@@ -154,6 +154,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(285)]
         [InlineData(135)]
         [InlineData(320)]
+        [InlineData(318)]
+        [InlineData(319)]
         [InlineData(30)]
         [InlineData(311)]
         [InlineData(313)]
