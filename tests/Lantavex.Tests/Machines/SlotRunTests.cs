@@ -164,6 +164,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(235)]
         [InlineData(340)]
         [InlineData(237)]
+        [InlineData(318)]
+        [InlineData(319)]
+        [InlineData(30)]
+        [InlineData(311)]
+        [InlineData(313)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
