@@ -253,6 +253,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot382Builder(b))).Keyed<IComponentsBuilderFactory>(382);
             builder.Register(c => new SlotBuilderFactory(b => new Slot269Builder(b))).Keyed<IComponentsBuilderFactory>(269);
             builder.Register(c => new SlotBuilderFactory(b => new Slot339Builder(b))).Keyed<IComponentsBuilderFactory>(339);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot270Builder(b))).Keyed<IComponentsBuilderFactory>(270);
         }
     }
 }

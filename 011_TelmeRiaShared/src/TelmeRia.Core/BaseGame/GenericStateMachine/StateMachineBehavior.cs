@@ -118,6 +118,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         Slot252BehaviorType,
         Slot261,
         Slot269Fortune,
+        Slot270,
         Slot275,
         Slot277,
         Slot283,

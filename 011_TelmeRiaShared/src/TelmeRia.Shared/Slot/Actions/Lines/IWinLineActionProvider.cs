@@ -57,6 +57,7 @@ namespace TelmeRia.Slot.Actions.Lines
         SingleWinLine,
         BeforeMultiplierAnimation,
         Current,
-        Starts
+        Starts,
+        ShowAllWinLines
     }
 }

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.Conditions;
+using TelmeRia.Core.ReelNetAPI;
+using Monosyne.Fsm;
+
+namespace TelmeRia.Slot.Slot.Slot270.StateMachine
+{
+    /// <summary>
+    /// The state machine of 270: after a regular spin's stop its sticky watermarks are stuck (StickIcons, whose exit
+    /// sends the win message), then the spin goes on as from the stop; the Explosion and DeleteWilds states go on
+    /// with a spin when entered. The required behaviors are 292's (its copy of 270): guess.
+    /// </summary>
+    public class Slot270StateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
+        where TResponse : SpinResponse
+    {
+        private readonly IConditionProvider _conditionProvider;
+
+        public Slot270StateMachineBehavior(ResponseHolder<TResponse> responseHolder, IConditionProvider conditionProvider)
+            : base(responseHolder)
+        {
+            _conditionProvider = conditionProvider;
+        }
+
+        public override StateMachineBehavior BehaviorType => StateMachineBehavior.Slot270;
+
+        protected override IEnumerable<StateMachineBehavior> GetRequiredBehavior()
+        {
+            yield return StateMachineBehavior.MultipleScatters;
+            yield return StateMachineBehavior.ProgressiveWatermarks;
+        }
+
+        protected override void ConfigureStates(IStateMachineBehaviorBuilder builder, ExclusiveState stm)
+        {
+            builder.OnState("Scatter").SubscribeOnEntered(() => SendResponseEvent(stm));
+            builder.OnState("EndOfFreeSpins").SubscribeOnEntered(() => SendResponseEvent(stm));
+
+            builder.AddResponseState(Slot270GameStateMachineStates.StickIcons)
+                .SubscribeOnEntered(() => SendResponseEvent(stm));
+
+            builder.AddState(new ExclusiveState(0) { Id = Slot270GameStateMachineStates.Explosion })
+                .SubscribeOnEntered(() => stm.SendEvent(new SpinEvent()));
+
+            builder.AddState(new ExclusiveState(0) { Id = Slot270GameStateMachineStates.DeleteWilds })
+                .SubscribeOnEntered(() => stm.SendEvent(new SpinEvent()));
+        }
+
+        protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
+        {
+            var isRegularSpins = _conditionProvider.GetCondition<ICondition>("IsRegularSpins");
+
+            builder.From("Stop")
+                .MakeTransitionTo<ConditionalTransition>(Slot270GameStateMachineStates.StickIcons,
+                    t => new ConditionalTransition(t, isRegularSpins));
+
+            builder.From(Slot270GameStateMachineStates.StickIcons)
+                .MakeTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
+
+            builder.From(Slot270GameStateMachineStates.StickIcons)
+                .BuildTransitionTo<StopToScatter<TResponse>>("Scatter", t => new StopToScatter<TResponse>(t, ResponseHolder))
+                .TakingActionFromOther<StopToScatter<TResponse>>("Stop");
+        }
+    }
+}
