@@ -261,6 +261,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot313Builder(b))).Keyed<IComponentsBuilderFactory>(313);
             builder.Register(c => new SlotBuilderFactory(b => new Slot318Builder(b))).Keyed<IComponentsBuilderFactory>(318);
             builder.Register(c => new SlotBuilderFactory(b => new Slot319Builder(b))).Keyed<IComponentsBuilderFactory>(319);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot270Builder(b))).Keyed<IComponentsBuilderFactory>(270);
         }
     }
 }

@@ -158,6 +158,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(154)]
         [InlineData(322)]
         [InlineData(269)]
+        [InlineData(270)]
         [InlineData(339)]
         [InlineData(252)]
         [InlineData(214)]
