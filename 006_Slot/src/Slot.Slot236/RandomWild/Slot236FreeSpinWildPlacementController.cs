@@ -21,6 +21,7 @@ using Monosyne.Scene.V3;
 using Slots.Common.Helpers;
 using Slots.Common.Machines.Resources;
 using Slots.Common.Screen;
+using Slots.Common.API.Model.Machine;
 
 namespace TelmeRia.Slot.Slot.Slot236.RandomWild
 {

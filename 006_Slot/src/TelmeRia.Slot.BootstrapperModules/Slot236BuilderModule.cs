@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using Autofac;
+using TelmeRia.Core;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.BootstrapperModules;
+using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Counters;
+using TelmeRia.Shared.Slot.ReelEngineInfra;
+using TelmeRia.Slot.Components.InGameBonus;
+using TelmeRia.Slot.Components.LandingAnimator;
+using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Slot.Slot236;
+using TelmeRia.Slot.Slot.Slot236.Bonus;
+using TelmeRia.Slot.Slot.Slot236.Counters;
+using TelmeRia.Slot.Slot.Slot236.RandomWild;
+using TelmeRia.Slot.SlotCommon;
+using Monosyne;
+using Slots.Common;
+using Slots.Common.Machines.Resources;
+using Slots.Common.Slot;
+
+namespace TelmeRia.Slot.BootstrapperModules
+{
+    /// <summary>
+    /// The scope of slot 236: the components its builder adds, its two counters (the free spins and the wilds that the
+    /// scatter bonus fills), the in-game scatter bonus, and the random wilds that fly from the wilds counter to the reels.
+    /// Its slot params are the common ones (five reels of three lines).
+    /// </summary>
+    public class Slot236BuilderModule : DynamicGameStateMachineBuilderModule
+    {
+        private const string FreeSpinsCounter = "free_spins";
+        private const string WildsCounter = "wilds";
+
+        // a guess: the scatter is the landing icon
+        private static readonly List<int> LandingIconIds = new List<int> { 1 };
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            base.Load(builder);
+
+            // "counter_wilds" is the node the flying wilds start from; "counter_free_spins" is a guess
+            builder.Register(c => new Slot236Counter(c.Resolve<ISlotSceneProvider>(), "counter_free_spins")).Named<ICounter>(FreeSpinsCounter).InstancePerLifetimeScope();
+            builder.Register(c => new Slot236Counter(c.Resolve<ISlotSceneProvider>(), "counter_wilds")).Named<ICounter>(WildsCounter).InstancePerLifetimeScope();
+
+            builder.RegisterType<StartSlotPopupComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<JackpotTooltipComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new LandedIconComponent(LandingIconIds, "anim")).InstancePerLifetimeScope();
+            builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new DefaultIconsDrawOrderComponent(LandingIconIds, LandingIconIds)).InstancePerLifetimeScope();
+            builder.Register(c => new Slot236InGameProcessorFactory(c.Resolve<ISlotUiControlFactory>(), c.Resolve<IGameService>(),
+                    c.Resolve<IEventAggregator>(), c.ResolveNamed<ICounter>(FreeSpinsCounter), c.ResolveNamed<ICounter>(WildsCounter),
+                    c.Resolve<ISlotSceneProvider>()))
+                .AsSelf().As<IInGameProcessorFactory<object, object>>().InstancePerLifetimeScope();
+            builder.RegisterType<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
+            builder.Register(c => new AlternativeFreeSpinsBgSoundComponent(c.Resolve<SlotStateListenerComponent>())).InstancePerLifetimeScope();
+            builder.Register(c => new Slot236CustomFreeSpinCounterComponent(c.ResolveNamed<ICounter>(FreeSpinsCounter), c.ResolveNamed<ICounter>(WildsCounter)))
+                .InstancePerLifetimeScope();
+
+            builder.Register(c => new Slot236FreeSpinWildPlacementController(c.ResolveNamed<ICounter>(WildsCounter),
+                    c.Resolve<IResponseProvider<SpinResponse>>(), c.Resolve<ISlotSceneProvider>(), c.Resolve<IFramePulse>(),
+                    c.Resolve<ISlotUiControlFactory>(), c.Resolve<IReelEngine>()))
+                .As<ISlot236RandomWildPlacementController>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot236RandomWildComponent>().InstancePerLifetimeScope();
+        }
+    }
+}
