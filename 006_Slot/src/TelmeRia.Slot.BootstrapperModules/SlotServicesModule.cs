@@ -262,6 +262,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot318Builder(b))).Keyed<IComponentsBuilderFactory>(318);
             builder.Register(c => new SlotBuilderFactory(b => new Slot319Builder(b))).Keyed<IComponentsBuilderFactory>(319);
             builder.Register(c => new SlotBuilderFactory(b => new Slot270Builder(b))).Keyed<IComponentsBuilderFactory>(270);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot236Builder(b))).Keyed<IComponentsBuilderFactory>(236);
         }
     }
 }

@@ -170,6 +170,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(30)]
         [InlineData(311)]
         [InlineData(313)]
+        [InlineData(236)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
