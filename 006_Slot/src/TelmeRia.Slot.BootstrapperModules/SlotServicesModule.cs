@@ -256,6 +256,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot252Builder(b))).Keyed<IComponentsBuilderFactory>(252);
             builder.Register(c => new SlotBuilderFactory(b => new Slot214Builder(b))).Keyed<IComponentsBuilderFactory>(214);
             builder.Register(c => new SlotBuilderFactory(b => new Slot235Builder(b))).Keyed<IComponentsBuilderFactory>(235);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot264Builder(b))).Keyed<IComponentsBuilderFactory>(264);
         }
     }
 }

@@ -160,6 +160,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(269)]
         [InlineData(339)]
         [InlineData(252)]
+        [InlineData(264)]
         [InlineData(214)]
         [InlineData(235)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
