@@ -263,6 +263,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot319Builder(b))).Keyed<IComponentsBuilderFactory>(319);
             builder.Register(c => new SlotBuilderFactory(b => new Slot270Builder(b))).Keyed<IComponentsBuilderFactory>(270);
             builder.Register(c => new SlotBuilderFactory(b => new Slot236Builder(b))).Keyed<IComponentsBuilderFactory>(236);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot264Builder(b))).Keyed<IComponentsBuilderFactory>(264);
         }
     }
 }

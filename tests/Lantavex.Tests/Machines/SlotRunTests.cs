@@ -161,6 +161,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(270)]
         [InlineData(339)]
         [InlineData(252)]
+        [InlineData(264)]
         [InlineData(214)]
         [InlineData(235)]
         [InlineData(340)]
