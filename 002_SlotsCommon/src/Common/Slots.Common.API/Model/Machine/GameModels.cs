@@ -58,7 +58,9 @@ namespace Slots.Common.API.Model.Machine
 		BingoPack,
 		Multipliers,
 		// a bonus prize paying a win (slot 190's bonus reels); the value is a guess
-		Bonus
+		Bonus,
+		// slot 236's scatter bonus: a prize of a number of wilds (they fly in from the wilds counter); the value is a guess
+		WINDOW_FW
     }
 	public enum RateStatus
 	{
