@@ -158,6 +158,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(322)]
         [InlineData(340)]
         [InlineData(237)]
+        [InlineData(326)]
+        [InlineData(353)]
+        [InlineData(321)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

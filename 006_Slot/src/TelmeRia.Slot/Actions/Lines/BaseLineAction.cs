@@ -72,7 +72,8 @@ namespace TelmeRia.Slot.Actions.Lines
         protected virtual IEnumerable<ColoringLine> GetColoringLines()
         {
             var lines = new List<ColoringLine>();
-            foreach (var winLine in WinLines)
+            // a slot that makes no line model (321's) draws no lines
+            foreach (var winLine in LineModel == null ? Enumerable.Empty<Line>() : WinLines)
             {
                 if (winLine.LineIndex != 0)
                 {
@@ -91,13 +92,14 @@ namespace TelmeRia.Slot.Actions.Lines
         protected virtual AnimationLinesDataItem CreateAnimationItem(Line line, int wildIconIndex = -1)
         {
             var item = new AnimationLinesDataItem();
-            var coloringLine = line.LineIndex != 0 ? LineModel.GetLine(line.LineIndex - 1) : null;
+            var coloringLine = line.LineIndex != 0 ? LineModel?.GetLine(line.LineIndex - 1) : null;
             foreach (var position in line.IconsIndexes)
             {
                 var icon = GetIconInfo(position);
                 icon.IsAnimated = icon.DrawableIndex != wildIconIndex;
                 item.IconsBatch.Add(icon);
-                item.LinesBatch.Add(new ColoringLine(coloringLine?.Color ?? Color.Yellow, LineModel.GetSymbolBoundLine(position).Line));
+                if (LineModel != null)
+                    item.LinesBatch.Add(new ColoringLine(coloringLine?.Color ?? Color.Yellow, LineModel.GetSymbolBoundLine(position).Line));
             }
 
             if (coloringLine != null)

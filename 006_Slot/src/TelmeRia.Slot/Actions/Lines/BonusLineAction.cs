@@ -59,7 +59,8 @@ namespace TelmeRia.Slot.Actions.Lines
                 }
 
                 item.IconsBatch.Add(icon);
-                item.LinesBatch.Add(new ColoringLine(Color.Yellow, LineModel.GetSymbolBoundLine(icon.GetPosition(ReelCount)).Line));
+                if (LineModel != null) // a slot that makes no line model (321's) draws no lines
+                    item.LinesBatch.Add(new ColoringLine(Color.Yellow, LineModel.GetSymbolBoundLine(icon.GetPosition(ReelCount)).Line));
             }
 
             return item;

@@ -74,7 +74,8 @@ namespace TelmeRia.Slot.Actions.Lines
             foreach (var position in line.IconsIndexes)
             {
                 item.IconsBatch.Add(GetIconInfo(position));
-                item.LinesBatch.Add(new ColoringLine(Color.Yellow, LineModel.GetSymbolBoundLine(position).Line));
+                if (LineModel != null) // a slot that makes no line model (321's) draws no lines
+                    item.LinesBatch.Add(new ColoringLine(Color.Yellow, LineModel.GetSymbolBoundLine(position).Line));
             }
 
             return item;

@@ -69,7 +69,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected override AbstractIntervalAction BuildFreeSpinLineAction(SpinResponse response, ISpinConfig spinConfig)
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
-                new FreeSpinLineAction(_reelEngines[i], _responseHolder.SubWinLines[i], _slotParams.MultiLineModels[i],
+                new FreeSpinLineAction(_reelEngines[i], _responseHolder.SubWinLines[i], _slotParams.MultiLineModels?[i],
                     _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, MachineEnvironment.FreeSpinSoundModel.GetWinSound()));
         }
 
@@ -77,7 +77,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
                 new ScatterLineAction(_reelEngines[i], _responseHolder.SubViewReels[i], _responseHolder.SubWinLines[i],
-                    _slotParams.MultiLineModels[i], _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, "repeated",
+                    _slotParams.MultiLineModels?[i], _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, "repeated",
                     MachineEnvironment.FreeSpinSoundModel.GetWinSound(), MachineEnvironment.FreeSpinSoundModel.GetStartSpinSound(),
                     _slotParams.Params[i].ScatterIcons.Select(icon => icon.IconIndex)));
         }

@@ -75,14 +75,14 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
                 new RegularSpinLineAction(_reelEngines[i], _responseHolder.SubViewReels[i], _responseHolder.SubWinLines[i],
-                    _slotParams.MultiLineModels[i], _linesRenderObjects?[i], MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
+                    _slotParams.MultiLineModels?[i], _linesRenderObjects?[i], MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
                     "repeated", _multiWildsIndexes[i], _multiBonusIndexes[i], _multiScattersIndexes[i], soundModelFactory.GetWinSound()));
         }
 
         protected override AbstractIntervalAction CreateAutoSpinsLineAnimation(SpinResponse response, IReelSoundModel soundModelFactory)
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
-                new AutoSpinLineAction(_reelEngines[i], _responseHolder.SubWinLines[i], _slotParams.MultiLineModels[i],
+                new AutoSpinLineAction(_reelEngines[i], _responseHolder.SubWinLines[i], _slotParams.MultiLineModels?[i],
                     _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, soundModelFactory.GetWinSound()));
         }
     }

@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
                 new ScatterLineAction(_reelEngines[i], _responseHolder.SubViewReels[i], _responseHolder.SubWinLines[i],
-                    _slotParams.MultiLineModels[i], _linesRenderObjects?[i], MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
+                    _slotParams.MultiLineModels?[i], _linesRenderObjects?[i], MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
                     "repeated", GetRegularSoundModel().GetWinSound(), GetRegularSoundModel().GetStartSpinSound(),
                     _slotParams.Params[i].ScatterIcons.Select(icon => icon.IconIndex)));
         }

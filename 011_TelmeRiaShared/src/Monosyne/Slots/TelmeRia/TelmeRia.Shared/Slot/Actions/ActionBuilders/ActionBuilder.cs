@@ -122,6 +122,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Both:
                 case BuildType.Incremental:
                 case BuildType.Synced:
+                case BuildType.Shuffle:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
