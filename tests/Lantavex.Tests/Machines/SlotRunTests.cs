@@ -172,6 +172,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(311)]
         [InlineData(313)]
         [InlineData(236)]
+        [InlineData(326)]
+        [InlineData(353)]
+        [InlineData(321)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
