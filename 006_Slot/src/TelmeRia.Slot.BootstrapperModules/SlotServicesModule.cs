@@ -255,6 +255,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot313Builder(b))).Keyed<IComponentsBuilderFactory>(313);
             builder.Register(c => new SlotBuilderFactory(b => new Slot318Builder(b))).Keyed<IComponentsBuilderFactory>(318);
             builder.Register(c => new SlotBuilderFactory(b => new Slot319Builder(b))).Keyed<IComponentsBuilderFactory>(319);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot309Builder(b))).Keyed<IComponentsBuilderFactory>(309);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot358Builder(b))).Keyed<IComponentsBuilderFactory>(358);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot362Builder(b))).Keyed<IComponentsBuilderFactory>(362);
         }
     }
 }

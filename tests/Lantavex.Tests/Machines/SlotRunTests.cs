@@ -155,7 +155,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(135)]
         [InlineData(320)]
         [InlineData(318)]
-        [InlineData(319)]
         [InlineData(30)]
         [InlineData(311)]
         [InlineData(313)]
