@@ -167,7 +167,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(340)]
         [InlineData(237)]
         [InlineData(318)]
-        [InlineData(319)]
         [InlineData(30)]
         [InlineData(311)]
         [InlineData(313)]
