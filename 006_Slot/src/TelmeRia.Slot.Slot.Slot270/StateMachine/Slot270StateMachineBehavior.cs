@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot270.StateMachine
 {
     /// <summary>
     /// The state machine of 270: after a regular spin's stop its sticky watermarks are stuck (StickIcons, whose exit
-    /// sends the win message), then the spin goes on as from the stop; the Explosion and DeleteWilds states go on
+    /// sends the win message: Slot270FooterEventSenderComponent), then the spin goes on as from the stop; the Explosion and DeleteWilds states go on
     /// with a spin when entered. The required behaviors are 292's (its copy of 270): guess.
     /// </summary>
     public class Slot270StateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
@@ -56,6 +56,9 @@ namespace TelmeRia.Slot.Slot.Slot270.StateMachine
             builder.From("Stop")
                 .MakeTransitionTo<ConditionalTransition>(Slot270GameStateMachineStates.StickIcons,
                     t => new ConditionalTransition(t, isRegularSpins));
+
+            // the stop's own way to the regular spin is tried after the sticking of the icons
+            builder.From("Stop").RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin");
 
             builder.From(Slot270GameStateMachineStates.StickIcons)
                 .MakeTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
