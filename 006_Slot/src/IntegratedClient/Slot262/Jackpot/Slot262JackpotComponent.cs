@@ -21,11 +21,11 @@ namespace TelmeRia.Slot.Slot.Slot262.Jackpot
 
         protected override LineCells GetCountingLine(CellPropsProvider cellPropsProvider, AbstractNode jpHolder, ContainerNode counterHolder, BitmapTextNode sample)
         {
-            var countingCharNodes = GetClonedTexts(sample, counterHolder, (int)JpState.MaxAmount.ToString().Length);
+            var countingCharNodes = GetClonedTexts(sample, counterHolder, JackpotDigitsBufferSize);
             var bounding = counterHolder.BoundingRect;
 
             return new JackpotLineCells(bounding.Size(),
-                                        lineSize: sample.TextLineRenderer.Size,
+                                        cellSize: sample.TextLineRenderer.Size,
                                         JackpotConfig.JackpotShiftDuration,
                                         countingCharNodes,
                                         cellPropsProvider);
