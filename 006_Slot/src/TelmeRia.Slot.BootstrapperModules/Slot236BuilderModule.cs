@@ -31,8 +31,8 @@ namespace TelmeRia.Slot.BootstrapperModules
         private const string FreeSpinsCounter = "free_spins";
         private const string WildsCounter = "wilds";
 
-        // a guess: the scatter is the landing icon
-        private static readonly List<int> LandingIconIds = new List<int> { 1 };
+        // the slot's landing icons are not known (its constants are not in the repo): none
+        private static readonly List<int> LandingIconIds = new List<int>();
 
         protected override void Load(ContainerBuilder builder)
         {
