@@ -10,6 +10,7 @@ using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Scene;
 using TelmeRia.Slot.Slot.Slot236;
+using TelmeRia.Slot.Slot.Slot236.Animations;
 using TelmeRia.Slot.Slot.Slot236.Bonus;
 using TelmeRia.Slot.Slot.Slot236.Counters;
 using TelmeRia.Slot.Slot.Slot236.RandomWild;
@@ -33,6 +34,8 @@ namespace TelmeRia.Slot.BootstrapperModules
 
         // the slot's landing icons are not known (its constants are not in the repo): none
         private static readonly List<int> LandingIconIds = new List<int>();
+        // a guess: the scatter (which the slot's landing animator lands) is icon 1
+        private const int ScatterIconId = 1;
 
         protected override void Load(ContainerBuilder builder)
         {
@@ -45,6 +48,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<StartSlotPopupComponent>().InstancePerLifetimeScope();
             builder.RegisterType<JackpotTooltipComponent>().InstancePerLifetimeScope();
             builder.Register(c => new LandedIconComponent(LandingIconIds, "anim")).InstancePerLifetimeScope();
+            builder.Register(c => new BaseSingleLandingAnimationComponent<Slot236LandingAnimator>(false, ScatterIconId)).As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
             builder.Register(c => new DefaultIconsDrawOrderComponent(LandingIconIds, LandingIconIds)).InstancePerLifetimeScope();
             builder.Register(c => new Slot236InGameProcessorFactory(c.Resolve<ISlotUiControlFactory>(), c.Resolve<IGameService>(),

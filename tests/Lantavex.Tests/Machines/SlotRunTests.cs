@@ -162,6 +162,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(252)]
         [InlineData(214)]
         [InlineData(235)]
+        [InlineData(236)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
