@@ -174,6 +174,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(326)]
         [InlineData(353)]
         [InlineData(321)]
+        [InlineData(309)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

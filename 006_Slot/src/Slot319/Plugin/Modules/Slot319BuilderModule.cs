@@ -100,6 +100,12 @@ namespace TelmeRia.Slot.Slot.Slot319.Modules
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot221IconProgressFactory>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot221InGameProcessorFactory>()
+                .AsSelf()
+                .As<IInGameProcessorFactory<object, Slot221BonusItemResult>>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<Slot221InGameBonusController>().As<InGameBonusControllerBase<Slot221BonusResult>>()
+                .InstancePerLifetimeScope();
             builder.Register(c => new Slot221StartBonusComponent(
                     c.Resolve<InGameBonusControllerBase<Slot221BonusResult>>(),
                     c.Resolve<ISlot221BonusConfig>(),

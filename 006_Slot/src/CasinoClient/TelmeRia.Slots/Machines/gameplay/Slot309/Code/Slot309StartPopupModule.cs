@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot309
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<StartSlotComponent>()
-                .WithParameter("startSlotController", ResolvedParameter.ForNamed<IStartSlotController>("CompositeStartSlotController"))
+                .WithParameter(ResolvedParameter.ForNamed<IStartSlotController>("CompositeStartSlotController"))
                 .InstancePerLifetimeScope();
 
             builder.Register(c => new CompositeStartSlotController(new IStartSlotController[]

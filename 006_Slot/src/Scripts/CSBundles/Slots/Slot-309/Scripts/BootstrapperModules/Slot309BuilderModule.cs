@@ -213,6 +213,7 @@ namespace TelmeRia.Slot.BootstrapperModules
         {
             builder.RegisterType<Slot261ScatterGameDataProvider>().InstancePerLifetimeScope();
             builder.RegisterType<Slot277ScatterGameRequestor>().InstancePerLifetimeScope();
+            builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
             builder.Register(c => new GameInfo(c.Resolve<ICurrentSlotIdStorage>().CurrentSlotId)).InstancePerLifetimeScope();
             builder.RegisterType<Slot261ScatterGameController>().WithParameter(new TypedParameter(typeof(int), MachineId))
                     .InstancePerLifetimeScope();
