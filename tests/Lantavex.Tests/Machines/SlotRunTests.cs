@@ -175,6 +175,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(353)]
         [InlineData(321)]
         [InlineData(309)]
+        [InlineData(358)]
+        [InlineData(362)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
