@@ -267,6 +267,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot309Builder(b))).Keyed<IComponentsBuilderFactory>(309);
             builder.Register(c => new SlotBuilderFactory(b => new Slot358Builder(b))).Keyed<IComponentsBuilderFactory>(358);
             builder.Register(c => new SlotBuilderFactory(b => new Slot362Builder(b))).Keyed<IComponentsBuilderFactory>(362);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot273Builder(b))).Keyed<IComponentsBuilderFactory>(273);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot281Builder(b))).Keyed<IComponentsBuilderFactory>(281);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot316Builder(b))).Keyed<IComponentsBuilderFactory>(316);
         }
     }
 }

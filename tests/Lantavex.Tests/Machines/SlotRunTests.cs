@@ -174,6 +174,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(326)]
         [InlineData(353)]
         [InlineData(321)]
+        [InlineData(273)]
+        [InlineData(281)]
+        [InlineData(316)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -283,6 +283,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot237AccumulatorWinProgress>().InstancePerLifetimeScope();
             builder.RegisterType<Slot273IconAnimationProgress>().InstancePerLifetimeScope();
             builder.RegisterType<Slot273ReelsShadowProgress>().InstancePerLifetimeScope();
+
+            // Slot273Builder adds the custom background (281 and 316 remove it): its default node names, a guess.
+            builder.RegisterType<CustomBackgroundComponent>().InstancePerLifetimeScope();
         }
     }
 }
