@@ -270,6 +270,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot273Builder(b))).Keyed<IComponentsBuilderFactory>(273);
             builder.Register(c => new SlotBuilderFactory(b => new Slot281Builder(b))).Keyed<IComponentsBuilderFactory>(281);
             builder.Register(c => new SlotBuilderFactory(b => new Slot316Builder(b))).Keyed<IComponentsBuilderFactory>(316);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot315Builder(b))).Keyed<IComponentsBuilderFactory>(315);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
         }
     }
 }
