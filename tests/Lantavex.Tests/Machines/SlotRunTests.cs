@@ -177,6 +177,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(309)]
         [InlineData(358)]
         [InlineData(362)]
+        [InlineData(273)]
+        [InlineData(281)]
+        [InlineData(316)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
