@@ -177,6 +177,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(309)]
         [InlineData(358)]
         [InlineData(362)]
+        [InlineData(319)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

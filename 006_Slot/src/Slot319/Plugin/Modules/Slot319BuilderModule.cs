@@ -97,6 +97,7 @@ namespace TelmeRia.Slot.Slot.Slot319.Modules
                 .As<ISlot221BonusConfig>()
                 .As<ISlot221LowIconsConfig>()
                 .As<IMultiBonusConfiguration>()
+                .As<Slot221CustomConfig>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot221IconProgressFactory>().InstancePerLifetimeScope();
@@ -106,6 +107,7 @@ namespace TelmeRia.Slot.Slot.Slot319.Modules
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot221InGameBonusController>().As<InGameBonusControllerBase<Slot221BonusResult>>()
                 .InstancePerLifetimeScope();
+            builder.RegisterType<Slot221SpinAgainPopupController>().InstancePerLifetimeScope();
             builder.Register(c => new Slot221StartBonusComponent(
                     c.Resolve<InGameBonusControllerBase<Slot221BonusResult>>(),
                     c.Resolve<ISlot221BonusConfig>(),
