@@ -180,6 +180,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(273)]
         [InlineData(281)]
         [InlineData(316)]
+        [InlineData(319)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
