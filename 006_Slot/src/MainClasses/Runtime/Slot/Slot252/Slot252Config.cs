@@ -78,13 +78,11 @@ namespace TelmeRia.Slot.SlotCommon.Slot252
 
         public int RespinFirstLockedZoneId { get; set; } = 1;
 
-        // Slot252SlotParams' respin line engines 1-12, a field of three rows a zone (guess)
         public SortedDictionary<int, IList<int>> EnginesByZoneId { get; set; } = new SortedDictionary<int, IList<int>>
         {
-            { 0, new List<int> { 1, 2, 3 } },
-            { 1, new List<int> { 4, 5, 6 } },
-            { 2, new List<int> { 7, 8, 9 } },
-            { 3, new List<int> { 10, 11, 12 } },
+            { 0, new List<int> { 2 } },
+            { 1, new List<int> { 3 } },
+            { 2, new List<int> { 4 } },
         };
 
         public IList<int> MegaJackpotProgressiveIds { get; set; } = new List<int>();
