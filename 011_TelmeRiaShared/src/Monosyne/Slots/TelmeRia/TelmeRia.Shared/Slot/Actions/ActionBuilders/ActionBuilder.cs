@@ -123,6 +123,7 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Incremental:
                 case BuildType.Synced:
                 case BuildType.Shuffle:
+                case BuildType.WinLines:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
