@@ -181,6 +181,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(281)]
         [InlineData(316)]
         [InlineData(319)]
+        [InlineData(315)]
+        [InlineData(398)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
