@@ -264,6 +264,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot270Builder(b))).Keyed<IComponentsBuilderFactory>(270);
             builder.Register(c => new SlotBuilderFactory(b => new Slot236Builder(b))).Keyed<IComponentsBuilderFactory>(236);
             builder.Register(c => new SlotBuilderFactory(b => new Slot264Builder(b))).Keyed<IComponentsBuilderFactory>(264);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot262Builder(b))).Keyed<IComponentsBuilderFactory>(262);
             builder.Register(c => new SlotBuilderFactory(b => new Slot309Builder(b))).Keyed<IComponentsBuilderFactory>(309);
             builder.Register(c => new SlotBuilderFactory(b => new Slot358Builder(b))).Keyed<IComponentsBuilderFactory>(358);
             builder.Register(c => new SlotBuilderFactory(b => new Slot362Builder(b))).Keyed<IComponentsBuilderFactory>(362);
