@@ -265,6 +265,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot236Builder(b))).Keyed<IComponentsBuilderFactory>(236);
             builder.Register(c => new SlotBuilderFactory(b => new Slot264Builder(b))).Keyed<IComponentsBuilderFactory>(264);
             builder.Register(c => new SlotBuilderFactory(b => new Slot262Builder(b))).Keyed<IComponentsBuilderFactory>(262);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot248Builder(b))).Keyed<IComponentsBuilderFactory>(248);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot271Builder(b))).Keyed<IComponentsBuilderFactory>(271);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot267Builder(b))).Keyed<IComponentsBuilderFactory>(267);
             builder.Register(c => new SlotBuilderFactory(b => new Slot309Builder(b))).Keyed<IComponentsBuilderFactory>(309);
             builder.Register(c => new SlotBuilderFactory(b => new Slot358Builder(b))).Keyed<IComponentsBuilderFactory>(358);
             builder.Register(c => new SlotBuilderFactory(b => new Slot362Builder(b))).Keyed<IComponentsBuilderFactory>(362);

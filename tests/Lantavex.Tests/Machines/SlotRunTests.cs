@@ -182,6 +182,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(316)]
         [InlineData(319)]
         [InlineData(262)]
+        [InlineData(248)]
+        [InlineData(271)]
+        [InlineData(267)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

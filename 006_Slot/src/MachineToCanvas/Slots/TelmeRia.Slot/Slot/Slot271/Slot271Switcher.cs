@@ -192,7 +192,7 @@ namespace TelmeRia.Slot.Slot.Slot271
             foreach (var i in _allSocks.OrderBy(x => x))
             {
                 var prize = _trainPrizes.AllPrizes[wins[i]];
-                if (prize.Type == PrizeType.Jackpot)
+                if (prize.Type == PrizeType.JACKPOT)
                 {
                     bonusPanelShowed = true;
                     _jackpot.FindById<AbstractNode>(GetJackpotEvent(prize)).PostStateMachineEvent(anim);
