@@ -184,6 +184,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(356)]
         [InlineData(315)]
         [InlineData(398)]
+        [InlineData(262)]
+        [InlineData(248)]
+        [InlineData(271)]
+        [InlineData(267)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
