@@ -272,6 +272,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot316Builder(b))).Keyed<IComponentsBuilderFactory>(316);
             builder.Register(c => new SlotBuilderFactory(b => new Slot315Builder(b))).Keyed<IComponentsBuilderFactory>(315);
             builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot245Builder(b))).Keyed<IComponentsBuilderFactory>(245);
         }
     }
 }

@@ -181,6 +181,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(281)]
         [InlineData(316)]
         [InlineData(319)]
+        [InlineData(245)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

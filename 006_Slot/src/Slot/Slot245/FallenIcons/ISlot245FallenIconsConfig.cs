@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TelmeRia.Shared.Slot.Components.FallenIcons;
 
 namespace TelmeRia.Slot.Slot.Slot245.FallenIcons
 {
@@ -11,6 +12,9 @@ namespace TelmeRia.Slot.Slot.Slot245.FallenIcons
         IList<int> SpecialFallenIconIds { get; }
 
         IDictionary<int, IList<int>> FallenIconsStateIds { get; }
+
+        /// <summary>The prize types each prize processor takes.</summary>
+        IDictionary<FallenIconType, IList<int>> FallenIconsPrizeTypes { get; }
 
         int GetIconPrizeType(int iconId);
     }

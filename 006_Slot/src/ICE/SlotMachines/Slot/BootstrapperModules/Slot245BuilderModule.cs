@@ -37,6 +37,9 @@ using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot137.Respins;
 using TelmeRia.Slot.Slot.Slot178;
 using TelmeRia.Slot.Slot.Slot218;
+using TelmeRia.Slot.Slot.Slot218.Animations;
+using TelmeRia.Slot.Slot.Slot189;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Panel.UI;
 using TelmeRia.Slot.Slot.Slot245;
 using TelmeRia.Slot.Slot.Slot245.FallenIcons;
 using TelmeRia.Slot.Slot.Slot245.FallenIcons.IterationProcessors;
@@ -126,7 +129,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
 			builder.RegisterType<RespinsAutoSpinAnimationComponent>().As<SpinGameLogicComponentListener>()
 				.InstancePerLifetimeScope();
 			builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
-				.As<IGameStateMachine<SpinResponse>>().InstancePerLifetimeScope();
+				.As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>().InstancePerLifetimeScope();
 			builder.Register(c => new Slot218MultiEngineIconEnumeratorComponent(new Range(2, 12),
 				c.Resolve<Slot245Config>().EmptyIconId,
 				c.Resolve<Slot245Config>().RegularEngineIndex))

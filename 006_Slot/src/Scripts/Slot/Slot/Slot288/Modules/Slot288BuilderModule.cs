@@ -164,7 +164,7 @@ namespace TelmeRia.Slot.Slot.Slot288.Modules
 
             builder.RegisterType<Slot245.Slot245ReSpinCollapsingWinAmountComponent>()
                 .InstancePerLifetimeScope();
-            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<IGameStateMachine<SpinResponse>>()
+            builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
             builder.Register(c =>
             {
