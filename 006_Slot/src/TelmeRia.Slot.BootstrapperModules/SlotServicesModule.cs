@@ -273,6 +273,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot315Builder(b))).Keyed<IComponentsBuilderFactory>(315);
             builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
             builder.Register(c => new SlotBuilderFactory(b => new Slot245Builder(b))).Keyed<IComponentsBuilderFactory>(245);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot288Builder(b))).Keyed<IComponentsBuilderFactory>(288);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
         public JackpotPanelItemModule(
             NamedJackpot                jackpotType, 
             JackpotDataSource           dataSource, 
-            JackpotItemStructureType    structureType,
+            JackpotItemStructureType    structureType                   = JackpotItemStructureType.Default,
             JackpotUpdateBehavior       updateBehaviorType              = JackpotUpdateBehavior.RegularUpdate)
         {
             _jackpotType                    = jackpotType;
@@ -60,6 +60,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Min,                RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Restore,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Auto,               RegularUpdateBehaviorInfra              },
+                { JackpotUpdateBehavior.ByPrizes,           RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -92,6 +93,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
                 { JackpotItemStructureType.CASINO_TIED,     RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Integrated,      RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.SingleNumberItem, RegisterCountingStructureInfra         },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -116,6 +118,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.DATA,                              RegisterCustomSourceInfra               },
                 { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.RuntimeData,                       RegisterFeatureMessageSourceInfra       },
             };
         }
 

@@ -57,10 +57,9 @@ namespace TelmeRia.Slot.Slot.Slot245
                 return;
             }
 
-            var serializer = JsonSerializer.CreateDefault(new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
             using (var reader = json.CreateReader())
             {
-                serializer.Populate(reader, this);
+                JsonSerializer.CreateDefault().Populate(reader, this);
             }
         }
     }

@@ -73,6 +73,8 @@ namespace TelmeRia.Slot.BootstrapperModules {
 			base.Load(builder);
 
 			builder.RegisterModule(new JackpotPanelCommonModule());
+			builder.RegisterType<StartSlotPopupComponent>().InstancePerLifetimeScope();
+			builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
 			builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Grand,
 				JackpotDataSource.Local, JackpotItemStructureType.SingleNumberItem, JackpotUpdateBehavior.ByPrizes));
 			builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Major,

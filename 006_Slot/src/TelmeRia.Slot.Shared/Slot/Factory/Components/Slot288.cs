@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot245;
 using TelmeRia.Slot.Slot.Slot288.Sound;
 using TelmeRia.Slot.Slot.Slot288.ExpandedIcons.Components;
 using TelmeRia.Shared.Slot.Anticipation;
+using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -77,6 +77,8 @@ namespace TelmeRia.Slot.Slot.Slot288.Modules
             builder.RegisterModule<Slot288ReSpinsLogicModule>();
             builder.RegisterModule<Slot288WheelModule>();
             builder.RegisterModule<PaytableModule>();
+            builder.RegisterType<SlotCommon.StartSlotPopupComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<SlotCommon.RandomSlotSoundsComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<ReSpinGameStateMachineBehavior<SpinResponse>>()
                 .As<IStateMachineBehavior>().InstancePerLifetimeScope();

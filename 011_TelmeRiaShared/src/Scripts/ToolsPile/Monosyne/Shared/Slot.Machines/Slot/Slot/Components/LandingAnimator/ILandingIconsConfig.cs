@@ -54,6 +54,8 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         Scale,
         ScaleAbove128,
         ScatterPrizes,
+        // 288's module names it
+        Custom,
     }
 
     /// <summary>
