@@ -188,6 +188,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(248)]
         [InlineData(271)]
         [InlineData(267)]
+        [InlineData(245)]
+        [InlineData(288)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
