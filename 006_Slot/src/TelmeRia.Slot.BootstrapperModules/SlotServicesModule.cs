@@ -272,6 +272,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot316Builder(b))).Keyed<IComponentsBuilderFactory>(316);
             builder.Register(c => new SlotBuilderFactory(b => new Slot315Builder(b))).Keyed<IComponentsBuilderFactory>(315);
             builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot400.Slot400MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(400);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Slot390MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(390);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot384.Slot384MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(384);
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace Slots.Common.Controllers
 {
     using System;
+    using System.Collections.Generic;
     using System.Threading;
     using System.Threading.Tasks;
 
@@ -10,6 +11,7 @@ namespace Slots.Common.Controllers
     public abstract class ControllerBase : IDisposable
     {
         private readonly CancellationTokenSource _disposeTokenSource = new CancellationTokenSource();
+        private readonly List<ControllerBase> _childControllers = new List<ControllerBase>();
 
         public bool IsInitialized { get; private set; }
 
@@ -74,6 +76,26 @@ namespace Slots.Common.Controllers
         {
         }
 
+        /// <summary>Makes the given controller a child of this one: it is disposed with this one unless removed before.</summary>
+        protected void AddController(ControllerBase controller)
+        {
+            if (controller != null && !_childControllers.Contains(controller))
+            {
+                _childControllers.Add(controller);
+            }
+        }
+
+        /// <summary>The given controller is no longer a child of this one; it is disposed if asked.</summary>
+        protected void RemoveController(ControllerBase controller, bool dispose = false)
+        {
+            if (controller == null) return;
+            _childControllers.Remove(controller);
+            if (dispose)
+            {
+                controller.Dispose();
+            }
+        }
+
         public void Dispose()
         {
             Dispose(true);
@@ -86,6 +108,11 @@ namespace Slots.Common.Controllers
             IsDisposed = true;
             _disposeTokenSource.Cancel();
             OnDispose();
+            foreach (var childController in _childControllers.ToArray())
+            {
+                childController.Dispose();
+            }
+            _childControllers.Clear();
             _disposeTokenSource.Dispose();
         }
     }

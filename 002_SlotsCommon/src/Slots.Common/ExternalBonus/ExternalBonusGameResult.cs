@@ -5,6 +5,10 @@ namespace Slots.Common.ExternalBonus
         Failed,
         ResourcesNotReady,
         Canceled,
-        Finished
+        Finished,
+        // the names another version of the bonus games reads (slot 384's)
+        Cancelled = Canceled,
+        Won = Finished,
+        Error = Failed
     }
 }

@@ -1,5 +1,6 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Slot.Slot390.Conditions;
+using TelmeRia.Slot.Slot.Slot390.MiniGame;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using System.Threading;
 using System.Threading.Tasks;

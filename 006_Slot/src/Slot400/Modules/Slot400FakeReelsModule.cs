@@ -3,6 +3,7 @@ using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
 using TelmeRia.Slot.Slot.Slot355.Features.FakeReels;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.FakeReels;
+using TelmeRia.Slot.Slot.Slot400.FakeReels;
 
 namespace TelmeRia.Slot.Slot.Slot400.Modules
 {

@@ -13,6 +13,7 @@ using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Slot.Slot336.Features.Footer;
 using TelmeRia.Slot.Slot.Slot336.Features.Footer.Worker;
 using TelmeRia.Slot.Slot.Slot400.WinLines;
+using TelmeRia.Slot.Slot.Slot400.Features.FreeSpins;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
 using TelmeRia.Slot.Slot.Slot336.FreeSpins;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;

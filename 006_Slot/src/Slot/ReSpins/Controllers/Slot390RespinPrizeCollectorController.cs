@@ -118,10 +118,10 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins.Controllers
                 Slot390BaseStickyIcon cashIcon = cashIcons[i];
                 bool isJackpot = IsJackpot(cashIcon.IconId);
                 long currentValue = _stickyValueProvider.GetIconValue(cashIcon.IconId, cashIcon.CurrentPosition,
-                    isOldValue: false, isJackpot: isJackpot, currentMultiplierOnly: true);
+                    isValueCollection: false, isJackpot: isJackpot, withMultipliers: true);
                 
                 long oldValue = _stickyValueProvider.GetIconValue(cashIcon.IconId, cashIcon.CurrentPosition,
-                    isOldValue: false, isJackpot: isJackpot, currentMultiplierOnly: false);
+                    isValueCollection: false, isJackpot: isJackpot, withMultipliers: false);
                 
                 if (currentValue > 0 && currentValue > oldValue)
                 {
@@ -196,8 +196,8 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins.Controllers
                 _multipliesProvider.GetRowMultiplierForIconPosition(cashIcon.CurrentPosition));
 
             await SetAmountAsync(
-                _stickyValueProvider.GetIconValue(cashIcon.IconId, cashIcon.CurrentPosition, isOldValue: false,
-                    isJackpot: IsJackpot(cashIcon.IconId), currentMultiplierOnly: true), token);
+                _stickyValueProvider.GetIconValue(cashIcon.IconId, cashIcon.CurrentPosition, isValueCollection: false,
+                    isJackpot: IsJackpot(cashIcon.IconId), withMultipliers: true), token);
         }
 
         private void SortIcons(List<Slot390BaseStickyIcon> cashIcons)
@@ -216,8 +216,8 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins.Controllers
         {
             await Task.WhenAll(cashIcon.PlayWinAnimAsync(token),
                 SetAmountAsync(
-                    _stickyValueProvider.GetIconValue(cashIcon.IconId, cashIcon.CurrentPosition, isOldValue: false,
-                        isJackpot: IsJackpot(cashIcon.IconId), currentMultiplierOnly: true),
+                    _stickyValueProvider.GetIconValue(cashIcon.IconId, cashIcon.CurrentPosition, isValueCollection: false,
+                        isJackpot: IsJackpot(cashIcon.IconId), withMultipliers: true),
                     token));
 
             cashIcon.DrawOrder = 0;

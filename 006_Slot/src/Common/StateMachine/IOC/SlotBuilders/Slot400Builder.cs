@@ -16,6 +16,8 @@ using TelmeRia.Slot.Slot.Slot336.Features.Progression;
 using TelmeRia.Slot.Slot.Slot336.ReSpin.Counter;
 using TelmeRia.Slot.Slot.Slot336.Switcher;
 using TelmeRia.Slot.Slot.Slot400.Modules;
+using TelmeRia.Slot.Slot.Slot400.FakeReels;
+using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common.FeatureChecker;

@@ -129,6 +129,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Module
                 .InstancePerLifetimeScope();
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot376MaasModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()
                 .As<PaytablePopupController>().ExternallyOwned();

@@ -95,6 +95,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Module
             builder.RegisterType<Slot354ShowStartSlotPopupController>().As<ShowStartSlotPopupController>().ExternallyOwned();
             builder.RegisterType<Slot384StartSlotPopupValidator>().As<IStartSlotPopupValidator>().InstancePerLifetimeScope();
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot384MaasModule>();
             builder.RegisterModule<Slot384BonusGameModule>();
             RegisterFastSpin(builder);
             builder.RegisterModule<Slot384JackpotModule>();

@@ -150,6 +150,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Module
 	using TelmeRia.Slot.Slot.Slot390.Footer;
 	using TelmeRia.Slot.Slot.Slot390.Icons;
 	using TelmeRia.Slot.Slot.Slot390.Landing;
+	using TelmeRia.Slot.Slot.Slot390.MiniGame;
 	using TelmeRia.Slot.Slot.Slot390.Mystery;
 	using TelmeRia.Slot.Slot.Slot390.Module;
 	using TelmeRia.Slot.Slot.Slot390.Providers;
@@ -168,6 +169,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Module
 		{
 			base.Load(builder);
 			builder.RegisterModule<MaasCommonSlotBuilderModule>();
+			builder.RegisterModule<Slot390MaasModule>();
 			builder.RegisterModule(new DynamicCloseStartSlotPopupModule(StartSlotClosingStructureType.FullFlow));
 			builder.RegisterType<Slot390StartSlotPopupValidator>().As<IStartSlotPopupValidator>().InstancePerLifetimeScope();
 			builder.RegisterModule<PaytableModule>();

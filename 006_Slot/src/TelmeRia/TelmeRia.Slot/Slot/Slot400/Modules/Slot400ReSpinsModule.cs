@@ -28,6 +28,8 @@ using TelmeRia.Slot.Slot.Slot336.ReSpin.Workers;
 using TelmeRia.Slot.Slot.Slot336.Sticky;
 using TelmeRia.Slot.Slot.Slot400.ActionProviders;
 using TelmeRia.Slot.Slot.Slot400.Config;
+using TelmeRia.Slot.Slot.Slot400.FakeReels;
+using TelmeRia.Slot.Slot.Slot400.Features.ReSpins.Controllers;
 using TelmeRia.Slot.Slot.Slot400.Features.Jackpot;
 using TelmeRia.Slot.Slot.Slot400.Features.ReSpins;
 using TelmeRia.Slot.Slot.Slot400.Features.ReSpins.FlyControl;

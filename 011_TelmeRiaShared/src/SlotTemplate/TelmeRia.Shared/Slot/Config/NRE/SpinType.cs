@@ -26,5 +26,6 @@ namespace TelmeRia.Shared.Slot.Config.NRE
         FreeSpins = FreeSpin,
         Free = FreeSpin,
         Base = Regular,
+        FREE_SPINS = FreeSpin,
     }
 }

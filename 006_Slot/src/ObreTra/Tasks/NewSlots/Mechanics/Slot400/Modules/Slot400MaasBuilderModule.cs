@@ -89,6 +89,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Modules
         {
             base.Load(builder);
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot400MaasModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<Slot400FreeSpinsModule>();
             builder.RegisterModule<Slot336AnticipationModule>();
@@ -178,8 +179,8 @@ namespace TelmeRia.Slot.Slot.Slot400.Modules
                 
                 return new LandedIconComponent(
                     trackableIcons.ToArray(),
-                    hierarchyName: "anim",
-                    avoidComponentsClassNames: new[] { "anticipation" });
+                    "anim",
+                    new[] { "anticipation" });
             })
             .InstancePerLifetimeScope();
 
@@ -188,7 +189,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Modules
                         .Union(c.Resolve<Slot336SwitcherConfig>().GetModeEngineIndexes(c.Resolve<Slot336SwitcherConfig>().FreeSpinSlotMode))
                         .ToList(),
                     false,
-                    delayedStopIndex: 3,
+                    3,
                     new []{ 1, 0, 1, 0, 1 },
                     c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Scatter].ToArray()) )
                 .As<ILandingAnimator>()
@@ -197,7 +198,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Modules
             builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(
                     new []{ 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 },
                     false,
-                    delayedStopIndex: 0,
+                    0,
                     new []{ 3, 3, 3, 3, 3 },
                     c.Resolve<ILandingIconsConfig>().LandingIcons[LandingIconType.Progressive].ToArray()))
                 .As<ILandingAnimator>()

@@ -13,6 +13,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot311.FakeReels.Component;
 using TelmeRia.Slot.Slot.Slot384.FakeReels;
+using TelmeRia.Slot.Slot.Slot384.Components;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot356.DrawOrderComponent;

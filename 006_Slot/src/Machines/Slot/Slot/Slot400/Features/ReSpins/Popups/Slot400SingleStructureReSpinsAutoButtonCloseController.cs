@@ -40,8 +40,8 @@ namespace TelmeRia.Slot.Slot.Slot400.Features.ReSpins.Popups
                 return _popupManager
                     .OpenPopupAsync<Slot400SingleStructureReSpinsStartPopupAutoButtonCloseController,
                         Slot400StartReSpinsPopupDto, Unit>(startPopupDto, token,
-                        source: BlockingActionSource.ByWorker, isCloseButtonEnabled: true,
-                        command: BlockingActionCommandType.Wait);
+                        source: BlockingActionSource.ByWorker,
+                        commandType: BlockingActionCommandType.Wait);
             }
             catch (Exception)
             {

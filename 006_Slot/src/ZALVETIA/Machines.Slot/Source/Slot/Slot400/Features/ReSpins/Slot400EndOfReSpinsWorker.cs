@@ -96,8 +96,8 @@ namespace TelmeRia.Slot.Slot.Slot400.Features.ReSpins
 			this._gameFieldController.EnableGrids();
 			this._reSpinsCounterController.Static(this._responseProvider.Current.ReSpinCounters);
 
-			this._socialJackpotAggregator.GetAnticipationController(Machines.Shared.Slot.Components.Jackpot.NamedJackpot.MEGA).Disable();
-			this._socialJackpotAggregator.GetAnticipationController(Machines.Shared.Slot.Components.Jackpot.NamedJackpot.BIG_MEOW).Disable();
+			this._socialJackpotAggregator.GetAnticipationController(TelmeRia.Shared.Slot.Components.Jackpot.NamedJackpot.SocialMega).Disable();
+			this._socialJackpotAggregator.GetAnticipationController(TelmeRia.Shared.Slot.Components.Jackpot.NamedJackpot.KittenCornerSocialBigMeow).Disable();
 
 			await this._chipValueCollectors[gridType].CollectChipValuesAsync(token);
 			this._footer.ToBusyStop();

@@ -1,0 +1,23 @@
+using Autofac;
+using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.Slot.VellaTix;
+using TelmeRia.Slot.Slot.Slot390.StateMachine;
+
+namespace TelmeRia.Slot.Slot.Slot390.Module
+{
+    /// <summary>Slot 390's state machine: the free spins recovery and its own behaviour (mini game and idle respin states).</summary>
+    public class Slot390StateMachineModule : Autofac.Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<VellaTixsFsRecoveryBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<Slot390StateMachineBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+        }
+    }
+}
