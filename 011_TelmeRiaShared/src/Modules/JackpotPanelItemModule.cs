@@ -60,6 +60,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.Min,                RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Restore,            RegularUpdateBehaviorInfra              },
                 { JackpotUpdateBehavior.Auto,               RegularUpdateBehaviorInfra              },
+                // slot 390's jackpots: counted up to the amount once it is accepted (guess)
+                { JackpotUpdateBehavior.LerpOnAccept,       FakeCountingUpdateBehaviorInfra         },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -92,6 +94,10 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
                 { JackpotItemStructureType.CASINO_TIED,     RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Integrated,      RegisterCountingStructureInfra          },
+                // slot 400's jackpots: the panel's counting amounts (guess)
+                { JackpotItemStructureType.Copy,            RegisterCountingStructureInfra          },
+                // slot 384's social jackpot: its amount as a text in its container (guess)
+                { JackpotItemStructureType.TextWithContainer, RegisterTextStructureInfra            },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -108,6 +114,9 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.Standard,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.MONEY,                             RegisterCustomSourceInfra               },
                 { JackpotDataSource.Balance,                           RegisterFeatureMessageSourceInfra       },
+                // slot 400's jackpots, valued from the paytable's jackpot icons, and slot 390's, from the feature message (guesses)
+                { JackpotDataSource.Reels,                             RegisterPaytableIconsSourceInfra        },
+                { JackpotDataSource.Simple,                            RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.FromPanelController,               RegisterCustomSourceInfra               },
                 { JackpotDataSource.StaticFile,                        RegisterCustomSourceInfra               },
                 { JackpotDataSource.Local,                             RegisterPaytableIconsSourceInfra        },

@@ -38,6 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Conditions
             conditionProvider.RegisterCondition("IsRegularSpins", new FuncCondition(() => IsNextRoute(SpinRoute)));
             conditionProvider.RegisterCondition("IsFreeSpinsStart", new IsFreeSpinsStart<SpinResponse>().WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition("IsFreeSpinsEnd", new IsFreeSpinsEnd<SpinResponse>().WrapWithProvider(_responseProvider));
+            conditionProvider.RegisterCondition("IsFreeSpins", freeSpinMode.WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition("OnStartCondition",
                 new ResponseFuncCondition<SpinResponse>((c, p) => p == null).WrapWithProvider(_responseProvider));
 

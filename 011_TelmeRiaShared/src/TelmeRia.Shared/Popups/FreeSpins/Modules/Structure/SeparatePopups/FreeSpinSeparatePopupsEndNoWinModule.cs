@@ -37,7 +37,10 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Separate, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Separated, RegisterButtonCloseStructure},
-                {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure},
+                // slot 400's popup without a win closes itself (no closing of its own), slot 390's is closed by the player (guesses)
+                {PopupClosingStructureType.None, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.WithTransitionBeforeStart, RegisterButtonCloseStructure}
             };
         }
 

@@ -35,7 +35,10 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.LogoAnimationCompletion, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure}
+                {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure},
+                // slot 400's re-trigger popup closes itself (no closing of its own), slot 390's is closed by the player (guesses)
+                {PopupClosingStructureType.None, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.WithTransitionBeforeStart, RegisterButtonCloseStructure}
             };
         }
 

@@ -35,7 +35,10 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.SeparatedAndSpinAllowed, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Separated, RegisterButtonCloseStructure},
                 // machine 340's free spins popups (Slot340FreeSpinsModule): closed by their button (a guess)
-                {PopupClosingStructureType.Test, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.Test, RegisterButtonCloseStructure},
+                // slots 400 and 390's: closed by the player, after the transition that comes before the free spins (guesses)
+                {PopupClosingStructureType.Closed, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.WithTransitionBeforeStart, RegisterButtonCloseStructure}
             };
         }
 

@@ -27,12 +27,16 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Module
                 case StartSlotClosingStructureType.AutoClose:
                 case StartSlotClosingStructureType.WhileStateAction:
                 case StartSlotClosingStructureType.DelayedClosingNoDynamicClose:
+                // slot 400's welcome free spins popup, gone by the first spin (guess: auto close)
+                case StartSlotClosingStructureType.WelcomeFreeSpinsFirstSpin:
                     AutoCloseStructure(builder);
                     break;
                 case StartSlotClosingStructureType.ButtonClose:
                 case StartSlotClosingStructureType.CompositeStructure:
                 case StartSlotClosingStructureType.Slot267:
                 case StartSlotClosingStructureType.DoubleAnimated:
+                // slot 390's start popup with the whole start flow (guess: button close)
+                case StartSlotClosingStructureType.FullFlow:
                     ButtonCloseStructure(builder);
                     break;
                 case StartSlotClosingStructureType.ScreenPress:

@@ -26,7 +26,9 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructure
                 // machine 333's: the default closing, by the popup's button (as PopupClosingStructureType.Default)
                 {PopupClosingStructureType.DefaultDelegate,RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Window,RegisterButtonCloseStructure},
-                {PopupClosingStructureType.NotAutoSet,RegisterButtonCloseStructure}
+                {PopupClosingStructureType.NotAutoSet,RegisterButtonCloseStructure},
+                // slot 390's: closed by the player (guess)
+                {PopupClosingStructureType.Append, RegisterButtonCloseStructure}
             };
         }
 

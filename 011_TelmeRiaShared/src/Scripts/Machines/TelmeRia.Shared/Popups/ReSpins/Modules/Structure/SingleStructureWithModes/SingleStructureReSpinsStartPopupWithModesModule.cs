@@ -22,7 +22,9 @@ namespace TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SingleStructureWithMo
                 {PopupClosingStructureType.AutoClose,RegisterAutoCloseStructure},
                 {PopupClosingStructureType.AutoCloseWithButton,RegisterAutoButtonCloseStructure},
                 {PopupClosingStructureType.Window,RegisterButtonCloseStructure},
-                {PopupClosingStructureType.NotAutoSet,RegisterButtonCloseStructure}
+                {PopupClosingStructureType.NotAutoSet,RegisterButtonCloseStructure},
+                // slot 390's: closed by the player (guess)
+                {PopupClosingStructureType.Append, RegisterButtonCloseStructure}
             };
         }
 
