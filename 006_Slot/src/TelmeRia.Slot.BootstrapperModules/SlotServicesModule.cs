@@ -278,6 +278,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
             builder.Register(c => new SlotBuilderFactory(b => new Slot245Builder(b))).Keyed<IComponentsBuilderFactory>(245);
             builder.Register(c => new SlotBuilderFactory(b => new Slot288Builder(b))).Keyed<IComponentsBuilderFactory>(288);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot400.Slot400MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(400);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Slot390MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(390);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot384.Slot384MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(384);
         }
     }
 }

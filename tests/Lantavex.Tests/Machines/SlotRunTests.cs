@@ -190,6 +190,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(267)]
         [InlineData(245)]
         [InlineData(288)]
+        [InlineData(400)]
+        [InlineData(390)]
+        [InlineData(384)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

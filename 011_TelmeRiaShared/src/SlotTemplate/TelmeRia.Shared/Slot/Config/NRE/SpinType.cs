@@ -27,5 +27,6 @@ namespace TelmeRia.Shared.Slot.Config.NRE
         Free = FreeSpin,
         Base = Regular,
         Respin = ReSpin,
+        FREE_SPINS = FreeSpin,
     }
 }
