@@ -79,7 +79,7 @@ namespace Monosyne.Actions
         private readonly Action _func;
         /// <summary>The flags name how the engine runs the call (at once, completing by itself, resetting); the
         /// stand-in runs every call at once.</summary>
-        public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false, bool shouldAutoRemove = false, bool isCritical = false, bool fade = false)
+        public FuncIntervalAction(Action func, bool callOnBegin = false, bool isInstant = false, bool selfishCompletion = false, bool autoreset = false, bool shouldAutoRemove = false, bool isCritical = false, bool fade = false, bool awaitEnd = false)
         {
             _func = func; CallOnBegin = callOnBegin; IsInstant = isInstant; SelfishCompletion = selfishCompletion; Autoreset = autoreset;
         }

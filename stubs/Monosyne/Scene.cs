@@ -634,6 +634,8 @@ namespace Monosyne.Scene.V3
         /// <summary>The decoded frame shown, and its number (the stand-in decodes none).</summary>
         public Monosyne.Video.VideoFrame VideoFrame { get; set; }
         public int Frame { get; set; }
+        /// <summary>The name of the video it plays (the stand-in's are blank).</summary>
+        public string VideoName { get; set; } = "";
         public bool IsPlaying { get; private set; }
         public void Play() => IsPlaying = true;
         public void Stop() => IsPlaying = false;

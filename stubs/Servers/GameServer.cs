@@ -95,6 +95,7 @@ namespace Servers
             public bool BrokenTiles { get; set; }
             public bool BetObject { get; set; }
             public bool CountFeature { get; set; }
+            public bool DenominationPaytable { get; set; }
             public int WheelWedges { get; set; }
             public string[] WheelPrizes { get; set; } = new string[0];
             public bool ProgressivePrizes { get; set; }
@@ -331,6 +332,7 @@ namespace Servers
             AddBrokenTiles(lastSpinResult, machine);
             AddCount(lastSpinResult, machine);
             AddProgressivePrizes(lastSpinResult, machine);
+            AddDenominationPaytable(lastSpinResult, machine, payTable);
             return new JObject
             {
                 ["lastSpinResult"] = lastSpinResult,
@@ -546,6 +548,20 @@ namespace Servers
                 {
                     ["triggerType"] = "COUNT_FEATURE",
                     ["values"] = new JArray(new JObject { ["count"] = 0, ["points"] = new JArray() })
+                });
+            }
+        }
+
+        // The pay table of each bet offered, of a machine whose start popup shows them (DENOMINATION_PAYTABLE, Machines.json
+        // denominationPaytable: 178's bet selection): the machine's pay table for every bet.
+        private static void AddDenominationPaytable(JObject spinResult, Machine machine, JArray payTable)
+        {
+            if (machine.DenominationPaytable)
+            {
+                ((JArray)spinResult["features"]).Add(new JObject
+                {
+                    ["triggerType"] = "DENOMINATION_PAYTABLE",
+                    ["values"] = new JArray(BetValues.Select(bet => payTable.DeepClone()))
                 });
             }
         }

@@ -272,6 +272,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot316Builder(b))).Keyed<IComponentsBuilderFactory>(316);
             builder.Register(c => new SlotBuilderFactory(b => new Slot315Builder(b))).Keyed<IComponentsBuilderFactory>(315);
             builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot178Builder(b))).Keyed<IComponentsBuilderFactory>(178);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot195Builder(b))).Keyed<IComponentsBuilderFactory>(195);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot227Builder(b))).Keyed<IComponentsBuilderFactory>(227);
         }
     }
 }

@@ -181,6 +181,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(281)]
         [InlineData(316)]
         [InlineData(319)]
+        [InlineData(178)]
+        [InlineData(195)]
+        [InlineData(227)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -3,6 +3,7 @@ using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using Monosyne.Fsm;
+using TelmeRia.Slot.Slot.Slot178.Scatter.Transition;
 
 namespace TelmeRia.Slot.Slot.Slot178.StateMachine
 {

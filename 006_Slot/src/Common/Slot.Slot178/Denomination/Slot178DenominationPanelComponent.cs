@@ -148,7 +148,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Denomination
 
             var icons = panelIcons.FindAllByPattern(ItemTemplate);
 
-            for (var i = 0; i < icons.Count; i++)
+            for (var i = 0; i < icons.Count && i < Slot178Constants.IconStates.Count; i++)
             {
 				var icon = icons[i];
                 var iconEffect = panelIconsVideo.FindById<ControlNode>(string.Format(ItemTemplate, i));
@@ -262,7 +262,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Denomination
         private void ShowTooltip(int itemIndex)
         {
             var response = GameStateMachine.Stop.CurrentResponse;
-            if (_reSpinDetector.IsActive(response.ViewReels, response) ||
+            if (_reSpinDetector.IsActive(response.ViewReels, response, GameStateMachine.Stop.PreviousResponse) ||
                 (response.IsScatter && _scatterMiniGameIds.Contains(response.miniGameId)))
             {
                 return;

@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Components.LandingAnimator
 
         public BaseLandingAnimationComponent(IList<int> enginesIndexes, 
             bool playLandingAfterStopPressed,
-            int[] iconsIds)
+            params int[] iconsIds)
         {
             _enginesIndexes = enginesIndexes;
             _playLandingAfterStopPressed = playLandingAfterStopPressed;

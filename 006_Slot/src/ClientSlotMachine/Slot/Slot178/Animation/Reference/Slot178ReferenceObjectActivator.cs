@@ -6,6 +6,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation.Reference
     using TelmeRia.Shared;
     using TelmeRia.Slot.ReferenceAnticipators;
     using TelmeRia.Slot.Slot.Slot122.ReferenceObjects;
+    using ReelAnticipatorInfo = TelmeRia.Slot.Slot.Slot122.ReferenceObjects.ReelAnticipatorInfo;
     using Monosyne;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;

@@ -158,7 +158,7 @@ namespace TelmeRia.Slot.Slot.Slot141.Denomination
             return true;
         }
         
-        protected AbstractIntervalAction GetActiveAction(DenominationItem icon, bool isShowAnimation)
+        protected AbstractIntervalAction GetActiveAction(DenominationItem icon, bool isShowAnimation = true)
         {
             var effectAction = isShowAnimation ? icon.Effect.ActiveAnimation : new EmptyIntervalAction(0);
             return new ParallelInterval(icon.Icon.ActiveAnimation, effectAction);

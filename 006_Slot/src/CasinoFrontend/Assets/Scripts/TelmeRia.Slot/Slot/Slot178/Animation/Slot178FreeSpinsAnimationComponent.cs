@@ -30,6 +30,7 @@ using TelmeRia.Slot.RespinsSlot;
 using TelmeRia.Slot.Slot.Slot137;
 using TelmeRia.Slot.Slot.Slot137.Animations;
 using TelmeRia.Slot.Slot.Slot137.Respins;
+using TelmeRia.Slot.SlotCommon;
 
 namespace TelmeRia.Slot.Slot.Slot178.Animation
 {
@@ -130,7 +131,7 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation
 
         private AbstractIntervalAction ShowRespinCountAndRespinsRecoveryAnimation(SpinResponse current) =>
             new ParallelInterval(
-                SlotSwitcher.GetSwitchAction(animCoins: 1),
+                SlotSwitcher.GetSwitchAction(1),
                 CounterPanel.GetManualUpdateAction(current.ReSpinCount));
 
         public override async void Run(Awaiter<bool> awaiter)

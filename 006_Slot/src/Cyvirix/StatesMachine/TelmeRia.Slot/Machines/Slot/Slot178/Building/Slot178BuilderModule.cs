@@ -14,6 +14,7 @@ using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.SlotCommon;
+using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Common.Denomination;
@@ -59,6 +60,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<ReSpinExtraWinStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>().As<IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<Slot178SoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<DenominationHelper>().As<IDenominationHelper>().InstancePerLifetimeScope();
             builder.Register(c => new Slot178RespinHelper(0, 5)).As<IRespinHelper>().InstancePerLifetimeScope();
             builder.Register(c => new Slot178ReSpinsActivityEngineDetector(20)).As<IActivityReSpinDetector>().InstancePerLifetimeScope();
