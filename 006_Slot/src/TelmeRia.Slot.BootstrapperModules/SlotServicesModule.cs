@@ -281,6 +281,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot400.Slot400MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(400);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Slot390MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(390);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot384.Slot384MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(384);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot178Builder(b))).Keyed<IComponentsBuilderFactory>(178);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot195Builder(b))).Keyed<IComponentsBuilderFactory>(195);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot227Builder(b))).Keyed<IComponentsBuilderFactory>(227);
         }
     }
 }

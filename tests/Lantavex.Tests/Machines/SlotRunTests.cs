@@ -193,6 +193,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(400)]
         [InlineData(390)]
         [InlineData(384)]
+        [InlineData(178)]
+        [InlineData(195)]
+        [InlineData(227)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
