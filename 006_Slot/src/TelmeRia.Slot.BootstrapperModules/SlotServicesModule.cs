@@ -247,6 +247,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot326Builder(b))).Keyed<IComponentsBuilderFactory>(326);
             builder.Register(c => new SlotBuilderFactory(b => new Slot353Builder(b))).Keyed<IComponentsBuilderFactory>(353);
             builder.Register(c => new SlotBuilderFactory(b => new Slot356Builder(b))).Keyed<IComponentsBuilderFactory>(356);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot385Builder(b))).Keyed<IComponentsBuilderFactory>(385);
             builder.Register(c => new SlotBuilderFactory(b => new Slot135Builder(b))).Keyed<IComponentsBuilderFactory>(135);
             builder.Register(c => new SlotBuilderFactory(b => new Slot237Builder(b))).Keyed<IComponentsBuilderFactory>(237);
             builder.Register(c => new SlotBuilderFactory(b => new Slot154Builder(b))).Keyed<IComponentsBuilderFactory>(154);

@@ -92,6 +92,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
                 { JackpotItemStructureType.CASINO_TIED,     RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Integrated,      RegisterCountingStructureInfra          },
+                { JackpotItemStructureType.Structure,       RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -116,6 +117,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.DATA,                              RegisterCustomSourceInfra               },
                 { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.Integration,                       RegisterFeatureMessageSourceInfra       },
             };
         }
 

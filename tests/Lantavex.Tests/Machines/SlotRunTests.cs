@@ -182,6 +182,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(316)]
         [InlineData(319)]
         [InlineData(356)]
+        [InlineData(385)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -50,6 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot385.Module
 
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<AnticipationModule>();
+            builder.RegisterModule<TelmeRia.Shared.Popups.StartSlot.StartSlotPopupModule>(); // the start popup's controller and validator that StartSlotPopupComponentNew takes, as Slot356BuilderModule's
             builder.RegisterModule<Slot317StateMachineModule>();
             builder.RegisterModule<Slot317BaseGameModule>();
             builder.RegisterModule<Slot356FreeSpinsModule>();
