@@ -140,10 +140,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             public ITransitionBuilder TakeActionFromState(string stateId)
             {
                 var state = _owner.Get(stateId);
-                // the action of the transition of the same type from that state to the same target (the reels' stop of
-                // "MakeRequest" -> "Stop" for "MoveWalkingIcons" -> "Stop"), else that state's enter action
-                _transition.SetLazyAnimation(() => AllTransitions(_owner._root).FirstOrDefault(t => t != _transition && t.GetType() == _transition.GetType()
-                    && t.Source?.Id == stateId && t.Target?.Id == _transition.Target?.Id)?.LazyAnimation?.Invoke() ?? state.EnterAction);
+                _transition.SetLazyAnimation(() => state.EnterAction);
                 return this;
             }
 

@@ -50,11 +50,11 @@ namespace TelmeRia.Shared.Slot.WalkingIcons
                    .RefreshTransitionTo<MakeRequestToStopRegularSpin<TResponse>>("Stop");
 
             builder.From(MoveWalkingIcons)
-                   .BuildTransitionTo("Stop", t => new MakeRequestToStopScatter<TResponse>(t, ResponseHolder)).TakeActionFromState("MakeRequest").Then()
-                   .BuildTransitionTo("Stop", t => new MakeRequestToStopBonus<TResponse>(t, ResponseHolder)).TakeActionFromState("MakeRequest").Then()
-                   .BuildTransitionTo("Stop", t => new MakeRequestToStopBeginFreeSpin<TResponse>(t, ResponseHolder)).TakeActionFromState("MakeRequest").Then()
-                   .BuildTransitionTo("Stop", t => new MakeRequestToStopFreeSpin<TResponse>(t, ResponseHolder)).TakeActionFromState("MakeRequest").Then()
-                   .BuildTransitionTo("Stop", t => new MakeRequestToStopRegularSpin<TResponse>(t, ResponseHolder)).TakeActionFromState("MakeRequest");
+                   .BuildTransitionTo("Stop", t => new MakeRequestToStopScatter<TResponse>(t, ResponseHolder)).TakeActionFromTransition<MakeRequestToStopScatter<TResponse>>("MakeRequest", "Stop").Then()
+                   .BuildTransitionTo("Stop", t => new MakeRequestToStopBonus<TResponse>(t, ResponseHolder)).TakeActionFromTransition<MakeRequestToStopBonus<TResponse>>("MakeRequest", "Stop").Then()
+                   .BuildTransitionTo("Stop", t => new MakeRequestToStopBeginFreeSpin<TResponse>(t, ResponseHolder)).TakeActionFromTransition<MakeRequestToStopBeginFreeSpin<TResponse>>("MakeRequest", "Stop").Then()
+                   .BuildTransitionTo("Stop", t => new MakeRequestToStopFreeSpin<TResponse>(t, ResponseHolder)).TakeActionFromTransition<MakeRequestToStopFreeSpin<TResponse>>("MakeRequest", "Stop").Then()
+                   .BuildTransitionTo("Stop", t => new MakeRequestToStopRegularSpin<TResponse>(t, ResponseHolder)).TakeActionFromTransition<MakeRequestToStopRegularSpin<TResponse>>("MakeRequest", "Stop");
         }
     }
 }
