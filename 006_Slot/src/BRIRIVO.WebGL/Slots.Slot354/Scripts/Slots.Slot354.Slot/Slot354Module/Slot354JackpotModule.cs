@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Autofac;
 using TelmeRia.Shared.Slot.Components.Jackpot;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Data;
+using TelmeRia.Shared.Slot.Components.Jackpot.Modular.Common.Item.Factory;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Paytable;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.Data.Type;
 using TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Config.IntegrationStructure.Common;
@@ -21,9 +23,9 @@ namespace TelmeRia.Slot.Slot.Slot354.Module
         {
             builder.RegisterModule<JackpotPanelCommonModule>();
             builder.RegisterModule<JackpotPopupCommonModule>();
-            builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Mini));
-            builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Minor));
-            builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Major));
+            builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Mini, JackpotDataSource.Server, JackpotItemStructureType.Counting));
+            builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Minor, JackpotDataSource.Server, JackpotItemStructureType.Counting));
+            builder.RegisterModule(new JackpotPanelItemModule(NamedJackpot.Major, JackpotDataSource.Server, JackpotItemStructureType.Counting));
             builder.RegisterModule(new JackpotPopupModule("mini"));
             builder.RegisterModule(new JackpotPopupModule("minor"));
             builder.RegisterModule(new JackpotPopupModule("major"));
@@ -31,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot354.Module
 
             builder.RegisterModule<SocialJackpotPanelCommonModule>();
             builder.RegisterModule(new SocialJackpotPanelItemMaasModule(NamedJackpot.SocialMega,
-                "Slot354MegaJackpot", description: "Koi Trio Social Jackpot"));
+                "Slot354MegaJackpot", socialTier: "Koi Trio Social Jackpot"));
 
             builder
                 .Register(c => new SocialJackpotIntegrationStructureConfig
