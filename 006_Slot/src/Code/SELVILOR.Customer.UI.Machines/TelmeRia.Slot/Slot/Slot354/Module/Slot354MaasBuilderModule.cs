@@ -65,6 +65,7 @@ using TelmeRia.Slot.Slot.Slot354.Landing;
 using TelmeRia.Slot.Slot.Slot354.Listener;
 using TelmeRia.Slot.Slot.Slot354.Providers;
 using TelmeRia.Slot.Slot.Slot354.Providers.FreeSpins;
+using TelmeRia.Slot.Slot.Slot354.FreeSpins.Providers;
 using TelmeRia.Slot.Slot.Slot354.Providers.ReSpin;
 using TelmeRia.Slot.Slot.Slot354.Providers.Spin;
 using TelmeRia.Slot.Slot.Slot354.Providers.StartGame;
