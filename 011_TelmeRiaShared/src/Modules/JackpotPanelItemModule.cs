@@ -100,6 +100,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.Copy,            RegisterCountingStructureInfra          },
                 // slot 384's social jackpot: its amount as a text in its container (guess)
                 { JackpotItemStructureType.TextWithContainer, RegisterTextStructureInfra            },
+                { JackpotItemStructureType.Structure,       RegisterCountingStructureInfra          },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {
@@ -128,6 +129,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.Instance,                          RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.RuntimeData,                       RegisterFeatureMessageSourceInfra       },
+                { JackpotDataSource.Integration,                       RegisterFeatureMessageSourceInfra       },
             };
         }
 

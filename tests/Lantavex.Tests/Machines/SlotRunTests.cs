@@ -196,6 +196,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(178)]
         [InlineData(195)]
         [InlineData(227)]
+        [InlineData(385)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
