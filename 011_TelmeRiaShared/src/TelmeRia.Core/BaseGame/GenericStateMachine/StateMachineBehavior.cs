@@ -166,6 +166,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         WinLines,
         WinsAmountLogic,
         // the big icons played between the stop and where it goes on (value a guess)
-        BigIcons
+        BigIcons,
+        // the jackpot state in the respins (ReSpinsJackpotStateMachineBehavior; value a guess)
+        ReSpinsJackpot
     }
 }
