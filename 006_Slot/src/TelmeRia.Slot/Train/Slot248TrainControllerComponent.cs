@@ -88,5 +88,11 @@ namespace TelmeRia.Slot
         public virtual Task RollStartAsync(CancellationToken token) => _trainController.RollStartAsync(token);
 
         public void Reset() => _trainController.Reset();
+
+        public override void Dispose()
+        {
+            _trainController?.Dispose();
+            base.Dispose();
+        }
     }
 }

@@ -14,7 +14,7 @@ namespace TelmeRia.Slot
     /// the wins are put in the queue's last repetition, and the train brakes so that the carriage of the first win
     /// stops at the stop position. Each frame moves it (and puts the carriages past the off screen position off).
     /// </summary>
-    public class TrainController : ITrainController
+    public class TrainController : ITrainController, IDisposable
     {
         private const float MaxSpeed = 15.0f;
         private const float Acceleration = 0.2f;
@@ -56,7 +56,17 @@ namespace TelmeRia.Slot
             _last = train;
             if (_framePulse != null)
             {
-                _framePulse.FramePulsate += _ => Update();
+                _framePulse.FramePulsate += OnFramePulsate;
+            }
+        }
+
+        private void OnFramePulsate(float elapsed) => Update();
+
+        public void Dispose()
+        {
+            if (_framePulse != null)
+            {
+                _framePulse.FramePulsate -= OnFramePulsate;
             }
         }
 

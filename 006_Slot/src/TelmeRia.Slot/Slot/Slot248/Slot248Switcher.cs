@@ -52,6 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot248
         protected AbstractNode _reelBg;
         protected AbstractNode _jackpot;
         private IRespinsStateMachine<SpinResponse> _stateMachine;
+        private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger("Slot248Switcher");
 
         public Slot248Switcher(IInitialReelsSetter reelsSetter, ITrainController trainController, ITrainCarriages trainCarriages,
             ITrainPrizes trainPrizes, IActivityReSpinDetector respinsDetector, IActivityFreeSpinsDetector freeSpinsDetector,
@@ -138,6 +139,10 @@ namespace TelmeRia.Slot.Slot.Slot248
             }
             catch (OperationCanceledException)
             {
+            }
+            catch (Exception ex)
+            {
+                Log.Error($"the train after the respins failed: {ex.Message}");
             }
         }
 
