@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.ReSpins;
 using TelmeRia.Slot.SlotCommon;
+using TelmeRia.Slot.Slot.Slot124;
 using Monosyne;
 using ReelsEngine;
 
@@ -9,7 +10,8 @@ namespace TelmeRia.Slot.Slot.Slot245
 {
     /// <summary>
     /// The reel engines of slot 245 (and 288): the regular reels (5 x 3, with the win lines) and the re-spins' field of
-    /// fallen icons over them (5 x 3, a guess: nothing in the sources tells its size), shown in the re-spins only.
+    /// fallen icons over them (5 x 3, a guess: nothing in the sources tells its size), shown in the re-spins only. The regular reels nudge
+    /// (Slot124OrdinaryNudgingComponent): their enumerator is 124's.
     /// </summary>
     internal class Slot245SlotParams : MultiEngineSlotParams
     {
@@ -38,6 +40,16 @@ namespace TelmeRia.Slot.Slot.Slot245
                 ScatterIcons = new List<IconDescr>(),
                 ResourceConvention = new MultiEngineResourceNameConvention()
             };
+        }
+
+        protected override IIconEnumerator CreateIconEnumerator(int engineIndex, int slotColumns, int slotRows)
+        {
+            if (engineIndex != _config.RegularEngineIndex)
+            {
+                return base.CreateIconEnumerator(engineIndex, slotColumns, slotRows);
+            }
+
+            return new Slot124SymbolEnumerator(slotColumns, slotRows, new List<Symbol>(), index => index);
         }
 
         protected override void DefineMapReels()
