@@ -726,6 +726,7 @@ namespace Slots.Common.Utils
             Ceiling = Up,
             Floor = Down,
             RoundDown = Down,
+            RoundToLower = Down,
             // None shows the value by its format: to the nearest, midpoint away from zero
             Round = None,
             MidpointAwayFromZero = None

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using TelmeRia.Core.ReelNetAPI;
+using Slots.Common.API.Model.Machine;
 using TelmeRia.Slot.SlotCommon.Slot242;
 
 namespace TelmeRia.Slot.Slot.Slot242
@@ -21,6 +24,22 @@ namespace TelmeRia.Slot.Slot.Slot242
         public static int GetRandomIcon(Slot242RegularConfig regularConfig)
         {
             return GetRandomItem(regularConfig.RegularIconsIds);
+        }
+
+        /// <summary>
+        /// The super jackpot of that progressive won in the response: once the progressive has reached its size, the
+        /// total bet times its prize checkpoint plus its prize pool; else none (as 287's icons data provider counts it).
+        /// </summary>
+        public static long GetSuperJackpotWin(SpinResponse response, int jackpotId, double totalBet)
+        {
+            if (response == null || !response.TryGetProgressiveState(jackpotId, out var state) ||
+                state.progressiveSize <= 0 || state.currentProgress < state.progressiveSize)
+            {
+                return 0;
+            }
+
+            var multiplier = state.checkpoints?.FirstOrDefault(x => x.winType == "COLLECT_JACKPOT_PRIZE_TO_WIN_AMOUNT")?.ValueAsDouble() ?? 0;
+            return (long)(totalBet * multiplier + state.coinsPrizePool);
         }
     }
 }

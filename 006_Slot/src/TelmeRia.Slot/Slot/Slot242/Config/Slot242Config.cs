@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Range = TelmeRia.Range;
+using TelmeRia.Slot.SlotCommon.Slot125.Config;
 
 namespace TelmeRia.Slot.SlotCommon.Slot242
 {
@@ -8,8 +9,12 @@ namespace TelmeRia.Slot.SlotCommon.Slot242
     /// Settings of slot 242: the regular game (its engine, the fake icons its reels show while spinning), the respins
     /// with the pigs and the super jackpot, and the chest.
     /// </summary>
-    public class Slot242Config
+    public class Slot242Config : IJackpotConfig
     {
+        // the super jackpot counter's shift and counting step (guesses, as 196's)
+        public int JackpotShiftDuration { get; set; } = 250;
+        public int JackpotCountingDelta { get; set; } = 100;
+
         public Slot242RegularConfig Regular { get; set; } = new Slot242RegularConfig();
         public Slot242RespinsConfig Respins { get; set; } = new Slot242RespinsConfig();
         public Slot242ChestConfig Chest { get; set; } = new Slot242ChestConfig();
