@@ -21,5 +21,9 @@ namespace TelmeRia.Slot.Slot.Slot240.FreeSpins
         Task UpdateFreeSpinsCountAsync(int count, int row);
 
         Task PlayWinLinesAsync(List<Line> winLines);
+
+        void EnableAllSymbols();
+
+        Task SetSymbolStatesAsync(IList<bool> isActive);
     }
 }
