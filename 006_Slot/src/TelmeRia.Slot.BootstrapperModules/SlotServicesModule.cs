@@ -275,6 +275,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot178Builder(b))).Keyed<IComponentsBuilderFactory>(178);
             builder.Register(c => new SlotBuilderFactory(b => new Slot195Builder(b))).Keyed<IComponentsBuilderFactory>(195);
             builder.Register(c => new SlotBuilderFactory(b => new Slot227Builder(b))).Keyed<IComponentsBuilderFactory>(227);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot219Builder(b))).Keyed<IComponentsBuilderFactory>(219);
         }
     }
 }

@@ -184,6 +184,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(178)]
         [InlineData(195)]
         [InlineData(227)]
+        [InlineData(219)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -40,6 +40,7 @@ namespace TelmeRia.Slot.Factory.Components
                 .AddComponent<Slot178SoundComponent>()
                 .AddComponent<Slot219IconsCashComponent>()
                 .AddComponent<Slot137IconsCashComponent>()
+                .AddComponent<Slot178AnimMultiReelEngineComponent>()
                 .AddComponent<MultiEngineStickyIconsDrawOrderComponent>()
                 .AddComponent<TotalWinAnimationComponent>()
                 .AddComponent<AutoSpinsFreeSpinsSoundComponent>()
