@@ -264,6 +264,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot270Builder(b))).Keyed<IComponentsBuilderFactory>(270);
             builder.Register(c => new SlotBuilderFactory(b => new Slot236Builder(b))).Keyed<IComponentsBuilderFactory>(236);
             builder.Register(c => new SlotBuilderFactory(b => new Slot264Builder(b))).Keyed<IComponentsBuilderFactory>(264);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot262Builder(b))).Keyed<IComponentsBuilderFactory>(262);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot248Builder(b))).Keyed<IComponentsBuilderFactory>(248);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot271Builder(b))).Keyed<IComponentsBuilderFactory>(271);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot267Builder(b))).Keyed<IComponentsBuilderFactory>(267);
             builder.Register(c => new SlotBuilderFactory(b => new Slot309Builder(b))).Keyed<IComponentsBuilderFactory>(309);
             builder.Register(c => new SlotBuilderFactory(b => new Slot358Builder(b))).Keyed<IComponentsBuilderFactory>(358);
             builder.Register(c => new SlotBuilderFactory(b => new Slot362Builder(b))).Keyed<IComponentsBuilderFactory>(362);
@@ -272,6 +276,11 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot316Builder(b))).Keyed<IComponentsBuilderFactory>(316);
             builder.Register(c => new SlotBuilderFactory(b => new Slot315Builder(b))).Keyed<IComponentsBuilderFactory>(315);
             builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot245Builder(b))).Keyed<IComponentsBuilderFactory>(245);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot288Builder(b))).Keyed<IComponentsBuilderFactory>(288);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot400.Slot400MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(400);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Slot390MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(390);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot384.Slot384MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(384);
             builder.Register(c => new SlotBuilderFactory(b => new Slot178Builder(b))).Keyed<IComponentsBuilderFactory>(178);
             builder.Register(c => new SlotBuilderFactory(b => new Slot195Builder(b))).Keyed<IComponentsBuilderFactory>(195);
             builder.Register(c => new SlotBuilderFactory(b => new Slot227Builder(b))).Keyed<IComponentsBuilderFactory>(227);

@@ -26,5 +26,7 @@ namespace TelmeRia.Shared.Slot.Config.NRE
         FreeSpins = FreeSpin,
         Free = FreeSpin,
         Base = Regular,
+        Respin = ReSpin,
+        FREE_SPINS = FreeSpin,
     }
 }
