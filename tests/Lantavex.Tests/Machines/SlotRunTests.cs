@@ -197,6 +197,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(195)]
         [InlineData(227)]
         [InlineData(385)]
+        [InlineData(219)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
