@@ -6,5 +6,8 @@ namespace Slots.Common.ExternalBonus
     /// </summary>
     public class BonusGameData
     {
+        /// <summary>The game's type (ExternalBonusGameType's name) and its uid, as a spin's EXTERNAL_BONUS_GAME feature gives them.</summary>
+        public string GameType { get; set; }
+        public string GameUid { get; set; }
     }
 }

@@ -1,11 +1,13 @@
 using System;
 using Monosyne;
+using Monosyne.Graphics;
+using Slots.Common.Events;
 
 namespace Slots.Common.Screen
 {
     // The game's screen: its orientation, and the coordinate system and projection of the scene in it
     // (the portrait ones are the landscape ones turned).
-    public class ScreenManager
+    public class ScreenManager : IScreenManager
     {
         private GameOrientation _orientation;
 
@@ -16,17 +18,21 @@ namespace Slots.Common.Screen
         }
 
         public event Action<GameOrientation> OrientationChanged;
+        public event Action<GameOrientation> BeforeOrientationChanged;
+        public event Action<Rectangle> CoordinateSystemChanged;
+        public event Action<RectangleF> ProjectionChanged;
+        // the viewport is the device's: nothing here changes it
+        public event Action<Viewport> ViewPortChanged { add { } remove { } }
 
         public Rectangle LandscapeCoordinateSystem { get; }
         public RectangleF LandscapeProjection { get; }
 
-        public Rectangle CoordinateSystem => IsPortraitOrientation
-            ? new Rectangle(LandscapeCoordinateSystem.Y, LandscapeCoordinateSystem.X, LandscapeCoordinateSystem.Height, LandscapeCoordinateSystem.Width)
-            : LandscapeCoordinateSystem;
+        public Rectangle PortraitCoordinateSystem => new Rectangle(LandscapeCoordinateSystem.Y, LandscapeCoordinateSystem.X, LandscapeCoordinateSystem.Height, LandscapeCoordinateSystem.Width);
+        public RectangleF PortraitProjection => new RectangleF(LandscapeProjection.Y, LandscapeProjection.X, LandscapeProjection.Height, LandscapeProjection.Width);
 
-        public RectangleF Projection => IsPortraitOrientation
-            ? new RectangleF(LandscapeProjection.Y, LandscapeProjection.X, LandscapeProjection.Height, LandscapeProjection.Width)
-            : LandscapeProjection;
+        public Rectangle CoordinateSystem => IsPortraitOrientation ? PortraitCoordinateSystem : LandscapeCoordinateSystem;
+
+        public RectangleF Projection => IsPortraitOrientation ? PortraitProjection : LandscapeProjection;
 
         public bool IsPortraitOrientation => _orientation == GameOrientation.Portrait;
         public bool IsLandscapeOrientation => !IsPortraitOrientation;
@@ -38,9 +44,21 @@ namespace Slots.Common.Screen
             {
                 if (_orientation == value)
                     return;
+                BeforeOrientationChanged?.Invoke(value);
                 _orientation = value;
                 OrientationChanged?.Invoke(value);
+                CoordinateSystemChanged?.Invoke(CoordinateSystem);
+                ProjectionChanged?.Invoke(Projection);
             }
+        }
+
+        // The message names no orientation: the device's stays as it is.
+        public void Handle(ChangeOrientationEvent message)
+        {
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

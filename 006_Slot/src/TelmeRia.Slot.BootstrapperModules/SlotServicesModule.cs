@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 // The coordinate system that the slots' scenes (and their reels configs) are laid out in.
                 Utils.CoordinateSystem = Slots.Common.Utils.Machines.UtilsV3.CoordinateSystem = screenManager.CoordinateSystem;
                 return screenManager;
-            }).SingleInstance();
+            }).AsSelf().As<IScreenManager>().SingleInstance();
 
             builder.RegisterType<ActionActivatorFactory>().As<IActionActivatorFactory>().SingleInstance();
             builder.RegisterType<SlotResourceAggregator>().As<ISlotResourceAggregator>().InstancePerDependency();
@@ -272,6 +272,10 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot316Builder(b))).Keyed<IComponentsBuilderFactory>(316);
             builder.Register(c => new SlotBuilderFactory(b => new Slot315Builder(b))).Keyed<IComponentsBuilderFactory>(315);
             builder.Register(c => new SlotBuilderFactory(b => new Slot398Builder(b))).Keyed<IComponentsBuilderFactory>(398);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot310Builder(b))).Keyed<IComponentsBuilderFactory>(310);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot317Builder(b))).Keyed<IComponentsBuilderFactory>(317);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot330Builder(b))).Keyed<IComponentsBuilderFactory>(330);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot383.Slot383MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(383);
         }
     }
 }

@@ -92,6 +92,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.NumericTextAndPlayerName, RegisterCountingStructureInfra },
                 { JackpotItemStructureType.CASINO_TIED,     RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Integrated,      RegisterCountingStructureInfra          },
+                // 383's social jackpot: its one value counted (guess)
+                { JackpotItemStructureType.OriginalWithOneValue, RegisterCountingStructureInfra     },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {

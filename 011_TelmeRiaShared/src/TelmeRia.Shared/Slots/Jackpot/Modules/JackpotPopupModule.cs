@@ -33,6 +33,7 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Regular, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Old, RegisterButtonCloseStructure},
+                {PopupClosingStructureType.AutoPlay, RegisterAutoCloseStructure},
             };
         }
 

@@ -20,6 +20,7 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Anticipation;
 using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Anticipation.Config;
+using IAnticipationConfig = TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig;
 using TelmeRia.Shared.Slot.Anticipation.ReelAnticipator;
 using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.Common.Environment;
@@ -110,7 +111,7 @@ namespace TelmeRia.Slot.Slot.Slot383.Module
             builder.RegisterModule(new SocialJackpotPanelItemMaasModule(NamedJackpot.Jackpot5, 
                 "Slot383MegaJackpot", 
                 JackpotItemStructureType.OriginalWithOneValue,
-                staticTitleTemplate: "Koi Trio Social Jackpot"));
+                "Koi Trio Social Jackpot"));
 
             builder.RegisterModule<Slot383WheelModule>();
             builder.RegisterModule<Slot383ExternalBonusGameModule<SpinResponse>>();

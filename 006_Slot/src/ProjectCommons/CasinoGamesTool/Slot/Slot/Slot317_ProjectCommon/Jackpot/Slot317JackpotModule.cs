@@ -40,6 +40,8 @@ namespace TelmeRia.Slot.Slot.Slot317.Modules
 
             builder.RegisterModule<SocialJackpotPanelCommonModule>();
             builder.RegisterModule(new SocialJackpotPanelItemCasinoModule(NamedJackpot.Mega, "Slot317MegaJackpot", JackpotItemStructureType.Default, "Social Jackpot"));
+            builder.Register(c => new Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure.SocialJackpotIntegrationStructureConfig { RootNodeId = "social_jp", PlayerNameTextNodeId = "player_name_txt" })
+                .As<Shared.Slot.Components.Jackpot.Modular.SocialJackpotModule.Config.Structure.ISocialJackpotIntegrationStructureConfig>().InstancePerLifetimeScope();
 
             builder.Register(c => new JackpotPaytableIconToIdMappingConfig
             {

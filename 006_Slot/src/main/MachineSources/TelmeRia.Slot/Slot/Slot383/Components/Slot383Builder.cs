@@ -26,6 +26,7 @@ using TelmeRia.Slot.MultiEngine;
 using Monosyne.ContentActivator;
 using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.Components.CustomFreeSpinsIndicator;
+using TelmeRia.Shared.Slot.TypedBet;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -35,7 +35,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.Combined, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.Merged, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.LogoAnimationCompletion, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure}
+                {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure},
+                // 383's: a popup without a button closes itself (guess)
+                {PopupClosingStructureType.NoButton, RegisterAutoCloseStructure}
             };
         }
 

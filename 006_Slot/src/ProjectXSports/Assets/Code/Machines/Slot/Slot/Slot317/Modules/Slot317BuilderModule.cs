@@ -84,6 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot317.Modules
 
             builder.RegisterType<SlotCenteringComponentLayout>().As<SlotCenteringComponent>().InstancePerLifetimeScope();
             builder.RegisterType<StartSlotPopupComponentNew>().InstancePerLifetimeScope();
+            builder.RegisterModule<TelmeRia.Shared.Popups.StartSlot.StartSlotPopupModule>();
             builder.RegisterType<AutoSpinAnimationComponent>().As<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
             builder.RegisterType<ConditionalRandomSlotSoundComponent>().InstancePerLifetimeScope();
 
