@@ -183,6 +183,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(319)]
         [InlineData(315)]
         [InlineData(398)]
+        [InlineData(310)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -24,7 +24,8 @@ namespace TelmeRia.Shared.TileMapInfra.Factory
 
         public async Task<TileMapNode> CreateAsync(CancellationToken token)
         {
-            var configuration = _configurationController.Get();
+            // the configuration is made once, by the first map made
+            var configuration = _configurationController.Get() ?? await _configurationController.CreateAndStoreAsync(token);
             var mapNode = new TileMapNode();
             mapNode.Map.Width = configuration.MapSize.Width;
             mapNode.Map.Height = configuration.MapSize.Height;

@@ -113,6 +113,7 @@ namespace TelmeRia.Slot.Slot.Slot383.Module
                 JackpotItemStructureType.OriginalWithOneValue,
                 "Koi Trio Social Jackpot"));
 
+            builder.RegisterModule<TelmeRia.Slot.Slot.Slot383.Module.Slot383MaasModule>();
             builder.RegisterModule<Slot383WheelModule>();
             builder.RegisterModule<Slot383ExternalBonusGameModule<SpinResponse>>();
             builder.RegisterModule<Slot383FastSpinModule>();
@@ -126,6 +127,7 @@ namespace TelmeRia.Slot.Slot.Slot383.Module
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<TypedBetLogicComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
 
             builder.Register(c => new JackpotPanelNodesCommonStructureConfig
             {

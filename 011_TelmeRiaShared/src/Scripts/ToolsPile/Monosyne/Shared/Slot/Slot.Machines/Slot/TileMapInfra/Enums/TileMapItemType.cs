@@ -16,14 +16,16 @@ namespace TelmeRia.Shared.TileMapInfra.Enums
         Character,
         Overlay,
         FinalChest,
-        HideChest,
-        ReelWheel,
-        TileWithWater,
         Surface = SurfaceTile,
         Water = WaterTile,
         Coin = CoinPrize,
         Chest = ChestPrize,
         Bottle = BottlePrize,
-        Wheel = WheelPrize
+        Wheel = WheelPrize,
+        // 310's items factory controller's names of the same items: the water tile, the wheel prize, and the pick bonus
+        // hidden in the bottle prize (guess)
+        TileWithWater = WaterTile,
+        ReelWheel = WheelPrize,
+        HideChest = BottlePrize
     }
 }
