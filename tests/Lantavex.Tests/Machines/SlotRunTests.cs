@@ -184,6 +184,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(315)]
         [InlineData(398)]
         [InlineData(310)]
+        [InlineData(383)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

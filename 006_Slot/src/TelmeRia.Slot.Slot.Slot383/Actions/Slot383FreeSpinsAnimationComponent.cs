@@ -59,6 +59,7 @@ internal class Slot383FreeSpinsAnimationComponent : ScaleFreeSpinAnimationCompon
     public override void Dispose()
     {
         base.Dispose();
-        _postStateMonkeyState.Finished -= SendSpinEvent;
+        if (_postStateMonkeyState != null) // nothing in the sources sets it
+            _postStateMonkeyState.Finished -= SendSpinEvent;
     }
 }

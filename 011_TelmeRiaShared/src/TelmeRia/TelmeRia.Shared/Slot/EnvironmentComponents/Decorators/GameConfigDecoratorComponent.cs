@@ -7,11 +7,15 @@ namespace TelmeRia.Shared.Slot.EnvironmentComponents.Decorators
     {
         private IGameConfig _gameConfig;
 
-        public IStaticConfig StaticConfig => _gameConfig.StaticConfig;
-        public IAnticipationConfig AnticipationConfig => _gameConfig.AnticipationConfig;
-        public ISpinConfig RegularSpinConfig => _gameConfig.RegularSpinConfig;
-        public ISpinConfig FreeSpinConfig => _gameConfig.FreeSpinConfig;
-        public ISpinConfig ReSpinConfig => _gameConfig.ReSpinConfig;
+        // the machine's config before the components are initialized too (the icon enumerators read it as the
+        // environment is processed, while the slot loads)
+        private IGameConfig GameConfig => _gameConfig ?? MachineEnvironment.GameConfig;
+
+        public IStaticConfig StaticConfig => GameConfig.StaticConfig;
+        public IAnticipationConfig AnticipationConfig => GameConfig.AnticipationConfig;
+        public ISpinConfig RegularSpinConfig => GameConfig.RegularSpinConfig;
+        public ISpinConfig FreeSpinConfig => GameConfig.FreeSpinConfig;
+        public ISpinConfig ReSpinConfig => GameConfig.ReSpinConfig;
 
         public override void Initialize()
         {

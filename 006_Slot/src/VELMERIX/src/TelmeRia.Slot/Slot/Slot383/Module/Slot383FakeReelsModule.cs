@@ -26,6 +26,10 @@ namespace TelmeRia.Slot.Slot.Slot383.Module
 
             builder.RegisterType<Slot383FakeReelsProvider>()
                 .As<ISlot383FakeReelsProvider>()
+                .InstancePerLifetimeScope();
+            // the same provider as IFakeReelsProvider in a registration of its own: Autofac 4.9 decorates a registration
+            // through all its services, and 311's transpose decorator is no ISlot383FakeReelsProvider
+            builder.Register(c => (IFakeReelsProvider)c.Resolve<ISlot383FakeReelsProvider>())
                 .As<IFakeReelsProvider>()
                 .InstancePerLifetimeScope();
 
