@@ -101,6 +101,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 // slot 384's social jackpot: its amount as a text in its container (guess)
                 { JackpotItemStructureType.TextWithContainer, RegisterTextStructureInfra            },
                 { JackpotItemStructureType.Structure,       RegisterCountingStructureInfra          },
+                // 383's social jackpot: its one value counted (guess)
+                { JackpotItemStructureType.OriginalWithOneValue, RegisterCountingStructureInfra     },
             };
             _dataSourceRegistration = new Dictionary<JackpotDataSource, Action<ContainerBuilder>>
             {

@@ -198,6 +198,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(227)]
         [InlineData(385)]
         [InlineData(219)]
+        [InlineData(310)]
+        [InlineData(383)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -39,6 +39,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 // slot 400's re-trigger popup closes itself (no closing of its own), slot 390's is closed by the player (guesses)
                 {PopupClosingStructureType.None, RegisterAutoCloseStructure},
                 {PopupClosingStructureType.WithTransitionBeforeStart, RegisterButtonCloseStructure}
+                {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure},
+                // 383's: a popup without a button closes itself (guess)
+                {PopupClosingStructureType.NoButton, RegisterAutoCloseStructure}
             };
         }
 
