@@ -80,9 +80,9 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 type = GameFeatureType.UserSpecific;
             }
 
-            // The Maas slots' start providers name their bets Bet, BET, bet, client_available_bets or UserSpecific (332's): the slot's bet steps.
+            // The Maas slots' start providers name their bets Bet, BET, bet, client_available_bets, UserSpecific (332's) or betVariants (384's): the slot's bet steps.
             if (type == GameFeatureType.Bet || type == GameFeatureType.BET || type == GameFeatureType.bet || feature.type == GameFeatureType.client_available_bets.ToString()
-                || feature.type == GameFeatureType.UserSpecific.ToString())
+                || feature.type == GameFeatureType.UserSpecific.ToString() || type == GameFeatureType.betVariants)
             {
                 type = GameFeatureType.BetStep;
             }

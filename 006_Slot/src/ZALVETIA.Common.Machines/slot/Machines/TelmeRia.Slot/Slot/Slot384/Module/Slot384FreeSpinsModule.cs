@@ -27,6 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Module
             builder.RegisterModule(new FreeSpinSeparatePopupsEndNoWinModule(PopupClosingStructureType.Click));
 
             builder.RegisterModule(new CustomFreeSpinsIndicatorModule());            
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot390.Config.Slot390FreeSpinsCounterConfig>().As<ICustomFreeSpinsIndicatorConfig>().InstancePerLifetimeScope();
 
             builder
                 .RegisterType<Slot384SeparatePopupsFreeSpinsSelectorPopupController>()
