@@ -130,6 +130,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.SlotSynchronized:
                 case BuildType.PlayNow:
                 case BuildType.Async:
+                // slot 384's start actions: all at once (guess)
+                case BuildType.Eager:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
