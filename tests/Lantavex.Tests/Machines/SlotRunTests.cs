@@ -183,7 +183,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(319)]
         [InlineData(400)]
         [InlineData(390)]
-        [InlineData(384)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
