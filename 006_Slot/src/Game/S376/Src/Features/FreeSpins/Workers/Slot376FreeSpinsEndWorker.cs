@@ -85,7 +85,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Workers
             _socialJackpotItemAnticipationController.Disable();
             _spinReelProgressController.ShowReelProgress();
             _spinProgressPanelController.SetEnabled(true);
-            _progressComponent.RunFlow();
+            _progressComponent.RunFlow(false);
             await _spinProgressController.SetBetStateAsync(_betManager.FeatureValue, token);
         }
     }
