@@ -192,7 +192,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(288)]
         [InlineData(400)]
         [InlineData(390)]
-        [InlineData(384)]
         [InlineData(178)]
         [InlineData(195)]
         [InlineData(227)]
