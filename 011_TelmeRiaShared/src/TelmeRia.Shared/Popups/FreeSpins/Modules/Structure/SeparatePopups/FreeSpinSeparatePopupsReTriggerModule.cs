@@ -38,8 +38,7 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.SeparatePopups
                 {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure},
                 // slot 400's re-trigger popup closes itself (no closing of its own), slot 390's is closed by the player (guesses)
                 {PopupClosingStructureType.None, RegisterAutoCloseStructure},
-                {PopupClosingStructureType.WithTransitionBeforeStart, RegisterButtonCloseStructure}
-                {PopupClosingStructureType.SeparatedAndBlockSpin, RegisterAutoCloseStructure},
+                {PopupClosingStructureType.WithTransitionBeforeStart, RegisterButtonCloseStructure},
                 // 383's: a popup without a button closes itself (guess)
                 {PopupClosingStructureType.NoButton, RegisterAutoCloseStructure}
             };
