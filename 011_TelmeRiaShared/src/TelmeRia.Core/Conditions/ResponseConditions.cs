@@ -92,3 +92,22 @@ namespace TelmeRia.Core.Conditions
         public bool IsSatisfied(TResponse current, TResponse previous) => !_modes.Any(m => m.IsSatisfied(current, previous));
     }
 }
+
+namespace TelmeRia.Core.Conditions
+{
+    /// <summary>The progressive of the given id has another value in the current spin than in the previous one (278's jackpot win).</summary>
+    public class IsProgressValueChanged<TResponse> : IResponseCondition<TResponse> where TResponse : SpinResponse
+    {
+        private readonly int _progressId;
+        public IsProgressValueChanged(int progressId) { _progressId = progressId; }
+
+        public bool IsSatisfied(TResponse current, TResponse previous)
+        {
+            var value = ProgressValue(current);
+            return value != null && ProgressValue(previous) is int before && value != before;
+        }
+
+        private int? ProgressValue(TResponse response) =>
+            response?.ProgressiveStates?.Cast<Slots.Common.API.Model.Machine.ProgressiveState>().FirstOrDefault(x => x.id == _progressId)?.currentProgress;
+    }
+}

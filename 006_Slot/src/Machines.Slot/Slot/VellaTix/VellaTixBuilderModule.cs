@@ -6,7 +6,9 @@ using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.ExternalBonusGame;
+using TelmeRia.Shared.Maas.Modules;
 using TelmeRia.Shared.Maas.Request.DtoConfiguration;
+using TelmeRia.Shared.Slot.AsyncCommunication.Components;
 using TelmeRia.Shared.Slot.AverageBet;
 using TelmeRia.Shared.Slot.Common;
 using TelmeRia.Shared.Slot.Common.Environment;
@@ -14,6 +16,7 @@ using TelmeRia.Shared.Slot.Components.CashIcons;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.MultiEngine;
+using TelmeRia.Shared.Slot.MultiEngine.IconModel;
 using TelmeRia.Shared.Slot.ReelNetAPI.Modifiers;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
@@ -85,7 +88,7 @@ namespace TelmeRia.Slot.Slot.VellaTix
                 c.Resolve<IMultiReelEngine>(),
                 c.Resolve<ICashIconsController>(),
                 c.Resolve<IConditionProvider>(),
-                c.Resolve<IGameStateMachine<SpinResponse>>(),
+                c.Resolve<TelmeRia.Core.BaseGame.GenericStateMachine.IGameStateMachine<SpinResponse>>(),
                 c.Resolve<ITotalBetMultiplierService>(),
                 c.Resolve<IAverageBetDataProvider>(),
                 c.Resolve<Slot277FreeSpinsConfig>().BoxesIndexes,

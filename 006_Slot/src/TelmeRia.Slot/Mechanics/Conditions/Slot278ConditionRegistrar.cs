@@ -1,6 +1,7 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.ExternalBonusGame;
+using TelmeRia.Shared.Popups.ExtraWin.Conditions;
 using TelmeRia.Shared.Popups.ExtraWin.DataProviders;
 using TelmeRia.Shared.Slot.Denomination;
 using TelmeRia.Slot.Slot.Slot278.Configuration;

@@ -9,6 +9,8 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared.Popups.FreeSpins.Controllers;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
+using TelmeRia.Shared.Popups.FreeSpins.Controllers.MultipleStates;
 using TelmeRia.Shared.Popups.FreeSpins.Worker;
 using TelmeRia.Shared.Slot.AverageBet;
 using TelmeRia.Shared.Slot.Components.CashIcons;
