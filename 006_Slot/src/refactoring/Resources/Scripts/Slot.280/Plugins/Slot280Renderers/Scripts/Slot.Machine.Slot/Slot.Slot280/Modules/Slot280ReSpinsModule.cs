@@ -4,6 +4,7 @@ using TelmeRia.Shared.Popups.Jackpot.Modules;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Infra;
 using TelmeRia.Shared.Popups.ReSpins.Modules.Structure.SplitedPopups;
+using TelmeRia.Shared.Popups.ReSpins.Controllers.SplitedPopups;
 using TelmeRia.Shared.Slot.RespinsSlot.Info;
 using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
 using TelmeRia.Shared.Slot.WorkersInfra.Workers;
@@ -37,6 +38,7 @@ using TelmeRia.Slot.Slot.Slot280.Slots.WildHowl.StickyIcons.Frame;
 using TelmeRia.Slot.Slot.Slot280.Slots.WildHowl.StickyIcons.Sticky;
 using TelmeRia.Slot.Slot.Slot280.StateMachine.Workers.ReSpins;
 using TelmeRia.Slot.Slot.Slot253.Jackpot;
+using TelmeRia.Slot.Slot.Slot190.InGameBonus;
 using TelmeRia.Slot.Slot.Slot269.Respin;
 using TelmeRia.Slot.Slot.Slot269.Sticky;
 using Slots.Common.Utils;
@@ -110,7 +112,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterModule(new JackpotPopupModule("major", default(Shared.Popups.PopupClosingStructureType)));
             builder.RegisterModule(new JackpotPopupModule("mega", default(Shared.Popups.PopupClosingStructureType)));
 
-            builder.RegisterType<Slot280ReSpinsActionProvider>().WithParameter(ResolvedParameter.ForKeyed<Machines.Core.Sounds.IReelSoundModel>("RegularSounds")).InstancePerLifetimeScope();
+            builder.RegisterType<Slot280ReSpinsActionProvider>().WithParameter(ResolvedParameter.ForKeyed<TelmeRia.Core.Sounds.IReelSoundModel>("RegularSounds")).InstancePerLifetimeScope();
             builder.RegisterType<Slot280ReSpinsControllerProvider>().As<ISlot280ReSpinsController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot280ViewReelsExtractor>().InstancePerLifetimeScope();
 
@@ -289,7 +291,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.SlotStop))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<MakeRequestToStopBeginRespins<Machines.Core.ReelNetAPI.SpinResponse>>("MakeRequest", "Stop")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<MakeRequestToStopBeginRespins<TelmeRia.Core.ReelNetAPI.SpinResponse>>("MakeRequest", "Stop")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot280BeginReSpinsWorker>()
@@ -298,7 +300,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.BeginReSpins))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<BeginRespinsToRespins<Machines.Core.ReelNetAPI.SpinResponse>>("BeginRespins", "Respins")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<BeginRespinsToRespins<TelmeRia.Core.ReelNetAPI.SpinResponse>>("BeginRespins", "Respins")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot280EndReSpinsWorker>()
@@ -313,19 +315,19 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.EndReSpins))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<StopToEndRespins<Machines.Core.ReelNetAPI.SpinResponse>>("Stop", "EndOfRespins")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<StopToEndRespins<TelmeRia.Core.ReelNetAPI.SpinResponse>>("Stop", "EndOfRespins")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.EndReSpinsAllMine))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<ConditionalResponseTransition<Machines.Core.ReelNetAPI.SpinResponse>>("Bonus", "EndOfRespins")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<ConditionalResponseTransition<TelmeRia.Core.ReelNetAPI.SpinResponse>>("Bonus", "EndOfRespins")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.EndReSpinsAllMine))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<ConditionalResponseTransition<Machines.Core.ReelNetAPI.SpinResponse>>("BonusRecovery", "EndOfRespins")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<ConditionalResponseTransition<TelmeRia.Core.ReelNetAPI.SpinResponse>>("BonusRecovery", "EndOfRespins")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot280RespinPreProcessWorker>()
@@ -343,13 +345,13 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.RespinProcess))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<MakeRequestToStopRespins<Machines.Core.ReelNetAPI.SpinResponse>>("MakeRequest", "Stop")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<MakeRequestToStopRespins<TelmeRia.Core.ReelNetAPI.SpinResponse>>("MakeRequest", "Stop")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.RespinProcess))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<MakeRequestToEndRespins<Machines.Core.ReelNetAPI.SpinResponse>>("MakeRequest", "Stop")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<MakeRequestToEndRespins<TelmeRia.Core.ReelNetAPI.SpinResponse>>("MakeRequest", "Stop")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot280RespinsRecoveryWorker>()
@@ -358,13 +360,13 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterType<WorkerTransitionFixTokenWorkaroundController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.RespinsRecovery))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<Slot252InitToRespinsRecoveryTransition<Machines.Core.ReelNetAPI.SpinResponse>>("InitGame", "RespinsRecovery")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<Slot252InitToRespinsRecoveryTransition<TelmeRia.Core.ReelNetAPI.SpinResponse>>("InitGame", "RespinsRecovery")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<WorkerTransitionFixTokenWorkaroundController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.RespinsRecovery))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<Machines.Core.BaseGame.GameStateMachine.Transitions.InitToBonusRecovery<Machines.Core.ReelNetAPI.SpinResponse>>("InitGame", "BonusRecovery")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<TelmeRia.Core.BaseGame.GameStateMachine.Transitions.InitToBonusRecovery<TelmeRia.Core.ReelNetAPI.SpinResponse>>("InitGame", "BonusRecovery")))
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot280RespinsRetriggerWorker>()
@@ -373,7 +375,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterType<WorkerTransitionController>()
                 .As<ITransitionController>()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.RespinsRetrigger))
-                .WithParameter(TypedParameter.From(TransitionIndex.FromType<Slot252StopToRespinsRetriggerTransition<Machines.Core.ReelNetAPI.SpinResponse>>("Stop", "Respins")))
+                .WithParameter(TypedParameter.From(TransitionIndex.FromType<Slot252StopToRespinsRetriggerTransition<TelmeRia.Core.ReelNetAPI.SpinResponse>>("Stop", "Respins")))
                 .InstancePerLifetimeScope();
         }
 
