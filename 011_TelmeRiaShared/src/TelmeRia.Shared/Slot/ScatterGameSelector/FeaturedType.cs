@@ -8,6 +8,7 @@ public enum FeaturedType
     Coins,
     Respins,
     BonusWin,
+    WildFinalStack,
 
     // the names other machines give the same features
     FreeSpin = FreeSpins,

@@ -63,10 +63,10 @@ namespace TelmeRia.Slot.Slot.Slot180.Animations
 			return base.StopToEndRespinsAnimation(current);
 		}
 
-		protected override AbstractIntervalAction MakeRequestToStopRespinsAnimation(SpinResponse current, SpinResponse previous)
+		protected override AbstractIntervalAction MakeRequestToStopRespinsAnimation(SpinResponse current)
 		{
 			MachineEnvironment.EventAggregator.SendMessage<SlotEvents.PopupIsOpened>();
-			return base.MakeRequestToStopRespinsAnimation(current, previous);
+			return base.MakeRequestToStopRespinsAnimation(current);
 		}
 
 		protected override AbstractIntervalAction CreateSlotStopAction(
