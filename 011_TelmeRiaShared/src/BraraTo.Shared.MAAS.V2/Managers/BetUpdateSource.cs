@@ -11,6 +11,8 @@ namespace TelmeRia.Shared.Managers
         GameLogic = 6,
         FromOther = 7,
         ClientUi = 8,
-        BetPanel = 9
+        BetPanel = 9,
+        Max = 10,
+        Increase = 11
     }
 }

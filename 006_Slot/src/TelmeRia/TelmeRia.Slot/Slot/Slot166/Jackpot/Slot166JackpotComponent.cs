@@ -20,6 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot166.Jackpot
     using Monosyne.Scene.V3;
     using Slot144;
     using Slots.Common;
+    using TelmeRia.Shared.Managers;
 
     #endregion
 
@@ -159,7 +160,7 @@ namespace TelmeRia.Slot.Slot.Slot166.Jackpot
         protected override void ProcessStartFreeSpins(bool isStartGame)
         {
             OnFreeSpinsStart();
-            IIntervalAction action = new FuncIntervalAction(() =>
+            var action = new FuncIntervalAction(() =>
             {
                 _socialJackpotItems.ForEach(item => item.SetState(true));
                 this.JackpotHolder.PostStateMachineEvent("dimmed");
@@ -170,7 +171,7 @@ namespace TelmeRia.Slot.Slot.Slot166.Jackpot
 
         public override void Handle(End e)
         {
-            IIntervalAction action = new FuncIntervalAction(() =>
+            var action = new FuncIntervalAction(() =>
             {
                 SetJackpotItemsVisibility();
                 this.JackpotHolder.PostStateMachineEvent("on");
