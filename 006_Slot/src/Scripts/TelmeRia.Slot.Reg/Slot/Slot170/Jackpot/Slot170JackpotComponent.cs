@@ -109,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot170.Jackpot
         {
             if (current is {ProgressiveStates: { } states} && states.Count >= Panel.JackpotCount)
             {
-                return states.Take(Panel.JackpotCount).ToList();
+                return states.Cast<ProgressiveState>().Take(Panel.JackpotCount).ToList();
             }
 
             return null;
