@@ -21,6 +21,9 @@ namespace TelmeRia.Slot.MultiEngine
 
         protected MultiEngineMachineEnvironment MultiEnviroment => (MultiEngineMachineEnvironment)MachineEnvironment;
 
+        /// <summary>The engine whose icons holder takes the sticky icons: the first static one (0 when none is).</summary>
+        protected int StickEngineIndex => _staticEngineIndexes.Length > 0 ? _staticEngineIndexes[0] : 0;
+
         /// <summary>The engines that spin: all but the static ones.</summary>
         protected ReadOnlyCollection<ReelEngine> RotationReelEngines =>
             new ReadOnlyCollection<ReelEngine>(MultiEnviroment.MultiReelEngines.ReelEngines
