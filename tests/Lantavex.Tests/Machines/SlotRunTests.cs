@@ -199,6 +199,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(219)]
         [InlineData(310)]
         [InlineData(383)]
+        [InlineData(317)]
+        [InlineData(330)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
