@@ -267,6 +267,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot264Builder(b))).Keyed<IComponentsBuilderFactory>(264);
             builder.Register(c => new SlotBuilderFactory(b => new Slot262Builder(b))).Keyed<IComponentsBuilderFactory>(262);
             builder.Register(c => new SlotBuilderFactory(b => new Slot248Builder(b))).Keyed<IComponentsBuilderFactory>(248);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot240Builder(b))).Keyed<IComponentsBuilderFactory>(240);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot242Builder(b))).Keyed<IComponentsBuilderFactory>(242);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot266Builder(b))).Keyed<IComponentsBuilderFactory>(266);
             builder.Register(c => new SlotBuilderFactory(b => new Slot271Builder(b))).Keyed<IComponentsBuilderFactory>(271);
             builder.Register(c => new SlotBuilderFactory(b => new Slot267Builder(b))).Keyed<IComponentsBuilderFactory>(267);
             builder.Register(c => new SlotBuilderFactory(b => new Slot309Builder(b))).Keyed<IComponentsBuilderFactory>(309);

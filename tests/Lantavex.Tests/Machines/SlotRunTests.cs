@@ -201,6 +201,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(383)]
         [InlineData(317)]
         [InlineData(330)]
+        [InlineData(240)]
+        [InlineData(242)]
+        [InlineData(266)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -27,6 +27,16 @@ namespace TelmeRia.Slot.Slot.Slot242
         }
 
         /// <summary>
+        /// The win the red pigs of the respins collect, as the response gives it: the pigs' dynamic values on the
+        /// reels (each pig's price by the bet), times the bet (a guess: no config reaches this helper to tell the red
+        /// pigs from the others).
+        /// </summary>
+        public static long GetRedPigWin(SpinResponse response, double bet)
+        {
+            return (long)((response?.GetDynamicIcons()?.Sum(x => x.value) ?? 0) * bet);
+        }
+
+        /// <summary>
         /// The super jackpot of that progressive won in the response: once the progressive has reached its size, the
         /// total bet times its prize checkpoint plus its prize pool; else none (as 287's icons data provider counts it).
         /// </summary>

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using TelmeRia.Shared.Slot.Config;
 using Range = TelmeRia.Range;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 
@@ -9,7 +12,7 @@ namespace TelmeRia.Slot.SlotCommon.Slot242
     /// Settings of slot 242: the regular game (its engine, the fake icons its reels show while spinning), the respins
     /// with the pigs and the super jackpot, and the chest.
     /// </summary>
-    public class Slot242Config : IJackpotConfig
+    public class Slot242Config : ICustomGameConfig, IJackpotConfig
     {
         // the super jackpot counter's shift and counting step (guesses, as 196's)
         public int JackpotShiftDuration { get; set; } = 250;
@@ -18,6 +21,20 @@ namespace TelmeRia.Slot.SlotCommon.Slot242
         public Slot242RegularConfig Regular { get; set; } = new Slot242RegularConfig();
         public Slot242RespinsConfig Respins { get; set; } = new Slot242RespinsConfig();
         public Slot242ChestConfig Chest { get; set; } = new Slot242ChestConfig();
+
+        public void Load(JObject json)
+        {
+            if (json == null)
+            {
+                return;
+            }
+
+            using (var reader = json.CreateReader())
+            {
+                JsonSerializer.Create(new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace })
+                    .Populate(reader, this);
+            }
+        }
     }
 
     public class Slot242RegularConfig
@@ -43,6 +60,10 @@ namespace TelmeRia.Slot.SlotCommon.Slot242
 
     public class Slot242RespinsConfig
     {
+        /// <summary>The respin lines: one engine a line, after the regular engine.</summary>
+        public int RespinLinesCount { get; set; } = 3;
+        public int RespinCounterUpdateDelay { get; set; } = 500;
+
         public int EmptyIconId { get; set; }
         public IList<int> PlusSpinIconId { get; set; } = new List<int>();
 
