@@ -9,7 +9,9 @@ using TelmeRia.Shared.Slot.SlotCommon.Slot240;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine;
+using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot240;
 using TelmeRia.Slot.Slot.Slot240.FreeSpins;
 using TelmeRia.Slot.Slot.Slot240.Rapids;
@@ -40,6 +42,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .WithParameter(TypedParameter.From(0))
                 .InstancePerLifetimeScope();
             builder.RegisterType<StartSlotPopupComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot137FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.Register(c => new LandedIconComponent(new List<int> { c.Resolve<Slot240Config>().ScatterIconId }, "anim", "anticipation"))
                 .InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
