@@ -44,7 +44,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 			builder.RegisterType<RespinFreeSpinEndOverlapBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
 			builder.RegisterType<ReSpinExtraWinStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot112StateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
-			builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<IGameStateMachine<SpinResponse>>().As<IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
+			builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>().As<IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
 			builder.Register(c => new ScaleComponent(c.Resolve<DeviceScreen>(), new Vector2D(-25, 18), new Vector2D(1.049f, 1.049f))).InstancePerLifetimeScope();
 			builder.RegisterType<MultiEngineSpinRequestor>().WithParameter(TypedParameter.From(4)).As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
 			builder.RegisterType<MultiEngineGameStateMachineComponent>().WithParameter(TypedParameter.From(4)).As<BaseGameLogicComponent>().InstancePerLifetimeScope();
@@ -53,6 +53,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 			builder.RegisterType<MultiEngineRightIconModelWithoutRecreationComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().As<LineRendererComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot112ReelEngineComponent>().As<ReelEngineComponentBase>().InstancePerLifetimeScope();
+			builder.RegisterType<MultiEngineAnticipatorActivatorComponent>().As<AnticipatorsActivatorComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot112FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<RespinsAutoSpinAnimationComponent>().As<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot112ProgressBonus>().InstancePerLifetimeScope();

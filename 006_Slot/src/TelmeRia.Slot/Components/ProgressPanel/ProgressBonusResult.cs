@@ -8,6 +8,6 @@ namespace TelmeRia.Slot.Components.ProgressPanel
         public long Win { get; set; }
         public long ProgressivePrize { get; set; }
         public ScatterInfo ScatterInfo { get; set; }
-        public int Boost { get; set; }
+        public TelmeRia.Core.ReelNetAPI.Model.ScatterGameBoostItem Boost { get; set; }
     }
 }

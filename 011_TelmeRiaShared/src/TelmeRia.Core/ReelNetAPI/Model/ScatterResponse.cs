@@ -12,7 +12,7 @@ namespace TelmeRia.Core.ReelNetAPI.Model
         public long TotalWin { get; set; }
         public long ProgressivePrize { get; set; }
         public bool JackpotWon { get; set; }
-        public int ScatterGameBoost { get; set; }
+        public ScatterGameBoostItem ScatterGameBoost { get; set; }
         public ExtraWinType WinType { get; set; }
         public double AverageBet { get; set; }
         public bool ProceedEvaluation { get; set; }

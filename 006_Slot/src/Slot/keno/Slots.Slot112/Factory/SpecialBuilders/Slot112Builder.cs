@@ -29,6 +29,8 @@ namespace TelmeRia.Slot.Factory.Components
         {
             base.AddComponentsInternal();
             Bootstrapper.RemoveComponent<CommonWildActivatorComponent>();
+            // the engines' anticipators (the module's MultiEngineAnticipatorActivatorComponent) are made on the reel engines
+            Bootstrapper.MoveAfter<AnticipatorsActivatorComponent, TelmeRia.Shared.Slot.EnvironmentComponents.ReelEngineComponentBase>();
             Bootstrapper
                 .MoveBefore<FooterComponent, FooterSoundComponent>()
                 .InsertAfter<StartSlotPopupComponent, PopupEventSenderComponent>()
