@@ -204,6 +204,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(240)]
         [InlineData(242)]
         [InlineData(266)]
+        [InlineData(112)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
