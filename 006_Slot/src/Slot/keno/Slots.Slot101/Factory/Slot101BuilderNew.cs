@@ -21,6 +21,7 @@ using TelmeRia.Shared.Popups.StartSlot;
 using TelmeRia.Shared.Slot.Components.DrawOrder;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.StickyIcons;
+using TelmeRia.Shared.Slot.Components.Sounds;
 
 namespace TelmeRia.Slot.Factory.Components
 {

@@ -19,6 +19,11 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.Slot.Slot101.Jackpot;
     using TelmeRia.Slot.Slot.Slot101.MysteryWilds;
     using TelmeRia.Slot.Slot.Slot101.Wilds;
+    using TelmeRia.Slot.SlotCommon;
+    using TelmeRia.Slot.Components;
+    using TelmeRia.Shared.Slot.Components.Sounds;
+    using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
+    using TelmeRia.Shared.Popups.Paytable;
 
     public class Slot101BuilderModule : DynamicGameStateMachineBuilderModule
     {
@@ -113,6 +118,9 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<TotalWinAnimationComponent>()
+                .InstancePerLifetimeScope();
+
+            builder.RegisterType<RandomSlotSoundsComponent>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<BaseActionPlanBuilderComponent<Slot101ActionPlanBuilder>>()

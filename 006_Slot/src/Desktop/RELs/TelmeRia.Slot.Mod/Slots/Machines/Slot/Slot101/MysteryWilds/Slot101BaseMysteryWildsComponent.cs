@@ -180,7 +180,7 @@ namespace TelmeRia.Slot.Slot.Slot101.MysteryWilds
                 .FindByType<RenderStatesNode>()
                 .ForEach(rsNode => rsNode.RenderStates.BlendState = SlotScene.RenderSupport.BlendStatesManager.AlphaBlend);
 
-            Utils.CenterScene(_notification);
+            Utils.CenterScene(_notification, SlotScene.Game);
         }
 
         #endregion
