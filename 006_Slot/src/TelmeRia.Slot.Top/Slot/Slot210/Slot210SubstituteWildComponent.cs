@@ -1,0 +1,18 @@
+using TelmeRia.Slot.Components;
+
+namespace TelmeRia.Slot.Slot.Slot210
+{
+    /// <summary>
+    /// Slot 210's SubstituteWild component: its builder adds it and its module gives it the icons holder's name
+    /// ("anim_icons_holder_0"); nothing calls a member of its own, and what it shows is not in the sources.
+    /// </summary>
+    internal class Slot210SubstituteWildComponent : SlotComponent
+    {
+        private readonly string _iconsHolderName;
+
+        public Slot210SubstituteWildComponent(string iconsHolderName)
+        {
+            _iconsHolderName = iconsHolderName;
+        }
+    }
+}
