@@ -205,6 +205,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(242)]
         [InlineData(266)]
         [InlineData(112)]
+        [InlineData(101)]
+        [InlineData(210)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
