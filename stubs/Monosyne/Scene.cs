@@ -301,9 +301,10 @@ namespace Monosyne.Components
 
         private bool MayMakeBlankOfSeries(string id)
         {
-            var number = id == null ? null : Regex.Match(id, @"^(.*?)\d+$");
+            // the number may stand inside the id too ("reel_{0}_anim_holder"): a series is the id without its last number
+            var number = id == null ? null : Regex.Match(id, @"^(.*?)\d+(\D*)$");
             if (number == null || !number.Success) return true;
-            var series = Regex.Replace(number.Groups[1].Value, @"\d+", "#");
+            var series = Regex.Replace(number.Groups[1].Value, @"\d+", "#") + (number.Groups[2].Length > 0 ? "#" + number.Groups[2].Value : "");
             _blanksOfSeries ??= new Dictionary<string, int>();
             _blanksOfSeries.TryGetValue(series, out var made);
             if (made >= SeriesOfBlanks) return false;

@@ -192,6 +192,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot265Builder(b))).Keyed<IComponentsBuilderFactory>(265);
             builder.Register(c => new SlotBuilderFactory(b => new Slot171Builder(b))).Keyed<IComponentsBuilderFactory>(171);
             builder.Register(c => new SlotBuilderFactory(b => new Slot186Builder(b))).Keyed<IComponentsBuilderFactory>(186);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot184Builder(b))).Keyed<IComponentsBuilderFactory>(184);
             builder.Register(c => new SlotBuilderFactory(b => new Slot188Builder(b))).Keyed<IComponentsBuilderFactory>(188);
             builder.Register(c => new SlotBuilderFactory(b => new Slot363Builder(b))).Keyed<IComponentsBuilderFactory>(363);
             builder.Register(c => new SlotBuilderFactory(b => new Slot305Builder(b))).Keyed<IComponentsBuilderFactory>(305);

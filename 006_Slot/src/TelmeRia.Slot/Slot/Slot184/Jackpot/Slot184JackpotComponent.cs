@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot184.Jackpot
         public override void Initialize()
         {
             _popupController = new SlotPopupController(MachineEnvironment.EventAggregator);
-            _actionActivator = new ActionActivator(Game.FramePulse, null);
+            _actionActivator = new ActionActivator(MachineEnvironment.Game.FramePulse, null);
 
             var containerNode = MachineEnvironment.SlotScene.FindById<AbstractNode>("jackpot");
             for (var i = 0; i < JackpotCount; i++)
