@@ -207,6 +207,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(112)]
         [InlineData(101)]
         [InlineData(210)]
+        [InlineData(188)]
+        [InlineData(184)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
