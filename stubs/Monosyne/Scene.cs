@@ -539,6 +539,8 @@ namespace Monosyne.Scene.V3
         /// <summary>While set, the node's children get no events.</summary>
         public bool BlockEvents { get; set; }
         protected override void ProceedToChildren(Event e) { if (!BlockEvents) base.ProceedToChildren(e); }
+        /// <summary>Adds a scene (a node tree of its own) as a child.</summary>
+        public void AddSceneAsChild(AbstractNode scene) => AddChild(scene);
     }
 
     public class ControlNode : ContainerNode

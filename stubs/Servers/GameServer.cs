@@ -68,7 +68,7 @@ namespace Servers
         // whether its spin results carry a book (BOOK: 179's monster book), the broken tiles (brokenTiles: 171's breaking
         // tiles; the stand-in breaks none), a count (countFeature: COUNT_FEATURE, 203's goblins collected; the stand-in counts
         // none), a walked map (tileMap: MAP_FEATURE_MAP_STATE, 310's; the stand-in walks none) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
-        // collects none), the further parts of its Maas start answer that its start reads without a check (start: 336's
+        // collects none), the random features of its panel (randomFeatures: FALLEN_BALLS, 180's; the same every spin), the further parts of its Maas start answer that its start reads without a check (start: 336's
         // re-spin state, 409's milestones configuration, 379's watermarks) and of its Maas spin answers (spin: 332's
         // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
         // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
@@ -100,6 +100,7 @@ namespace Servers
             public int WheelWedges { get; set; }
             public string[] WheelPrizes { get; set; } = new string[0];
             public bool ProgressivePrizes { get; set; }
+            public string[] RandomFeatures { get; set; } = new string[0];
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
@@ -334,6 +335,7 @@ namespace Servers
             AddCount(lastSpinResult, machine);
             AddTileMap(lastSpinResult, machine);
             AddProgressivePrizes(lastSpinResult, machine);
+            AddRandomFeatures(lastSpinResult, machine);
             AddDenominationPaytable(lastSpinResult, machine, payTable);
             return new JObject
             {
@@ -472,6 +474,7 @@ namespace Servers
             AddCount(spinResult, machine);
             AddTileMap(spinResult, machine);
             AddProgressivePrizes(spinResult, machine);
+            AddRandomFeatures(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -589,6 +592,18 @@ namespace Servers
                         ["completedMoves"] = new JArray()
                     })
                 });
+            }
+        }
+
+        // The random features of a machine whose panel shows them (FALLEN_BALLS, Machines.json randomFeatures: 180's panel):
+        // the same row every spin.
+        private static void AddRandomFeatures(JObject spinResult, Machine machine)
+        {
+            if (machine.RandomFeatures.Length > 0)
+            {
+                var values = new JArray();
+                values.Add(new JArray(machine.RandomFeatures));
+                ((JArray)spinResult["features"]).Add(new JObject { ["triggerType"] = "FALLEN_BALLS", ["values"] = values });
             }
         }
 

@@ -196,6 +196,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot305Builder(b))).Keyed<IComponentsBuilderFactory>(305);
             builder.Register(c => new SlotBuilderFactory(b => new Slot360Builder(b))).Keyed<IComponentsBuilderFactory>(360);
             builder.Register(c => new SlotBuilderFactory(b => new Slot189Builder(b))).Keyed<IComponentsBuilderFactory>(189);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot180Builder(b))).Keyed<IComponentsBuilderFactory>(180);
             builder.Register(c => new SlotBuilderFactory(b => new Slot220Builder(b))).Keyed<IComponentsBuilderFactory>(220);
             builder.Register(c => new SlotBuilderFactory(b => new Slot233Builder(b))).Keyed<IComponentsBuilderFactory>(233);
             builder.Register(c => new SlotBuilderFactory(b => new Slot246Builder(b))).Keyed<IComponentsBuilderFactory>(246);

@@ -18,6 +18,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.Scene.Resources.Slot;
 using Slots.Common.Utils;
+using ScatterGameRequestAsync = TelmeRia.Slot.SlotCommon.LoadContext.ScatterGameRequestAsync;
 
 namespace TelmeRia.Slot.Slot.Slot180
 {
@@ -118,7 +119,7 @@ namespace TelmeRia.Slot.Slot.Slot180
             }
 
             GameSelected = new GameSelected(infos, response.Choose)
-                {TotalWin = (long) Math.Truncate(response.TotalWin)};
+                {TotalWin = (long) Math.Truncate((double) response.TotalWin)};
         }
 
         private int GetMultiplier(long win)
