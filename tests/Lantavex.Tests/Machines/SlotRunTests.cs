@@ -209,6 +209,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(210)]
         [InlineData(188)]
         [InlineData(184)]
+        [InlineData(180)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
