@@ -112,7 +112,7 @@ namespace TelmeRia.Slot.Slot.Slot108 {
             var line = winLine.LineIndex - 1;
             PolylinePoints winLinePoints = lineModel.GetLineData(line);
 
-            Color color = lineModel.GetLine(line).Line.Points[0].Color;
+            Color color = lineModel.GetLine(line).Line.Vertices[0].Color;
             float width = lineModel.GetLine(line).Line.Width;
 
             foreach (var iconIndex in winLine.IconsIndexes) {
@@ -129,7 +129,7 @@ namespace TelmeRia.Slot.Slot.Slot108 {
                 dataItem.LinesBatch.Add(currentBoundParams.Item1.Clone());
             }
 
-            dataItem.LinesBatch.Add(new ColoringLine(Color.White, new global::Monosyne.Graphics.Primitives.Polyline(winLinePoints.Points, width)));
+            dataItem.LinesBatch.Add(new ColoringLine(Color.White, new global::Monosyne.Polyline.Polyline(winLinePoints.Points, width)));
 
             return dataItem;
         }

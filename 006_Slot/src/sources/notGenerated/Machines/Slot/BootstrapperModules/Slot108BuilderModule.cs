@@ -10,6 +10,7 @@ namespace TelmeRia.Slot.BootstrapperModules
     using TelmeRia.Slot.SlotCommon;
     using TelmeRia.Slot.Slot.Slot108;
     using TelmeRia.Slot.Slot.Slot94;
+    using TelmeRia.Slot.Components;
 
     public class Slot108BuilderModule : CommonGameStateMachineBuilderModule
     {
