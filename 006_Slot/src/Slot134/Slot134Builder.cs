@@ -1,5 +1,6 @@
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot;
 using TelmeRia.Slot.BootstrapperModules;
 using TelmeRia.Slot.CheatArea.Component;

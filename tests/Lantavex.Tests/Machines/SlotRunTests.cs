@@ -202,6 +202,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(317)]
         [InlineData(330)]
         [InlineData(108)]
+        [InlineData(134)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -7,6 +7,7 @@ using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot.Helper;
 using TelmeRia.Shared.Slot.SlotCommon;
 using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
@@ -56,6 +57,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
             builder.RegisterType<Slot134JackpotComponent>().InstancePerLifetimeScope();
             builder.RegisterType<CustomAnticipatorsReelSoundModelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TotalWinAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot134WheelOfFortuneComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot134CollectibleComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot134StickyWildComponent>().InstancePerLifetimeScope();
