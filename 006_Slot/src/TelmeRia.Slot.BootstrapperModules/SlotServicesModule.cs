@@ -292,6 +292,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot383.Slot383MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(383);
             builder.Register(c => new SlotBuilderFactory(b => new Slot108Builder(b))).Keyed<IComponentsBuilderFactory>(108);
             builder.Register(c => new SlotBuilderFactory(b => new Slot134Builder(b))).Keyed<IComponentsBuilderFactory>(134);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot138Builder(b))).Keyed<IComponentsBuilderFactory>(138);
         }
     }
 }

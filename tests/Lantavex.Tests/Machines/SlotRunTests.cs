@@ -203,6 +203,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(330)]
         [InlineData(108)]
         [InlineData(134)]
+        [InlineData(138)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

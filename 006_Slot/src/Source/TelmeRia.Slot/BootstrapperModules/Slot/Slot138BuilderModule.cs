@@ -67,11 +67,11 @@ namespace TelmeRia.Slot.BootstrapperModules
                 }, "anim", new[] { "anticipation" }))
                 .InstancePerLifetimeScope();
             builder.Register(c => new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(
-                    onlyLandedLayers: false, animationTrackIndex: 3, startingIcons: null,
+                    false, 3, null,
                     (int) Common.Icons.Coin))
                 .As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.Register(c => new ParametricSingleLandingAnimationComponent<ParametricLandingAnimator>(
-                    onlyLandedLayers: false, animationTrackIndex: 2, startingIcons: null,
+                    false, 2, null,
                     (int) Common.Icons.FreeSpin))
                 .As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();

@@ -1,0 +1,7 @@
+namespace TelmeRia.Slot.Slot.Slot138
+{
+    /// <summary>Slot 138's FreeSpin animations: the common ones (nothing in the sources tells 138's apart).</summary>
+    internal class Slot138FreeSpinAnimationComponent : Actions.Lines.Animations.FreeSpinAnimationComponent
+    {
+    }
+}
