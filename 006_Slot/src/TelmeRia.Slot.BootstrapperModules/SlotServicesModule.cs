@@ -299,6 +299,9 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot101Builder(b))).Keyed<IComponentsBuilderFactory>(101);
             builder.Register(c => new SlotBuilderFactory(b => new Slot210Builder(b))).Keyed<IComponentsBuilderFactory>(210);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot383.Slot383MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(383);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot108Builder(b))).Keyed<IComponentsBuilderFactory>(108);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot134Builder(b))).Keyed<IComponentsBuilderFactory>(134);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot138Builder(b))).Keyed<IComponentsBuilderFactory>(138);
         }
     }
 }

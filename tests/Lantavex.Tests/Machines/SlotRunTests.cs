@@ -210,6 +210,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(188)]
         [InlineData(184)]
         [InlineData(180)]
+        [InlineData(108)]
+        [InlineData(134)]
+        [InlineData(138)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
