@@ -290,6 +290,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot317Builder(b))).Keyed<IComponentsBuilderFactory>(317);
             builder.Register(c => new SlotBuilderFactory(b => new Slot330Builder(b))).Keyed<IComponentsBuilderFactory>(330);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot383.Slot383MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(383);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot277Builder(b))).Keyed<IComponentsBuilderFactory>(277);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
 
         public JackpotPanelItemModule(
             NamedJackpot                jackpotType, 
-            JackpotDataSource           dataSource, 
+            JackpotDataSource           dataSource                      = JackpotDataSource.ProgressiveWithPrizePools,
             JackpotItemStructureType    structureType                   = JackpotItemStructureType.Default,
             JackpotUpdateBehavior       updateBehaviorType              = JackpotUpdateBehavior.RegularUpdate)
         {
