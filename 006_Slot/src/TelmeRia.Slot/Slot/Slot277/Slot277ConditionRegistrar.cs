@@ -11,7 +11,8 @@ namespace TelmeRia.Slot.Slot.Slot277
     /// <summary>
     /// The conditions of slot 277 (Slot277ConditionConstants): free spins now and before, their types by the response's
     /// free spin mode id (wins 1, spins 2, wilds 3, boxes 4; the super free spins' types are the config's super types),
-    /// the super free spins' end, the extra win after a jackpot (a jackpot progressive of the mapping changed).
+    /// the super free spins' end, the extra win after a jackpot (a jackpot progressive of the mapping changed), the random
+    /// sounds after a win above the bet (as 278's).
     /// </summary>
     public class Slot277ConditionRegistrar : IConditionRegistrar
     {
@@ -104,6 +105,8 @@ namespace TelmeRia.Slot.Slot.Slot277
                 new FuncCondition(() => isExternalBonus.IsSatisfied(_responseProvider.Current, _responseProvider.Previous) && IsSuperMode(_responseProvider.Current)));
             conditionProvider.RegisterCondition(Slot277ConditionConstants.IsEndOfSuperFreeSpins,
                 new ResponseFuncCondition<SpinResponse>((c, p) => isFreeSpinsEnd.IsSatisfied(c, p) && IsSuperMode(p)));
+            conditionProvider.RegisterCondition("RandomSoundPlay",
+                new FuncCondition<SpinResponse>(r => r != null && r.WinAmount > r.Bet.Value * r.LinesCount));
             conditionProvider.RegisterCondition(Slot277ConditionConstants.IsIndicatorCanPress,
                 new FuncCondition(() => !isCurrentlyFreeSpins.IsSatisfied()));
         }

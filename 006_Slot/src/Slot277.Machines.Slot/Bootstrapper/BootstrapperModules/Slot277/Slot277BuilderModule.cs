@@ -76,6 +76,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterModule<ModifiableProvidersRegistrarModule>();
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<StartSlotPopupModule>();
+            builder.RegisterModule<TelmeRia.Shared.Slot.Footer.Modules.FooterCommonModule>();
 
             builder.RegisterModule<Slot277FreeSpinsModule>();
             builder.RegisterModule<Slot277AverageBetModule>();
