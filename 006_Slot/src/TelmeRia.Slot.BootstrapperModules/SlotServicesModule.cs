@@ -291,6 +291,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot330Builder(b))).Keyed<IComponentsBuilderFactory>(330);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot383.Slot383MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(383);
             builder.Register(c => new SlotBuilderFactory(b => new Slot277Builder(b))).Keyed<IComponentsBuilderFactory>(277);
+            builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
         }
     }
 }

@@ -47,6 +47,8 @@ namespace TelmeRia.Slot.Slot.VellaTix
             base.Load(builder);
 
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<VellaTixModule>();
+            builder.RegisterType<TelmeRia.Shared.Maas.Services.MaasPersonalJackpotRestoreBonusService>().As<TelmeRia.Shared.Maas.Services.IMaasPersonalJackpotRestoreBonusService>().SingleInstance();
 
             builder.RegisterType<VellaTixsFsRecoveryBehavior<SpinResponse>>()
                 .As<IStateMachineBehavior>()
