@@ -213,6 +213,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(108)]
         [InlineData(134)]
         [InlineData(138)]
+        [InlineData(277)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
