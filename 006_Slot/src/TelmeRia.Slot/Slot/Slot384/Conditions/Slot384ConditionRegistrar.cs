@@ -42,8 +42,10 @@ namespace TelmeRia.Slot.Slot.Slot384.Conditions
             conditionProvider.RegisterCondition("OnStartCondition",
                 new ResponseFuncCondition<SpinResponse>((c, p) => p == null).WrapWithProvider(_responseProvider));
 
-            conditionProvider.RegisterCondition(Slot384ConditionConstants.IsFreeSpinMode, freeSpinMode.ToResponseCondition());
-            conditionProvider.RegisterCondition(Slot384ConditionConstants.IsBaseGameMode, freeSpinMode.GetInverted().ToResponseCondition());
+            // the free spins engines play the free spins to the last one (whose answer has none left, as 377's IsFreeSpinMode reads it)
+            var freeSpinEngines = freeSpinMode.Or(new IsFreeSpinsEnd<SpinResponse>());
+            conditionProvider.RegisterCondition(Slot384ConditionConstants.IsFreeSpinMode, freeSpinEngines.ToResponseCondition());
+            conditionProvider.RegisterCondition(Slot384ConditionConstants.IsBaseGameMode, freeSpinEngines.GetInverted().ToResponseCondition());
             conditionProvider.RegisterCondition(Slot384ConditionConstants.IsAnyFreeSpin,
                 new FuncCondition(() => _maasResponseProvider.Current?.IsAnyFreeSpins ?? _maasStartGameResponseProvider.Current?.IsAnyFreeSpins ?? false));
             conditionProvider.RegisterCondition(Slot384ConditionConstants.IsFreeSpinsSelection,
