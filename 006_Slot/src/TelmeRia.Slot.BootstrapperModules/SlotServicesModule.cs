@@ -164,6 +164,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(361);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot366.Slot366MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(366);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot354.Slot354MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(354);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(414);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot369.Slot369MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(369);
@@ -289,6 +290,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot310Builder(b))).Keyed<IComponentsBuilderFactory>(310);
             builder.Register(c => new SlotBuilderFactory(b => new Slot317Builder(b))).Keyed<IComponentsBuilderFactory>(317);
             builder.Register(c => new SlotBuilderFactory(b => new Slot330Builder(b))).Keyed<IComponentsBuilderFactory>(330);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot375Builder(b))).Keyed<IComponentsBuilderFactory>(375);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot383.Slot383MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(383);
         }
     }

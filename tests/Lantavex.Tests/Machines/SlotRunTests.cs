@@ -201,6 +201,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(383)]
         [InlineData(317)]
         [InlineData(330)]
+        [InlineData(354)]
+        [InlineData(375)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -18,7 +18,6 @@ namespace TelmeRia.Shared.Popups
         DefaultDelegate,
         DefaultWithNextPopup,
         EmojiifyPopErrorFix,
-        Extended,
         Immediately,
         InstantClose,
         LogoAnimationCompletion,
@@ -82,6 +81,8 @@ namespace TelmeRia.Shared.Popups
         NextAfterPreviousClosed = ButtonClose,
         OnlyNext = ButtonClose,
         // machine 336's re-spins end popup: it closes itself once its win has flown and counted (guess)
-        ByFlyAndCount = AutoClose
+        ByFlyAndCount = AutoClose,
+        // machine 354's re-spins start and end popups (Slot354ReSpinModule): closed by the player (guess)
+        Extended = ButtonClose
     }
 }

@@ -90,6 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot354.Module
 
             builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
+            builder.RegisterModule<Slot354MaasModule>();
             
             builder.RegisterModule<Shared.Popups.Paytable.PaytableModule>();
             builder.RegisterType<Shared.Popups.Paytable.DynamicPaytablePopupWithCloseSoundController<

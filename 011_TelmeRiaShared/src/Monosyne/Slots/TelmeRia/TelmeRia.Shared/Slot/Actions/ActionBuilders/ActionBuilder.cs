@@ -133,6 +133,9 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Async:
                 // slot 384's start actions: all at once (guess)
                 case BuildType.Eager:
+                // slot 354's start spin and re-spin start actions: the reels start together (guess)
+                case BuildType.StartSpin:
+                case BuildType.ParallelWithDelay:
                     return new ParallelInterval(actions);
                 case BuildType.Series:
                     return new SeriesAction(actions);
