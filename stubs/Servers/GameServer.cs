@@ -75,7 +75,8 @@ namespace Servers
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them),
         // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
-        // FREE_SPINS, which 286's scatter state reads to start its free spins), and the names its Maas start and spin
+        // FREE_SPINS, which 286's scatter state reads to start its free spins), whether the player chooses the mode of the free spins
+        // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), and the names its Maas start and spin
         // answers' parts go under where it names them otherwise (names: 366's).
         private class Machine
         {
@@ -102,6 +103,7 @@ namespace Servers
             public bool ProgressivePrizes { get; set; }
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
+            public bool FreeSpinSelection { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
         }
 
@@ -213,6 +215,15 @@ namespace Servers
                             return (400, Error(2, "The request cannot be played: no valid bet token, too low a balance or no free spins left"));
                         }
 
+                        break;
+                    case "selectFreeSpinMode":
+                        // the mode chosen for the free spins just won: the stand-in plays them all in the first (mode 0, the 5x3 reels)
+                        answer = new JObject
+                        {
+                            ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
+                            ["FreeSpinSelectionReward"] = new JObject { ["FreeSpinsWon"] = player.FreeSpinsLeft, ["FreeSpinsModeId"] = 0 },
+                            ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance }
+                        };
                         break;
                     default:
                         answer = Keep(player, string.Join("/", segments.Take(segments.Length - 1)), data);
@@ -770,7 +781,7 @@ namespace Servers
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
                 ["Combinations"] = new JObject { ["ReelCount"] = machine.Reels, ["Items"] = combinations },
                 ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },
-                ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
+                ["Route"] = new JObject { ["Next"] = freeSpinsWon > 0 && machine.FreeSpinSelection ? "selectFreeSpinMode" : player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bet"] = bet,
                 ["AverageBet"] = bet,
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
