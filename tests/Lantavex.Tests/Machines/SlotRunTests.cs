@@ -214,6 +214,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(134)]
         [InlineData(138)]
         [InlineData(277)]
+        [InlineData(354)]
+        [InlineData(375)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
