@@ -305,6 +305,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot134Builder(b))).Keyed<IComponentsBuilderFactory>(134);
             builder.Register(c => new SlotBuilderFactory(b => new Slot138Builder(b))).Keyed<IComponentsBuilderFactory>(138);
             builder.Register(c => new SlotBuilderFactory(b => new Slot277Builder(b))).Keyed<IComponentsBuilderFactory>(277);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot141Builder(b))).Keyed<IComponentsBuilderFactory>(141);
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
         }
     }

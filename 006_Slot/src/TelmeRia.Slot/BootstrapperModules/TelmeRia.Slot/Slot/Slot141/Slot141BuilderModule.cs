@@ -24,6 +24,9 @@ using Slots.Common;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Slot.Slot141.Jackpot;
 using TelmeRia.Slot.Slot.Slot141;
+using TelmeRia.Shared.Slot.Components.Sounds;
+using TelmeRia.Slot.Slot.Slot141.Reels;
+using TelmeRia.Slot.Slot.Slot141.WildReel;
 using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
@@ -65,6 +68,9 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<CompositeLandingAnimatorComponent>()
                 .InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TotalWinAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.MultiEngine.MultiEngineAnticipatorActivatorComponent>().As<AnticipatorsActivatorComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<NoAdditionalPopupEventSenderComponent>().As<PopupEventSenderComponent>().InstancePerLifetimeScope();
 

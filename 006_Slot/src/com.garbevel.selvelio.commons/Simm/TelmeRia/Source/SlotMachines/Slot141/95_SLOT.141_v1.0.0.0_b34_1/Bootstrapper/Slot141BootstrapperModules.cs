@@ -6,6 +6,8 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot141;
+using TelmeRia.Shared.Slot.Components.Sounds;
+using TelmeRia.Slot.Slot.Slot141.WildReel;
 using TelmeRia.Slot.Slot.Slot141.Denomination;
 using TelmeRia.Slot.Slot.Slot141.Engine;
 using TelmeRia.Slot.Slot.Slot141.Jackpot;
@@ -31,6 +33,8 @@ namespace TelmeRia.Slot.Factory.Components
             base.AddComponentsInternal();
 
             Bootstrapper.RemoveComponent<CommonWildActivatorComponent>();
+            // the engines' anticipators (the module's MultiEngineAnticipatorActivatorComponent) are made on the reel engines
+            Bootstrapper.MoveAfter<AnticipatorsActivatorComponent, TelmeRia.Shared.Slot.EnvironmentComponents.ReelEngineComponentBase>();
 
             Bootstrapper.MoveBefore<FooterComponent, FooterSoundComponent>();
 
