@@ -521,7 +521,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Module
 
         private void RegisterFooter(ContainerBuilder builder)
         {
-            builder.RegisterType<Slot384TotalWinAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot384TotalWinAnimationComponent>().As<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
             builder.RegisterType<Slot384FooterWithGameStateMachine<Slot384Footer>>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot361FooterEventSenderComponent>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
         }
