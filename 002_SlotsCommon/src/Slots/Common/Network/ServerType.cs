@@ -185,6 +185,6 @@ namespace Slots.Common.Network
 		XBlastProgress = 178,
 		BoardGames = 179,
 		Pet = 180,
-		Info = 181,
+		Info = VellaTix, // VellaTixApi's server: the VellaTix service (its routes name no slot id; a guess)
 	}
 }
