@@ -870,7 +870,7 @@ namespace Servers
             return reels;
         }
 
-        private static bool LooksLikeSlotId(string segment) => segment.Any(char.IsDigit) || Machines.Value.ContainsKey(segment);
+        private static bool LooksLikeSlotId(string segment) => segment.Any(char.IsDigit);
 
         // One answer that each of the game's communicators reads: the data at the top (read whole), under
         // data and result, and zero codes.

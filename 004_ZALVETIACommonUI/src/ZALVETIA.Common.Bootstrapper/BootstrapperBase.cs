@@ -247,7 +247,7 @@ namespace ZALVETIA.Common.Bootstrapper
                         ["payment_page_service_path"] = "paymentpage/",
                         ["internal_purchase_service_path"] = "internalpurchase/",
                         ["maas_machine_service_path"] = "maas/",
-                        ["vellatix_service_path"] = "vellatix/",
+                        ["vellatix_service_path"] = "vellatix/342/",
                         ["smart_bet_service_path"] = "smartbet/",
                         ["segmentation_service_path"] = "segmentation/"
                     },

@@ -216,6 +216,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(277)]
         [InlineData(354)]
         [InlineData(375)]
+        [InlineData(342)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
