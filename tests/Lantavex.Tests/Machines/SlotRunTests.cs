@@ -217,6 +217,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(354)]
         [InlineData(375)]
         [InlineData(141)]
+        [InlineData(143)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -27,6 +27,13 @@ namespace TelmeRia.Slot.Components.LandingAnimator
             _maxIconOnReel = maxIconOnReel;
         }
 
+        /// <summary>Another version's parameters (slot 143): firstReel plays the landing after the stop is pressed, radius
+        /// is the count of icons that wins, reels are the icons that land.</summary>
+        public ParametricLandingAnimationComponent(IList<int> enginesIndexes, bool firstReel, int radius, int[] reels)
+            : this(enginesIndexes, firstReel, radius, null, reels)
+        {
+        }
+
         protected override object[] GetParameters(ReelEngine reelEngine, int engineIndex, int gameSubTypeId,
             Func<List<List<int>>> viewReelsGetter, GameComponent soundsScene, IIconModel iconModel,
             bool playLandingAfterStopPressed, int[] iconsIds)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core;
 
 namespace TelmeRia.Slot.Components.LandingAnimator
@@ -32,9 +33,12 @@ namespace TelmeRia.Slot.Components.LandingAnimator
         /// <summary>How many win icons win.</summary>
         protected virtual int MinIconsToWin => _minIconsToWin;
 
-        // Made on first use: a derived slot's calculator may need what its own constructor sets.
+        // Made on first use: a derived slot's calculator may need what its own constructor sets. Where no most icons
+        // per reel are given, each reel can hold as many as its rows.
         protected LandingCalculator LandingCalculator =>
-            _landingCalculator ?? (_landingCalculator = CreateLandingCalculator(_maxIconsOnReel, _iconsIds, MinIconsToWin));
+            _landingCalculator ?? (_landingCalculator = CreateLandingCalculator(
+                _maxIconsOnReel ?? Enumerable.Repeat(_reelEngine.ReelConfig.LineCount, _reelEngine.ReelConfig.ReelCount).ToArray(),
+                _iconsIds, MinIconsToWin));
 
         protected virtual LandingCalculator CreateLandingCalculator(IList<int> maxLandingIconsOnReels, IList<int> iconsIds, int minIconsToWin)
         {

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using TelmeRia.Core;
+using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
@@ -25,6 +26,8 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected ReadOnlyCollection<IReelsLinesObject> _linesRenderObjects;
         protected MultiEngineResponseHolder _responseHolder;
         protected MultiEngineSlotParams _slotParams;
+        /// <summary>The wild activator of each engine (the slot's multi-engine wild activator component makes them).</summary>
+        protected ReadOnlyCollection<IReelAnimationActivator> _wildAnimationActivators;
 
         public MultiEngineFreeSpinAnimationComponent()
         {
@@ -44,6 +47,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
             _linesRenderObjects = environment.MultiLinesRenderObjects;
             _responseHolder = _responseHolder ?? environment.MultiResponseHolder;
             _slotParams = environment.MultiSlotParams;
+            _wildAnimationActivators = environment.MultiEngineWildActivators;
 
             base.Initialize();
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using TelmeRia.Core.AnimationActivators;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Core.ReelsSceneObjects;
@@ -26,6 +27,8 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected ReadOnlyCollection<IReelsLinesObject> _linesRenderObjects;
         protected MultiEngineResponseHolder _responseHolder;
         protected MultiEngineSlotParams _slotParams;
+        /// <summary>The wild activator of each engine (the slot's multi-engine wild activator component makes them).</summary>
+        protected ReadOnlyCollection<IReelAnimationActivator> _wildAnimationActivators;
         protected List<int>[] _multiWildsIndexes;
         protected List<int>[] _multiBonusIndexes;
         protected List<int>[] _multiScattersIndexes;
@@ -38,6 +41,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
             _linesRenderObjects = environment.MultiLinesRenderObjects;
             _responseHolder = environment.MultiResponseHolder;
             _slotParams = environment.MultiSlotParams;
+            _wildAnimationActivators = environment.MultiEngineWildActivators;
             _multiWildsIndexes = _slotParams.Params.Select(engineParams => engineParams.WildIcons.Select(icon => icon.IconIndex).ToList()).ToArray();
             _multiBonusIndexes = _slotParams.Params.Select(engineParams => engineParams.BonusIcons.Select(icon => icon.IconIndex).ToList()).ToArray();
             _multiScattersIndexes = _slotParams.Params.Select(engineParams => engineParams.ScatterIcons.Select(icon => icon.IconIndex).ToList()).ToArray();

@@ -28,6 +28,7 @@ using TelmeRia.Slot.Components;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Jackpot;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Shared.Slot.MultiEngine.IconModel;
+using TelmeRia.Shared.Slot.Components.Sounds;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
@@ -109,6 +110,8 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<CompositeLandingAnimatorComponent>()
                 .InstancePerLifetimeScope();
+
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<TotalWinAnimationComponent>()
                 .InstancePerLifetimeScope();

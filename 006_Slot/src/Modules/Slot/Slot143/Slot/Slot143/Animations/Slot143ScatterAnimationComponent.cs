@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot143.Animations
 		public override void Initialize()
 		{
 			base.Initialize();
-			_wildAnimationActivators = MachineEnvironment.MultiEngineWildActivators;
+			_wildAnimationActivators = ((MultiEngineMachineEnvironment)MachineEnvironment).MultiEngineWildActivators;
 		}
 		
 		

@@ -27,6 +27,8 @@ namespace TelmeRia.Slot.Factory.Components
         {
             base.AddComponentsInternal();
             Bootstrapper.MoveBefore<FooterComponent, FooterSoundComponent>();
+            // the engines' anticipators (the module's MultiEngineReelAnticipatorsActivatorComponent) are made on the reel engines
+            Bootstrapper.MoveAfter<AnticipatorsActivatorComponent, TelmeRia.Shared.Slot.EnvironmentComponents.ReelEngineComponentBase>();
 
             Bootstrapper.InsertAfter<LandedIconComponent, ScaleComponent>()
                 .InsertAfter<CompositeLandingAnimatorComponent, LandedIconComponent>()

@@ -1,0 +1,9 @@
+using TelmeRia.Slot.Actions.ExpandableWilds;
+
+namespace TelmeRia.Slot.Slot.Slot143
+{
+    /// <summary>The expandable wilds of slot 143's free spins.</summary>
+    internal class Slot143FreeSpinsExpandableWildOperations : ExpandableWildOperations
+    {
+    }
+}
