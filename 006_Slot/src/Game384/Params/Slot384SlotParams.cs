@@ -46,17 +46,14 @@ namespace TelmeRia.Slot.Slot.Slot384
             var freeSpinCondition = _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsFreeSpinMode");
             var baseGameAdapter = new ActivityConditionEngineAdapter(baseGameCondition);
             var freeSpinAdapter = new ActivityConditionEngineAdapter(freeSpinCondition);
-            // a free spins engine plays the free spins of its mode, whose answer has its lines
-            System.Func<int, IActivityEngineDetector> freeSpinEngine = lines => new FuncActivityEngineDetector((v, c, p) =>
-                freeSpinAdapter.IsActive(v, c, p) && v != null && v.Count > 0 && v[0].Count == lines);
 
             var tripleWinLinesCount = Utils.Pow(3, 5);
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize, new WinLinesMapping(1, tripleWinLinesCount), baseGameAdapter));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize, new WinLinesMapping(1, tripleWinLinesCount), freeSpinEngine(3)));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize, new WinLinesMapping(1, tripleWinLinesCount), freeSpinAdapter));
 
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(new Size(5, 4)), new Size(5, 4), new WinLinesMapping(1, Utils.Pow(4, 5)), freeSpinEngine(4)));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(new Size(5, 5)), new Size(5, 5), new WinLinesMapping(1, Utils.Pow(5, 5)), freeSpinEngine(5)));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(new Size(5, 6)), new Size(5, 6), new WinLinesMapping(1, Utils.Pow(6, 5)), freeSpinEngine(6)));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(new Size(5, 4)), new Size(5, 4), new WinLinesMapping(1, Utils.Pow(4, 5)), freeSpinAdapter));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(new Size(5, 5)), new Size(5, 5), new WinLinesMapping(1, Utils.Pow(5, 5)), freeSpinAdapter));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(new Size(5, 6)), new Size(5, 6), new WinLinesMapping(1, Utils.Pow(6, 5)), freeSpinAdapter));
         }
 
         private IGraphicsSlotParams GetSymbolGraphicsSlotParams(int reelCount, int lineCount)
