@@ -5,6 +5,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.Slot.Slot148;
 using TelmeRia.Slot.Slot.Slot148.Sticky;
+using TelmeRia.Shared.Slot.Components.Sounds;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Monosyne.Components;
