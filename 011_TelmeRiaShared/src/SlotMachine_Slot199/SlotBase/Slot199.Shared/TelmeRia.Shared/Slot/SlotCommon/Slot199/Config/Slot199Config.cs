@@ -6,11 +6,14 @@ using TelmeRia.Shared.Slot.Config;
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot199
 {
     /// <summary>
-    /// The custom config of slot 199: how long (ms) its particles fly; the values given in the slot's config fill it.
+    /// The custom config of slot 199: how long (ms) its particles fly and the index of its regular reel engine (whose game
+    /// zone the slot switcher reads); the values given in the slot's config fill it.
     /// </summary>
     public class Slot199Config : ICustomGameConfig
     {
         public int ParticleFlyDuration { get; set; }
+
+        public int RegularEngineIndex { get; set; }
 
         public void Load(JObject json)
         {
