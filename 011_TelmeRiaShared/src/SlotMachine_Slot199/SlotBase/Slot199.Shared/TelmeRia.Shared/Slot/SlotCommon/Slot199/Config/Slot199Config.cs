@@ -36,4 +36,15 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot199
     {
         public IDictionary<int, int> ReSpinModeColorIconsReplaceMapping { get; set; } = new Dictionary<int, int>();
     }
+
+    /// <summary>
+    /// Slot 199's regular game: the card icons whose feature comes at once (no accumulate sound) and the sun icons (the
+    /// currency's accumulate sound; the others play the feature's).
+    /// </summary>
+    public class Slot199RegularConfig
+    {
+        public IList<int> ImmediateFeaturesIcons { get; set; } = new List<int>();
+
+        public IList<int> SunsIcons { get; set; } = new List<int>();
+    }
 }
