@@ -310,6 +310,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot148Builder(b))).Keyed<IComponentsBuilderFactory>(148);
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
             builder.Register(c => new SlotBuilderFactory(b => new Slot175Builder(b))).Keyed<IComponentsBuilderFactory>(175);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot199Builder(b))).Keyed<IComponentsBuilderFactory>(199);
         }
     }
 }

@@ -221,6 +221,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(143)]
         [InlineData(148)]
         [InlineData(175)]
+        [InlineData(199)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
