@@ -307,10 +307,15 @@ namespace Monosyne.Components
             var series = Regex.Replace(number.Groups[1].Value, @"\d+", "#") + (number.Groups[2].Length > 0 ? "#" + number.Groups[2].Value : "");
             _blanksOfSeries ??= new Dictionary<string, int>();
             _blanksOfSeries.TryGetValue(series, out var made);
-            if (made >= SeriesOfBlanks) return false;
+            // a series first looked up from a later number (jackpot_4, ...) still has the numbers before that one
+            _firstOfSeries ??= new Dictionary<string, long>();
+            long.TryParse(Regex.Match(id, @"(\d+)\D*$").Groups[1].Value, out var at);
+            if (!_firstOfSeries.TryGetValue(series, out var first)) _firstOfSeries[series] = first = at;
+            if (made >= SeriesOfBlanks) return at < first;
             _blanksOfSeries[series] = made + 1;
             return true;
         }
+        private Dictionary<string, long> _firstOfSeries;
         public T BfSearch<T>(string id) where T : class => FindById<T>(id);
         public ContainerNode BfSearch(string id) => FindById<ContainerNode>(id);
         public T TryFindById<T>(string id) where T : class => Descendants().OfType<T>().FirstOrDefault(n => ((AbstractNode)(object)n).Id == id);

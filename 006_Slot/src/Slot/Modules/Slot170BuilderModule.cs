@@ -31,6 +31,7 @@ using TelmeRia.Slot.Slot.Slot137.Animations;
 using TelmeRia.Slot.Slot.Slot137.ReelsEngine;
 using TelmeRia.Slot.Slot.Slot137.Respins;
 using TelmeRia.Slot.Slot.Slot155;
+using TelmeRia.Slot.Slot.Slot155.Landing;
 using TelmeRia.Slot.Slot.Slot166.Progress;
 using TelmeRia.Slot.Slot.Slot170;
 using TelmeRia.Slot.Slot.Slot170.Animations;
@@ -122,6 +123,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new Slot166ProgressMiniGame(c.Resolve<IEventAggregator>(), c.Resolve<Slot166BoostComponent>()).WithIds(Slot170Constants.ProgressiveMiniGames) as Slot166ProgressMiniGame)
                 .InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineDefaultReelEngineComponent>().WithParameter(TypedParameter.From(5)).InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.SlotCommon.TotalWinAnimationComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Slot.SlotCommon.RandomSlotSoundsComponent>().InstancePerLifetimeScope();
         }
     }
 }

@@ -17,6 +17,9 @@ using System;
 
 namespace TelmeRia.Slot.Factory.Components
 {
+    using Slot = TelmeRia.Slot;
+    using Progress = TelmeRia.Slot.Slot.Slot166.Progress;
+
     public class Slot166Builder : DynamicGameStateMachineIocBuilder<Slot166BuilderModule>
     {
         public Slot166Builder(SlotBootstrapper bootstrapper) : base(bootstrapper) { }

@@ -13,10 +13,15 @@ using TelmeRia.Slot.Slot.Slot166.Progress;
 using TelmeRia.Slot.Slot.Slot170;
 using TelmeRia.Slot.Slot.Slot170.Animations;
 using TelmeRia.Slot.Slot.Slot170.Jackpot;
+using TelmeRia.Slot.SlotCommon;
 using System;
 
 namespace TelmeRia.Slot.Factory.Components
 {
+    using Slot = TelmeRia.Slot;
+    using Progress = TelmeRia.Slot.Slot.Slot166.Progress;
+    using Machines = TelmeRia;
+
     public class Slot170Builder : MultiEngineGameStateMachineIocBuilder<Slot170BuilderModule>
     {
         public Slot170Builder(SlotBootstrapper bootstrapper) : base(bootstrapper) { }
