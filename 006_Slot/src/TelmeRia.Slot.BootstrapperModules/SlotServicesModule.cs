@@ -308,6 +308,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot141Builder(b))).Keyed<IComponentsBuilderFactory>(141);
             builder.Register(c => new SlotBuilderFactory(b => new Slot143Builder(b))).Keyed<IComponentsBuilderFactory>(143);
             builder.Register(c => new SlotBuilderFactory(b => new Slot148Builder(b))).Keyed<IComponentsBuilderFactory>(148);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot166Builder(b))).Keyed<IComponentsBuilderFactory>(166);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot170Builder(b))).Keyed<IComponentsBuilderFactory>(170);
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
             builder.Register(c => new SlotBuilderFactory(b => new Slot175Builder(b))).Keyed<IComponentsBuilderFactory>(175);
             builder.Register(c => new SlotBuilderFactory(b => new Slot199Builder(b))).Keyed<IComponentsBuilderFactory>(199);
