@@ -310,6 +310,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot148Builder(b))).Keyed<IComponentsBuilderFactory>(148);
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
             builder.Register(c => new SlotBuilderFactory(b => new Slot175Builder(b))).Keyed<IComponentsBuilderFactory>(175);
+            builder.Register(c => new SlotBuilderFactory(b => new TelmeRia.Slot.Slot.Slot278.Slot278Builder(b))).Keyed<IComponentsBuilderFactory>(278);
+            builder.Register(c => new SlotBuilderFactory(b => new TelmeRia.Slot.Slot.Slot279.Slot279Builder(b))).Keyed<IComponentsBuilderFactory>(279);
         }
     }
 }

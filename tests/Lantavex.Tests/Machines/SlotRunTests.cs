@@ -221,6 +221,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(143)]
         [InlineData(148)]
         [InlineData(175)]
+        [InlineData(278)]
+        [InlineData(279)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

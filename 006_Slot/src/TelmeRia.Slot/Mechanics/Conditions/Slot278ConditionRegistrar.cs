@@ -125,6 +125,7 @@ namespace TelmeRia.Slot.Slot.Slot278.Conditions
             conditionProvider.RegisterCondition("IsAnySuperFeatureStart", isAnySuperFeatureStart);
             conditionProvider.RegisterCondition("JackpotUpdate", jackpotUpdateCondition);
             conditionProvider.RegisterCondition("RandomSoundPlay", randomSoundPlay);
+            conditionProvider.RegisterCondition(Slot278ConditionConstants.ReplaceFreeSpinsWilds, isFreeSpins);
         }
     }
 }
