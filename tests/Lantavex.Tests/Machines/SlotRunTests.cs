@@ -224,6 +224,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(199)]
         [InlineData(166)]
         [InlineData(170)]
+        [InlineData(278)]
+        [InlineData(279)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
