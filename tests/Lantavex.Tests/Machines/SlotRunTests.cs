@@ -220,6 +220,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(342)]
         [InlineData(143)]
         [InlineData(148)]
+        [InlineData(218)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
