@@ -107,13 +107,13 @@ namespace TelmeRia.Slot.Slot.Slot218
             RunAsync(EndRespinsAsync(current));
         }
 
-        private Task StartRespinsAsync(SpinResponse response)
+        private async Task StartRespinsAsync(SpinResponse response)
         {
             _respinsAnimator.ShowRespins(response.ReSpinCount);
             _respinsAnimator.SwitchBackground();
             _tetrisController.InitGameField(ToReadOnly(response.ViewReels), _responseProvider.Current.Progress);
             _tetrisController.SetBalance(0);
-            return _tetrisController.UpdateGameFieldAsync(ToReadOnly(response.ViewReels));
+            await _tetrisController.UpdateGameFieldAsync(ToReadOnly(response.ViewReels));
         }
 
         private async Task DropEggsAsync(SpinResponse response)
