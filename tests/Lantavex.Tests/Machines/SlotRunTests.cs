@@ -226,6 +226,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(170)]
         [InlineData(278)]
         [InlineData(279)]
+        [InlineData(218)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
