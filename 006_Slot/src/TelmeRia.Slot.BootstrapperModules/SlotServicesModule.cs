@@ -307,6 +307,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot277Builder(b))).Keyed<IComponentsBuilderFactory>(277);
             builder.Register(c => new SlotBuilderFactory(b => new Slot141Builder(b))).Keyed<IComponentsBuilderFactory>(141);
             builder.Register(c => new SlotBuilderFactory(b => new Slot143Builder(b))).Keyed<IComponentsBuilderFactory>(143);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot185Builder(b))).Keyed<IComponentsBuilderFactory>(185);
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
         }
     }
