@@ -311,6 +311,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot166Builder(b))).Keyed<IComponentsBuilderFactory>(166);
             builder.Register(c => new SlotBuilderFactory(b => new Slot170Builder(b))).Keyed<IComponentsBuilderFactory>(170);
             builder.Register(c => new SlotBuilderFactory(b => new Slot218Builder(b))).Keyed<IComponentsBuilderFactory>(218);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot185Builder(b))).Keyed<IComponentsBuilderFactory>(185);
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
             builder.Register(c => new SlotBuilderFactory(b => new Slot175Builder(b))).Keyed<IComponentsBuilderFactory>(175);
             builder.Register(c => new SlotBuilderFactory(b => new Slot199Builder(b))).Keyed<IComponentsBuilderFactory>(199);

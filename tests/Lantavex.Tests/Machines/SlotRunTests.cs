@@ -227,6 +227,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(278)]
         [InlineData(279)]
         [InlineData(218)]
+        [InlineData(185)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
