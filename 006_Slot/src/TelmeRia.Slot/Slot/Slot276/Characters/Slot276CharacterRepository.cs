@@ -26,4 +26,11 @@ public class Slot276CharacterRepository
     {
         _characters[characterId] = character;
     }
+
+    public IList<UiControl> RemoveAll()
+    {
+        var characters = new List<UiControl>(_characters.Values);
+        _characters.Clear();
+        return characters;
+    }
 }
