@@ -311,6 +311,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
             builder.Register(c => new SlotBuilderFactory(b => new Slot175Builder(b))).Keyed<IComponentsBuilderFactory>(175);
             builder.Register(c => new SlotBuilderFactory(b => new Slot199Builder(b))).Keyed<IComponentsBuilderFactory>(199);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot276Builder(b))).Keyed<IComponentsBuilderFactory>(276);
         }
     }
 }

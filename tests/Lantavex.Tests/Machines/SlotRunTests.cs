@@ -222,6 +222,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(148)]
         [InlineData(175)]
         [InlineData(199)]
+        [InlineData(276)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

@@ -224,6 +224,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Modules
                 .InstancePerLifetimeScope();
 
 
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot276AutoSpinsSoundComponent>();
             builder.RegisterType<Slot276AutoSpinsSoundController>();
         }
