@@ -317,6 +317,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot199Builder(b))).Keyed<IComponentsBuilderFactory>(199);
             builder.Register(c => new SlotBuilderFactory(b => new TelmeRia.Slot.Slot.Slot278.Slot278Builder(b))).Keyed<IComponentsBuilderFactory>(278);
             builder.Register(c => new SlotBuilderFactory(b => new TelmeRia.Slot.Slot.Slot279.Slot279Builder(b))).Keyed<IComponentsBuilderFactory>(279);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot276Builder(b))).Keyed<IComponentsBuilderFactory>(276);
         }
     }
 }

@@ -228,6 +228,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(279)]
         [InlineData(218)]
         [InlineData(185)]
+        [InlineData(276)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

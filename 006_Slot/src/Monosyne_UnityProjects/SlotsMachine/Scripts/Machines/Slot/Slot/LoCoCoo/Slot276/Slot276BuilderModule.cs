@@ -8,7 +8,6 @@ using TelmeRia.Core.Sounds;
 using TelmeRia.Shared;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
-using TelmeRia.Shared.Popups.Common;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Calculator;
 using TelmeRia.Shared.Popups.FreeSpins.Data.End;
 using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
@@ -19,7 +18,6 @@ using TelmeRia.Shared.Slot.Common;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Components.MovableIcons;
 using TelmeRia.Shared.Slot.Footer.Worker;
-using TelmeRia.Shared.Slot.Footer.Worker.Components;
 using TelmeRia.Shared.Slot.MultiEngine;
 using TelmeRia.Shared.Slot.ReponseModifiers;
 using TelmeRia.Shared.Slot.SlotCommon;
@@ -34,16 +32,14 @@ using TelmeRia.Slot.Actions.Lines;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Common;
 using TelmeRia.Slot.Components;
+using TypeExtensions = Slots.Common.Utils.TypeExtensions;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;
-using TelmeRia.Slot.Footer.Worker;
-using TelmeRia.Slot.Footer.Worker.Components;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot249;
 using TelmeRia.Slot.Slot.Slot276.Characters;
 using TelmeRia.Slot.Slot.Slot276.Characters.Cleo;
-using TelmeRia.Slot.Slot.Slot276.Characters.Dracula;
 using TelmeRia.Slot.Slot.Slot276.Characters.Frank;
 using TelmeRia.Slot.Slot.Slot276.Characters.Hunter;
 using TelmeRia.Slot.Slot.Slot276.Characters.WolfMan;
@@ -228,6 +224,7 @@ namespace TelmeRia.Slot.Slot.Slot276.Modules
                 .InstancePerLifetimeScope();
 
 
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot276AutoSpinsSoundComponent>();
             builder.RegisterType<Slot276AutoSpinsSoundController>();
         }
