@@ -87,6 +87,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.SlotStagePopupController>().InstancePerLifetimeScope();
             // the listener that shows the popups SlotPopupController hands over (SlotEvents.ShowPopupV3Event): nothing handled them
             builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.SlotPopupV3EventListener>().SingleInstance().AutoActivate();
+            builder.RegisterType<TelmeRia.Slot.Components.PopupsComponents.ShowGlobalOverlayEventListener>().SingleInstance().AutoActivate();
             builder.RegisterType<NoFreeDoubleXpManager>().As<IFreeDoubleXpManager>().SingleInstance();
             builder.RegisterType<GraphicsSlotGame>().ExternallyOwned();
             builder.RegisterType<TelmeRia.Slot.MultiEngine.MultiEngineSlotGame>().ExternallyOwned();
