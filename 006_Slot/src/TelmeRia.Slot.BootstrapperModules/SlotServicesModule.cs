@@ -308,6 +308,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new Slot141Builder(b))).Keyed<IComponentsBuilderFactory>(141);
             builder.Register(c => new SlotBuilderFactory(b => new Slot143Builder(b))).Keyed<IComponentsBuilderFactory>(143);
             builder.RegisterType<TelmeRia.Slot.Slot.VellaTix.VellaTixBuilderFactory>().Keyed<IComponentsBuilderFactory>(342);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot280Builder(b))).Keyed<IComponentsBuilderFactory>(280);
         }
     }
 }

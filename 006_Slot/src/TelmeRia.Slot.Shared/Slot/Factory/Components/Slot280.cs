@@ -1,4 +1,5 @@
 using TelmeRia.Shared.Slot.EnvironmentComponents;
+using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Shared.Slot.Factory.Components;
 using TelmeRia.Slot.EnvironmentComponents;

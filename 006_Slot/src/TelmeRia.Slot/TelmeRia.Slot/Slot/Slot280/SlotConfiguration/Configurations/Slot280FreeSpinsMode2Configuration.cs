@@ -1,0 +1,20 @@
+using TelmeRia.Core.Conditions;
+using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot2;
+using TelmeRia.Slot.Slot.Slot280.ReelCopier;
+using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
+
+namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
+{
+    internal class Slot280FreeSpinsMode2Configuration : Slot280SlotConfiguration
+    {
+        public Slot280FreeSpinsMode2Configuration(ISlot280Slot2IconsConfig slot2IconsConfig, IConditionProvider conditionProvider, Slot280ReelCopierFactory reelCopierFactory)
+            : base(Slot280GameMode.FreeSpinsMode2, new[] { 9, 10 },
+                new[] { IconModel(slot2IconsConfig.IconsFileName), IconModel(slot2IconsConfig.IconsFileName) },
+                new[] { Icons(slot2IconsConfig.RegularIconsIds, slot2IconsConfig.LandedIconsIds), Icons(slot2IconsConfig.RegularIconsIds, slot2IconsConfig.LandedIconsIds) },
+                conditionProvider, reelCopierFactory)
+        {
+        }
+
+        protected override bool IsGiantReel(int slotIndex) => slotIndex == 1;
+    }
+}
