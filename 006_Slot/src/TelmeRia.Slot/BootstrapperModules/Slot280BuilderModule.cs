@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autofac;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.Conditions;
@@ -21,6 +22,7 @@ using TelmeRia.Slot.Components.LockItLink.Config;
 using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.Footer;
+using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Slot.Slot124;
 using TelmeRia.Slot.Slot.Slot137.Footer;
 using TelmeRia.Slot.Slot.Slot191;
@@ -30,7 +32,10 @@ using TelmeRia.Slot.Slot.Slot280.Animations;
 using TelmeRia.Slot.Slot.Slot280.CashIcons;
 using TelmeRia.Slot.Slot.Slot280.Conditions;
 using TelmeRia.Slot.Slot.Slot280.Config;
+using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot1;
+using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot2;
 using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot3;
+using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot4;
 using TelmeRia.Slot.Slot.Slot280.Config.Regular;
 using TelmeRia.Slot.Slot.Slot280.Footer;
 using TelmeRia.Slot.Slot.Slot280.Frame;
@@ -87,6 +92,12 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot280IconEnumeratorComponent>().As<IconEnumeratorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot280ReelEngineComponent>().As<ReelEngineComponentBase>().InstancePerLifetimeScope();
 
+            // the four slots' scatters drawn over the other icons (guess)
+            builder.Register(c => new MultiEngineIconsDrawOrderComponent(c.Resolve<ISlot280Slot1IconsConfig>().ScatterIconsIds
+                    .Concat(c.Resolve<ISlot280Slot2IconsConfig>().ScatterIconsIds).Concat(c.Resolve<ISlot280Slot3IconsConfig>().ScatterIconsIds)
+                    .Concat(c.Resolve<ISlot280Slot4IconsConfig>().ScatterIconsIds).ToList()))
+                .InstancePerLifetimeScope();
+
             builder.RegisterType<SlotCenteringComponentLayout>().As<SlotCenteringComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot137FooterComponent<Slot242Footer>>().As<FooterComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot280TotalWinAnimationComponent>().As<TotalWinAnimationComponent>().As<ISlot280TotalWinAnimator>().InstancePerLifetimeScope();
@@ -95,9 +106,13 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot280ConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();
             builder.RegisterType<Slot280SlotSwitcherController>().As<ISlot280SlotSwitcherController>().InstancePerLifetimeScope();
             builder.RegisterType<Slot280SelectGameController>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Slot.RespinsSlot.Info.Controllers.ReSpinsInfoController>()
+                .As<TelmeRia.Shared.Slot.RespinsSlot.Info.Controllers.IReSpinsInfoController>().InstancePerLifetimeScope();
 
             builder.Register(c => c.Resolve<Slot280BaseGameModeHolder>()).As<ISlot280SlotModeHolder>().InstancePerLifetimeScope();
             builder.RegisterType<Slot280ResponseModifier>().As<IResponseModifier<SpinResponse>>().InstancePerLifetimeScope();
+            // each spin's response spread over the engines, as MultiEngineSpinRequestor does
+            builder.RegisterType<TelmeRia.Shared.Slot.ResponseUpdater.MultiEngineResponseHolderUpdater>().As<TelmeRia.Shared.Slot.ResponseUpdater.IResponseUpdater<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<Slot280SpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot280GameMusicConfiguration>().InstancePerLifetimeScope();

@@ -8,6 +8,7 @@ using TelmeRia.Shared.Slot;
 using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Shared.Slot.EnvironmentComponents.Decorators;
 using TelmeRia.Shared.Slot.ReponseModifiers;
+using TelmeRia.Shared.Slot.ResponseUpdater;
 using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes.ModeHolders;
 using Monosyne.Ext;
@@ -29,6 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SpinRequestor
         private readonly IStageHolder _stageHolder;
         private readonly ISlot280SlotModeHolder _slotModeHolder;
         private readonly ICurrentSlotIdStorage _machineIdProvider;
+        private readonly IResponseUpdater<SpinResponse> _responseUpdater;
 
         public Slot280SpinRequestor(
             ISpinFacadeProvider spinFacadeProvider,
@@ -40,7 +42,8 @@ namespace TelmeRia.Slot.Slot.Slot280.SpinRequestor
             IStageHolder stageHolder,
             ISlot280SlotModeHolder slotModeHolder,
             ICurrentSlotIdStorage machineIdProvider,
-            IRequestGuidManager requestGuidManager)
+            IRequestGuidManager requestGuidManager,
+            IResponseUpdater<SpinResponse> responseUpdater)
         {
             _spinFacadeProvider = spinFacadeProvider;
             _touchAreaProvider = touchAreaProvider;
@@ -52,6 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SpinRequestor
             _slotModeHolder = slotModeHolder;
             _machineIdProvider = machineIdProvider;
             _requestGuidManager = requestGuidManager;
+            _responseUpdater = responseUpdater;
         }
 
         public async Task<SpinResponse> DoRequest()
@@ -69,6 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SpinRequestor
             if (response != null)
             {
                 _responseModifier.Modify(response, _responseProvider.Current);
+                _responseUpdater.UpdateOnResponseReceived(response);
             }
 
             return response;

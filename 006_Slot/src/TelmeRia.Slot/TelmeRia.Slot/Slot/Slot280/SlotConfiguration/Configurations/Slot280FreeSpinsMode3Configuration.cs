@@ -1,7 +1,10 @@
 using TelmeRia.Core.Conditions;
 using TelmeRia.Slot.Slot.Slot280.Config.Icons.Slot3;
 using TelmeRia.Slot.Slot.Slot280.ReelCopier;
+using TelmeRia.Slot.Slot.Slot175;
 using TelmeRia.Slot.Slot.Slot280.SlotSwitcher.SlotModes;
+using TelmeRia.Slot.SlotCommon;
+using ReelsEngine;
 
 namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
 {
@@ -13,6 +16,12 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
                 new[] { Icons(slot3IconsConfig.RegularIconsIds, slot3IconsConfig.LandedIconsIds) },
                 conditionProvider, reelCopierFactory)
         {
+        }
+
+        // All Mine's free spins nudge their reels (Slot280IconOperationsComponent): an enumerator that moves its icons
+        protected override IIconEnumerator CreateIconEnumerator(IGraphicsSlotParams engineParams)
+        {
+            return new Slot175IconEnumerator(engineParams.ReelCount, engineParams.LineCount);
         }
     }
 }

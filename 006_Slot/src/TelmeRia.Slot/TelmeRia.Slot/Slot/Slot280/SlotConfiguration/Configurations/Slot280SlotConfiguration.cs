@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
                 BonusIcons = new List<IconDescr>(),
                 ResourceConvention = new MultiEngineResourceNameConvention()
             }).ToList();
-            IconEnumerators = Params.Select(x => (IIconEnumerator)new DefaultIconEnumerator(x.ReelCount, x.LineCount)).ToList();
+            IconEnumerators = Params.Select(CreateIconEnumerator).ToList();
             SwitcherConfig = new Slot280SwitcherConfiguration
             {
                 HolderName = $"mode_{(int)mode}",
@@ -69,6 +69,11 @@ namespace TelmeRia.Slot.Slot.Slot280.SlotConfiguration.Configurations
         public IReadOnlyList<ISlot280ReelCopier> ReelCopiers => _reelCopiers ?? (_reelCopiers = CreateReelCopiers(_reelCopierFactory).ToList());
 
         protected virtual bool IsGiantReel(int slotIndex) => false;
+
+        protected virtual IIconEnumerator CreateIconEnumerator(IGraphicsSlotParams engineParams)
+        {
+            return new DefaultIconEnumerator(engineParams.ReelCount, engineParams.LineCount);
+        }
 
         protected virtual IEnumerable<ISlot280ReelCopier> CreateReelCopiers(Slot280ReelCopierFactory factory)
         {
