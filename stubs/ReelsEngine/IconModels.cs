@@ -110,9 +110,9 @@ namespace ReelsEngine
 
 namespace Monosyne.Utils
 {
-    /// <summary>Stand-in for the engine's node release: a released node is deinitialized.</summary>
+    /// <summary>Stand-in for the engine's node release: a released node is deinitialized (none: nothing to release).</summary>
     public static class NodeReleaseExtensions
     {
-        public static void Release(this AbstractNode node) => node.Deinitialize();
+        public static void Release(this AbstractNode node) => node?.Deinitialize();
     }
 }

@@ -43,6 +43,7 @@ using TelmeRia.Slot.Slot.Slot280.Frame.Components;
 using TelmeRia.Slot.Slot.Slot280.IconEnumerator;
 using TelmeRia.Slot.Slot.Slot280.IconModel;
 using TelmeRia.Slot.Slot.Slot280.Landing;
+using TelmeRia.Slot.Slot.Slot280.Landing.Calculator;
 using TelmeRia.Slot.Slot.Slot280.Modules;
 using TelmeRia.Slot.Slot.Slot280.Music;
 using TelmeRia.Slot.Slot.Slot280.ReelsEngine;
@@ -131,6 +132,16 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<Slot280LandedIconComponent>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
+            // each slot's scatters land on its base game and free spins engines, three to win (guess); Wild Howl's
+            // calculator is its own, the other slots' the plain one (Slot280AMGCalculatorFactory)
+            RegisterLandingAnimator(builder, new[] { Slot280SlotType.BaseGameSlot1, Slot280SlotType.FreeSpinsSlot1 },
+                new Slot280WHCalculatorFactory(), c => c.Resolve<ISlot280Slot1IconsConfig>().ScatterIconsIds);
+            RegisterLandingAnimator(builder, new[] { Slot280SlotType.BaseGameSlot2, Slot280SlotType.FreeSpinsSlot2 },
+                new Slot280AMGCalculatorFactory(), c => c.Resolve<ISlot280Slot2IconsConfig>().ScatterIconsIds);
+            RegisterLandingAnimator(builder, new[] { Slot280SlotType.BaseGameSlot3, Slot280SlotType.FreeSpinsSlot3 },
+                new Slot280AMGCalculatorFactory(), c => c.Resolve<ISlot280Slot3IconsConfig>().ScatterIconsIds);
+            RegisterLandingAnimator(builder, new[] { Slot280SlotType.BaseGameSlot4, Slot280SlotType.FreeSpinsSlot4 },
+                new Slot280AMGCalculatorFactory(), c => c.Resolve<ISlot280Slot4IconsConfig>().ScatterIconsIds);
 
             builder.RegisterType<Slot280IconOperationsComponent>().As<IIconOperationsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<NullSlotActionsHelper>().As<ISlotActionsHelper>().InstancePerLifetimeScope();
@@ -149,6 +160,14 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => c.Resolve<Slot280Config>().GoodFortuneConfig).InstancePerLifetimeScope();
             builder.Register(c => c.Resolve<Slot280Config>().Slot269CommonConfig).InstancePerLifetimeScope();
             builder.Register(c => c.Resolve<Slot280Config>().LockItLinkConfig).As<IRectLockItLinkConfig, ILockItLinkConfig>().InstancePerLifetimeScope();
+        }
+
+        private void RegisterLandingAnimator(ContainerBuilder builder, Slot280SlotType[] slotTypes,
+            ISlot280LandingCalculatorFactory calculatorFactory, System.Func<IComponentContext, IList<int>> iconsIds)
+        {
+            builder.Register(c => new Slot280LandingAnimationComponent(c.Resolve<Slot280SlotConfigurator>().GetEngineIndexesByTypes(slotTypes),
+                    false, calculatorFactory, c.Resolve<TelmeRia.Shared.Slot.EnvironmentComponents.Decorators.IMultiIconModel>(), 3, null, iconsIds(c).ToArray()))
+                .As<ILandingAnimator>().InstancePerLifetimeScope();
         }
 
         private void RegisterFrames(ContainerBuilder builder)
