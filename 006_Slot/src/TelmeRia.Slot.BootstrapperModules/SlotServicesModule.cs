@@ -319,6 +319,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new TelmeRia.Slot.Slot.Slot278.Slot278Builder(b))).Keyed<IComponentsBuilderFactory>(278);
             builder.Register(c => new SlotBuilderFactory(b => new TelmeRia.Slot.Slot.Slot279.Slot279Builder(b))).Keyed<IComponentsBuilderFactory>(279);
             builder.Register(c => new SlotBuilderFactory(b => new Slot276Builder(b))).Keyed<IComponentsBuilderFactory>(276);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot280Builder(b))).Keyed<IComponentsBuilderFactory>(280);
         }
     }
 }

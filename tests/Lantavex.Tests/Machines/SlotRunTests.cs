@@ -229,6 +229,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(218)]
         [InlineData(185)]
         [InlineData(276)]
+        [InlineData(280)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
