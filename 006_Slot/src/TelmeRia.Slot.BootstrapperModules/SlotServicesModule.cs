@@ -164,6 +164,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.Slot.Slot361.Slot361MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(361);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot367.Slot367MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(367);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot366.Slot366MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(366);
+            builder.RegisterType<TelmeRia.Slot.Slot.Slot376.Slot376MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(376);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot354.Slot354MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(354);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot409.Slot409MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(409);
             builder.RegisterType<TelmeRia.Slot.Slot.Slot414.Slot414MaasBuilderFactory>().Keyed<IComponentsBuilderFactory>(414);

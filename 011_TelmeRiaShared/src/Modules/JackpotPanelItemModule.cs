@@ -63,6 +63,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotUpdateBehavior.ByPrizes,           RegularUpdateBehaviorInfra              },
                 // slot 390's jackpots: counted up to the amount once it is accepted (guess)
                 { JackpotUpdateBehavior.LerpOnAccept,       FakeCountingUpdateBehaviorInfra         },
+                // slot 376's jackpots: updated as the others (guess)
+                { JackpotUpdateBehavior.Throttle,           RegularUpdateBehaviorInfra              },
             };
             _structureRegistration = new Dictionary<JackpotItemStructureType, Action<ContainerBuilder>>
             {
@@ -96,6 +98,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotItemStructureType.CASINO_TIED,     RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.Integrated,      RegisterCountingStructureInfra          },
                 { JackpotItemStructureType.SingleNumberItem, RegisterCountingStructureInfra         },
+                // slot 376's social jackpot: its counting amount beside its icon (guess)
+                { JackpotItemStructureType.WithResourceIcon, RegisterCountingStructureInfra         },
                 // slot 400's jackpots: the panel's counting amounts (guess)
                 { JackpotItemStructureType.Copy,            RegisterCountingStructureInfra          },
                 // slot 384's social jackpot: its amount as a text in its container (guess)
@@ -132,6 +136,8 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot.Modular.JackpotModule.Module
                 { JackpotDataSource.SlotInGameMultipleJP,              RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.RuntimeData,                       RegisterFeatureMessageSourceInfra       },
                 { JackpotDataSource.Integration,                       RegisterFeatureMessageSourceInfra       },
+                // slot 376's jackpots, valued from the feature message as the other Maas machines' (guess)
+                { JackpotDataSource.InCash,                            RegisterFeatureMessageSourceInfra       },
             };
         }
 

@@ -219,6 +219,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(141)]
         [InlineData(342)]
         [InlineData(143)]
+        [InlineData(376)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

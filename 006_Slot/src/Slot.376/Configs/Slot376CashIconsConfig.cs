@@ -13,6 +13,11 @@ namespace TelmeRia.Slot.Slot.Slot376.Configs
 
         public int EmptyIconId { get; set; } = -1;
 
+        /// <summary>
+        /// Lines of the power free spins' booster zone (none known: no icon is on it).
+        /// </summary>
+        public List<int> BoosterZoneLines { get; set; } = new List<int>();
+
         public string SocialJackpotName { get; set; } = "social";
 
         /// <summary>

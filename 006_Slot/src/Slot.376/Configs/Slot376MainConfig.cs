@@ -20,6 +20,11 @@ namespace TelmeRia.Slot.Slot.Slot376.Configs
 
         public Slot376ProgressiveConfig ProgressiveConfig { get; private set; } = new Slot376ProgressiveConfig();
 
+        /// <summary>
+        /// The wild progress by bet: its reels are full at the progressive config's max progression.
+        /// </summary>
+        public Slot376ProgressiveConfig WildProgressByBetConfig => ProgressiveConfig;
+
         public Slot376ProgressionConfig ProgressionConfig { get; private set; } = new Slot376ProgressionConfig();
 
         /// <summary>

@@ -14,14 +14,29 @@ namespace TelmeRia.Slot.Slot.Slot376.Configs
                 ActiveState = "show",
                 InactiveState = "default"
             },
+            new SlotSwitcherConfig
+            {
+                GameMode = 1,
+                EngineIndexes = new[] { 1 },
+                ActiveState = "show",
+                InactiveState = "default"
+            },
+            new SlotSwitcherConfig
+            {
+                GameMode = 2,
+                EngineIndexes = new[] { 2 },
+                ActiveState = "show",
+                InactiveState = "default"
+            },
         };
 
         /// <summary>
-        /// Engines of the free spins modes without extended reels, and of those with.
+        /// The free spins modes played on the regular free spins engine (1), and those on the extended reels' engine (2):
+        /// the modes of Slot376FreeSpinsInfoProvider by their engine mode.
         /// </summary>
-        public List<int> RegularFreeSpinEngineIndexes { get; set; } = new List<int>();
+        public List<int> RegularFreeSpinEngineIndexes { get; set; } = new List<int> { 1, 3, 5 };
 
-        public List<int> ExtendedFreeSpinEngineIndexes { get; set; } = new List<int>();
+        public List<int> ExtendedFreeSpinEngineIndexes { get; set; } = new List<int> { 2, 4, 6, 7 };
 
         /// <summary>
         /// Low paying icons, which the symbol enumerator puts on the fake reels.

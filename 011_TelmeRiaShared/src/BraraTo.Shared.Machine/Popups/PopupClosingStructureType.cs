@@ -36,7 +36,6 @@ namespace TelmeRia.Shared.Popups
         SingleAction,
         Slot,
         Test,
-        TransitionEffect,
         Window,
         WithTransitionBeforeStart,
 
@@ -83,6 +82,9 @@ namespace TelmeRia.Shared.Popups
         // machine 336's re-spins end popup: it closes itself once its win has flown and counted (guess)
         ByFlyAndCount = AutoClose,
         // machine 354's re-spins start and end popups (Slot354ReSpinModule): closed by the player (guess)
-        Extended = ButtonClose
+        Extended = ButtonClose,
+        // machine 376's free spins start, end win and end no-win popups (Slot376FreeSpinsModule): closed by the player, a
+        // transition effect following (guess)
+        TransitionEffect = ButtonClose
     }
 }

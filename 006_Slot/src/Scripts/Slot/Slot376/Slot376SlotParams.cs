@@ -71,9 +71,9 @@ namespace TelmeRia.Slot.Slot.Slot376
             var isRegularEngineCondition = new ActivityConditionEngineAdapter(isRegularCondition.And(isBaseGameCondition.GetInverted()));
             var isExtendedEngineCondition = new ActivityConditionEngineAdapter(isExtendedCondition.And(isBaseGameCondition.GetInverted()));
 
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize, new WinLinesMapping(previousPayLinesOwner: 1), isBaseGameEngineCondition));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize, new WinLinesMapping(previousPayLinesOwner: 1), isRegularEngineCondition));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, 5, 6), new Size(5, 6), new WinLinesMapping(previousPayLinesOwner: 1, engineIndex: 100), isExtendedEngineCondition));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize, new WinLinesMapping(1, 100), isBaseGameEngineCondition));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), ViewReelsSize, new WinLinesMapping(1, 100), isRegularEngineCondition));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, 5, 6), new Size(5, 6), new WinLinesMapping(1, 100), isExtendedEngineCondition));
         }
 
         private IGraphicsSlotParams GetSymbolGraphicsSlotParams(int reelCount, int lineCount)

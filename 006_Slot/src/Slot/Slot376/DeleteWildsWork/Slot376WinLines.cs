@@ -111,7 +111,7 @@ namespace TelmeRia.Slot.Slot.Slot376.WinLines
                 _paramsFacade.BonusIconIds.ToListOrSelf(),
                 _paramsFacade.ScatterIconIds.ToListOrSelf(),
                 _soundModel.GetWinSound(),
-                completedIcons: completedBadges
+                wildReelIndexes: completedBadges
             );
         }
 

@@ -80,9 +80,10 @@ namespace TelmeRia.Slot.ReelNetAPI.Providers
                 type = GameFeatureType.UserSpecific;
             }
 
-            // The Maas slots' start providers name their bets Bet, BET, bet, client_available_bets, UserSpecific (332's) or betVariants (384's): the slot's bet steps.
+            // The Maas slots' start providers name their bets Bet, BET, bet, client_available_bets, UserSpecific (332's), betVariants (384's) or BetSelect (376's): the slot's bet steps.
             if (type == GameFeatureType.Bet || type == GameFeatureType.BET || type == GameFeatureType.bet || feature.type == GameFeatureType.client_available_bets.ToString()
-                || feature.type == GameFeatureType.UserSpecific.ToString() || type == GameFeatureType.betVariants)
+                || feature.type == GameFeatureType.UserSpecific.ToString() || type == GameFeatureType.betVariants
+                || type == GameFeatureType.BetSelect)
             {
                 type = GameFeatureType.BetStep;
             }

@@ -51,9 +51,9 @@ namespace TelmeRia.Slot.Slot.Slot376.WinLines
                 new PlaySoundAction(Sound),
                 new Slot376SingleLineBlinkActionWithWildSound(
                     engine: Engine, 
-                    lines: WinLines, 
+                    winLines: WinLines, 
                     lineModel: LineModel, 
-                    winLinesRenderer: LineRenderer, 
+                    lineRenderer: LineRenderer, 
                     config: Config, 
                     animation: Animation, 
                     animationData: animationData),
@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot376.WinLines
         protected override AbstractIntervalAction GetSingleLineWithoutSoundAction(Line line)
         {
             return new Slot376SingleLineBlinkAction(Engine, WinLines, LineModel, LineRenderer, Config, Animation, GetAnimationItem(line), 
-                reelWildIndexes: _wildReelIndexes, wildIndexes: _wildIndexes);
+                wildReelIndexes: _wildReelIndexes, wildIcons: _wildIndexes);
         }
     }
 }

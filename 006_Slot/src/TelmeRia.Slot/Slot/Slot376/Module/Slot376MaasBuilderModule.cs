@@ -131,6 +131,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Module
             builder.RegisterModule<MaasCommonSlotBuilderModule>();
             builder.RegisterModule<Slot376MaasModule>();
             builder.RegisterModule<PaytableModule>();
+            builder.RegisterModule<StartSlotPopupModule>();
             builder.RegisterType<DynamicPaytablePopupWithCloseSoundController<DynamicPaytablePopupWithArrowSounds>>()
                 .As<PaytablePopupController>().ExternallyOwned();
             builder.RegisterType<Slot376ConditionRegistrar>().As<IConditionRegistrar>().InstancePerLifetimeScope();

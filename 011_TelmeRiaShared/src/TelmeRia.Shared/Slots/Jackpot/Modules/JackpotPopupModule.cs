@@ -34,6 +34,8 @@ namespace TelmeRia.Shared.Popups.Jackpot.Modules
                 {PopupClosingStructureType.Regular, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.Old, RegisterButtonCloseStructure},
                 {PopupClosingStructureType.AutoPlay, RegisterAutoCloseStructure},
+                // slot 376's jackpot popups: closed by the player (guess)
+                {PopupClosingStructureType.EmojiifyPopErrorFix, RegisterButtonCloseStructure},
             };
         }
 

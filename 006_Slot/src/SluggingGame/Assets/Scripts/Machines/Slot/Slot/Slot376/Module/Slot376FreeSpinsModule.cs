@@ -4,6 +4,7 @@ using Autofac;
 using Autofac.Core;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Popups;
 using TelmeRia.Shared.Popups.FreeSpins.Data.Start;
@@ -87,7 +88,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Module
         private void RegisterFreeSpinModes(ContainerBuilder builder)
         {
             builder.RegisterType<ReelsAreaIconMovementController>().WithParameter(
-	            TypedParameter.From<string>("sticky_holder_0"),
+	            TypedParameter.From<string>("sticky_holder_0")).WithParameter(
 	            TypedParameter.From<int>(0)).Named<IIconMovementController>("FreeSpinRegularMovementController");
 
             builder.RegisterType<StickyIconController>().Named<IStickyIconController>("FreeSpinRegularStickyController")
@@ -95,7 +96,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Module
                 ).InstancePerLifetimeScope();
 
             builder.RegisterType<Slot376StickyIconProcessor>().As<ISlot376StickyIconProcessor>().WithParameter(
-	            TypedParameter.From<string>(FreeSpinConfigType.Regular.ToString()),
+	            TypedParameter.From<string>(FreeSpinConfigType.Regular.ToString())).WithParameter(
 	            ResolvedParameter.ForNamed<IStickyIconController>("FreeSpinRegularStickyController")
 	            ).InstancePerLifetimeScope();
 
@@ -104,14 +105,14 @@ namespace TelmeRia.Slot.Slot.Slot376.Module
                     .From<string>("blue")).InstancePerLifetimeScope();
 
             builder.RegisterType<Slot376GreenFreeSpinReelsAreaIconMovementController>().WithParameter(
-	            TypedParameter.From<string>("sticky_holder_1"),
+	            TypedParameter.From<string>("sticky_holder_1")).WithParameter(
 	            TypedParameter.From<int>(0))
 	            .Named<IIconMovementController>("FreeSpinGreenMovementController");
             builder.RegisterType<StickyIconController>().Named<IStickyIconController>("FreeSpinGreenStickyController").WithParameter(
 	            ResolvedParameter.ForNamed<IIconMovementController>("FreeSpinGreenMovementController")
 	            ).InstancePerLifetimeScope();
             builder.RegisterType<Slot376StickyIconProcessor>().As<ISlot376StickyIconProcessor>().WithParameter(
-	            TypedParameter.From<string>(FreeSpinConfigType.Green.ToString()),
+	            TypedParameter.From<string>(FreeSpinConfigType.Green.ToString())).WithParameter(
 	            ResolvedParameter.ForNamed<IStickyIconController>("FreeSpinGreenStickyController")
 	            ).InstancePerLifetimeScope();
             builder.RegisterType<Slot376GreenFreeSpinIconProcessor>().As<ISlot376FreeSpinIconProcessor>()
@@ -199,7 +200,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Module
 
             builder.RegisterType<WorkerStateMachineController>().As<IStateMachineStateController>().InstancePerLifetimeScope()
                 .WithParameter(ResolvedParameter.ForNamed<IWorker>(Workers.CompositeEndFreeSpinsWorker))
-				.WithParameter(TypedParameter.From(nameof(SlotMachineState.EndOfFreeSpins)));
+				.WithParameter(TypedParameter.From(nameof(GameStates.EndOfFreeSpins)));
         }
 
         private void RegisterFreeSpins(ContainerBuilder builder)
