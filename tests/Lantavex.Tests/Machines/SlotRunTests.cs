@@ -230,6 +230,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(185)]
         [InlineData(276)]
         [InlineData(280)]
+        [InlineData(376)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
