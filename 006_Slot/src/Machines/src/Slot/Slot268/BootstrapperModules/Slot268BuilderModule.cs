@@ -55,6 +55,8 @@ using Slots.Common.Utils;
 using Slots.Common.Machines.Resources;
 using ReelsEngine;
 using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
+using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
+using TelmeRia.Slot.Slot.Slot214.Moving;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {

@@ -8,6 +8,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Progressive;
+using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 
 namespace TelmeRia.Slot.Factory.Components
 {
