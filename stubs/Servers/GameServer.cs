@@ -632,7 +632,7 @@ namespace Servers
         }
 
         // The book of a machine that has one (BOOK feature, Machines.json book: 292's market): its one page open, no card
-        // collected or picked yet, a card at 10 gems.
+        // collected or picked yet, a card at 10 gems (and 185's farm: one empty plot at 10 drops).
         private static void AddBook(JObject spinResult, Machine machine)
         {
             if (machine.Book)
@@ -641,7 +641,8 @@ namespace Servers
                 {
                     ["pageId"] = 0, ["locked"] = false, ["freePickAmount"] = 0, ["cardPrices"] = new JArray(10),
                     ["selectedCardIds"] = new JArray(), ["selectedCardIndexes"] = new JArray(), ["maxBonusPrizes"] = new JArray(),
-                    ["complexCardMessages"] = new JArray(), ["prizeDetails"] = new JArray()
+                    ["complexCardMessages"] = new JArray(), ["prizeDetails"] = new JArray(),
+                    ["farmCardMessages"] = new JArray(new JObject { ["CardId"] = 0, ["CardPrice"] = 10, ["PrizeType"] = "Corn" })
                 };
                 // no free spins mode is played (the book opens at idle after a mode's free spins)
                 spinResult["freeSpinModeId"] = -1;

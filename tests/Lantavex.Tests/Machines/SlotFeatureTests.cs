@@ -333,6 +333,37 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // 185's market button (free once the puzzle tooltip's play is pressed) shows its farm market over the slot (the
+        // global overlay answered meanwhile), the farm page holding the stand-in book's plot; the market button turns the
+        // page and the close button closes it.
+        [Fact]
+        public void FarmMarketButtonOf185ShowsTheFarmMarketAndItsCloseButtonClosesIt()
+        {
+            InOpenedSlot(185, (container, slot, _, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                Monosyne.Scene.V3.AbstractNode Market() => Enumerable.Range(0, components.Count).SelectMany(i => components[i].Descendants().Prepend(components[i]))
+                    .OfType<TelmeRia.Slot.Slot.Slot185.FarmMarket.Slot185FarmMarketPopup>().FirstOrDefault()?.TryFindById<Monosyne.Scene.V3.AbstractNode>("farmarket");
+                ButtonNode Button(Monosyne.Scene.V3.AbstractNode root, string id) => root.Descendants().OfType<ButtonNode>().First(button => button.Id == id);
+                slot.Descendants().OfType<ButtonNode>().FirstOrDefault(button => button.Id == "btn_play" && !button.Disabled)?.Click();
+                var farmButton = Button(slot, "btn_farm");
+                Assert.False(farmButton.Disabled, "the market button is locked");
+                farmButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => Market() != null, SlotWait), "no farm market shown");
+
+                var market = Market();
+                var plot = market.TryFindById<Monosyne.Scene.V3.AbstractNode>("page0").TryFindById<Monosyne.Scene.V3.AbstractNode>("card0");
+                Assert.Equal(("page0", "dis", "10"), (market.GetCurrentStateId(), plot.GetCurrentStateId(),
+                    plot.TryFindById<Monosyne.Scene.V3.AbstractTextRendererNode>("price_text").TextRenderer.Text));
+                Button(market, "market_btn").Click();
+                Assert.Equal("page1", market.GetCurrentStateId());
+                Button(market, "close_btn").Click();
+                Assert.True(RunningGame.RunFramesUntil(() => Market() == null, SlotWait), "the farm market stays");
+                Assert.False(farmButton.Disabled);
+                Assert.True(stateMachine.ActiveStateIs("Idle"));
+            });
+        }
+
         // The footer's spin press, then the frames until the answer has come and the machine waits again (idle, or at or between
         // its free spins).
         internal static SpinResponse Spin(IContainer container, GraphicsSlotGame slot, IGameStateMachine stateMachine)
