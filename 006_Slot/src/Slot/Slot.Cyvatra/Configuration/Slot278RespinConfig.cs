@@ -10,6 +10,12 @@ namespace TelmeRia.Slot.Slot.Slot278.Configuration
     {
         public int ReelOffset { get; set; } = 1;
 
+        /// <summary>Reels of the respins field (a row of the field is this many positions).</summary>
+        public int RespinReelsCount { get; set; } = 5;
+
+        /// <summary>Milliseconds an icon takes to rise one row into the respins field.</summary>
+        public int ReelRiseTimePerCell { get; set; } = 100;
+
         public int EmptyIconId { get; set; }
 
         public int YellowSnowHouseId { get; set; }

@@ -40,6 +40,16 @@ using TelmeRia.Slot.Slot.Slot278.Conditions;
 using TelmeRia.Slot.Slot.Slot278.Configuration;
 using TelmeRia.Slot.Slot.Slot278.Jackpot;
 using TelmeRia.Slot.Slot.Slot278.Progress.Controllers;
+using TelmeRia.Slot.Slot.Slot278.Progress;
+using TelmeRia.Slot.Slot.Slot278.Progress.Data;
+using TelmeRia.Slot.Slot.Slot278.Animations;
+using TelmeRia.Slot.Slot.Slot278.Modules;
+using TelmeRia.Slot.Slot.Slot278.StateMachine;
+using TelmeRia.Shared.Slot.Components.ProgressAccumulator;
+using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
+using Slots.Common.StagesBase;
 using TelmeRia.Slot.Slot.Slot278.ReelEngine;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Controllers;
@@ -200,9 +210,31 @@ namespace TelmeRia.Slot.Slot.Slot278
 
         protected virtual void RegisterReSpins(ContainerBuilder builder)
         {
-            builder.RegisterType<Slot278RespinPanelController>().As<IRespinPanelController>().AsSelf().InstancePerLifetimeScope();
-            builder.RegisterType<Slot278RespinReelsController>().InstancePerLifetimeScope();
-            builder.RegisterType<Slot278RespinComponent>().InstancePerLifetimeScope();
+            builder.RegisterModule<Slot278StateMachineModule>();
+            builder.RegisterModule<Slot278ReSpinsModule>();
+
+            // the workers the re-spins module names and does not register
+            builder.RegisterType<Slot278SlotStopWorker>()
+                .WithParameter(ResolvedParameter.ForKeyed<IReelSoundModel>("RegularSounds"))
+                .WithParameter(new ResolvedParameter((p, c) => p.ParameterType == typeof(TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig),
+                    (p, c) => c.Resolve<ISlot278Config>().AnticipationConfiguration))
+                .Named<IWorker>("SlotStop")
+                .InstancePerLifetimeScope();
+            builder.RegisterType<Slot278RegularBackgroundWorker>().Named<IWorker>("Background").InstancePerLifetimeScope();
+            builder.RegisterType<Slot278SlotLockWorker>().Named<IWorker>("SlotLock").InstancePerLifetimeScope();
+
+            // the global progress its "Progress" worker updates (level size 10: a guess), also in the Progress state
+            builder.Register(c => new Slot278ProgressDataProvider(c.Resolve<IResponseProvider<SpinResponse>>(), 10, c.Resolve<Slot278ProgressConfig>().GlobalProgressId))
+                .As<IProgressDataProvider<Slot278GlobalProgressData>>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<Slot278GlobalProgressController>().InstancePerLifetimeScope();
+            builder.Register(c => new CompositeSequenceProgress<Slot278GlobalProgressData>(c.Resolve<Slot278GlobalProgressController>(), c.Resolve<Slot278CurrentLevelProgressController>()))
+                .As<IProgress<Slot278GlobalProgressData>>()
+                .InstancePerLifetimeScope();
+            builder.RegisterType<ProgressController<Slot278GlobalProgressData>>().As<IProgressController>().InstancePerLifetimeScope();
+            builder.Register(c => new WorkerStateMachineController(c.ResolveNamed<IWorker>("Progress"), c.Resolve<IStageHolder>(), Slot278StateMachineStates.Progress))
+                .As<IStateMachineStateController>()
+                .InstancePerLifetimeScope();
         }
     }
 }

@@ -21,6 +21,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         DefaultSlot,
         DeleteWilds,
         EveSymBit,
+        ExternalBonusGameAfterExtraWin,
         ExtraWin,
         ExtraWins,
         // the extra win shown before the bonus (place in the list is a guess)
@@ -121,6 +122,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         Slot270,
         Slot275,
         Slot277,
+        Slot278,
+        Slot278Progress,
         Slot283,
         Slot286,
         Slot293,

@@ -16,6 +16,7 @@ using TelmeRia.Slot.Slot.Slot253.Respin;
 using TelmeRia.Slot.Slot.Slot278.Animations;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic;
 using TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Controllers;
+using TelmeRia.Slot.Slot.Slot278.Progress.Workers;
 
 namespace TelmeRia.Slot.Slot.Slot278.Modules
 {
