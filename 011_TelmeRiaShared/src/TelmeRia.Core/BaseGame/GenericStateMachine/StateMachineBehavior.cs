@@ -168,6 +168,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         // the big icons played between the stop and where it goes on (value a guess)
         BigIcons,
         // the jackpot state in the respins (ReSpinsJackpotStateMachineBehavior; value a guess)
-        ReSpinsJackpot
+        ReSpinsJackpot,
+        // 268's own (Slot268StateMachineBehavior)
+        Slot268
     }
 }

@@ -5,14 +5,15 @@ using TelmeRia.Shared.Slot.Anticipation.Calculator;
 using TelmeRia.Shared.Slot.Anticipation.Config;
 using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Slot.Slot.Slot268.FakeReels;
+using TelmeRia.Slot.Slot.Slot261.ScatterGame;
 
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot268
 {
     /// <summary>
     /// The custom config of slot 268 (as its module reads it): the regular game with its tall icons, the walking wilds
     /// of the respins and of the free spins, the jackpots, and the anticipation. The values given in the slot's config
-    /// replace these. (The scatter game's config, which the module also reads, is not here: nothing in the sources
-    /// tells its members.)
+    /// replace these. The scatter game's config, which the module also reads, is 261's (its selector's button count):
+    /// nothing in the sources tells other members.
     /// </summary>
     public class Slot268Config : ICustomGameConfig
     {
@@ -22,6 +23,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot268
         public Slot268FreeSpinConfig FreeSpinConfig { get; set; } = new Slot268FreeSpinConfig();
         public ManualReelCalculatorConfig ManualReelCalculatorConfig { get; set; } = new ManualReelCalculatorConfig { ReelIndexes = new List<int>() };
         public AnticipationConfig Anticipation { get; set; } = new AnticipationConfig();
+        public Slot261ScatterGameConfig ScatterGameConfig { get; set; } = new Slot261ScatterGameConfig();
 
         public void Load(JObject json)
         {

@@ -41,6 +41,8 @@ using TelmeRia.Slot.Slot.Slot182.Bugs;
 using TelmeRia.Slot.Slot.Slot221;
 using TelmeRia.Slot.Slot.Slot268;
 using TelmeRia.Slot.Slot.Slot268.Conditions;
+using TelmeRia.Slot.Slot.Slot268.FreeSpin;
+using TelmeRia.Slot.Slot.Slot268.FreeSpin.WalkingWild;
 using TelmeRia.Slot.Slot.Slot268.FakeReels;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Progressive;
@@ -57,6 +59,7 @@ using ReelsEngine;
 using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
 using TelmeRia.Shared.Slot.RespinsSlot.EventSenders;
 using TelmeRia.Slot.Slot.Slot214.Moving;
+using TelmeRia.Slot.Slot.Slot277.ScatterGame;
 
 namespace TelmeRia.Slot.BootstrapperModules
 {
@@ -257,6 +260,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<Slot268ScatterGameController>().WithParameter(new TypedParameter(typeof(int), MachineId)).InstancePerLifetimeScope();
             builder.RegisterType<Slot268ScatterGameDataProvider>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot277ScatterGameRequestor>().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot268GoodFortuneUiControl>().InstancePerLifetimeScope();
             builder.RegisterType<Slot268GoodFortuneController>().InstancePerLifetimeScope();
