@@ -321,6 +321,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new SlotBuilderFactory(b => new TelmeRia.Slot.Slot.Slot279.Slot279Builder(b))).Keyed<IComponentsBuilderFactory>(279);
             builder.Register(c => new SlotBuilderFactory(b => new Slot276Builder(b))).Keyed<IComponentsBuilderFactory>(276);
             builder.Register(c => new SlotBuilderFactory(b => new Slot280Builder(b))).Keyed<IComponentsBuilderFactory>(280);
+            builder.Register(c => new SlotBuilderFactory(b => new Slot268Builder(b))).Keyed<IComponentsBuilderFactory>(268);
         }
     }
 }

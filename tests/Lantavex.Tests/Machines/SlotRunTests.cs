@@ -231,6 +231,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(276)]
         [InlineData(280)]
         [InlineData(376)]
+        [InlineData(268)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>

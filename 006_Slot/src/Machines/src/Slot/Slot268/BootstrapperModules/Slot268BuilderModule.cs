@@ -95,7 +95,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>()
                 .AsSelf()
                 .As<IRespinsStateMachine<SpinResponse>>()
-                .As<IGameStateMachine<SpinResponse>>()
+                .As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>>()
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<RespinFreeSpinAnimationComponent>().As<FreeSpinAnimationComponent>().InstancePerLifetimeScope();
@@ -260,7 +260,8 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<Slot268ScatterGameController>().WithParameter(new TypedParameter(typeof(int), MachineId)).InstancePerLifetimeScope();
             builder.RegisterType<Slot268ScatterGameDataProvider>().InstancePerLifetimeScope();
-            builder.RegisterType<Slot277ScatterGameRequestor>().InstancePerLifetimeScope();
+            builder.RegisterType<ResponseConverter>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot277ScatterGameRequestor>().WithParameter(TypedParameter.From(new TelmeRia.Slot.ReplaceWithCommonClasses.GameInfo(MachineId))).InstancePerLifetimeScope();
 
             builder.RegisterType<Slot268GoodFortuneUiControl>().InstancePerLifetimeScope();
             builder.RegisterType<Slot268GoodFortuneController>().InstancePerLifetimeScope();
@@ -269,6 +270,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<Slot269GoodFortuneStateMachineBehavior<SpinResponse>>().As<IStateMachineBehavior>().InstancePerLifetimeScope();
 
             builder.RegisterType<AutoSpinsFreeSpinsSoundComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
             builder.Register(c => new AlternativeAutoSpinsSoundComponent(c.Resolve<SlotStateListenerComponent>(), "free_spins_bg", "reels_spin_1")).InstancePerLifetimeScope();
 
             builder.RegisterType<FakeReelsController>().As<IFakeReelsController>().InstancePerLifetimeScope();

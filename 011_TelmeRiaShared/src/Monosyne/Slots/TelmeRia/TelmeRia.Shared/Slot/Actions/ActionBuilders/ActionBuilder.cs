@@ -124,6 +124,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Synced:
                 case BuildType.Shuffle:
                 case BuildType.WinLines:
+                // slot 268's stop: the reels stop one after another (guess)
+                case BuildType.Freespins:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
