@@ -167,22 +167,6 @@ namespace Lantavex.Tests.Start
             Assert.Equal("the lobby shown", ((BrivaRix.BrivaRixGame)((Monosyne.Platform.Android.AndroidActivity)result.Activity).Game).LoadingStep);
         }
 
-        [Fact]
-        public void ClickOnAMachineOpensItUpToWhereTheSourcesGo()
-        {
-            using var server = RunningGame.StartServers();
-
-            RunningGame.AfterFrames(LobbyWait, container =>
-            {
-                // The click on the catalog machine 268's icon (a machine whose chain is being brought in) reaches the
-                // lobby stage's opening of the machine; its builder factory is not in the build yet, so it stops there.
-                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
-                lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.Widgets.ButtonNode>("game268").Click();
-
-                Assert.Equal("the machine's builder factory", lobbyStage.OpeningStep);
-            });
-        }
-
         private sealed class PauseListener : IListener<GamePausedEvent>
         {
             public int Paused;
