@@ -364,6 +364,71 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // 384's first spin on the stand-in wins free spins, whose start popup waits for the player's mode (btn_0 to btn_4): with
+        // the first pressed, they are played to their end, each free spin's reels shown by an active engine of its size, and the
+        // game is idle again. (The coins are not checked: Slot384EndFreeSpinsWorker pays the free spins' win twice, README.)
+        [Fact]
+        public void FreeSpinsOf384ArePlayedInTheModePressedInTheirStartPopup()
+        {
+            InOpenedSlot(384, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                var multi = (TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment;
+                var start = slot.ResponseWrapper.LastResponse;
+                // each answer, with what its active engines are given and show as its stop is done (and at the end)
+                var stops = new List<(SpinResponse Answer, List<(List<List<int>> Given, List<List<int>> Shown)> Reels)>();
+                void Read()
+                {
+                    var holder = multi.MultiResponseHolder;
+                    stops.Add((slot.ResponseWrapper.LastResponse, Enumerable.Range(0, multi.MultiReelEngines.ReelEngines.Count).Where(e => holder.IsActiveEngines[e])
+                        .Select(e => (holder.SubViewReels[e], Enumerable.Range(0, holder.SubViewReels[e].Count).Select(reel => Enumerable.Range(0,
+                            holder.SubViewReels[e][reel].Count).Select(line => multi.MultiReelEngines.ReelEngines[e].GetStopedIconIndex(reel, line)).ToList()).ToList())).ToList()));
+                }
+                foreach (var stop in ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).FindAllStatesById("Stop").ToList())
+                    stop.EnterActionDone += Read;
+                var modePressed = false;
+                for (var press = 0; press < 30 && (press == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
+                {
+                    var previous = slot.ResponseWrapper.LastResponse;
+                    container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+                    RunningGame.RunFramesUntil(() =>
+                    {
+                        foreach (var mode in Enumerable.Range(0, components.Count).SelectMany(i => components[i].Descendants().OfType<ButtonNode>())
+                            .Where(button => button.Id == "btn_0").ToList())
+                        {
+                            mode.Click();
+                            modePressed = true;
+                        }
+                        return PressShown(container) && slot.ResponseWrapper.LastResponse != previous
+                            && new[] { "Idle", "FreeSpin" }.Any(stateMachine.ActiveStateIs);
+                    }, SlotWait);
+                }
+                Read();
+
+                Assert.True(modePressed, "no free spins mode popup shown");
+                Assert.True(stateMachine.ActiveStateIs("Idle"), $"not idle after the free spins (state {stateMachine.GetActiveState()?.Id})");
+                Assert.Contains(server.Requests, request => request.Path.EndsWith("/384/spin"));
+                Assert.Contains(server.Requests, request => request.Path.Contains("selectFreeSpinMode"));
+                Assert.Contains(stops, s => s.Answer != start && s.Answer.FreeSpins?.IsBegin == true);
+                // the free spins' answers, the last read again at the end (the one that starts them is not checked: the base
+                // engine is given it but keeps the reels it opened with; not traced)
+                var freeSpins = stops.Where(s => s.Answer != start && s.Answer.TotalFreeSpins > 0 && s.Answer.FreeSpins?.IsBegin != true).ToList();
+                var last = freeSpins.Last().Answer;
+                Assert.Equal(0, last.FreeSpins.Count);
+                Assert.Equal(last.TotalFreeSpins, freeSpins.Select(s => s.Answer).Distinct().Count());
+                Assert.Same(last, slot.ResponseWrapper.LastResponse);
+                foreach (var (answer, reels) in freeSpins)
+                    Assert.Contains(reels, r => r.Given.SequenceEqual(answer.ViewReels, new ReelsComparer()) && r.Shown.SequenceEqual(answer.ViewReels, new ReelsComparer()));
+            });
+        }
+
+        private class ReelsComparer : IEqualityComparer<List<int>>
+        {
+            public bool Equals(List<int> x, List<int> y) => x.SequenceEqual(y);
+
+            public int GetHashCode(List<int> reel) => reel.Count;
+        }
+
         // The footer's spin press, then the frames until the answer has come and the machine waits again (idle, or at or between
         // its free spins).
         internal static SpinResponse Spin(IContainer container, GraphicsSlotGame slot, IGameStateMachine stateMachine)
