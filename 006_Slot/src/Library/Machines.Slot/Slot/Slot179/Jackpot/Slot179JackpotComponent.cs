@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot179
 	internal class Slot179JackpotComponent : Slot125JackpotComponent
 	{
 		private double _oldAverageBet;
-		private double _averageBet = 1d;
+		protected double _averageBet = 1d;
 
 		public Slot179JackpotComponent(
 			IList<int> jackpotProgressiveIds,

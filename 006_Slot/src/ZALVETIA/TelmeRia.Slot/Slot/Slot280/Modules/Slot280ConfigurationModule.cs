@@ -40,6 +40,8 @@ namespace TelmeRia.Slot.Slot.Slot280.Modules
             builder.RegisterType<Slot280ReelCopier>()
                 .InstancePerLifetimeScope();
 
+            builder.RegisterType<Slot280Slot3Helper>()
+                .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot280ReelCopierFactory>()
                 .InstancePerLifetimeScope();
