@@ -364,7 +364,7 @@ namespace Servers
         // (betMultiplierId) on a machine of feature bets, is taken from the balance; a row of three or more equal icons
         // from the first reel wins the line bet times its pay table prize; the lines are counted from 1 (line 0 is a win
         // that is no line, as the scatters' in the Maas answer).
-        private static JObject MachineSpin(Player player, string slotId, JObject data)
+        private JObject MachineSpin(Player player, string slotId, JObject data)
         {
             var machine = MachineOf(slotId);
             var betId = (int?)data["betId"] ?? 0;
@@ -411,6 +411,7 @@ namespace Servers
             }
 
             var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
+            FirstRowAsAsked(icons);
             var winLines = new JArray();
             long win = 0;
             for (var line = 0; line < linesCount; line++)
@@ -712,7 +713,7 @@ namespace Servers
         private static JObject FreeSpins(Player player) =>
             new JObject { ["TotalFreeSpinAmount"] = player.FreeSpinsTotal, ["CurrentFreeSpinAmount"] = player.FreeSpinsLeft };
 
-        private static JObject Spin(Player player, string slotId, string method, JObject data)
+        private JObject Spin(Player player, string slotId, string method, JObject data)
         {
             long bet;
             if (method == "spin")
@@ -747,6 +748,7 @@ namespace Servers
 
             var machine = MachineOf(slotId);
             var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
+            FirstRowAsAsked(icons);
             var combinations = new JArray();
             long win = 0;
             for (var line = 0; line < machine.Rows; line++)
@@ -830,6 +832,21 @@ namespace Servers
             {
                 answer[name.Value] = answer[name.Key];
                 answer.Remove(name.Key);
+            }
+        }
+
+        // The icons that a test asks the next spins' first rows to show on every reel (a line of that icon, or the scatters
+        // that give free spins), one a spin, in place of the drawn ones.
+        public ConcurrentQueue<int> NextFirstRowIcons { get; } = new ConcurrentQueue<int>();
+
+        private void FirstRowAsAsked(int[,] icons)
+        {
+            if (NextFirstRowIcons.TryDequeue(out var icon))
+            {
+                for (var reel = 0; reel < icons.GetLength(0); reel++)
+                {
+                    icons[reel, 0] = icon;
+                }
             }
         }
 

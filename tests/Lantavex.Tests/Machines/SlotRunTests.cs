@@ -241,6 +241,8 @@ namespace Lantavex.Tests.Machines
                 var session = container.Resolve<IGameSession>();
                 var balance = session.CurrentCoins;
                 var bet = slot.BetManager.TotalFeatureValue;
+                // the spin's first row shows one icon on every reel: a line that wins
+                server.NextFirstRowIcons.Enqueue(1);
                 // A spin that wins free spins goes on as the game then goes: it plays them, or waits in its free spins
                 // state (a new answer, and the state stays) for the next press; the spin is pressed until the game is idle.
                 var start = slot.ResponseWrapper.LastResponse;
@@ -351,6 +353,7 @@ namespace Lantavex.Tests.Machines
                     reels = reelsAtStop;
                 foreach (var (answer, shown) in reels)
                     Assert.Equal(answer, shown);
+                Assert.True(responses[0].WinAmount > 0, "the spin won nothing");
                 Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
             });
         }
