@@ -77,7 +77,9 @@ namespace Servers
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
         // FREE_SPINS, which 286's scatter state reads to start its free spins), whether the player chooses the mode of the free spins
         // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), and the names its Maas start and spin
-        // answers' parts go under where it names them otherwise (names: 366's).
+        // answers' parts go under where it names them otherwise (names: 366's), and whether its spin results carry the win of the
+        // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay; the stand-in's
+        // icons fall no further, so it is the spin's own win).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -106,6 +108,7 @@ namespace Servers
             public bool ScatterFreeSpins { get; set; }
             public bool FreeSpinSelection { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
+            public bool CollapsingWin { get; set; }
         }
 
         private const int ProgressiveSize = 10;
@@ -467,6 +470,11 @@ namespace Servers
 
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
+            if (machine.CollapsingWin)
+            {
+                spinResult["collapsingWinAmount"] = win;
+            }
+
             MachineFreeSpins(spinResult, player, newFreeSpins, machine);
             if (machine.ScatterFreeSpins && newFreeSpins > 0)
             {
