@@ -71,16 +71,30 @@ namespace TelmeRia.Slot.MultiEngine
                 return new List<Line>(0);
             }
 
+            // The response counts a line's icons over the whole view (line * its reels + reel); where ViewReelsSize is the
+            // whole view's, the engine's line holds those inside Bounds, counted over its own reels as the line actions read them.
+            var wholeView = ViewReelsSize.Width * ViewReelsSize.Height != Bounds.Width * Bounds.Height;
             return winLines
                 .Where(line => WinLines.Contains(line.LineIndex))
                 .Select(line => new Line
                 {
                     LineIndex = WinLines.ToEngineLine(line.LineIndex),
-                    IconsIndexes = line.IconsIndexes,
+                    IconsIndexes = wholeView ? ToEngineIcons(line.IconsIndexes) : line.IconsIndexes,
                     WinAmount = line.WinAmount,
                     IsScatter = line.IsScatter,
                     FreeSpinsCount = line.FreeSpinsCount
                 })
+                .ToList();
+        }
+
+        private List<int> ToEngineIcons(List<int> icons)
+        {
+            var firstReel = (int)Bounds.X;
+            var firstLine = (int)Bounds.Y;
+            return icons
+                .Select(icon => (Reel: icon % ViewReelsSize.Width - firstReel, Line: icon / ViewReelsSize.Width - firstLine))
+                .Where(cell => cell.Reel >= 0 && cell.Reel < Bounds.Width && cell.Line >= 0 && cell.Line < Bounds.Height)
+                .Select(cell => cell.Line * Bounds.Width + cell.Reel)
                 .ToList();
         }
     }
