@@ -18,7 +18,9 @@ namespace TelmeRia.Slot.Components
 
         protected override async Task DoSpinAsync(CancellationToken token)
         {
-            if (_gameStateMachine.GetActiveState()?.Id != "FreeSpin")
+            // a free spin (the first one is pressed from BeginFreeSpins, a recovered one from FreeSpinRecovery) costs nothing
+            if (_gameStateMachine.GetActiveState()?.Id != "FreeSpin" && !_gameStateMachine.ActiveStateIs("BeginFreeSpins")
+                && !_gameStateMachine.ActiveStateIs("FreeSpinRecovery"))
             {
                 if (!await IsBalanceEnoughAsync(token, false))
                     return;
