@@ -14,6 +14,7 @@ using TelmeRia.Slot.Slot.Slot236.Animations;
 using TelmeRia.Slot.Slot.Slot236.Bonus;
 using TelmeRia.Slot.Slot.Slot236.Counters;
 using TelmeRia.Slot.Slot.Slot236.RandomWild;
+using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Monosyne;
 using Slots.Common;
@@ -40,6 +41,9 @@ namespace TelmeRia.Slot.BootstrapperModules
         protected override void Load(ContainerBuilder builder)
         {
             base.Load(builder);
+
+            // the footer with the free spins' total win that TotalWinAnimationComponentNew (added by Slot236Builder) reads
+            builder.RegisterType<FooterWithTotalWinComponent>().As<FooterComponent>().InstancePerLifetimeScope();
 
             // "counter_wilds" is the node the flying wilds start from; "counter_free_spins" is a guess
             builder.Register(c => new Slot236Counter(c.Resolve<ISlotSceneProvider>(), "counter_free_spins")).Named<ICounter>(FreeSpinsCounter).InstancePerLifetimeScope();

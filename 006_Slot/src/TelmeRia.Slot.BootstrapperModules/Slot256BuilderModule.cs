@@ -16,6 +16,7 @@ using TelmeRia.Slot.Actions;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Factory;
+using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Core.Sounds;
 using TelmeRia.Slot.Slot.Slot256;
@@ -40,6 +41,9 @@ namespace TelmeRia.Slot.BootstrapperModules
         protected override void Load(ContainerBuilder builder)
         {
             base.Load(builder);
+
+            // the footer with the free spins' total win that TotalWinAnimationComponentNew reads
+            builder.RegisterType<FooterWithTotalWinComponent>().As<FooterComponent>().InstancePerLifetimeScope();
 
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot256Config>(MachineId))
                 .AsSelf()

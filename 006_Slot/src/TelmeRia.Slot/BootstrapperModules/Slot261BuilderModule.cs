@@ -34,6 +34,9 @@ namespace TelmeRia.Slot.BootstrapperModules
         {
             base.Load(builder);
 
+            // the footer with the free spins' total win that TotalWinAnimationComponentNew reads
+            builder.RegisterType<FooterWithTotalWinComponent>().As<FooterComponent>().InstancePerLifetimeScope();
+
             builder.RegisterType<Slot261GraphicsSlotParams>().As<IGraphicsSlotParams>().InstancePerLifetimeScope();
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot261CustomConfig>(261))
                 .AsSelf().As<ICustomGameConfig>().As<ILandingIconsConfig>().As<TelmeRia.Shared.Slot.Anticipation.Config.IAnticipationConfig>().InstancePerLifetimeScope();

@@ -30,6 +30,7 @@ using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Factory;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.Scene;
+using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot268.Jackpot.Denomination;
 using TelmeRia.Slot.Slot.Slot277.SlotSwitcher;
@@ -71,6 +72,9 @@ namespace TelmeRia.Slot.Slot.Slot278
         protected override void Load(ContainerBuilder builder)
         {
             base.Load(builder);
+
+            // the footer with the free spins' total win that TotalWinAnimationComponentNew reads
+            builder.RegisterType<FooterWithTotalWinComponent>().As<FooterComponent>().InstancePerLifetimeScope();
 
             builder.RegisterModule<PaytableModule>();
             builder.RegisterModule<StartSlotPopupModule>();
