@@ -46,8 +46,19 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
         public override void Enter()
         {
             ParamedEntering?.Invoke(CurrentResponse, PreviousResponse);
+            // the listeners are told as the state is entered: where its enter action is done at once, before the events held
+            // meanwhile take the machine on to the next states
+            var told = EnteredWithResponse;
+            Action tell = () =>
+            {
+                if (told) return;
+                told = true;
+                RaiseParamedEntered();
+            };
+            EnterActionDone += tell;
             base.Enter();
-            if (!EnteredWithResponse) RaiseParamedEntered();
+            EnterActionDone -= tell;
+            tell();
         }
 
         /// <summary>True where the state's paramed listeners get the response it brings (MakeRequest's: the new one and the last).</summary>
