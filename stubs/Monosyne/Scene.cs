@@ -502,8 +502,8 @@ namespace Monosyne.Scene.V3
     {
         private static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>();
 
-        /// <summary>A blank node of the type (for an abstract or base node type that cannot be made, a control node, as a scene's
-        /// nodes are; for an interface, of the nearest engine node type that is one).</summary>
+        /// <summary>A blank node of the type (for an abstract or base node type that cannot be made, and for a container node, a
+        /// control node, as a scene's nodes are; for an interface, of the nearest engine node type that is one).</summary>
         public static object Make(Type type, string id)
         {
             type = ConcreteFor(type);
@@ -521,7 +521,8 @@ namespace Monosyne.Scene.V3
                 if (Concrete.TryGetValue(type, out var known)) return known;
                 Type found = null;
                 if (typeof(GameComponent).IsAssignableFrom(type) || type.IsInterface)
-                    found = !type.IsAbstract && !type.IsInterface && type.GetConstructor(Type.EmptyTypes) != null ? type
+                    found = type == typeof(ContainerNode) ? typeof(ControlNode)
+                        : !type.IsAbstract && !type.IsInterface && type.GetConstructor(Type.EmptyTypes) != null ? type
                         : !type.IsInterface && type.IsAssignableFrom(typeof(ControlNode)) ? typeof(ControlNode)
                         : typeof(GameComponent).Assembly.GetTypes()
                             .Where(c => !c.IsAbstract && !c.IsGenericTypeDefinition && typeof(GameComponent).IsAssignableFrom(c) && type.IsAssignableFrom(c) && c.GetConstructor(Type.EmptyTypes) != null)
