@@ -337,7 +337,7 @@ namespace Servers
             {
                 ["id"] = icon,
                 ["name"] = $"icon{icon}",
-                ["prizes"] = new JArray(Enumerable.Range(1, machine.Reels).Select(length => length >= ShortestLine(machine) ? (length - ShortestLine(machine) + 1) * 5 : 0))
+                ["prizes"] = new JArray(Enumerable.Range(1, machine.Reels).Select(length => length >= 3 ? (length - 2) * 5 : 0))
             }));
             var lastSpinResult = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
@@ -365,7 +365,7 @@ namespace Servers
 
         // The machine service's spin: the bet (betId, per line) times linesCount, times the feature bet's multiplier
         // (betMultiplierId) on a machine of feature bets, is taken from the balance; a row of three or more equal icons
-        // from the first reel (all of them, on a machine of fewer reels) wins the line bet times its pay table prize; the lines are counted from 1 (line 0 is a win
+        // from the first reel wins the line bet times its pay table prize; the lines are counted from 1 (line 0 is a win
         // that is no line, as the scatters' in the Maas answer).
         private JObject MachineSpin(Player player, string slotId, JObject data)
         {
@@ -425,9 +425,9 @@ namespace Servers
                     length++;
                 }
 
-                if (length >= ShortestLine(machine))
+                if (length >= 3)
                 {
-                    var lineWin = lineBet * (length - ShortestLine(machine) + 1) * 5;
+                    var lineWin = lineBet * (length - 2) * 5;
                     win += lineWin;
                     winLines.Add(new JObject
                     {
@@ -502,9 +502,6 @@ namespace Servers
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
         }
-
-        // The fewest equal icons from the first reel that win a line: three, or every reel of a machine of fewer (159's one reel).
-        private static int ShortestLine(Machine machine) => Math.Min(3, machine.Reels);
 
         // A spin result as the machine service writes it: the reels (each reel's icons from the top), the win lines
         // and the bet they were played with; its features: the bets offered (DENOMINATION_FEATURE, their ids) and the
