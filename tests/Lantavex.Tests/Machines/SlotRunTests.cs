@@ -17,6 +17,11 @@ namespace Lantavex.Tests.Machines
     {
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
+        // The machines whose spin here wins no line, as their win is not paid as the spin ends: 159 keeps its wins in its
+        // towers until Collect is pressed; 310 pays as its walk ends, and the stand-in's map walks none; 226's quick-hit
+        // jackpot pays as its popup closes, which the state machine does not wait for in its Stop state (see the README).
+        private static readonly int[] WinNotPaidAtTheSpin = { 159, 226, 310 };
+
         [Theory]
         [InlineData(59)]
         [InlineData(4)]
@@ -242,7 +247,9 @@ namespace Lantavex.Tests.Machines
                 var balance = session.CurrentCoins;
                 var bet = slot.BetManager.TotalFeatureValue;
                 // the spin's first row shows one icon on every reel: a line that wins
-                server.NextFirstRowIcons.Enqueue(1);
+                var wins = !WinNotPaidAtTheSpin.Contains(id);
+                if (wins)
+                    server.NextFirstRowIcons.Enqueue(1);
                 // A spin that wins free spins goes on as the game then goes: it plays them, or waits in its free spins
                 // state (a new answer, and the state stays) for the next press; the spin is pressed until the game is idle.
                 var start = slot.ResponseWrapper.LastResponse;
@@ -353,7 +360,7 @@ namespace Lantavex.Tests.Machines
                     reels = reelsAtStop;
                 foreach (var (answer, shown) in reels)
                     Assert.Equal(answer, shown);
-                Assert.True(responses[0].WinAmount > 0, "the spin won nothing");
+                Assert.True(!wins || responses[0].WinAmount > 0, "the spin won nothing");
                 Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
             });
         }
