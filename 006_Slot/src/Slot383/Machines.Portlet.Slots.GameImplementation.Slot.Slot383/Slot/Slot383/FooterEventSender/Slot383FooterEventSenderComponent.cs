@@ -1,15 +1,11 @@
 using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Slot.Slot.Slot361.Footer;
 
 namespace TelmeRia.Slot.Slot.Slot383.FooterEventSender
 {
-	public class Slot383FooterEventSenderComponent : FooterEventSenderComponent
+	public class Slot383FooterEventSenderComponent : Slot361FooterEventSenderComponent // the win is paid by its footer worker (Slot366UpdateFooterWorker)
 	{
 		public Slot383FooterEventSenderComponent()
-		{
-		}
-
-		// the win is paid by the footer worker (Slot366UpdateFooterWorker), as in the machines whose worker it is
-		protected override void SendWinMessage(TelmeRia.Core.ReelNetAPI.SpinResponse current, TelmeRia.Core.ReelNetAPI.SpinResponse previous)
 		{
 		}
 	}
