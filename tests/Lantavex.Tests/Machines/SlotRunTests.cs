@@ -237,7 +237,230 @@ namespace Lantavex.Tests.Machines
         [InlineData(280)]
         [InlineData(376)]
         [InlineData(268)]
-        public void MachineClickedInTheLobbyOpensAndSpins(int id)
+        public void MachineClickedInTheLobbyOpensAndSpins(int id) =>
+            // the spin's first row shows one icon on every reel: a line that wins
+            PlayedAndPaid(id, WinNotPaidAtTheSpin.Contains(id) ? new int[0] : new[] { 1 });
+
+        // The spin's first row shows the scatter (the last icon) on every reel: free spins are won; the next spin's (the
+        // first free spin's) shows icon 1 on every reel: a line that wins. They are played to their end and paid.
+        [Theory]
+        [InlineData(59)]
+        [InlineData(4)]
+        [InlineData(22)]
+        [InlineData(57)]
+        [InlineData(66)]
+        [InlineData(77)]
+        [InlineData(78)]
+        [InlineData(84)]
+        [InlineData(38)]
+        [InlineData(61)]
+        [InlineData(82)]
+        [InlineData(251)]
+        [InlineData(55)]
+        [InlineData(49)]
+        [InlineData(42)]
+        [InlineData(121)]
+        [InlineData(136)]
+        [InlineData(99)]
+        [InlineData(253)]
+        [InlineData(274)]
+        [InlineData(238)]
+        [InlineData(3)]
+        [InlineData(79)]
+        [InlineData(14)]
+        [InlineData(29)]
+        [InlineData(74)]
+        [InlineData(124)]
+        [InlineData(255)]
+        [InlineData(114)]
+        [InlineData(223)]
+        [InlineData(105)]
+        [InlineData(349)]
+        [InlineData(367)]
+        [InlineData(414)]
+        [InlineData(348)]
+        [InlineData(211)]
+        [InlineData(215)]
+        [InlineData(221)]
+        [InlineData(244)]
+        [InlineData(119)]
+        [InlineData(217)]
+        [InlineData(254)]
+        [InlineData(109)]
+        [InlineData(116)]
+        [InlineData(369)]
+        [InlineData(394)]
+        [InlineData(393)]
+        [InlineData(306)]
+        [InlineData(292)]
+        [InlineData(307)]
+        [InlineData(286)]
+        [InlineData(231)]
+        [InlineData(257)]
+        [InlineData(137)]
+        [InlineData(149)]
+        [InlineData(118)]
+        [InlineData(167)]
+        [InlineData(83)]
+        [InlineData(411)]
+        [InlineData(275)]
+        [InlineData(341)]
+        [InlineData(364)]
+        [InlineData(373)]
+        [InlineData(374)]
+        [InlineData(355)]
+        [InlineData(409)]
+        [InlineData(336)]
+        [InlineData(371)]
+        [InlineData(403)]
+        [InlineData(73)]
+        [InlineData(204)]
+        [InlineData(150)]
+        [InlineData(226)]
+        [InlineData(125)]
+        [InlineData(139)]
+        [InlineData(202)]
+        [InlineData(265)]
+        [InlineData(171)]
+        [InlineData(186)]
+        [InlineData(361)]
+        [InlineData(388)]
+        [InlineData(399)]
+        [InlineData(363)]
+        [InlineData(305)]
+        [InlineData(360)]
+        [InlineData(189)]
+        [InlineData(220)]
+        [InlineData(233)]
+        [InlineData(246)]
+        [InlineData(344)]
+        [InlineData(337)]
+        [InlineData(379)]
+        [InlineData(203)]
+        [InlineData(284)]
+        [InlineData(152)]
+        [InlineData(179)]
+        [InlineData(111)]
+        [InlineData(333)]
+        [InlineData(256)]
+        [InlineData(291)]
+        [InlineData(293)]
+        [InlineData(290)]
+        [InlineData(343)]
+        [InlineData(332)]
+        [InlineData(126)]
+        [InlineData(87)]
+        [InlineData(377)]
+        [InlineData(370)]
+        [InlineData(408)]
+        [InlineData(181)]
+        [InlineData(234)]
+        [InlineData(261)]
+        [InlineData(129)]
+        [InlineData(140)]
+        [InlineData(404)]
+        [InlineData(190)]
+        [InlineData(191)]
+        [InlineData(239)]
+        [InlineData(161)]
+        [InlineData(155)]
+        [InlineData(176)]
+        [InlineData(287)]
+        [InlineData(308)]
+        [InlineData(366)]
+        [InlineData(372)]
+        [InlineData(159)]
+        [InlineData(91)]
+        [InlineData(401)]
+        [InlineData(282)]
+        [InlineData(283)]
+        [InlineData(249)]
+        [InlineData(263)]
+        [InlineData(205)]
+        [InlineData(285)]
+        [InlineData(135)]
+        [InlineData(320)]
+        [InlineData(382)]
+        [InlineData(154)]
+        [InlineData(322)]
+        [InlineData(269)]
+        [InlineData(270)]
+        [InlineData(339)]
+        [InlineData(252)]
+        [InlineData(264)]
+        [InlineData(214)]
+        [InlineData(235)]
+        [InlineData(340)]
+        [InlineData(237)]
+        [InlineData(318)]
+        [InlineData(30)]
+        [InlineData(311)]
+        [InlineData(313)]
+        [InlineData(236)]
+        [InlineData(326)]
+        [InlineData(353)]
+        [InlineData(321)]
+        [InlineData(309)]
+        [InlineData(358)]
+        [InlineData(362)]
+        [InlineData(273)]
+        [InlineData(281)]
+        [InlineData(316)]
+        [InlineData(319)]
+        [InlineData(356)]
+        [InlineData(315)]
+        [InlineData(398)]
+        [InlineData(262)]
+        [InlineData(248)]
+        [InlineData(271)]
+        [InlineData(267)]
+        [InlineData(245)]
+        [InlineData(288)]
+        [InlineData(400)]
+        [InlineData(390)]
+        [InlineData(178)]
+        [InlineData(195)]
+        [InlineData(227)]
+        [InlineData(385)]
+        [InlineData(219)]
+        [InlineData(310)]
+        [InlineData(383)]
+        [InlineData(317)]
+        [InlineData(330)]
+        [InlineData(240)]
+        [InlineData(242)]
+        [InlineData(266)]
+        [InlineData(112)]
+        [InlineData(101)]
+        [InlineData(210)]
+        [InlineData(188)]
+        [InlineData(184)]
+        [InlineData(180)]
+        [InlineData(108)]
+        [InlineData(134)]
+        [InlineData(138)]
+        [InlineData(277)]
+        [InlineData(354)]
+        [InlineData(375)]
+        [InlineData(141)]
+        [InlineData(342)]
+        [InlineData(143)]
+        [InlineData(148)]
+        [InlineData(175)]
+        [InlineData(199)]
+        [InlineData(166)]
+        [InlineData(170)]
+        [InlineData(278)]
+        [InlineData(279)]
+        [InlineData(218)]
+        [InlineData(185)]
+        [InlineData(276)]
+        [InlineData(280)]
+        [InlineData(376)]
+        [InlineData(268)]
+        public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
+
+        private static void PlayedAndPaid(int id, int[] firstRows)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
             {
@@ -246,10 +469,8 @@ namespace Lantavex.Tests.Machines
                 var session = container.Resolve<IGameSession>();
                 var balance = session.CurrentCoins;
                 var bet = slot.BetManager.TotalFeatureValue;
-                // the spin's first row shows one icon on every reel: a line that wins
-                var wins = !WinNotPaidAtTheSpin.Contains(id);
-                if (wins)
-                    server.NextFirstRowIcons.Enqueue(1);
+                foreach (var icon in firstRows)
+                    server.NextFirstRowIcons.Enqueue(icon);
                 // A spin that wins free spins goes on as the game then goes: it plays them, or waits in its free spins
                 // state (a new answer, and the state stays) for the next press; the spin is pressed until the game is idle.
                 var start = slot.ResponseWrapper.LastResponse;
@@ -302,6 +523,8 @@ namespace Lantavex.Tests.Machines
                 // The game waits for the player when it is idle, or when its state's action is done (no state of it is
                 // still entering) and the state stays; the answers that come meanwhile are kept.
                 var state = stateMachine.GetActiveState();
+                var diagStates = new System.Collections.Generic.List<string>(); // DIAG
+                ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).StateChanged += _ => diagStates.Add(stateMachine.GetActiveState()?.Id); // DIAG
                 var stays = System.Diagnostics.Stopwatch.StartNew();
                 void Collect()
                 {
@@ -348,6 +571,10 @@ namespace Lantavex.Tests.Machines
                     RunningGame.RunFramesUntil(() => Waits() && responses.Count > answered, SlotWait);
                 }
 
+                foreach (var r in responses) System.Console.WriteLine($"DIAG resp win={r.WinAmount} fs={r.FreeSpins.Count} begin={r.FreeSpins.IsBegin} total={r.TotalFreeSpins} new={r.NewFreeSpinsCount} lines={string.Join(",", r.WinLines.Select(l => l.FreeSpinsCount))} row0={string.Join(",", r.ViewReels.Select(x => x.Count > 0 ? x[0] : -1))}"); // DIAG
+                System.Console.WriteLine("DIAG requests " + string.Join(" ", server.Requests.Select(q => q.Path.Split('/').Last()))); // DIAG
+                System.Console.WriteLine("DIAG states " + string.Join(" ", diagStates)); // DIAG
+                System.Console.WriteLine($"DIAG state={stateMachine.GetActiveState().Id} coins={session.CurrentCoins} balance0={balance} bet={bet}"); // DIAG
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin") || request.Path.EndsWith($"/{id}/extendedSpin"));
                 if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
@@ -360,7 +587,9 @@ namespace Lantavex.Tests.Machines
                     reels = reelsAtStop;
                 foreach (var (answer, shown) in reels)
                     Assert.Equal(answer, shown);
-                Assert.True(!wins || responses[0].WinAmount > 0, "the spin won nothing");
+                Assert.True(firstRows.Length == 0 || responses[firstRows.Length - 1].WinAmount > 0, "the spin won nothing");
+                Assert.True(firstRows.Length < 2 || responses.Any(r => r.FreeSpins.IsBegin || r.FreeSpins.Count > 0 || r.TotalFreeSpins > 0
+                    || r.NewFreeSpinsCount > 0 || r.WinLines.Any(line => line.FreeSpinsCount > 0)), "no free spins were given");
                 Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
             });
         }
