@@ -16,6 +16,8 @@ namespace TelmeRia.Slot.MultiEngine
     /// </summary>
     public class MultiEngineAnticipatorActivatorComponent : ReferenceAnticipatorsActivatorComponent
     {
+        private readonly List<ReferenceAnticipatorDto> _engineDtos = new List<ReferenceAnticipatorDto>();
+
         public override void ProcessEnvironment()
         {
             _anticipatorsScene = _resourceFactory.Load<ContainerNode>(_resourceConvention.AnticipatorsPath);
@@ -27,13 +29,23 @@ namespace TelmeRia.Slot.MultiEngine
             {
                 var dto = GetAnticipatorDto(_resourceConvention, engineIndex);
                 engineActivators.Add(CreateAnticipatorActivator(dto).FirstOrDefault());
-
-                var engine = machineEnvironment.MultiReelEngines.ReelEngines[engineIndex];
-                SetEngine(dto.AnticipatorsActivator, engine);
-                SetEngine(dto.AnticipatorsBgActivator, engine);
+                _engineDtos.Add(dto);
             }
 
             MachineEnvironment.AnticipatorActivator = engineActivators;
+        }
+
+        /// <summary>Each engine's anticipators drawn on its reel engine, which the reel engine component makes (before or after this one).</summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+            var machineEnvironment = (MultiEngineMachineEnvironment)MachineEnvironment;
+            for (var engineIndex = 0; engineIndex < _engineDtos.Count; engineIndex++)
+            {
+                var engine = machineEnvironment.MultiReelEngines.ReelEngines[engineIndex];
+                SetEngine(_engineDtos[engineIndex].AnticipatorsActivator, engine);
+                SetEngine(_engineDtos[engineIndex].AnticipatorsBgActivator, engine);
+            }
         }
 
         protected virtual ReferenceAnticipatorDto GetAnticipatorDto(IResourceNameConvention resourceConvention, int engineIndex)

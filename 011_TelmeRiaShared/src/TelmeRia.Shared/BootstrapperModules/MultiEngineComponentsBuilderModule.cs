@@ -29,6 +29,8 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<MultiEngineAnimRenderObjectComponent>().As<TelmeRia.Slot.EnvironmentComponents.AnimRenderObjectComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSingleHolderLineRendererComponent>().As<TelmeRia.Slot.EnvironmentComponents.LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineGameStateMachineComponent>().As<TelmeRia.Slot.EnvironmentComponents.BaseGameLogicComponent>().InstancePerLifetimeScope();
+            // one anticipator activator per engine, as the multi-engine animation components read it (AnticipatorActivator[engine])
+            builder.RegisterType<MultiEngineAnticipatorActivatorComponent>().As<AnticipatorsActivatorComponent>().InstancePerLifetimeScope();
             builder.RegisterType<MultiEngineSpinRequestor>().As<ISpinRequestor<SpinResponse>>().InstancePerLifetimeScope();
             builder.RegisterType<NullMultiplierDataProvider>().As<IMultiplierDataProvider>().InstancePerLifetimeScope();
             // each engine's own win-line animations (a machine that has its own registers them after)
