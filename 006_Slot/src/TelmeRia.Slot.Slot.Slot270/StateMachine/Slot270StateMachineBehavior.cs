@@ -11,8 +11,9 @@ using Monosyne.Fsm;
 namespace TelmeRia.Slot.Slot.Slot270.StateMachine
 {
     /// <summary>
-    /// The state machine of 270: after a regular spin's stop its sticky watermarks are stuck (StickIcons, whose exit
-    /// sends the win message: Slot270FooterEventSenderComponent), then the spin goes on as from the stop; the Explosion and DeleteWilds states go on
+    /// The state machine of 270: after the stop of a spin that is no free spin (a regular one, the one that wins free spins,
+    /// the last free spin) its sticky watermarks are stuck (StickIcons, whose exit sends the win message, but the last free
+    /// spin's, whose win the free spins' total pays: Slot270FooterEventSenderComponent), then the spin goes on as from the stop; the Explosion and DeleteWilds states go on
     /// with a spin when entered. The required behaviors are 292's (its copy of 270): guess.
     /// </summary>
     public class Slot270StateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
@@ -57,11 +58,17 @@ namespace TelmeRia.Slot.Slot.Slot270.StateMachine
                 .MakeTransitionTo<ConditionalTransition>(Slot270GameStateMachineStates.StickIcons,
                     t => new ConditionalTransition(t, isRegularSpins));
 
-            // the stop's own way to the regular spin is tried after the sticking of the icons
-            builder.From("Stop").RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin");
+            // the stop's own ways to the regular spin, the scatter and the free spins' begin and end are tried after the
+            // sticking of the icons: a spin that is no free spin (the one that wins them, the last one) sticks its icons too
+            builder.From("Stop").RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin")
+                .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter")
+                .RefreshTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins")
+                .RefreshTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins");
 
             builder.From(Slot270GameStateMachineStates.StickIcons)
-                .MakeTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder));
+                .MakeTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder))
+                .MakeTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins", t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder))
+                .MakeTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder));
 
             builder.From(Slot270GameStateMachineStates.StickIcons)
                 .BuildTransitionTo<StopToScatter<TResponse>>("Scatter", t => new StopToScatter<TResponse>(t, ResponseHolder))
