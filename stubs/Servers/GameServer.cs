@@ -55,7 +55,8 @@ namespace Servers
             public readonly Dictionary<string, Dictionary<int, long>> JackpotPools = new Dictionary<string, Dictionary<int, long>>();
         }
 
-        // A machine as the server holds it (Machines.json): its reels and rows, whether it offers feature bets (one for
+        // A machine as the server holds it (Machines.json): its reels and rows, its pay lines where fewer than its rows
+        // (lines: 246's four, one a row from the first, where its view has seven rows), whether it offers feature bets (one for
         // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
         // its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps) and the ids of the
         // Maas progressions its start answers (each at its start, with checkpoints at half and at the end of ProgressiveSize),
@@ -73,7 +74,8 @@ namespace Servers
         // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
         // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them),
-        // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given), and whether
+        // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given; -1, on every spin,
+        // where the machine reads -1 as no mode: 344's, whose IsSuperFreeSpinsMode is any mode above -1), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
         // FREE_SPINS, which 286's scatter state reads to start its free spins), whether the player chooses the mode of the free spins
         // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), and the names its Maas start and spin
@@ -84,6 +86,7 @@ namespace Servers
         {
             public int Reels { get; set; } = ReelCount;
             public int Rows { get; set; } = LineCount;
+            public int Lines { get; set; }
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
             public Dictionary<int, string> ProgressiveTypes { get; set; } = new Dictionary<int, string>();
@@ -329,7 +332,7 @@ namespace Servers
                 features.Add(new JObject { ["id"] = index + 1, ["levelId"] = 0, ["value"] = BetValues[index], ["type"] = "BET_STEP" });
             }
 
-            features.Add(new JObject { ["id"] = BetValues.Length + 1, ["levelId"] = 0, ["value"] = machine.Rows, ["type"] = "LINE_BET" });
+            features.Add(new JObject { ["id"] = BetValues.Length + 1, ["levelId"] = 0, ["value"] = PayLines(machine), ["type"] = "LINE_BET" });
             features.Add(new JObject { ["id"] = BetValues.Length + 2, ["levelId"] = 0, ["value"] = BetValues.Min(), ["type"] = "FREE_SPIN_BET" });
             // the pay table lists the machine's jackpot icons too (Machines.json jackpotIcons: 321's 27-30, whose jackpot panel
             // reads their lines)
@@ -356,12 +359,15 @@ namespace Servers
                 ["lastSpinResult"] = lastSpinResult,
                 ["reelsToSpin"] = new JArray(Enumerable.Range(0, machine.Reels).Select(reel => new JArray(Enumerable.Range(1, IconCount)))),
                 ["gameFeatures"] = features,
-                ["linesCount"] = machine.Rows,
+                ["linesCount"] = PayLines(machine),
                 ["payTable"] = payTable,
                 ["bonusGameCompleted"] = true,
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
         }
+
+        // The pay lines of a machine: one a row, or as many as Machines.json gives (lines).
+        private static int PayLines(Machine machine) => machine.Lines > 0 ? machine.Lines : machine.Rows;
 
         // The machine service's spin: the bet (betId, per line) times linesCount, times the feature bet's multiplier
         // (betMultiplierId) on a machine of feature bets, is taken from the balance; a row of three or more equal icons
@@ -371,7 +377,7 @@ namespace Servers
         {
             var machine = MachineOf(slotId);
             var betId = (int?)data["betId"] ?? 0;
-            var linesCount = Math.Max(1, Math.Min(machine.Rows, (int?)data["linesCount"] ?? machine.Rows));
+            var linesCount = Math.Max(1, Math.Min(PayLines(machine), (int?)data["linesCount"] ?? PayLines(machine)));
             var featureBetId = machine.FeatureBets ? (int?)data["betMultiplierId"] ?? 0 : 0;
             if (featureBetId > machine.Reels || featureBetId < 0)
             {
@@ -536,7 +542,7 @@ namespace Servers
         // mode they are played in (freeSpinModeId), where it has one.
         private static void MachineFreeSpins(JObject spinResult, Player player, int newFreeSpins, Machine machine)
         {
-            if (machine.FreeSpinMode > 0 && player.FreeSpinsTotal > 0)
+            if (machine.FreeSpinMode > 0 && player.FreeSpinsTotal > 0 || machine.FreeSpinMode < 0)
             {
                 spinResult["freeSpinModeId"] = machine.FreeSpinMode;
             }
