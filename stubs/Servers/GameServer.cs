@@ -69,7 +69,7 @@ namespace Servers
         // whether its spin results carry a book (BOOK: 179's monster book), the broken tiles (brokenTiles: 171's breaking
         // tiles; the stand-in breaks none), a count (countFeature: COUNT_FEATURE, 203's goblins collected; the stand-in counts
         // none), a walked map (tileMap: MAP_FEATURE_MAP_STATE, 310's; the stand-in walks none) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
-        // collects none), the random features of its panel (randomFeatures: FALLEN_BALLS, 180's; the same every spin), the further parts of its Maas start answer that its start reads without a check (start: 336's
+        // collects none), the random features of its panel (randomFeatures: FALLEN_BALLS, 180's; the same every spin), further features its spin results carry (features: 292's ADDITIONAL_ITEMS, 293's FREE_SPINS_INFO), the further parts of its Maas start answer that its start reads without a check (start: 336's
         // re-spin state, 409's milestones configuration, 379's watermarks) and of its Maas spin answers (spin: 332's
         // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
         // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
@@ -107,6 +107,7 @@ namespace Servers
             public string[] WheelPrizes { get; set; } = new string[0];
             public bool ProgressivePrizes { get; set; }
             public string[] RandomFeatures { get; set; } = new string[0];
+            public JObject[] Features { get; set; } = new JObject[0];
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
             public bool FreeSpinSelection { get; set; }
@@ -353,6 +354,7 @@ namespace Servers
             AddTileMap(lastSpinResult, machine);
             AddProgressivePrizes(lastSpinResult, machine);
             AddRandomFeatures(lastSpinResult, machine);
+            AddFeatures(lastSpinResult, machine);
             AddDenominationPaytable(lastSpinResult, machine, payTable);
             return new JObject
             {
@@ -501,6 +503,7 @@ namespace Servers
             AddTileMap(spinResult, machine);
             AddProgressivePrizes(spinResult, machine);
             AddRandomFeatures(spinResult, machine);
+            AddFeatures(spinResult, machine);
             return new JObject
             {
                 ["spinResult"] = spinResult,
@@ -618,6 +621,17 @@ namespace Servers
                         ["completedMoves"] = new JArray()
                     })
                 });
+            }
+        }
+
+        // The further features that a machine's spin results carry and its code reads without a check (Machines.json features:
+        // 292's ADDITIONAL_ITEMS, the watermarks its free spins collected, which its end popup reads; 293's FREE_SPINS_INFO, the
+        // value of its free spin icon, which its start popup reads): the same every spin.
+        private static void AddFeatures(JObject spinResult, Machine machine)
+        {
+            foreach (var feature in machine.Features)
+            {
+                ((JArray)spinResult["features"]).Add(feature.DeepClone());
             }
         }
 
