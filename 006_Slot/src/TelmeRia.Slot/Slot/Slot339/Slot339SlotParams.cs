@@ -50,7 +50,10 @@ namespace TelmeRia.Slot.Slot.Slot339
 
         protected override void DefineMapReels()
         {
-            var freeSpins = new FreeSpinsActivityEngineDetector();
+            // the free spins engines play from the first free spin: the spin that wins them stops on the regular reels (the
+            // free spins animation's scatter gives every active engine the whole view)
+            var freeSpinsDetector = new FreeSpinsActivityEngineDetector();
+            var freeSpins = new FuncActivityEngineDetector((v, c, p) => freeSpinsDetector.IsActive(v, c, p) && !c.FreeSpins.IsBegin);
             var reSpins = new ReSpinsActivityEngineDetector();
             var baseGame = new FuncActivityEngineDetector((v, c, p) => !freeSpins.IsActive(v, c, p) && !reSpins.IsActive(v, c, p));
 
