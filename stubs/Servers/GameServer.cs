@@ -70,14 +70,15 @@ namespace Servers
         // none), a walked map (tileMap: MAP_FEATURE_MAP_STATE, 310's; the stand-in walks none) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
         // collects none), the random features of its panel (randomFeatures: FALLEN_BALLS, 180's; the same every spin), the further parts of its Maas start answer that its start reads without a check (start: 336's
         // re-spin state, 409's milestones configuration, 379's watermarks) and of its Maas spin answers (spin: 332's
-        // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
+        // progressions unchanged, by bet none, its rising wild not triggered; 383's bet multiplier, 1), whether its spin answers' bet is an object
         // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them),
         // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
         // FREE_SPINS, which 286's scatter state reads to start its free spins), whether the player chooses the mode of the free spins
         // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), and the names its Maas start and spin
-        // answers' parts go under where it names them otherwise (names: 366's), and whether its spin results carry the win of the
+        // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
+        // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay; the stand-in's
         // icons fall no further, so it is the spin's own win).
         private class Machine
@@ -109,6 +110,7 @@ namespace Servers
             public bool FreeSpinSelection { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
             public bool CollapsingWin { get; set; }
+            public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
         }
 
         private const int ProgressiveSize = 10;
@@ -202,7 +204,7 @@ namespace Servers
                             answer["ProgressionsInitialState"] = answer["Progressions"].DeepClone();
                         }
 
-                        Rename(answer, segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]) : new Machine());
+                        Rename(answer, (segments.Length >= 2 ? MachineOf(segments[segments.Length - 2]) : new Machine()).Names);
 
                         break;
                     case "spin":
@@ -829,17 +831,29 @@ namespace Servers
                 answer.Merge(machine.Spin.DeepClone());
             }
 
-            Rename(answer, machine);
+            Rename(answer, machine.Names);
+            if (machine.RouteNames.TryGetValue(method, out var routeNames))
+            {
+                Rename(answer, routeNames);
+            }
+
             return answer;
         }
 
-        // A Maas answer's parts under the names the machine reads them by (Machines.json names).
-        private static void Rename(JObject answer, Machine machine)
+        // A Maas answer's parts under the names the machine reads them by (Machines.json names, and routeNames for one route's
+        // answers); a part within a part is named by its path (FreeSpins.TotalFreeSpinAmount).
+        private static void Rename(JObject answer, Dictionary<string, string> names)
         {
-            foreach (var name in machine.Names.Where(name => answer[name.Key] != null))
+            foreach (var name in names)
             {
-                answer[name.Value] = answer[name.Key];
-                answer.Remove(name.Key);
+                var dot = name.Key.LastIndexOf('.');
+                var holder = dot < 0 ? answer : answer.SelectToken(name.Key.Substring(0, dot)) as JObject;
+                var key = name.Key.Substring(dot + 1);
+                if (holder?[key] != null)
+                {
+                    holder[name.Value] = holder[key];
+                    holder.Remove(key);
+                }
             }
         }
 

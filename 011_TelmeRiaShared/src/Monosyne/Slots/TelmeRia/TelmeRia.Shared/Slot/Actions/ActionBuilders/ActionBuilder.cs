@@ -126,6 +126,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.WinLines:
                 // slot 268's stop: the reels stop one after another (guess)
                 case BuildType.Freespins:
+                // slot 409's free spins stop: each reel stops and is waited for, one after another (guess)
+                case BuildType.WithoutWaitUnfreezeReels:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
