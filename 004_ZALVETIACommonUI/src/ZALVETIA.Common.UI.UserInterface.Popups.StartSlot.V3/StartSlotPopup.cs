@@ -6,14 +6,14 @@ using Slots.Common.Scene.Resources.Slot;
 namespace ZALVETIA.Common.UI.UserInterface.Popups.StartSlot.V3
 {
     /// <summary>
-    /// The machine's start popup: its scene plays the state it is opened with. A popup that may not be closed by the
-    /// player closes itself when the state's animation ends; one that may be closed waits for its controller (or the back
-    /// button) to close it.
+    /// The machine's start popup: its scene plays the state it is opened with. A popup opened as one that may close
+    /// (isPossibleClose, as the one-argument Init opens it) closes itself when the state's animation ends; one that may not
+    /// waits for its controller (or the back button) to close it (340's tooltip, DynamicCloseOnButtonPressNoStartSlotPopupController).
     /// </summary>
     [SlotResource("slot/popups/start-slot/scene.object")]
     public class StartSlotPopup : PopupV3Layout<Unit>
     {
-        protected bool _isPossibleClose;
+        protected bool _isPossibleClose = true;
 
         public StartSlotPopup(ContainerNode node) : base(node)
         {
@@ -30,7 +30,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.StartSlot.V3
             try
             {
                 await _sceneObject.PostStateMachineEventAsync(animName, _cancelationToken);
-                if (!_isPossibleClose)
+                if (_isPossibleClose)
                 {
                     Close(Unit.Nothing);
                 }
@@ -47,7 +47,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.StartSlot.V3
 
         public override bool OnNavigateBack()
         {
-            return !_isPossibleClose || base.OnNavigateBack();
+            return _isPossibleClose || base.OnNavigateBack();
         }
     }
 }
