@@ -67,7 +67,7 @@ namespace TelmeRia.Slot.ReferenceAnticipators
             var anticipatorsBgContainer = _slotScene.BfSearch<ContainerNode>(dto.AnticipatorsBgContainerTemplate);
             var anticipatorsOffset = _slotScene.BfSearch<AbstractNode>(dto.SlotStartTemplate).TransformModel.Position;
 
-            foreach (var icon in dto.AnticipationIcons)
+            foreach (var icon in dto.AnticipationIcons.Distinct())
             {
                 var anticipator = _anticipatorsScene.BfSearch<ControlNode>($"{dto.AnticipatorTemplate}{icon}");
                 var anticipatorBg = _anticipatorsScene.BfSearch<ControlNode>($"{dto.AnticipatorBgTemplate}{icon}");
