@@ -87,6 +87,17 @@ namespace TelmeRia.Shared.Slot.SlotCommon
             _gameStateMachine.MakeRequestToStopRegularSpin.SetLazyAnimation(r => ActionPlanBuilder.CheckAnticipationsBehavior(r.ViewReels, _reelsGame.GameConfig.AnticipationConfig,
                 _reelsGame.GameConfig.RegularSpinConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel));
             _gameStateMachine.RegularSpinToIdle.SetLazyAnimation(r => ActionPlanBuilder.BuildRegularLineAnimation(r.WinLines, r.ViewReels, _reelsGame.GameConfig.RegularSpinConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel));
+            // and its free spins, as the action plan reels games (FreeFallReelsGame, NewReelsGame) set them: the spin that
+            // wins them and each free spin stop on their response's reels, their scatter and win lines shown
+            _gameStateMachine.MakeRequestToStopBeginFreeSpin.SetLazyAnimation(r => ActionPlanBuilder.CheckAnticipationsBehavior(r.ViewReels, _reelsGame.GameConfig.AnticipationConfig,
+                _reelsGame.GameConfig.FreeSpinConfig, _reelsGame.GameEnvironment.FreeSpinSoundModel));
+            _gameStateMachine.StopToBeginFreeSpin.SetLazyAnimation(r => ActionPlanBuilder.BuildScatterLineAnimation(r.WinLines, r.ViewReels, _reelsGame.GameConfig.FreeSpinConfig,
+                _reelsGame.GameConfig.AnticipationConfig, _reelsGame.GameEnvironment.RegularSpinSoundModel));
+            _gameStateMachine.FreeSpinToMakeRequest.SetLazyAnimation(() => ActionPlanBuilder.BuildStartSpinPlan(_reelsGame.GameConfig.FreeSpinConfig, _reelsGame.GameEnvironment.FreeSpinSoundModel, _reelsGame.GameConfig.AnticipationConfig));
+            _gameStateMachine.MakeRequestToStopFreeSpin.SetLazyAnimation(r => ActionPlanBuilder.CheckAnticipationsBehavior(r.ViewReels, _reelsGame.GameConfig.AnticipationConfig,
+                _reelsGame.GameConfig.FreeSpinConfig, _reelsGame.GameEnvironment.FreeSpinSoundModel));
+            _gameStateMachine.StopToFreeSpin.SetLazyAnimation(r => ActionPlanBuilder.BuildFreeSpinsLineAnimation(r.WinLines, r.ViewReels, _reelsGame.GameConfig.FreeSpinConfig, _reelsGame.GameEnvironment.FreeSpinSoundModel));
+            _gameStateMachine.StopToEndFreeSpin.SetLazyAnimation(r => ActionPlanBuilder.BuildFreeSpinsLineAnimation(r.WinLines, r.ViewReels, _reelsGame.GameConfig.FreeSpinConfig, _reelsGame.GameEnvironment.FreeSpinSoundModel));
         }
 
         public virtual async void Handle(FooterEvents.SpinPressed message)
