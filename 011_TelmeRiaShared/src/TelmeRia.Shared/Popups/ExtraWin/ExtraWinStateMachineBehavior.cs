@@ -12,7 +12,8 @@ namespace TelmeRia.Shared.Popups.ExtraWin
     /// <summary>
     /// The extra win (big, mega, super win) of the base game: a stopped spin with an extra win (the condition IsExtraWin)
     /// goes to the ExtraWin state first, and from there on where the stop would have gone (scatter, bonus, free spins or
-    /// the regular spin's end). The last free spin goes to the end of the free spins first, and from there to the ExtraWin
+    /// the regular spin's end); a spin whose scatters won free spins goes on to the scatter (its machine shows the extra win
+    /// there). The last free spin goes to the end of the free spins first, and from there to the ExtraWin
     /// state (EndOfFreeSpinExtraWinTransition) and on to idle (EndFreeSpinToIdle).
     /// </summary>
     public class ExtraWinStateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse> where TResponse : SpinResponse
@@ -41,7 +42,9 @@ namespace TelmeRia.Shared.Popups.ExtraWin
         protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
         {
             var isExtraWin = _conditionProvider.GetCondition<ICondition>("IsExtraWin");
-            var isNotFreeSpinsEnd = new FuncCondition<TResponse, TResponse>((current, previous) => !SpinOutcome.IsFreeSpinsEnd(current));
+            // nor at a spin whose scatters won free spins: its machine shows the extra win in the work of its stop to the scatter
+            // (377's FreeSpinStartWinLinesAnimationWorker, 361's AnimateScatters to ExtraWin), which pays that spin's win
+            var isNotFreeSpinsEnd = new FuncCondition<TResponse, TResponse>((current, previous) => !SpinOutcome.IsFreeSpinsEnd(current) && !SpinOutcome.IsScatter(current));
             builder.From("Stop")
                    .MakeTransitionTo("ExtraWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, isExtraWin, isNotFreeSpinsEnd))
                    .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter")
