@@ -67,7 +67,7 @@ namespace Servers
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
         // whether its spin results carry a book (BOOK: 179's monster book), the broken tiles (brokenTiles: 171's breaking
         // tiles; the stand-in breaks none), a count (countFeature: COUNT_FEATURE, 203's goblins collected; the stand-in counts
-        // none), a walked map (tileMap: MAP_FEATURE_MAP_STATE, 310's; the stand-in walks none) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
+        // none), a walked map (tileMap: MAP_FEATURE_MAP_STATE and the spin's walk, MAP_FEATURE_MOVES_RESULT, 310's; the stand-in walks no step) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
         // collects none), the random features of its panel (randomFeatures: FALLEN_BALLS, 180's; the same every spin), the further parts of its Maas start answer that its start reads without a check (start: 336's
         // re-spin state, 409's milestones configuration, 379's watermarks) and of its Maas spin answers (spin: 332's
         // progressions unchanged, by bet none, its rising wild not triggered), whether its spin answers' bet is an object
@@ -593,24 +593,27 @@ namespace Servers
         }
 
         // The map of a machine whose spins walk one (MAP_FEATURE_MAP_STATE: 310's): a row of three cells, none visited and
-        // none with a prize, the walker on the first; the stand-in walks it no further.
+        // none with a prize, the walker on the first; and the spin's walk on it (MAP_FEATURE_MOVES_RESULT, which 310 walks as
+        // each spin's reels stop): the map, from where the walker stands, of no steps (the stand-in walks it no further).
         private static void AddTileMap(JObject spinResult, Machine machine)
         {
             if (machine.TileMap)
             {
+                var map = new JObject
+                {
+                    ["cells"] = new JArray { new JArray(Enumerable.Range(0, 3).Select(column => new JObject
+                    {
+                        ["timesVisited"] = 0, ["prizeId"] = 0, ["position"] = new JObject { ["column"] = column, ["row"] = 0 }
+                    })) },
+                    ["currentPosition"] = new JObject { ["column"] = 0, ["row"] = 0 },
+                    ["size"] = new JObject { ["rows"] = 1, ["columns"] = 3 },
+                    ["completedMoves"] = new JArray()
+                };
+                ((JArray)spinResult["features"]).Add(new JObject { ["triggerType"] = "MAP_FEATURE_MAP_STATE", ["values"] = new JArray(map) });
                 ((JArray)spinResult["features"]).Add(new JObject
                 {
-                    ["triggerType"] = "MAP_FEATURE_MAP_STATE",
-                    ["values"] = new JArray(new JObject
-                    {
-                        ["cells"] = new JArray { new JArray(Enumerable.Range(0, 3).Select(column => new JObject
-                        {
-                            ["timesVisited"] = 0, ["prizeId"] = 0, ["position"] = new JObject { ["column"] = column, ["row"] = 0 }
-                        })) },
-                        ["currentPosition"] = new JObject { ["column"] = 0, ["row"] = 0 },
-                        ["size"] = new JObject { ["rows"] = 1, ["columns"] = 3 },
-                        ["completedMoves"] = new JArray()
-                    })
+                    ["triggerType"] = "MAP_FEATURE_MOVES_RESULT",
+                    ["values"] = new JArray(new JObject { ["gameMap"] = map.DeepClone(), ["start"] = map["currentPosition"].DeepClone(), ["completedMoves"] = new JArray() })
                 });
             }
         }

@@ -18,9 +18,10 @@ namespace Lantavex.Tests.Machines
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
         // The machines whose spin here wins no line, as their win is not paid as the spin ends: 159 keeps its wins in its
-        // towers until Collect is pressed; 310 pays as its walk ends, and the stand-in's map walks none; 226's quick-hit
-        // jackpot pays as its popup closes, which the state machine does not wait for in its Stop state (see the README).
-        private static readonly int[] WinNotPaidAtTheSpin = { 159, 226, 310 };
+        // towers until Collect is pressed (and its towers' runner never runs: AfterStopDelayComponent, run before it, waits
+        // for ever); 226's quick-hit jackpot pays as its popup closes, which the state machine does not wait for in its Stop
+        // state (see the README).
+        private static readonly int[] WinNotPaidAtTheSpin = { 159, 226 };
 
         [Theory]
         [InlineData(59)]

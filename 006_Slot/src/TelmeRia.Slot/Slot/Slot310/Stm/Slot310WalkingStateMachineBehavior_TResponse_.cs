@@ -140,7 +140,8 @@ namespace TelmeRia.Slot.Slot.Slot310.Stm
 
             builder.From("Stop")
                 .BuildTransitionTo<ConditionalResponseTransition<TResponse>>("Walking",
-                    t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, regularSpinCondition));
+                    t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, regularSpinCondition)).Then()
+                .RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin");
             BuildAfterStopCommonTransitions(builder, "Walking", regularSpinCondition);
             AddStateAfterWalking(builder, isJackpotFromChestWin, "JackpotFromChest");
             BuildAfterStopCommonTransitions(builder, "JackpotFromChest", regularSpinCondition);
