@@ -94,7 +94,6 @@ namespace TelmeRia.Slot.SlotCommon {
 
         private readonly SlotBalanceController _balanceController;
         private SpinResponse _paidResponse;
-        private long _freeSpinsPaid;
         private readonly SlotLoadingController _loading;
 
         private readonly BaseFooterComponent _footerComponent;
@@ -558,13 +557,7 @@ namespace TelmeRia.Slot.SlotCommon {
             }
 
             _paidResponse = response;
-            // The free spins' total, told as they end (Win(total, total) with the last free spin's response), pays what their
-            // spins' own wins (told with the free spins' amount so far) did not pay: a machine may tell each, or only the total.
-            var total = response != null && response.FreeSpins.Count == 0 && message.Count == (long)message.FreeSpinsAmount
-                && message.Count == (long)response.FreeSpinsAmount;
-            var paid = _freeSpinsPaid;
-            _freeSpinsPaid = total || message.FreeSpinsAmount <= 0 ? 0 : _freeSpinsPaid + message.Count;
-            _balanceController.UpdateBalance(total ? message.Count - paid : message.Count);
+            _balanceController.UpdateBalance(message.Count);
         }
 
         public void Handle(SlotClosed message) {
