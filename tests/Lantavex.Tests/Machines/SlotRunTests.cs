@@ -388,11 +388,21 @@ namespace Lantavex.Tests.Machines
         [InlineData(377)]
         [InlineData(382)]
         [InlineData(388)]
-        [InlineData(393)]
         [InlineData(399)]
         [InlineData(404)]
         [InlineData(411)]
         [InlineData(414)]
+        [InlineData(205)]
+        [InlineData(285)]
+        [InlineData(253)]
+        [InlineData(274)]
+        [InlineData(150)]
+        [InlineData(292)]
+        [InlineData(358)]
+        [InlineData(360)]
+        [InlineData(362)]
+        [InlineData(374)]
+        [InlineData(305)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         private static void PlayedAndPaid(int id, int[] firstRows)

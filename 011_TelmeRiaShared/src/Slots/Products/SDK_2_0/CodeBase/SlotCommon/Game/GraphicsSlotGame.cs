@@ -94,6 +94,7 @@ namespace TelmeRia.Slot.SlotCommon {
 
         private readonly SlotBalanceController _balanceController;
         private SpinResponse _paidResponse;
+        private long _freeSpinsPaid;
         private readonly SlotLoadingController _loading;
 
         private readonly BaseFooterComponent _footerComponent;
@@ -557,7 +558,23 @@ namespace TelmeRia.Slot.SlotCommon {
             }
 
             _paidResponse = response;
-            _balanceController.UpdateBalance(message.Count);
+            var freeSpin = message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0;
+            var count = FreeSpinsTotalLeft(response, message.Count);
+            _freeSpinsPaid = freeSpin ? _freeSpinsPaid + count : 0;
+            _balanceController.UpdateBalance(count);
+        }
+
+        // The free spins' total, told as they end (with the last free spin's response, by Win or UpdateUserBalance), pays only
+        // what the free spins' own told wins have not paid: a machine may tell each free spin's win, the total, or both.
+        private long FreeSpinsTotalLeft(SpinResponse response, long count) {
+            if (response == null || response.TotalFreeSpins <= 0 || response.FreeSpins.Count != 0 || count <= 0
+                || count != (long)response.FreeSpinsAmount) {
+                return count;
+            }
+
+            var left = Math.Max(0, count - _freeSpinsPaid);
+            _freeSpinsPaid = count - left;
+            return left;
         }
 
         public void Handle(SlotClosed message) {
@@ -566,7 +583,10 @@ namespace TelmeRia.Slot.SlotCommon {
         }
 
         public void Handle(UpdateUserBalance message) {
-            _balanceController.UpdateBalance(message.Count);
+            var response = _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
+            var count = FreeSpinsTotalLeft(response, message.Count);
+            _freeSpinsPaid += message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0 ? count : 0;
+            _balanceController.UpdateBalance(count);
         }
 
         public void Handle(InternalAnimation message) {
