@@ -128,6 +128,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Freespins:
                 // slot 409's free spins stop: each reel stops and is waited for, one after another (guess)
                 case BuildType.WithoutWaitUnfreezeReels:
+                // slot 339's free spins stop: its reels stop one after another (guess)
+                case BuildType.Animation:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:

@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Features
 
 		protected override void SendWinMessage(SpinResponse current, SpinResponse previous)
 		{
-			if(!_detector.IsActive(current.ViewReels, current, previous))
+			if(!_detector.IsActive(current.ViewReels, current, previous) || _detector.IsFirstFreeSpin(current, previous))
 			{
 				base.SendWinMessage(current, previous);
 			}
