@@ -405,6 +405,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(362)]
         [InlineData(374)]
         [InlineData(305)]
+        [InlineData(319)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         private static void PlayedAndPaid(int id, int[] firstRows)

@@ -35,6 +35,18 @@ namespace TelmeRia.Slot.Slot.Slot291
             SendUpdateFreeSpinsCount(_responseProvider.Current, _responseProvider.Previous);
         }
 
+        protected override void SubscribeFreeSpins()
+        {
+            base.SubscribeFreeSpins();
+            GameStateMachine.EndOfFreeSpins.Entered += SendWinMessage;
+        }
+
+        protected override void UnSubscribeFreeSpins()
+        {
+            base.UnSubscribeFreeSpins();
+            GameStateMachine.EndOfFreeSpins.Entered -= SendWinMessage;
+        }
+
         protected override void OnFreeSpinRecovery(SpinResponse current, SpinResponse previous)
         {
             SubscribeOnMakeRequest(true);
