@@ -270,6 +270,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(87)]
         [InlineData(91)]
         [InlineData(99)]
+        [InlineData(101)]
         [InlineData(105)]
         [InlineData(108)]
         [InlineData(109)]
@@ -316,6 +317,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(199)]
         [InlineData(202)]
         [InlineData(203)]
+        [InlineData(204)]
         [InlineData(210)]
         [InlineData(211)]
         [InlineData(214)]
@@ -369,18 +371,24 @@ namespace Lantavex.Tests.Machines
         [InlineData(290)]
         [InlineData(291)]
         [InlineData(306)]
+        [InlineData(307)]
         [InlineData(311)]
         [InlineData(313)]
         [InlineData(316)]
+        [InlineData(320)]
         [InlineData(321)]
         [InlineData(326)]
         [InlineData(332)]
+        [InlineData(333)]
         [InlineData(337)]
         [InlineData(340)]
         [InlineData(341)]
         [InlineData(343)]
         [InlineData(348)]
+        [InlineData(349)]
         [InlineData(353)]
+        [InlineData(354)]
+        [InlineData(363)]
         [InlineData(370)]
         [InlineData(372)]
         [InlineData(373)]
@@ -480,27 +488,41 @@ namespace Lantavex.Tests.Machines
                         busy |= active.IsEnterActionRunning;
                     return stateMachine.ActiveStateIs("Idle") || !busy && stays.Elapsed > TimeSpan.FromSeconds(1);
                 }
-                for (var press = 0; press < 50 && (press == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
+                for (var press = 0; press < 50 && (responses.Count == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
                 {
                     // the player's tap on the screen closes a popup that waits for one (388's start popup, shown as the
                     // machine opened, holds the popups queued after it)
                     var tap = new Monosyne.Input.Touch();
                     touchPanel.RaiseDown(tap);
                     touchPanel.RaiseUp(tap);
-                    // a popup shown meanwhile that waits for its button (free spins' start, or an end popup that closes on
-                    // its back button) is pressed on as a player does
-                    foreach (var button in popups.Where(components.Contains).SelectMany(component => component.Descendants()
-                        .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
-                        button.Click();
-                    // the spin is pressed when the game waits for it; idle again after the first, it is done. While a
-                    // state's action still runs (404's free spins end popup) it is not pressed: the press would be taken
-                    // once the game is idle, as a second bet; the screen is tapped and the game waited for again.
+                    // a popup shown meanwhile that waits for its button (free spins' start, an end popup that closes on its
+                    // back button, 307's bet choice: its first item) is pressed on as a player does: a button clicked, a
+                    // widget that is no button (286's start_button) touched
+                    foreach (var widget in popups.Where(components.Contains).SelectMany(component => component.Descendants()
+                        .OfType<Monosyne.Scene.V3.Widgets.WidgetNode>()).Where(widget => new[] { "start_button", "back_button", "item0" }.Contains(widget.Id)).ToList())
+                        if (widget is Monosyne.Scene.V3.Widgets.ButtonNode button)
+                            button.Click();
+                        else
+                            widget.Touch(new Monosyne.Events.UpEvent(tap));
+                    // the spin is pressed when the game waits for it, on the footer's spin button as a player does (a
+                    // disabled button takes no press); idle again after the first spin, it is done. In the free spins the
+                    // spin event stands for the game's own start of the next free spin (the written state machine waits for
+                    // it; the footer is disabled there, or shows its skip, as 57's), and for a first spin whose button is
+                    // disabled (307's, as its feature bet popup waits in the queue). While a state's action still runs
+                    // (404's free spins end popup), or the button is disabled elsewhere, it is not pressed (the press would
+                    // be taken once the game is idle, as a second bet): the screen is tapped and the game waited for again.
                     if (!RunningGame.RunFramesUntil(Waits, SlotWait))
                         continue;
-                    if (press > 0 && stateMachine.ActiveStateIs("Idle"))
+                    if (responses.Count > 0 && stateMachine.ActiveStateIs("Idle"))
                         break;
                     var answered = responses.Count;
-                    container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+                    var spinButton = slot.Footer.SlotFooter.SpinButton;
+                    if (stateMachine.ActiveStateIs("BeginFreeSpins") || stateMachine.ActiveStateIs("FreeSpin") || answered == 0 && spinButton.Disabled)
+                        container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+                    else if (!spinButton.Disabled)
+                        spinButton.Click();
+                    else
+                        continue;
                     RunningGame.RunFramesUntil(() => Waits() && responses.Count > answered, SlotWait);
                 }
 
