@@ -9,8 +9,9 @@
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
 // on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
 // none) and with its feature bets where it has them; there scatters on four reels from the first give free spins, which the next spins play
-// free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount), and a jackpot's
-// icon on every reel wins that jackpot, whose pool grows from the bets (see MachineSpin). The lobby's game catalog
+// free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount), a jackpot's
+// icon on every reel wins that jackpot, whose pool grows from the bets, and a machine's re-spin icon on every reel gives re-spins, played
+// as the next spins with those icons held (reSpinCount left, totalReSpins; see MachineSpin). The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
@@ -32,6 +33,7 @@ namespace Servers
         private const int LineCount = 3;
         private const int IconCount = 10;
         private const int FreeSpinsPerScatterWin = 5;
+        private const int ReSpinsPerIconWin = 3;
         private static readonly long[] BetValues = { 100, 500, 1000, 5000 };
         private static readonly string[] SessionFields = { "sessionToken", "sessionId", "session_id", "userId", "user_id" };
 
@@ -49,6 +51,11 @@ namespace Servers
             public long MachineLineBets;
             public double AverageLineBet => MachineSpins == 0 ? LastBet : (double)MachineLineBets / MachineSpins;
             public int FreeSpinsLeft => FreeSpinsTotal - FreeSpinsPlayed;
+            public int ReSpinsTotal;
+            public int ReSpinsPlayed;
+            public long ReSpinsWin;
+            public readonly HashSet<(int Reel, int Line)> ReSpinsHeld = new HashSet<(int, int)>();
+            public int ReSpinsLeft => ReSpinsTotal - ReSpinsPlayed;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
             public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
@@ -82,7 +89,8 @@ namespace Servers
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay; the stand-in's
-        // icons fall no further, so it is the spin's own win).
+        // icons fall no further, so it is the spin's own win), and the icon whose standing on every reel gives the older machines'
+        // re-spins (reSpinIcon: 112's, 280's; see MachineSpin).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -114,6 +122,7 @@ namespace Servers
             public bool FreeSpinSelection { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
             public bool CollapsingWin { get; set; }
+            public int ReSpinIcon { get; set; }
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
         }
 
@@ -349,6 +358,7 @@ namespace Servers
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
             lastSpinResult["progressiveStates"] = ProgressiveStates(machine, JackpotPools(player, slotId, machine), new HashSet<int>());
             MachineFreeSpins(lastSpinResult, player, 0, machine);
+            MachineReSpins(lastSpinResult, player);
             AddGameZones(lastSpinResult, machine);
             AddBook(lastSpinResult, machine);
             AddBrokenTiles(lastSpinResult, machine);
@@ -388,10 +398,12 @@ namespace Servers
                 return null;
             }
 
-            // While free spins are left the spin is one of them: played free on the bet that won them.
-            var freeSpin = player.FreeSpinsLeft > 0;
+            // While re-spins are left the spin is one of them, and else while free spins are left one of those: played free on
+            // the bet that won them.
+            var reSpin = player.ReSpinsLeft > 0;
+            var freeSpin = !reSpin && player.FreeSpinsLeft > 0;
             var multiplier = Math.Max(1, featureBetId);
-            if (!freeSpin && (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount * multiplier > player.Balance))
+            if (!freeSpin && !reSpin && (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount * multiplier > player.Balance))
             {
                 return null;
             }
@@ -401,8 +413,12 @@ namespace Servers
                 player.FeatureBetIds[slotId] = featureBetId;
             }
 
-            var lineBet = freeSpin ? player.LastBet : BetValues[betId - 1];
-            if (freeSpin)
+            var lineBet = freeSpin || reSpin ? player.LastBet : BetValues[betId - 1];
+            if (reSpin)
+            {
+                player.ReSpinsPlayed++;
+            }
+            else if (freeSpin)
             {
                 player.FreeSpinsPlayed++;
             }
@@ -414,17 +430,24 @@ namespace Servers
                 player.MachineLineBets += lineBet;
                 player.FreeSpinsTotal = player.FreeSpinsPlayed = 0;
                 player.FreeSpinsWin = 0;
+                player.ReSpinsTotal = player.ReSpinsPlayed = 0;
+                player.ReSpinsWin = 0;
             }
 
             // A jackpot's pool grows by (its place among the machine's jackpots + 1) hundredths of each bet taken.
             var pools = JackpotPools(player, slotId, machine);
             foreach (var (id, place) in pools.Keys.ToList().Select((id, place) => (id, place)))
             {
-                pools[id] += freeSpin ? 0 : lineBet * linesCount * multiplier * (place + 1) / 100;
+                pools[id] += freeSpin || reSpin ? 0 : lineBet * linesCount * multiplier * (place + 1) / 100;
             }
 
             var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
             FirstRowAsAsked(icons);
+            foreach (var (reel, line) in player.ReSpinsHeld)
+            {
+                icons[reel, line] = machine.ReSpinIcon;
+            }
+
             var winLines = new JArray();
             long win = 0;
             for (var line = 0; line < linesCount; line++)
@@ -478,6 +501,31 @@ namespace Servers
                 player.FreeSpinsWin += win;
             }
 
+            // The stand-in's re-spin rule: the machine's re-spin icon (Machines.json reSpinIcon) on every reel, in any row, of a spin
+            // that is no free spin or re-spin gives ReSpinsPerIconWin re-spins, which the next spins play free on the bet that won
+            // them (the spin result's reSpinCount left, totalReSpins, reSpinAccumulatedWinAmount: what they won so far); the re-spin
+            // icons that stand are held where they stand until the re-spins end, and each re-spin's win is paid with it.
+            var reSpinIcons = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows)
+                .Where(line => machine.ReSpinIcon > 0 && icons[reel, line] == machine.ReSpinIcon).Select(line => (reel, line))).ToList();
+            if (!reSpin && !freeSpin && reSpinIcons.Select(icon => icon.reel).Distinct().Count() == machine.Reels)
+            {
+                player.ReSpinsTotal = ReSpinsPerIconWin;
+            }
+
+            if (player.ReSpinsLeft > 0)
+            {
+                player.ReSpinsHeld.UnionWith(reSpinIcons);
+            }
+            else
+            {
+                player.ReSpinsHeld.Clear();
+            }
+
+            if (reSpin)
+            {
+                player.ReSpinsWin += win;
+            }
+
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
             if (machine.CollapsingWin)
@@ -486,6 +534,7 @@ namespace Servers
             }
 
             MachineFreeSpins(spinResult, player, newFreeSpins, machine);
+            MachineReSpins(spinResult, player);
             if (machine.ScatterFreeSpins && newFreeSpins > 0)
             {
                 spinResult["scatter"] = true;
@@ -556,6 +605,15 @@ namespace Servers
             spinResult["totalFreeSpins"] = player.FreeSpinsTotal;
             spinResult["newFreeSpinsCount"] = newFreeSpins;
             spinResult["freeSpinsAmount"] = player.FreeSpinsWin;
+        }
+
+        // The re-spins as the machine service's spin result carries them: those left (the spin that leaves none after some were
+        // given ends them), those given in all, and what they won so far.
+        private static void MachineReSpins(JObject spinResult, Player player)
+        {
+            spinResult["reSpinCount"] = player.ReSpinsLeft;
+            spinResult["totalReSpins"] = player.ReSpinsTotal;
+            spinResult["reSpinAccumulatedWinAmount"] = player.ReSpinsWin;
         }
 
         // The game zones of a machine of several zones, as its spin results name them.
@@ -883,6 +941,9 @@ namespace Servers
         // The icons that a test asks the next spins' first rows to show on every reel (a line of that icon, or the scatters
         // that give free spins), one a spin, in place of the drawn ones.
         public ConcurrentQueue<int> NextFirstRowIcons { get; } = new ConcurrentQueue<int>();
+
+        // The icon whose standing on every reel gives the machine's re-spins (Machines.json reSpinIcon; 0 where it has none).
+        public int ReSpinIconOf(int slotId) => MachineOf(slotId.ToString()).ReSpinIcon;
 
         private void FirstRowAsAsked(int[,] icons)
         {

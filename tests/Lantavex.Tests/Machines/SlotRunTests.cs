@@ -395,10 +395,19 @@ namespace Lantavex.Tests.Machines
         [InlineData(414)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
+        // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
+        // re-spins, which are played to their end with those icons held and paid.
+        [Theory]
+        [InlineData(112)]
+        [InlineData(280)]
+        public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
+
         private static void PlayedAndPaid(int id, int[] firstRows)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
             {
+                var reSpins = firstRows == null;
+                firstRows ??= new[] { server.ReSpinIconOf(id) };
                 // The footer's spin press: the bet is taken, the spin request is answered, the reels stop on the
                 // response's symbols, the win is paid and the game is idle again.
                 var session = container.Resolve<IGameSession>();
@@ -519,6 +528,7 @@ namespace Lantavex.Tests.Machines
                 Assert.True(firstRows.Length == 0 || responses[firstRows.Length - 1].WinAmount > 0, "the spin won nothing");
                 Assert.True(firstRows.Length < 2 || responses.Any(r => r.FreeSpins.IsBegin || r.FreeSpins.Count > 0 || r.TotalFreeSpins > 0
                     || r.NewFreeSpinsCount > 0 || r.WinLines.Any(line => line.FreeSpinsCount > 0)), "no free spins were given");
+                Assert.True(!reSpins || responses.Any(r => r.ReSpinCount > 0) && responses.Last().ReSpinCount == 0, "no re-spins were given and played");
                 Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
             });
         }

@@ -15,7 +15,7 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         public static bool IsFreeSpinsBegin(SpinResponse r, SpinResponse previous) =>
             HasFreeSpins(r) && (r.FreeSpins.IsBegin || previous == null || !HasFreeSpins(previous));
         public static bool IsFreeSpinsEnd(SpinResponse r) => !HasFreeSpins(r) && r.TotalFreeSpins > 0;
-        public static bool IsRegular(SpinResponse r) => !IsScatter(r) && !IsBonus(r) && !HasFreeSpins(r) && !IsFreeSpinsEnd(r);
+        public static bool IsRegular(SpinResponse r) => !IsScatter(r) && !IsBonus(r) && !HasFreeSpins(r) && !IsFreeSpinsEnd(r) && r.ReSpinCount == 0;
     }
 
     /// <summary>Spin requested from idle.</summary>
@@ -72,7 +72,8 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
     public class StopToRegularSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public StopToRegularSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
-        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsRegular(re.Response);
+        // not the spin that ends re-spins (the re-spins' end takes it)
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsRegular(re.Response) && !(PreviousResponse?.ReSpinCount > 0);
     }
 
     public class StopToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
