@@ -399,7 +399,11 @@ namespace Lantavex.Tests.Machines
         // re-spins, which are played to their end with those icons held and paid.
         [Theory]
         [InlineData(112)]
+        [InlineData(137)]
+        [InlineData(170)]
+        [InlineData(268)]
         [InlineData(280)]
+        [InlineData(287)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

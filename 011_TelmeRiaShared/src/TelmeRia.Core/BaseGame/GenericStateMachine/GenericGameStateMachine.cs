@@ -48,7 +48,13 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
 
         public void DoStop() => Root.SendEvent(new StopEvent());
 
-        public void Resume() => Root.Resume();
+        /// <summary>Lets the machine go on where its state waits for it (RespinsAnimationComponent's BeginRespins and EndOfRespins
+        /// enter actions): the current response is posted again for the active state's transitions.</summary>
+        public void Resume()
+        {
+            Root.Resume();
+            Root.SendEvent(new ResponseEvent<TResponse>(ResponseHolder.CurrentResponse));
+        }
 
         public void SendEvent(Event e) => Root.SendEvent(e);
 
