@@ -90,7 +90,7 @@ namespace Servers
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay; the stand-in's
         // icons fall no further, so it is the spin's own win), and the icon whose standing on every reel gives the older machines'
-        // re-spins (reSpinIcon: 112's, 137's, 170's, 268's, 280's, 287's; see MachineSpin).
+        // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 268's, 280's, 287's; see MachineSpin).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;

@@ -401,6 +401,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(112)]
         [InlineData(137)]
         [InlineData(170)]
+        [InlineData(180)]
         [InlineData(268)]
         [InlineData(280)]
         [InlineData(287)]
