@@ -414,6 +414,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(374)]
         [InlineData(305)]
         [InlineData(319)]
+        [InlineData(355)]
+        [InlineData(309)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
