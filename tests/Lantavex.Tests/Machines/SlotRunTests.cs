@@ -416,6 +416,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(319)]
         [InlineData(355)]
         [InlineData(309)]
+        [InlineData(315)]
+        [InlineData(318)]
+        [InlineData(344)]
+        [InlineData(361)]
+        [InlineData(398)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
