@@ -45,31 +45,37 @@ namespace Monosyne.Actions
         protected virtual float StepSize => 1000f;
     }
 
-    /// <summary>Runs an action on a frame pulse; the stand-in finishes it when started.</summary>
+    /// <summary>Runs an action on a frame pulse: on a pulse that a frame loop ticks, to its end on the next frame (as the
+    /// engine steps it from the frames after Start); at once when no loop ticks it.</summary>
     public class ActionActivator : IDisposable
     {
+        private Action _pending;
         public ActionActivator(IFramePulse framePulse, AbstractAction action) { FramePulse = framePulse; Action = action; }
         public ActionActivator(AbstractAction action) : this(null, action) { }
         public ActionActivator(IFramePulse framePulse) : this(framePulse, null) { }
         public IFramePulse FramePulse { get; }
         public AbstractAction Action { get; set; }
-        /// <summary>Whether the action is running (the stand-in's actions end as they start).</summary>
+        /// <summary>Whether the action is running (until the frame it runs to its end in).</summary>
         public bool Started { get; private set; }
         public bool Pause { get; set; }
         public event Action Ended;
         public void Start()
         {
             Started = true;
-            Action?.RunToEnd();
-            End();
+            var action = Action;
+            Action run = null;
+            run = () => { if (_pending != run) return; _pending = null; action?.RunToEnd(); End(); };
+            _pending = run;
+            if (FramePulse is FramePulse pulse && pulse.FrameCount > 0) pulse.NextFrame(run); else run();
         }
         public Task StartAsync()
         {
             Started = true;
             return (Action?.RunToEndAsync() ?? Task.CompletedTask).ContinueWith(_ => End(), TaskContinuationOptions.ExecuteSynchronously);
         }
-        public void Stop() { if (Started) { Action?.Stop(); End(); } }
-        public void End() { if (!Started) return; Started = false; Ended?.Invoke(); }
+        public void Stop() { _pending = null; if (Started) { Action?.Stop(); End(); } }
+        /// <summary>Ends the run: an action still waiting for its frame runs to its end now.</summary>
+        public void End() { _pending?.Invoke(); if (!Started) return; Started = false; Ended?.Invoke(); }
         public void Dispose() => Stop();
     }
 

@@ -17,11 +17,9 @@ namespace Lantavex.Tests.Machines
     {
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
-        // The machines whose spin here wins no line, as their win is not paid as the spin ends: 159 keeps its wins in its
-        // towers until Collect is pressed (and its towers' runner never runs: AfterStopDelayComponent, run before it, waits
-        // for ever); 226's quick-hit jackpot pays as its popup closes, which the state machine does not wait for in its Stop
-        // state (see the README).
-        private static readonly int[] WinNotPaidAtTheSpin = { 159, 226 };
+        // The machines whose spin here wins no line, as their win is not paid as the spin ends: 226's quick-hit jackpot pays
+        // as its popup closes, which the state machine does not wait for in its Stop state (see the README).
+        private static readonly int[] WinNotPaidAtTheSpin = { 226 };
 
         [Theory]
         [InlineData(59)]
@@ -502,6 +500,15 @@ namespace Lantavex.Tests.Machines
                     var answered = responses.Count;
                     container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
                     RunningGame.RunFramesUntil(() => Waits() && responses.Count > answered, SlotWait);
+                }
+
+                // 159 keeps the spin's line wins in its towers until the player collects them: its collect button is pressed
+                // once the game is idle, and the towers' prize paid.
+                if (id == 159)
+                {
+                    var coins = session.CurrentCoins;
+                    slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().First(button => button.Id == "collect_btn").Click();
+                    RunningGame.RunFramesUntil(() => session.CurrentCoins != coins, SlotWait);
                 }
 
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
