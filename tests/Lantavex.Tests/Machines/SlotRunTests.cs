@@ -17,10 +17,6 @@ namespace Lantavex.Tests.Machines
     {
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
-        // The machines whose spin here wins no line, as their win is not paid as the spin ends: 226's quick-hit jackpot pays
-        // as its popup closes, which the state machine does not wait for in its Stop state (see the README).
-        private static readonly int[] WinNotPaidAtTheSpin = { 226 };
-
         [Theory]
         [InlineData(59)]
         [InlineData(4)]
@@ -238,7 +234,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(268)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id) =>
             // the spin's first row shows one icon on every reel: a line that wins
-            PlayedAndPaid(id, WinNotPaidAtTheSpin.Contains(id) ? new int[0] : new[] { 1 });
+            PlayedAndPaid(id, new[] { 1 });
 
         // The spin's first row shows the scatter (the last icon) on every reel: free spins are won; the next spin's (the
         // first free spin's) shows icon 1 on every reel: a line that wins. They are played to their end and paid (the machines
@@ -509,6 +505,18 @@ namespace Lantavex.Tests.Machines
                     var coins = session.CurrentCoins;
                     slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().First(button => button.Id == "collect_btn").Click();
                     RunningGame.RunFramesUntil(() => session.CurrentCoins != coins, SlotWait);
+                }
+
+                // a popup still shown once the game is idle, while the spin's win is not paid yet, waits for its back button
+                // (226's quick-hit jackpot popup pays the spin's win as it closes): it is pressed on until it closes, as a
+                // player does
+                bool Paid() => session.CurrentCoins == balance - bet + responses.Sum(r => r.WinAmount);
+                for (var wait = 0; wait < 50 && popups.Any(components.Contains) && !Paid(); wait++)
+                {
+                    foreach (var button in popups.Where(components.Contains).SelectMany(component => component.Descendants()
+                        .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "back_button").ToList())
+                        button.Click();
+                    RunningGame.RunFramesUntil(Paid, TimeSpan.FromMilliseconds(200));
                 }
 
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
