@@ -45,8 +45,8 @@ namespace Monosyne.Actions
         protected virtual float StepSize => 1000f;
     }
 
-    /// <summary>Runs an action on a frame pulse: on a pulse that a frame loop ticks, to its end on the next frame (as the
-    /// engine steps it from the frames after Start); at once when no loop ticks it.</summary>
+    /// <summary>Runs an action on a frame pulse: started on the thread that ticks the pulse, to its end on the next frame (as
+    /// the engine steps it from the frames after Start); at once when no loop ticks it or another thread starts it.</summary>
     public class ActionActivator : IDisposable
     {
         private Action _pending;
@@ -66,7 +66,7 @@ namespace Monosyne.Actions
             Action run = null;
             run = () => { if (_pending != run) return; _pending = null; action?.RunToEnd(); End(); };
             _pending = run;
-            if (FramePulse is FramePulse pulse && pulse.FrameCount > 0) pulse.NextFrame(run); else run();
+            if (FramePulse is FramePulse pulse && pulse.TickThread == System.Threading.Thread.CurrentThread) pulse.NextFrame(run); else run();
         }
         public Task StartAsync()
         {

@@ -200,10 +200,13 @@ namespace Monosyne
         public event Action<float> FramePulsate;
         public TimeSpan TotalTime { get; private set; }
         public long FrameCount { get; private set; }
+        /// <summary>The thread that ticks the frames (the game's main thread).</summary>
+        public Thread TickThread { get; private set; }
 
         /// <summary>One frame: runs what waits for the next frame and raises FramePulsate.</summary>
         public void Tick(float elapsedMs)
         {
+            TickThread = Thread.CurrentThread;
             FrameCount++;
             TotalTime += TimeSpan.FromMilliseconds(elapsedMs);
             Action[] pending;
