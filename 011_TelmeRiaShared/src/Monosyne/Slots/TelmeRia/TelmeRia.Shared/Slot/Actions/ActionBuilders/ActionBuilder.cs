@@ -130,6 +130,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.WithoutWaitUnfreezeReels:
                 // slot 339's free spins stop: its reels stop one after another (guess)
                 case BuildType.Animation:
+                // slot 278's (and 279's) stop of a spin that is no free spin: its reels stop one after another (guess)
+                case BuildType.NotFreeSpins:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
