@@ -88,9 +88,9 @@ namespace Servers
         // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), and the names its Maas start and spin
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
-        // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay; the stand-in's
-        // icons fall no further, so it is the spin's own win), and the icon whose standing on every reel gives the older machines'
-        // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 268's, 280's, 287's; see MachineSpin).
+        // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
+        // spin of its re-spins; the stand-in's icons fall no further, so it is the spin's own win), and the icon whose standing on every reel gives the older machines'
+        // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
