@@ -115,11 +115,11 @@ namespace Monosyne.Ext
         }
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
         public static List<T> ToListOrSelf<T>(this IEnumerable<T> items) => items as List<T> ?? items.ToList();
-        /// <summary>Calls the action with (reel, line, item) for every cell of a [reel][line] matrix.</summary>
+        /// <summary>Calls the action with (reel, line, item) for every cell of a [reel][line] matrix (the action may set the cells: 348's re-spin icons).</summary>
         public static void Foreach<T>(this IEnumerable<IEnumerable<T>> matrix, Action<int, int, T> action)
         {
             var r = 0;
-            foreach (var reel in matrix) { var l = 0; foreach (var item in reel) action(r, l++, item); r++; }
+            foreach (var reel in matrix) { var l = 0; foreach (var item in reel.ToList()) action(r, l++, item); r++; }
         }
         /// <summary>Disposes every item (of a copy of the list, as disposing a node takes it out of its parent's children).</summary>
         public static void DisposeAll<T>(this IEnumerable<T> items) where T : IDisposable

@@ -422,6 +422,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(226)]
         [InlineData(288)]
         [InlineData(376)]
+        [InlineData(79)]
+        [InlineData(317)]
+        [InlineData(330)]
+        [InlineData(356)]
+        [InlineData(385)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
@@ -458,7 +463,8 @@ namespace Lantavex.Tests.Machines
                 components.Added += popups.Add;
                 // The reels stop on the last answer's symbols: each engine's part of them, or the reels game's. They are
                 // read as they are at the end, or, when the free spins end, as that state is entered (its work may put
-                // the base game's icons on them then, as 377's Slot377FreeSpinsEndWorker does), or else as the last answer's
+                // the base game's icons on them then, as 377's Slot377FreeSpinsEndWorker does; where only the reels at the end show
+                // them, those: 79 changes its free spins' own icons back to the answer's after that state is entered), or else as the last answer's
                 // stop is entered (the work after the stop may change its icons, as 140's progress panel puts its substitute
                 // icon on the progression icons that it collects).
                 System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>> Answer,
@@ -581,6 +587,8 @@ namespace Lantavex.Tests.Machines
                 bool Shows(System.Collections.Generic.List<(System.Collections.Generic.List<System.Collections.Generic.List<int>> Answer,
                     System.Collections.Generic.List<System.Collections.Generic.List<int>> Shown)> read) =>
                     read.All(r => r.Answer.Count == r.Shown.Count && r.Answer.Zip(r.Shown).All(p => p.First.SequenceEqual(p.Second)));
+                if (!Shows(reels) && Shows(Reels()))
+                    reels = Reels();
                 if (!Shows(reels) && reelsAtStop != null && stopAnswer == slot.ResponseWrapper.LastResponse && Shows(reelsAtStop))
                     reels = reelsAtStop;
                 foreach (var (answer, shown) in reels)

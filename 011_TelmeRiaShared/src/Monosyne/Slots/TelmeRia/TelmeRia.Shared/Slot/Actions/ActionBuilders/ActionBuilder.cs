@@ -130,6 +130,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.WithoutWaitUnfreezeReels:
                 // slot 339's free spins stop: its reels stop one after another (guess)
                 case BuildType.Animation:
+                // slot 317's free spins reel stop (its delay, the stop and its wait, in turn)
+                case BuildType.Sequence:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
