@@ -422,6 +422,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(226)]
         [InlineData(288)]
         [InlineData(376)]
+        [InlineData(364)]
+        [InlineData(283)]
+        [InlineData(366)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
@@ -545,7 +548,8 @@ namespace Lantavex.Tests.Machines
                     // it; the footer is disabled there, or shows its skip, as 57's), and for a first spin whose button is
                     // disabled (307's, as its feature bet popup waits in the queue). While a state's action still runs
                     // (404's free spins end popup), or the button is disabled elsewhere, it is not pressed (the press would
-                    // be taken once the game is idle, as a second bet): the screen is tapped and the game waited for again.
+                    // be taken once the game is idle, as a second bet), nor while the free spins end (their end goes to idle on
+                    // its own: 283's press there was taken as a second bet): the screen is tapped and the game waited for again.
                     if (!RunningGame.RunFramesUntil(Waits, SlotWait))
                         continue;
                     if (responses.Count > 0 && stateMachine.ActiveStateIs("Idle"))
@@ -554,7 +558,7 @@ namespace Lantavex.Tests.Machines
                     var spinButton = slot.Footer.SlotFooter.SpinButton;
                     if (stateMachine.ActiveStateIs("BeginFreeSpins") || stateMachine.ActiveStateIs("FreeSpin") || answered == 0 && spinButton.Disabled)
                         container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
-                    else if (!spinButton.Disabled)
+                    else if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins"))
                         spinButton.Click();
                     else
                         continue;
