@@ -11,7 +11,8 @@
 // none) and with its feature bets where it has them; there scatters on four reels from the first give free spins, which the next spins play
 // free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount), a jackpot's
 // icon on every reel wins that jackpot, whose pool grows from the bets, and a machine's re-spin icon on every reel gives re-spins, played
-// as the next spins with those icons held (reSpinCount left, totalReSpins; see MachineSpin). The lobby's game catalog
+// as the next spins with those icons held (reSpinCount left, totalReSpins; see MachineSpin), as the Maas machines' are on
+// their reSpin route. The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
@@ -89,8 +90,9 @@ namespace Servers
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay; the stand-in's
-        // icons fall no further, so it is the spin's own win), and the icon whose standing on every reel gives the older machines'
-        // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 268's, 280's, 287's; see MachineSpin).
+        // icons fall no further, so it is the spin's own win), and the icon whose standing on every reel gives the machine's
+        // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
+        // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -123,6 +125,7 @@ namespace Servers
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
             public bool CollapsingWin { get; set; }
             public int ReSpinIcon { get; set; }
+            public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
         }
 
@@ -837,9 +840,26 @@ namespace Servers
                 }
             }
 
+            // A re-spin route played while re-spins are left is one of them; a spin ends the re-spins before it.
+            var reSpin = method == "reSpin" && player.ReSpinsLeft > 0;
+            if (reSpin)
+            {
+                player.ReSpinsPlayed++;
+            }
+            else if (method == "spin")
+            {
+                player.ReSpinsTotal = player.ReSpinsPlayed = 0;
+                player.ReSpinsWin = 0;
+                player.ReSpinsHeld.Clear();
+            }
+
             var machine = MachineOf(slotId);
             var icons = Draw($"{slotId}/{++player.Spins}", machine.Reels, machine.Rows);
             FirstRowAsAsked(icons);
+            foreach (var (reel, line) in player.ReSpinsHeld)
+            {
+                icons[reel, line] = machine.ReSpinIcon;
+            }
             var combinations = new JArray();
             long win = 0;
             for (var line = 0; line < machine.Rows; line++)
@@ -866,10 +886,11 @@ namespace Servers
                 }
             }
 
-            // Three or more scatters (the last icon) anywhere give free spins, off the free spins (a free spin wins no more of them).
+            // Three or more scatters (the last icon) anywhere give free spins, off the free spins and re-spins (a free spin or re-spin
+            // wins no more of them).
             var scatters = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows).Where(line => icons[reel, line] == IconCount)
                 .Select(line => $"pos_{reel}_{line}")).ToList();
-            var freeSpinsWon = scatters.Count >= 3 && method != "freeSpin" ? FreeSpinsPerScatterWin : 0;
+            var freeSpinsWon = scatters.Count >= 3 && method == "spin" ? FreeSpinsPerScatterWin : 0;
             if (freeSpinsWon > 0)
             {
                 player.FreeSpinsTotal += FreeSpinsPerScatterWin;
@@ -882,6 +903,10 @@ namespace Servers
                 player.FreeSpinsWin += win;
             }
 
+            // The machine service's re-spin rule (see MachineSpin): the re-spin icon on every reel of a spin gives
+            // ReSpinsPerIconWin re-spins, played on the reSpin route with the re-spin icons held where they stand.
+            var reSpinsWon = MaasReSpins(player, machine, icons, method == "spin", win, reSpin);
+
             var answer = new JObject
             {
                 ["WinInfo"] = new JObject { ["WinAmount"] = win },
@@ -890,7 +915,7 @@ namespace Servers
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
                 ["Combinations"] = new JObject { ["ReelCount"] = machine.Reels, ["Items"] = combinations },
                 ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },
-                ["Route"] = new JObject { ["Next"] = freeSpinsWon > 0 && machine.FreeSpinSelection ? "selectFreeSpinMode" : player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
+                ["Route"] = new JObject { ["Next"] = player.ReSpinsLeft > 0 ? "reSpin" : freeSpinsWon > 0 && machine.FreeSpinSelection ? "selectFreeSpinMode" : player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bet"] = bet,
                 ["AverageBet"] = bet,
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },
@@ -907,6 +932,18 @@ namespace Servers
                 answer["Bet"] = new JObject { ["Value"] = bet };
             }
 
+            // the re-spins of the round, from the spin that gives them to the last, under the names the machine reads them by
+            // (Machines.json reSpins: an answer's path, [n] an item of a list, and the value it holds: the re-spins left, total,
+            // won by this spin (given), what they won so far (won); any other value as it is written, as a re-spin mode's id)
+            if (player.ReSpinsTotal > 0)
+            {
+                var values = new Dictionary<string, long> { ["left"] = player.ReSpinsLeft, ["total"] = player.ReSpinsTotal, ["given"] = reSpinsWon, ["won"] = player.ReSpinsWin };
+                foreach (var field in machine.ReSpins)
+                {
+                    SetPath(answer, field.Key, values.TryGetValue(field.Value, out var value) ? value : (JToken)field.Value);
+                }
+            }
+
             if (machine.Spin != null)
             {
                 answer.Merge(machine.Spin.DeepClone());
@@ -919,6 +956,70 @@ namespace Servers
             }
 
             return answer;
+        }
+
+        // The Maas re-spins of a spin (paid spins only win them): the re-spins it gave (0 where none), the re-spin icons that stand
+        // held while re-spins are left, and a re-spin's win counted in the re-spins' won so far.
+        private static int MaasReSpins(Player player, Machine machine, int[,] icons, bool paid, long win, bool reSpin)
+        {
+            var reSpinIcons = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows)
+                .Where(line => machine.ReSpinIcon > 0 && icons[reel, line] == machine.ReSpinIcon).Select(line => (reel, line))).ToList();
+            var given = paid && reSpinIcons.Select(icon => icon.reel).Distinct().Count() == machine.Reels ? ReSpinsPerIconWin : 0;
+            player.ReSpinsTotal += given;
+            if (player.ReSpinsLeft > 0)
+            {
+                player.ReSpinsHeld.UnionWith(reSpinIcons);
+            }
+            else
+            {
+                player.ReSpinsHeld.Clear();
+            }
+
+            if (reSpin)
+            {
+                player.ReSpinsWin += win;
+            }
+
+            return given;
+        }
+
+        // Sets the value at a path of an answer (parts by name, [n] an item of a list), making the parts on the way.
+        private static void SetPath(JObject answer, string path, JToken value)
+        {
+            JToken holder = answer;
+            var parts = path.Split('.');
+            for (var i = 0; i < parts.Length; i++)
+            {
+                var bracket = parts[i].IndexOf('[');
+                var name = bracket < 0 ? parts[i] : parts[i].Substring(0, bracket);
+                var last = i == parts.Length - 1 && bracket < 0;
+                if (last)
+                {
+                    holder[name] = value;
+                    break;
+                }
+
+                if (bracket < 0)
+                {
+                    holder = holder[name] as JObject ?? (holder[name] = new JObject());
+                    continue;
+                }
+
+                var list = holder[name] as JArray ?? (JArray)(holder[name] = new JArray());
+                var index = int.Parse(parts[i].Substring(bracket + 1, parts[i].Length - bracket - 2));
+                while (list.Count <= index)
+                {
+                    list.Add(new JObject());
+                }
+
+                if (i == parts.Length - 1)
+                {
+                    list[index] = value;
+                    break;
+                }
+
+                holder = list[index];
+            }
         }
 
         // A Maas answer's parts under the names the machine reads them by (Machines.json names, and routeNames for one route's

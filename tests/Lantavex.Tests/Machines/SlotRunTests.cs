@@ -434,6 +434,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(268)]
         [InlineData(280)]
         [InlineData(287)]
+        [InlineData(401)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)
