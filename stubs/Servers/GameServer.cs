@@ -890,7 +890,7 @@ namespace Servers
             // wins no more of them).
             var scatters = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows).Where(line => icons[reel, line] == IconCount)
                 .Select(line => $"pos_{reel}_{line}")).ToList();
-            var freeSpinsWon = scatters.Count >= 3 && method == "spin" ? FreeSpinsPerScatterWin : 0;
+            var freeSpinsWon = scatters.Count >= 3 && method != "freeSpin" && !reSpin ? FreeSpinsPerScatterWin : 0;
             if (freeSpinsWon > 0)
             {
                 player.FreeSpinsTotal += FreeSpinsPerScatterWin;
