@@ -25,6 +25,7 @@ namespace Servers
         public string Path { get; set; }
         public string Query { get; set; }
         public string Body { get; set; }
+        public JToken Answer { get; set; }
     }
 
     public partial class StandInServer : IDisposable
@@ -141,8 +142,10 @@ namespace Servers
                     body = await reader.ReadToEndAsync().ConfigureAwait(false);
                 }
 
-                _requests.Enqueue(new RecordedRequest { Method = context.Request.HttpMethod, Path = path, Query = context.Request.Url.Query, Body = body });
+                var recorded = new RecordedRequest { Method = context.Request.HttpMethod, Path = path, Query = context.Request.Url.Query, Body = body };
+                _requests.Enqueue(recorded);
                 var (status, answer) = Answer(path, context.Request, body);
+                recorded.Answer = answer;
                 var bytes = Encoding.UTF8.GetBytes(answer?.ToString(Formatting.None) ?? string.Empty);
                 context.Response.StatusCode = status;
                 context.Response.ContentType = "application/json";

@@ -430,6 +430,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(364)]
         [InlineData(283)]
         [InlineData(366)]
+        [InlineData(282)]
+        [InlineData(293)]
+        [InlineData(409)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
@@ -458,6 +461,7 @@ namespace Lantavex.Tests.Machines
                 var bet = slot.BetManager.TotalFeatureValue;
                 foreach (var icon in firstRows)
                     server.NextFirstRowIcons.Enqueue(icon);
+                var asked = server.Requests.Count;
                 // A spin that wins free spins goes on as the game then goes: it plays them, or waits in its free spins
                 // state (a new answer, and the state stays) for the next press; the spin is pressed until the game is idle.
                 var start = slot.ResponseWrapper.LastResponse;
@@ -602,7 +606,11 @@ namespace Lantavex.Tests.Machines
                 Assert.True(firstRows.Length < 2 || responses.Any(r => r.FreeSpins.IsBegin || r.FreeSpins.Count > 0 || r.TotalFreeSpins > 0
                     || r.NewFreeSpinsCount > 0 || r.WinLines.Any(line => line.FreeSpinsCount > 0)), "no free spins were given");
                 Assert.True(!reSpins || responses.Any(r => r.ReSpinCount > 0) && responses.Last().ReSpinCount == 0, "no re-spins were given and played");
-                Assert.Equal(balance - bet + responses.Sum(r => r.WinAmount), session.CurrentCoins);
+                // each answer's win as the server answered it (spinResult.winAmount, or WinInfo's WinAmount under the machine's name
+                // for it): the machine's code may change the response's WinAmount after (282's response modifier sets the last free
+                // spin's to their total, 293's free spins controller the scatter spin's to 0)
+                var won = server.Requests.Skip(asked).Sum(r => (long?)(r.Answer?.SelectToken("data.spinResult.winAmount") ?? r.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()) ?? 0);
+                Assert.Equal(balance - bet + won, session.CurrentCoins);
             });
         }
     }

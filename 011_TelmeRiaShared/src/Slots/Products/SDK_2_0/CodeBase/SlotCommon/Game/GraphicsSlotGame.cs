@@ -557,7 +557,7 @@ namespace TelmeRia.Slot.SlotCommon {
                 return;
             }
 
-            _paidResponse = response;
+            _paidResponse = message.Count > 0 ? response : _paidResponse;
             var freeSpin = message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0;
             var count = FreeSpinsTotalLeft(response, message.Count);
             _freeSpinsPaid = freeSpin ? _freeSpinsPaid + count : 0;
