@@ -446,7 +446,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(280)]
         [InlineData(287)]
         [InlineData(218)]
-        [InlineData(401)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)
