@@ -55,9 +55,13 @@ namespace Slots.Common
             CoinsChanged?.Invoke(CurrentCoins);
         }
 
+        // The slot's coins never rise above the balance that the server last told (ServerBalance), where it told one: the
+        // machines add a win that a Win pays too (408's and 367's free spins' end workers, besides the Wins of the free
+        // spins or of their total), or the balance itself to bring the coins to it (369's free spins, 390's FixCurrentCoinsAsync).
         public void AddToCoinsFromSlot(long value)
         {
-            AddToCoins(value);
+            var over = CurrentCoins + value - _serverBalance.Balance;
+            AddToCoins(value > 0 && _serverBalance.Balance > 0 && over > 0 ? value - over : value);
         }
 
         public ServerBalanceVerificationInfo ServerBalance => _serverBalance;

@@ -433,6 +433,12 @@ namespace Lantavex.Tests.Machines
         [InlineData(282)]
         [InlineData(293)]
         [InlineData(409)]
+        [InlineData(369)]
+        [InlineData(394)]
+        [InlineData(408)]
+        [InlineData(401)]
+        [InlineData(367)]
+        [InlineData(393)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and

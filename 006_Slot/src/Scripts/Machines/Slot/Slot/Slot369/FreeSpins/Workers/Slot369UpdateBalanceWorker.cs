@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.Workers
             _session.ServerBalance.Update(balance);
             long winningCoins = _modelProvider.Current.FreeSpinAccumulatedWin;
 
-            _session.AddToCoinsFromSlot(winningCoins);
+            _session.AddToCoinsFromSlot(balance);
 
             return Task.CompletedTask;
         }
