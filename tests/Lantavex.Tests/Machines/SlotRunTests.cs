@@ -446,6 +446,9 @@ namespace Lantavex.Tests.Machines
         [InlineData(280)]
         [InlineData(287)]
         [InlineData(218)]
+        [InlineData(409)]
+        [InlineData(354)]
+        [InlineData(367)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

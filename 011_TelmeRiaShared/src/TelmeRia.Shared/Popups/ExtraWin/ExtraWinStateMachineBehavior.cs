@@ -42,9 +42,10 @@ namespace TelmeRia.Shared.Popups.ExtraWin
         protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
         {
             var isExtraWin = _conditionProvider.GetCondition<ICondition>("IsExtraWin");
-            // nor at a spin whose scatters won free spins: its machine shows the extra win in the work of its stop to the scatter
+            // nor at a spin of the re-spins or one that starts them (the re-spins' extra win behaviour, where the machine has it, goes there), nor at a spin whose scatters won free spins: its machine shows the extra win in the work of its stop to the scatter
             // (377's FreeSpinStartWinLinesAnimationWorker, 361's AnimateScatters to ExtraWin), which pays that spin's win
-            var isNotFreeSpinsEnd = new FuncCondition<TResponse, TResponse>((current, previous) => !SpinOutcome.IsFreeSpinsEnd(current) && !SpinOutcome.IsScatter(current));
+            var isNotFreeSpinsEnd = new FuncCondition<TResponse, TResponse>((current, previous) => !SpinOutcome.IsFreeSpinsEnd(current) && !SpinOutcome.IsScatter(current)
+                && current.ReSpinCount == 0 && (previous == null || previous.ReSpinCount == 0));
             builder.From("Stop")
                    .MakeTransitionTo("ExtraWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, isExtraWin, isNotFreeSpinsEnd))
                    .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter")

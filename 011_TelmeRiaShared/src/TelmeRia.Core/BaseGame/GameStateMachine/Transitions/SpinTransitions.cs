@@ -127,7 +127,7 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
     public class EndFreeSpinToIdle<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public EndFreeSpinToIdle(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
-        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => !SpinOutcome.HasFreeSpins(re.Response);
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => !SpinOutcome.HasFreeSpins(re.Response) && re.Response.ReSpinCount == 0;
     }
 
     public class BeginFreeSpinToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
