@@ -9,8 +9,7 @@ namespace TelmeRia.Slot.MultiEngine
 {
     /// <summary>
     /// The part of the response's view reels that one reel engine shows: the cells inside Bounds (X, Y: the first reel and
-    /// line; Width reels, Height lines), laid out reel by reel into the engine's own size (ViewReelsSize: Width reels,
-    /// Height lines, where it has as many cells as Bounds; else Bounds' size), its win lines (<see cref="WinLinesMapping"/>), and the detector that says whether the engine is active.
+    /// line; Width reels, Height lines), laid out reel by reel in Bounds' size (the engine's own), its win lines (<see cref="WinLinesMapping"/>), and the detector that says whether the engine is active.
     /// </summary>
     public class MultiEngineReelMapping
     {
@@ -46,9 +45,10 @@ namespace TelmeRia.Slot.MultiEngine
                 }
             }
 
-            // A ViewReelsSize of another number of cells than Bounds is the whole view's (the machines that pass their slot
-            // params' ViewReelsSize for each engine): the engine then has the size of its Bounds.
-            var size = ViewReelsSize.Width * ViewReelsSize.Height == cells.Count ? ViewReelsSize : new Size(Bounds.Width, Bounds.Height);
+            // The engine has the size of its Bounds: a ViewReelsSize of another number of cells is the whole view's (the
+            // machines that pass their slot params' ViewReelsSize for each engine), one of as many is Bounds' size or, for a
+            // row of re-spin reels, its lines by its reels (320's Size(1, 4) for an engine of 4 reels of 1 line, 336's Size(1, 5)).
+            var size = new Size(Bounds.Width, Bounds.Height);
             var result = new List<List<int>>(size.Width);
             var index = 0;
             for (var reel = 0; reel < size.Width; reel++)

@@ -73,7 +73,8 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         protected override AbstractIntervalAction BuildFreeSpinLineAction(SpinResponse response, ISpinConfig spinConfig)
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
-                new FreeSpinLineAction(_reelEngines[i], _responseHolder.SubWinLines[i], _slotParams.MultiLineModels?[i],
+                // an engine beyond the slot params' line models (320's one, for its regular engine) has no lines of its own
+                new FreeSpinLineAction(_reelEngines[i], _responseHolder.SubWinLines[i], _slotParams.MultiLineModels?.ElementAtOrDefault(i),
                     _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, MachineEnvironment.FreeSpinSoundModel.GetWinSound()));
         }
 
