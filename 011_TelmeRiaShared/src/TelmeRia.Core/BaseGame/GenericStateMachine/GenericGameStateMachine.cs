@@ -49,11 +49,13 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         public void DoStop() => Root.SendEvent(new StopEvent());
 
         /// <summary>Lets the machine go on where its state waits for it (RespinsAnimationComponent's BeginRespins and EndOfRespins
-        /// enter actions): the current response is posted again for the active state's transitions.</summary>
+        /// enter actions): the current response is posted again for the active state's transitions; not in MakeRequest, which
+        /// waits for the answer to its request (a Resume after the Stop's work, GraphicsSlotGame's, that comes once the machine
+        /// has gone on to the next request would take it to Stop again with the answer before).</summary>
         public void Resume()
         {
             Root.Resume();
-            Root.SendEvent(new ResponseEvent<TResponse>(ResponseHolder.CurrentResponse));
+            if (!ActiveStateIs(GameStates.MakeRequest)) Root.SendEvent(new ResponseEvent<TResponse>(ResponseHolder.CurrentResponse));
         }
 
         public void SendEvent(Event e) => Root.SendEvent(e);
