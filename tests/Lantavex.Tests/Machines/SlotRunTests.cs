@@ -438,6 +438,12 @@ namespace Lantavex.Tests.Machines
         [InlineData(408)]
         [InlineData(401)]
         [InlineData(367)]
+        [InlineData(336)]
+        [InlineData(371)]
+        [InlineData(400)]
+        [InlineData(403)]
+        [InlineData(308)]
+        [InlineData(379)]
         [InlineData(393)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
