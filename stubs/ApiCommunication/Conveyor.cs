@@ -53,9 +53,13 @@ namespace ApiCommunication.API.Infra
             _formatter = formatter;
         }
 
+        // The requests sent and not yet answered, from the moment each is sent (a test waits for them before it closes the app).
+        public static int Open;
+
         // Sends the request and returns the raw HTTP answer (never throws for a failed status).
         public async Task<ApiHttpResponse> SendAsync(RpcAddress rpcAddress, object request, Func<object, string> createQuery, string mediaType)
         {
+            System.Threading.Interlocked.Increment(ref Open);
             _logger.OnStart(rpcAddress, request);
             var uri = _uriResolver.Resolve(rpcAddress);
             var content = request == null ? string.Empty : createQuery != null ? createQuery(request) : Encode(request, mediaType);
@@ -94,6 +98,10 @@ namespace ApiCommunication.API.Infra
             catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
             {
                 response = new ApiHttpResponse(httpRequest, null, null, stopwatch.ElapsedMilliseconds, e);
+            }
+            finally
+            {
+                System.Threading.Interlocked.Decrement(ref Open);
             }
 
             _logger.OnExecuted(response);

@@ -603,6 +603,9 @@ namespace Lantavex.Tests.Machines
                     RunningGame.RunFramesUntil(() => !popups.Any(components.Contains), TimeSpan.FromMilliseconds(200));
                 }
 
+                // the requests that the game sent on its own (61's start game as its free spins end) are answered before the
+                // app is closed, as a player's app is not closed with one in flight
+                RunningGame.RunFramesUntil(() => ApiCommunication.API.Infra.ApiRequestManager.Open == 0, SlotWait);
                 Assert.True(responses.Count > 0 && stateMachine.ActiveStateIs("Idle"), "not idle after the spin");
                 Assert.Contains(server.Requests, request => request.Path.EndsWith($"/{id}/spin") || request.Path.EndsWith($"/{id}/extendedSpin"));
                 if (reelsGame.GameEnvironment is MultiEngineMachineEnvironment multi)
