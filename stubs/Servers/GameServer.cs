@@ -90,7 +90,8 @@ namespace Servers
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
-        // spin of its re-spins; the stand-in's icons fall no further, so it is the spin's own win), and the icon whose standing on every reel gives the machine's
+        // spin of its re-spins; the stand-in's icons fall no further, so it is the spin's own win; or, collapsingReSpinsWin, what its
+        // re-spins won so far, the spin that gave them included: 320's end of re-spins pays the last one's), and the icon whose standing on every reel gives the machine's
         // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
         // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins).
         private class Machine
@@ -124,6 +125,7 @@ namespace Servers
             public bool FreeSpinSelection { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
             public bool CollapsingWin { get; set; }
+            public bool CollapsingReSpinsWin { get; set; }
             public int ReSpinIcon { get; set; }
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -524,7 +526,7 @@ namespace Servers
                 player.ReSpinsHeld.Clear();
             }
 
-            if (reSpin)
+            if (reSpin || machine.CollapsingReSpinsWin && player.ReSpinsLeft > 0)
             {
                 player.ReSpinsWin += win;
             }
@@ -534,6 +536,10 @@ namespace Servers
             if (machine.CollapsingWin)
             {
                 spinResult["collapsingWinAmount"] = win;
+            }
+            else if (machine.CollapsingReSpinsWin)
+            {
+                spinResult["collapsingWinAmount"] = player.ReSpinsWin;
             }
 
             MachineFreeSpins(spinResult, player, newFreeSpins, machine);

@@ -461,6 +461,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(409)]
         [InlineData(354)]
         [InlineData(367)]
+        [InlineData(320)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TelmeRia.Shared.Slot.Config;
 using TelmeRia.Shared.Slot.Config.NRE;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Components;
@@ -12,7 +13,7 @@ using LandingAnimator = TelmeRia.Slot.Components.LandingAnimator;
 
 namespace TelmeRia.Slot.Slot.Slot320
 {
-    public class Slot320CustomConfig : Slot291CustomConfig, ISlot320StickyIconConfig, IDefaultSwitcherConfig, ISlot320RespinsConfig
+    public class Slot320CustomConfig : Slot291CustomConfig, ISlot320StickyIconConfig, IDefaultSwitcherConfig, ISlot320RespinsConfig, ICustomGameConfig
     {
         public List<int> StickyIcons { get; set; } = new List<int>() {15};
         public int EmptyIcon { get; set; } = 31;

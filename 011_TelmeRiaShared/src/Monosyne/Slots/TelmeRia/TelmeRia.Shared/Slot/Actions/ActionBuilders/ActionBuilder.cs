@@ -132,6 +132,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Animation:
                 // slot 278's (and 279's) stop of a spin that is no free spin: its reels stop one after another (guess)
                 case BuildType.NotFreeSpins:
+                // slot 320's bonus reel stop: its speed changes, delays, stop and wait, in turn (guess)
+                case BuildType.Cascade:
                 // slot 317's free spins reel stop (its delay, the stop and its wait, in turn)
                 case BuildType.Sequence:
                     return new SequenceInterval(actions);
