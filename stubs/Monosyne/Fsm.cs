@@ -197,8 +197,13 @@ namespace Monosyne.Fsm
             Status = StateStatus.Active;
             var run = _entering = new TaskCompletionSource<bool>();
             Entered?.Invoke();
-            FinishEnter(EnterAction.RunToEndAsync(), run);
+            var after = EnterAfter;
+            EnterAfter = null;
+            FinishEnter(after == null ? EnterAction.RunToEndAsync() : after.ContinueWith(_ => EnterAction.RunToEndAsync()).Unwrap(), run);
         }
+        /// <summary>The task of the transition that enters the state, still running (a worker's): the state's enter action
+        /// (and the events posted meanwhile) wait for it, as the engine enters the target once the transition is done.</summary>
+        internal Task EnterAfter;
         private TaskCompletionSource<bool> _entering;
         /// <summary>Whether the enter action still runs (a task action runs until its task is done): the state takes
         /// the events posted meanwhile once it is done.</summary>
@@ -256,7 +261,9 @@ namespace Monosyne.Fsm
         public virtual void OnFire(Event e)
         {
             Triggered?.Invoke(e);
-            LazyAnimation?.Invoke()?.RunToEnd();
+            var animation = LazyAnimation?.Invoke();
+            animation?.RunToEnd();
+            if (animation is LazyTaskAction { Task.IsCompleted: false } task && Target != null) Target.EnterAfter = task.Task;
             Fired?.Invoke();
             Finished?.Invoke();
         }
