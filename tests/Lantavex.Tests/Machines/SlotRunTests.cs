@@ -485,6 +485,9 @@ namespace Lantavex.Tests.Machines
                 var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
                 var popups = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
                 components.Added += popups.Add;
+                // and a popup shown already as the slot opened (344's feature bet popup, when its start popup closed before)
+                popups.AddRange(Enumerable.Range(0, components.Count).Select(i => components[i])
+                    .Where(component => component != slot && !(component is ZALVETIA.Common.UI.UserInterface.Lobby.LobbyScreen)));
                 // The reels stop on the last answer's symbols: each engine's part of them, or the reels game's. They are
                 // read as they are at the end, or, when the free spins end, as that state is entered (its work may put
                 // the base game's icons on them then, as 377's Slot377FreeSpinsEndWorker does; where only the reels at the end show
