@@ -1,7 +1,8 @@
 // Stand-in for the Monosyne state machines (Monosyne.Fsm) and engine events (Monosyne.Events, Monosyne.Events.Filters).
 // Plain: a state machine keeps its states and transitions; an event moves it along a matching transition, or to the
 // state of that name (made blank when the scene has none); entering a state runs its enter action, and events posted
-// meanwhile wait until it is done (a task action is done when its task is).
+// meanwhile wait until it is done (a task action is done when its task is), and until the animation of the transition that
+// entered it is done (a task action's, as its task: 317's re-spins end, a worker on its transition, shows its end popup).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -196,17 +197,23 @@ namespace Monosyne.Fsm
             Entering?.Invoke();
             Status = StateStatus.Active;
             var run = _entering = new TaskCompletionSource<bool>();
+            var animation = TransitionAnimation;
+            TransitionAnimation = null;
             Entered?.Invoke();
-            FinishEnter(EnterAction.RunToEndAsync(), run);
+            FinishEnter(EnterAction.RunToEndAsync(), run, animation);
         }
+        /// <summary>The run of the animation of the transition that enters this state (set as it fires).</summary>
+        internal Task TransitionAnimation { get; set; }
         private TaskCompletionSource<bool> _entering;
         /// <summary>Whether the enter action still runs (a task action runs until its task is done): the state takes
         /// the events posted meanwhile once it is done.</summary>
         public bool IsEnterActionRunning => _entering != null;
-        private async void FinishEnter(Task action, TaskCompletionSource<bool> run)
+        private async void FinishEnter(Task action, TaskCompletionSource<bool> run, Task animation)
         {
             try { await action; }
             catch (Exception e) { Console.Error.WriteLine($"{this}: enter action failed: {e}"); }
+            try { await (animation ?? Task.CompletedTask); }
+            catch (Exception e) { Console.Error.WriteLine($"{this}: transition animation failed: {e}"); }
             if (_entering != run) return;
             _entering = null;
             EnterActionDone?.Invoke();
@@ -256,7 +263,8 @@ namespace Monosyne.Fsm
         public virtual void OnFire(Event e)
         {
             Triggered?.Invoke(e);
-            LazyAnimation?.Invoke()?.RunToEnd();
+            var animation = LazyAnimation?.Invoke()?.RunToEndAsync();
+            if (Target != null) Target.TransitionAnimation = animation;
             Fired?.Invoke();
             Finished?.Invoke();
         }

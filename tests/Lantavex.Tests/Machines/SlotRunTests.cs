@@ -462,6 +462,11 @@ namespace Lantavex.Tests.Machines
         [InlineData(354)]
         [InlineData(367)]
         [InlineData(320)]
+        [InlineData(317)]
+        [InlineData(330)]
+        [InlineData(356)]
+        [InlineData(385)]
+        [InlineData(349)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

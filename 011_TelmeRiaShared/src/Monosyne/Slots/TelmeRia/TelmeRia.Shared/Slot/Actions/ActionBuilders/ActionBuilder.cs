@@ -136,6 +136,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Cascade:
                 // slot 317's free spins reel stop (its delay, the stop and its wait, in turn)
                 case BuildType.Sequence:
+                // slot 356's (and 385's) re-spin stop of an engine and its reels: in turn (guess)
+                case BuildType.Line:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
