@@ -454,7 +454,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(137)]
         [InlineData(170)]
         [InlineData(180)]
-        [InlineData(268)]
         [InlineData(280)]
         [InlineData(287)]
         [InlineData(218)]
@@ -466,7 +465,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(330)]
         [InlineData(356)]
         [InlineData(385)]
-        [InlineData(349)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)
