@@ -454,7 +454,6 @@ namespace Lantavex.Tests.Machines
         [InlineData(137)]
         [InlineData(170)]
         [InlineData(180)]
-        [InlineData(268)]
         [InlineData(280)]
         [InlineData(287)]
         [InlineData(218)]
@@ -462,6 +461,10 @@ namespace Lantavex.Tests.Machines
         [InlineData(354)]
         [InlineData(367)]
         [InlineData(320)]
+        [InlineData(317)]
+        [InlineData(330)]
+        [InlineData(356)]
+        [InlineData(385)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)
