@@ -91,7 +91,8 @@ namespace Servers
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
         // spin of its re-spins; the stand-in's icons fall no further, so it is the spin's own win; or, collapsingReSpinsWin, what its
-        // re-spins won so far, the spin that gave them included: 320's end of re-spins pays the last one's), and the icon whose standing on every reel gives the machine's
+        // re-spins won so far, the spin that gave them included: 320's end of re-spins pays the last one's; reSpinsWinAtEnd: the
+        // re-spins' win told by the last of them, see MachineSpin), and the icon whose standing on every reel gives the machine's
         // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
         // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins).
         private class Machine
@@ -126,6 +127,7 @@ namespace Servers
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
             public bool CollapsingWin { get; set; }
             public bool CollapsingReSpinsWin { get; set; }
+            public bool ReSpinsWinAtEnd { get; set; }
             public int ReSpinIcon { get; set; }
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -529,6 +531,15 @@ namespace Servers
             if (reSpin || machine.CollapsingReSpinsWin && player.ReSpinsLeft > 0)
             {
                 player.ReSpinsWin += win;
+            }
+
+            // reSpinsWinAtEnd: the re-spins' wins are told, and put on the balance, as they end: the last re-spin's winAmount is
+            // what they won, the others' none (305's re-spins' end pays the last answer's win as theirs).
+            if (reSpin && machine.ReSpinsWinAtEnd)
+            {
+                player.Balance -= win;
+                win = player.ReSpinsLeft > 0 ? 0 : player.ReSpinsWin;
+                player.Balance += win;
             }
 
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));

@@ -462,6 +462,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(354)]
         [InlineData(367)]
         [InlineData(320)]
+        [InlineData(305)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)
@@ -604,6 +605,10 @@ namespace Lantavex.Tests.Machines
                     RunningGame.RunFramesUntil(() => !popups.Any(components.Contains), TimeSpan.FromMilliseconds(200));
                 }
 
+                // the popups that the game queued before it was idle are shown first (305's re-spins' end worker pays as its end
+                // popup closes, which the blocking action queue shows once the game is idle): the coins are read once it is done
+                var queue = Slots.Common.BlockingAction.BlockingActionQueue.Instance;
+                RunningGame.RunFramesUntil(() => queue == null || queue.ActionList.Count == 0 && queue.CurrentCommand == null, SlotWait);
                 // the requests that the game sent on its own (61's start game as its free spins end) are answered before the
                 // app is closed, as a player's app is not closed with one in flight
                 RunningGame.RunFramesUntil(() => ApiCommunication.API.Infra.ApiRequestManager.Open == 0, SlotWait);
