@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
             builder.From("EndOfSuperFreeSpins").MakeTransitionTo("Idle", t => new EndFreeSpinToIdle<TResponse>(t, ResponseHolder));
 
             var begin = builder.From("BeginFreeSpins");
-            begin.MakeTransitionTo("ResetFreeSpins", t => new AcceptedTransition(t));
+            begin.MakeTransitionTo("ResetFreeSpins", t => new FreeSpinToMakeRequest(t));
             begin.RefreshTransitionTo<FreeSpinToMakeRequest>("MakeRequest");
 
             var reset = builder.From("ResetFreeSpins");
@@ -79,9 +79,9 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
             {
                 var condition = _conditionProvider.GetCondition<ICondition>(TypeConditions[i]);
                 reset.MakeTransitionTo(TypeStates[i], t => new ConditionalTransition(t, condition));
-                builder.From(TypeStates[i]).MakeTransitionTo("MakeRequest", t => new FreeSpinToMakeRequest(t));
+                builder.From(TypeStates[i]).MakeTransitionTo("MakeRequest", t => new AcceptedTransition(t));
             }
-            reset.MakeTransitionTo("MakeRequest", t => new FreeSpinToMakeRequest(t));
+            reset.MakeTransitionTo("MakeRequest", t => new AcceptedTransition(t));
         }
     }
 }
