@@ -56,6 +56,7 @@ namespace Servers
             public int ReSpinsPlayed;
             public long ReSpinsWin;
             public readonly HashSet<(int Reel, int Line)> ReSpinsHeld = new HashSet<(int, int)>();
+            public readonly HashSet<(int Reel, int Line)> ScattersStuck = new HashSet<(int, int)>();
             public int ReSpinsLeft => ReSpinsTotal - ReSpinsPlayed;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
@@ -86,7 +87,7 @@ namespace Servers
         // where the machine reads -1 as no mode: 344's, whose IsSuperFreeSpinsMode is any mode above -1), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
         // FREE_SPINS, which 286's scatter state reads to start its free spins), whether the player chooses the mode of the free spins
-        // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), and the names its Maas start and spin
+        // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), whether its scatters stick through its free spins (stickyScatters: 383's), and the names its Maas start and spin
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
@@ -123,6 +124,7 @@ namespace Servers
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
             public bool FreeSpinSelection { get; set; }
+            public bool StickyScatters { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
             public bool CollapsingWin { get; set; }
             public bool CollapsingReSpinsWin { get; set; }
@@ -865,6 +867,25 @@ namespace Servers
             foreach (var (reel, line) in player.ReSpinsHeld)
             {
                 icons[reel, line] = machine.ReSpinIcon;
+            }
+            // a machine whose scatters stick through its free spins (stickyScatters: 383's) lands none where one stuck since the
+            // spin that won them (the icon below the scatter stands there)
+            if (machine.StickyScatters)
+            {
+                if (method == "spin")
+                {
+                    player.ScattersStuck.Clear();
+                }
+                for (var reel = 0; reel < machine.Reels; reel++)
+                {
+                    for (var line = 0; line < machine.Rows; line++)
+                    {
+                        if (icons[reel, line] == IconCount && !player.ScattersStuck.Add((reel, line)))
+                        {
+                            icons[reel, line] = IconCount - 1;
+                        }
+                    }
+                }
             }
             var combinations = new JArray();
             long win = 0;
