@@ -42,6 +42,17 @@ namespace TelmeRia.Shared.Slot.SlotCommon
             return await base.IsBalanceEnoughAsync(token, isMaxBet);
         }
 
+        // These slots' transitions take their animations from the animation components and workers (RegularSpinAnimationComponent
+        // picks the auto spins' line animation itself); they have no action plan builder (DynamicGameStateMachineIocBuilder
+        // removes it), so the auto spins' start and end leave the transitions as they are.
+        protected override void CreateAutoSpinAnimation()
+        {
+        }
+
+        protected override void CreateRegularSpinAnimation()
+        {
+        }
+
         /// <summary>Lowers the bet until the balance pays it; true when the balance pays the bet.</summary>
         protected virtual Task<bool> DecreaseBetIfBalanceNotEnoughAsync(CancellationToken token)
         {

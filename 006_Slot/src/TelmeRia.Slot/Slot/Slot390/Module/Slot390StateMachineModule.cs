@@ -2,6 +2,7 @@ using Autofac;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
+using TelmeRia.Shared.Slot.RespinsSlot.StateMachine;
 using TelmeRia.Slot.Slot.VellaTix;
 using TelmeRia.Slot.Slot.Slot390.StateMachine;
 
@@ -20,6 +21,12 @@ namespace TelmeRia.Slot.Slot.Slot390.Module
                 .InstancePerLifetimeScope();
 
             builder.RegisterType<ReSpinGameStateMachineBehavior<SpinResponse>>()
+                .As<IStateMachineBehavior>()
+                .InstancePerLifetimeScope();
+
+            // the re-spins' response states go on with the current response as they are entered (EndOfRespins to Idle), as
+            // 354's and 366's modules register it
+            builder.RegisterType<ReSpinsFixStateMachineBehavior<SpinResponse>>()
                 .As<IStateMachineBehavior>()
                 .InstancePerLifetimeScope();
 
