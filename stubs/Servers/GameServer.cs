@@ -93,7 +93,7 @@ namespace Servers
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
         // spin of its re-spins; the stand-in's icons fall no further, so it is the spin's own win; or, collapsingReSpinsWin, what its
         // re-spins won so far, the spin that gave them included: 320's end of re-spins pays the last one's; or, reSpinsWinAtEnd, the
-        // re-spins' whole win as the last re-spin's winAmount, which the 317 family's end of re-spins pays), and the icon whose standing on every reel gives the machine's
+        // re-spins' whole win as the last re-spin's winAmount, which the 317 family's end of re-spins pays, and Maas 390's), and the icon whose standing on every reel gives the machine's
         // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
         // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins).
         private class Machine
@@ -944,6 +944,13 @@ namespace Servers
             // The machine service's re-spin rule (see MachineSpin): the re-spin icon on every reel of a spin gives
             // ReSpinsPerIconWin re-spins, played on the reSpin route with the re-spin icons held where they stand.
             var reSpinsWon = MaasReSpins(player, machine, icons, method == "spin", win, reSpin);
+            // reSpinsWinAtEnd here too (390's): the last re-spin tells, and is paid, the re-spins' whole win, the ones before it 0
+            if (reSpin && machine.ReSpinsWinAtEnd)
+            {
+                var told = player.ReSpinsLeft > 0 ? 0 : player.ReSpinsWin;
+                player.Balance += told - win;
+                win = told;
+            }
 
             var answer = new JObject
             {
