@@ -328,7 +328,9 @@ namespace Monosyne.Components
             if (found.Count > 0 || id == null) return found;
             if (this is Monosyne.Scene.V3.ReferenceNode reference && reference.DrawObject is { IsPlaceholder: true } drawn)
                 return drawn.FindAllById<T>(id);
-            if (IsPlaceholder && Id != null && FindById<T>(id) is T blank)
+            // a code-made node that holds a blank loaded scene (the game holding the progress bar's) looks as that scene
+            // would: 129's progress balls, found by id on the game scene
+            if ((IsPlaceholder && Id != null || _children.Any(c => c.IsPlaceholder && c.Id != null)) && FindById<T>(id) is T blank)
                 found.Add(blank);
             // a blank of that id made as a base node type (looked up as one before) stands for the scene's node of the type
             // asked too: a blank of that type is made beside it (140's progress balls, asked as AbstractNode, then as ControlNode)

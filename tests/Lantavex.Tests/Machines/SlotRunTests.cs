@@ -280,6 +280,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(121)]
         [InlineData(124)]
         [InlineData(125)]
+        [InlineData(129)]
         [InlineData(134)]
         [InlineData(135)]
         [InlineData(136)]
