@@ -535,14 +535,7 @@ namespace Servers
                 player.ReSpinsWin += win;
             }
 
-            // A machine that pays its re-spins' win as they end (reSpinsWinAtEnd) is told it, and paid it, with the last re-spin:
-            // the re-spins before it tell a win of 0.
-            if (reSpin && machine.ReSpinsWinAtEnd)
-            {
-                var told = player.ReSpinsLeft > 0 ? 0 : player.ReSpinsWin;
-                player.Balance += told - win;
-                win = told;
-            }
+            win = WinToldOfReSpin(player, machine, win, reSpin);
 
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
@@ -944,13 +937,7 @@ namespace Servers
             // The machine service's re-spin rule (see MachineSpin): the re-spin icon on every reel of a spin gives
             // ReSpinsPerIconWin re-spins, played on the reSpin route with the re-spin icons held where they stand.
             var reSpinsWon = MaasReSpins(player, machine, icons, method == "spin", win, reSpin);
-            // reSpinsWinAtEnd here too (390's): the last re-spin tells, and is paid, the re-spins' whole win, the ones before it 0
-            if (reSpin && machine.ReSpinsWinAtEnd)
-            {
-                var told = player.ReSpinsLeft > 0 ? 0 : player.ReSpinsWin;
-                player.Balance += told - win;
-                win = told;
-            }
+            win = WinToldOfReSpin(player, machine, win, reSpin);
 
             var answer = new JObject
             {
@@ -1005,6 +992,19 @@ namespace Servers
 
         // The Maas re-spins of a spin (paid spins only win them): the re-spins it gave (0 where none), the re-spin icons that stand
         // held while re-spins are left, and a re-spin's win counted in the re-spins' won so far.
+        // A machine that pays its re-spins' win as they end (reSpinsWinAtEnd: the 317 family's, 305's, Maas 390's) is told it, and
+        // paid it, with the last re-spin: the re-spins before it tell a win of 0.
+        private static long WinToldOfReSpin(Player player, Machine machine, long win, bool reSpin)
+        {
+            if (!reSpin || !machine.ReSpinsWinAtEnd)
+            {
+                return win;
+            }
+            var told = player.ReSpinsLeft > 0 ? 0 : player.ReSpinsWin;
+            player.Balance += told - win;
+            return told;
+        }
+
         private static int MaasReSpins(Player player, Machine machine, int[,] icons, bool paid, long win, bool reSpin)
         {
             var reSpinIcons = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows)
