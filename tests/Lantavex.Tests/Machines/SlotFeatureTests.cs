@@ -487,13 +487,14 @@ namespace Lantavex.Tests.Machines
             {
                 var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
                 lobbyStage.LobbyScreen.Node.TryFindById<ButtonNode>($"game{id}").Click();
-                RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", SlotWait);
+                // the opening and the start's popups take game time (385's about 4 s), which frames reach later on a loaded machine
+                RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", LobbyWait);
                 Assert.Equal("the slot opened", lobbyStage.OpeningStep);
                 var slot = lobbyStage.SlotGame;
                 var reelsGame = (BaseReelsGame)typeof(AbstractSlotGame<BaseReelsGame>)
                     .GetField("ReelsGame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slot);
                 var stateMachine = reelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine>();
-                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), SlotWait), "not idle after the start");
+                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), LobbyWait), "not idle after the start");
                 job(container, slot, reelsGame, stateMachine, server);
             });
         }

@@ -599,7 +599,11 @@ namespace Lantavex.Tests.Machines
                     else if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins"))
                         spinButton.Click();
                     else
+                    {
+                        // waited for again from now (a request or popup slower than the wait, on a loaded machine, took all the presses at once)
+                        stays.Restart();
                         continue;
+                    }
                     RunningGame.RunFramesUntil(() => Waits() && responses.Count > answered, SlotWait);
                 }
 
