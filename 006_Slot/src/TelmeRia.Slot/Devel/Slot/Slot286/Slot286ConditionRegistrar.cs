@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot286
 
         protected IResponseCondition<SpinResponse> CreateCondition(int freeSpinMode)
         {
-            var cur = new IsFreeSpins<SpinResponse>();
+            var cur = new IsFreeSpins<SpinResponse>().Or(new IsFreeSpinsEnd<SpinResponse>());
             var prev = new ResponseFuncCondition<SpinResponse>(
                 (c, p) => p != null
                           ? (c.freeSpinModeId == p.freeSpinModeId && c.freeSpinModeId == freeSpinMode)
