@@ -245,9 +245,7 @@ namespace Lantavex.Tests.Machines
         // is a scatter of free spins (the stand-in: Machines.json scatterFreeSpins), whose transition to the free spins runs 286's
         // workers: its start popup, pressed as a player does, then the switch of its slots to the mode through the shared
         // MultiModeSlotSwitcherBase and SlotActivationController; the stand-in plays them in Machines.json's freeSpinMode): that
-        // slot's reel engine is the active one while they are played. (Their end is not awaited here: the last free spin, with no
-        // free spins left, is mapped to the regular slot while the switcher stays in the mode, and Slot286SpinRequestor's check of
-        // the mode opens its "something went wrong" popup, ahead of the end popup in the popup queue.)
+        // slot's reel engine is the active one while they are played. (Their end is not awaited here: SlotRunTests plays them to it.)
         [Fact]
         public void FreeSpinsArePlayedOnTheSlotOfTheirMode()
         {
