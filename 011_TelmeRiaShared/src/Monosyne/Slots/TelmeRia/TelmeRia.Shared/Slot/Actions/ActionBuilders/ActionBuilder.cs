@@ -138,6 +138,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Sequence:
                 // slot 356's (and 385's) re-spin stop of an engine and its reels: in turn (guess)
                 case BuildType.Line:
+                // slot 349's re-spin start and stop of an engine (clear lines, its reels, the anticipator): in turn (guess)
+                case BuildType.Overwrite:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
