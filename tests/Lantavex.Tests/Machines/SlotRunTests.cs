@@ -447,6 +447,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(379)]
         [InlineData(393)]
         [InlineData(277)]
+        [InlineData(383)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and

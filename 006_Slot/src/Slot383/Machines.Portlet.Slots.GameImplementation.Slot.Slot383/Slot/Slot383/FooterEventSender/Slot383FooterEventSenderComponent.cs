@@ -1,9 +1,8 @@
 using TelmeRia.Shared.Slot.SlotEventSenders;
-using TelmeRia.Slot.Slot.Slot361.Footer;
 
 namespace TelmeRia.Slot.Slot.Slot383.FooterEventSender
 {
-	public class Slot383FooterEventSenderComponent : Slot361FooterEventSenderComponent // the win is paid by its footer worker (Slot366UpdateFooterWorker)
+	public class Slot383FooterEventSenderComponent : FooterEventSenderComponent // tells each win: its footer worker (Slot366UpdateFooterWorker) pays none of the spin that wins free spins, and adds no more than the server balance (GameSession.AddToCoinsFromSlot)
 	{
 		public Slot383FooterEventSenderComponent()
 		{
