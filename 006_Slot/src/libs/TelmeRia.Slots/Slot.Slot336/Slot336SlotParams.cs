@@ -63,7 +63,8 @@ namespace TelmeRia.Slot.Slot.Slot336
         {
             IResponseCondition<SpinResponse> isBaseGame = _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsBaseGame");
             IResponseCondition<SpinResponse> isFreeGame = _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsFreeSpins");
-            IResponseCondition<SpinResponse> isRespin = _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsReSpins");
+            IResponseCondition<SpinResponse> isRespin = _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsReSpins")
+                .Or(_conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsRsEnd")).ToResponseCondition();
             var engine0 = new ActivityConditionEngineAdapter(isBaseGame);
             var engine1 = new ActivityConditionEngineAdapter(isFreeGame);
             var engine2 = new ActivityConditionEngineAdapter(isRespin);

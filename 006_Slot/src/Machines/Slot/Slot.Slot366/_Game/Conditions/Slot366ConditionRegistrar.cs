@@ -47,10 +47,10 @@ namespace TelmeRia.Slot.Slot.Slot366.Conditions
 
 			var isCurrentReSpinsMode = new ResponseFuncCondition<SpinResponse>((c, _) =>
 				_respinsInfoProvider.RespinModes.FirstOrDefault(x => x.Id == c.ReSpinModeId)?.EngineMode == 2);
-			var isReSpinsSingleModeCondition = isReSpinsCondition
+			var isReSpinsSingleModeCondition = isReSpinsStartOrCondition
 				.And(isCurrentReSpinsMode)
 				.ToResponseCondition<SpinResponse>();
-			var isReSpinsDoubleModeCondition = isReSpinsCondition
+			var isReSpinsDoubleModeCondition = isReSpinsStartOrCondition
 				.And(isCurrentReSpinsMode.GetInverted())
 				.ToResponseCondition<SpinResponse>();
 
