@@ -138,6 +138,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Sequence:
                 // slot 356's (and 385's) re-spin stop of an engine and its reels: in turn (guess)
                 case BuildType.Line:
+                // slot 336's re-spin start and stop of a row engine's reels: in turn (guess)
+                case BuildType.Multi:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
