@@ -140,6 +140,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Line:
                 // slot 349's re-spin start and stop of an engine (clear lines, its reels, the anticipator): in turn (guess)
                 case BuildType.Overwrite:
+                // slot 336's re-spin start and stop of a row engine's reels: in turn (guess)
+                case BuildType.Multi:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
