@@ -10,9 +10,9 @@
 // on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
 // none) and with its feature bets where it has them; there scatters on four reels from the first give free spins, which the next spins play
 // free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount), a jackpot's
-// icon on every reel wins that jackpot, whose pool grows from the bets, and a machine's re-spin icon on every reel gives re-spins, played
+// icon on every reel wins that jackpot, whose pool grows from the bets, a machine's re-spin icon on every reel gives re-spins, played
 // as the next spins with those icons held (reSpinCount left, totalReSpins; see MachineSpin), as the Maas machines' are on
-// their reSpin route. The lobby's game catalog
+// their reSpin route, and a tower's keeps the line wins of its icon until they are collected (slots/{id}/collect). The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
@@ -62,6 +62,7 @@ namespace Servers
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
             public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
             public readonly Dictionary<string, Dictionary<int, long>> JackpotPools = new Dictionary<string, Dictionary<int, long>>();
+            public readonly Dictionary<string, Dictionary<int, int>> Towers = new Dictionary<string, Dictionary<int, int>>();
         }
 
         // A machine as the server holds it (Machines.json): its reels and rows, its pay lines where fewer than its rows
@@ -75,6 +76,8 @@ namespace Servers
         // worth once the bet),
         // the game zones its spins are played in (activeGameZones, for a machine of several zones; the stand-in plays the first),
         // and its jackpots (jackpotIcons: the id of each progressive that a spin may award, with the icon that wins it),
+        // its towers (towerIcons: the id of each progressive that keeps the line wins of its icon until they are collected,
+        // with that icon: 159's tower 1 and its long icon 1; see MachineSpin and MachineCollect),
         // whether its spin results carry a book (BOOK: 179's monster book), the broken tiles (brokenTiles: 171's breaking
         // tiles; the stand-in breaks none), a count (countFeature: COUNT_FEATURE, 203's goblins collected; the stand-in counts
         // none), a walked map (tileMap: MAP_FEATURE_MAP_STATE and the spin's walk, MAP_FEATURE_MOVES_RESULT, 310's; the stand-in walks no step) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
@@ -109,6 +112,7 @@ namespace Servers
             public string[] Progressions { get; set; } = new string[0];
             public bool ScatIconsList { get; set; }
             public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
+            public Dictionary<int, int> TowerIcons { get; set; } = new Dictionary<int, int>();
             public bool Book { get; set; }
             public JObject Start { get; set; }
             public JObject Spin { get; set; }
@@ -169,12 +173,13 @@ namespace Servers
             {
                 JObject answer;
                 if (segments.Length >= 3 && segments[segments.Length - 3] == "slots" && LooksLikeSlotId(segments[segments.Length - 2])
-                    && (method == "startGame" || method == "state" || method == "spin" || method == "extendedSpin"))
+                    && (method == "startGame" || method == "state" || method == "spin" || method == "extendedSpin" || method == "collect"))
                 {
-                    // The machine service's requests (slots/{id}/startGame, state, spin), which the older machines make; an
-                    // extended spin (343's) is the spin its requestVideoslot holds, played as one.
+                    // The machine service's requests (slots/{id}/startGame, state, spin, collect), which the older machines make;
+                    // an extended spin (343's) is the spin its requestVideoslot holds, played as one.
                     answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data)
                         : method == "extendedSpin" ? MachineSpin(player, segments[segments.Length - 2], (JObject)data["requestVideoslot"] ?? new JObject())
+                        : method == "collect" ? MachineCollect(player, segments[segments.Length - 2], data)
                         : MachineStartGame(player, segments[segments.Length - 2]);
                     if (answer == null)
                     {
@@ -365,7 +370,7 @@ namespace Servers
             }));
             var lastSpinResult = MachineSpinResult(Draw(Guid.NewGuid().ToString(), machine.Reels, machine.Rows), new JArray(), 0, player.LastBet,
                 player.AverageLineBet, FeatureBets(player, slotId, machine));
-            lastSpinResult["progressiveStates"] = ProgressiveStates(machine, JackpotPools(player, slotId, machine), new HashSet<int>());
+            lastSpinResult["progressiveStates"] = ProgressiveStates(machine, JackpotPools(player, slotId, machine), new HashSet<int>(), Towers(player, slotId, machine));
             MachineFreeSpins(lastSpinResult, player, 0, machine);
             MachineReSpins(lastSpinResult, player);
             AddGameZones(lastSpinResult, machine);
@@ -537,6 +542,30 @@ namespace Servers
 
             win = WinToldOfReSpin(player, machine, win, reSpin);
 
+            // A machine of towers (Machines.json towerIcons: 159's) keeps the line wins of their icons in them: the first row
+            // played that shows a tower's icon on every reel (159's one reel) is a line won, and the tower climbs a level (one
+            // for each of its checkpoints; at its last it climbs no more, and the line wins nothing). The line is worth the bet
+            // (line bet times lines) times that level's checkpoint value (1), within the spin's win, but the tower keeps it:
+            // it is paid to the balance as the player collects the towers (MachineCollect).
+            var towers = Towers(player, slotId, machine);
+            foreach (var tower in machine.TowerIcons)
+            {
+                var row = Enumerable.Range(0, linesCount).Where(line => Enumerable.Range(0, machine.Reels).All(reel => icons[reel, line] == tower.Value))
+                    .DefaultIfEmpty(-1).First();
+                if (row >= 0 && machine.ProgressiveCheckpoints.ContainsKey(tower.Key) && towers[tower.Key] < CheckpointsAt.Length)
+                {
+                    towers[tower.Key]++;
+                    var kept = lineBet * linesCount * multiplier;
+                    win += kept;
+                    winLines.Add(new JObject
+                    {
+                        ["lineId"] = row + 1,
+                        ["icons"] = new JArray(Enumerable.Range(0, machine.Reels).Select(reel => row * machine.Reels + reel)),
+                        ["winAmount"] = kept
+                    });
+                }
+            }
+
             var spinResult = MachineSpinResult(icons, winLines, win, lineBet, player.AverageLineBet, FeatureBets(player, slotId, machine));
             spinResult["linesCount"] = linesCount;
             if (machine.CollapsingWin)
@@ -556,7 +585,7 @@ namespace Servers
                 spinResult["scatterType"] = "FREE_SPINS";
             }
 
-            spinResult["progressiveStates"] = ProgressiveStates(machine, pools, jackpots);
+            spinResult["progressiveStates"] = ProgressiveStates(machine, pools, jackpots, towers);
             foreach (var id in jackpots)
             {
                 pools[id] = 0;
@@ -574,6 +603,34 @@ namespace Servers
             {
                 ["spinResult"] = spinResult,
                 ["winType"] = win == 0 ? "None" : win >= lineBet * linesCount * multiplier * 15 ? "BigWin" : "Regular",
+                ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
+            };
+        }
+
+        // The machine service's collect (slots/{id}/collect: 159's Collect button, and its bet change): the towers' prize at the
+        // bet sent (betId, per line, times linesCount), each level a tower climbed worth the bet times its checkpoint value (1),
+        // is paid to the balance, and the towers start again from none.
+        private static JObject MachineCollect(Player player, string slotId, JObject data)
+        {
+            var machine = MachineOf(slotId);
+            var betId = (int?)data["betId"] ?? 0;
+            if (betId < 1 || betId > BetValues.Length)
+            {
+                return null;
+            }
+
+            var linesCount = Math.Max(1, Math.Min(machine.Rows, (int?)data["linesCount"] ?? machine.Rows));
+            var towers = Towers(player, slotId, machine);
+            var prize = BetValues[betId - 1] * linesCount * towers.Values.Sum();
+            foreach (var id in towers.Keys.ToList())
+            {
+                towers[id] = 0;
+            }
+
+            player.Balance += prize;
+            return new JObject
+            {
+                ["winType"] = prize == 0 ? "None" : "Regular",
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
         }
@@ -761,24 +818,38 @@ namespace Servers
             }
         }
 
-        // A machine's progressives, each at its start but for its jackpots: their pools, and the jackpots won by the spin told
-        // won once (currentProgress).
-        private static JArray ProgressiveStates(Machine machine, Dictionary<int, long> pools, HashSet<int> won) => new JArray(machine.Progressives.Select(id => new JObject
+        // A machine's progressives, each at its start but for its jackpots and towers: their pools, the jackpots won by the
+        // spin told won once (currentProgress), and the towers at the levels they climbed.
+        private static JArray ProgressiveStates(Machine machine, Dictionary<int, long> pools, HashSet<int> won, Dictionary<int, int> towers) => new JArray(machine.Progressives.Select(id => new JObject
         {
             ["id"] = id,
             ["progressiveType"] = machine.ProgressiveTypes.TryGetValue(id, out var type) ? type : null,
             ["active"] = true,
             ["isActive"] = true,
-            ["currentProgress"] = won.Contains(id) ? 1 : 0,
+            ["currentProgress"] = won.Contains(id) ? 1 : towers.TryGetValue(id, out var level) ? level : 0,
             ["progressiveSize"] = ProgressiveSize,
             ["coinsPrizePool"] = pools.TryGetValue(id, out var pool) ? pool : 0,
             ["checkpoints"] = machine.ProgressiveCheckpoints.TryGetValue(id, out var winType)
-                ? new JArray(new[] { ProgressiveSize / 2, ProgressiveSize }.Select((at, i) => new JObject
+                ? new JArray(CheckpointsAt.Select((at, i) => new JObject
                 {
                     ["id"] = i, ["coordinate"] = at, ["winType"] = winType, ["value"] = "1"
                 }))
                 : null // a progressive of no checkpoints sends none (the older machines' jackpot panels read checkpoints as a jackpot won: 154's)
         }));
+
+        // Where a progressive's checkpoints stand (progressiveCheckpoints): at half and at the end of ProgressiveSize.
+        private static readonly int[] CheckpointsAt = { ProgressiveSize / 2, ProgressiveSize };
+
+        // The levels a machine's towers (towerIcons) climbed for the player (each from none).
+        private static Dictionary<int, int> Towers(Player player, string slotId, Machine machine)
+        {
+            if (!player.Towers.TryGetValue(slotId, out var towers))
+            {
+                player.Towers[slotId] = towers = machine.TowerIcons.Keys.ToDictionary(id => id, id => 0);
+            }
+
+            return towers;
+        }
 
         // The pools of a machine's jackpots that the player plays for (each from nothing).
         private static Dictionary<int, long> JackpotPools(Player player, string slotId, Machine machine)

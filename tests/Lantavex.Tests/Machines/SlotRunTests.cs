@@ -17,10 +17,6 @@ namespace Lantavex.Tests.Machines
     {
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
-        // 159's spin here wins no line: it keeps its wins in its towers until Collect is pressed, and its towers' runner never
-        // runs (AfterStopDelayComponent, run before it from another thread than the frames', waits for ever; see the README).
-        private static readonly int[] WinNotPaidAtTheSpin = { 159 };
-
         [Theory]
         [InlineData(59)]
         [InlineData(4)]
@@ -238,7 +234,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(268)]
         public void MachineClickedInTheLobbyOpensAndSpins(int id) =>
             // the spin's first row shows one icon on every reel: a line that wins
-            PlayedAndPaid(id, WinNotPaidAtTheSpin.Contains(id) ? new int[0] : new[] { 1 });
+            PlayedAndPaid(id, new[] { 1 });
 
         // The spin's first row shows the scatter (the last icon) on every reel: free spins are won; the next spin's (the
         // first free spin's) shows icon 1 on every reel: a line that wins. They are played to their end and paid (the machines
@@ -601,6 +597,15 @@ namespace Lantavex.Tests.Machines
                     else
                         continue;
                     RunningGame.RunFramesUntil(() => Waits() && responses.Count > answered, SlotWait);
+                }
+
+                // a prize that the game keeps until the player collects it (159's towers keep its line wins) is collected once the
+                // game is idle: its collect button is pressed, as a player does
+                foreach (var collect in slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().Where(button => button.Id == "collect_btn").ToList())
+                {
+                    var coins = session.CurrentCoins;
+                    collect.Click();
+                    RunningGame.RunFramesUntil(() => session.CurrentCoins != coins, SlotWait);
                 }
 
                 // a popup still shown once the game is idle waits for its back button (226's quick-hit jackpot popup pays the

@@ -58,11 +58,11 @@ namespace TelmeRia.Slot.Components.LandingAnimator
             awaiter?.AddRef();
             _actionActivator.Stop();
             _actionActivator.Action = action;
-            _actionActivator.Start();
             EventUtils.SubscribeFireOnceEvent(
                 onSubscribe: a => { action.Done += a; },
                 onUnSubscribe: a => { action.Done -= a; },
                 onEvent: () => awaiter?.Release());
+            _actionActivator.Start();
         }
     }
 }
