@@ -95,6 +95,8 @@ namespace TelmeRia.Slot.SlotCommon {
         private readonly SlotBalanceController _balanceController;
         private SpinResponse _paidResponse;
         private long _freeSpinsPaid;
+        // a spin's Wins come on several threads (the footer sender's from the state machine, others' through SendMessageAsync)
+        private readonly object _paying = new object();
         private readonly SlotLoadingController _loading;
 
         private readonly BaseFooterComponent _footerComponent;
@@ -553,15 +555,17 @@ namespace TelmeRia.Slot.SlotCommon {
         public void Handle(Win message) {
             // The footer's event sender tells a spin's win twice (as its reels stop and as the spin ends): it is paid once.
             var response = _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
-            if (response != null && response == _paidResponse) {
-                return;
-            }
+            lock (_paying) {
+                if (response != null && response == _paidResponse) {
+                    return;
+                }
 
-            _paidResponse = message.Count > 0 ? response : _paidResponse;
-            var freeSpin = message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0;
-            var count = FreeSpinsTotalLeft(response, message.Count);
-            _freeSpinsPaid = freeSpin ? _freeSpinsPaid + count : 0;
-            _balanceController.UpdateBalance(count);
+                _paidResponse = message.Count > 0 ? response : _paidResponse;
+                var freeSpin = message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0;
+                var count = FreeSpinsTotalLeft(response, message.Count);
+                _freeSpinsPaid = freeSpin ? _freeSpinsPaid + count : 0;
+                _balanceController.UpdateBalance(count);
+            }
         }
 
         // The free spins' total, told as they end (with the last free spin's response, by Win or UpdateUserBalance), pays only
@@ -584,9 +588,11 @@ namespace TelmeRia.Slot.SlotCommon {
 
         public void Handle(UpdateUserBalance message) {
             var response = _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
-            var count = FreeSpinsTotalLeft(response, message.Count);
-            _freeSpinsPaid += message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0 ? count : 0;
-            _balanceController.UpdateBalance(count);
+            lock (_paying) {
+                var count = FreeSpinsTotalLeft(response, message.Count);
+                _freeSpinsPaid += message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0 ? count : 0;
+                _balanceController.UpdateBalance(count);
+            }
         }
 
         public void Handle(InternalAnimation message) {
