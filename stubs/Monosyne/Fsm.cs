@@ -342,6 +342,12 @@ namespace Monosyne.Fsm
         // An event that would leave the active state while its enter action runs waits until that is done.
         private bool Post(Event e, bool posted)
         {
+            // Events come from any thread: each is taken whole before the next, under the top machine's lock (re-entrant,
+            // one for the machine and the machines nested in it), which a caller may hold too to read the state and post at once.
+            lock (Root) return PostLocked(e, posted);
+        }
+        private bool PostLocked(Event e, bool posted)
+        {
             if (posted)
             {
                 OnEventPosted(e);
@@ -366,6 +372,7 @@ namespace Monosyne.Fsm
         /// <summary>Posts the events held while the active state's enter action ran.</summary>
         internal void PostHeld()
         {
+            lock (Root)
             while (_held.Count > 0 && !(ActiveState?.IsEnterActionRunning ?? false))
             {
                 var e = _held[0];

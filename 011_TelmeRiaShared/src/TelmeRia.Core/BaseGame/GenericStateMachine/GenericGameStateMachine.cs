@@ -55,7 +55,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         public void Resume()
         {
             Root.Resume();
-            if (!ActiveStateIs(GameStates.MakeRequest)) Root.SendEvent(new ResponseEvent<TResponse>(ResponseHolder.CurrentResponse));
+            lock (Root) // the state read and the event posted at once: not after another thread moved the machine on to MakeRequest
+                if (!ActiveStateIs(GameStates.MakeRequest)) Root.SendEvent(new ResponseEvent<TResponse>(ResponseHolder.CurrentResponse));
         }
 
         public void SendEvent(Event e) => Root.SendEvent(e);
