@@ -85,6 +85,9 @@ namespace TelmeRia.Slot.Slot.Slot336.StateMachine
 
             var stmGeneralFreeSpinCondition = stmFreeSpinsCondition.Or(stmEndOfFreeSpinsCondition);
 
+            // the answer that ends the re-spins is stopped by the re-spin stop (MakeRequestToEndRespins), not the regular one
+            builder.From("MakeRequest").RefreshTransitionTo<MakeRequestToStopRegularSpin<TResponse>>("Stop");
+
             builder
                 .From("InitGame")
                     .MakeTransitionTo<ConditionalResponseTransition<TResponse>>("RespinsRecovery", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, reSpinsRecoveryCondition));
