@@ -468,6 +468,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(385)]
         [InlineData(305)]
         [InlineData(390)]
+        [InlineData(269)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

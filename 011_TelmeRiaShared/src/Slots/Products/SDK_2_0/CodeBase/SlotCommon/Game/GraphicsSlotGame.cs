@@ -589,6 +589,15 @@ namespace TelmeRia.Slot.SlotCommon {
         public void Handle(UpdateUserBalance message) {
             var response = _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
             lock (_paying) {
+                // a response's win that its Win paid, or pays after (269's re-spins' begin and end tell it both ways), is paid once
+                if (response != null && message.Count > 0 && message.Count == response.WinAmount) {
+                    if (response == _paidResponse) {
+                        return;
+                    }
+
+                    _paidResponse = response;
+                }
+
                 var count = FreeSpinsTotalLeft(response, message.Count);
                 _freeSpinsPaid += message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0 ? count : 0;
                 _balanceController.UpdateBalance(count);
