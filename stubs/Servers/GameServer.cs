@@ -90,7 +90,7 @@ namespace Servers
         // where the machine reads -1 as no mode: 344's, whose IsSuperFreeSpinsMode is any mode above -1), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
         // FREE_SPINS, which 286's scatter state reads to start its free spins), whether the player chooses the mode of the free spins
-        // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), whether its scatters stick through its free spins (stickyScatters: 383's), and the names its Maas start and spin
+        // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), whether its scatters stick through its free spins (stickyScatters: 383's), whether its Maas free spins' win (AccumulatedWin) holds the spin's that won them (freeSpinsWinOfWinningSpin: 366's, whose footer worker pays that spin's win only with the total, a guess), and the names its Maas start and spin
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
@@ -130,6 +130,7 @@ namespace Servers
             public bool ScatterFreeSpins { get; set; }
             public bool FreeSpinSelection { get; set; }
             public bool StickyScatters { get; set; }
+            public bool FreeSpinsWinOfWinningSpin { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
             public bool CollapsingWin { get; set; }
             public bool CollapsingReSpinsWin { get; set; }
@@ -1000,7 +1001,7 @@ namespace Servers
             }
 
             player.Balance += win;
-            if (method == "freeSpin")
+            if (method == "freeSpin" || freeSpinsWon > 0 && machine.FreeSpinsWinOfWinningSpin)
             {
                 player.FreeSpinsWin += win;
             }
