@@ -63,7 +63,8 @@ namespace TelmeRia.Slot.Slot.Slot290.StateMachine
             builder.From("MakeRequest")
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
                     "ReSpinTrigger", s =>
-                        new ConditionalResponseTransition<TResponse>(s, ResponseHolder, reSpinsTriggerCondition));
+                        new ConditionalResponseTransition<TResponse>(s, ResponseHolder, reSpinsTriggerCondition))
+                .RefreshTransitionTo<MakeRequestToStopBeginRespins<TResponse>>("Stop");
 
             builder.From("ReSpinTrigger")
                 .MakeTransitionTo<StopToBeginRespins<TResponse>>(

@@ -142,6 +142,8 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Overwrite:
                 // slot 336's re-spin start and stop of a row engine's reels: in turn (guess)
                 case BuildType.Multi:
+                // slot 290's re-spin trigger stop of its regular engine's reels: in turn (guess)
+                case BuildType.Unlockable:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
