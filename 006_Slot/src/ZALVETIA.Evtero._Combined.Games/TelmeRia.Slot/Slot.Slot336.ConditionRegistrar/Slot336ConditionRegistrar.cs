@@ -70,6 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot336.ConditionRegistrar
                 _responseProvider.Previous != null && _reSpinConfig.RedReSpinModeIds.Contains(_responseProvider.Previous.ReSpinModeId) ||
                 _responseProvider.Current != null && _reSpinConfig.RedReSpinModeIds.Contains(_responseProvider.Current.ReSpinModeId));
             var isRedReSpin = isReSpinsContinues.And(isRsWithRedReSpinMode);
+            var isRedReSpinMode = new ResponseFuncCondition<SpinResponse>((c, p) => _reSpinConfig.RedReSpinModeIds.Contains(c.ReSpinModeId));
             var isBeginRedReSpinOrRecovery=isBeginReSpinOrRecovery.And(isRsWithRedReSpinMode);
 
             var isFreeSpinStart = new FuncCondition(() => _responseProvider.Previous != null && _responseProvider.Previous.FreeSpins.Count == 0 &&
@@ -121,6 +122,8 @@ namespace TelmeRia.Slot.Slot.Slot336.ConditionRegistrar
                 "IsRedReSpin",
                 isRedReSpin
             );
+            
+            conditionProvider.RegisterCondition("IsRedReSpinMode", isRedReSpinMode);
             
             conditionProvider.RegisterCondition(
                 "IsBeginRedReSpinOrRecovery",

@@ -67,7 +67,9 @@ namespace TelmeRia.Slot.Slot.Slot336
                 .Or(_conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsRsEnd")).ToResponseCondition();
             var engine0 = new ActivityConditionEngineAdapter(isBaseGame);
             var engine1 = new ActivityConditionEngineAdapter(isFreeGame);
-            var engine2 = new ActivityConditionEngineAdapter(isRespin);
+            IResponseCondition<SpinResponse> isRedReSpinMode = _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsRedReSpinMode");
+            var engine2 = new ActivityConditionEngineAdapter(isRespin.And(isRedReSpinMode.GetInverted()).ToResponseCondition());
+            var engine3 = new ActivityConditionEngineAdapter(isRespin.And(isRedReSpinMode).ToResponseCondition());
 
             var mapSize = Utils.Pow(3, 5);
 
@@ -80,11 +82,11 @@ namespace TelmeRia.Slot.Slot.Slot336
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 1, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
             ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 2, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 1, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 2, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(5, 0, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(5, 1, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));
-            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(5, 2, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine2));        }
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 0, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine3));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 1, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine3));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(0, 2, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine3));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(5, 0, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine3));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(5, 1, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine3));
+            ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(5, 2, 5, 1), new Size(1, 5), WinLinesMapping.Wrong, engine3));        }
     }
 }
