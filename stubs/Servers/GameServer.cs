@@ -65,7 +65,9 @@ namespace Servers
             public readonly Dictionary<string, Dictionary<int, int>> Towers = new Dictionary<string, Dictionary<int, int>>();
         }
 
-        // A machine as the server holds it (Machines.json): its reels and rows, its pay lines where fewer than its rows
+        // A machine as the server holds it (Machines.json): its reels and rows, the reels from the first that its lines and
+        // scatters are counted over, their icons' positions too, where fewer than its reels (lineReels: 219's five, its sixth
+        // the bonus reel, as its line actions read them over its five-reel engine; a guess), its pay lines where fewer than its rows
         // (lines: 246's four, one a row from the first, where its view has seven rows), whether it offers feature bets (one for
         // each count of reels from the first: the feature plays on those reels, and the bet is multiplied by their count),
         // its progressives (their ids; the stand-in keeps each at the start of its ProgressiveSize steps) and the ids of the
@@ -103,6 +105,7 @@ namespace Servers
         {
             public int Reels { get; set; } = ReelCount;
             public int Rows { get; set; } = LineCount;
+            public int LineReels { get; set; }
             public int Lines { get; set; }
             public bool FeatureBets { get; set; }
             public int[] Progressives { get; set; } = new int[0];
@@ -465,10 +468,11 @@ namespace Servers
 
             var winLines = new JArray();
             long win = 0;
+            var lineReels = machine.LineReels > 0 ? machine.LineReels : machine.Reels;
             for (var line = 0; line < linesCount; line++)
             {
                 var length = 1;
-                while (length < machine.Reels && icons[length, line] == icons[0, line])
+                while (length < lineReels && icons[length, line] == icons[0, line])
                 {
                     length++;
                 }
@@ -480,7 +484,7 @@ namespace Servers
                     winLines.Add(new JObject
                     {
                         ["lineId"] = line + 1,
-                        ["icons"] = new JArray(Enumerable.Range(0, length).Select(reel => line * machine.Reels + reel)),
+                        ["icons"] = new JArray(Enumerable.Range(0, length).Select(reel => line * lineReels + reel)),
                         ["winAmount"] = lineWin
                     });
                 }
@@ -489,13 +493,13 @@ namespace Servers
             // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185) give free spins: a scatter win line
             // (the scatters of those reels) of the free spins won.
             var scatterReels = 0;
-            while (scatterReels < machine.Reels && Enumerable.Range(0, machine.Rows).Any(line => icons[scatterReels, line] == IconCount))
+            while (scatterReels < lineReels && Enumerable.Range(0, machine.Rows).Any(line => icons[scatterReels, line] == IconCount))
             {
                 scatterReels++;
             }
 
             var scatters = Enumerable.Range(0, machine.Rows).SelectMany(line => Enumerable.Range(0, scatterReels)
-                .Where(reel => icons[reel, line] == IconCount).Select(reel => line * machine.Reels + reel)).ToList();
+                .Where(reel => icons[reel, line] == IconCount).Select(reel => line * lineReels + reel)).ToList();
             var newFreeSpins = scatterReels >= 4 ? FreeSpinsPerScatterWin : 0;
             if (newFreeSpins > 0)
             {
