@@ -993,11 +993,15 @@ namespace Servers
                 }
             }
 
+            // The machine service's re-spin rule (see MachineSpin): the re-spin icon on every reel of a spin gives
+            // ReSpinsPerIconWin re-spins, played on the reSpin route with the re-spin icons held where they stand.
+            var reSpinsWon = MaasReSpins(player, machine, icons, method == "spin", win, reSpin);
+
             // Three or more scatters (the last icon) anywhere give free spins, off the free spins and re-spins (a free spin or re-spin
-            // wins no more of them).
+            // wins no more of them, nor does a spin that gives re-spins: a guess).
             var scatters = Enumerable.Range(0, machine.Reels).SelectMany(reel => Enumerable.Range(0, machine.Rows).Where(line => icons[reel, line] == IconCount)
                 .Select(line => $"pos_{reel}_{line}")).ToList();
-            var freeSpinsWon = scatters.Count >= 3 && method != "freeSpin" && !reSpin ? FreeSpinsPerScatterWin : 0;
+            var freeSpinsWon = scatters.Count >= 3 && method != "freeSpin" && !reSpin && reSpinsWon == 0 ? FreeSpinsPerScatterWin : 0;
             if (freeSpinsWon > 0)
             {
                 player.FreeSpinsTotal += FreeSpinsPerScatterWin;
@@ -1010,9 +1014,6 @@ namespace Servers
                 player.FreeSpinsWin += win;
             }
 
-            // The machine service's re-spin rule (see MachineSpin): the re-spin icon on every reel of a spin gives
-            // ReSpinsPerIconWin re-spins, played on the reSpin route with the re-spin icons held where they stand.
-            var reSpinsWon = MaasReSpins(player, machine, icons, method == "spin", win, reSpin);
             win = WinToldOfReSpin(player, machine, win, reSpin);
 
             var answer = new JObject

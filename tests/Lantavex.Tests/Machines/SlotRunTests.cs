@@ -472,6 +472,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(155)]
         [InlineData(269)]
         [InlineData(336)]
+        [InlineData(401)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

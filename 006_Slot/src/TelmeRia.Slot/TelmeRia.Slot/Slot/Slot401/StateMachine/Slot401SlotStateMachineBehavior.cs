@@ -1,8 +1,10 @@
 using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Slot.RespinsSlot.Transitions;
 using Monosyne.Fsm;
 using System.Collections.Generic;
 
@@ -43,6 +45,11 @@ public class Slot401SlotStateMachineBehavior<TResponse> : StateMachineBehaviorBa
                 && p.FreeSpins.Count == 0 
                 && c.FreeSpins.Count == 0 
                 && c.TotalFreeSpins > 0);
+
+        // the answer that ends the re-spins is stopped by the re-spin stop (MakeRequestToEndRespins), not the regular one
+        builder.From("MakeRequest").RefreshTransitionTo<MakeRequestToStopRegularSpin<TResponse>>("Stop");
+        // and the spin that begins them with an extra win goes to it first (StopToBeginReSpinsExtraWin), where its win is paid
+        builder.From("Stop").RefreshTransitionTo<StopToBeginRespins<TResponse>>("BeginRespins");
 
         builder
             .From("EndOfFreeSpins")

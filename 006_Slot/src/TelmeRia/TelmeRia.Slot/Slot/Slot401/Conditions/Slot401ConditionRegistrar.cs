@@ -45,7 +45,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Conditions
                 isFreeSpinsEnd.WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition(
                 Slot401ConditionConstants.IsRespinsMode,
-                isReSpins);
+                isReOrFreeSpinsStart);
             conditionProvider.RegisterCondition(
                 "IsReSpins",
                 isReSpins.WrapWithProvider(_responseProvider));
