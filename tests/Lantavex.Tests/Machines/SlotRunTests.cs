@@ -470,6 +470,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(390)]
         [InlineData(155)]
         [InlineData(269)]
+        [InlineData(290)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

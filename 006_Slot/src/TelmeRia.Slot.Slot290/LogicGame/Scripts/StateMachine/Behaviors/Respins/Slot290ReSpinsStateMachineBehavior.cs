@@ -64,7 +64,9 @@ namespace TelmeRia.Slot.Slot.Slot290.StateMachine
                 .MakeTransitionTo<ConditionalResponseTransition<TResponse>>(
                     "ReSpinTrigger", s =>
                         new ConditionalResponseTransition<TResponse>(s, ResponseHolder, reSpinsTriggerCondition))
-                .RefreshTransitionTo<MakeRequestToStopBeginRespins<TResponse>>("Stop");
+                .RefreshTransitionTo<MakeRequestToStopBeginRespins<TResponse>>("Stop")
+                // the answer that ends the re-spins is stopped by the re-spin stop (MakeRequestToEndRespins), not the regular one
+                .RefreshTransitionTo<MakeRequestToStopRegularSpin<TResponse>>("Stop");
 
             builder.From("ReSpinTrigger")
                 .MakeTransitionTo<StopToBeginRespins<TResponse>>(

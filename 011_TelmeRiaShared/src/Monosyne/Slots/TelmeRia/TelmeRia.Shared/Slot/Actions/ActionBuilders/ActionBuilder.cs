@@ -144,6 +144,9 @@ namespace TelmeRia.Slot.Actions
                 case BuildType.Multi:
                 // slot 290's re-spin trigger stop of its regular engine's reels: in turn (guess)
                 case BuildType.Unlockable:
+                // slot 290's re-spin stop of an engine (its stop sound hook first, then its reels) and of its reels: in turn (guess)
+                case BuildType.CustomFirst:
+                case BuildType.Standard:
                     return new SequenceInterval(actions);
                 case BuildType.Parallel:
                 case BuildType.All:
