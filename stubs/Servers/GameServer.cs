@@ -55,6 +55,7 @@ namespace Servers
             public int ReSpinsTotal;
             public int ReSpinsPlayed;
             public long ReSpinsWin;
+            public long ReSpinsTriggerWin;
             public readonly HashSet<(int Reel, int Line)> ReSpinsHeld = new HashSet<(int, int)>();
             public readonly HashSet<(int Reel, int Line)> ScattersStuck = new HashSet<(int, int)>();
             public int ReSpinsLeft => ReSpinsTotal - ReSpinsPlayed;
@@ -539,6 +540,10 @@ namespace Servers
             if (reSpin || machine.CollapsingReSpinsWin && player.ReSpinsLeft > 0)
             {
                 player.ReSpinsWin += win;
+            }
+            if (!reSpin && machine.CollapsingReSpinsWin)
+            {
+                player.ReSpinsTriggerWin = player.ReSpinsWin;
             }
 
             win = WinToldOfReSpin(player, machine, win, reSpin);
@@ -1065,14 +1070,15 @@ namespace Servers
         // The Maas re-spins of a spin (paid spins only win them): the re-spins it gave (0 where none), the re-spin icons that stand
         // held while re-spins are left, and a re-spin's win counted in the re-spins' won so far.
         // A machine that pays its re-spins' win as they end (reSpinsWinAtEnd: the 317 family's, 305's, Maas 390's) is told it, and
-        // paid it, with the last re-spin: the re-spins before it tell a win of 0.
+        // paid it, with the last re-spin: the re-spins before it tell a win of 0 (and, with collapsingReSpinsWin, 290's, the spin
+        // that gave them, told its own win, is left out of it).
         private static long WinToldOfReSpin(Player player, Machine machine, long win, bool reSpin)
         {
             if (!reSpin || !machine.ReSpinsWinAtEnd)
             {
                 return win;
             }
-            var told = player.ReSpinsLeft > 0 ? 0 : player.ReSpinsWin;
+            var told = player.ReSpinsLeft > 0 ? 0 : player.ReSpinsWin - player.ReSpinsTriggerWin;
             player.Balance += told - win;
             return told;
         }
