@@ -445,6 +445,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(277)]
         [InlineData(286)]
         [InlineData(383)]
+        [InlineData(219)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
@@ -470,6 +471,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(390)]
         [InlineData(155)]
         [InlineData(269)]
+        [InlineData(336)]
         [InlineData(290)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
