@@ -473,6 +473,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(269)]
         [InlineData(336)]
         [InlineData(401)]
+        [InlineData(290)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)
