@@ -445,6 +445,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(277)]
         [InlineData(286)]
         [InlineData(383)]
+        [InlineData(384)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
@@ -572,10 +573,10 @@ namespace Lantavex.Tests.Machines
                     touchPanel.RaiseDown(tap);
                     touchPanel.RaiseUp(tap);
                     // a popup shown meanwhile that waits for its button (free spins' start, an end popup that closes on its
-                    // back button, 307's bet choice: its first item) is pressed on as a player does: a button clicked, a
-                    // widget that is no button (286's start_button) touched
+                    // back button, 307's bet choice: its first item, 384's free spins mode choice: its first mode, btn_0) is pressed
+                    // on as a player does: a button clicked, a widget that is no button (286's start_button) touched
                     foreach (var widget in popups.Where(components.Contains).SelectMany(component => component.Descendants()
-                        .OfType<Monosyne.Scene.V3.Widgets.WidgetNode>()).Where(widget => new[] { "start_button", "back_button", "item0" }.Contains(widget.Id)).ToList())
+                        .OfType<Monosyne.Scene.V3.Widgets.WidgetNode>()).Where(widget => new[] { "start_button", "back_button", "item0", "btn_0" }.Contains(widget.Id)).ToList())
                         if (widget is Monosyne.Scene.V3.Widgets.ButtonNode button)
                             button.Click();
                         else
@@ -645,7 +646,8 @@ namespace Lantavex.Tests.Machines
                     reels = reelsAtStop;
                 foreach (var (answer, shown) in reels)
                     Assert.Equal(answer, shown);
-                Assert.True(firstRows.Length == 0 || responses[firstRows.Length - 1].WinAmount > 0, "the spin won nothing");
+                // (an answer without reels is no spin: 384's answer to its free spins mode choice comes between the spin and its first free spin)
+                Assert.True(firstRows.Length == 0 || responses.Where(r => r.ViewReels != null).ElementAt(firstRows.Length - 1).WinAmount > 0, "the spin won nothing");
                 Assert.True(firstRows.Length < 2 || responses.Any(r => r.FreeSpins.IsBegin || r.FreeSpins.Count > 0 || r.TotalFreeSpins > 0
                     || r.NewFreeSpinsCount > 0 || r.WinLines.Any(line => line.FreeSpinsCount > 0)), "no free spins were given");
                 Assert.True(!reSpins || responses.Any(r => r.ReSpinCount > 0) && responses.Last().ReSpinCount == 0, "no re-spins were given and played");
