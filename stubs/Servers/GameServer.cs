@@ -398,8 +398,9 @@ namespace Servers
         // The pay lines of a machine: one a row, or as many as Machines.json gives (lines).
         private static int PayLines(Machine machine) => machine.Lines > 0 ? machine.Lines : machine.Rows;
 
-        // The machine service's spin: the bet (betId, per line) times linesCount, times the feature bet's multiplier
-        // (betMultiplierId) on a machine of feature bets, is taken from the balance; a row of three or more equal icons
+        // The machine service's spin: the bet (betId, per line) times linesCount, or on a machine of feature bets times the
+        // feature bet's multiplier (betMultiplierId) alone, as its client counts the bet (FeatureBetFeatureManager's
+        // TotalFeatureValue), is taken from the balance; a row of three or more equal icons
         // from the first reel wins the line bet times its pay table prize; the lines are counted from 1 (line 0 is a win
         // that is no line, as the scatters' in the Maas answer).
         private JObject MachineSpin(Player player, string slotId, JObject data)
@@ -418,7 +419,8 @@ namespace Servers
             var reSpin = player.ReSpinsLeft > 0;
             var freeSpin = !reSpin && player.FreeSpinsLeft > 0;
             var multiplier = Math.Max(1, featureBetId);
-            if (!freeSpin && !reSpin && (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * linesCount * multiplier > player.Balance))
+            var betLines = machine.FeatureBets ? 1 : linesCount;
+            if (!freeSpin && !reSpin && (betId < 1 || betId > BetValues.Length || BetValues[betId - 1] * betLines * multiplier > player.Balance))
             {
                 return null;
             }
@@ -439,7 +441,7 @@ namespace Servers
             }
             else
             {
-                player.Balance -= lineBet * linesCount * multiplier;
+                player.Balance -= lineBet * betLines * multiplier;
                 player.LastBet = lineBet;
                 player.MachineSpins++;
                 player.MachineLineBets += lineBet;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Slots.Common.API.Model.Bonus;
+using Slots.Common.API.Model.Machine;
 using Slots.Common.API.Model.UserInfo;
 using Slots.Common.Authentication.Flow;
 using Slots.Common.Authentication.Model;
@@ -18,7 +19,7 @@ namespace Slots.Common
     /// the level and experience, the session the authentication gave, the client type that the authentication
     /// state stands for on this device.
     /// </summary>
-    public class GameSession : IGameSession
+    public class GameSession : IGameSession, IListener<UserStatusMessage>
     {
         private readonly ILantavexDeviceInfo _deviceInfo;
         private readonly SemaphoreSlim _coinsLock = new SemaphoreSlim(1, 1);
@@ -32,7 +33,11 @@ namespace Slots.Common
             _deviceInfo = deviceInfo;
             ExperienceController = experienceController;
             AuthenticationState = AuthenticationState.NotAuthenticated;
+            UserStatusEventModel.Aggregator.AddListener(this);
         }
+
+        // The machine service's spin answers tell the server's balance (SpinGameResponse.userStatus), as 83's re-spins do.
+        public void Handle(UserStatusMessage message) => _serverBalance.Update(message._balanceInCoins);
 
         public event Action<int> LevelChanged;
 

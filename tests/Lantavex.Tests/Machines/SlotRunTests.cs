@@ -445,6 +445,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(277)]
         [InlineData(286)]
         [InlineData(383)]
+        [InlineData(322)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and

@@ -741,7 +741,7 @@ namespace Slots.Common.API.Model.Machine
             get { return _status;}
 	        set
 	        {
-		        UserStatusEventModel.Aggregator.SendMessageAsync(new UserStatusMessage(value.balanceInCoins));
+		        UserStatusEventModel.Aggregator.SendMessage(new UserStatusMessage(value.balanceInCoins));
 		        _status = value;
 			}
         }
