@@ -140,6 +140,7 @@ namespace Servers
             public bool CollapsingReSpinsWin { get; set; }
             public bool ReSpinsWinAtEnd { get; set; }
             public int ReSpinIcon { get; set; }
+            public int ScatterReels { get; set; } = 4;
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
         }
@@ -493,8 +494,8 @@ namespace Servers
                 }
             }
 
-            // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185) give free spins: a scatter win line
-            // (the scatters of those reels) of the free spins won.
+            // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185; scatterReels: 159's one
+            // reel, a guess) give free spins: a scatter win line (the scatters of those reels) of the free spins won.
             var scatterReels = 0;
             while (scatterReels < lineReels && Enumerable.Range(0, machine.Rows).Any(line => icons[scatterReels, line] == IconCount))
             {
@@ -503,7 +504,7 @@ namespace Servers
 
             var scatters = Enumerable.Range(0, machine.Rows).SelectMany(line => Enumerable.Range(0, scatterReels)
                 .Where(reel => icons[reel, line] == IconCount).Select(reel => line * lineReels + reel)).ToList();
-            var newFreeSpins = scatterReels >= 4 ? FreeSpinsPerScatterWin : 0;
+            var newFreeSpins = scatterReels >= machine.ScatterReels ? FreeSpinsPerScatterWin : 0;
             if (newFreeSpins > 0)
             {
                 player.FreeSpinsTotal += newFreeSpins;
