@@ -476,6 +476,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(336)]
         [InlineData(401)]
         [InlineData(290)]
+        [InlineData(278)]
+        [InlineData(279)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)
