@@ -448,6 +448,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(219)]
         [InlineData(384)]
         [InlineData(322)]
+        [InlineData(235)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and

@@ -271,7 +271,7 @@ namespace TelmeRia.Slot.Slot.Slot235.Characters
                 hunter.IsActive = false;
                 hunter.IsInPary = false;
             }
-            MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.UpdateUserBalance(message.TotalFreeSpins, message.FreeSpinsAmount));
+            MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.UpdateUserBalance((long)message.FreeSpinsAmount, message.FreeSpinsAmount));
         }
 
         private void CheckRespinReels(SpinResponse response)
