@@ -2,9 +2,14 @@ using System.Collections.Generic;
 using Autofac;
 using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Managers;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Infra;
+using TelmeRia.Shared.Popups.FreeSpins.Modules.Structure.MultipleStates;
 using TelmeRia.Shared.Slot.EnvironmentComponents;
 using TelmeRia.Shared.Slot.ReelNetAPI.Module;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.State;
 using TelmeRia.Shared.Slot.SlotEventSenders;
+using TelmeRia.Shared.Slot.WorkersInfra.StateMachine;
+using TelmeRia.Shared.Slot.WorkersInfra.Workers;
 using TelmeRia.Slot.Actions.ExpandableWilds;
 using TelmeRia.Slot.Actions.Lines.Animations;
 using TelmeRia.Slot.Components;
@@ -49,6 +54,13 @@ namespace TelmeRia.Slot.BootstrapperModules
 			builder.RegisterType<Slot111ProgressiveComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot111CleanWinOnStartFreeSpinsComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot111FreeSpinsComponent>().InstancePerLifetimeScope();
+			builder.RegisterModule<FreeSpinPopupsCommonModule>();
+			builder.RegisterModule<FreeSpinPopupsMultipleStatesEndModule>();
+			builder.RegisterType<WorkerStateMachineController>()
+				.As<IStateMachineStateController>()
+				.WithParameter(new TypedParameter(typeof(string), "EndOfFreeSpins"))
+				.WithParameter(Autofac.Core.ResolvedParameter.ForNamed<IWorker>("Popup_EndFreeSpins_ShowPopup"))
+				.InstancePerLifetimeScope();
 			builder.RegisterType<Slot111TooltipComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<Slot111RandomMultiplierComponent>().InstancePerLifetimeScope();
 			builder.RegisterType<StartSlotAnimationV3Component>().InstancePerLifetimeScope();
