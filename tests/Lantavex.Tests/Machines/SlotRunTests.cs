@@ -662,7 +662,6 @@ namespace Lantavex.Tests.Machines
                 // for it): the machine's code may change the response's WinAmount after (282's response modifier sets the last free
                 // spin's to their total, 293's free spins controller the scatter spin's to 0)
                 var won = server.Requests.Skip(asked).Sum(r => (long?)(r.Answer?.SelectToken("data.spinResult.winAmount") ?? r.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()) ?? 0);
-                System.IO.File.AppendAllText("/tmp/e23-trace.txt", $"{DateTime.Now:HH:mm:ss.fff} check coins {session.CurrentCoins}\n");
                 Assert.Equal(balance - bet + won, session.CurrentCoins);
             });
         }
