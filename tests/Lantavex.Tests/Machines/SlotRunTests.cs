@@ -450,6 +450,8 @@ namespace Lantavex.Tests.Machines
         [InlineData(322)]
         [InlineData(159)]
         [InlineData(235)]
+        [InlineData(111)]
+        [InlineData(126)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
