@@ -97,7 +97,7 @@ namespace Servers
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
-        // spin of its re-spins; the stand-in's icons fall no further, so it is the spin's own win; or, collapsingReSpinsWin, what its
+        // spin of its re-spins, 293 for the last; the stand-in's icons fall no further, so it is the spin's own win; or, collapsingReSpinsWin, what its
         // re-spins won so far, the spin that gave them included: 320's end of re-spins pays the last one's; or, reSpinsWinAtEnd, the
         // re-spins' whole win as the last re-spin's winAmount, which the 317 family's end of re-spins pays, and Maas 390's), and the icon whose standing on every reel gives the machine's
         // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
@@ -140,6 +140,7 @@ namespace Servers
             public bool CollapsingReSpinsWin { get; set; }
             public bool ReSpinsWinAtEnd { get; set; }
             public int ReSpinIcon { get; set; }
+            public int ReSpinsBonusRoom { get; set; }
             public int ScatterReels { get; set; } = 4;
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -592,6 +593,12 @@ namespace Servers
 
             MachineFreeSpins(spinResult, player, newFreeSpins, machine);
             MachineReSpins(spinResult, player);
+            // a machine whose re-spins are played in a bonus room tells it while re-spins are left (reSpinsBonusRoom: 293's 1, a guess)
+            if (machine.ReSpinsBonusRoom > 0 && player.ReSpinsLeft > 0)
+            {
+                spinResult["bonusChoosenRoom"] = machine.ReSpinsBonusRoom;
+            }
+
             if (machine.ScatterFreeSpins && newFreeSpins > 0)
             {
                 spinResult["scatter"] = true;
