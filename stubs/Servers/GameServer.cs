@@ -93,7 +93,7 @@ namespace Servers
         // where the machine reads -1 as no mode: 344's, whose IsSuperFreeSpinsMode is any mode above -1), and whether
         // the spin whose scatters give free spins says so as a scatter of free spins (scatterFreeSpins: scatter, scatterType
         // FREE_SPINS, which 286's scatter state reads to start its free spins), whether the player chooses the mode of the free spins
-        // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), whether its scatters stick through its free spins (stickyScatters: 383's), whether its Maas free spins' win (AccumulatedWin) holds the spin's that won them (freeSpinsWinOfWinningSpin: 366's, whose footer worker pays that spin's win only with the total, a guess), and the names its Maas start and spin
+        // a spin won before they are played (freeSpinSelection: 384's selectFreeSpinMode route; the stand-in gives its first mode), or as a mini game's pick (freeSpinsMiniGame: 390's miniGame route, a guess; the stand-in gives them for any pick), whether its scatters stick through its free spins (stickyScatters: 383's), whether its Maas free spins' win (AccumulatedWin) holds the spin's that won them (freeSpinsWinOfWinningSpin: 366's, whose footer worker pays that spin's win only with the total, a guess), and the names its Maas start and spin
         // answers' parts go under where it names them otherwise (names: 366's; routeNames, for one route's answers: 336's free spins in
         // its spin answers under f and t, and its free spin answers' parts under their short names), and whether its spin results carry the win of the
         // falls the spin began (collapsingWin: collapsingWinAmount, which the free-fall machines 57, 61, 84 and 99 pay, and 218 for a
@@ -133,6 +133,7 @@ namespace Servers
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
             public bool FreeSpinSelection { get; set; }
+            public bool FreeSpinsMiniGame { get; set; }
             public bool StickyScatters { get; set; }
             public bool FreeSpinsWinOfWinningSpin { get; set; }
             public Dictionary<string, string> Names { get; set; } = new Dictionary<string, string>();
@@ -261,6 +262,14 @@ namespace Servers
                             ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                             ["FreeSpinSelectionReward"] = new JObject { ["FreeSpinsWon"] = player.FreeSpinsLeft, ["FreeSpinsModeId"] = 0 },
                             ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance }
+                        };
+                        break;
+                    case "miniGame" when segments.Length >= 2 && MachineOf(segments[segments.Length - 2]).FreeSpinsMiniGame:
+                        // the mini game's pick (390's): the free spins just won are its reward, whatever the pick
+                        answer = new JObject
+                        {
+                            ["Route"] = new JObject { ["Next"] = player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
+                            ["Rewards"] = new JObject { ["freeSpin"] = new JObject { ["Count"] = player.FreeSpinsLeft } }
                         };
                         break;
                     default:
@@ -1031,7 +1040,7 @@ namespace Servers
                 ["GameField"] = new JObject { ["Reels"] = Reels(icons) },
                 ["Combinations"] = new JObject { ["ReelCount"] = machine.Reels, ["Items"] = combinations },
                 ["WinType"] = new JObject { ["WinType"] = win == 0 ? "None" : win >= bet * 15 ? "BigWin" : "Regular" },
-                ["Route"] = new JObject { ["Next"] = player.ReSpinsLeft > 0 ? "reSpin" : freeSpinsWon > 0 && machine.FreeSpinSelection ? "selectFreeSpinMode" : player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
+                ["Route"] = new JObject { ["Next"] = player.ReSpinsLeft > 0 ? "reSpin" : freeSpinsWon > 0 && machine.FreeSpinSelection ? "selectFreeSpinMode" : freeSpinsWon > 0 && machine.FreeSpinsMiniGame ? "miniGame" : player.FreeSpinsLeft > 0 ? "freeSpin" : "spin" },
                 ["Bet"] = bet,
                 ["AverageBet"] = bet,
                 ["UserBalance"] = new JObject { ["BalanceInCoins"] = player.Balance },

@@ -125,7 +125,9 @@ namespace TelmeRia.Slot.Slot.Slot390.StateMachine
             builder
                 .From(StateNames.Stop)
                 .MakeTransitionTo<ConditionalTransition>(Slot390Constants.MiniGame, t => new ConditionalTransition(t, isMiniGame))
-                .MakeTransitionTo<ConditionalTransition>("BeginFreeSpins", t => new ConditionalTransition(t, startFreeSpinsCondition));
+                .MakeTransitionTo<ConditionalTransition>("BeginFreeSpins", t => new ConditionalTransition(t, startFreeSpinsCondition))
+                .RefreshTransitionTo<StopToExtraWin<TResponse>>("ExtraWin")
+                .RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin");
 
             builder
                 .From(Slot390Constants.MiniGame)

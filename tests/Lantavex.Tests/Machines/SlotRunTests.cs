@@ -448,6 +448,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(219)]
         [InlineData(384)]
         [InlineData(322)]
+        [InlineData(390)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
@@ -578,10 +579,10 @@ namespace Lantavex.Tests.Machines
                     touchPanel.RaiseDown(tap);
                     touchPanel.RaiseUp(tap);
                     // a popup shown meanwhile that waits for its button (free spins' start, an end popup that closes on its
-                    // back button, 307's bet choice: its first item, 384's free spins mode choice: its first mode, btn_0) is pressed
+                    // back button, 307's bet choice: its first item, 384's free spins mode choice: its first mode, btn_0, 390's mini game: its first item, item_0) is pressed
                     // on as a player does: a button clicked, a widget that is no button (286's start_button) touched
                     foreach (var widget in popups.Where(components.Contains).SelectMany(component => component.Descendants()
-                        .OfType<Monosyne.Scene.V3.Widgets.WidgetNode>()).Where(widget => new[] { "start_button", "back_button", "item0", "btn_0" }.Contains(widget.Id)).ToList())
+                        .OfType<Monosyne.Scene.V3.Widgets.WidgetNode>()).Where(widget => new[] { "start_button", "back_button", "item0", "btn_0", "item_0" }.Contains(widget.Id)).ToList())
                         if (widget is Monosyne.Scene.V3.Widgets.ButtonNode button)
                             button.Click();
                         else

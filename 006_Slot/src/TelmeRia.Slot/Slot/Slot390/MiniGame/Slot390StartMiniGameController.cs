@@ -1,13 +1,15 @@
 using System.Threading;
 using System.Threading.Tasks;
+using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Slot.Slot.Slot390.Providers;
 using Slots.Common.Controllers;
 
 namespace TelmeRia.Slot.Slot.Slot390.MiniGame
 {
     /// <summary>
-    /// Starts slot 390's mini game: the player picks an item in the mini game popup; the pick is the choice that the next
-    /// (miniGame) request sends. Picking the planet respins shows their popup first.
+    /// Starts slot 390's mini game: the player picks an item in the mini game popup; the pick is the choice that the
+    /// miniGame request then sends. Picking the planet respins shows their popup first.
     /// </summary>
     public class Slot390StartMiniGameController
     {
@@ -16,11 +18,16 @@ namespace TelmeRia.Slot.Slot.Slot390.MiniGame
 
         private readonly IControllerFactory _controllerFactory;
         private readonly ISlot390MiniGameUserSelectionProvider _selectionProvider;
+        private readonly ISpinRequestor<SpinResponse> _spinRequestor;
+        private readonly ResponseHolder<SpinResponse> _responseHolder;
 
-        public Slot390StartMiniGameController(IControllerFactory controllerFactory, ISlot390MiniGameUserSelectionProvider selectionProvider)
+        public Slot390StartMiniGameController(IControllerFactory controllerFactory, ISlot390MiniGameUserSelectionProvider selectionProvider,
+            ISpinRequestor<SpinResponse> spinRequestor, ResponseHolder<SpinResponse> responseHolder)
         {
             _controllerFactory = controllerFactory;
             _selectionProvider = selectionProvider;
+            _spinRequestor = spinRequestor;
+            _responseHolder = responseHolder;
         }
 
         public async Task ShowPopupAsync(CancellationToken token)
@@ -35,6 +42,9 @@ namespace TelmeRia.Slot.Slot.Slot390.MiniGame
                 selector.Start();
                 _selectionProvider.Selection = await selector.Result;
             }
+
+            // its answer is the response that the mini game's state goes on with, as 384's free spins selector sends its pick
+            _responseHolder.PushResponse(await _spinRequestor.DoRequest());
 
             if (_selectionProvider.Selection != PlanetRespinsChoice || token.IsCancellationRequested)
             {
