@@ -479,6 +479,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(290)]
         [InlineData(278)]
         [InlineData(279)]
+        [InlineData(366)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
         private static void PlayedAndPaid(int id, int[] firstRows)

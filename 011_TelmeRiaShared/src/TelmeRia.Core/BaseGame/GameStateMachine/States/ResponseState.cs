@@ -73,8 +73,11 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
         }
     }
 
+    /// <summary>A state that waits for the answer to its request: its response transitions take only that answer (null until it comes).</summary>
+    public interface IRequestState { object Answer { get; } }
+
     /// <summary>Makes the spin request on entering; the response goes to the holder and on as a response event.</summary>
-    public class MakeRequest<TResponse> : ResponseState<TResponse> where TResponse : class
+    public class MakeRequest<TResponse> : ResponseState<TResponse>, IRequestState where TResponse : class
     {
         private readonly ISpinRequestor<TResponse> _requestor;
 
@@ -85,8 +88,11 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
 
         protected override bool EnteredWithResponse => true;
 
+        public object Answer { get; private set; }
+
         public override void Enter()
         {
+            Answer = null;
             base.Enter();
             RequestAsync();
         }
@@ -96,6 +102,7 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
             var response = await _requestor.DoRequest();
             if (response == null || !IsActive) return;
             ResponseHolder.PushResponse(response);
+            Answer = response;
             RaiseParamedEntered();
             SendEvent(new ResponseEvent<TResponse>(response));
         }

@@ -97,7 +97,8 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra
             });
         }
 
-        public override bool Test(Event e) => e is ResponseEvent<TResponse> re && ResponseEventTest(re);
+        // from MakeRequest only the answer to its request (an answer before, posted again or held while a state before ran its enter action, is not)
+        public override bool Test(Event e) => e is ResponseEvent<TResponse> re && (!(Source is States.IRequestState request) || ReferenceEquals(request.Answer, re.Response)) && ResponseEventTest(re);
 
         protected abstract bool ResponseEventTest(ResponseEvent<TResponse> re);
     }
