@@ -494,7 +494,7 @@ namespace Servers
                 }
             }
 
-            // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185; scatterReels: 159's one
+            // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185; scatterReels: 159's one, 310's three
             // reel, a guess) give free spins: a scatter win line (the scatters of those reels) of the free spins won.
             var scatterReels = 0;
             while (scatterReels < lineReels && Enumerable.Range(0, machine.Rows).Any(line => icons[scatterReels, line] == IconCount))
@@ -608,7 +608,7 @@ namespace Servers
             AddBook(spinResult, machine);
             AddBrokenTiles(spinResult, machine);
             AddCount(spinResult, machine);
-            AddTileMap(spinResult, machine);
+            AddTileMap(spinResult, machine, newFreeSpins);
             AddProgressivePrizes(spinResult, machine);
             AddRandomFeatures(spinResult, machine);
             AddFeatures(spinResult, machine);
@@ -746,10 +746,13 @@ namespace Servers
             }
         }
 
-        // The map of a machine whose spins walk one (MAP_FEATURE_MAP_STATE: 310's): a row of three cells, none visited and
-        // none with a prize, the walker on the first; and the spin's walk on it (MAP_FEATURE_MOVES_RESULT, which 310 walks as
-        // each spin's reels stop): the map, from where the walker stands, of no steps (the stand-in walks it no further).
-        private static void AddTileMap(JObject spinResult, Machine machine)
+        // The map of a machine whose spins walk one (MAP_FEATURE_MAP_STATE: 310's): a row of three cells, none visited, the
+        // walker on the first; and the spin's walk on it (MAP_FEATURE_MOVES_RESULT, which 310 walks as
+        // each spin's reels stop): the map, from where the walker stands, of no steps (the stand-in walks it no further). The
+        // walker's cell alone holds a prize, a small chest (prize 3, on the map from the start, as 310 makes a map's prizes where it starts), which
+        // a spin that won free spins (newFreeSpins) reaches (a guess): the walk's prize names it (FREE_SPINS, the free spins won),
+        // 310's IsFsFromChestWin with its freeSpinMode.
+        private static void AddTileMap(JObject spinResult, Machine machine, int newFreeSpins = 0)
         {
             if (machine.TileMap)
             {
@@ -757,7 +760,7 @@ namespace Servers
                 {
                     ["cells"] = new JArray { new JArray(Enumerable.Range(0, 3).Select(column => new JObject
                     {
-                        ["timesVisited"] = 0, ["prizeId"] = 0, ["position"] = new JObject { ["column"] = column, ["row"] = 0 }
+                        ["timesVisited"] = 0, ["prizeId"] = column == 0 ? 3 : 0, ["position"] = new JObject { ["column"] = column, ["row"] = 0 }
                     })) },
                     ["currentPosition"] = new JObject { ["column"] = 0, ["row"] = 0 },
                     ["size"] = new JObject { ["rows"] = 1, ["columns"] = 3 },
@@ -769,6 +772,14 @@ namespace Servers
                     ["triggerType"] = "MAP_FEATURE_MOVES_RESULT",
                     ["values"] = new JArray(new JObject { ["gameMap"] = map.DeepClone(), ["start"] = map["currentPosition"].DeepClone(), ["completedMoves"] = new JArray() })
                 });
+                if (newFreeSpins > 0)
+                {
+                    ((JObject)spinResult["features"].Last["values"][0])["prizeInfo"] = new JObject
+                    {
+                        ["id"] = 3, ["fakeId"] = 3, ["type"] = "FREE_SPINS", ["position"] = map["currentPosition"].DeepClone(),
+                        ["details"] = new JObject { ["freeSpins"] = newFreeSpins }
+                    };
+                }
             }
         }
 

@@ -141,7 +141,8 @@ namespace TelmeRia.Slot.Slot.Slot310.Stm
             builder.From("Stop")
                 .BuildTransitionTo<ConditionalResponseTransition<TResponse>>("Walking",
                     t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, regularSpinCondition)).Then()
-                .RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin");
+                .RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin")
+                .RefreshTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins");
             BuildAfterStopCommonTransitions(builder, "Walking", regularSpinCondition);
             AddStateAfterWalking(builder, isJackpotFromChestWin, "JackpotFromChest");
             BuildAfterStopCommonTransitions(builder, "JackpotFromChest", regularSpinCondition);
@@ -158,10 +159,14 @@ namespace TelmeRia.Slot.Slot.Slot310.Stm
 
             AddStateAfterWalking(builder, isHereBeMonstersFsTrigger, "StartHereBeMonstersFs");
             BuildAfterStopCommonTransitions(builder, "StartHereBeMonstersFs", regularSpinCondition);
+            builder.From("StartHereBeMonstersFs").MakeTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins",
+                t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder));
             BuildAfterStopCommonTransitions(builder, "RecoveryHereBeMonstersFs", regularSpinCondition);
 
             AddStateAfterWalking(builder, isSkullCrossbonesFsTrigger, "StartSkullCrossbonesFs");
             BuildAfterStopCommonTransitions(builder, "StartSkullCrossbonesFs", regularSpinCondition);
+            builder.From("StartSkullCrossbonesFs").MakeTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins",
+                t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder));
             BuildAfterStopCommonTransitions(builder, "RecoverySkullCrossbonesFs", regularSpinCondition);
 
             builder.From("FreeSpinRecovery")
