@@ -494,8 +494,8 @@ namespace Servers
                 }
             }
 
-            // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185; scatterReels: 159's one, 310's three
-            // reel, a guess) give free spins: a scatter win line (the scatters of those reels) of the free spins won.
+            // Scatters (the last icon) on four or more reels in a row from the first (about one spin in 185; scatterReels: 159's one
+            // reel, 310's three, a guess) give free spins: a scatter win line (the scatters of those reels) of the free spins won.
             var scatterReels = 0;
             while (scatterReels < lineReels && Enumerable.Range(0, machine.Rows).Any(line => icons[scatterReels, line] == IconCount))
             {
