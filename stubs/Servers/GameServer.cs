@@ -59,6 +59,7 @@ namespace Servers
             public readonly HashSet<(int Reel, int Line)> ReSpinsHeld = new HashSet<(int, int)>();
             public readonly HashSet<(int Reel, int Line)> ScattersStuck = new HashSet<(int, int)>();
             public int ReSpinsLeft => ReSpinsTotal - ReSpinsPlayed;
+            public long BonusPrize;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
             public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
@@ -101,7 +102,9 @@ namespace Servers
         // re-spins won so far, the spin that gave them included: 320's end of re-spins pays the last one's; or, reSpinsWinAtEnd, the
         // re-spins' whole win as the last re-spin's winAmount, which the 317 family's end of re-spins pays, and Maas 390's), and the icon whose standing on every reel gives the machine's
         // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
-        // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins).
+        // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins), and the
+        // icon whose standing on every reel gives the machine's in-game bonus game (bonusIcon) with the bonus id it starts with
+        // (bonusLevel; see MachineSpin and MachineBonus).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -142,6 +145,8 @@ namespace Servers
             public bool ReSpinsWinAtEnd { get; set; }
             public int ReSpinIcon { get; set; }
             public int ReSpinsBonusRoom { get; set; }
+            public int BonusIcon { get; set; }
+            public int BonusLevel { get; set; }
             public int ScatterReels { get; set; } = 4;
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -181,13 +186,14 @@ namespace Servers
             {
                 JObject answer;
                 if (segments.Length >= 3 && segments[segments.Length - 3] == "slots" && LooksLikeSlotId(segments[segments.Length - 2])
-                    && (method == "startGame" || method == "state" || method == "spin" || method == "extendedSpin" || method == "collect"))
+                    && (method == "startGame" || method == "state" || method == "spin" || method == "extendedSpin" || method == "collect" || method == "bonus"))
                 {
-                    // The machine service's requests (slots/{id}/startGame, state, spin, collect), which the older machines make;
+                    // The machine service's requests (slots/{id}/startGame, state, spin, collect, bonus), which the older machines make;
                     // an extended spin (343's) is the spin its requestVideoslot holds, played as one.
                     answer = method == "spin" ? MachineSpin(player, segments[segments.Length - 2], data)
                         : method == "extendedSpin" ? MachineSpin(player, segments[segments.Length - 2], (JObject)data["requestVideoslot"] ?? new JObject())
                         : method == "collect" ? MachineCollect(player, segments[segments.Length - 2], data)
+                        : method == "bonus" ? MachineBonus(player, segments[segments.Length - 2], data)
                         : MachineStartGame(player, segments[segments.Length - 2]);
                     if (answer == null)
                     {
@@ -406,6 +412,7 @@ namespace Servers
                 ["linesCount"] = PayLines(machine),
                 ["payTable"] = payTable,
                 ["bonusGameCompleted"] = true,
+                ["bonusLevel"] = machine.BonusLevel,
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
         }
@@ -565,6 +572,14 @@ namespace Servers
 
             win = WinToldOfReSpin(player, machine, win, reSpin);
 
+            // The stand-in's bonus rule: the machine's bonus icon (Machines.json bonusIcon, a guess for each machine) on every reel, in
+            // any row, of a spin that is no free spin or re-spin gives its in-game bonus game (the spin result's bonus; bonusLevel, the
+            // bonus id it starts with, Machines.json bonusLevel, as the start answer tells it too), played on the bonus route
+            // (MachineBonus) for a prize of BonusPrizeBets times the bet, paid as it closes.
+            var bonus = !reSpin && !freeSpin && machine.BonusIcon > 0 && Enumerable.Range(0, machine.Reels)
+                .All(reel => Enumerable.Range(0, machine.Rows).Any(line => icons[reel, line] == machine.BonusIcon));
+            player.BonusPrize = bonus ? lineBet * betLines * multiplier * BonusPrizeBets : 0;
+
             // A machine of towers (Machines.json towerIcons: 159's) keeps the line wins of their icons in them: the first row
             // played that shows a tower's icon on every reel (159's one reel) is a line won, and the tower climbs a level (one
             // for each of its checkpoints; at its last it climbs no more, and the line wins nothing). The line is worth the bet
@@ -628,10 +643,52 @@ namespace Servers
             AddProgressivePrizes(spinResult, machine);
             AddRandomFeatures(spinResult, machine);
             AddFeatures(spinResult, machine);
+            if (bonus)
+            {
+                spinResult["bonus"] = true;
+            }
+
             return new JObject
             {
                 ["spinResult"] = spinResult,
+                ["bonusLevel"] = bonus ? machine.BonusLevel : 0,
                 ["winType"] = win == 0 ? "None" : win >= lineBet * linesCount * multiplier * 15 ? "BigWin" : "Regular",
+                ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
+            };
+        }
+
+        private const int BonusPrizeBets = 10;
+
+        // The machine service's bonus route (slots/{id}/bonus: action, choice), as a machine's in-game bonus plays the bonus that
+        // the last spin gave: START_BONUS_GAME opens it (bonusState OPEN) with its one prize (id 0, COINS, worth the bonus prize:
+        // CoinsPrize, bonusGamePrizes) as the player's pick (userSelection 0); BONUS_ACTION_PROCESS (the pick, or the wheel's spin)
+        // closes it (CLOSED, bonusGameCompleted) with that prize won (totalWin, amount, bonusWinSum), paid to the balance once; any
+        // other action (a bonus restore ignored) closes it unpaid. With no bonus open it is closed and wins nothing.
+        private static JObject MachineBonus(Player player, string slotId, JObject data)
+        {
+            var machine = MachineOf(slotId);
+            var action = (string)data["action"];
+            var prize = player.BonusPrize;
+            var closed = action != "START_BONUS_GAME" || prize == 0;
+            var won = action == "BONUS_ACTION_PROCESS" ? prize : 0;
+            if (closed)
+            {
+                player.BonusPrize = 0;
+                player.Balance += won;
+            }
+
+            return new JObject
+            {
+                ["bonusState"] = closed ? "CLOSED" : "OPEN",
+                ["bonusLevel"] = machine.BonusLevel,
+                ["userSelection"] = 0,
+                ["bonusPrizeMessages"] = new JArray(new JObject { ["id"] = 0, ["type"] = "COINS", ["jackpotId"] = 0, ["CoinsPrize"] = prize }),
+                ["bonusGamePrizes"] = new JArray(prize),
+                ["totalWin"] = won,
+                ["amount"] = won,
+                ["bonusWinSum"] = won,
+                ["winType"] = won == 0 ? "None" : "Regular",
+                ["bonusGameCompleted"] = closed,
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
         }
@@ -1203,6 +1260,9 @@ namespace Servers
 
         // The icon whose standing on every reel gives the machine's re-spins (Machines.json reSpinIcon; 0 where it has none).
         public int ReSpinIconOf(int slotId) => MachineOf(slotId.ToString()).ReSpinIcon;
+
+        // The icon whose standing on every reel gives the machine's in-game bonus game (Machines.json bonusIcon; 0 where it has none).
+        public int BonusIconOf(int slotId) => MachineOf(slotId.ToString()).BonusIcon;
 
         private void FirstRowAsAsked(int[,] icons)
         {

@@ -488,12 +488,19 @@ namespace Lantavex.Tests.Machines
         [InlineData(366)]
         public void ReSpinsTriggeredArePlayedAndPaid(int id) => PlayedAndPaid(id, null);
 
-        private static void PlayedAndPaid(int id, int[] firstRows)
+        // The spin's first row shows the machine's bonus icon on every reel (Machines.json bonusIcon): a line that wins, and the
+        // machine's in-game bonus game, which is played (the player's taps and picks as for the popups) through the bonus route
+        // until it is closed; the game is idle again, and the bonus prize is paid once.
+        [Theory]
+        [InlineData(221)]
+        public void BonusWonIsPlayedAndPaid(int id) => PlayedAndPaid(id, null, true);
+
+        private static void PlayedAndPaid(int id, int[] firstRows, bool bonus = false)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
             {
-                var reSpins = firstRows == null;
-                firstRows ??= new[] { server.ReSpinIconOf(id) };
+                var reSpins = firstRows == null && !bonus;
+                firstRows ??= new[] { bonus ? server.BonusIconOf(id) : server.ReSpinIconOf(id) };
                 // The footer's spin press: the bet is taken, the spin request is answered, the reels stop on the
                 // response's symbols, the win is paid and the game is idle again.
                 var session = container.Resolve<IGameSession>();
@@ -666,10 +673,14 @@ namespace Lantavex.Tests.Machines
                 Assert.True(firstRows.Length < 2 || responses.Any(r => r.FreeSpins.IsBegin || r.FreeSpins.Count > 0 || r.TotalFreeSpins > 0
                     || r.NewFreeSpinsCount > 0 || r.WinLines.Any(line => line.FreeSpinsCount > 0)), "no free spins were given");
                 Assert.True(!reSpins || responses.Any(r => r.ReSpinCount > 0) && responses.Last().ReSpinCount == 0, "no re-spins were given and played");
+                Assert.True(!bonus || responses.Any(r => r.IsBonus) && server.Requests.Skip(asked).Any(r => r.Path.EndsWith($"/{id}/bonus")
+                    && (string)r.Answer?.SelectToken("data.bonusState") == "CLOSED"), "no bonus was given and played");
                 // each answer's win as the server answered it (spinResult.winAmount, or WinInfo's WinAmount under the machine's name
                 // for it): the machine's code may change the response's WinAmount after (282's response modifier sets the last free
                 // spin's to their total, 293's free spins controller the scatter spin's to 0)
-                var won = server.Requests.Skip(asked).Sum(r => (long?)(r.Answer?.SelectToken("data.spinResult.winAmount") ?? r.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()) ?? 0);
+                // (and a bonus game's prize as its closing answer tells it, totalWin)
+                var won = server.Requests.Skip(asked).Sum(r => (long?)(r.Answer?.SelectToken("data.spinResult.winAmount") ?? r.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()
+                    ?? (r.Path.EndsWith($"/{id}/bonus") ? r.Answer?.SelectToken("data.totalWin") : null)) ?? 0);
                 Assert.Equal(balance - bet + won, session.CurrentCoins);
             });
         }

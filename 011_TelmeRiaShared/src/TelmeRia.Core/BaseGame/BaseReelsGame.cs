@@ -1,5 +1,7 @@
 using System;
+using System.Threading.Tasks;
 using Monosyne;
+using Monosyne.Actions.Interval;
 using TelmeRia.Core.BaseGame.Config;
 using TelmeRia.Core.ReelNetAPI;
 using FreeSpins = TelmeRia.Core.EventArgs.FreeSpins;
@@ -112,6 +114,9 @@ namespace TelmeRia.Core.BaseGame
         /// <summary>The response of the spin before the current one, where the game keeps it.</summary>
         protected SpinResponse previousResponse;
 
+        /// <summary>The bonus game being played, which the Bonus (BonusRecovery) state waits for: done on GoTo(NextProcess).</summary>
+        private TaskCompletionSource<bool> _bonusPlayed;
+
         public override void StartGame(GameEnvironment environment, StartGameResponse startGameResp)
         {
             CreateGame(environment);
@@ -132,7 +137,38 @@ namespace TelmeRia.Core.BaseGame
             }
 
             CreateGameLogic();
+            var stateMachine = environment.GetGameStateMachine<GameStateMachine.IGameStateMachine<SpinResponse>>();
+            WaitForBonus(stateMachine?.Bonus, () => Bonus);
+            WaitForBonus(stateMachine?.BonusRecovery, () => BonusRecovery);
         }
+
+        /// <summary>
+        /// The state, entered on a bonus response, raises the bonus event as its enter action, which a start bonus component
+        /// takes to play the bonus game; where one does, the state waits (the response it posts on entering is held) until the
+        /// component goes on with GoTo(NextProcess).
+        /// </summary>
+        private void WaitForBonus(GameStateMachine.States.IResponseState<SpinResponse> state, Func<Action> bonus)
+        {
+            if (state != null)
+            {
+                state.StateEnterAction = new LazyTaskAction(() => PlayBonus(state.CurrentResponse, bonus()));
+            }
+        }
+
+        private Task PlayBonus(SpinResponse response, Action bonus)
+        {
+            if (bonus == null || response == null || !response.IsBonus)
+            {
+                return Task.CompletedTask;
+            }
+
+            var played = _bonusPlayed = new TaskCompletionSource<bool>();
+            bonus();
+            return played.Task;
+        }
+
+        /// <summary>The bonus game is over: the state that waits for it goes on.</summary>
+        public void EndBonus() => _bonusPlayed?.TrySetResult(true);
 
         protected virtual void CreateGameLogic()
         {

@@ -24,6 +24,7 @@ namespace TelmeRia.Core.BaseGame
 
         public void GoTo(ReelsStates state)
         {
+            (_reelsGame as BaseReelsGame)?.EndBonus();
             switch (_reelsGame.GameEnvironment?.GameStateMachine)
             {
                 case GenericStateMachine.IGameStateMachine stateMachine:
