@@ -104,7 +104,7 @@ namespace Servers
         // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
         // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins), and the
         // icon whose standing on every reel gives the machine's in-game bonus game (bonusIcon) with the bonus id it starts with
-        // (bonusLevel; see MachineSpin and MachineBonus).
+        // (bonusLevel; see MachineSpin and MachineBonus), and its bonus answers' own names for the prize and parts (bonusWinNames, bonusAnswer: 322's).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -147,6 +147,8 @@ namespace Servers
             public int ReSpinsBonusRoom { get; set; }
             public int BonusIcon { get; set; }
             public int BonusLevel { get; set; }
+            public JObject BonusAnswer { get; set; } = new JObject();
+            public List<string> BonusWinNames { get; set; } = new List<string>();
             public int ScatterReels { get; set; } = 4;
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -677,7 +679,7 @@ namespace Servers
                 player.Balance += won;
             }
 
-            return new JObject
+            var answer = new JObject
             {
                 ["bonusState"] = closed ? "CLOSED" : "OPEN",
                 ["bonusLevel"] = machine.BonusLevel,
@@ -691,6 +693,11 @@ namespace Servers
                 ["bonusGameCompleted"] = closed,
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
+            // the prize won told under the machine's own names too, and its answers' own parts (Machines.json bonusWinNames and
+            // bonusAnswer: 322's BonusWinAmount, and multiplayer 1, which its final popup pays as their product)
+            machine.BonusWinNames.ForEach(name => answer[name] = won);
+            answer.Merge(machine.BonusAnswer.DeepClone());
+            return answer;
         }
 
         // The machine service's collect (slots/{id}/collect: 159's Collect button, and its bet change): the towers' prize at the

@@ -41,6 +41,7 @@ namespace TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Popups
         void OnBackButtonClicked()
         {
             Page_Hide();
+            Close();
         }
 
 
@@ -75,6 +76,7 @@ namespace TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Popups
             _sound_golden = _sceneObject.FindById<ControlNode>("sound_golden");
             _back_button = _page.FindById<Monosyne.Scene.V3.Widgets.ButtonNode>("back_button");
             _totalwin_text = _page.FindById<BitmapTextNode>("totalwin_text");
+            _back_button.Clicked += OnBackButtonClicked;
             base.InitializeComponents();
         }
 
