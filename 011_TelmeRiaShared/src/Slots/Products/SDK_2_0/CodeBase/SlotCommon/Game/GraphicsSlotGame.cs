@@ -94,6 +94,7 @@ namespace TelmeRia.Slot.SlotCommon {
 
         private readonly SlotBalanceController _balanceController;
         private SpinResponse _paidResponse;
+        private long _paidWin;
         private long _freeSpinsPaid;
         // a spin's Wins come on several threads (the footer sender's from the state machine, others' through SendMessageAsync)
         private readonly object _paying = new object();
@@ -557,9 +558,17 @@ namespace TelmeRia.Slot.SlotCommon {
             var response = _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
             lock (_paying) {
                 if (response != null && response == _paidResponse) {
+                    // a bonus game's prize, told after it with the spin's win (221's and 249's start bonus components add it to
+                    // the response's WinAmount and tell that): what it tells above the win paid is paid
+                    if (response.IsBonus && message.Count > _paidWin) {
+                        _balanceController.UpdateBalance(message.Count - _paidWin);
+                        _paidWin = message.Count;
+                    }
+
                     return;
                 }
 
+                _paidWin = message.Count > 0 ? message.Count : _paidWin;
                 _paidResponse = message.Count > 0 ? response : _paidResponse;
                 var freeSpin = message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0;
                 var count = FreeSpinsTotalLeft(response, message.Count);
@@ -596,6 +605,7 @@ namespace TelmeRia.Slot.SlotCommon {
                     }
 
                     _paidResponse = response;
+                    _paidWin = message.Count;
                 }
 
                 var count = FreeSpinsTotalLeft(response, message.Count);
