@@ -147,6 +147,7 @@ namespace Servers
             public int ReSpinsBonusRoom { get; set; }
             public int BonusIcon { get; set; }
             public int BonusLevel { get; set; }
+            public string BonusPrizeType { get; set; } = "COINS";
             public int ScatterReels { get; set; } = 4;
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -660,7 +661,8 @@ namespace Servers
         private const int BonusPrizeBets = 10;
 
         // The machine service's bonus route (slots/{id}/bonus: action, choice), as a machine's in-game bonus plays the bonus that
-        // the last spin gave: START_BONUS_GAME opens it (bonusState OPEN) with its one prize (id 0, COINS, worth the bonus prize:
+        // the last spin gave: START_BONUS_GAME opens it (bonusState OPEN) with its one prize (id 0, COINS or Machines.json bonusPrizeType:
+        // 249's JACKPOT, a guess, as its wheel takes a prize of another type for free spins; worth the bonus prize:
         // CoinsPrize, bonusGamePrizes) as the player's pick (userSelection 0); BONUS_ACTION_PROCESS (the pick, or the wheel's spin)
         // closes it (CLOSED, bonusGameCompleted) with that prize won (totalWin, amount, bonusWinSum), paid to the balance once; any
         // other action (a bonus restore ignored) closes it unpaid. With no bonus open it is closed and wins nothing.
@@ -682,7 +684,7 @@ namespace Servers
                 ["bonusState"] = closed ? "CLOSED" : "OPEN",
                 ["bonusLevel"] = machine.BonusLevel,
                 ["userSelection"] = 0,
-                ["bonusPrizeMessages"] = new JArray(new JObject { ["id"] = 0, ["type"] = "COINS", ["jackpotId"] = 0, ["CoinsPrize"] = prize }),
+                ["bonusPrizeMessages"] = new JArray(new JObject { ["id"] = 0, ["type"] = machine.BonusPrizeType, ["jackpotId"] = 0, ["CoinsPrize"] = prize }),
                 ["bonusGamePrizes"] = new JArray(prize),
                 ["totalWin"] = won,
                 ["amount"] = won,

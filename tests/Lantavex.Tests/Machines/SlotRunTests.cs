@@ -493,6 +493,7 @@ namespace Lantavex.Tests.Machines
         // until it is closed; the game is idle again, and the bonus prize is paid once.
         [Theory]
         [InlineData(221)]
+        [InlineData(249)]
         public void BonusWonIsPlayedAndPaid(int id) => PlayedAndPaid(id, null, true);
 
         private static void PlayedAndPaid(int id, int[] firstRows, bool bonus = false)

@@ -27,6 +27,7 @@ using TelmeRia.Slot.Slot.Slot125.Animations;
 using TelmeRia.Slot.Slot.Slot203;
 using TelmeRia.Slot.Slot.Slot221;
 using TelmeRia.Slot.Slot.Slot221.FeatureBet;
+using TelmeRia.Slot.Slot.Slot221.Jackpot;
 using TelmeRia.Slot.Slot.Slot249;
 using TelmeRia.Slot.Slot.Slot249.Bonus;
 using TelmeRia.Slot.SlotCommon;
@@ -61,6 +62,7 @@ namespace TelmeRia.Slot.BootstrapperModules {
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot125BonusAnimationComponent>().As<BonusAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot203JackpotTooltipComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot221JackpotPopupListenerComponent>().InstancePerLifetimeScope();
 
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
             builder.Register(

@@ -94,6 +94,7 @@ namespace TelmeRia.Slot.SlotCommon {
 
         private readonly SlotBalanceController _balanceController;
         private SpinResponse _paidResponse;
+        private long _paidCount;
         private long _freeSpinsPaid;
         // a spin's Wins come on several threads (the footer sender's from the state machine, others' through SendMessageAsync)
         private readonly object _paying = new object();
@@ -556,11 +557,19 @@ namespace TelmeRia.Slot.SlotCommon {
             // The footer's event sender tells a spin's win twice (as its reels stop and as the spin ends): it is paid once.
             var response = _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
             lock (_paying) {
+                // told again with more, as an in-game bonus played on it adds its prize to its win (221's and 249's ResumeSlot): the more is paid
+                if (response != null && response == _paidResponse && response.IsBonus && message.Count > _paidCount) {
+                    _balanceController.UpdateBalance(message.Count - _paidCount);
+                    _paidCount = message.Count;
+                    return;
+                }
+
                 if (response != null && response == _paidResponse) {
                     return;
                 }
 
                 _paidResponse = message.Count > 0 ? response : _paidResponse;
+                _paidCount = message.Count > 0 ? message.Count : _paidCount;
                 var freeSpin = message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0;
                 var count = FreeSpinsTotalLeft(response, message.Count);
                 _freeSpinsPaid = freeSpin ? _freeSpinsPaid + count : 0;

@@ -5,6 +5,7 @@ using TelmeRia.Slot.EnvironmentComponents;
 using TelmeRia.Slot.MultiEngine;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.Slot.Slot203;
+using TelmeRia.Slot.Slot.Slot221.Jackpot;
 using TelmeRia.Slot.Slot.Slot249;
 using TelmeRia.Slot.Slot.Slot249.Bonus;
 using TelmeRia.Shared.Slot.SoundsComponents;
@@ -34,6 +35,7 @@ namespace TelmeRia.Slot.Factory.Components
 				.AddComponent<Slot249InGameProcessorFactory>()
 				.AddComponent<Slot249FeatureBetComponent>()
 				.AddComponent<Slot203JackpotTooltipComponent>()
+				.AddComponent<Slot221JackpotPopupListenerComponent>()
 				.AddComponent<Slot249MultiplierIconAnimationComponent>()
 				.AddComponent<Slot249FreeSpinsAccumulatorPanelComponent>()
 				.AddComponent<Slot249FreeSpinPanelAnimationController>();
