@@ -494,6 +494,7 @@ namespace Lantavex.Tests.Machines
         [Theory]
         [InlineData(221)]
         [InlineData(322)]
+        [InlineData(249)]
         public void BonusWonIsPlayedAndPaid(int id) => PlayedAndPaid(id, null, true);
 
         private static void PlayedAndPaid(int id, int[] firstRows, bool bonus = false)
@@ -515,11 +516,12 @@ namespace Lantavex.Tests.Machines
                 var start = slot.ResponseWrapper.LastResponse;
                 var responses = new System.Collections.Generic.List<SpinResponse>();
                 var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
-                var popups = new System.Collections.Generic.List<Monosyne.Components.GameComponent>();
-                components.Added += popups.Add;
+                // (a queue: a bonus game shows its popups from its own thread, 249's jackpot popup, while the test reads them)
+                var popups = new System.Collections.Concurrent.ConcurrentQueue<Monosyne.Components.GameComponent>();
+                components.Added += popups.Enqueue;
                 // and a popup shown already as the slot opened (344's feature bet popup, when its start popup closed before)
-                popups.AddRange(Enumerable.Range(0, components.Count).Select(i => components[i])
-                    .Where(component => component != slot && !(component is ZALVETIA.Common.UI.UserInterface.Lobby.LobbyScreen)));
+                Enumerable.Range(0, components.Count).Select(i => components[i])
+                    .Where(component => component != slot && !(component is ZALVETIA.Common.UI.UserInterface.Lobby.LobbyScreen)).ToList().ForEach(popups.Enqueue);
                 // The reels stop on the last answer's symbols: each engine's part of them, or the reels game's. They are
                 // read as they are at the end, or, when the free spins end, as that state is entered (its work may put
                 // the base game's icons on them then, as 377's Slot377FreeSpinsEndWorker does; where only the reels at the end show
