@@ -130,6 +130,7 @@ namespace Servers
             public bool ProgressivePrizes { get; set; }
             public string[] RandomFeatures { get; set; } = new string[0];
             public JObject[] Features { get; set; } = new JObject[0];
+            public JObject[] ReSpinFeatures { get; set; } = new JObject[0];
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
             public bool FreeSpinSelection { get; set; }
@@ -628,6 +629,12 @@ namespace Servers
             AddProgressivePrizes(spinResult, machine);
             AddRandomFeatures(spinResult, machine);
             AddFeatures(spinResult, machine);
+            // and those of its re-spins, from the spin that won them to the last (reSpinFeatures: 190's lock-it-link stack,
+            // STACKED_ICONS, a guess)
+            foreach (var feature in reSpin || player.ReSpinsLeft > 0 ? machine.ReSpinFeatures : new JObject[0])
+            {
+                ((JArray)spinResult["features"]).Add(feature.DeepClone());
+            }
             return new JObject
             {
                 ["spinResult"] = spinResult,

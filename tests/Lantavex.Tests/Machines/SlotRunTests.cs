@@ -465,6 +465,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(180)]
         [InlineData(268)]
         [InlineData(280)]
+        [InlineData(190)]
         [InlineData(287)]
         [InlineData(218)]
         [InlineData(409)]

@@ -86,6 +86,7 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.Register(c => new ParametricLandingAnimationComponent<ParametricLandingAnimator>(new[] { Slot190Constants.RegularEngineIndex }, false,
                 Slot190Constants.ScatterCountToFreeSpins.Keys.Min(), new[] { 1, 1, 1, 1, 1 }, Slot190Constants.ScatterIcons.ToArray())).As<ILandingAnimator>().InstancePerLifetimeScope();
             builder.RegisterType<CompositeLandingAnimatorComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot.Slot190.Animations.Slot190RespinFreeSpinAnimationComponent>().As<Actions.Lines.Animations.FreeSpinAnimationComponent>().InstancePerLifetimeScope();
             builder.Register(c => new Slot190WildActivatorComponent(Slot190Constants.RegularWildIconIndex)).InstancePerLifetimeScope();
 
             builder.Register(c => new ShakeEffectBackgroundComponent(Slot190Constants.SlotShakeFrequency, Slot190Constants.SlotShakeTime, Slot190Constants.SlotShakeMaxOffset))
