@@ -60,6 +60,7 @@ namespace Servers
             public readonly HashSet<(int Reel, int Line)> ScattersStuck = new HashSet<(int, int)>();
             public int ReSpinsLeft => ReSpinsTotal - ReSpinsPlayed;
             public long BonusPrize;
+            public bool BonusAtReSpinsEnd;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
             public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
@@ -148,6 +149,8 @@ namespace Servers
             public int ReSpinsBonusRoom { get; set; }
             public int BonusIcon { get; set; }
             public int BonusLevel { get; set; }
+            public bool BonusAtReSpinsEnd { get; set; }
+            public JObject BonusAnswer { get; set; } = new JObject();
             public int ScatterReels { get; set; } = 4;
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -579,6 +582,15 @@ namespace Servers
             // (MachineBonus) for a prize of BonusPrizeBets times the bet, paid as it closes.
             var bonus = !reSpin && !freeSpin && machine.BonusIcon > 0 && Enumerable.Range(0, machine.Reels)
                 .All(reel => Enumerable.Range(0, machine.Rows).Any(line => icons[reel, line] == machine.BonusIcon));
+            // a machine whose bonus comes as the re-spins that the spin won end (bonusAtReSpinsEnd: 190's lock-it-link bonus, played on
+            // the stacks that its re-spins made; a guess) gives it with the last of them
+            if (machine.BonusAtReSpinsEnd)
+            {
+                var won = bonus;
+                bonus = player.BonusAtReSpinsEnd && reSpin && player.ReSpinsLeft == 0;
+                player.BonusAtReSpinsEnd = won || player.BonusAtReSpinsEnd && player.ReSpinsLeft > 0;
+            }
+
             player.BonusPrize = bonus ? lineBet * betLines * multiplier * BonusPrizeBets : 0;
 
             // A machine of towers (Machines.json towerIcons: 159's) keeps the line wins of their icons in them: the first row
@@ -684,7 +696,7 @@ namespace Servers
                 player.Balance += won;
             }
 
-            return new JObject
+            var answer = new JObject
             {
                 ["bonusState"] = closed ? "CLOSED" : "OPEN",
                 ["bonusLevel"] = machine.BonusLevel,
@@ -698,6 +710,9 @@ namespace Servers
                 ["bonusGameCompleted"] = closed,
                 ["userStatus"] = new JObject { ["balanceInCoins"] = player.Balance }
             };
+            // and the further parts of the machine's bonus answers (bonusAnswer: 190's icons, the prize ids its bonus reel stops on)
+            answer.Merge(machine.BonusAnswer);
+            return answer;
         }
 
         // The machine service's collect (slots/{id}/collect: 159's Collect button, and its bet change): the towers' prize at the
