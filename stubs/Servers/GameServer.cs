@@ -133,6 +133,7 @@ namespace Servers
             public bool ProgressivePrizes { get; set; }
             public string[] RandomFeatures { get; set; } = new string[0];
             public JObject[] Features { get; set; } = new JObject[0];
+            public JObject[] ReSpinFeatures { get; set; } = new JObject[0];
             public int FreeSpinMode { get; set; }
             public bool ScatterFreeSpins { get; set; }
             public bool FreeSpinSelection { get; set; }
@@ -581,6 +582,7 @@ namespace Servers
             // (MachineBonus) for a prize of BonusPrizeBets times the bet, paid as it closes.
             var bonus = !reSpin && !freeSpin && machine.BonusIcon > 0 && Enumerable.Range(0, machine.Reels)
                 .All(reel => Enumerable.Range(0, machine.Rows).Any(line => icons[reel, line] == machine.BonusIcon));
+
             player.BonusPrize = bonus ? lineBet * betLines * multiplier * BonusPrizeBets : 0;
 
             // A machine of towers (Machines.json towerIcons: 159's) keeps the line wins of their icons in them: the first row
@@ -646,6 +648,12 @@ namespace Servers
             AddProgressivePrizes(spinResult, machine);
             AddRandomFeatures(spinResult, machine);
             AddFeatures(spinResult, machine);
+            // and those of its re-spins, from the spin that won them to the last (reSpinFeatures: 190's lock-it-link stack,
+            // STACKED_ICONS, a guess)
+            foreach (var feature in reSpin || player.ReSpinsLeft > 0 ? machine.ReSpinFeatures : new JObject[0])
+            {
+                ((JArray)spinResult["features"]).Add(feature.DeepClone());
+            }
             if (bonus)
             {
                 spinResult["bonus"] = true;
