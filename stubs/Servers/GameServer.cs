@@ -60,6 +60,7 @@ namespace Servers
             public readonly HashSet<(int Reel, int Line)> ScattersStuck = new HashSet<(int, int)>();
             public int ReSpinsLeft => ReSpinsTotal - ReSpinsPlayed;
             public long BonusPrize;
+            public bool BonusAtReSpinsEnd;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
             public readonly Dictionary<string, int> FeatureBetIds = new Dictionary<string, int>();
@@ -148,6 +149,7 @@ namespace Servers
             public int ReSpinsBonusRoom { get; set; }
             public int BonusIcon { get; set; }
             public int BonusLevel { get; set; }
+            public bool BonusAtReSpinsEnd { get; set; }
             public JObject BonusAnswer { get; set; } = new JObject();
             public List<string> BonusWinNames { get; set; } = new List<string>();
             public string BonusPrizeType { get; set; } = "COINS";
@@ -582,6 +584,23 @@ namespace Servers
             // (MachineBonus) for a prize of BonusPrizeBets times the bet, paid as it closes.
             var bonus = !reSpin && !freeSpin && machine.BonusIcon > 0 && Enumerable.Range(0, machine.Reels)
                 .All(reel => Enumerable.Range(0, machine.Rows).Any(line => icons[reel, line] == machine.BonusIcon));
+            // a machine whose bonus comes as the re-spins that the spin won end (bonusAtReSpinsEnd: 190's lock-it-link bonus, played on
+            // the stacks that its re-spins made; a guess) gives it with the last of them
+            if (machine.BonusAtReSpinsEnd)
+            {
+                var won = bonus;
+                bonus = player.BonusAtReSpinsEnd && reSpin && player.ReSpinsLeft == 0;
+                player.BonusAtReSpinsEnd = won || player.BonusAtReSpinsEnd && player.ReSpinsLeft > 0;
+                // and that re-spin's whole win is its stacks' rewards (Slot190EventSenderComponent tells their sum, with the bonus
+                // prize, as that answer's win): its lines pay nothing
+                if (bonus)
+                {
+                    var rewards = (long)machine.ReSpinFeatures.SelectMany(feature => feature["values"]).Sum(value => (double)value["reward"]);
+                    player.Balance += rewards - win;
+                    win = rewards;
+                    winLines.Clear();
+                }
+            }
 
             player.BonusPrize = bonus ? lineBet * betLines * multiplier * BonusPrizeBets : 0;
 

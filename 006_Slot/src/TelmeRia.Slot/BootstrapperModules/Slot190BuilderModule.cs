@@ -62,9 +62,12 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>, IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
 
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot125JackpotConfig>(SubGameId)).As<IJackpotConfig>().AsSelf().InstancePerLifetimeScope();
-            // Slot 280's defaults (it plays slot 190's lock-it-link)
+            // Slot 280's defaults (it plays slot 190's lock-it-link); the bonus reel of each stack size, the bonus prizes' ids, is a
+            // guess (no config in the sources gives one): the first prize's
             builder.Register(c => new RectLockItLinkConfig
             {
+                RespinBonusGameFakeReels = (from width in Enumerable.Range(2, ReelCount - 1) from height in Enumerable.Range(2, LineCount - 1)
+                    select new RectFakeReelItem { ReelSize = new Size(width, height), Reels = new List<int> { 0 } }).ToList(),
                 MaxWinSize = new Size(1, 3),
                 MinBonusSize = new Size(2, 2),
                 SynchronizeOverlayDuration = 800,
@@ -111,6 +114,7 @@ namespace TelmeRia.Slot.BootstrapperModules
                 .InstancePerLifetimeScope();
             builder.RegisterType<TotalWinAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot190SlotSwitcherComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot190LockItLinkTransitionComponent>().InstancePerLifetimeScope();
             builder.RegisterType<AdditionalFreeSpinsBgComponent>().InstancePerLifetimeScope();
             builder.Register(c => new Slot190RespinBackgroundComponent()).InstancePerLifetimeScope();
             builder.Register(c => new Slot190DimmedIconsComponent(Slot190Constants.RegularIconIds)).InstancePerLifetimeScope();

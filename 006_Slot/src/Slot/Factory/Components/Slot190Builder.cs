@@ -60,6 +60,7 @@ namespace TelmeRia.Slot.Factory.Components
               .InsertAfter<Slot190StickyIconComponent, Slot190JackpotTooltipComponent>()
               .InsertAfter<TotalWinAnimationComponent, Slot190StickyIconComponent>()
               .InsertAfter<Slot190SlotSwitcherComponent, TotalWinAnimationComponent>()
+              .InsertAfter<Slot190LockItLinkTransitionComponent, Slot190SlotSwitcherComponent>()
               .InsertAfter<AdditionalFreeSpinsBgComponent, Slot190SlotSwitcherComponent>()           
               .InsertAfter<Slot190RespinBackgroundComponent, AdditionalFreeSpinsBgComponent>()
               .InsertAfter<Slot190DimmedIconsComponent, Slot190RespinBackgroundComponent>()
