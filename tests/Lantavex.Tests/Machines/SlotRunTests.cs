@@ -518,9 +518,10 @@ namespace Lantavex.Tests.Machines
                 var start = slot.ResponseWrapper.LastResponse;
                 var responses = new System.Collections.Generic.List<SpinResponse>();
                 var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
-                // (a queue: a bonus game shows its popups from its own thread, 249's jackpot popup, while the test reads them)
+                // (a queue: a bonus game shows its popups from its own thread, 249's jackpot popup, while the test reads them, and
+                // the component manager may then tell a scene that is gone, null)
                 var popups = new System.Collections.Concurrent.ConcurrentQueue<Monosyne.Components.GameComponent>();
-                components.Added += popups.Enqueue;
+                components.Added += component => { if (component != null) popups.Enqueue(component); };
                 // and a popup shown already as the slot opened (344's feature bet popup, when its start popup closed before)
                 Enumerable.Range(0, components.Count).Select(i => components[i])
                     .Where(component => component != slot && !(component is ZALVETIA.Common.UI.UserInterface.Lobby.LobbyScreen)).ToList().ForEach(popups.Enqueue);
