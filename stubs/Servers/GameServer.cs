@@ -12,7 +12,8 @@
 // free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount), a jackpot's
 // icon on every reel wins that jackpot, whose pool grows from the bets, a machine's re-spin icon on every reel gives re-spins, played
 // as the next spins with those icons held (reSpinCount left, totalReSpins; see MachineSpin), as the Maas machines' are on
-// their reSpin route, and a tower's keeps the line wins of its icon until they are collected (slots/{id}/collect). The lobby's game catalog
+// their reSpin route, a tower's keeps the line wins of its icon until they are collected (slots/{id}/collect), and a machine's bonus
+// icon on every reel gives its in-game bonus game, played on slots/{id}/bonus (see MachineBonus). The lobby's game catalog
 // (client-types/{id}/game-types) is the list of games with their sub-games (the machines) that the data file
 // GameCatalog.json beside this file holds.
 using System;
