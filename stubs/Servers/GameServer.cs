@@ -61,6 +61,7 @@ namespace Servers
             public readonly HashSet<(int Reel, int Line)> ScattersStuck = new HashSet<(int, int)>();
             public int ReSpinsLeft => ReSpinsTotal - ReSpinsPlayed;
             public long BonusPrize;
+            public int BonusPicked;
             public bool BonusAtReSpinsEnd;
             public readonly Dictionary<string, JObject> Services = new Dictionary<string, JObject>();
             public readonly Dictionary<string, long> BetTokens = new Dictionary<string, long>();
@@ -106,7 +107,8 @@ namespace Servers
         // re-spins (reSpinIcon: 112's, 137's, 170's, 180's, 218's, 268's, 280's, 287's; see MachineSpin; and of the Maas machines, whose
         // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins), and the
         // icon whose standing on every reel gives the machine's in-game bonus game (bonusIcon) with the bonus id it starts with
-        // (bonusLevel; see MachineSpin and MachineBonus), and its bonus answers' own names for the prize and parts (bonusWinNames, bonusAnswer: 322's).
+        // (bonusLevel; see MachineSpin and MachineBonus), and its bonus answers' own names for the prize and parts (bonusWinNames, bonusAnswer: 322's),
+        // and the prizes of a bonus of several picks, one each (bonusPicks: 236's free spins, then wilds).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -154,6 +156,7 @@ namespace Servers
             public JObject BonusAnswer { get; set; } = new JObject();
             public List<string> BonusWinNames { get; set; } = new List<string>();
             public string BonusPrizeType { get; set; } = "COINS";
+            public List<JObject> BonusPicks { get; set; } = new List<JObject>();
             public int ScatterReels { get; set; } = 4;
             public Dictionary<string, string> ReSpins { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, Dictionary<string, string>> RouteNames { get; set; } = new Dictionary<string, Dictionary<string, string>>();
@@ -696,16 +699,23 @@ namespace Servers
         // CoinsPrize, bonusGamePrizes) as the player's pick (userSelection 0); BONUS_ACTION_PROCESS (the pick, or the wheel's spin)
         // closes it (CLOSED, bonusGameCompleted) with that prize won (totalWin, amount, bonusWinSum), paid to the balance once; any
         // other action (a bonus restore ignored) closes it unpaid. With no bonus open it is closed and wins nothing.
+        // A bonus of several picks (Machines.json bonusPicks: 236's, a free spins count, then a wilds count; a guess) tells their
+        // prizes too (bonusPrizeMessages), answers each pick with the next of them (levelAmount, its id), is closed by the last,
+        // and pays no coins: the free spins picked (FreeSpinsNumber) are given, played after it.
         private static JObject MachineBonus(Player player, string slotId, JObject data)
         {
             var machine = MachineOf(slotId);
             var action = (string)data["action"];
             var prize = player.BonusPrize;
-            var closed = action != "START_BONUS_GAME" || prize == 0;
-            var won = action == "BONUS_ACTION_PROCESS" ? prize : 0;
+            var pick = action == "BONUS_ACTION_PROCESS" && prize > 0 && player.BonusPicked < machine.BonusPicks.Count
+                ? machine.BonusPicks[player.BonusPicked++] : null;
+            var closed = action != "START_BONUS_GAME" && (pick == null || player.BonusPicked == machine.BonusPicks.Count) || prize == 0;
+            var won = action == "BONUS_ACTION_PROCESS" && machine.BonusPicks.Count == 0 ? prize : 0;
+            player.FreeSpinsTotal += (int?)pick?["FreeSpinsNumber"] ?? 0;
             if (closed)
             {
                 player.BonusPrize = 0;
+                player.BonusPicked = 0;
                 player.Balance += won;
             }
 
@@ -714,7 +724,9 @@ namespace Servers
                 ["bonusState"] = closed ? "CLOSED" : "OPEN",
                 ["bonusLevel"] = machine.BonusLevel,
                 ["userSelection"] = 0,
-                ["bonusPrizeMessages"] = new JArray(new JObject { ["id"] = 0, ["type"] = machine.BonusPrizeType, ["jackpotId"] = 0, ["CoinsPrize"] = prize }),
+                ["bonusPrizeMessages"] = new JArray(new[] { new JObject { ["id"] = 0, ["type"] = machine.BonusPrizeType, ["jackpotId"] = 0, ["CoinsPrize"] = prize } }
+                    .Concat(machine.BonusPicks.Select(message => message.DeepClone()))),
+                ["levelAmount"] = pick?["id"] ?? 0,
                 ["bonusGamePrizes"] = new JArray(prize),
                 ["totalWin"] = won,
                 ["amount"] = won,

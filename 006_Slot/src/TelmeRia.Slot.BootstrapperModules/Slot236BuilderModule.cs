@@ -6,6 +6,7 @@ using TelmeRia.Shared.BootstrapperModules;
 using TelmeRia.Shared.Slot.Components.Jackpot;
 using TelmeRia.Shared.Slot.Counters;
 using TelmeRia.Shared.Slot.ReelEngineInfra;
+using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.InGameBonus;
 using TelmeRia.Slot.Components.LandingAnimator;
 using TelmeRia.Slot.Scene;
@@ -59,6 +60,9 @@ namespace TelmeRia.Slot.BootstrapperModules
                     c.Resolve<IEventAggregator>(), c.ResolveNamed<ICounter>(FreeSpinsCounter), c.ResolveNamed<ICounter>(WildsCounter),
                     c.Resolve<ISlotSceneProvider>()))
                 .AsSelf().As<IInGameProcessorFactory<object, object>>().InstancePerLifetimeScope();
+            // the scatter bonus: its start component (the StartBonusComponent its builder's base adds) and its controller
+            builder.RegisterType<Slot236StartBonusComponent>().As<StartBonusComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<Slot236BonusController>().As<InGameBonusControllerBase<object>>().InstancePerLifetimeScope();
             builder.RegisterType<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
             builder.RegisterType<RandomSlotSoundsComponent>().InstancePerLifetimeScope();
             builder.Register(c => new AlternativeFreeSpinsBgSoundComponent(c.Resolve<SlotStateListenerComponent>())).InstancePerLifetimeScope();

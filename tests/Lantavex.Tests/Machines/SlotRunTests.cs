@@ -497,6 +497,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(322)]
         [InlineData(249)]
         [InlineData(190)]
+        [InlineData(236)]
         public void BonusWonIsPlayedAndPaid(int id) => PlayedAndPaid(id, null, true);
 
         private static void PlayedAndPaid(int id, int[] firstRows, bool bonus = false)
@@ -609,9 +610,11 @@ namespace Lantavex.Tests.Machines
                             button.Click();
                         else
                             widget.Touch(new Monosyne.Events.UpEvent(tap));
-                    // a bonus played in the slot that waits for its start button (190's lock-it-link bonus reel, btn_start) is pressed
+                    // a bonus played in the slot that waits for its start button (190's lock-it-link bonus reel, btn_start), or for a pick
+                    // (236's pick items: the first one's button, item_0's), is pressed
                     if (responses.Any(response => response.IsBonus))
-                        foreach (var startButton in slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().Where(button => button.Id == "btn_start").ToList())
+                        foreach (var startButton in slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()
+                            .Where(button => button.Id == "btn_start" || button.Id == "button" && button.Parent?.Id == "item_0").ToList())
                             startButton.Click();
                     // the spin is pressed when the game waits for it, on the footer's spin button as a player does (a
                     // disabled button takes no press); idle again after the first spin, it is done. In the free spins the
