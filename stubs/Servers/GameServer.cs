@@ -150,6 +150,8 @@ namespace Servers
             public int ReSpinsBonusRoom { get; set; }
             public int BonusIcon { get; set; }
             public int BonusLevel { get; set; }
+            public int BonusRoom { get; set; }
+            public int ReSpinModeId { get; set; }
             public bool BonusAtReSpinsEnd { get; set; }
             public JObject BonusAnswer { get; set; } = new JObject();
             public List<string> BonusWinNames { get; set; } = new List<string>();
@@ -646,6 +648,16 @@ namespace Servers
             if (machine.ReSpinsBonusRoom > 0 && player.ReSpinsLeft > 0)
             {
                 spinResult["bonusChoosenRoom"] = machine.ReSpinsBonusRoom;
+            }
+            // a machine whose re-spins are played in a mode of their own tells it (reSpinModeId: 280's 2, its All Mine re-spins; a guess)
+            if (machine.ReSpinModeId > 0)
+            {
+                spinResult["reSpinModeId"] = machine.ReSpinModeId;
+            }
+            // a machine whose in-game bonus is known by its bonus room tells it with the bonus (bonusRoom: 280's 106, its AllMineBonusGameId; a guess)
+            if (machine.BonusRoom > 0 && bonus)
+            {
+                spinResult["bonusChoosenRoom"] = machine.BonusRoom;
             }
 
             if (machine.ScatterFreeSpins && newFreeSpins > 0)

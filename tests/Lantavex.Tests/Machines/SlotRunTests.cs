@@ -497,6 +497,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(322)]
         [InlineData(249)]
         [InlineData(190)]
+        [InlineData(280)]
         public void BonusWonIsPlayedAndPaid(int id) => PlayedAndPaid(id, null, true);
 
         private static void PlayedAndPaid(int id, int[] firstRows, bool bonus = false)
@@ -517,6 +518,8 @@ namespace Lantavex.Tests.Machines
                 // state (a new answer, and the state stays) for the next press; the spin is pressed until the game is idle.
                 var start = slot.ResponseWrapper.LastResponse;
                 var responses = new System.Collections.Generic.List<SpinResponse>();
+                // whether an answer told a bonus, read as it comes (the game marks the answer's bonus played once it is: BaseReelsGame)
+                var bonusAnswered = false;
                 var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
                 // (a queue: a bonus game shows its popups from its own thread, 249's jackpot popup, while the test reads them, and
                 // the component manager may then tell a scene that is gone, null)
@@ -577,6 +580,7 @@ namespace Lantavex.Tests.Machines
                     var last = slot.ResponseWrapper.LastResponse;
                     if (last != null && last != start && !responses.Any(r => ReferenceEquals(r, last)))
                         responses.Add(last);
+                    bonusAnswered |= last != null && last.IsBonus;
                 }
                 // each answer is kept as the game's state changes on it too (answers that follow each other within a frame)
                 ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).StateChanged += _ => Collect();
@@ -683,7 +687,7 @@ namespace Lantavex.Tests.Machines
                 Assert.True(firstRows.Length < 2 || responses.Any(r => r.FreeSpins.IsBegin || r.FreeSpins.Count > 0 || r.TotalFreeSpins > 0
                     || r.NewFreeSpinsCount > 0 || r.WinLines.Any(line => line.FreeSpinsCount > 0)), "no free spins were given");
                 Assert.True(!reSpins || responses.Any(r => r.ReSpinCount > 0) && responses.Last().ReSpinCount == 0, "no re-spins were given and played");
-                Assert.True(!bonus || responses.Any(r => r.IsBonus) && server.Requests.Skip(asked).Any(r => r.Path.EndsWith($"/{id}/bonus")
+                Assert.True(!bonus || bonusAnswered && server.Requests.Skip(asked).Any(r => r.Path.EndsWith($"/{id}/bonus")
                     && (string)r.Answer?.SelectToken("data.bonusState") == "CLOSED"), "no bonus was given and played");
                 // each answer's win as the server answered it (spinResult.winAmount, or WinInfo's WinAmount under the machine's name
                 // for it): the machine's code may change the response's WinAmount after (282's response modifier sets the last free

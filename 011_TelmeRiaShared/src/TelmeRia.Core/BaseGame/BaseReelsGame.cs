@@ -145,7 +145,8 @@ namespace TelmeRia.Core.BaseGame
         /// <summary>
         /// The state, entered on a bonus response, raises the bonus event as its enter action, which a start bonus component
         /// takes to play the bonus game; where one does, the state waits (the response it posts on entering is held) until the
-        /// component goes on with GoTo(NextProcess).
+        /// component goes on with GoTo(NextProcess). The answer's bonus is then played (IsBonus false, as the state machine's start
+        /// bonus components mark it as they resume), so the states after it take it as no bonus (EndOfRespins' EndRespinsToIdle).
         /// </summary>
         private void WaitForBonus(GameStateMachine.States.IResponseState<SpinResponse> state, Func<Action> bonus)
         {
@@ -164,7 +165,7 @@ namespace TelmeRia.Core.BaseGame
 
             var played = _bonusPlayed = new TaskCompletionSource<bool>();
             bonus();
-            return played.Task;
+            return played.Task.ContinueWith(_ => response.IsBonus = false, TaskContinuationOptions.ExecuteSynchronously);
         }
 
         /// <summary>The bonus game is over: the state that waits for it goes on.</summary>

@@ -157,7 +157,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
     public class BonusToRegularSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public BonusToRegularSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
-        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => !SpinOutcome.HasFreeSpins(re.Response) && !SpinOutcome.IsFreeSpinsEnd(re.Response) && !SpinOutcome.IsScatter(re.Response);
+        // nor a bonus of the re-spins or of the spin that ends them (the re-spins' transitions from Bonus take it)
+        protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => !SpinOutcome.HasFreeSpins(re.Response) && !SpinOutcome.IsFreeSpinsEnd(re.Response) && !SpinOutcome.IsScatter(re.Response)
+            && re.Response.ReSpinCount == 0 && !(PreviousResponse?.ReSpinCount > 0);
     }
 
     public class BonusToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse

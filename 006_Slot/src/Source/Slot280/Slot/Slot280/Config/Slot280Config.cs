@@ -10,6 +10,7 @@ using TelmeRia.Slot.Slot.Slot280.Config.Respin;
 using Monosyne;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TelmeRia.Slot.Slot.Slot280.Config
 {
@@ -27,7 +28,9 @@ namespace TelmeRia.Slot.Slot.Slot280.Config
         {
             return new RectLockItLinkConfig
             {
-                RespinBonusGameFakeReels = new List<RectFakeReelItem>(),
+                // the bonus reel of each stack size (5 reels, 3 rows), prize 0, as 190's: a guess
+                RespinBonusGameFakeReels = (from width in Enumerable.Range(2, 4) from height in Enumerable.Range(2, 2)
+                    select new RectFakeReelItem { ReelSize = new Size(width, height), Reels = new List<int> { 0 } }).ToList(),
                 MaxWinSize = new Size(1, 3),
                 MinBonusSize = new Size(2, 2),
                 SynchronizeOverlayDuration = 800,
