@@ -28,6 +28,7 @@ using TelmeRia.Slot.Slot.Slot190.InGameBonus;
 using TelmeRia.Slot.Slot.Slot190.ProgressPanel;
 using TelmeRia.Slot.Slot.Slot190.RespinCounter;
 using TelmeRia.Slot.Slot.Slot190.StateMachine;
+using TelmeRia.Slot.Slot.Slot280.Config;
 using TelmeRia.Slot.SlotCommon;
 using TelmeRia.Slot.SlotCommon.Slot125.Config;
 using Monosyne;
@@ -62,18 +63,8 @@ namespace TelmeRia.Slot.BootstrapperModules
             builder.RegisterType<RespinsGenericGameStateMachineAdapter<SpinResponse>>().As<TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse>, IRespinsStateMachine<SpinResponse>>().InstancePerLifetimeScope();
 
             builder.Register(c => c.Resolve<ISlotConfigManager>().LoadCustomConfig<Slot125JackpotConfig>(SubGameId)).As<IJackpotConfig>().AsSelf().InstancePerLifetimeScope();
-            // Slot 280's defaults (it plays slot 190's lock-it-link); the bonus reel of each stack size, the bonus prizes' ids, is a
-            // guess (no config in the sources gives one): the first prize's
-            builder.Register(c => new RectLockItLinkConfig
-            {
-                RespinBonusGameFakeReels = (from width in Enumerable.Range(2, ReelCount - 1) from height in Enumerable.Range(2, LineCount - 1)
-                    select new RectFakeReelItem { ReelSize = new Size(width, height), Reels = new List<int> { 0 } }).ToList(),
-                MaxWinSize = new Size(1, 3),
-                MinBonusSize = new Size(2, 2),
-                SynchronizeOverlayDuration = 800,
-                WinEffectOverlayDuration = 600,
-                WinBonusEffectOverlayDuration = 500
-            }).As<IRectLockItLinkConfig, ILockItLinkConfig>().InstancePerLifetimeScope();
+            // Slot 280's defaults (it plays slot 190's lock-it-link), with their bonus reel of each stack size (a guess: Slot280Config)
+            builder.Register(c => Slot280Config.CreateDefaultLockItLinkConfig()).As<IRectLockItLinkConfig, ILockItLinkConfig>().InstancePerLifetimeScope();
 
             builder.Register(c => new Slot190ActivityEngineDetector(FeatureType)).As<IActivityEngineDetector>().InstancePerLifetimeScope();
             builder.Register(c => PostConstructionFactory.Create(() => new Slot190SlotParams(c.Resolve<IActivityEngineDetector>())))

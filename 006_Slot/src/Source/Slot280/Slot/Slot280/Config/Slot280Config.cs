@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot280.Config
         public Slot269CommonConfig Slot269CommonConfig { get; private set; } = new Slot269CommonConfig();
         public RectLockItLinkConfig LockItLinkConfig { get; private set; }
 
-        private static RectLockItLinkConfig CreateDefaultLockItLinkConfig()
+        internal static RectLockItLinkConfig CreateDefaultLockItLinkConfig()
         {
             return new RectLockItLinkConfig
             {
