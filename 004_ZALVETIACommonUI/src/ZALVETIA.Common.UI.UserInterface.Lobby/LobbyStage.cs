@@ -4,8 +4,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using Monosyne;
+using Slots.Common;
 using Slots.Common.API.Model.LobbyService.Games;
 using Slots.Common.API.Model.Rooms;
+using Slots.Common.Events;
 using Slots.Common.FeatureChecker;
 using Slots.Common.LowPerformanceMode;
 using Slots.Common.Navigation;
@@ -37,9 +39,10 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
     /// shown on) is the lobby screen's. It runs until it is cancelled; a sub-stage (a slot, a feature) runs on top
     /// of it, and the lobby's music stops while the stage is paused. A click on a machine's icon opens the machine:
     /// its components builder comes from the machine's builder factory (IComponentsBuilderFactory, keyed by the
-    /// machine's sub-game id), which builds the slot's components in the stage's scope.
+    /// machine's sub-game id), which builds the slot's components in the stage's scope. The slot's way back to the
+    /// lobby is its BackToLobbyEvent.
     /// </summary>
-    public class LobbyStage : IStage<LobbyStageParams, StageResultBase>
+    public class LobbyStage : IStage<LobbyStageParams, StageResultBase>, IListener<BackToLobbyEvent>
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(LobbyStage));
 
@@ -50,12 +53,15 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         private readonly IFramePulse _framePulse;
         private readonly INavigationStackService _navigationStack;
         private readonly ILowPerformanceModeProvider _lowPerformanceModeProvider;
+        private readonly IEventAggregator _eventAggregator;
+        private readonly IDispatcher _dispatcher;
         private readonly CancellationTokenSource _cancellation = new CancellationTokenSource();
         private readonly TaskCompletionSource<StageResultBase> _result = new TaskCompletionSource<StageResultBase>();
 
         public LobbyStage(IUiControlFactory uiControlFactory, IComponentManager componentManager,
             IFeaturesChecker featuresChecker, IFramePulse framePulse, INavigationStackService navigationStack,
-            ILowPerformanceModeProvider lowPerformanceModeProvider, ILifetimeScope scope)
+            ILowPerformanceModeProvider lowPerformanceModeProvider, IEventAggregator eventAggregator, IDispatcher dispatcher,
+            ILifetimeScope scope)
         {
             _scope = scope;
             _uiControlFactory = uiControlFactory;
@@ -64,6 +70,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             _framePulse = framePulse;
             _navigationStack = navigationStack;
             _lowPerformanceModeProvider = lowPerformanceModeProvider;
+            _eventAggregator = eventAggregator;
+            _dispatcher = dispatcher;
         }
 
         public event Action<IStage> StageClosed;
@@ -108,6 +116,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             await LobbyScreen.Init();
             LobbyScreen.ShowGames(parameters.Games ?? new List<GameSubType>());
             LobbyScreen.GameClicked += OnGameClicked;
+            _eventAggregator.AddListener(this);
             LobbyScreen.EnterToRoom(RoomName.Lobby, false);
             LobbyScreen.PlayMusic();
         }
@@ -176,6 +185,29 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             {
                 Log.Error($"slot open stopped at: {OpeningStep}: {e.GetType().Name}: {e.Message}", e);
             }
+        }
+
+        /// <summary>
+        /// The slot's way back to the lobby (the slot sends BackToLobbyEvent as it closes, or after one of its workers
+        /// failed): on the game thread the slot game's components are deinitialized and it is taken off the component
+        /// manager; SlotGame and OpeningStep are cleared and the lobby screen plays its music, a click on a machine's
+        /// icon opening a machine again.
+        /// </summary>
+        public void Handle(BackToLobbyEvent message)
+        {
+            _dispatcher.ToGameThread(() =>
+            {
+                if (SlotGame == null)
+                {
+                    return;
+                }
+
+                SlotGame.DeinitializeComponents();
+                _componentManager.Remove(SlotGame);
+                SlotGame = null;
+                OpeningStep = null;
+                LobbyScreen?.PlayMusic();
+            });
         }
 
         private static bool IsMultiEngineBuilder(Type builderType)
@@ -253,6 +285,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             if (LobbyScreen != null)
             {
                 LobbyScreen.GameClicked -= OnGameClicked;
+                _eventAggregator.RemoveListener(this);
                 LobbyScreen.StopMusic();
                 _componentManager.Remove(LobbyScreen.Node);
                 LobbyScreen = null;

@@ -469,6 +469,42 @@ namespace Lantavex.Tests.Machines
                 yield return type;
         }
 
+        // The slot's way back to the lobby: a machine opened from the lobby and closed (GraphicsSlotGame.Close) is taken off
+        // the component manager, and the lobby screen is current again, its music playing; a second machine clicked in the
+        // lobby then opens, and the footer's spin press spins it and is paid.
+        [Fact]
+        public void ClosedMachineGoesBackToTheLobbyWhereAnotherMachineOpensAndSpins()
+        {
+            InOpenedSlot(59, (container, slot, _, _, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
+                slot.Close();
+                Assert.True(RunningGame.RunFramesUntil(() => !components.Contains(slot), SlotWait), "the slot stays");
+                Assert.Same(lobbyStage.LobbyScreen, components.Top());
+                Assert.Null(lobbyStage.SlotGame);
+                Assert.True(lobbyStage.LobbyScreen.Node.TryFindById<Monosyne.Scene.V3.SoundNode>("lobbyMusic").IsPlaying);
+
+                lobbyStage.LobbyScreen.Node.TryFindById<ButtonNode>("game14").Click();
+                Assert.True(RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", LobbyWait), $"stopped at {lobbyStage.OpeningStep}");
+                var second = lobbyStage.SlotGame;
+                var stateMachine = ((BaseReelsGame)typeof(AbstractSlotGame<BaseReelsGame>).GetField("ReelsGame", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .GetValue(second)).GameEnvironment.GetGameStateMachine<IGameStateMachine>();
+                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle"), LobbyWait), "not idle after the start");
+                var session = container.Resolve<IGameSession>();
+                var balance = session.CurrentCoins;
+                var bet = second.BetManager.TotalFeatureValue;
+                var previous = second.ResponseWrapper.LastResponse;
+                // the spin's first row shows one icon on every reel: a line that wins
+                server.NextFirstRowIcons.Enqueue(1);
+                second.Footer.SlotFooter.SpinButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => second.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle"), SlotWait), "the spin did not end");
+                var won = second.ResponseWrapper.LastResponse.WinAmount;
+                Assert.True(won > 0, "the spin won nothing");
+                Assert.Equal(balance - bet + won, session.CurrentCoins);
+            });
+        }
+
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
         // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its reels game;
         // the slot loads (its start-game request), is shown and its state machine goes idle; then the job runs in it.
