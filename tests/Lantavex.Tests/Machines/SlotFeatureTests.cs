@@ -28,10 +28,13 @@ namespace Lantavex.Tests.Machines
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
         // The footer's paytable press shows the machine's paytable popup over the slot; its back-to-game press closes it.
-        [Fact]
-        public void FooterPaytablePressOpensThePaytableAndItsBackButtonClosesIt()
+        [Theory]
+        [InlineData(14)]
+        [InlineData(286)]
+        [InlineData(349)]
+        public void FooterPaytablePressOpensThePaytableAndItsBackButtonClosesIt(int machineId)
         {
-            InOpenedSlot(14, (container, slot, _, stateMachine, server) =>
+            InOpenedSlot(machineId, (container, slot, _, stateMachine, server) =>
             {
                 var components = container.Resolve<IComponentManager>();
                 ButtonNode BackToGame() => Enumerable.Range(0, components.Count).Select(i => components[i])

@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Threading;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.FooterEvents;
 using TelmeRia.Slot.Events.PaytableEvents;
@@ -9,7 +10,8 @@ namespace TelmeRia.Shared.Popups.Paytable
 {
     /// <summary>
     /// Opens the paytable popup (through a new PaytablePopupController) when the footer's paytable button is pressed;
-    /// tells the machine that the paytable is opened and, once the popup is closed, that it is closed.
+    /// tells the machine that the paytable is opened and, once the popup is closed, that it is closed. The press comes on
+    /// a worker thread (SendMessageAsync); the popup is shown on the game thread, where the engine changes the scenes.
     /// </summary>
     public class PaytablePopupComponent : ListenerSlotComponent, IListener<PaytablePressed>
     {
@@ -24,6 +26,7 @@ namespace TelmeRia.Shared.Popups.Paytable
 
         public async void Handle(PaytablePressed message)
         {
+            await SwitchContext.To(MachineEnvironment.SlotsGame.Platform.GameThreadEnvironment);
             MachineEnvironment.EventAggregator.SendMessage<PaytableIsOpened>();
             try
             {
