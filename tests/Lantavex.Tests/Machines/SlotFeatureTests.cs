@@ -89,6 +89,44 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // With AutoSpin on (the segmentation server tells it), the footer's auto-spin panel's first choice (SpinsVal0Btn: ten
+        // spins) plays ten spins, each taking the bet and paying its win, and then the game is idle: machines of each family of
+        // auto-spin listeners (118, 280, 293: their modules' own; 59, 221 and 349, without an action plan builder:
+        // DynamicGameStateMachineBuilderModule's AutoSpinAnimationComponent; 66: CommonGameStateMachineBuilderModule's
+        // AutoSpinGameLogicComponentListener).
+        [Theory]
+        [InlineData(118)]
+        [InlineData(280)]
+        [InlineData(293)]
+        [InlineData(59)]
+        [InlineData(66)]
+        [InlineData(221)]
+        [InlineData(349)]
+        public void AutoSpinChoicePlaysItsSpinsEachBetTakenAndWinPaid(int id)
+        {
+            InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
+            {
+                var session = container.Resolve<IGameSession>();
+                var balance = session.CurrentCoins;
+                var bet = slot.BetManager.TotalFeatureValue;
+                var asked = server.Requests.Count;
+                List<Servers.RecordedRequest> Spins() => server.Requests.Skip(asked)
+                    .Where(request => request.Path.EndsWith($"/{id}/spin") || request.Path.EndsWith($"/{id}/extendedSpin")).ToList();
+
+                slot.Footer.SlotFooter.SpinsVal0Button.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => Spins().Count >= 10 && stateMachine.ActiveStateIs("Idle"), TimeSpan.FromSeconds(60)),
+                    $"{Spins().Count} auto spins (state {stateMachine.GetActiveState()?.Id})");
+                // and no more spins follow
+                RunningGame.RunFramesUntil(() => Spins().Count > 10, TimeSpan.FromSeconds(1));
+                RunningGame.RunFramesUntil(() => ApiCommunication.API.Infra.ApiRequestManager.Open == 0, SlotWait);
+                Assert.Equal(10, Spins().Count);
+                Assert.True(stateMachine.ActiveStateIs("Idle"));
+                var won = Spins().Sum(request => (long?)(request.Answer?.SelectToken("data.spinResult.winAmount")
+                    ?? request.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()) ?? 0);
+                Assert.Equal(balance - 10 * bet + won, session.CurrentCoins);
+            }, server => server.FeaturesOn.Add(((int)Slots.Common.FeatureChecker.FeatureType.AutoSpin).ToString()));
+        }
+
         // The jackpot panel of a machine with progressives shows each jackpot's win (the bet times its multiplier and its
         // prize pool, from the server's progressive state) once the slot is opened, and again after the footer's bet press.
         [Fact]

@@ -85,7 +85,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<BetManagerComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SpinSoundModelsComponent>().InstancePerLifetimeScope();
-            builder.RegisterType<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.Slot.AutoSpinGameLogicComponentListener>().As<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
             builder.RegisterType<StateMachineRateUsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LevelExperienceComponent>().InstancePerLifetimeScope();
             builder.RegisterType<StartBonusComponent>().InstancePerLifetimeScope();
