@@ -284,7 +284,7 @@ namespace Servers
             }
 
             // The segmentation server's evaluation (public/evaluation/v3): of the features asked, those on for the player (FeaturesOn,
-            // which a test sets; none by default), and the segments sent.
+            // which a test sets, or the host from the setting LANTAVEX_FEATURES_ON; none by default), and the segments sent.
             if (path.EndsWith("/public/evaluation/v3"))
             {
                 var asked = (json["featureIds"] as JArray)?.Select(id => (string)id) ?? Enumerable.Empty<string>();
