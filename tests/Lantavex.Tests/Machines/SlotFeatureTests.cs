@@ -47,8 +47,8 @@ namespace Lantavex.Tests.Machines
             });
         }
 
-        // Spins of an older machine (the machine service's spin) until scatters give free spins; the free spins are
-        // then spun by the footer's presses without taking a bet, their wins paid, until they end and the game is idle.
+        // Spins of an older machine (the machine service's spin) until scatters give free spins; the game then plays the
+        // free spins itself, with no press, without taking a bet, their wins paid, until they end and the game is idle.
         [Fact]
         public void ScattersGiveFreeSpinsThatArePlayedWithoutABetUntilTheyEnd()
         {
@@ -56,36 +56,38 @@ namespace Lantavex.Tests.Machines
             {
                 var events = container.Resolve<IEventAggregator>();
                 var session = container.Resolve<IGameSession>();
-                SpinResponse Spin(params string[] states)
+                // each answer, kept as the game's state changes on it
+                var responses = new List<SpinResponse>();
+                ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).StateChanged += _ =>
                 {
-                    var previous = slot.ResponseWrapper.LastResponse;
+                    var last = slot.ResponseWrapper.LastResponse;
+                    if (last != null && !responses.Contains(last))
+                        responses.Add(last);
+                };
+
+                SpinResponse trigger = null;
+                long balance = 0, bet = 0;
+                for (var spin = 0; spin < 1000 && trigger == null; spin++)
+                {
+                    balance = session.CurrentCoins;
+                    bet = slot.BetManager.TotalFeatureValue;
+                    var answered = responses.Count;
                     events.SendMessageAsync<FooterEvents.SpinPressed>();
-                    Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
-                        && states.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
-                    return slot.ResponseWrapper.LastResponse;
+                    Assert.True(RunningGame.RunFramesUntil(() => responses.Count > answered
+                        && (responses[answered].FreeSpins.IsBegin || stateMachine.ActiveStateIs("Idle")), SlotWait), "the spin did not end");
+                    trigger = responses[answered].FreeSpins.IsBegin ? responses[answered] : null;
                 }
 
-                for (var spin = 0; spin < 1000 && !stateMachine.ActiveStateIs("BeginFreeSpins"); spin++)
-                {
-                    Spin("Idle", "BeginFreeSpins");
-                }
-
-                Assert.True(stateMachine.ActiveStateIs("BeginFreeSpins"), "no free spins in 1000 spins");
-                var trigger = slot.ResponseWrapper.LastResponse;
-                Assert.True(trigger.FreeSpins.IsBegin);
+                Assert.True(trigger != null, "no free spins in 1000 spins");
                 Assert.Contains(trigger.WinLines, line => line.IsScatter && line.FreeSpinsCount > 0);
 
-                var balance = session.CurrentCoins;
-                var freeSpins = new List<SpinResponse>();
-                while (!stateMachine.ActiveStateIs("Idle") && freeSpins.Count < 100)
-                {
-                    freeSpins.Add(Spin("FreeSpin", "Idle"));
-                }
-
+                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && responses.Last() != trigger,
+                    TimeSpan.FromSeconds(60)), $"the free spins did not end (state {stateMachine.GetActiveState()?.Id})");
+                var freeSpins = responses.SkipWhile(response => response != trigger).Skip(1).ToList();
                 var last = freeSpins.Last();
                 Assert.Equal(0, last.FreeSpins.Count);
                 Assert.Equal(last.TotalFreeSpins, freeSpins.Count);
-                Assert.Equal(balance + freeSpins.Sum(response => response.WinAmount), session.CurrentCoins);
+                Assert.Equal(balance - bet + trigger.WinAmount + freeSpins.Sum(response => response.WinAmount), session.CurrentCoins);
             });
         }
 

@@ -515,8 +515,8 @@ namespace Lantavex.Tests.Machines
                 foreach (var icon in firstRows)
                     server.NextFirstRowIcons.Enqueue(icon);
                 var asked = server.Requests.Count;
-                // A spin that wins free spins goes on as the game then goes: it plays them, or waits in its free spins
-                // state (a new answer, and the state stays) for the next press; the spin is pressed until the game is idle.
+                // A spin that wins free spins goes on as the game then goes: it plays them itself, its popups pressed and
+                // the screen tapped as a player does, until the game is idle.
                 var start = slot.ResponseWrapper.LastResponse;
                 var responses = new System.Collections.Generic.List<SpinResponse>();
                 // whether an answer told a bonus, read as it comes (the game marks the answer's bonus played once it is: BaseReelsGame)
@@ -621,9 +621,8 @@ namespace Lantavex.Tests.Machines
                             .Where(button => button.Id == "btn_start" || button.Id == "button" && button.Parent?.Id == "item_0").ToList())
                             startButton.Click();
                     // the spin is pressed when the game waits for it, on the footer's spin button as a player does (a
-                    // disabled button takes no press); idle again after the first spin, it is done. In the free spins the
-                    // spin event stands for the game's own start of the next free spin (the written state machine waits for
-                    // it; the footer is disabled there, or shows its skip, as 57's), and for a first spin whose button is
+                    // disabled button takes no press); idle again after the first spin, it is done. The game plays its free
+                    // spins itself. The spin event stands for a first spin whose button is
                     // disabled (307's, as its feature bet popup waits in the queue). While a state's action still runs
                     // (404's free spins end popup), or the button is disabled elsewhere, it is not pressed (the press would
                     // be taken once the game is idle, as a second bet), nor while the free spins end (their end goes to idle on
@@ -634,7 +633,7 @@ namespace Lantavex.Tests.Machines
                         break;
                     var answered = responses.Count;
                     var spinButton = slot.Footer.SlotFooter.SpinButton;
-                    if (stateMachine.ActiveStateIs("BeginFreeSpins") || stateMachine.ActiveStateIs("FreeSpin") || answered == 0 && spinButton.Disabled)
+                    if (answered == 0 && spinButton.Disabled)
                         container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
                     else if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins"))
                         spinButton.Click();

@@ -1,3 +1,4 @@
+using Monosyne.Fsm;
 using AbstractState = Monosyne.Fsm.AbstractState;
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
@@ -76,17 +77,21 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsRegular(re.Response) && !(PreviousResponse?.ReSpinCount > 0);
     }
 
-    public class StopToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    // The free spins go on by themselves: a transition into BeginFreeSpins or FreeSpin posts the next spin as its target is
+    // entered (the target takes it once its enter action, such as a start popup that waits for its button, is done).
+    public class StopToFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public StopToFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) =>
             SpinOutcome.HasFreeSpins(re.Response) && !SpinOutcome.IsScatter(re.Response) && !SpinOutcome.IsBonus(re.Response)
             && !SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
 
-    public class StopToBeginFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    public class StopToBeginFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public StopToBeginFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) =>
             !SpinOutcome.IsScatter(re.Response) && SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
@@ -130,15 +135,17 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => !SpinOutcome.HasFreeSpins(re.Response) && re.Response.ReSpinCount == 0;
     }
 
-    public class BeginFreeSpinToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    public class BeginFreeSpinToFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public BeginFreeSpinToFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.HasFreeSpins(re.Response);
     }
 
-    public class ScatterToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    public class ScatterToFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public ScatterToFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.HasFreeSpins(re.Response);
     }
 
@@ -162,15 +169,17 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
             && re.Response.ReSpinCount == 0 && !(PreviousResponse?.ReSpinCount > 0);
     }
 
-    public class BonusToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    public class BonusToFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public BonusToFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.HasFreeSpins(re.Response) && !SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
 
-    public class BonusToBeginFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    public class BonusToBeginFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public BonusToBeginFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
 
