@@ -247,7 +247,7 @@ namespace Lantavex.Tests.Machines
         // is a scatter of free spins (the stand-in: Machines.json scatterFreeSpins), whose transition to the free spins runs 286's
         // workers: its start popup, pressed as a player does, then the switch of its slots to the mode through the shared
         // MultiModeSlotSwitcherBase and SlotActivationController; the stand-in plays them in Machines.json's freeSpinMode): that
-        // slot's reel engine is the active one while they are played. (Their end is not awaited here: SlotRunTests plays them to it.)
+        // slot's reel engine is the active one while the game plays them itself, with no press, to their end.
         [Fact]
         public void FreeSpinsArePlayedOnTheSlotOfTheirMode()
         {
@@ -267,13 +267,14 @@ namespace Lantavex.Tests.Machines
                 Assert.True(trigger.FreeSpins.IsBegin, "no free spins in 1000 spins");
                 var mode = trigger.freeSpinModeId;
                 Assert.True(mode > 0);
-                // the start popup is pressed and the queue of popups is done before the first free spin is pressed
+                // the start popup is pressed and the queue of popups is done before the first free spin is played
                 Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && Slots.Common.BlockingAction.BlockingActionQueue.Instance.ActionList.Count == 0
                     && Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand == null, SlotWait), "the start popup stays");
                 Assert.True(RunningGame.RunFramesUntil(() => switcher.CurrentMode == mode, SlotWait), "the slot was not switched to the free spins' mode");
-                Spin(container, slot, stateMachine);
+                Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != trigger, SlotWait), "no free spin was played");
                 Assert.Equal(new[] { mode }, Active());
                 Assert.Null(Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand);
+                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"), TimeSpan.FromSeconds(60)), "the free spins did not end");
             });
         }
 
