@@ -71,6 +71,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
                        .MakeTransitionTo("RegularSpin", t => new BonusToRegularSpin<TResponse>(t, ResponseHolder));
             foreach (var freeSpin in new[] { "BeginFreeSpins", "FreeSpin", "FreeSpinRecovery" })
                 builder.From(freeSpin).MakeTransitionTo("MakeRequest", t => new FreeSpinToMakeRequest(t));
+            builder.From("BeginFreeSpins").MakeTransitionTo("FreeSpin", t => new BeginFreeSpinToFreeSpin<TResponse>(t, ResponseHolder));
             builder.From("EndOfFreeSpins").MakeTransitionTo("Idle", t => new EndFreeSpinToIdle<TResponse>(t, ResponseHolder));
         }
     }

@@ -77,8 +77,8 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsRegular(re.Response) && !(PreviousResponse?.ReSpinCount > 0);
     }
 
-    // The free spins go on by themselves: a transition into BeginFreeSpins or FreeSpin posts the next spin as its target is
-    // entered (the target takes it once its enter action, such as a start popup that waits for its button, is done).
+    // The free spins go on by themselves: a transition into FreeSpin posts the next spin as its target is entered (the
+    // target takes it once its enter action is done); BeginFreeSpins goes on to FreeSpin once its own (a start popup's wait) is.
     public class StopToFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public StopToFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
@@ -88,10 +88,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
             && !SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
 
-    public class StopToBeginFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
+    public class StopToBeginFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public StopToBeginFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
-        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) =>
             !SpinOutcome.IsScatter(re.Response) && SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
@@ -176,10 +175,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.HasFreeSpins(re.Response) && !SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
 
-    public class BonusToBeginFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
+    public class BonusToBeginFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public BonusToBeginFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
-        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsFreeSpinsBegin(re.Response, PreviousResponse);
     }
 
