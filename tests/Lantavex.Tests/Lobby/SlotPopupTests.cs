@@ -33,22 +33,28 @@ namespace Lantavex.Tests.Lobby
             SlotFeatureTests.InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
             {
                 var machine = new PlayedMachine(container, slot, stateMachine);
-                bool FreeSpinsBegun() => slot.ResponseWrapper.LastResponse?.FreeSpins?.IsBegin == true;
-                for (var spin = 0; spin < 1000 && !FreeSpinsBegun(); spin++)
+                // each answer, kept as the game's state changes on it
+                var responses = new List<SpinResponse>();
+                ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).StateChanged += _ =>
+                {
+                    var response = slot.ResponseWrapper.LastResponse;
+                    if (response != null && !responses.Contains(response))
+                        responses.Add(response);
+                };
+                SpinResponse trigger = null;
+                for (var spin = 0; spin < 1000 && trigger == null; spin++)
                 {
                     machine.Shown.Clear();
+                    var answered = responses.Count;
                     machine.Spin();
+                    trigger = responses.Skip(answered).FirstOrDefault(response => response.FreeSpins?.IsBegin == true);
                 }
 
-                Assert.True(FreeSpinsBegun(), "no free spins in 1000 spins");
-                var trigger = slot.ResponseWrapper.LastResponse;
-                var last = trigger;
-                for (var spin = 0; spin < 100 && !stateMachine.ActiveStateIs("Idle"); spin++)
-                {
-                    last = machine.Spin();
-                }
-
-                Assert.True(stateMachine.ActiveStateIs("Idle"), "the free spins do not end");
+                Assert.True(trigger != null, "no free spins in 1000 spins");
+                // the game plays the free spins itself; a popup that waits for its button meanwhile is pressed as a player does
+                Assert.True(RunningGame.RunFramesUntil(() => machine.PressStart() && stateMachine.ActiveStateIs("Idle") && responses.Last() != trigger,
+                    TimeSpan.FromSeconds(60)), "the free spins do not end");
+                var last = responses.Last();
                 Assert.Equal(0, last.FreeSpins.Count);
                 // the start popup that waits for its button (the end popup is queued behind it) is closed as a player does
                 foreach (var button in machine.Shown.SelectMany(component => component.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>())
@@ -61,7 +67,7 @@ namespace Lantavex.Tests.Lobby
         }
 
         // The machine as a player plays it: the footer's spin press, then the frames until the spin's response has come
-        // and the machine waits again (idle, or at the free spins' start or between them); what is shown meanwhile is kept.
+        // and the machine waits again (idle, or at the free spins' start or between them), or its free spins begin; what is shown meanwhile is kept.
         private class PlayedMachine
         {
             private readonly IEventAggregator _events;
@@ -81,7 +87,7 @@ namespace Lantavex.Tests.Lobby
             private readonly IComponentManager _components;
 
             // a popup still shown that waits for its button (the free spins' start, an end popup's back button) is closed as a player does
-            private bool PressStart()
+            public bool PressStart()
             {
                 foreach (var button in Shown.Where(_components.Contains).SelectMany(component => component.Descendants()
                     .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button").ToList())
@@ -99,7 +105,7 @@ namespace Lantavex.Tests.Lobby
                 var previous = _slot.ResponseWrapper.LastResponse;
                 _events.SendMessageAsync<FooterEvents.SpinPressed>();
                 Assert.True(RunningGame.RunFramesUntil(() => PressStart() && _slot.ResponseWrapper.LastResponse != previous
-                    && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(_stateMachine.ActiveStateIs), SpinWait),
+                    && (new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(_stateMachine.ActiveStateIs) || _slot.ResponseWrapper.LastResponse.FreeSpins?.IsBegin == true), SpinWait),
                     $"the spin did not end: {_stateMachine.GetActiveState()?.Id}, {_slot.ResponseWrapper.LastResponse?.WinType} "
                     + $"{_slot.ResponseWrapper.LastResponse?.WinAmount}, shown: " + string.Join(", ", Shown
                         .SelectMany(component => component.Descendants().OfType<AbstractTextRendererNode>()).Select(node => $"{node.Id}={node.Text}")));
