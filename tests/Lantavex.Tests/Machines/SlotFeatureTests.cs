@@ -241,6 +241,38 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // An older machine's spin press with fewer coins than its bet (the session's coins taken by a caller) sends no spin and
+        // shows OUT OF COINS; once its OK is pressed and the coins are back, the next press spins and is paid.
+        [Fact]
+        public void ASpinWithTooFewCoinsShowsOutOfCoinsAndTheNextPressSpinsOnceTheCoinsAreBack()
+        {
+            InOpenedSlot(59, (container, slot, _, stateMachine, server) =>
+            {
+                var session = container.Resolve<IGameSession>();
+                int Spins() => server.Requests.Count(request => request.Path.EndsWith("spin", StringComparison.OrdinalIgnoreCase));
+                var coins = session.CurrentCoins;
+                var spins = Spins();
+                session.AddToCoins(-coins);
+
+                slot.Footer.SlotFooter.SpinButton.Click();
+                var popup = Lobby.PopupTests.WaitForShown(container, "Generic");
+                Assert.Equal("OUT OF COINS", Lobby.PopupTests.TextOf(popup, "Title"));
+                Assert.Equal(spins, Spins());
+                Lobby.PopupTests.Button(popup, "OkBtn").Click();
+                Assert.True(RunningGame.RunFramesUntil(() => Lobby.PopupTests.Shown(container, "Generic") == null, SlotWait), "the popup stays");
+
+                session.AddToCoins(coins);
+                Assert.True(RunningGame.RunFramesUntil(() => !slot.Footer.SlotFooter.SpinButton.Disabled, SlotWait), "the spin button stays disabled");
+                var previous = slot.ResponseWrapper.LastResponse;
+                var bet = slot.BetManager.TotalFeatureValue;
+                slot.Footer.SlotFooter.SpinButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
+                    && stateMachine.ActiveStateIs("Idle"), SlotWait), "no spin once the coins are back");
+                Assert.Equal(spins + 1, Spins());
+                Assert.Equal(coins - bet + slot.ResponseWrapper.LastResponse.WinAmount, session.CurrentCoins);
+            });
+        }
+
         // The free spins of a machine of several slots are played on the slot of their mode (286: the spin whose scatters give them
         // is a scatter of free spins (the stand-in: Machines.json scatterFreeSpins), whose transition to the free spins runs 286's
         // workers: its start popup, pressed as a player does, then the switch of its slots to the mode through the shared

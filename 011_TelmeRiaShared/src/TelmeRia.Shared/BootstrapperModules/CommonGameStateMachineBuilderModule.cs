@@ -86,6 +86,7 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<LineRendererComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SpinSoundModelsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<SpinGameLogicComponentListener>().InstancePerLifetimeScope();
+            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<StateMachineRateUsComponent>().InstancePerLifetimeScope();
             builder.RegisterType<LevelExperienceComponent>().InstancePerLifetimeScope();
             builder.RegisterType<StartBonusComponent>().InstancePerLifetimeScope();

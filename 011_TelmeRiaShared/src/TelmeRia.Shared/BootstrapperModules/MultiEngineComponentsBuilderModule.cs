@@ -38,8 +38,6 @@ namespace TelmeRia.Shared.BootstrapperModules
             builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineBonusAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.BonusAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineScatterAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.ScatterAnimationComponent>().InstancePerLifetimeScope();
             builder.RegisterType<TelmeRia.Slot.MultiEngine.Actions.Lines.MultiEngineFreeSpinAnimationComponent>().As<TelmeRia.Slot.Actions.Lines.Animations.FreeSpinAnimationComponent>().InstancePerLifetimeScope();
-            // the Maas builders add it, as the older machines' modules register it
-            builder.RegisterType<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().InstancePerLifetimeScope();
             // the total win count of free spins that the builders of 245 and 249 add and their modules do not register
             builder.RegisterType<TotalWinAnimationComponentNew>().InstancePerLifetimeScope();
         }

@@ -73,6 +73,7 @@ namespace TelmeRia.Shared.Slot.Factory.Components
                 .AddComponent<IconEnumeratorComponent>()
                 .AddComponent<SpinSoundModelsComponent>()
                 .AddComponent<SpinGameLogicComponentListener>()
+                .AddComponent<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>()
                 .AddComponent<AnticipatorsActivatorComponent>()
                 .AddComponent<DefaultIconModelComponent>()
                 .AddComponent<ReelEngineComponentBase>()
