@@ -1,5 +1,3 @@
-// Pending: TouchDebugger*.cs (001_Source/src/Utils/AndroidAnr) compile since the jobs branch but are still in
-// NotYetBuilt.props; rename this file to .cs once build-set brings them in (it passed with them built).
 using System;
 using System.Linq;
 using System.Threading;

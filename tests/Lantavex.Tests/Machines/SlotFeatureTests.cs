@@ -440,7 +440,7 @@ namespace Lantavex.Tests.Machines
 
         // 384's first spin on the stand-in wins free spins, whose start popup waits for the player's mode (btn_0 to btn_4): with
         // the first pressed, they are played to their end, each free spin's reels shown by an active engine of its size, and the
-        // game is idle again. (The coins are not checked: Slot384EndFreeSpinsWorker pays the free spins' win twice, README.)
+        // game is idle again. (The coins are checked by SlotRunTests' free spins theory.)
         [Fact]
         public void FreeSpinsOf384ArePlayedInTheModePressedInTheirStartPopup()
         {
