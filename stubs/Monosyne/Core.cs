@@ -257,9 +257,11 @@ namespace Monosyne
         public static IFramePulse DefaultPulser { get; set; } = FramePulse.Default;
         private readonly IFramePulse _pulse;
         private float _left;
+        /// <summary>A timer runs from when it is made (the code that wants it later stops it at once, as 280's close timer).</summary>
         public GameTimer(float intervalMs, TimerMode mode = TimerMode.Once, IFramePulse pulse = null)
         {
             Interval = intervalMs; Mode = mode; _pulse = pulse ?? DefaultPulser;
+            Start();
         }
         public GameTimer(float firstMs, float intervalMs, IFramePulse pulse = null) : this(intervalMs, TimerMode.Repeat, pulse) { _left = firstMs; }
         public GameTimer(float intervalMs, IFramePulse pulse, TimerMode mode = TimerMode.Once) : this(intervalMs, mode, pulse) { }

@@ -46,12 +46,36 @@ namespace Slots.Common
         public void SendMessageAsync<TMessage>(Action<Action> marshal = null) where TMessage : new()
             => SendMessageAsync(new TMessage(), marshal);
 
+        /// <summary>Publishes the message on another thread, after the messages sent before it; a message sent after it
+        /// (async or not) is published after it too, unless one of them is being published on another thread then.</summary>
         public void SendMessageAsync<TMessage>(TMessage message, Action<Action> marshal = null)
         {
             var m = marshal ?? _defaultMarshal;
             Action send = () => Publish(message);
-            if (m != null) Task.Run(() => m(send));
-            else Task.Run(send);
+            lock (_pending) _pending.Enqueue(new Task(m != null ? () => m(send) : send));
+            Task.Run(PublishPending);
+        }
+
+        // the async messages not yet published, in the order sent (a listener's exception stays in its task, as on another thread)
+        private readonly Queue<Task> _pending = new Queue<Task>();
+        private bool _publishing;
+
+        // one thread at a time publishes them, and no thread waits for another's (a listener may wait for the game thread)
+        private void PublishPending()
+        {
+            while (true)
+            {
+                Task next;
+                lock (_pending)
+                {
+                    if (_publishing || _pending.Count == 0)
+                        return;
+                    _publishing = true;
+                    next = _pending.Dequeue();
+                }
+                next.RunSynchronously();
+                lock (_pending) _publishing = false;
+            }
         }
 
         public void SendMessage<TMessage>(Action<Action> marshal = null) where TMessage : new()
@@ -59,6 +83,7 @@ namespace Slots.Common
 
         public void SendMessage<TMessage>(TMessage message, Action<Action> marshal = null)
         {
+            PublishPending();
             var m = marshal ?? _defaultMarshal;
             if (m != null) m(() => Publish(message));
             else Publish(message);

@@ -236,6 +236,51 @@ namespace Lantavex.Tests.Machines
             // the spin's first row shows one icon on every reel: a line that wins
             PlayedAndPaid(id, new[] { 1 });
 
+        // Ten spins in a row, each pressed on the footer's spin button as a player does: before each, up to ten seconds of the
+        // player's taps on the screen and presses on a shown popup's start_button, back_button, OkBtn or item_0, until the game is
+        // idle with the button enabled. Each spin's first row shows icon 1 on every reel (a line that wins), and its win is paid.
+        [Theory]
+        [InlineData(83)]
+        [InlineData(129)]
+        [InlineData(140)]
+        [InlineData(306)]
+        public void TenSpinsInARowArePressedOnTheFootersSpinButton(int id)
+        {
+            SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var session = container.Resolve<IGameSession>();
+                var components = container.Resolve<Slots.Common.Scene.Components.IComponentManager>();
+                var touchPanel = container.Resolve<Monosyne.Input.AbstractTouchTranslator>().TouchPanel;
+                var spinButton = slot.Footer.SlotFooter.SpinButton;
+                bool Ready()
+                {
+                    var tap = new Monosyne.Input.Touch();
+                    touchPanel.RaiseDown(tap);
+                    touchPanel.RaiseUp(tap);
+                    foreach (var button in Enumerable.Range(0, components.Count).Select(i => components[i]).Where(component => component != null && component != slot)
+                        .SelectMany(component => component.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>())
+                        .Where(button => new[] { "start_button", "back_button", "OkBtn", "item_0" }.Contains(button.Id)).ToList())
+                        button.Click();
+                    return stateMachine.ActiveStateIs("Idle") && !spinButton.Disabled;
+                }
+                for (var spin = 0; spin < 10; spin++)
+                {
+                    Assert.True(RunningGame.RunFramesUntil(Ready, TimeSpan.FromSeconds(10)), $"the spin button stays disabled before spin {spin + 1}");
+                    var balance = session.CurrentCoins;
+                    var bet = slot.BetManager.TotalFeatureValue;
+                    var previous = slot.ResponseWrapper.LastResponse;
+                    var asked = server.Requests.Count;
+                    server.NextFirstRowIcons.Enqueue(1);
+                    spinButton.Click();
+                    Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle"), SlotWait),
+                        $"spin {spin + 1} did not end idle");
+                    var won = server.Requests.Skip(asked).Sum(r => (long?)r.Answer?.SelectToken("data.spinResult.winAmount") ?? 0);
+                    Assert.True(won > 0, $"spin {spin + 1} won nothing");
+                    Assert.Equal(balance - bet + won, session.CurrentCoins);
+                }
+            });
+        }
+
         // The spin's first row shows the scatter (the last icon) on every reel: free spins are won; the next spin's (the
         // first free spin's) shows icon 1 on every reel: a line that wins. They are played to their end and paid (the machines
         // whose free spins play so here; the README names the others and where they stop).
