@@ -1,7 +1,7 @@
 // Stand-in for the Monosyne state machines (Monosyne.Fsm) and engine events (Monosyne.Events, Monosyne.Events.Filters).
 // Plain: a state machine keeps its states and transitions; an event moves it along a matching transition, or to the
 // state of that name (made blank when the scene has none); entering a state runs its enter action, and events posted
-// meanwhile wait until it is done (a task action is done when its task is).
+// meanwhile, or while the state before is left, wait until it is done (a task action is done when its task is).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -339,7 +339,8 @@ namespace Monosyne.Fsm
         /// transition moves to the state of that name.</summary>
         protected virtual bool Post(Event e) => Post(e, true);
 
-        // An event that would leave the active state while its enter action runs waits until that is done.
+        // An event that would leave the active state while its enter action runs waits until that is done; one posted while
+        // the active state is left (by its exit handlers) waits until the next state is entered.
         private bool Post(Event e, bool posted)
         {
             // Events come from any thread: each is taken whole before the next, under the top machine's lock (re-entrant,
@@ -354,6 +355,7 @@ namespace Monosyne.Fsm
                 ActiveState?.OnEventPosted(e);
             }
             if (IsPaused) return false;
+            if (ActiveState?.Status >= StateStatus.Exiting) { _held.Add(e); return true; }
             if (ActiveState is ExclusiveState inner && inner.Post(e)) return true;
             var t = _transitions.FirstOrDefault(x => x.Enabled && (x.Source == null || x.Source == ActiveState) && x.Test(e));
             var named = t == null && e is ParamEvent<string> p && (Parent == null || _states.Any(s => s.Id == p.Param));
