@@ -284,12 +284,15 @@ namespace Lantavex.Tests.Machines
             });
         }
 
-        // An older machine's spin press with fewer coins than its bet (the session's coins taken by a caller) sends no spin and
-        // shows OUT OF COINS; once its OK is pressed and the coins are back, the next press spins and is paid.
-        [Fact]
-        public void ASpinWithTooFewCoinsShowsOutOfCoinsAndTheNextPressSpinsOnceTheCoinsAreBack()
+        // A spin press with fewer coins than the bet (the session's coins taken by a caller) sends no spin and shows OUT OF
+        // COINS; once its OK is pressed and the coins are back, the next press spins and is paid: on an older machine (59), and
+        // on one whose spin first lowers the bet to what the balance pays (349's AutoSpinAnimationComponent).
+        [Theory]
+        [InlineData(59)]
+        [InlineData(349)]
+        public void ASpinWithTooFewCoinsShowsOutOfCoinsAndTheNextPressSpinsOnceTheCoinsAreBack(int id)
         {
-            InOpenedSlot(59, (container, slot, _, stateMachine, server) =>
+            InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
             {
                 var session = container.Resolve<IGameSession>();
                 int Spins() => server.Requests.Count(request => request.Path.EndsWith("spin", StringComparison.OrdinalIgnoreCase));

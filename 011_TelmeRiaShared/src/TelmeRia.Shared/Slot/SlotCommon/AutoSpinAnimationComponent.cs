@@ -59,7 +59,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon
             if (!GameFeatureManager.IsBalanceEnoughForSpin())
             {
                 GameFeatureManager.FixFeature();
-                MachineEnvironment.EventAggregator.SendMessage(new BetEvents.BetChanged(GameFeatureManager.LinesCount,
+                MachineEnvironment.EventAggregator.SendMessageAsync(new BetEvents.BetChanged(GameFeatureManager.FeatureValue,
                     GameFeatureManager.TotalFeatureValue));
             }
 
