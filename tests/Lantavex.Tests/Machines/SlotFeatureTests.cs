@@ -50,14 +50,13 @@ namespace Lantavex.Tests.Machines
             });
         }
 
-        // Spins of an older machine (the machine service's spin) until scatters give free spins; the game then plays the
+        // Spins of an older machine (the machine service's spin), pressed on the footer's spin button, until scatters give free spins; the game then plays the
         // free spins itself, with no press, without taking a bet, their wins paid, until they end and the game is idle.
         [Fact]
         public void ScattersGiveFreeSpinsThatArePlayedWithoutABetUntilTheyEnd()
         {
             InOpenedSlot(59, (container, slot, _, stateMachine, server) =>
             {
-                var events = container.Resolve<IEventAggregator>();
                 var session = container.Resolve<IGameSession>();
                 // each answer, kept as the game's state changes on it
                 var responses = new List<SpinResponse>();
@@ -75,7 +74,8 @@ namespace Lantavex.Tests.Machines
                     balance = session.CurrentCoins;
                     bet = slot.BetManager.TotalFeatureValue;
                     var answered = responses.Count;
-                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    Assert.True(RunningGame.RunFramesUntil(() => !slot.Footer.SlotFooter.SpinButton.Disabled, SlotWait), "the spin button stays disabled");
+                    slot.Footer.SlotFooter.SpinButton.Click();
                     Assert.True(RunningGame.RunFramesUntil(() => responses.Count > answered
                         && (responses[answered].FreeSpins.IsBegin || stateMachine.ActiveStateIs("Idle")), SlotWait), "the spin did not end");
                     trigger = responses[answered].FreeSpins.IsBegin ? responses[answered] : null;
