@@ -658,6 +658,10 @@ namespace Lantavex.Tests.Machines
                             button.Click();
                         else
                             widget.Touch(new Monosyne.Events.UpEvent(tap));
+                    // a bet choice that waits for the player's bet (178's choose-bet popup: its bets' buttons, play0, play1..., in
+                    // buttons_plays) is pressed on its first bet
+                    foreach (var plays in popups.Where(components.Contains).SelectMany(component => component.Descendants()).Where(node => node.Id == "buttons_plays").ToList())
+                        plays.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().FirstOrDefault()?.Click();
                     // a bonus played in the slot that waits for its start button (190's lock-it-link bonus reel, btn_start), or for a pick
                     // (236's pick items: the first one's button, item_0's), is pressed
                     if (responses.Any(response => response.IsBonus))
@@ -666,25 +670,32 @@ namespace Lantavex.Tests.Machines
                             startButton.Click();
                     // the spin is pressed when the game waits for it, on the footer's spin button as a player does (a
                     // disabled button takes no press); idle again after the first spin, it is done. The game plays its free
-                    // spins itself. The spin event stands for a first spin whose button is
-                    // disabled (307's, as its feature bet popup waits in the queue). While a state's action still runs
-                    // (404's free spins end popup), or the button is disabled elsewhere, it is not pressed (the press would
-                    // be taken once the game is idle, as a second bet), nor while the free spins end (their end goes to idle on
-                    // its own: 283's press there was taken as a second bet): the screen is tapped and the game waited for again.
+                    // spins itself. While a state's action still runs (404's free spins end popup), or the button is disabled
+                    // elsewhere, it is not pressed (the press would be taken once the game is idle, as a second bet), nor while the
+                    // free spins end (their end goes to idle on its own: 283's press there was taken as a second bet): the screen
+                    // is tapped and the game waited for again.
                     if (!RunningGame.RunFramesUntil(Waits, SlotWait))
                         continue;
                     if (responses.Count > 0 && stateMachine.ActiveStateIs("Idle"))
                         break;
                     var answered = responses.Count;
                     var spinButton = slot.Footer.SlotFooter.SpinButton;
-                    if (answered == 0 && spinButton.Disabled)
-                        container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
-                    else if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins"))
+                    if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins"))
+                    {
+                        // the bet taken is the one shown as the spin is pressed (the puzzle tooltip's play button raises it to the puzzle's)
+                        if (answered == 0)
+                            bet = slot.BetManager.TotalFeatureValue;
                         spinButton.Click();
+                    }
                     else
                     {
-                        // waited for again from now (a request or popup slower than the wait, on a loaded machine, took all the presses at once)
+                        // waited for again from now (a request or popup slower than the wait, on a loaded machine, took all the presses at once);
+                        // an idle game's disabled button is given frames to be enabled; a tooltip that holds it until its play button
+                        // is pressed (152's, 161's and 185's puzzle tooltip, btn_play) is pressed on as a player does
+                        foreach (var play in slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().Where(button => button.Id == "btn_play").ToList())
+                            play.Click();
                         stays.Restart();
+                        RunningGame.RunFramesUntil(() => !spinButton.Disabled, TimeSpan.FromMilliseconds(200));
                         continue;
                     }
                     RunningGame.RunFramesUntil(() => Waits() && responses.Count > answered, SlotWait);
