@@ -237,12 +237,18 @@ namespace Lantavex.Tests.Machines
             PlayedAndPaid(id, new[] { 1 });
 
         // Ten spins in a row, each pressed on the footer's spin button as a player does: before each, up to ten seconds of the
-        // player's taps on the screen and presses on a shown popup's start_button, back_button, OkBtn or item_0, until the game is
-        // idle with the button enabled. Each spin's first row shows icon 1 on every reel (a line that wins), and its win is paid.
+        // player's taps on the screen and presses on a shown popup's start_button, back_button, OkBtn or item_0 (and on a bet
+        // choice's first bet: the choose-bet popup of 125 and 178, shown as the machine opens, waits for the player's bet), until
+        // the game is idle with the button enabled. Each spin's first row shows icon 1 on every reel (a line that wins), and its
+        // win is paid.
         [Theory]
         [InlineData(83)]
+        [InlineData(125)]
         [InlineData(129)]
+        [InlineData(139)]
         [InlineData(140)]
+        [InlineData(178)]
+        [InlineData(202)]
         [InlineData(306)]
         public void TenSpinsInARowArePressedOnTheFootersSpinButton(int id)
         {
@@ -261,6 +267,9 @@ namespace Lantavex.Tests.Machines
                         .SelectMany(component => component.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>())
                         .Where(button => new[] { "start_button", "back_button", "OkBtn", "item_0" }.Contains(button.Id)).ToList())
                         button.Click();
+                    foreach (var plays in Enumerable.Range(0, components.Count).Select(i => components[i]).Where(component => component != null && component != slot)
+                        .SelectMany(component => component.Descendants()).Where(node => node.Id == "buttons_plays").ToList())
+                        plays.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().FirstOrDefault()?.Click();
                     return stateMachine.ActiveStateIs("Idle") && !spinButton.Disabled;
                 }
                 for (var spin = 0; spin < 10; spin++)

@@ -112,12 +112,16 @@ namespace TelmeRia.Slot.Slot.Slot125.Popups
             }
         }
         
-        protected virtual Task ShowStartSlotPopup()
+        protected virtual async Task ShowStartSlotPopup()
         {
             var awaiter = new Awaiter();
             awaiter.AddRef();
             MachineEnvironment.EventAggregator.SendMessage(new StartSlotPopup(awaiter, "start"));
-            return awaiter.Task;
+            var popup = await MachineEnvironment.SlotUiControlFactory.CreateAndInitializeAsync<ZALVETIA.Common.UI.UserInterface.Popups.StartSlot.V3.StartSlotPopup>(_cancellationTokenSource.Token);
+            popup.Init("start");
+            await _slotPopupController.ShowAsyncV3(popup);
+            awaiter.Release();
+            await awaiter.Task;
         }
 
         protected virtual async Task<Slot125BetSelectionPopup> CreateBetSelectionPopup(bool showIdleAnimation, CancellationToken token)
