@@ -867,7 +867,7 @@ namespace Servers
         }
 
         // The pay table of each bet offered, of a machine whose start popup shows them (DENOMINATION_PAYTABLE, Machines.json
-        // denominationPaytable: 178's bet selection): the machine's pay table for every bet.
+        // denominationPaytable: the bet selection of 178 and of 125): the machine's pay table for every bet.
         private static void AddDenominationPaytable(JObject spinResult, Machine machine, JArray payTable)
         {
             if (machine.DenominationPaytable)
