@@ -461,6 +461,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(344)]
         [InlineData(361)]
         [InlineData(398)]
+        [InlineData(226)]
         [InlineData(288)]
         [InlineData(376)]
         [InlineData(79)]

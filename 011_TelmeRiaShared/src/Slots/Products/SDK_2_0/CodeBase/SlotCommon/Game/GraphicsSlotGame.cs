@@ -95,6 +95,7 @@ namespace TelmeRia.Slot.SlotCommon {
         private readonly SlotBalanceController _balanceController;
         private SpinResponse _paidResponse;
         private long _paidWin;
+        private double _paidFreeSpinsAmount;
         private long _freeSpinsPaid;
         // a spin's Wins come on several threads (the footer sender's from the state machine, others' through SendMessageAsync)
         private readonly object _paying = new object();
@@ -565,10 +566,18 @@ namespace TelmeRia.Slot.SlotCommon {
                         _paidWin = message.Count;
                     }
 
+                    // a win told without free spins, after the free spins' total (told with them) paid this response, is no
+                    // repeat: a spin's win told late, which is paid (226's quick-hit jackpot popup pays its scatter spin's win
+                    // as it closes, after the free spins, which do not wait for it)
+                    if (message.FreeSpinsAmount == 0 && _paidFreeSpinsAmount > 0 && _paidWin == (long)response.FreeSpinsAmount) {
+                        _balanceController.UpdateBalance(message.Count);
+                    }
+
                     return;
                 }
 
                 _paidWin = message.Count > 0 ? message.Count : _paidWin;
+                _paidFreeSpinsAmount = message.Count > 0 ? message.FreeSpinsAmount : _paidFreeSpinsAmount;
                 _paidResponse = message.Count > 0 ? response : _paidResponse;
                 var freeSpin = message.FreeSpinsAmount > 0 || response?.FreeSpinsAmount > 0;
                 var count = FreeSpinsTotalLeft(response, message.Count);
@@ -606,6 +615,7 @@ namespace TelmeRia.Slot.SlotCommon {
 
                     _paidResponse = response;
                     _paidWin = message.Count;
+                    _paidFreeSpinsAmount = message.FreeSpinsAmount;
                 }
 
                 var count = FreeSpinsTotalLeft(response, message.Count);
