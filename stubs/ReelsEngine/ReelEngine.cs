@@ -319,8 +319,13 @@ namespace TelmeRia.Core
             var first = _spinning.Count == 0;
             _spinning.Add(reelIndex);
             _velocities[reelIndex] = velocity;
+            var tapes = (IconEnumerator as DefaultIconEnumerator)?.GetReel(reelIndex);
             ReelAccelerated?.Invoke(reelIndex);
+            var corrected = (IconEnumerator as DefaultIconEnumerator)?.GetReel(reelIndex);
             if (first) SlotsAccelerated?.Invoke();
+            // a reel given other symbols to stop on as it reaches its speed (a nudge's correction, which the engine brakes it
+            // onto: 155's Slot155IconMovingComponent) stops on them
+            if (corrected?.Count > 0 && !ReferenceEquals(corrected, tapes)) Stop(reelIndex, corrected);
         }
 
         /// <summary>Stops the reel on these symbols (top line first).</summary>
