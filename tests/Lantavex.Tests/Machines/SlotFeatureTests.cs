@@ -285,10 +285,13 @@ namespace Lantavex.Tests.Machines
         }
 
         // A spin press with fewer coins than the bet (the session's coins taken by a caller) sends no spin and shows OUT OF
-        // COINS; once its OK is pressed and the coins are back, the next press spins and is paid: on an older machine (59), and
-        // on one whose spin first lowers the bet to what the balance pays (349's AutoSpinAnimationComponent).
+        // COINS; once its OK is pressed and the coins are back, the next press spins and is paid: on older machines (59, 4, and
+        // 118 of several reel engines), and on one whose spin first lowers the bet to what the balance pays (349's
+        // AutoSpinAnimationComponent).
         [Theory]
         [InlineData(59)]
+        [InlineData(4)]
+        [InlineData(118)]
         [InlineData(349)]
         public void ASpinWithTooFewCoinsShowsOutOfCoinsAndTheNextPressSpinsOnceTheCoinsAreBack(int id)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Monosyne.Threading;
 using Slots.Common.StagesBase;
 using XLog;
 using ZALVETIA.Common.UserInterface.Factory;
@@ -8,7 +9,8 @@ namespace Slots.Common
 {
     /// <summary>
     /// The 'OUT OF COINS' flow of the machines: the screen factory's out-of-coins message on the current stage's screen,
-    /// then the coins store (no coins store is built in this version: its opening is logged and skipped).
+    /// then the coins store (no coins store is built in this version: its opening is logged and skipped). A spin press asks
+    /// for it on a worker thread (SendMessageAsync); the popup is shown on the game thread, where the engine changes the scenes.
     /// </summary>
     public class OutOfCoinsController : IOutOfCoinsController
     {
@@ -16,11 +18,13 @@ namespace Slots.Common
 
         private readonly IScreenFactory _screenFactory;
         private readonly IStageHolder _stageHolder;
+        private readonly Monosyne.Game _game;
 
-        public OutOfCoinsController(IScreenFactory screenFactory, IStageHolder stageHolder)
+        public OutOfCoinsController(IScreenFactory screenFactory, IStageHolder stageHolder, Monosyne.Game game)
         {
             _screenFactory = screenFactory;
             _stageHolder = stageHolder;
+            _game = game;
         }
 
         public Task OutOfCoinsAsync()
@@ -30,6 +34,7 @@ namespace Slots.Common
 
         public async Task ShowOutOfCoinsPopupAsync(bool openStoreAfterPopup)
         {
+            await SwitchContext.To(_game.Platform.GameThreadEnvironment);
             var popup = await _screenFactory.OutOfCoinsPopup();
             var stage = _stageHolder.CurrentStage;
             await stage.Screen.ShowModalPopupV3Async(popup, stage.StageCancellationToken);

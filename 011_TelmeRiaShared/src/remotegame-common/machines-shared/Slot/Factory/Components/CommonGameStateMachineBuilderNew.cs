@@ -49,6 +49,8 @@ namespace TelmeRia.Shared.Slot.Factory.Components
         public override void BuildComponents()
         {
             AddComponentsInternal();
+            // one OutOfCoinsComponent on every machine, whether its builder adds one or not
+            Bootstrapper.RemoveComponent<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>().AddComponent<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>();
 
             AddStateMachineComponents();
             AddCheatComponents();
@@ -73,7 +75,6 @@ namespace TelmeRia.Shared.Slot.Factory.Components
                 .AddComponent<IconEnumeratorComponent>()
                 .AddComponent<SpinSoundModelsComponent>()
                 .AddComponent<SpinGameLogicComponentListener>()
-                .AddComponent<TelmeRia.Shared.OutOfcoins.OutOfCoinsComponent>()
                 .AddComponent<AnticipatorsActivatorComponent>()
                 .AddComponent<DefaultIconModelComponent>()
                 .AddComponent<ReelEngineComponentBase>()
