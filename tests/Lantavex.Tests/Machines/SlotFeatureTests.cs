@@ -286,13 +286,15 @@ namespace Lantavex.Tests.Machines
 
         // A spin press with fewer coins than the bet (the session's coins taken by a caller) sends no spin and shows OUT OF
         // COINS; once its OK is pressed and the coins are back, the next press spins and is paid: on older machines (59, 4, and
-        // 118 of several reel engines), and on one whose spin first lowers the bet to what the balance pays (349's
-        // AutoSpinAnimationComponent).
+        // 118 of several reel engines), on one whose spin first lowers the bet to what the balance pays (349's
+        // AutoSpinAnimationComponent), and on one whose footer goes back to idle on the out-of-coins event only (408's footer
+        // does nothing when a popup closes).
         [Theory]
         [InlineData(59)]
         [InlineData(4)]
         [InlineData(118)]
         [InlineData(349)]
+        [InlineData(408)]
         public void ASpinWithTooFewCoinsShowsOutOfCoinsAndTheNextPressSpinsOnceTheCoinsAreBack(int id)
         {
             InOpenedSlot(id, (container, slot, _, stateMachine, server) =>

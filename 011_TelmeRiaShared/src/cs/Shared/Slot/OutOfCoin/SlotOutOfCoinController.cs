@@ -19,9 +19,9 @@ namespace TelmeRia.Shared.Slot.OutOfCoin
             var awaiter = new Awaiter();
             awaiter.AddRef();
                 
+            _eventAggregator.SendMessage<SlotEvents.PopupIsOpened>();
             _eventAggregator.SendMessage(new SlotEvents.OutOfCoinsPopup(awaiter, true));
             
-            _eventAggregator.SendMessage<SlotEvents.PopupIsOpened>();
             await awaiter.Task;
             _eventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
         }
