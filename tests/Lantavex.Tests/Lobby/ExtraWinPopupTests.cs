@@ -12,7 +12,6 @@ using TelmeRia.Slot.Factory.Components;
 using TelmeRia.Slot.SlotCommon;
 using Xunit;
 using Lantavex.Tests.Machines;
-using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 
 namespace Lantavex.Tests.Lobby
 {
@@ -31,13 +30,17 @@ namespace Lantavex.Tests.Lobby
         {
             SlotFeatureTests.InOpenedSlot(367, (container, slot, _, stateMachine, server) =>
             {
-                var events = container.Resolve<IEventAggregator>();
+                var spinButton = slot.Footer.SlotFooter.SpinButton;
                 bool Won() => stateMachine.ActiveStateIs("Idle") && slot.ResponseWrapper.LastResponse?.WinAmount > 0
                     && slot.ResponseWrapper.LastResponse.FreeSpinsAmount == 0;
                 for (var spin = 0; spin < 300 && !Won(); spin++)
                 {
+                    // the footer's spin button is pressed as a player does, once the game is idle with the button enabled (the game
+                    // plays its free spins itself meanwhile)
+                    Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && !spinButton.Disabled, TimeSpan.FromSeconds(60)),
+                        $"the spin button stays disabled: {stateMachine.GetActiveState()?.Id}");
                     var previous = slot.ResponseWrapper.LastResponse;
-                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    spinButton.Click();
                     Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
                         && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SpinWait),
                         $"the spin did not end: {stateMachine.GetActiveState()?.Id}");

@@ -16,7 +16,6 @@ using Xunit;
 using Lantavex.Tests.Machines;
 using ZALVETIA.Common.UI.UserInterface.Popups.Jackpot.Old;
 using static Lantavex.Tests.Lobby.PopupTests;
-using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 using ButtonNode = Monosyne.Scene.V3.Widgets.ButtonNode;
 
 namespace Lantavex.Tests.Lobby
@@ -79,11 +78,13 @@ namespace Lantavex.Tests.Lobby
         {
             SlotFeatureTests.InOpenedSlot(348, (container, slot, _, stateMachine, _) =>
             {
-                var events = container.Resolve<IEventAggregator>();
+                var spinButton = slot.Footer.SlotFooter.SpinButton;
                 for (var spin = 0; spin < 100 && !(slot.ResponseWrapper.LastResponse?.WinAmount > 0); spin++)
                 {
+                    // the footer's spin button is pressed as a player does, once it is enabled
+                    Assert.True(RunningGame.RunFramesUntil(() => !spinButton.Disabled, TimeSpan.FromSeconds(5)), "the spin button stays disabled");
                     var previous = slot.ResponseWrapper.LastResponse;
-                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    spinButton.Click();
                     Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle"),
                         TimeSpan.FromSeconds(5)), $"the spin did not end: {stateMachine.GetActiveState()?.Id}");
                 }

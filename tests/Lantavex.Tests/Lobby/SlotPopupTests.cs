@@ -10,7 +10,6 @@ using Slots.Common.Scene.Components;
 using TelmeRia.Core.ReelNetAPI;
 using Xunit;
 using Lantavex.Tests.Machines;
-using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 
 namespace Lantavex.Tests.Lobby
 {
@@ -66,18 +65,17 @@ namespace Lantavex.Tests.Lobby
             });
         }
 
-        // The machine as a player plays it: the footer's spin press, then the frames until the spin's response has come
+        // The machine as a player plays it: the footer's spin button pressed once the machine is idle with the button enabled
+        // (a popup that waits for its button pressed meanwhile), then the frames until the spin's response has come
         // and the machine waits again (idle, or at the free spins' start or between them), or its free spins begin; what is shown meanwhile is kept.
         private class PlayedMachine
         {
-            private readonly IEventAggregator _events;
             private readonly TelmeRia.Slot.SlotCommon.GraphicsSlotGame _slot;
             private readonly TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse> _stateMachine;
 
             public PlayedMachine(IContainer container, TelmeRia.Slot.SlotCommon.GraphicsSlotGame slot,
                 TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<SpinResponse> stateMachine)
             {
-                _events = container.Resolve<IEventAggregator>();
                 _slot = slot;
                 _stateMachine = stateMachine;
                 _components = container.Resolve<IComponentManager>();
@@ -102,8 +100,11 @@ namespace Lantavex.Tests.Lobby
 
             public SpinResponse Spin()
             {
+                var spinButton = _slot.Footer.SlotFooter.SpinButton;
+                Assert.True(RunningGame.RunFramesUntil(() => PressStart() && _stateMachine.ActiveStateIs("Idle") && !spinButton.Disabled, TimeSpan.FromSeconds(60)),
+                    $"the spin button stays disabled: {_stateMachine.GetActiveState()?.Id}");
                 var previous = _slot.ResponseWrapper.LastResponse;
-                _events.SendMessageAsync<FooterEvents.SpinPressed>();
+                spinButton.Click();
                 Assert.True(RunningGame.RunFramesUntil(() => PressStart() && _slot.ResponseWrapper.LastResponse != previous
                     && (new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(_stateMachine.ActiveStateIs) || _slot.ResponseWrapper.LastResponse.FreeSpins?.IsBegin == true), SpinWait),
                     $"the spin did not end: {_stateMachine.GetActiveState()?.Id}, {_slot.ResponseWrapper.LastResponse?.WinType} "

@@ -14,7 +14,6 @@ using TelmeRia.Slot.SlotCommon;
 using Xunit;
 using ZALVETIA.Common.UI.UserInterface.Lobby;
 using ButtonNode = Monosyne.Scene.V3.Widgets.ButtonNode;
-using FooterEvents = TelmeRia.Slot.Events.FooterEvents;
 using IGameStateMachine = TelmeRia.Core.BaseGame.GameStateMachine.IGameStateMachine<TelmeRia.Core.ReelNetAPI.SpinResponse>;
 
 namespace Lantavex.Tests.Machines
@@ -180,10 +179,15 @@ namespace Lantavex.Tests.Machines
                     (List<Slots.Common.API.Model.Machine.ProgressiveState>)response.ProgressiveStates;
                 long Jackpot(Slots.Common.API.Model.Machine.ProgressiveState state) => (long)Math.Round(slot.BetManager.FeatureValue
                     * Slots.Common.API.Model.Machine.ProgressiveStateExtensions.GetTotalBetMultiplier(state) + state.coinsPrizePool);
+                // the footer's spin button is pressed as a player does, once the game is idle with the button enabled (the game
+                // plays its free spins itself meanwhile)
+                var spinButton = slot.Footer.SlotFooter.SpinButton;
                 SpinResponse Spin()
                 {
+                    Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && !spinButton.Disabled, TimeSpan.FromSeconds(60)),
+                        $"the spin button stays disabled (state {stateMachine.GetActiveState()?.Id})");
                     var previous = slot.ResponseWrapper.LastResponse;
-                    events.SendMessageAsync<FooterEvents.SpinPressed>();
+                    spinButton.Click();
                     Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
                         && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), "the spin did not end");
                     return slot.ResponseWrapper.LastResponse;
@@ -469,10 +473,17 @@ namespace Lantavex.Tests.Machines
                 foreach (var stop in ((Monosyne.Fsm.ExclusiveState)stateMachine.GetActiveState().Root).FindAllStatesById("Stop").ToList())
                     stop.EnterActionDone += Read;
                 var modePressed = false;
+                var spinButton = slot.Footer.SlotFooter.SpinButton;
                 for (var press = 0; press < 30 && (press == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
                 {
                     var previous = slot.ResponseWrapper.LastResponse;
-                    container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+                    // the first spin is pressed on the footer's spin button, once it is enabled, as a player does; the game plays
+                    // the free spins itself, each waited for in turn
+                    if (press == 0)
+                    {
+                        Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && !spinButton.Disabled, SlotWait), "the spin button stays disabled");
+                        spinButton.Click();
+                    }
                     RunningGame.RunFramesUntil(() =>
                     {
                         foreach (var mode in Enumerable.Range(0, components.Count).SelectMany(i => components[i].Descendants().OfType<ButtonNode>())
@@ -511,12 +522,16 @@ namespace Lantavex.Tests.Machines
             public int GetHashCode(List<int> reel) => reel.Count;
         }
 
-        // The footer's spin press, then the frames until the answer has come and the machine waits again (idle, or at or between
-        // its free spins).
+        // The footer's spin button pressed as a player does, once the machine is idle with the button enabled (the game plays
+        // its free spins itself meanwhile), then the frames until the answer has come and the machine waits again (idle, or at
+        // or between its free spins).
         internal static SpinResponse Spin(IContainer container, GraphicsSlotGame slot, IGameStateMachine stateMachine)
         {
+            var spinButton = slot.Footer.SlotFooter.SpinButton;
+            Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle") && !spinButton.Disabled, TimeSpan.FromSeconds(60)),
+                $"the spin button stays disabled (state {stateMachine.GetActiveState()?.Id})");
             var previous = slot.ResponseWrapper.LastResponse;
-            container.Resolve<IEventAggregator>().SendMessageAsync<FooterEvents.SpinPressed>();
+            spinButton.Click();
             Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && slot.ResponseWrapper.LastResponse != previous
                 && new[] { "Idle", "BeginFreeSpins", "FreeSpin" }.Any(stateMachine.ActiveStateIs), SlotWait), $"the spin did not end (state {stateMachine.GetActiveState()?.Id})");
             return slot.ResponseWrapper.LastResponse;
