@@ -289,16 +289,18 @@ namespace Lantavex.Tests.Machines
         }
 
         // A spin press with fewer coins than the bet (the session's coins taken by a caller) sends no spin and shows OUT OF
-        // COINS; once its OK is pressed and the coins are back, the next press spins and is paid: on older machines (59, 4, and
-        // 118 of several reel engines), on one whose spin first lowers the bet to what the balance pays (349's
-        // AutoSpinAnimationComponent), and on one whose footer goes back to idle on the out-of-coins event only (408's footer
-        // does nothing when a popup closes).
+        // COINS; once its OK is pressed and the coins are back, the next press spins (the stand-in: a line of the first icon) and
+        // is paid: on older machines (59, 4, and 118 of several reel engines), on one whose spin first lowers the bet to what the
+        // balance pays (349's AutoSpinAnimationComponent), on one whose footer goes back to idle on the out-of-coins event only
+        // (408's footer does nothing when a popup closes), and on one whose win at that bet is a big win (270 pays it as its
+        // icons are stuck, before the extra win).
         [Theory]
         [InlineData(59)]
         [InlineData(4)]
         [InlineData(118)]
         [InlineData(349)]
         [InlineData(408)]
+        [InlineData(270)]
         public void ASpinWithTooFewCoinsShowsOutOfCoinsAndTheNextPressSpinsOnceTheCoinsAreBack(int id)
         {
             InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
@@ -320,6 +322,7 @@ namespace Lantavex.Tests.Machines
                 Assert.True(RunningGame.RunFramesUntil(() => !slot.Footer.SlotFooter.SpinButton.Disabled, SlotWait), "the spin button stays disabled");
                 var previous = slot.ResponseWrapper.LastResponse;
                 var bet = slot.BetManager.TotalFeatureValue;
+                server.NextFirstRowIcons.Enqueue(1);
                 slot.Footer.SlotFooter.SpinButton.Click();
                 Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous
                     && stateMachine.ActiveStateIs("Idle"), SlotWait), "no spin once the coins are back");

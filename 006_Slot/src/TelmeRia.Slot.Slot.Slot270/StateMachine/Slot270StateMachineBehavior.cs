@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine;
 using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
+using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.ExtraWin;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.Conditions;
@@ -13,7 +14,8 @@ namespace TelmeRia.Slot.Slot.Slot270.StateMachine
     /// <summary>
     /// The state machine of 270: after the stop of a spin that is no free spin (a regular one, the one that wins free spins,
     /// the last free spin) its sticky watermarks are stuck (StickIcons, whose exit sends the win message, but the last free
-    /// spin's, whose win the free spins' total pays: Slot270FooterEventSenderComponent), then the spin goes on as from the stop; the Explosion and DeleteWilds states go on
+    /// spin's, whose win the free spins' total pays: Slot270FooterEventSenderComponent), then the spin goes on as from the stop (a regular
+    /// spin's extra win to ExtraWin first); the Explosion and DeleteWilds states go on
     /// with a spin when entered. The required behaviors are 292's (its copy of 270): guess.
     /// </summary>
     public class Slot270StateMachineBehavior<TResponse> : StateMachineBehaviorBase<TResponse>
@@ -53,19 +55,23 @@ namespace TelmeRia.Slot.Slot.Slot270.StateMachine
         protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
         {
             var isRegularSpins = _conditionProvider.GetCondition<ICondition>("IsRegularSpins");
+            var isExtraWin = _conditionProvider.GetCondition<ICondition>("IsExtraWin");
 
             builder.From("Stop")
                 .MakeTransitionTo<ConditionalTransition>(Slot270GameStateMachineStates.StickIcons,
                     t => new ConditionalTransition(t, isRegularSpins));
 
-            // the stop's own ways to the regular spin, the scatter and the free spins' begin and end are tried after the
+            // the stop's own ways to the extra win, the regular spin, the scatter and the free spins' begin and end are tried after the
             // sticking of the icons: a spin that is no free spin (the one that wins them, the last one) sticks its icons too
-            builder.From("Stop").RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin")
+            builder.From("Stop").RefreshTransitionTo<StopToExtraWin<TResponse>>("ExtraWin")
+                .RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin")
                 .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter")
                 .RefreshTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins")
                 .RefreshTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins");
 
             builder.From(Slot270GameStateMachineStates.StickIcons)
+                .MakeTransitionTo("ExtraWin", t => new StopToExtraWin<TResponse>(t, ResponseHolder, isExtraWin,
+                    new FuncCondition<TResponse, TResponse>((current, previous) => SpinOutcome.IsRegular(current))))
                 .MakeTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin", t => new StopToRegularSpin<TResponse>(t, ResponseHolder))
                 .MakeTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins", t => new StopToBeginFreeSpin<TResponse>(t, ResponseHolder))
                 .MakeTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder));
