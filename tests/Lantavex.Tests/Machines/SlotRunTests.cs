@@ -282,7 +282,7 @@ namespace Lantavex.Tests.Machines
                     server.NextFirstRowIcons.Enqueue(1);
                     spinButton.Click();
                     Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle"), SlotWait),
-                        $"spin {spin + 1} did not end idle");
+                        $"spin {spin + 1} did not end idle (state {stateMachine.GetActiveState()?.Id}, {server.Requests.Count - asked} requests sent)");
                     var won = server.Requests.Skip(asked).Sum(r => (long?)r.Answer?.SelectToken("data.spinResult.winAmount") ?? 0);
                     Assert.True(won > 0, $"spin {spin + 1} won nothing");
                     Assert.Equal(balance - bet + won, session.CurrentCoins);
