@@ -108,7 +108,8 @@ namespace Servers
         // answers tell the re-spins under the names each reads, reSpins: 401's RespinsWon and Respins counters; see MaasReSpins), and the
         // icon whose standing on every reel gives the machine's in-game bonus game (bonusIcon) with the bonus id it starts with
         // (bonusLevel; see MachineSpin and MachineBonus), and its bonus answers' own names for the prize and parts (bonusWinNames, bonusAnswer: 322's),
-        // and the prizes of a bonus of several picks, one each (bonusPicks: 236's free spins, then wilds).
+        // and the prizes of a bonus of several picks, one each (bonusPicks: 236's free spins, then wilds), and the further icons
+        // its start's pay table lists (payTableIcons: 340's cash icons, 17 to 31, whose paytable popup reads their first prizes).
         private class Machine
         {
             public int Reels { get; set; } = ReelCount;
@@ -123,6 +124,7 @@ namespace Servers
             public string[] Progressions { get; set; } = new string[0];
             public bool ScatIconsList { get; set; }
             public Dictionary<int, int> JackpotIcons { get; set; } = new Dictionary<int, int>();
+            public int[] PayTableIcons { get; set; } = new int[0];
             public Dictionary<int, int> TowerIcons { get; set; } = new Dictionary<int, int>();
             public bool Book { get; set; }
             public JObject Start { get; set; }
@@ -395,8 +397,8 @@ namespace Servers
             features.Add(new JObject { ["id"] = BetValues.Length + 1, ["levelId"] = 0, ["value"] = PayLines(machine), ["type"] = "LINE_BET" });
             features.Add(new JObject { ["id"] = BetValues.Length + 2, ["levelId"] = 0, ["value"] = BetValues.Min(), ["type"] = "FREE_SPIN_BET" });
             // the pay table lists the machine's jackpot icons too (Machines.json jackpotIcons: 321's 27-30, whose jackpot panel
-            // reads their lines)
-            var payTable = new JArray(Enumerable.Range(1, IconCount).Union(machine.JackpotIcons.Values).Select(icon => new JObject
+            // reads their lines) and the further icons Machines.json names (payTableIcons)
+            var payTable = new JArray(Enumerable.Range(1, IconCount).Union(machine.JackpotIcons.Values).Union(machine.PayTableIcons).Select(icon => new JObject
             {
                 ["id"] = icon,
                 ["name"] = $"icon{icon}",

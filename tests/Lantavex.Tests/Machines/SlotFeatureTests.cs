@@ -26,11 +26,13 @@ namespace Lantavex.Tests.Machines
         private static readonly TimeSpan LobbyWait = TimeSpan.FromSeconds(20);
         private static readonly TimeSpan SlotWait = TimeSpan.FromSeconds(5);
 
-        // The footer's paytable press shows the machine's paytable popup over the slot; its back-to-game press closes it.
+        // The footer's paytable press shows the machine's paytable popup over the slot; its back-to-game press closes it. (340's
+        // shows the prize range of its cash icons, 17 to 31, as the start answer's pay table gives their first prizes.)
         [Theory]
         [InlineData(14)]
         [InlineData(286)]
         [InlineData(349)]
+        [InlineData(340)]
         public void FooterPaytablePressOpensThePaytableAndItsBackButtonClosesIt(int machineId)
         {
             InOpenedSlot(machineId, (container, slot, _, stateMachine, server) =>
@@ -42,6 +44,15 @@ namespace Lantavex.Tests.Machines
 
                 slot.Footer.SlotFooter.PaytableButton.Click();
                 Assert.True(RunningGame.RunFramesUntil(() => BackToGame() != null, SlotWait), "no paytable shown");
+                if (machineId == 340)
+                {
+                    var paytable = ((StartGameResponse)typeof(GraphicsSlotGame).GetField("_gameResp", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(slot)).Paytable;
+                    string Shown(string id) => Enumerable.Range(0, components.Count).Select(i => components[i]).SelectMany(component => component
+                        .Descendants().OfType<Monosyne.Scene.V3.AbstractTextRendererNode>()).First(text => text.Id == id).TextRenderer.Text;
+                    Assert.Equal(paytable[17].Prizes[0].ToCommaSeparatedString(), Shown("txt_From"));
+                    Assert.Equal(paytable[31].Prizes[0].ToCommaSeparatedString(), Shown("txt_To"));
+                }
 
                 BackToGame().Click();
                 Assert.True(RunningGame.RunFramesUntil(() => BackToGame() == null, SlotWait), "the paytable stays");
