@@ -71,6 +71,32 @@ namespace TelmeRia.Slot.Footer
 		{
 		}
 
+		// The game takes no spin while its free spins start (Scatter) or end (EndOfFreeSpins): the footer's spin button is
+		// disabled as they are entered and stays so until the game is idle.
+		public override void Subscribe()
+		{
+			base.Subscribe();
+			if (GameStateMachine != null)
+			{
+				_footer.TakesNoSpin = () => GameStateMachine.ActiveStateIs("Scatter") || GameStateMachine.ActiveStateIs("EndOfFreeSpins");
+				GameStateMachine.Scatter.Entering += _footer.HoldIdleSpin;
+				GameStateMachine.EndOfFreeSpins.Entering += _footer.HoldIdleSpin;
+				GameStateMachine.Idle.Entering += _footer.ReleaseIdleSpin;
+			}
+		}
+
+		public override void Unsubscribe()
+		{
+			if (GameStateMachine != null)
+			{
+				GameStateMachine.Scatter.Entering -= _footer.HoldIdleSpin;
+				GameStateMachine.EndOfFreeSpins.Entering -= _footer.HoldIdleSpin;
+				GameStateMachine.Idle.Entering -= _footer.ReleaseIdleSpin;
+			}
+
+			base.Unsubscribe();
+		}
+
 		protected virtual int GetFreeSpinsStartCount(Base message)
 		{
 			if (message.CurrentFreeSpins != 0)

@@ -93,6 +93,46 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // From the spin whose scatters give free spins until the game is idle, the player taps the screen, presses the popups'
+        // buttons and the footer's spin button whenever it is enabled: no press is there to take a bet while the free spins end
+        // (EndOfFreeSpins takes no spin), so the coins shown are the server's balance (its last answer's balanceInCoins).
+        [Theory]
+        [InlineData(349)]
+        [InlineData(14)]
+        public void SpinPressedWheneverEnabledUntilTheFreeSpinsEndLeavesTheServersBalance(int id)
+        {
+            InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                var touchPanel = container.Resolve<Monosyne.Input.AbstractTouchTranslator>().TouchPanel;
+                var spinButton = slot.Footer.SlotFooter.SpinButton;
+                var asked = server.Requests.Count;
+                server.NextFirstRowIcons.Enqueue(10);
+                spinButton.Click();
+                var idle = System.Diagnostics.Stopwatch.StartNew();
+                for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed < LobbyWait && idle.Elapsed < TimeSpan.FromSeconds(1);)
+                {
+                    if (!stateMachine.ActiveStateIs("Idle") || server.Requests.Count == asked || ApiCommunication.API.Infra.ApiRequestManager.Open > 0)
+                        idle.Restart();
+                    var tap = new Monosyne.Input.Touch();
+                    touchPanel.RaiseDown(tap);
+                    touchPanel.RaiseUp(tap);
+                    Enumerable.Range(0, components.Count).Select(i => components[i]).Where(component => component != slot && !(component is LobbyScreen))
+                        .SelectMany(component => component.Descendants().OfType<ButtonNode>()).Where(button => button.Id == "start_button" || button.Id == "back_button")
+                        .ToList().ForEach(button => button.Click());
+                    if (!spinButton.Disabled && !stateMachine.ActiveStateIs("Idle"))
+                        spinButton.Click();
+                    RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(20));
+                }
+
+                Assert.True(stateMachine.ActiveStateIs("Idle"), $"not idle after the free spins (state {stateMachine.GetActiveState()?.Id})");
+                var last = server.Requests.Skip(asked).Last(request => request.Answer?.SelectToken("data.userStatus.balanceInCoins") != null
+                    || request.Answer?.SelectToken("data.UserBalance.BalanceInCoins") != null).Answer;
+                Assert.Equal((long)(last.SelectToken("data.userStatus.balanceInCoins") ?? last.SelectToken("data.UserBalance.BalanceInCoins")),
+                    container.Resolve<IGameSession>().CurrentCoins);
+            });
+        }
+
         // With AutoSpin on (the segmentation server tells it), the footer's auto-spin panel's first choice (SpinsVal0Btn: ten
         // spins) plays ten spins, each taking the bet and paying its win, and then the game is idle: machines of each family of
         // auto-spin listeners (118, 280, 293: their modules' own; 59, 221 and 349, without an action plan builder:

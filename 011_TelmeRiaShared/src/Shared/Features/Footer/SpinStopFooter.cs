@@ -76,6 +76,12 @@ namespace TelmeRia.Slot.Footer
         public virtual bool IsFreeSpinCounterEnabled => _isInFreeSpin;
         public bool IsCustomFreeSpinsCounter { get; set; }
 
+        /// <summary>Whether the game takes no spin now (FooterComponent: while its free spins start or end): ToIdleSpin then
+        /// leaves the spin button disabled, until ReleaseIdleSpin.</summary>
+        public Func<bool> TakesNoSpin { get; set; }
+
+        private bool _idleSpinHeld;
+
         protected bool IsLacActive => _faceliftFeatureChecker.FaceliftEnabled();
 
         public SpinStopFooter(bool autoSpinEnabled, IEventAggregator eventAggregator, IFaceliftFeatureChecker faceliftFeatureChecker)
@@ -390,6 +396,11 @@ namespace TelmeRia.Slot.Footer
 
         public virtual void ToIdleSpin()
         {
+            if (TakesNoSpin?.Invoke() == true)
+            {
+                return;
+            }
+
             _isSpin = true;
 
             _spinButton.ToEnabledSpin();
@@ -398,6 +409,23 @@ namespace TelmeRia.Slot.Footer
             SlotFooter.SetUpgradeButtonTouchable(enable);
 
             EnableControls(enable);
+        }
+
+        /// <summary>The game goes where it takes no spin: the spin button is disabled until ReleaseIdleSpin.</summary>
+        public void HoldIdleSpin()
+        {
+            _idleSpinHeld = true;
+            ToBusySpin();
+        }
+
+        /// <summary>The game takes a spin again: the footer goes idle where it was held.</summary>
+        public void ReleaseIdleSpin()
+        {
+            if (_idleSpinHeld)
+            {
+                _idleSpinHeld = false;
+                ToIdleSpin();
+            }
         }
 
         public void EnableControls(bool enable)
