@@ -680,17 +680,17 @@ namespace Lantavex.Tests.Machines
                             startButton.Click();
                     // the spin is pressed when the game waits for it, on the footer's spin button as a player does (a
                     // disabled button takes no press); idle again after the first spin, it is done. The game plays its free
-                    // spins itself. While a state's action still runs (404's free spins end popup), or the button is disabled
-                    // elsewhere, it is not pressed (the press would be taken once the game is idle, as a second bet), nor while the
-                    // free spins end (their end goes to idle on its own: 283's press there was taken as a second bet): the screen
-                    // is tapped and the game waited for again.
+                    // spins itself: once the scatter spin is answered, the spin is pressed no more. While a state's action still
+                    // runs (404's free spins end popup), or the button is disabled elsewhere, it is not pressed (the press would be
+                    // taken once the game is idle, as a second bet), nor while the free spins end (their end goes to idle on its
+                    // own: 283's press there was taken as a second bet): the screen is tapped and the game waited for again.
                     if (!RunningGame.RunFramesUntil(Waits, SlotWait))
                         continue;
                     if (responses.Count > 0 && stateMachine.ActiveStateIs("Idle"))
                         break;
                     var answered = responses.Count;
                     var spinButton = slot.Footer.SlotFooter.SpinButton;
-                    if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins"))
+                    if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins") && (answered == 0 || firstRows.Length < 2))
                     {
                         // the bet taken is the one shown as the spin is pressed (the puzzle tooltip's play button raises it to the puzzle's)
                         if (answered == 0)
@@ -713,12 +713,16 @@ namespace Lantavex.Tests.Machines
 
                 // a prize that the game keeps until the player collects it (159's towers keep its line wins) is collected once the
                 // game is idle: its collect button is pressed, as a player does
-                foreach (var collect in slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().Where(button => button.Id == "collect_btn").ToList())
+                void Collected()
                 {
-                    var coins = session.CurrentCoins;
-                    collect.Click();
-                    RunningGame.RunFramesUntil(() => session.CurrentCoins != coins, SlotWait);
+                    foreach (var collect in slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>().Where(button => button.Id == "collect_btn").ToList())
+                    {
+                        var coins = session.CurrentCoins;
+                        collect.Click();
+                        RunningGame.RunFramesUntil(() => session.CurrentCoins != coins, SlotWait);
+                    }
                 }
+                Collected();
 
                 // a popup still shown once the game is idle waits for its back button (226's quick-hit jackpot popup pays the
                 // spin's win as it closes): it is pressed on until it closes, as a player does
@@ -760,9 +764,21 @@ namespace Lantavex.Tests.Machines
                 // for it): the machine's code may change the response's WinAmount after (282's response modifier sets the last free
                 // spin's to their total, 293's free spins controller the scatter spin's to 0)
                 // (and a bonus game's prize as its closing answer tells it, totalWin)
-                var won = server.Requests.Skip(asked).Sum(r => (long?)(r.Answer?.SelectToken("data.spinResult.winAmount") ?? r.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()
+                long Won() => server.Requests.Skip(asked).Sum(r => (long?)(r.Answer?.SelectToken("data.spinResult.winAmount") ?? r.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()
                     ?? (r.Path.EndsWith($"/{id}/bonus") ? r.Answer?.SelectToken("data.totalWin") : null)) ?? 0);
-                Assert.Equal(balance - bet + won, session.CurrentCoins);
+                Assert.Equal(balance - bet + Won(), session.CurrentCoins);
+
+                // idle again, the game takes the next spin from the footer's spin button, answered and paid
+                var next = slot.Footer.SlotFooter.SpinButton;
+                Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && !next.Disabled, SlotWait), "the spin button stays disabled once idle");
+                (balance, bet, asked) = (session.CurrentCoins, slot.BetManager.TotalFeatureValue, server.Requests.Count);
+                var previous = slot.ResponseWrapper.LastResponse;
+                server.NextFirstRowIcons.Enqueue(1);
+                next.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle"), SlotWait),
+                    $"the next spin did not end idle (state {stateMachine.GetActiveState()?.Id}, {server.Requests.Count - asked} requests sent)");
+                Collected();
+                Assert.Equal(balance - bet + Won(), session.CurrentCoins);
             });
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TelmeRia.Core.BaseGame.GameStateMachine;
+using TelmeRia.Core.BaseGame.GameStateMachine.Events;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions;
 using TelmeRia.Core.BaseGame.GameStateMachine.Transitions.Infra;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
@@ -63,8 +64,8 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
                 .RefreshTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins");
 
             builder.From("UpdateFreeSpins")
-                .MakeTransitionTo("FreeSpin", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder,
-                    new ResponseFuncCondition<TResponse>((current, previous) => SpinOutcome.HasFreeSpins(current))))
+                .MakeTransitionTo("FreeSpin", t => PostingSpin(new ConditionalResponseTransition<TResponse>(t, ResponseHolder,
+                    new ResponseFuncCondition<TResponse>((current, previous) => SpinOutcome.HasFreeSpins(current)))))
                 .MakeTransitionTo("EndOfSuperFreeSpins", t => new ConditionalResponseTransition<TResponse>(t, ResponseHolder, isEndOfSuperFreeSpins))
                 .MakeTransitionTo("EndOfFreeSpins", t => new StopToEndFreeSpin<TResponse>(t, ResponseHolder));
 
@@ -82,6 +83,18 @@ namespace TelmeRia.Slot.Slot.Slot277.StateMachine
                 builder.From(TypeStates[i]).MakeTransitionTo("MakeRequest", t => new AcceptedTransition(t));
             }
             reset.MakeTransitionTo("MakeRequest", t => new AcceptedTransition(t));
+        }
+
+        // The transition posts the next spin as its target is entered, as the base transitions into FreeSpin do.
+        private static T PostingSpin<T>(T transition) where T : AbstractTransition
+        {
+            void Post()
+            {
+                transition.Target.Entered -= Post;
+                transition.Target.Root.SendEvent(new SpinEvent());
+            }
+            transition.Fired += () => transition.Target.Entered += Post;
+            return transition;
         }
     }
 }

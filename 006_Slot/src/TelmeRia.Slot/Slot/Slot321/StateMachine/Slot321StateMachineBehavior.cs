@@ -110,7 +110,14 @@ namespace TelmeRia.Slot.Slot.Slot321.StateMachine
                 .MakeTransitionTo<StopToExtraWin<TResponse>>("ExtraWin",
                     t => new StopToExtraWin<TResponse>(t, ResponseHolder, _extraWinCondition, regularSpinCondition));
 
+            // Stop's own response transitions are tried after its character animation, as FinalState takes them over
             builder.From("Stop")
+                .RefreshTransitionTo<StopToExtraWin<TResponse>>("ExtraWin")
+                .RefreshTransitionTo<StopToScatter<TResponse>>("Scatter")
+                .RefreshTransitionTo<StopToBeginFreeSpin<TResponse>>("BeginFreeSpins")
+                .RefreshTransitionTo<StopToFreeSpin<TResponse>>("FreeSpin")
+                .RefreshTransitionTo<StopToEndFreeSpin<TResponse>>("EndOfFreeSpins")
+                .RefreshTransitionTo<StopToRegularSpin<TResponse>>("RegularSpin")
                 .RefreshTransitionTo<StopToImmediatelyStop<TResponse>>("ImmediatelyStop");
         }
     }
