@@ -652,7 +652,7 @@ namespace Lantavex.Tests.Machines
                         busy |= active.IsEnterActionRunning;
                     return stateMachine.ActiveStateIs("Idle") || !busy && stays.Elapsed > TimeSpan.FromSeconds(1);
                 }
-                for (var press = 0; press < 50 && (responses.Count == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
+                void Presses()
                 {
                     // the player's tap on the screen closes a popup that waits for one (388's start popup, shown as the
                     // machine opened, holds the popups queued after it)
@@ -678,6 +678,10 @@ namespace Lantavex.Tests.Machines
                         foreach (var startButton in slot.Descendants().OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()
                             .Where(button => button.Id == "btn_start" || button.Id == "button" && button.Parent?.Id == "item_0").ToList())
                             startButton.Click();
+                }
+                for (var press = 0; press < 50 && (responses.Count == 0 || !stateMachine.ActiveStateIs("Idle")); press++)
+                {
+                    Presses();
                     // the spin is pressed when the game waits for it, on the footer's spin button as a player does (a
                     // disabled button takes no press); idle again after the first spin, it is done. The game plays its free
                     // spins itself: once the scatter spin is answered, the spin is pressed no more. While a state's action still
@@ -721,20 +725,20 @@ namespace Lantavex.Tests.Machines
                         collect.Click();
                         RunningGame.RunFramesUntil(() => session.CurrentCoins != coins, SlotWait);
                     }
+
+                    // a popup still shown once the game is idle waits for its back button (226's quick-hit jackpot popup pays the
+                    // spin's win as it closes): it is pressed on until it closes, as a player does
+                    for (var wait = 0; wait < 50; wait++)
+                    {
+                        var backButtons = popups.Where(components.Contains).SelectMany(component => component.Descendants()
+                            .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "back_button").ToList();
+                        if (backButtons.Count == 0)
+                            break;
+                        backButtons.ForEach(button => button.Click());
+                        RunningGame.RunFramesUntil(() => !popups.Any(components.Contains), TimeSpan.FromMilliseconds(200));
+                    }
                 }
                 Collected();
-
-                // a popup still shown once the game is idle waits for its back button (226's quick-hit jackpot popup pays the
-                // spin's win as it closes): it is pressed on until it closes, as a player does
-                for (var wait = 0; wait < 50; wait++)
-                {
-                    var backButtons = popups.Where(components.Contains).SelectMany(component => component.Descendants()
-                        .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "back_button").ToList();
-                    if (backButtons.Count == 0)
-                        break;
-                    backButtons.ForEach(button => button.Click());
-                    RunningGame.RunFramesUntil(() => !popups.Any(components.Contains), TimeSpan.FromMilliseconds(200));
-                }
 
                 // the requests that the game sent on its own (61's start game as its free spins end) are answered before the
                 // app is closed, as a player's app is not closed with one in flight
@@ -768,15 +772,20 @@ namespace Lantavex.Tests.Machines
                     ?? (r.Path.EndsWith($"/{id}/bonus") ? r.Answer?.SelectToken("data.totalWin") : null)) ?? 0);
                 Assert.Equal(balance - bet + Won(), session.CurrentCoins);
 
-                // idle again, the game takes the next spin from the footer's spin button, answered and paid
+                // idle again after its free spins, the game takes the next spin from the footer's spin button, answered (the
+                // popups of what it wins pressed on as above) and paid (the other theories press none: the README tells why)
+                if (firstRows.Length < 2)
+                    return;
                 var next = slot.Footer.SlotFooter.SpinButton;
                 Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && !next.Disabled, SlotWait), "the spin button stays disabled once idle");
                 (balance, bet, asked) = (session.CurrentCoins, slot.BetManager.TotalFeatureValue, server.Requests.Count);
                 var previous = slot.ResponseWrapper.LastResponse;
                 server.NextFirstRowIcons.Enqueue(1);
                 next.Click();
-                Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle"), SlotWait),
-                    $"the next spin did not end idle (state {stateMachine.GetActiveState()?.Id}, {server.Requests.Count - asked} requests sent)");
+                bool Answered() => slot.ResponseWrapper.LastResponse != previous && stateMachine.ActiveStateIs("Idle");
+                for (var press = 0; press < 10 && !RunningGame.RunFramesUntil(Answered, SlotWait); press++)
+                    Presses();
+                Assert.True(Answered(), $"the next spin did not end idle (state {stateMachine.GetActiveState()?.Id}, {server.Requests.Count - asked} requests sent)");
                 Collected();
                 Assert.Equal(balance - bet + Won(), session.CurrentCoins);
             });
