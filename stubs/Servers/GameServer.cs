@@ -9,7 +9,8 @@
 // older machines (slots/{id}/startGame, state, spin), with the bets as game features and the bet chosen by its id, played
 // on the machine's reels as the data file Machines.json beside this file holds them (five reels of three rows where it names
 // none) and with its feature bets where it has them; there scatters on four reels from the first give free spins, which the next spins play
-// free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount), a jackpot's
+// free on the bet that won them (the spin result's freeSpins left, totalFreeSpins, newFreeSpinsCount, freeSpinsAmount: the win
+// from the spin that won them on), a jackpot's
 // icon on every reel wins that jackpot, whose pool grows from the bets, a machine's re-spin icon on every reel gives re-spins, played
 // as the next spins with those icons held (reSpinCount left, totalReSpins; see MachineSpin), as the Maas machines' are on
 // their reSpin route, a tower's keeps the line wins of its icon until they are collected (slots/{id}/collect), and a machine's bonus
@@ -548,7 +549,9 @@ namespace Servers
                 .All(reel => Enumerable.Range(0, machine.Rows).Any(line => icons[reel, line] == jackpot.Value))).Select(jackpot => jackpot.Key));
             win += jackpots.Sum(id => lineBet + pools[id]);
             player.Balance += win;
-            if (freeSpin)
+            // the free spins' win counts from the spin that won them (its re-spins too, played before them): 340's, 310's and 293's
+            // free spins pay that spin's win only with their total
+            if (freeSpin || player.FreeSpinsLeft > 0)
             {
                 player.FreeSpinsWin += win;
             }
@@ -811,7 +814,7 @@ namespace Servers
 
         // The free spins as the machine service's spin result carries them: those left (the first free spin starts
         // them when left and given are equal, the spin that leaves none after some were given ends them), those given in
-        // all, those this spin gave, and what the free spins won so far; from the spin that gives them to the last, the machine's
+        // all, those this spin gave, and what was won so far from the spin that gave them on; from the spin that gives them to the last, the machine's
         // mode they are played in (freeSpinModeId), where it has one.
         private static void MachineFreeSpins(JObject spinResult, Player player, int newFreeSpins, Machine machine)
         {

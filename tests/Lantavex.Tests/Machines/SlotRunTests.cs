@@ -510,6 +510,17 @@ namespace Lantavex.Tests.Machines
         [InlineData(310)]
         public void ScattersWinFreeSpinsThatArePlayedAndPaid(int id) => PlayedAndPaid(id, new[] { 10, 1 });
 
+        // The scatter's spin wins, and the free spins it won win nothing: that spin's win is paid with them (340 and 310 pay it only
+        // with the free spins' total).
+        [Theory]
+        [InlineData(340)]
+        [InlineData(310)]
+        public void ScatterSpinsWinIsPaidWhenItsFreeSpinsWinNothing(int id) => PlayedAndPaid(id, new[] { 10 });
+
+        // 290's sixth plain spin from the start wins free spins by itself, with re-spins played before them: all is paid.
+        [Fact]
+        public void FreeSpinsThatAPlainSpinWinsArePlayedAndPaid() => PlayedAndPaid(290, new int[0], plainSpinsBefore: 5);
+
         // The spin's first row shows the machine's re-spin icon on every reel (Machines.json reSpinIcon): a line that wins, and
         // re-spins, which are played to their end with those icons held and paid.
         [Theory]
@@ -555,10 +566,19 @@ namespace Lantavex.Tests.Machines
         [InlineData(280)]
         public void BonusWonIsPlayedAndPaid(int id) => PlayedAndPaid(id, null, true);
 
-        private static void PlayedAndPaid(int id, int[] firstRows, bool bonus = false)
+        private static void PlayedAndPaid(int id, int[] firstRows, bool bonus = false, int plainSpinsBefore = 0)
         {
             SlotFeatureTests.InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
             {
+                // the plain spins pressed before, each on the enabled spin button, until the game is idle again
+                for (var spin = 0; spin < plainSpinsBefore; spin++)
+                {
+                    var before = slot.ResponseWrapper.LastResponse;
+                    Assert.True(RunningGame.RunFramesUntil(() => !slot.Footer.SlotFooter.SpinButton.Disabled, SlotWait), "the spin button stays disabled");
+                    slot.Footer.SlotFooter.SpinButton.Click();
+                    Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != before && stateMachine.ActiveStateIs("Idle"), SlotWait),
+                        $"plain spin {spin + 1} did not end idle");
+                }
                 var reSpins = firstRows == null && !bonus;
                 firstRows ??= new[] { bonus ? server.BonusIconOf(id) : server.ReSpinIconOf(id) };
                 // The footer's spin press: the bet is taken, the spin request is answered, the reels stop on the
@@ -763,6 +783,10 @@ namespace Lantavex.Tests.Machines
                 var won = server.Requests.Skip(asked).Sum(r => (long?)(r.Answer?.SelectToken("data.spinResult.winAmount") ?? r.Answer?.SelectTokens("data..WinAmount").FirstOrDefault()
                     ?? (r.Path.EndsWith($"/{id}/bonus") ? r.Answer?.SelectToken("data.totalWin") : null)) ?? 0);
                 Assert.Equal(balance - bet + won, session.CurrentCoins);
+                // and the coins shown are the server's balance, as the machine's last answer tells it (userStatus, or a Maas answer's UserBalance)
+                var told = server.Requests.Last(r => r.Path.Contains($"/{id}/")).Answer;
+                var serverBalance = (long?)(told?.SelectToken("data.userStatus.balanceInCoins") ?? told?.SelectToken("data.UserBalance.BalanceInCoins"));
+                Assert.True(serverBalance == null || serverBalance == session.CurrentCoins, $"{session.CurrentCoins} coins shown, {serverBalance} on the server");
             });
         }
     }
