@@ -517,7 +517,7 @@ namespace Lantavex.Tests.Machines
         [InlineData(310)]
         public void ScatterSpinsWinIsPaidWhenItsFreeSpinsWinNothing(int id) => PlayedAndPaid(id, new[] { 10 });
 
-        // 290's sixth plain spin from the start wins free spins by itself, with re-spins played before them: all is paid.
+        // 290's sixth plain spin from the start wins re-spins and free spins by itself, played in that order: all is paid.
         [Fact]
         public void FreeSpinsThatAPlainSpinWinsArePlayedAndPaid() => PlayedAndPaid(290, new int[0], plainSpinsBefore: 5);
 
