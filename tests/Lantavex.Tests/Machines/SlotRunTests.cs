@@ -707,7 +707,7 @@ namespace Lantavex.Tests.Machines
                     // spins itself: once the scatter spin is answered, the spin is pressed no more. While a state's action still
                     // runs (404's free spins end popup), or the button is disabled elsewhere, it is not pressed (the press would be
                     // taken once the game is idle, as a second bet), nor while the free spins end (their end goes to idle on its
-                    // own: 283's press there was taken as a second bet): the screen is tapped and the game waited for again.
+                    // own): the screen is tapped and the game waited for again.
                     if (!RunningGame.RunFramesUntil(Waits, SlotWait))
                         continue;
                     if (responses.Count > 0 && stateMachine.ActiveStateIs("Idle"))
