@@ -71,17 +71,22 @@ namespace TelmeRia.Slot.Footer
 		{
 		}
 
-		// The game takes no spin while its free spins start (Scatter) or end (EndOfFreeSpins): the footer's spin button is
-		// disabled as they are entered and stays so until the game is idle.
+		private bool _inFreeSpins;
+
+		// The game takes no spin while its free spins start (Scatter), run (they go on by themselves from BeginFreeSpins and
+		// FreeSpin) or end (EndOfFreeSpins): the footer's spin button is disabled as they are entered and stays so until the
+		// game is idle.
 		public override void Subscribe()
 		{
 			base.Subscribe();
 			if (GameStateMachine != null)
 			{
-				_footer.TakesNoSpin = () => GameStateMachine.ActiveStateIs("Scatter") || GameStateMachine.ActiveStateIs("EndOfFreeSpins");
+				_footer.TakesNoSpin = () => _inFreeSpins || GameStateMachine.ActiveStateIs("Scatter") || GameStateMachine.ActiveStateIs("EndOfFreeSpins");
 				GameStateMachine.Scatter.Entering += _footer.HoldIdleSpin;
+				GameStateMachine.BeginFreeSpins.Entering += HoldFreeSpins;
+				GameStateMachine.FreeSpin.Entering += HoldFreeSpins;
 				GameStateMachine.EndOfFreeSpins.Entering += _footer.HoldIdleSpin;
-				GameStateMachine.Idle.Entering += _footer.ReleaseIdleSpin;
+				GameStateMachine.Idle.Entering += ReleaseIdleSpin;
 			}
 		}
 
@@ -90,11 +95,25 @@ namespace TelmeRia.Slot.Footer
 			if (GameStateMachine != null)
 			{
 				GameStateMachine.Scatter.Entering -= _footer.HoldIdleSpin;
+				GameStateMachine.BeginFreeSpins.Entering -= HoldFreeSpins;
+				GameStateMachine.FreeSpin.Entering -= HoldFreeSpins;
 				GameStateMachine.EndOfFreeSpins.Entering -= _footer.HoldIdleSpin;
-				GameStateMachine.Idle.Entering -= _footer.ReleaseIdleSpin;
+				GameStateMachine.Idle.Entering -= ReleaseIdleSpin;
 			}
 
 			base.Unsubscribe();
+		}
+
+		private void HoldFreeSpins()
+		{
+			_inFreeSpins = true;
+			_footer.HoldIdleSpin();
+		}
+
+		private void ReleaseIdleSpin()
+		{
+			_inFreeSpins = false;
+			_footer.ReleaseIdleSpin();
 		}
 
 		protected virtual int GetFreeSpinsStartCount(Base message)

@@ -105,9 +105,9 @@ namespace Lantavex.Tests.Machines
         }
 
         // From the spin whose scatters give free spins until the game is idle, the player taps the screen, presses the popups'
-        // buttons and the footer's spin button whenever it is enabled: no press is there to take a bet while the free spins end
-        // (EndOfFreeSpins takes no spin), nor during 348's, which go on by themselves, so the coins shown are the server's balance
-        // (its last answer's balanceInCoins).
+        // buttons and the footer's spin button whenever it is enabled: no press is there to take a bet while the free spins run
+        // (they go on by themselves; 348's through StickWalkingIcons) or end (EndOfFreeSpins takes no spin), so the coins shown
+        // are the server's balance (its last answer's balanceInCoins).
         [Theory]
         [InlineData(349)]
         [InlineData(14)]

@@ -76,7 +76,7 @@ namespace TelmeRia.Slot.Footer
         public virtual bool IsFreeSpinCounterEnabled => _isInFreeSpin;
         public bool IsCustomFreeSpinsCounter { get; set; }
 
-        /// <summary>Whether the game takes no spin now (FooterComponent: while its free spins start or end): ToIdleSpin then
+        /// <summary>Whether the game takes no spin now (FooterComponent: while its free spins start, run or end): ToIdleSpin then
         /// leaves the spin button disabled, until ReleaseIdleSpin.</summary>
         public Func<bool> TakesNoSpin { get; set; }
 

@@ -58,15 +58,6 @@ namespace TelmeRia.Slot.Slot.Slot348.Footer
             }
         }
 
-        // Outside its regular spins 348's spins go on by themselves (its free spins: FreeSpin -> StickWalkingIcons -> MakeRequest, with no
-        // FreeSpinToMakeRequest to make the footer busy): the reels' stop leaves the spin button disabled, until Idle enables it
-        // (Slot348SpinProgressComponent)
-        public override void Handle(TelmeRia.Slot.Events.ReelsEvents.Stop message)
-        {
-            SkipIdle |= !_isRegularSpin.IsSatisfied();
-            base.Handle(message);
-        }
-
         public void Handle(Slot348ProgressPrizeRevealEvent message)
         {
             SetWin(message.WinAmount, (long)message.FreeSpinsAmount);
