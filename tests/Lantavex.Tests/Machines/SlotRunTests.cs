@@ -798,7 +798,7 @@ namespace Lantavex.Tests.Machines
 
                 // idle again after its free spins, the game takes the next spin from the footer's spin button, answered (the
                 // popups of what it wins pressed on as above) and paid (the other theories press none: the README tells why)
-                if (firstRows.Length < 2)
+                if (firstRows.Length < 2 && !reSpins && !bonus)
                     return;
                 var next = slot.Footer.SlotFooter.SpinButton;
                 Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && !next.Disabled, SlotWait), "the spin button stays disabled once idle");
