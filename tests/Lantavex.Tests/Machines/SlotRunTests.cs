@@ -796,8 +796,8 @@ namespace Lantavex.Tests.Machines
                 var serverBalance = (long?)(told?.SelectToken("data.userStatus.balanceInCoins") ?? told?.SelectToken("data.UserBalance.BalanceInCoins"));
                 Assert.True(serverBalance == null || serverBalance == session.CurrentCoins, $"{session.CurrentCoins} coins shown, {serverBalance} on the server");
 
-                // idle again after its free spins, the game takes the next spin from the footer's spin button, answered (the
-                // popups of what it wins pressed on as above) and paid (the other theories press none: the README tells why)
+                // idle again after its free spins, re-spins or bonus, the game takes the next spin from the footer's spin button,
+                // answered (the popups of what it wins pressed on as above) and paid
                 if (firstRows.Length < 2 && !reSpins && !bonus)
                     return;
                 var next = slot.Footer.SlotFooter.SpinButton;
