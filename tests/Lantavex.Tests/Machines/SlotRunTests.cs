@@ -244,6 +244,7 @@ namespace Lantavex.Tests.Machines
         [Theory]
         [InlineData(83)]
         [InlineData(125)]
+        [InlineData(126)]
         [InlineData(129)]
         [InlineData(139)]
         [InlineData(140)]

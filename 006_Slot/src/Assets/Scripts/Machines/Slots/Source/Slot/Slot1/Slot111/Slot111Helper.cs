@@ -74,7 +74,7 @@ namespace TelmeRia.Slot.Slot.Slot111
         {
             if (winLines == null || viewReels == null || viewReels.Count == 0 || winLines.Count == 0) return false;
 
-            var iconCount = viewReels[0].Count;
+            var iconCount = viewReels.Count;
 
             for (var i = 0; i < winLines.Count; i++)
             {
@@ -84,7 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot111
                     int reel = reelIndex % iconCount;
                     int line = reelIndex / iconCount;
 
-                    if (viewReels[line][reel] == ExpandedWildIconId)
+                    if (viewReels[reel][line] == ExpandedWildIconId)
                     {
                         return true;
                     }
