@@ -796,9 +796,10 @@ namespace Lantavex.Tests.Machines
                 var serverBalance = (long?)(told?.SelectToken("data.userStatus.balanceInCoins") ?? told?.SelectToken("data.UserBalance.BalanceInCoins"));
                 Assert.True(serverBalance == null || serverBalance == session.CurrentCoins, $"{session.CurrentCoins} coins shown, {serverBalance} on the server");
 
-                // idle again after its free spins, the game takes the next spin from the footer's spin button, answered (the
-                // popups of what it wins pressed on as above) and paid (the other theories press none: the README tells why)
-                if (firstRows.Length < 2)
+                // idle again after its free spins or re-spins, the game takes the next spin from the footer's spin button, answered
+                // (the popups of what it wins pressed on as above) and paid (the other theories, and the re-spins of the machines
+                // whose footer stays disabled after them, press none: the README tells why)
+                if (firstRows.Length < 2 && (!reSpins || new[] { 155, 190, 278, 279, 367 }.Contains(id)))
                     return;
                 var next = slot.Footer.SlotFooter.SpinButton;
                 Assert.True(RunningGame.RunFramesUntil(() => stateMachine.ActiveStateIs("Idle") && !next.Disabled, SlotWait), "the spin button stays disabled once idle");

@@ -76,6 +76,7 @@ namespace TelmeRia.Slot.Slot.Slot180.RandomFeatures
             var awaiter = new Awaiter();
             awaiter.AddRef();
             MachineEnvironment.EventAggregator.SendMessage(new TelmeRia.Core.EventArgs.ReSpins.Start(awaiter, 0, 0));
+            awaiter.Release();
             return awaiter.Task;
         }
 
