@@ -2,6 +2,7 @@ using System;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Slot.Components;
+using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.MultiEngine.SlotSwitch;
 using TelmeRia.Slot.Slot.Slot277.SlotSwitcher;
 using TelmeRia.Slot.Slot.Slot278.Background;
@@ -11,7 +12,8 @@ namespace TelmeRia.Slot.Slot.Slot278
 {
     /// <summary>
     /// Switches slot 278 between its regular engine and its respins field (slot 277's switcher on the engines of the
-    /// switcher config) with the background: to the respins field as respins begin or are recovered, back as they end.
+    /// switcher config) with the background: to the respins field as respins begin or are recovered, back as they end,
+    /// where the footer takes a spin again (the prize grid left it busy as it collected the respins' win; as slot 269's switcher).
     /// A state machine without respins (the regular spins alone) stays on the regular engine.
     /// </summary>
     public class Slot278ModeSwitcherComponent : SlotComponent
@@ -19,6 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot278
         private readonly Slot278SlotSwitcherConfig _switcherConfig;
         private readonly Func<Slot277SlotSwitcher> _slotSwitcherBuilder;
         private readonly Slot278BackgroundController _backgroundController;
+        private readonly ISpinStopFooter _footer;
 
         private ISlotSwitcher _slotSwitcher;
 
@@ -26,11 +29,13 @@ namespace TelmeRia.Slot.Slot.Slot278
 
         public Slot278ModeSwitcherComponent(Slot278SlotSwitcherConfig switcherConfig,
             Func<Slot277SlotSwitcher> slotSwitcherBuilder,
-            Slot278BackgroundController backgroundController)
+            Slot278BackgroundController backgroundController,
+            ISpinStopFooter footer)
         {
             _switcherConfig = switcherConfig;
             _slotSwitcherBuilder = slotSwitcherBuilder;
             _backgroundController = backgroundController;
+            _footer = footer;
         }
 
         public override void Initialize()
@@ -76,6 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot278
         {
             _slotSwitcher.Switch(_switcherConfig.RegularEngineIndex);
             _backgroundController.ShowRegularBackground();
+            _footer.ToIdleSpin();
         }
     }
 }
