@@ -91,7 +91,9 @@ namespace Servers
         // none), a walked map (tileMap: MAP_FEATURE_MAP_STATE and the spin's walk, MAP_FEATURE_MOVES_RESULT, 310's; the stand-in walks no step) and the prizes its progression collected (progressivePrizes: PROGRESSIVE_PRIZES, 343's hive; the stand-in
         // collects none), the random features of its panel (randomFeatures: FALLEN_BALLS, 180's; the same every spin), further features its spin results carry (features: 292's ADDITIONAL_ITEMS, 293's FREE_SPINS_INFO), the further parts of its Maas start answer that its start reads without a check (start: 336's
         // re-spin state, 409's milestones configuration, 379's watermarks) and of its Maas spin answers (spin: 332's
-        // progressions unchanged, by bet none, its rising wild not triggered; 336's, 371's, 400's and 403's fish progressions unchanged; 376's scatter progressions unchanged; 383's bet multiplier, 1), whether its spin answers' bet is an object
+        // progressions unchanged, by bet none, its rising wild not triggered; 336's, 371's, 400's and 403's fish progressions unchanged; 376's scatter progressions unchanged; 383's bet multiplier, 1; 367's
+        // cash icons' prizes, left and right, at every position of its reels, ScatIcons.Icons, each 5, a guess (367 counts it times its bet over its 100 lines): a plain prize, as
+        // its re-spins' end reads a value below the Minor jackpot's id, 2, and its sticky icons one below 3, as a jackpot's id), whether its spin answers' bet is an object
         // holding the value (betObject: 379's Bet.Value) rather than the value itself, and the wedges of its wheel
         // (wheelWedges: 370's and 404's 16) with the prize types they may hold (wheelPrizes, as the machine names them),
         // the mode its free spins are played in (freeSpinMode: 286's slot of free spins; none where not given; -1, on every spin,
