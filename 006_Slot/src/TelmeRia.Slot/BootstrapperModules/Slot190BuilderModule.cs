@@ -10,6 +10,7 @@ using TelmeRia.Shared.Slot.CheatArea.AreaHolder;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Shared.Slot.RespinsSlot;
 using TelmeRia.Shared.Slot.RespinsSlot.ExtraWin;
+using TelmeRia.Shared.Slot.SlotEventSenders;
 using TelmeRia.Slot.RespinsSlot;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Components.CommonInterfaces;
@@ -42,7 +43,8 @@ namespace TelmeRia.Slot.BootstrapperModules
     /// Slot 190's module (the lock-it-link slot; 191 and 239 derive from it): a regular 5x3 engine and three one-line
     /// respin engines (Slot190SlotParams), the respin state machine, the lock-it-link stacks with their animations and
     /// bonus, the progress panel, the jackpot and the components its builder adds. Its landing animator (scatters on the
-    /// regular engine, as 179's) is a guess.
+    /// regular engine, as 179's) and its footer sender (the re-spins' one: Slot190FooterComponent takes the re-spin states'
+    /// stops, the last, as EndOfRespins is entered after the bonus, enabling the spin again) are guesses.
     /// </summary>
     public class Slot190BuilderModule : MultiEngineComponentsBuilderModule
     {
@@ -72,6 +74,7 @@ namespace TelmeRia.Slot.BootstrapperModules
 
             builder.RegisterType<Slot190IconModelComponent>().As<DefaultIconModelComponent>().InstancePerLifetimeScope();
             builder.RegisterType<Slot190FooterComponent>().As<FooterComponent>().InstancePerLifetimeScope();
+            builder.RegisterType<ReSpinsFooterEventSenderComponent>().As<FooterEventSenderComponent>().InstancePerLifetimeScope();
             builder.Register(c => new MultiEngineDefaultReelEngineComponent(Slot190Constants.RegularEngineIndex)).InstancePerLifetimeScope();
 
             var landedIcons = Slot190Constants.ScatterIcons.Concat(Slot190Constants.DynamiteIcons).ToList();
