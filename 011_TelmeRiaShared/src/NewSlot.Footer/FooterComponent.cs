@@ -25,6 +25,8 @@ using TelmeRia.Shared.Slot.Footer.Sounds;
 using TelmeRia.Slot.Components;
 using TelmeRia.Slot.Events.PaytableEvents;
 using TelmeRia.Slot.Events.SoundEvents;
+using TelmeRia.Shared.Slot.RespinsSlot;
+using TelmeRia.Core.ReelNetAPI;
 
 namespace TelmeRia.Slot.Footer
 {
@@ -74,8 +76,8 @@ namespace TelmeRia.Slot.Footer
 		private bool _inFreeSpins;
 
 		// The game takes no spin while its free spins start (Scatter), run (they go on by themselves from BeginFreeSpins and
-		// FreeSpin) or end (EndOfFreeSpins): the footer's spin button is disabled as they are entered and stays so until the
-		// game is idle.
+		// FreeSpin) or end (EndOfFreeSpins), nor while its re-spins run and end (from BeginRespins, where the state machine has
+		// them): the footer's spin button is disabled as they are entered and stays so until the game is idle.
 		public override void Subscribe()
 		{
 			base.Subscribe();
@@ -87,6 +89,8 @@ namespace TelmeRia.Slot.Footer
 				GameStateMachine.FreeSpin.Entering += HoldFreeSpins;
 				GameStateMachine.EndOfFreeSpins.Entering += _footer.HoldIdleSpin;
 				GameStateMachine.Idle.Entering += ReleaseIdleSpin;
+				if (GameStateMachine is IRespinsStateMachine<SpinResponse> reSpins)
+					reSpins.BeginRespins.Entering += HoldFreeSpins;
 			}
 		}
 
@@ -99,6 +103,8 @@ namespace TelmeRia.Slot.Footer
 				GameStateMachine.FreeSpin.Entering -= HoldFreeSpins;
 				GameStateMachine.EndOfFreeSpins.Entering -= _footer.HoldIdleSpin;
 				GameStateMachine.Idle.Entering -= ReleaseIdleSpin;
+				if (GameStateMachine is IRespinsStateMachine<SpinResponse> reSpins)
+					reSpins.BeginRespins.Entering -= HoldFreeSpins;
 			}
 
 			base.Unsubscribe();

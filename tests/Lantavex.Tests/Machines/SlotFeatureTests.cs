@@ -104,15 +104,18 @@ namespace Lantavex.Tests.Machines
             });
         }
 
-        // From the spin whose scatters give free spins until the game is idle, the player taps the screen, presses the popups'
-        // buttons and the footer's spin button whenever it is enabled: no press is there to take a bet while the free spins run
-        // (they go on by themselves; 348's through StickWalkingIcons) or end (EndOfFreeSpins takes no spin), so the coins shown
-        // are the server's balance (its last answer's balanceInCoins).
+        // From the spin whose scatters give free spins (409's and 354's re-spin icons, re-spins) until the game is idle, the player
+        // taps the screen, presses the popups' buttons and the footer's spin button whenever it is enabled: no press is there to
+        // take a bet while the free spins or re-spins run (they go on by themselves; 348's through StickWalkingIcons) or end
+        // (EndOfFreeSpins and EndOfRespins take no spin), so the coins shown are the server's balance (its last answer's
+        // balanceInCoins).
         [Theory]
         [InlineData(349)]
         [InlineData(14)]
         [InlineData(348)]
-        public void SpinPressedWheneverEnabledUntilTheFreeSpinsEndLeavesTheServersBalance(int id)
+        [InlineData(409, true)]
+        [InlineData(354, true)]
+        public void SpinPressedWheneverEnabledUntilTheFreeSpinsEndLeavesTheServersBalance(int id, bool reSpins = false)
         {
             InOpenedSlot(id, (container, slot, _, stateMachine, server) =>
             {
@@ -120,7 +123,7 @@ namespace Lantavex.Tests.Machines
                 var touchPanel = container.Resolve<Monosyne.Input.AbstractTouchTranslator>().TouchPanel;
                 var spinButton = slot.Footer.SlotFooter.SpinButton;
                 var asked = server.Requests.Count;
-                server.NextFirstRowIcons.Enqueue(10);
+                server.NextFirstRowIcons.Enqueue(reSpins ? server.ReSpinIconOf(id) : 10);
                 spinButton.Click();
                 var idle = System.Diagnostics.Stopwatch.StartNew();
                 for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed < LobbyWait && idle.Elapsed < TimeSpan.FromSeconds(1);)

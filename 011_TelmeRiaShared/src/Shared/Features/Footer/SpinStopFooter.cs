@@ -76,8 +76,8 @@ namespace TelmeRia.Slot.Footer
         public virtual bool IsFreeSpinCounterEnabled => _isInFreeSpin;
         public bool IsCustomFreeSpinsCounter { get; set; }
 
-        /// <summary>Whether the game takes no spin now (FooterComponent: while its free spins start, run or end): ToIdleSpin then
-        /// leaves the spin button disabled, until ReleaseIdleSpin.</summary>
+        /// <summary>Whether the game takes no spin now (FooterComponent: while its free spins start, run or end, or its re-spins
+        /// run or end): ToIdleSpin then leaves the spin button disabled, until ReleaseIdleSpin.</summary>
         public Func<bool> TakesNoSpin { get; set; }
 
         private bool _idleSpinHeld;

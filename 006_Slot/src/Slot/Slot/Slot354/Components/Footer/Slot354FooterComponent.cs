@@ -45,5 +45,13 @@ namespace TelmeRia.Slot.Slot.Slot354.Footer
                 () => new Slot354Footer(IsAutoSpinsEnabled, _eventAggregator, _faceliftFeatureChecker, _conditionProvider, _responseProvider),
             footerScene);
         }
+
+        // The reels' stop of a spin whose answer gives re-spins leaves the spin button disabled: the re-spins go on by themselves
+        // from BeginRespins (FooterComponent holds it from there until Idle)
+        public override void Handle(TelmeRia.Slot.Events.ReelsEvents.Stop message)
+        {
+            SkipIdle |= _responseProvider.Current.ReSpinCount > 0;
+            base.Handle(message);
+        }
     }
 }
