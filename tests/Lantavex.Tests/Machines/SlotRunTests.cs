@@ -707,15 +707,15 @@ namespace Lantavex.Tests.Machines
                     // disabled button takes no press); idle again after the first spin, it is done. The game plays its free
                     // spins itself: once the scatter spin is answered, the spin is pressed no more. While a state's action still
                     // runs (404's free spins end popup), or the button is disabled elsewhere, it is not pressed (the press would be
-                    // taken once the game is idle, as a second bet), nor while the free spins end (their end goes to idle on its
-                    // own): the screen is tapped and the game waited for again.
+                    // taken once the game is idle, as a second bet), nor while the free spins or re-spins end (their end goes to idle
+                    // on its own): the screen is tapped and the game waited for again.
                     if (!RunningGame.RunFramesUntil(Waits, SlotWait))
                         continue;
                     if (responses.Count > 0 && stateMachine.ActiveStateIs("Idle"))
                         break;
                     var answered = responses.Count;
                     var spinButton = slot.Footer.SlotFooter.SpinButton;
-                    if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins") && (answered == 0 || firstRows.FirstOrDefault() != 10))
+                    if (!spinButton.Disabled && !stateMachine.ActiveStateIs("EndOfFreeSpins") && !stateMachine.ActiveStateIs("EndOfRespins") && (answered == 0 || firstRows.FirstOrDefault() != 10))
                     {
                         // the bet taken is the one shown as the spin is pressed (the puzzle tooltip's play button raises it to the puzzle's)
                         if (answered == 0)
