@@ -155,11 +155,14 @@ public class AppCenterNativeCrashSender
 		try
 		{
 			if (ExitInfoFinder.TryGetLastExitInfo(global::Android.App.Application.Context, out var exitInfo, processId)
-				&& exitInfo.IsNativeCrash()
-				&& exitInfo.TraceInputStream != null)
+				&& exitInfo.IsNativeCrash())
 			{
-				tombstone = Serializer.Deserialize<Tombstone>(exitInfo.TraceInputStream);
-				return true;
+				using var traceStream = exitInfo.TraceInputStream;
+				if (traceStream != null)
+				{
+					tombstone = Serializer.Deserialize<Tombstone>(traceStream);
+					return true;
+				}
 			}
 
 			return false;
