@@ -112,6 +112,7 @@ namespace ZALVETIA.Android.Common.ANRs
 
                 _activity.Destroyed += StopThread;
                 _anrWatchDogThread.AppNotResponding += OnAppNotResponding;
+                ConditionalDisableAnrHandling(_anrWatchDogThread);
 
                 _anrWatchDogThread.Start();
                 _logger.Info("ANR monitoring started.");
