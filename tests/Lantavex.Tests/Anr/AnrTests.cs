@@ -34,13 +34,21 @@ namespace Lantavex.Tests.Anr
             var events = new RecordingEventStream();
 
             new AndroidAnrHandler(activity, events, settings, new EventAggregator()).Initialize();
-            for (var i = 0; i < 50 && !(Directory.Exists(anrFolder) && Directory.GetFiles(anrFolder, "*.anr").Any(f => new FileInfo(f).Length > 0)); i++)
-                await Task.Delay(100);
-            await Task.Delay(200);
+            await WaitForAnrFiles(anrFolder, 1);
+            // the main thread answers once, then blocks again: the watchdog goes on and stores a second ANR
+            Looper.MainLooper.RunPending();
+            await WaitForAnrFiles(anrFolder, 2);
 
             new AndroidAnrHandler(activity, events, settings, new EventAggregator()).Initialize();
 
-            Assert.Contains(events.Events, e => e.Name == "anr_log");
+            Assert.Equal(2, events.Events.Count(e => e.Name == "anr_log"));
+        }
+
+        private static async Task WaitForAnrFiles(string anrFolder, int count)
+        {
+            for (var i = 0; i < 50 && !(Directory.Exists(anrFolder) && Directory.GetFiles(anrFolder, "*.anr").Count(f => new FileInfo(f).Length > 0) >= count); i++)
+                await Task.Delay(100);
+            await Task.Delay(200);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace ZALVETIA.Android.Common.ANRs
                 else
                 {
                     if(_isAnrDetectedAndSaved)
-                        return;
+                        continue;
                     
                     //  Here we are checking if the app is in Debug mode. In that case, we want to skip the ANR detection.
                     //  If the application is not responding but not crashed, on some devices like Motorola G52, Debug != null will be false
