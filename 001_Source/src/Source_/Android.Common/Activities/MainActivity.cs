@@ -114,6 +114,11 @@ namespace BrivaRix.Android
         public override void OnSaveInstanceState(Bundle outState, PersistableBundle outPersistentState)
         {
             base.OnSaveInstanceState(outState, outPersistentState);
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
 
             StateSaved?.Invoke(outState);
         }
@@ -127,7 +132,7 @@ namespace BrivaRix.Android
             if (_androidIntentHandler == null)
                 CreateMonitoringIntent();
 
-            _androidIntentHandler.HandleIntent(Intent);
+            _androidIntentHandler.HandleIntent(intent);
 
             EventAggregator.OnNewIntent.Raise(intent);
         }
