@@ -51,7 +51,7 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
                 if (_currentTouches.TryGetValue(guid, out var val))
                 {
                     _logger.Info("Action started but already found in dictionary (guid " + guid + ")");
-                    val.Configure(guid, OnTimerElapsed);
+                    val.Configure(tag + " - " + guid, OnTimerElapsed);
                     return;
                 }
 
