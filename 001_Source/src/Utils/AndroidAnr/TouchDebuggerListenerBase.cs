@@ -68,6 +68,7 @@ namespace ZALVETIA.Android.Common.ANRs.Utils
 
         public virtual void Dispose()
         {
+            _featuresChecker.OnFeatureStatusChanged -= OnFeatureStatusChanged;
             Unsubscribe();
         }
     }
