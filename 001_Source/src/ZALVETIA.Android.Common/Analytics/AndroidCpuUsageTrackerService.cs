@@ -45,7 +45,16 @@ namespace ZALVETIA.Android.Common.Analytics
 						Process proc = Runtime.GetRuntime()
 							.Exec("getconf CLK_TCK");
 
-						_clkTck = long.Parse(new Java.IO.BufferedReader(new Java.IO.InputStreamReader(proc.InputStream)).ReadLine());
+						Java.IO.BufferedReader reader = new Java.IO.BufferedReader(new Java.IO.InputStreamReader(proc.InputStream));
+						try
+						{
+							_clkTck = long.Parse(reader.ReadLine());
+						}
+						finally
+						{
+							reader.Close();
+							proc.Destroy();
+						}
 					}
 
 					_timer.Start();
@@ -84,7 +93,15 @@ namespace ZALVETIA.Android.Common.Analytics
 			{
 				long nowMs = global::Android.OS.SystemClock.ElapsedRealtime(); 
 				Java.IO.RandomAccessFile stat = new Java.IO.RandomAccessFile("/proc/self/stat", "r");
-				string[] pidStats = stat.ReadLine().Split(' ');
+				string[] pidStats;
+				try
+				{
+					pidStats = stat.ReadLine().Split(' ');
+				}
+				finally
+				{
+					stat.Close();
+				}
 
 				double userTimeMs = long.Parse(pidStats[13]) * 1000.0 / _clkTck;
 				double kernelTimeMs = long.Parse(pidStats[14]) * 1000.0 / _clkTck;
