@@ -75,9 +75,10 @@ namespace Slots.Common.API.RequestConveyor
 
                 return response;
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                return response;
+                Log.Error($"Request failed: {e}");
+                throw;
             }
         }
 
