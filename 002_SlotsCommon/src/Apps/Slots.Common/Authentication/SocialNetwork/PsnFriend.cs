@@ -126,7 +126,7 @@ namespace Slots.Common.Authentication.SocialNetwork
 
         public int CompareTo(PsnFriend other)
         {
-            return (int) (Id - other.Id);
+            return Id.CompareTo(other.Id);
         }
     }
 }
