@@ -100,7 +100,7 @@ namespace Slots.Common.Entities.Gifts
 
         public int CompareTo(PromocodeEntity other)
         {
-            return (int)(Id - other.Id);
+            return Id.CompareTo(other.Id);
         }
 
         public override int GetHashCode()
