@@ -65,7 +65,10 @@ namespace Slots.Common.RemoteResource.Assets.Logic
 
                 var ok = VerifyZip(fileName);
                 if (ok && thorough)
-                    return true;
+                {
+                    using (var stream = _storage.OpenRead(fileName))
+                        return stream.CalculateCrc32(BufferSize) == crc;
+                }
                 return ok;
             }
         }
