@@ -109,7 +109,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
             var id = package.PackageId;
             var lastVersion = _lastVersions[id].Version;
             package.Version = lastVersion;
-            package.SetUrl(_uriResolver.ResolveAssets(GetAbsolutePath(id, lastVersion, ResolutionPlace, GetPackageFileName(package.Flags))));
+            package.SetUrl(ResolveUri(package));
         }
 
         public string ResolveUri(RemoteAssetsPackage package)
@@ -217,7 +217,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
                     var versions = ValidateVersions(package.Versions, comparer);
                     var groupId = GetGroupId(assets.Groups, package.Id);
                     if(string.IsNullOrEmpty(groupId))
-                        break;
+                        continue;
                     var remote = new RemoteAssetsPackage(package.Id + "/" + GetPackageFileName(package.Flags))
                     {
                         PackageId = package.Id,
