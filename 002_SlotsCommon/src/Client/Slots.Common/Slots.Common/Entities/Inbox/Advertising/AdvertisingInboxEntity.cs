@@ -22,7 +22,7 @@ namespace Slots.Common.Entities.Inbox.Advertising
                    Value.IsDoubleEquals(advertisingEntity.Value);
         }
 
-        public int CompareTo(IInboxEntity other) => other is AdvertisingInboxEntity ? -1 : 0;
+        public int CompareTo(IInboxEntity other) => other is AdvertisingInboxEntity ? 0 : -1;
         public string GetAvatarUri(Size size) => null;
     }
 }
