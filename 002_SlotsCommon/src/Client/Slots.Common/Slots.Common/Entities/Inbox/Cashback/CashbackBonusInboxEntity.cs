@@ -52,7 +52,7 @@ namespace Slots.Common.Entities.Inbox.Cashback
 
         private int CompareToInternal(CashbackBonusInboxEntity other)
         {
-            return (int) (InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
         
         public string GetAvatarUri(Size size) => null;
