@@ -26,9 +26,10 @@ namespace Slots.Common.Entities.Inbox.ExternalBonusGame
             if (other == null)
                 return false;
 
-            return InboxId == other.InboxId && State == other.State;
+            var otherGame = other as InboxExternalBonusGameEntity;
+            return otherGame != null && InboxId == other.InboxId && State == other.State && GameData?.GameUid == otherGame.GameData?.GameUid;
         }
 
-        public int CompareTo(IInboxEntity other) => (int) (InboxId - other.InboxId);
+        public int CompareTo(IInboxEntity other) => InboxId.CompareTo(other.InboxId);
     }
 }
