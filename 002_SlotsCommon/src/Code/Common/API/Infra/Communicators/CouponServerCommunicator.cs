@@ -21,7 +21,7 @@ namespace Slots.Common.API.Infra.Communicators
 		public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate, System.Net.HttpStatusCode? httpStatusCode = null)
 		{
 			var errorResult = (CouponServerErrorResponseDto) responseDataDelegate.Invoke(typeof (CouponServerErrorResponseDto));
-			if (errorResult.code != null && errorResult.code.Value != 0)
+			if (errorResult != null && errorResult.code != null && errorResult.code.Value != 0)
 				return new UniformResponse<T>(errorResult.code.Value);
 
 			throw new InvalidResponseException("Response couldn't be deserialized and error code == 0");
