@@ -31,7 +31,6 @@ namespace Slots.Common.API
 				requestData.transaction_source_type_id = (byte) transactionSource;
 				requestData.in_app_message_id = 0; // don't support 
 				requestData.platform_type_id = 0;
-				requestData.udid = _deviceInfo.DeviceUniqueIdentifier;
 				requestData.offer_id = offerId;
 				requestData.device_id = 0;
 				requestData.tz = (int) _deviceInfo.TimeZoneOffset;
