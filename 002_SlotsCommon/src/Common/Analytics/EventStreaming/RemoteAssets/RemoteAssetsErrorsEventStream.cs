@@ -39,7 +39,7 @@ namespace Slots.Common.Analytics.EventStreaming
         private static string WrapError(Exception error)
         {
             var message = UriUtil.Encode(XLog.ExceptionUtil.CleanStackTrace(error.ToString()), false);
-            return "/n Error description =" + message;
+            return "\n Error description =" + message;
         }
     }
 }
