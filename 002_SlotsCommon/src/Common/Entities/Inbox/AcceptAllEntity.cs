@@ -29,7 +29,7 @@ namespace Slots.Common.Entities.Inbox
 
         public int CompareTo(IInboxEntity other)
         {
-            return other is AcceptAllEntity? -1 :0;
+            return other is AcceptAllEntity ? 0 : -1;
         }
 
         public string GetAvatarUri(Size size)
