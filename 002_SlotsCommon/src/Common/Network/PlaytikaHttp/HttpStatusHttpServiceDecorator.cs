@@ -46,7 +46,7 @@ namespace Slots.Common.Network.PlaytikaHttp
             }
             catch (ApiResponseExceptionWithErrorCode e)
             {
-                ProcessError(e, response?.Content);
+                ProcessError(e, (response ?? e.Response as HttpResponseWithStringContent)?.Content);
                 throw;
             }
 
