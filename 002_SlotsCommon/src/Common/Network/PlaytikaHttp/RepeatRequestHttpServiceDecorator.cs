@@ -47,7 +47,7 @@ namespace Slots.Common.Network.PlaytikaHttp
                 {
                     return await requestAction.Invoke().ConfigureAwait(false);
                 }
-                catch(Exception e) when (e is NoResponseException == false && e is ApiResponseException == false)
+                catch(Exception e) when (e is NoResponseException == false && e is ApiResponseException == false && e is OperationCanceledException == false)
                 {
                     if (retryAttemptNumber < maxNumberOfRetries)
                     {
