@@ -238,7 +238,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
 
         private bool VerifySize(string fileName, int expected)
         {
-            bool sizeCorrect = true;
+            bool sizeCorrect = false;
             try
             {
                 int size = _storage.GetFileSize(fileName);
