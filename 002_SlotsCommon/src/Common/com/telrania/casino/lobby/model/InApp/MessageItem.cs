@@ -84,7 +84,7 @@ namespace Slots.Common.Lobby.Model.InApp
 		{
 			get
 			{
-				switch (actionName.ToLower())
+				switch ((actionName ?? string.Empty).ToLower())
 				{
 					case "no action":
 						return MessageAction.NoAction;
@@ -155,7 +155,7 @@ namespace Slots.Common.Lobby.Model.InApp
 			return  !ReferenceEquals(first, null) && 
 					!ReferenceEquals(second, null) && 
 					first.messageId == second.messageId && 
-					first.url.CompareTo(second.url) == 0 && 
+					string.Compare(first.url, second.url) == 0 && 
 					first.Formation == second.Formation;
 		}
 
@@ -188,8 +188,9 @@ namespace Slots.Common.Lobby.Model.InApp
 					}
 					else
 					{
-						Uri uriResult = new Uri(url);
-						_contentType = uriResult.AbsolutePath.EndsWith(".bik", StringComparison.OrdinalIgnoreCase) ?
+						Uri uriResult;
+						string path = Uri.TryCreate(url, UriKind.Absolute, out uriResult) ? uriResult.AbsolutePath : (url ?? string.Empty);
+						_contentType = path.EndsWith(".bik", StringComparison.OrdinalIgnoreCase) ?
 											ContentType.Video : ContentType.Image;
 					}
 				}
