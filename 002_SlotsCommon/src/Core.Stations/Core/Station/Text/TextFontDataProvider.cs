@@ -30,7 +30,8 @@ namespace Slots.Common.Text
             try
             {
                 using (var client = _httpClientFactory.Create(new CachingHandler(_cacheManager)))
-                using (await client.GetStreamAsync(url))
+                using (var response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead, token))
+                using (await response.EnsureSuccessStatusCode().Content.ReadAsStreamAsync())
                 {
                 }
                 return true;
