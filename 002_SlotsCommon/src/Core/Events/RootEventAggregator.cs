@@ -26,6 +26,9 @@ namespace Slots.Common
 			this.AppClosing.Dispose();
 			this.LaunchedFromDeeplink.Dispose();
 			this.DataReceived.Dispose();
+			this.CrashSent.Dispose();
+			this.CrashSendingFailed.Dispose();
+			this._logToken.Dispose();
 		}
 
 		[Conditional("DEV_BUILD")]
