@@ -89,6 +89,7 @@ namespace Slots.Common.Session
         {
             if (!IsFeatureEnabled)
             {
+                _expiredSessionId = null;
                 return;
             }
 
