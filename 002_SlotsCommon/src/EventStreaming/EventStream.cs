@@ -124,7 +124,7 @@ namespace Slots.Common.Analytics.EventStreaming
 
             _eventStreaming.SetVariable("session_id", () => gameSession.SessionInfo != null ? gameSession.SessionInfo.sessionId : "");
 
-            _eventStreaming.SetVariable("user_sn_id", () => gameSession.UserInfo != null ? gameSession.SessionInfo.userSnId : "");
+            _eventStreaming.SetVariable("user_sn_id", () => gameSession.SessionInfo != null ? gameSession.SessionInfo.userSnId : "");
 
             _eventStreaming.SetVariable("user_balance", () => gameSession.CurrentCoins.ToString());
             _eventStreaming.SetVariable("user_xp", () => ((ulong)gameSession.ExperienceController.CurrentExperience).ToString());
@@ -146,7 +146,7 @@ namespace Slots.Common.Analytics.EventStreaming
 
             _eventStreaming.SetVariable("time_elapsed_ms", () => ElapsedTime);
 
-            _eventStreaming.SetVariable("user_level", () => gameSession.UserInfo == null ? "0" : gameSession.UserLevel.level.ToString());
+            _eventStreaming.SetVariable("user_level", () => gameSession.UserLevel == null ? "0" : gameSession.UserLevel.level.ToString());
         }
 
         private async Task<string> GetEventStreamConfigFromServer(string url)
