@@ -13,17 +13,13 @@ namespace Slots.Common.Helpers
         private readonly SemaphoreSlim _semaphore = new SemaphoreSlim(1);
         private CancellationTokenSource _ctSource = new CancellationTokenSource();
         private bool _isDisposed;
+        private readonly object _ctSourceLock = new object();
 
         [MustDisposeResource]
         [SuppressMessage("ReSharper", "PossibleInvalidOperationException", Justification = "Recursive call can never happen.")]
         [Obsolete("Please use ExecuteWithCancellationTaggedAsync instead")]
         public async Task<SemaphoreReleaseDisposable> ExecuteWithCancellationAsync(ExecuteLockType executeLockType = ExecuteLockType.FirstAndLast)
         {
-            // Cancel the last request so this operation is the only one running
-            _ctSource.Cancel();
-            _ctSource.Dispose();
-            _ctSource = new CancellationTokenSource();
-
             if (executeLockType == ExecuteLockType.FirstOnly)
             {
                 if (IsSemaphoreLocked)
@@ -32,10 +28,20 @@ namespace Slots.Common.Helpers
                 }
             }
 
+            // Cancel the last request so this operation is the only one running
+            CancellationToken token;
+            lock (_ctSourceLock)
+            {
+                _ctSource.Cancel();
+                _ctSource.Dispose();
+                _ctSource = new CancellationTokenSource();
+                token = _ctSource.Token;
+            }
+
             try
             {
                 // Wait for the semaphore until only our request is left							
-                return await _semaphore.LockAsync(_ctSource.Token);
+                return await _semaphore.LockAsync(token);
             }
             catch (ObjectDisposedException)
             {
