@@ -159,7 +159,7 @@ namespace Slots.Common.Helpers
 						    "Unobserved task failure. Caller: {0}. CallerFile {1}. stackTrace {2}.",
 						    callerName,
 						    callerFilePath,
-						    t.Exception?.Flatten()?.StackTrace?.ToString());
+						    t.Exception?.Flatten()?.ToString());
 					    // Make sure the exception is observed
 					    t.Exception?.Handle(_ => true);
 				    }
