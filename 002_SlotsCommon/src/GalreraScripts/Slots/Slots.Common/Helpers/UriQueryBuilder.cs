@@ -20,8 +20,12 @@ namespace Slots.Common.Helpers
                 _stringBuilder.Append("?");
                 _hasArguments = true;
             }
+            else
+            {
+                _stringBuilder.Append("&");
+            }
 
-            _stringBuilder.AppendFormat("&{0}={1}", name, Escape(value));
+            _stringBuilder.AppendFormat("{0}={1}", name, Escape(value));
             
             return this;
         }
