@@ -226,6 +226,7 @@ namespace Slots.Common.Analytics.SessionTracking
                         _parameters.ParametersDictionary["src"] = null;
                         _parameters.ParametersDictionary["afp"] = null;
                         _parameters.ParametersDictionary["crt"] = null;
+                        _parameters.ParametersDictionary["cmp"] = null;
                         break;
                 }
                 _analytics.LocalNotificationTracking(localNotificationCrtValue, _parameters.ParametersDictionary["p1"]);
