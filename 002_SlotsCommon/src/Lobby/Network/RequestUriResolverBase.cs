@@ -18,6 +18,8 @@ namespace Slots.Common.Network
 
         private int _cacheId;
 
+        private static readonly Random _uniqueUrlRandom = new Random();
+
         private readonly Dictionary<ServerType, string> _serversBasePath = new Dictionary<ServerType, string>
         {
             {ServerType.Lobby, "lobby_server_base_url"},
@@ -221,7 +223,12 @@ namespace Slots.Common.Network
 
         public string GetUniqueUrl(string baseUrl)
         {
-            return baseUrl + "?rnd=" + new Random().Next(Int32.MaxValue);
+            int rnd;
+            lock (_uniqueUrlRandom)
+            {
+                rnd = _uniqueUrlRandom.Next(Int32.MaxValue);
+            }
+            return baseUrl + "?rnd=" + rnd;
         }
 
         public string Resolve(ApiCommunication.Network.RpcAddress rpcAddress)
