@@ -34,7 +34,7 @@ namespace Slots.Common.Network.ApiRequests
 
         public ContestsInfoRequestDto GetContestsInfo(long userDbId, long gameTypeId, long gameSubTypeId, int contestInstanceId, int userLevel)
         {
-            return new ContestsInfoRequestDto(userDbId, gameSubTypeId, gameSubTypeId, contestInstanceId, userLevel);
+            return new ContestsInfoRequestDto(userDbId, gameTypeId, gameSubTypeId, contestInstanceId, userLevel);
         }
 	}
 }
