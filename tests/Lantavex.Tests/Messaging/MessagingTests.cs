@@ -58,5 +58,24 @@ namespace Lantavex.Tests.Messaging
             Assert.Equal(500, gift.Payload.coins);
             await client.Stop();
         }
+
+        [Fact]
+        public async Task StopWhileConnectingLeavesTheClientDisconnected()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var server = new StandInServer(port).Start();
+            var client = new MessagingClientFactory(new JsonDtoFormatter()).Create(
+                server.BaseUrl + "messaging/match",
+                () => Task.FromResult(new Dictionary<string, string> { ["userId"] = "42" }));
+
+            client.Start();
+            await client.Stop();
+            await Task.Delay(TimeSpan.FromSeconds(3));
+
+            Assert.False(client.IsConnected);
+        }
     }
 }

@@ -141,6 +141,7 @@ namespace Messaging
         {
             ThrowIfDisposed();
 
+            _started = false;
             NucleusClient? client = Interlocked.Exchange(ref _client, null);
             if (client == null)
             {
@@ -150,7 +151,6 @@ namespace Messaging
             SetState(MessagingClientState.Disconnecting);
             await TeardownClient(client).ConfigureAwait(false);
             SetState(MessagingClientState.Disconnected);
-            _started = false;
         }
 
         private async void Restart()
@@ -166,14 +166,22 @@ namespace Messaging
 
         private async Task TryConnectUntilSuccess()
         {
-            while (!_disposeCts.IsCancellationRequested)
+            while (!_disposeCts.IsCancellationRequested && _started)
             {
                 Log.Info(_logContext, "Connecting...");
                 SetState(MessagingClientState.Connecting);
                 try
                 {
                     NucleusClient client = await GetConnectedClient(_disposeCts.Token).ConfigureAwait(false);
-                    _client = client;
+                    if (!_started || Interlocked.CompareExchange(ref _client, client, null) != null)
+                    {
+                        await TeardownClient(client).ConfigureAwait(false);
+                        if (!_started)
+                        {
+                            SetState(MessagingClientState.Disconnected);
+                        }
+                        break;
+                    }
 
                     Log.Info(_logContext, "Connected");
                     SetState(MessagingClientState.Connected);
