@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace Monosyne.Utils
 {
@@ -11,7 +12,7 @@ namespace Monosyne.Utils
 
         public int GetHashCode(WeakReferenceWithName obj)
         {
-            return obj.GetHashCode();
+            return RuntimeHelpers.GetHashCode(obj.Target);
         }
     }
 }
