@@ -52,11 +52,16 @@ namespace Slots.Common.Images
 			{
 				void OnContentDownloadOnItemDownloadCompleted(string name) => errorLoadingIcon = name == url;
 				_httpContentManager.ItemDownloadCompleted += OnContentDownloadOnItemDownloadCompleted;
-				_httpContentManager.CancellationToken = cancellationToken;
-				icon =
-					await _dispatcher.ToGameThreadAsync(()=> new SpriteNode(_game, _httpContentManager) {SpriteName = url});
-
-				_httpContentManager.ItemDownloadCompleted -= OnContentDownloadOnItemDownloadCompleted;
+				try
+				{
+					_httpContentManager.CancellationToken = cancellationToken;
+					icon =
+						await _dispatcher.ToGameThreadAsync(()=> new SpriteNode(_game, _httpContentManager) {SpriteName = url});
+				}
+				finally
+				{
+					_httpContentManager.ItemDownloadCompleted -= OnContentDownloadOnItemDownloadCompleted;
+				}
 				if (errorLoadingIcon || container.IsDisposed)
 				{
 					return false;
