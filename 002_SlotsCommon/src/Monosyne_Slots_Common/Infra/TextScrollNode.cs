@@ -88,8 +88,9 @@ namespace Slots.Common.Infra
 
         public bool TryGetValue(TKey key, out TValue value)
         {
-            value = _map.FirstOrDefault(kvp => kvp.Key.Equals(key)).Value;
-            return value != null;
+            var index = _map.FindIndex(kvp => kvp.Key.Equals(key));
+            value = index >= 0 ? _map[index].Value : default(TValue);
+            return index >= 0;
         }
 
         public void Clear()
