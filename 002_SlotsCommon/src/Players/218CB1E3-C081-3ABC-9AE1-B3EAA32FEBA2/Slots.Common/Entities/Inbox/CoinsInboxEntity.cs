@@ -96,7 +96,7 @@ namespace Slots.Common.Entities.Inbox
 
         private int CompareToInternal(CoinsInboxEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
     }
 }
