@@ -70,6 +70,7 @@ namespace Slots.Common.StagesBase.HidingProcessors
         public void Release()
         {
             _animator.Dispose();
+            _faceliftAnimatorSecondAnimation.Dispose();
         }
     }
 }
