@@ -74,6 +74,8 @@ namespace Slots.Common.StagesBase.ShowingProcessors
         public void Release()
         {
             _animator.Dispose();
+            _faceliftAnimatorSecondAnimation.Dispose();
+            _faceliftAnimatorLastAnimation.Dispose();
         }
     }
 }
