@@ -88,7 +88,7 @@ namespace Slots.Common.Utils
                 return shortVersion ? string.Format("{0} m", (int) Math.Floor(span.TotalMinutes)) : string.Format("{0} MIN", (int) Math.Floor(span.TotalMinutes));
             }
 
-            if (span.Seconds < 1)
+            if (span.TotalSeconds < 1)
             {
                 return string.Empty;
             }
@@ -567,7 +567,7 @@ namespace Slots.Common.Utils
                 {
                     var valueString = value.ToString(CultureInfo.InvariantCulture);
 
-                    if (valueString.IndexOf('.') != -1 && valueString.Length - (valueString.IndexOf('.') + 1) >= digitsFloor)
+                    if (valueString.IndexOf('.') != -1 && valueString.Length - (valueString.IndexOf('.') + 1) > digitsFloor)
                     {
                         value += (decimal)(5 / Math.Pow(10, digitsFloor + 1));
                     }
