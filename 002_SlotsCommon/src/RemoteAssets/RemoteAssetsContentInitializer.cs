@@ -73,7 +73,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
 
         public bool IsBinaryPackage(string packageId)
         {
-            return _map.ContainsKey(packageId) && _map[packageId].Item2 == PackageFlags.Binary;
+            return _map.ContainsKey(packageId) && (_map[packageId].Item2 & PackageFlags.Binary) == PackageFlags.Binary;
         }
 
         private void RegisterRemoteContent(RemoteAssetsPackage package)
@@ -109,7 +109,7 @@ namespace Slots.Common.RemoteResource.Assets.Logic
                     return null;
                 }
 
-                if (packageFlag == PackageFlags.Binary)
+                if ((packageFlag & PackageFlags.Binary) == PackageFlags.Binary)
                 {
                     PackageContentManager packageContentManager = new PackageContentManager(_game, _storage.CreateBinaryPackage(fileName)) {Tag = bundleId + " [manager]"};
                     HierarchicContentManager contentManager = new HierarchicContentManager(commonContentManager, packageContentManager)
