@@ -153,15 +153,17 @@ namespace Slots.Common.RemoteResource.Assets.Logic
             {
                 return;
             }
-            KeyValuePair<string, List<RemoteAssetsPackage>> found = stored
-                .FirstOrDefault(x => !received.Select(a => a.Id).Any(r => r.Equals(x.Key, StringComparison.OrdinalIgnoreCase)));
-            if (!string.IsNullOrEmpty(found.Key) && found.Value != null && found.Value.Count != 0)
+            foreach (KeyValuePair<string, List<RemoteAssetsPackage>> found in stored
+                .Where(x => !received.Select(a => a.Id).Any(r => r.Equals(x.Key, StringComparison.OrdinalIgnoreCase))).ToList())
             {
-                _eventStream.Write(EsEvents.AssetRemoval(found.Key, "Asset dropped"));
-                foreach (RemoteAssetsPackage val in new List<RemoteAssetsPackage>(found.Value))
+                if (!string.IsNullOrEmpty(found.Key) && found.Value != null && found.Value.Count != 0)
                 {
-                    RemoteResourceStorage.DeleteFile(val.FileName);
-                    _settings.Delete(found.Key, val.FileName);
+                    _eventStream.Write(EsEvents.AssetRemoval(found.Key, "Asset dropped"));
+                    foreach (RemoteAssetsPackage val in new List<RemoteAssetsPackage>(found.Value))
+                    {
+                        RemoteResourceStorage.DeleteFile(val.FileName);
+                        _settings.Delete(found.Key, val.FileName);
+                    }
                 }
             }
         }
