@@ -23,7 +23,8 @@ namespace Slots.Common.Plugin.Model
             get { return _status; }
             set
             {
-                UserStausEventModel.Aggregator.SendMessageAsync(new UserStatusMessage(value.balanceInCoins));
+                if (value != null)
+                    UserStausEventModel.Aggregator.SendMessageAsync(new UserStatusMessage(value.balanceInCoins));
                 _status = value;
             }
         }
