@@ -30,7 +30,12 @@ namespace Slots.Common.Scene.Components
 
         public async Task<string> Build(CancellationToken token)
         {
-            var data = Convert.ToBase64String(await _screenshotCollector.GetRawScreenshotAsync(token));
+            var raw = await _screenshotCollector.GetRawScreenshotAsync(token);
+            if (raw == null)
+            {
+                return null;
+            }
+            var data = Convert.ToBase64String(raw);
             foreach (var processor in _processors)
             {
                 data = processor(data);
