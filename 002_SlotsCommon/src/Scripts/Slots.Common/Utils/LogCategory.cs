@@ -54,6 +54,6 @@ namespace Slots.Common.Utils
 
         Video = 1 << 22,
 
-        MessagingRest = 3 << 20
+        MessagingRest = 1 << 23
     }
 }
