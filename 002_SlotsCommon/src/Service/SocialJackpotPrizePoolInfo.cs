@@ -20,6 +20,7 @@ namespace Slots.Common.Machines.SocialJackpot.PoolInfo
             MachineId = machineId;
             PoolIndex = pool.JackpotIndex;
             BetRange = pool.BetRange;
+            StartAmount = pool.Amount;
             IsHighestPool = isHighestPoolIndex;
             Interpolator = interpolator;
         }
