@@ -317,9 +317,12 @@ namespace Slots.Common.Analytics.EventStreaming
 
         private EventsConfiguration ParseInternalConfig()
         {
-            var parser = new ConfigParser(LocalConfigLoader.OpenStream(_fileSystem, EventstreamConfigInternalFileName));
-            var config = parser.ReadFullConfig();
-            return config;
+            using (var internalStream = LocalConfigLoader.OpenStream(_fileSystem, EventstreamConfigInternalFileName))
+            {
+                var parser = new ConfigParser(internalStream);
+                var config = parser.ReadFullConfig();
+                return config;
+            }
         }
 
         private async Task<EventsConfiguration> ParseServerConfig(string config)
@@ -346,14 +349,20 @@ namespace Slots.Common.Analytics.EventStreaming
 
             try
             {
-                var parser = new ConfigParser(stream);
-                return parser.ReadFullConfig();
+                using (stream)
+                {
+                    var parser = new ConfigParser(stream);
+                    return parser.ReadFullConfig();
+                }
             }
             catch (Exception e)
             {
                 Log.Warn($"Error while parsing event stream config:", e);
-                var parser = new ConfigParser(_fileSystem.AssetStorage.OpenStream(EventstreamConfigFileName));
-                return parser.ReadFullConfig();
+                using (var fallbackStream = _fileSystem.AssetStorage.OpenStream(EventstreamConfigFileName))
+                {
+                    var parser = new ConfigParser(fallbackStream);
+                    return parser.ReadFullConfig();
+                }
             }
         }
 
@@ -379,7 +388,7 @@ namespace Slots.Common.Analytics.EventStreaming
 
         private void SendPreinitializeEvents()
         {
-            if (_preinitializeEvents.Count <= 0)
+            if (_eventStream == null || _preinitializeEvents.Count <= 0)
             {
                 return;
             }
