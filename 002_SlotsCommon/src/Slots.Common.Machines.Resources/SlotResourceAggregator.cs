@@ -25,6 +25,7 @@ namespace Slots.Common.Machines.Resources
         private readonly ILifetimeScope _scope;
         private IContentManager _contentManager;
         private UiControlFactory _uiControlFactory;
+        private ILifetimeScope _slotScope;
 
         public SlotResourceAggregator(Game game, ILifetimeScope scope)
         {
@@ -41,7 +42,8 @@ namespace Slots.Common.Machines.Resources
             SlotScene = slotScene;
             PackageName = packageName;
             _contentManager = CompositeContentManager.Build(_game, new FolderContentManager(Path.Combine("Content", rootPath ?? string.Empty)), packageName, true);
-            _uiControlFactory = new UiControlFactory(_scope.BeginLifetimeScope(b => b.RegisterInstance(_contentManager).As<IContentManager>().ExternallyOwned()));
+            _slotScope = _scope.BeginLifetimeScope(b => b.RegisterInstance(_contentManager).As<IContentManager>().ExternallyOwned());
+            _uiControlFactory = new UiControlFactory(_slotScope);
         }
 
         public T Load<T>(string path) => _contentManager.Load<T>(path);
@@ -73,6 +75,8 @@ namespace Slots.Common.Machines.Resources
 
         public void DeInitialize()
         {
+            _slotScope?.Dispose();
+            _slotScope = null;
             _contentManager?.Dispose();
             _contentManager = null;
             _uiControlFactory = null;
