@@ -322,9 +322,10 @@ namespace Slots.Common.Machines
 
         private void StopActiveDownload()
         {
-            if (null != _activeDownloadCts)
+            var activeDownloadCts = _activeDownloadCts;
+            if (null != activeDownloadCts)
             {
-                _activeDownloadCts.Cancel(false);
+                activeDownloadCts.Cancel(false);
                 _activeDownloadCts = null;
             }
         }
@@ -377,7 +378,10 @@ namespace Slots.Common.Machines
 				{
 					outputStream.Dispose();
                     outputStream = null;
-					_doneQueue.Push(package);
+					lock (_doneQueue)
+					{
+						_doneQueue.Push(package);
+					}
 					_progressReporter.Report(0);
 					this._currentPackageSize = 0;
 			        package.IsPackageValid = IsZipFileValid(fname);
@@ -409,6 +413,10 @@ namespace Slots.Common.Machines
 			}
             catch (Exception e)
             {
+                if (!package.IsDownloaded)
+                {
+                    _downloadQueue.Push(package);
+                }
                 if (!_deviceSpaceChecker.NotifyAboutLowSpaceIfSo(e))
                 {
                     // Don't know how to handle other exceptions other than DiskFull
@@ -512,7 +520,12 @@ namespace Slots.Common.Machines
 
 	    public double GetTotalProgress()
 		{
-			var value = _progressReporter.CurrentPackageProgress * _currentPackageSize + _doneQueue.Sum(p => p.Size);
+			double doneSize;
+			lock (_doneQueue)
+			{
+				doneSize = _doneQueue.Sum(p => p.Size);
+			}
+			var value = _progressReporter.CurrentPackageProgress * _currentPackageSize + doneSize;
 			var sum = _assetsToDownload.Sum(p => p.Size);
 			if (sum > 0)
 				return value/sum;
