@@ -64,7 +64,7 @@ namespace Slots.Common.API
                     if (bonusResponse.AdditionalData.MultipliersDuration?.Subscription != null)
                     {
                         var multiplierDto = new BonusMultipliersDto(BonusMultiplierName.Subscription,
-                            bonusResponse.AdditionalData.Multipliers.Subscription ?? 0, bonusResponse.AdditionalData.MultipliersDuration.Subscription ?? 0);
+                            bonusResponse.AdditionalData.Multipliers?.Subscription ?? 0, bonusResponse.AdditionalData.MultipliersDuration.Subscription ?? 0);
 
                         bonus.Multipliers.Add(multiplierDto);
                     }
