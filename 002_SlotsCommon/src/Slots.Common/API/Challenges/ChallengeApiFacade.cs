@@ -75,7 +75,13 @@ namespace Slots.Common.API
                 return ChallengesDto.Empty;
             }
 
-            return await _handlersMap[ChallengesGroup.MysticalSpiritsInfinity].GetAllAvailableChallengesAsync();
+            IChallengesApiBase infinityHandler;
+            if (!_handlersMap.TryGetValue(ChallengesGroup.MysticalSpiritsInfinity, out infinityHandler))
+            {
+                return ChallengesDto.Empty;
+            }
+
+            return await infinityHandler.GetAllAvailableChallengesAsync();
         }
 
         private async Task<ChallengesDto> GetCustomChallengesAsync()
