@@ -71,8 +71,9 @@ namespace Slots.Common.API
 
         public async Task<T> GetAsset<T>(long[] assetsIds, string assetName, CancellationToken token)
         {
-            var packs = await FetchAsync(Keys(assetsIds));
-            return await ReadAsync<T>(packs.Values.Select(pack => Item(pack, assetName)).FirstOrDefault(item => item != null), token);
+            var keys = Keys(assetsIds);
+            var packs = await FetchAsync(keys);
+            return await ReadAsync<T>(keys.Select(key => Item(Pack(packs, key), assetName)).FirstOrDefault(item => item != null), token);
         }
 
         public Task<T> GetAssetWithCache<T>(long[] assetsIds, string assetName, CancellationToken token)
