@@ -319,8 +319,8 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                 payment.Extra.ProductType.ToString(),
                 payment.ProductName,
                 payment.Extra.TransactionId,
-                payment.VerifyStatus.ToString(),
                 payment.Extra.TransactionStatusEntity?.Cost.ToString(CultureInfo.InvariantCulture),
+                payment.VerifyStatus.ToString(),
                 payment.Error.ToString(),
                 payment.ErrorDescription, 1));
         }
@@ -333,8 +333,8 @@ namespace Slots.Common.Analytics.EventStreaming.Payments
                 payment.Extra.ProductType.ToString(),
                 payment.ProductName,
                 payment.Extra.TransactionId,
-                payment.VerifyStatus.ToString(),
                 payment.Extra.TransactionStatusEntity?.Cost.ToString(CultureInfo.InvariantCulture),
+                payment.VerifyStatus.ToString(),
                 payment.Error.ToString(),
                 payment.ErrorDescription, 1));
         }
