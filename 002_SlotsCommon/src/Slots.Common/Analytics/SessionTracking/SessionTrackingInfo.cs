@@ -14,7 +14,7 @@ namespace Slots.Common.Analytics.SessionTracking
         public readonly string P3;
 
         public readonly bool IsAllEmpty;
-        private SessionTrackingInfo() { }
+        private SessionTrackingInfo() { IsAllEmpty = CheckIsAllEmpty(); }
 
         public SessionTrackingInfo(string ch, string src, string cmp, string afp, string crt, string p1, string p2, string p3)
         {
