@@ -53,7 +53,7 @@ namespace Slots.Common.Authentication.SocialNetwork
             var fullName = firstName;
             if (!string.IsNullOrEmpty(lastName))
             {
-                fullName += " " + lastName;
+                fullName += (string.IsNullOrEmpty(fullName) ? string.Empty : " ") + lastName;
             }
 
             return fullName;
