@@ -137,9 +137,10 @@ namespace Slots.Common.Cache
                 return null;
             }
 
+            FileStream stream = null;
             try
             {
-                var stream = new FileStream(hash, FileMode.Open, FileAccess.Read, FileShare.Read);
+                stream = new FileStream(hash, FileMode.Open, FileAccess.Read, FileShare.Read);
                 stream.Seek(-4, SeekOrigin.End);
                 bool valid = true;
                 using (var reader = new BinaryReader(stream, System.Text.Encoding.Unicode, true))
@@ -161,6 +162,10 @@ namespace Slots.Common.Cache
             }
             catch (IOException)
             {
+                if (stream != null)
+                {
+                    stream.Dispose();
+                }
             }
 
             return null;
