@@ -100,13 +100,30 @@ namespace Slots.Common.Cache
 
                 var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
 
-                await _cacheManager.Store(response.Content, hash);
+                if (!response.IsSuccessStatusCode)
+                {
+                    var body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    var errorWaiters = GetWaitingTaskCompletionSources(hash);
+                    if (errorWaiters != null)
+                    {
+                        foreach (var tcs in errorWaiters)
+                        {
+                            tcs.SetResult(CreateHttpResponseFromStream(response, new MemoryStream(body)));
+                        }
+                    }
+                    return response;
+                }
 
-                SetResultForWaitingTasks(hash, response);
+                using (response)
+                {
+                    await _cacheManager.Store(response.Content, hash);
 
-                // Create a new stream to return
-                var stream1 = _cacheManager.Open(hash);
-                return CreateHttpResponseFromStream(response, stream1);
+                    SetResultForWaitingTasks(hash, response);
+
+                    // Create a new stream to return
+                    var stream1 = _cacheManager.Open(hash);
+                    return CreateHttpResponseFromStream(response, stream1);
+                }
             }
             catch (OperationCanceledException)
             {
