@@ -122,7 +122,7 @@ namespace Slots.Common.Config
 
         public TimeSpan? TryGetTimeSpan(string keyPath, string format = DefaultTimeStampFormat)
         {
-            var timestamp = GetFromSections<string>(keyPath);
+            var timestamp = GetFromSections<string>(keyPath, true);
             if (!string.IsNullOrEmpty(timestamp))
             {
                 if (TimeSpan.TryParseExact(timestamp, format, CultureInfo.InvariantCulture, out var timeSpan))
