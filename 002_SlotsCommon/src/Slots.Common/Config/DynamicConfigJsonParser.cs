@@ -26,6 +26,7 @@ namespace Slots.Common.Config
             catch (Exception ex)
             {
                 Log.Info($"New exception type ({ex.GetType()}):\n{ex.Message}");
+                throw;
             }
 
             return dynamicServerConfig;
