@@ -53,9 +53,11 @@ namespace Slots.Common.Controllers
                 }
             }
 
+            var acquired = false;
             try
             {
                 await semaphore.WaitAsync(token);
+                acquired = true;
                 token.ThrowIfCancellationRequested();
                 if (!_isDisposed)
                 {
@@ -69,7 +71,7 @@ namespace Slots.Common.Controllers
             finally
             {
                 e.Complete();
-                if (!_isDisposed)
+                if (acquired && !_isDisposed)
                 {
                     semaphore.Release();
                 }
