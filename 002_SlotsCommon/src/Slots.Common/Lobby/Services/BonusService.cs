@@ -100,7 +100,7 @@ namespace Slots.Common.Lobby
             var hourlyBonus = await GetTimeBonusInfoAsync();
 
             if (hourlyBonus == null)
-                return 0;
+                return rewardResult;
 
             _eventAggregator.SendMessageAsync(new UserBonusCollectedEvent(bonusType, hourlyBonus.BonusInfo.TimeToNextBonus, rewardResult));
 
