@@ -33,7 +33,8 @@ namespace Slots.Common.MachinePurchase.Expiration {
 		}
 		public void StopObservingState(string stateId) {
 			if(!_timers.ContainsKey(stateId)) {
-				Debugger.Break();
+				if(Debugger.IsAttached)
+					Debugger.Break();
 				return;
 			}
 			_timers[stateId].Expired -= OnStateExpired;
