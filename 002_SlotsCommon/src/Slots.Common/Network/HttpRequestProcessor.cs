@@ -32,10 +32,10 @@ namespace Slots.Common.Network
 
         public async Task<System.IO.Stream> ExecutePost(byte[] data, string uri)
         {
-            _requestNumber = _requestNumber + 1;
+            int requestNumber = Interlocked.Increment(ref _requestNumber);
             try
             {
-                Log.Debug(string.Format("HTTP Request #{0} sending...", _requestNumber));
+                Log.Debug(string.Format("HTTP Request #{0} sending...", requestNumber));
                 var requestStopwatch = Stopwatch.StartNew();
 
                 using (HttpClient httpClient = _httpClientFactory.Create())
@@ -51,7 +51,7 @@ namespace Slots.Common.Network
                             message.EnsureSuccessStatusCode();
 
                             Log.Debug(string.Format("HTTP Request #{0} response read in {1}ms",
-                                _requestNumber, requestStopwatch.ElapsedMilliseconds));
+                                requestNumber, requestStopwatch.ElapsedMilliseconds));
 
                             return await message.Content.ReadAsStreamAsync();
                         }
@@ -59,7 +59,7 @@ namespace Slots.Common.Network
                         {
                             Log.Error(
                                 string.Format("HTTP request #{0} @{1} timed out",
-                                    _requestNumber,
+                                    requestNumber,
                                     uri), e);
                             throw new NoInternetException("Http request timeout");
                         }
