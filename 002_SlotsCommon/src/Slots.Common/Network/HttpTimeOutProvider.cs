@@ -12,7 +12,7 @@ namespace Slots.Common.Network
         {
             get
             {
-                return ReleaseHttpTimeOut;
+                return IsUseDevTimeOut ? DevHttpTimeOut : ReleaseHttpTimeOut;
             }
         }
     }
