@@ -27,10 +27,11 @@ namespace Slots.Common.Network
         private readonly Dictionary<ServerType, string> _serversBasePath;
         private readonly Dictionary<ServerType, string> _servicesPath;
         private List<ServerType> _serversNotToCache;
-        private readonly IDictionary<ServerType, string> _serverJsonCache = new Dictionary<ServerType, string>();
+        private readonly IDictionary<ServerType, string> _serverJsonCache = new System.Collections.Concurrent.ConcurrentDictionary<ServerType, string>();
 
         private int _cacheId;
         private readonly string _resolutionPattern = "1136x640";
+        private static readonly Random UniqueUrlRandom = new Random();
 
         private static readonly Dictionary<VideoFileType, string> VideoFileExtensions = new Dictionary<VideoFileType, string>
         {
@@ -235,7 +236,7 @@ namespace Slots.Common.Network
 
         private string ResolveJsonServerPath(ServerType serverType)
         {
-            if (!_serversNotToCache.Contains(serverType))
+            if (_serversNotToCache.Contains(serverType))
                 return GetJsonServerUri(serverType);
 
             if (_serverJsonCache.TryGetValue(serverType, out var cachedPath))
@@ -508,7 +509,10 @@ namespace Slots.Common.Network
 
         public string GetUniqueUrl(string baseUrl)
         {
-            return baseUrl + "?rnd=" + new Random().Next(int.MaxValue).ToString();
+            lock (UniqueUrlRandom)
+            {
+                return baseUrl + "?rnd=" + UniqueUrlRandom.Next(int.MaxValue).ToString();
+            }
         }
         
         public string Resolve(RpcAddress rpcAddress)
