@@ -254,6 +254,7 @@ namespace Slots.Common.API
             var response = await RequestConveyor.MakeRequestWithWrapExceptionAsync<T>(_collectAddress, Request, 
                 JsonConvert.SerializeObject, "application/json");
             
+            FixSpinResultAmfLegacy(response.spinResult);
             return response;
         }
 
@@ -276,6 +277,7 @@ namespace Slots.Common.API
             var response = await RequestConveyor.MakeRequestWithWrapExceptionAsync<T>(_collectAddress, Request, 
                 JsonConvert.SerializeObject, "application/json");
             
+            FixSpinResultAmfLegacy(response.spinResult);
             return response;
         }
 
