@@ -38,12 +38,17 @@ namespace Slots.Common.Entities.Inbox
                 return CompareTo((ExtraPicksInboxEntity)other);
             }
 
+            if (other is BarInboxEntity)
+            {
+                return InboxId.CompareTo(other.InboxId);
+            }
+
             return -1;
         }
 
         public int CompareTo(ExtraPicksInboxEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
 
         public bool Equals(IInboxEntity other)
