@@ -51,7 +51,7 @@ namespace Slots.Common
             return ToGameThreadAsync(async () =>
             {
                 callable();
-            },caller);
+            },caller).Unwrap();
         }
 
 
