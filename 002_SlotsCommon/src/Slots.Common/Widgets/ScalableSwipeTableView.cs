@@ -78,7 +78,9 @@ namespace Slots.Common.Widgets
         {
             foreach (var child in ContentView.Children)
             {
-                var index = (ContentView.TransformModel.Position.X + child.TransformModel.Position.X)/DefaultColumnWidth;
+                var index = IsPortraitOrientation
+                    ? (ContentView.TransformModel.Position.Y + child.TransformModel.Position.Y)/RowHeight(0)
+                    : (ContentView.TransformModel.Position.X + child.TransformModel.Position.X)/DefaultColumnWidth;
                 var absIndex = Convert.ToInt32(Math.Abs(index));
 
                 var itemContainer = _itemContainers[child];
@@ -97,7 +99,9 @@ namespace Slots.Common.Widgets
 
                 if (absIndex == 0)
                 {
-                    var newCentralItemIndex = Convert.ToInt32(child.TransformModel.Position.X / DefaultColumnWidth);
+                    var newCentralItemIndex = IsPortraitOrientation
+                        ? Convert.ToInt32(child.TransformModel.Position.Y / RowHeight(0))
+                        : Convert.ToInt32(child.TransformModel.Position.X / DefaultColumnWidth);
                     if (_centralItemIndex != newCentralItemIndex)
                     {
                         _centralItemIndex = newCentralItemIndex;
