@@ -13,6 +13,7 @@ namespace Slots.Common.RewardsCommon.RewardSortingBehaviour
             var indexOfX = PriorityList.IndexOf(x);
             var indexOfY = PriorityList.IndexOf(y);
 
+            if (x == y) return 0;
             if (x == SkuId.TogaTokens) return -1;
             if (y == SkuId.TogaTokens) return 1;
 
