@@ -56,7 +56,12 @@ namespace Slots.Common
 
             _remoteAssetsManager.AddPackageUniqueToDownloadQueue(package.UpdatedPackage);
             _remoteAssetsManager.StartDownload();
-            return await TaskHelpers.FromEvent<Package>(a => _remoteAssetsManager.OnPackageDownloaded += a, a => _remoteAssetsManager.OnPackageDownloaded -= a);
+            Package downloaded;
+            do
+            {
+                downloaded = await TaskHelpers.FromEvent<Package>(a => _remoteAssetsManager.OnPackageDownloaded += a, a => _remoteAssetsManager.OnPackageDownloaded -= a);
+            } while (downloaded == null || downloaded.ResourceName != package.ResourceName);
+            return downloaded;
         }
 
         public async Task<Package> GetPackageData(string featureName)
@@ -159,7 +164,7 @@ namespace Slots.Common
                 return packageName;
             if (!packageName.EndsWith(".zip" + TMP_SUFIX))
                 return string.Empty;
-            var index = packageName.IndexOf(TMP_SUFIX, StringComparison.Ordinal);
+            var index = packageName.LastIndexOf(TMP_SUFIX, StringComparison.Ordinal);
             if (index < 0)
                 return string.Empty;
             return packageName.Remove(index, TMP_SUFIX.Length);
