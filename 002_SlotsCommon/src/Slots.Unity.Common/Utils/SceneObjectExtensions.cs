@@ -115,7 +115,7 @@ namespace BrivaRix.Common.Utils
                 return new SequenceAction
                 (
                     new FuncAction(() => PostStateMachineEvent(obj, actionName), true),
-                    new EmptyAction().WithDuration(duration > 0 ? duration : state.EnterAction.Duration)
+                    new EmptyAction().WithDuration(duration > 0 ? duration : (state.EnterAction != null ? state.EnterAction.Duration : 0f))
                 );
             return null;
         }
@@ -154,16 +154,14 @@ namespace BrivaRix.Common.Utils
             if (string.IsNullOrWhiteSpace(text))
                 return;
 
-            scene.Text = text;
+            scene.Text = text + requiredPostfix;
             var maxWidth = scene.Model.Size.Width - margin;
 
-            while (maxWidth < scene.TextLineRenderer.TextBounds.Width)
+            while (maxWidth < scene.TextLineRenderer.TextBounds.Width && text.Length > 0)
             {
-                text = text.Remove(text.Length - 1 - requiredPostfix.Length);
-                scene.Text = text + "...";
+                text = text.Remove(text.Length - 1);
+                scene.Text = text + "..." + requiredPostfix;
             }
-
-            scene.Text += requiredPostfix;
         }
 
         public static List<SceneObject> FindAllByPattern(this SceneObject scene, string pattern)
