@@ -20,13 +20,14 @@ namespace Slots.Common.Utils
             };
             subscribe(action);
 
-            cancellationToken.Register(() =>
+            var registration = cancellationToken.Register(() =>
             {
                 if (taskSource.TrySetCanceled())
                 {
                     unSubscribe(action);
                 }
             });
+            taskSource.Task.ContinueWith(_ => registration.Dispose(), TaskContinuationOptions.ExecuteSynchronously);
 
             return taskSource.Task;
         }
@@ -42,13 +43,14 @@ namespace Slots.Common.Utils
             };
             subscribe(action);
 
-            cancellationToken.Register(() =>
+            var registration = cancellationToken.Register(() =>
             {
                 if (taskSource.TrySetCanceled())
                 {
                     unSubscribe(action);
                 }
             });
+            taskSource.Task.ContinueWith(_ => registration.Dispose(), TaskContinuationOptions.ExecuteSynchronously);
 
             return taskSource.Task;
         }
