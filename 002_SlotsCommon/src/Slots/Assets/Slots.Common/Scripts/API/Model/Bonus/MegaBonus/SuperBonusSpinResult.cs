@@ -53,7 +53,7 @@ namespace Slots.Common.API.Model.Bonus
 
             SetDiceRollReward(spinResult);
 
-            TotalAmount = spinResult.CoinReward != 0 ? spinResult.CoinReward : spinResult.SpinReward.CoinReward;
+            TotalAmount = spinResult.CoinReward != 0 ? spinResult.CoinReward : spinResult.SpinReward?.CoinReward ?? 0;
             NextGoldenWedgeIds = spinResult.NextGoldenWedgeIds;
             SpinReward = spinResult.SpinReward;
             WheelSettings = spinResult.WheelSettings;
