@@ -102,14 +102,20 @@ namespace Slots.Common.BlockingAction
         {
             using (await _mutex.LockWithTagAsync())
             {
-                var sameCommand = _actions.Keys.FirstOrDefault(a => a.CommandParams.CommandType == command.CommandParams.CommandType);
-                if (sameCommand == null || sameCommand == command)
+                var sameCommand = _actions.Keys.FirstOrDefault(a => a != command && a.CommandParams.CommandType == command.CommandParams.CommandType);
+                if (!command.CommandParams.IsUnique || sameCommand == null)
                 {
                     _actions[command] = CommandState.ReadyToExecute;
                 }
                 else if (sameCommand.CommandParams.Source > command.CommandParams.Source)
                 {
+                    _actions.Remove(command);
                     ReplaceWithHigherPriority(sameCommand, command);
+                }
+                else
+                {
+                    _actions.Remove(command);
+                    CancelOfAdding(command);
                 }
 
                 Log.Info($"Continue to proceed action: {command}");
