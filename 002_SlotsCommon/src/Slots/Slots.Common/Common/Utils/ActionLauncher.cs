@@ -36,11 +36,12 @@ namespace Slots.Common.Utils {
 		public Task StartActionAsync(AbstractAction action) {
 			var taskSource = new TaskCompletionSource<object>();
 
-			_actionActivator = new ActionActivator(_framePulse, action);
+			var activator = new ActionActivator(_framePulse, action);
+			_actionActivator = activator;
 			Action done = null;
 			done = () => {
-				if (_actionActivator != null) {
-					_actionActivator.Stop();
+				activator.Stop();
+				if (_actionActivator == activator) {
 					_actionActivator = null;
 				}
 				action.Done -= done;
@@ -58,7 +59,7 @@ namespace Slots.Common.Utils {
 		}
 
 		public void End() {
-			_actionActivator.End();
+			_actionActivator?.End();
 		}
 
 		public void Dispose() {
