@@ -104,8 +104,9 @@ namespace Slots.Common.Utils
                 {
                     _lastException = ExceptionDispatchInfo.Capture(exception);
                 }
-                catch (OperationCanceledException)
+                catch (OperationCanceledException exception)
                 {
+                    _lastException = ExceptionDispatchInfo.Capture(exception);
                 }
                 finally
                 {
