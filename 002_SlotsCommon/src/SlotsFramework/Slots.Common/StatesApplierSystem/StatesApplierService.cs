@@ -97,7 +97,10 @@ namespace Slots.Common.StatesApplierSystem
 
         public void Dispose()
         {
-            _registeredStateAppliers.Clear();
+            using (_operationsLock.LockTagged())
+            {
+                _registeredStateAppliers.Clear();
+            }
             _subscriptions.Dispose();
         }
     }
