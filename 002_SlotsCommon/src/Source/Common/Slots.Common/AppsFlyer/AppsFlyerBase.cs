@@ -75,6 +75,10 @@ namespace Slots.Common.AppsFlyer
             try
             {
                 _appsFlyerId = GetAppsflyerId();
+                if (_appsFlyerId.IsNullOrEmpty())
+                {
+                    return;
+                }
 
                 _eventStream.Write(EsEvents.AppsflyerInitialized(_appsFlyerId,
                     _lantavexDeviceInfo.Gaid,
