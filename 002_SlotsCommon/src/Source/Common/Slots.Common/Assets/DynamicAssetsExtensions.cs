@@ -17,7 +17,7 @@ namespace Slots.Common.Assets
                 {
                     return await func(key).WithCancellation(token);
                 }
-                catch (OperationCanceledException)
+                catch (OperationCanceledException) when (token.IsCancellationRequested)
                 {
                     return default;
                 }
