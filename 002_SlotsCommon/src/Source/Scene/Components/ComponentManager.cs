@@ -222,7 +222,9 @@ namespace Slots.Common.Scene.Components
             else if (option.Mode == Mode.AlwaysTop)
             {
                 var i = _scenes.Count;
-                while (i > 0 && _scenes[i - 1].Option.Mode == Mode.Modal)
+                while (i > 0 && (_scenes[i - 1].Option.Mode == Mode.Modal ||
+                                 _scenes[i - 1].Option.Mode == Mode.ModalSnapshot ||
+                                 _scenes[i - 1].Option.Mode == Mode.AlwaysTopAbsolute))
                 {
                     i--;
                 }
