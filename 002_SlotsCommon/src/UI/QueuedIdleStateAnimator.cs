@@ -88,6 +88,12 @@ namespace Slots.Common.UI
                     _timer.ResetTo(GetRandomValueFromInterval(_minDelayTimeMs, _maxDelayTimeMs));
                 }
             }
+            else
+            {
+                _timer.Stop();
+                _timer.Elapsed -= OnTime;
+                _timer = null;
+            }
         }
 
         private int GetRandomValueFromInterval(int min, int max)
