@@ -93,7 +93,6 @@ namespace Slots.Common.Lobby
             _enabled = false;
             _cooldownController.Clear();
             _userOffers.Clear();
-            _semaphore.Release();
             ActiveOfferChanged(new ActiveOfferChangedEvent(null, false));
 
             if (!featureEnabled)
@@ -124,7 +123,7 @@ namespace Slots.Common.Lobby
                     }
 
                     _activeGameOffer = response.Result;
-                    UpdateActiveGameOffer(response.Result, false);
+                    await UpdateActiveGameOffer(response.Result, false);
                     return true;
                 }
             }
