@@ -39,6 +39,10 @@ namespace Slots.Common.Widgets
 
                 swipe.Accept();
             }
+            else
+            {
+                base.DispatchEvent(e);
+            }
         }
     }
 }
