@@ -50,8 +50,7 @@ namespace Slots.Common.Entities.Inbox {
 
 		public int CompareTo(IInboxEntity other) {
 			if (other is PersonalOfferEntity) {
-				var result = InboxId - other.InboxId;
-				return (int)result;
+				return InboxId.CompareTo(other.InboxId);
 			}
 			return -1;
 		}
