@@ -150,7 +150,11 @@ namespace Slots.Common.PaymentsV2.NPS
                 if (string.IsNullOrEmpty(result.TransactionId))
                 {
                     paymentInfo.Error = PaymentError.CreateTransactionError;
-                    paymentInfo.ErrorDescription = "Unexpected create transaction result";
+                    paymentInfo.ErrorDescription = "Unexpected create transaction result: " + result.Error;
+
+                    _esWritersFactory.CreatePaymentsWriter(tranFunnelId).PostTransactionFailedEvent(paymentInfo.TransactionId);
+                    Log.Error("Failed to create transaction: " + result.Error);
+                    return paymentInfo;
                 }
 
                 paymentInfo.ProductType = productType;
