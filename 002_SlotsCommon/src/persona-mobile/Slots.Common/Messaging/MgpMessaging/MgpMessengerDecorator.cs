@@ -91,7 +91,10 @@ namespace Slots.Common.Messaging.MgpMessaging
 
         public void Dispose()
         {
-            _messagingClient.UnsubscribedDtoReceived -= MessagingClientOnUnsubscribedDtoReceived;
+            if ( _messagingClient != null )
+            {
+                _messagingClient.UnsubscribedDtoReceived -= MessagingClientOnUnsubscribedDtoReceived;
+            }
         }
     }
 }
