@@ -82,7 +82,7 @@ namespace Slots.Common.Navigation
 
         public override string ToString()
         {
-            return string.Join(Environment.NewLine, _viewsList.Select((view, index) => $"{index}. {view.GetType().Name} ({view})"));
+            return string.Join(Environment.NewLine, _viewsList.Select((view, index) => $"{index}. {view.NavigationBackSupport.GetType().Name} ({view})"));
         }
     }
 }
