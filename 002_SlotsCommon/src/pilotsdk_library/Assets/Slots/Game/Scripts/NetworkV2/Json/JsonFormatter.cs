@@ -41,7 +41,7 @@ namespace Slots.Common.NetworkV2.Json
         public byte[] Serialize(Object dto)
         {
             string str = JsonConvert.SerializeObject(dto);
-            return Encoding.Unicode.GetBytes(str);
+            return Encoding.UTF8.GetBytes(str);
         }
     }
 }
