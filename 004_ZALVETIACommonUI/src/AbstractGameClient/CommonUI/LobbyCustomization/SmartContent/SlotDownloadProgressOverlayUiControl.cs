@@ -35,13 +35,15 @@ namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.SmartContent
             _progressBar.Numeric.Value = offset;
 
             int i = 0;
-            while (size >= KbSize && i < SizeUnits.Length - 1)
+            double sizeValue = size;
+            double offsetValue = offset;
+            while (sizeValue >= KbSize && i < SizeUnits.Length - 1)
             {
                 ++i;
-                size /= KbSize;
-                offset /= KbSize;
+                sizeValue /= KbSize;
+                offsetValue /= KbSize;
             }
-            _textProgress.TextRenderer.Text = $"{offset:0.##}/{size:0.##}";
+            _textProgress.TextRenderer.Text = $"{offsetValue:0.##}/{sizeValue:0.##}";
             _underText.TextRenderer.Text = SizeUnits[i];
         }
 
