@@ -65,7 +65,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
                 return;
             }
 
-            _scrollFinished = new TaskCompletionSource();
+            var scrollFinished = _scrollFinished = new TaskCompletionSource();
 
             // Cancel the ongoing task if there is any on the floor.
             _cancellationTokenSource?.Cancel();
@@ -76,7 +76,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
                 _cancellationTokenSource.Token,
                 token))
             {
-                using (linkedCts.Token.Register(() => _scrollFinished.TrySetCanceled()))
+                using (linkedCts.Token.Register(() => scrollFinished.TrySetCanceled()))
                 {
                     // Scroll to to current floor which is placed at the top of the viewport.
                     AbstractNode firstFloor = _floorsPlaceholder.Children.ElementAt(0);
@@ -90,7 +90,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
                     ScrollTo(new Vector2D(0, Math.Max(targetY, 0)));
 
                     // wait until scrolling is finished.
-                    await _scrollFinished.Task;
+                    await scrollFinished.Task;
                 }
             }
         }
@@ -107,7 +107,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
                 return;
             }
 
-            _scrollFinished = new TaskCompletionSource();
+            var scrollFinished = _scrollFinished = new TaskCompletionSource();
 
             _cancellationTokenSource?.Cancel();
             _cancellationTokenSource?.Dispose();
@@ -115,10 +115,10 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
 
             using (var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationTokenSource.Token, token))
             {
-                using (linkedCts.Token.Register(() => _scrollFinished.TrySetCanceled()))
+                using (linkedCts.Token.Register(() => scrollFinished.TrySetCanceled()))
                 {
                     ScrollTo(new Vector2D(0, 0));
-                    await _scrollFinished.Task;
+                    await scrollFinished.Task;
                 }
             }
         }
@@ -136,7 +136,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
                 return;
             }
 
-            _scrollFinished = new TaskCompletionSource();
+            var scrollFinished = _scrollFinished = new TaskCompletionSource();
 
             _cancellationTokenSource?.Cancel();
             _cancellationTokenSource?.Dispose();
@@ -144,7 +144,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
 
             using (var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationTokenSource.Token, token))
             {
-                using (linkedCts.Token.Register(() => _scrollFinished.TrySetCanceled()))
+                using (linkedCts.Token.Register(() => scrollFinished.TrySetCanceled()))
                 {
                     // Temporarily set scroll duration to zero to avoid delay in case of state of other floor.
                     var originalDuration = ((LootLiftCustomSpeedScrollToBehavior) ScrollToBehaviour).Action
@@ -159,11 +159,15 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
                     int targetY = (_floorsPlaceholder.Children.Count - FloorsInViewport) * floorHeight;
                     ScrollTo(new Vector2D(0, Math.Max(targetY, 0)));
 
-                    await _scrollFinished.Task.ContinueWith(_ =>
+                    try
+                    {
+                        await scrollFinished.Task;
+                    }
+                    finally
                     {
                         // reset duration to given value.
                         ((LootLiftCustomSpeedScrollToBehavior) ScrollToBehaviour).Action.DurationInMilliseconds = originalDuration;
-                    }, linkedCts.Token);
+                    }
                 }
             }
         }
