@@ -19,12 +19,12 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.MiniGame
         public AlbumMiniGameButtonTooltipUiControl(AbstractNode rootNode) : base(rootNode)
         {
         }
-        public void Show()
+        public override void Show()
         {
             AlbumTooltip_Show();
         }
 
-        public void Hide()
+        public override void Hide()
         {
             AlbumTooltip_Hide();
         }
