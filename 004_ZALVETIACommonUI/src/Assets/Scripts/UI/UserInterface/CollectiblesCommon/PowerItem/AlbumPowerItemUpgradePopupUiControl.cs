@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using System.Threading.Tasks;
 using ZALVETIA.Common.Model.Utils;
@@ -105,15 +106,36 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.PowerItem
             {
                 return;
             }
-            await Task.Delay(DelayBeforeCoinsAnimation);
+            await Task.Delay(DelayBeforeCoinsAnimation, cancellationToken);
             var rewardShortString = scratchCardBenefit.ToShortenedString(3, 0, "#.#");
-            var lastChar = rewardShortString.Remove(rewardShortString.Length - 1);
-            var rewardValue = Convert.ToInt64(lastChar);
+            var rewardValue = ParseLeadingNumber(rewardShortString);
 
             var animator = new Animator(Game.FramePulse);
-            await animator.InterpolateAsync<float>(CoinsAnimationDuration, 0f, rewardValue, x => SetScratchCardReward((int)x), MathHelper.LinearInterpolation);
+            await animator.InterpolateAsync<float>(CoinsAnimationDuration, 0f, rewardValue, x =>
+            {
+                if (!cancellationToken.IsCancellationRequested)
+                {
+                    SetScratchCardReward((int)x);
+                }
+            }, MathHelper.LinearInterpolation);
 
+            cancellationToken.ThrowIfCancellationRequested();
             _txt.TextRenderer.Text = rewardShortString;
+        }
+
+        private static float ParseLeadingNumber(string text)
+        {
+            var end = text.Length;
+            while (end > 0 && !char.IsDigit(text[end - 1]))
+            {
+                end--;
+            }
+            var number = text.Substring(0, end);
+            if (!float.TryParse(number, NumberStyles.Float, CultureInfo.CurrentCulture, out var value))
+            {
+                float.TryParse(number, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+            }
+            return value;
         }
 
         private void SetScratchCardReward(int rewardValue)
