@@ -125,7 +125,15 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby.InApp
 
                     try
                     {
-                        _overlayContent = await _marketingAreaContentController.CreateContentAsync(_mcaUiControl.Content, Message);
+                        var content = await _marketingAreaContentController.CreateContentAsync(_mcaUiControl.Content, Message);
+                        if (_mcaUiControl == null)
+                        {
+                            content?.Dispose();
+                        }
+                        else
+                        {
+                            _overlayContent = content;
+                        }
                     }
                     catch (Exception e)
                     {
@@ -176,7 +184,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby.InApp
 
         private void TrsManagerInitialized()
         {
-            if (_currencyInfo != null)
+            if (_currencyInfo != null && _mcaUiControl != null)
             {
                 SetTrsStatusPoints();
             }
