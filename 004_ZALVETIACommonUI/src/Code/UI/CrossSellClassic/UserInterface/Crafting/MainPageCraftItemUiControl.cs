@@ -221,6 +221,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting
         protected override void Dispose(bool disposing)
         {
             _craftBtn.Clicked -= OnCraftBtnClicked;
+            _specialNameBtn.Clicked -= OnCraftBtnClicked;
             base.Dispose(disposing);
         }
 
