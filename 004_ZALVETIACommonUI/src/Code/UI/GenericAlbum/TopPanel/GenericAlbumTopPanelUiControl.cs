@@ -185,7 +185,7 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.TopPanel
 
         public Task StarConverterCapsuleAnimAsync(CancellationToken token)
         {
-            return _statesCapsule.PostStateMachineEventAsync("stars_converter_capsule", token);
+            return _statesCapsule.PostStateMachineEventAsync("stars_converter_capsule_anim", token);
         }
 
         public void SetGroupInfo(string groupName, long groupReward)
