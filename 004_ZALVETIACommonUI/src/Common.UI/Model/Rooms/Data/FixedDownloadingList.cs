@@ -18,10 +18,10 @@ namespace ZALVETIA.Common.UI.Model.Rooms.Data
 
         public void Add(T icon)
         {
-            var existingIcon = this.SingleOrDefault(x => x == icon);
+            var existingIcon = this.FirstOrDefault(x => icon != null && x.Icon == icon.Icon);
             if (existingIcon != null)
             {
-                existingIcon.TokenSource.Cancel();
+                if (existingIcon != icon) existingIcon.TokenSource.Cancel();
                 _downloadQueue.Remove(existingIcon);
             }
 
