@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -63,7 +64,10 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting {
 
         public async void SetProgressAnimated(float value, CancellationToken token) {
             var action = _progressBar.GetAnimateProgressBarValueAction(_progressBar.Numeric.Value, value, AnimationDuration);
-            await _progressBar.StartActionAsync(action, token);
+            try {
+                await _progressBar.StartActionAsync(action, token);
+            } catch (OperationCanceledException) {
+            }
         }
 
         public void SetCraftingPoints(UiControl craftingPointsControl) {
