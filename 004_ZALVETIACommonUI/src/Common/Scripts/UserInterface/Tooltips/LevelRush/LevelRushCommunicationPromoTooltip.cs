@@ -19,6 +19,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Tooltips.LevelRush
 
         #endregion
 
+        private int _showVersion;
+
         public LevelRushCommunicationPromoTooltip(IEventAggregator eventAggregator, ControlNode sceneObject, ContainerNode parentScene)
             : base(PromotionTooltipType.CommunicationTooltip, eventAggregator, sceneObject, parentScene)
         {
@@ -34,16 +36,18 @@ namespace ZALVETIA.Common.UI.UserInterface.Tooltips.LevelRush
 
         public override void Show()
         {
+            _showVersion++;
             IsShown = true;
             ControlNode.PostStateMachineEvent(Open);
         }
 
         public async void ShowWithAutoClose()
         {
+            var version = ++_showVersion;
             IsShown = true;
             ControlNode.PostStateMachineEvent(Open);
             await GameTimer.Wait(ShowDelay);
-            if (IsDisposed)
+            if (IsDisposed || version != _showVersion)
             {
                 return;
             }
