@@ -23,6 +23,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Tooltips.Vault2
         protected readonly string _hideStateName;
         protected readonly AbstractButtonNode _button;
         protected bool _pressed;
+        private int _showVersion;
 
         public Vault2PurchaseTooltip(ZALVETIA.Common.Model.Tooltip.PromotionTooltipType tooltipType, IEventAggregator eventAggregator, ControlNode sceneObject, ContainerNode parentScene, string showStateName, string hideStateName)
             : base(tooltipType, eventAggregator, sceneObject, parentScene)
@@ -41,12 +42,13 @@ namespace ZALVETIA.Common.UI.UserInterface.Tooltips.Vault2
         public override async void Show()
         {
             base.Show();
+            var showVersion = ++_showVersion;
 
             ControlNode.PostStateMachineEvent(_showStateName);
 
             await GameTimer.Wait(5000);
 
-            if (IsDisposed)
+            if (IsDisposed || showVersion != _showVersion)
             {
                 return;
             }
