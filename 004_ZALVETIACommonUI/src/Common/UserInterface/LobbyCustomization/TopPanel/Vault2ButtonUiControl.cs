@@ -209,7 +209,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.TopPanel
                 return;
             }
 
-            if (VaultTimerAppearanceState != States.IntroTimer)
+            if (VaultTimerAppearanceState != States.IntroTimer && VaultTimerAppearanceState != States.StaticTimer)
             {
                 VaultTimerStates_IntroTimer();
                 VaultTimerAppearanceState = States.IntroTimer;
