@@ -359,6 +359,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
         {
             if (disposing)
             {
+                FramePulse.FramePulsate -= UpdateCallback;
                 _parallaxWidget?.Dispose();
             }
             base.Dispose(disposing);
