@@ -236,7 +236,14 @@ namespace ZALVETIA.Common.UserInterface.BenefitIcons
 
             var count = Math.Min(benefits.Count, Math.Min(iconsLimit, actions.Count));
 
-            actions[count - 1]();
+            if (count > 0)
+            {
+                actions[count - 1]();
+            }
+            else
+            {
+                BenefitsIconsContainer_HideIcons();
+            }
 
             for (var i = 0; i < count; ++i)
             {
