@@ -271,7 +271,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2
         {
             _saleCountdown = new Countdown(() => endTime - DateTime.Now, t =>
             {
-                timerText.TextRenderer.Text = $"{t:hh\\:mm\\:ss}";
+                timerText.TextRenderer.Text = $"{(int)t.TotalHours:00}:{t:mm\\:ss}";
             }, () =>
             {
                 timerText.TextRenderer.Text = string.Empty;
@@ -305,8 +305,8 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2
                 DisposeCts.Cancel();
                 UnsubscribeBenefits();
                 BenefitsProvider = null;
-                TooltipController?.Dispose();
-                BenefitsController?.Dispose();
+                TooltipControllers?.ToList().ForEach(c => c?.Dispose());
+                BenefitsControllers?.ToList().ForEach(c => c?.Dispose());
                 _oddsDisclosureController?.Dispose();
             }
 
