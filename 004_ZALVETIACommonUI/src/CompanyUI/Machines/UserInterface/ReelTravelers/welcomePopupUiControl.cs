@@ -42,6 +42,8 @@ namespace ZALVETIA.Common.UI.UserInterface.ReelTravelers
 			base.OnInitialize();
 			_btnLetsGo.Clicked += () => OnPlayBtnClicked?.Invoke();
 			_btnLetsGo.Clicked += () => OnAnyButtonClicked?.Invoke();
+			_closeBtn.Clicked += () => OnAnyButtonClicked?.Invoke();
+			_closeBtn.Clicked += Close;
 		}
 
 		public void SetBackgroundImage(WebImageNode imgNode)
