@@ -145,6 +145,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Tournaments.Leaderboard
         {
             if (disposing)
             {
+                _userIconCancellationTokenSource.Cancel();
+                _userIconCancellationTokenSource.Dispose();
                 GetUserIconHolder().RemoveAllChildren(ComponentRemoveMode.DisposeThis);
                 GetFeatureIconHolder().RemoveAllChildren(ComponentRemoveMode.DisposeThis);
                 GetScoreBackgroundHolder().RemoveAllChildren(ComponentRemoveMode.DisposeThis);
