@@ -45,7 +45,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LevelRush.LevelRushXpBar
 
 		private readonly IDictionary<XpMode, string> _xpStatesMapping = new Dictionary<XpMode, string>
 		{
-			{ XpMode.Default, States.Default }, { XpMode.Double, States.Double }, { XpMode.Triple, States.Triple }
+			{ XpMode.Default, States.Default }, { XpMode.Double, States.Double }, { XpMode.Triple, States.Triple }, { XpMode.Quad, States.Quad }
 		};
 
 		#region SceneNodes
