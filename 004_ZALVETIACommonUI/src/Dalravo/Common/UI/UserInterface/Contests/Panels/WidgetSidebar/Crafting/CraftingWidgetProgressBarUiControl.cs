@@ -54,6 +54,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.Craftin
 
         public void Hide()
         {
+            CraftingPbStates_HideContent();
             StarStates_Hide();
         }
 
