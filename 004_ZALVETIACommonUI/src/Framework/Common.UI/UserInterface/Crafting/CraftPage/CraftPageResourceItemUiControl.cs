@@ -270,6 +270,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting
 
             await animator.StartAsync();
 
+            _gainedQuantity -= _requiredQuantity;
+
             if (_gainedQuantity >= _requiredQuantity)
             {
                 Blackboard_Available();
