@@ -55,6 +55,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.FreeSpins.DynamicAssets
         {
             RemoveChild(CloseButtonClickSound);
             CloseButtonClickSound = soundNode;
+            AddChild(soundNode);
         }
 
         private void OnCloseButtonClicked()
