@@ -64,7 +64,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.UpgradeItemsPanel
         public void HideMasks()
         {
             int.TryParse(_leafesAmount.TextLineRenderer.Text, out int leavesAmount);
-            if (leavesAmount > 0)
+            if (ShowLeaves && leavesAmount > 0)
                 Reward_Leaves();
             else
                 Reward_TurnOff();
