@@ -168,7 +168,7 @@ namespace ZALVETIA.Common.UI.UserInterface.PetCommon.Toaster
             }
             else
             {
-                await _toasterStates.PostStateMachineEventAsync(States.EmptyToMaximized, cancellationToken);
+                await _toasterStates.PostStateMachineEventAsync(UseMinimizedToaster ? States.EmptyToMinimized : States.EmptyToMaximized, cancellationToken);
             }
 
             if (_addedTreatPoints > 0)
@@ -187,6 +187,8 @@ namespace ZALVETIA.Common.UI.UserInterface.PetCommon.Toaster
 
         public async void HideAsync(CancellationToken cancellationToken)
         {
+            try
+            {
             if (_toasterStates.IsInState(States.MaximizedToExpanded))
             {
                 await _toasterStates.PostStateMachineEventAsync(States.ExpandedToMaximized, cancellationToken);
@@ -209,6 +211,10 @@ namespace ZALVETIA.Common.UI.UserInterface.PetCommon.Toaster
                 {
                     await _toasterStates.PostStateMachineEventAsync(States.MaximizedToEmpty, cancellationToken);
                 }
+            }
+            }
+            catch (OperationCanceledException)
+            {
             }
 
             ResetToasterState();
