@@ -61,6 +61,7 @@ namespace ZALVETIA.Common.UI.UserInterface.ExtraPicks
                 _coinsRewardTxt.Active = false;
                 return;
             }
+            _coinsRewardTxt.Active = true;
             _coinsRewardTxt.TextRenderer.Text = quantity.ToCommaSeparatedString();
         }
 
