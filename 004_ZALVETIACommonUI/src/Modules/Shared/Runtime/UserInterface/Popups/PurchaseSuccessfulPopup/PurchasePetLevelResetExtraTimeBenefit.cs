@@ -37,7 +37,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PurchaseSuccessfulPopup
             else if (duration.TotalHours >= 1d)
             {
                 _durationText.TextRenderer.Text = $"{Math.Floor(duration.TotalHours)}";
-                _nameText.TextRenderer.Text = duration.TotalHours.IsDoubleEquals(1d) ? "Hr" : "Hrs";
+                _nameText.TextRenderer.Text = Math.Floor(duration.TotalHours).IsDoubleEquals(1d) ? "Hr" : "Hrs";
             }
             else
             {
