@@ -125,6 +125,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace.Tutorial
         {
             if (time <= DateTime.UtcNow)
             {
+                _countDownWrapper?.Dispose();
+                _countDownWrapper = null;
                 RenderTime(TimeSpan.Zero);
                 return;
             }
