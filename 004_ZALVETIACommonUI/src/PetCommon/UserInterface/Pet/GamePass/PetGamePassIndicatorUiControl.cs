@@ -82,8 +82,9 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet.GamePass
         {
             if (endDateTime > DateTime.UtcNow)
             {
+                bool wasLocked = _sweetPassSwitch.IsInState("locked");
                 SweetPassSwitch_Unlocked();
-                if (_sweetPassSwitch.IsInState("locked"))
+                if (wasLocked)
                 {
                     SweetPassUnlockStates_UnlockAnim();
                 }else
