@@ -21,6 +21,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.LevelUp
     public class LevelUpPopup : PopupV3<Unit>, ILevelUpPopup
     {
         private string _rewardFormat;
+        private string _statusFormat;
 
         protected ControlNode _levelUpPopup;
         protected ControlNode _popup_bounds;
@@ -47,6 +48,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.LevelUp
 
             _collectBtn.Clicked += () => Collected?.Invoke();
             _rewardFormat = _priceText.TextRenderer.Text;
+            _statusFormat = _statusText.TextRenderer.Text;
         }
 
         protected override void Dispose(bool disposing)
@@ -87,7 +89,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.LevelUp
         }
         public void SetStatusPoints(long value)
         {
-            _statusText.TextRenderer.Text = string.Format(_statusText.TextRenderer.Text, value.ToCommaSeparatedString());
+            _statusText.TextRenderer.Text = string.Format(_statusFormat, value.ToCommaSeparatedString());
         }
         public void SetCoinsAmount(long value)
         {
