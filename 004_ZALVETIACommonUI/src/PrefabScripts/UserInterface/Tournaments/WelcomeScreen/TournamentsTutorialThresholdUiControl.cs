@@ -82,6 +82,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Tournaments.WelcomeScreen
         public void SetThresholdInfo(long score, long scoreThreshold)
         {
             _amountSPT.TextRenderer.Text = scoreThreshold.ToCommaSeparatedString();
+            _scorePPHolderamountSPT.TextRenderer.Text = score.ToCommaSeparatedString();
         }
 
         public void ShowIntroAnimation()
