@@ -570,8 +570,14 @@ namespace ZALVETIA.Common.UI.UserInterface.CoinDozer
 		public async Task ExecuteActionWithCoinsFlyingSoundAsync(Task action)
 		{
 			CoinsFlyingSounds_SoundOn();
-			await action;
-			CoinsFlyingSounds_SoundOff();
+			try
+			{
+				await action;
+			}
+			finally
+			{
+				CoinsFlyingSounds_SoundOff();
+			}
 		}
 
 		public override bool OnNavigateBack()
