@@ -52,6 +52,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Maze
 
         private Random _random;
         private bool _showAtmosphereAnimation;
+        private int _atmosphereAnimationGeneration;
 
         protected ControlNode _doorStates;
         
@@ -277,6 +278,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Maze
         {
             _random = random;
             _showAtmosphereAnimation = true;
+            _atmosphereAnimationGeneration++;
             RunAtmosphereAnimation(cancellationToken);
         }
 
@@ -297,16 +299,18 @@ namespace ZALVETIA.Common.UI.UserInterface.Maze
 
         private async Task AtmosphereAnimation(CancellationToken cancellationToken)
         {
+            var generation = _atmosphereAnimationGeneration;
             await GameTimer.Wait(_random.Next(MinAtmosphereAnimationDelay, MaxAtmosphereAnimationDelay) * 1000,
                 Game.FramePulse,
                 cancellationToken);
 
-            if (NeedShowAtmosphereAnimation)
+            if (NeedShowAtmosphereAnimation && generation == _atmosphereAnimationGeneration)
             {
                 await _doorsAtmosphereAnimation.PostStateMachineEventAsync(
                     "show",
                     cancellationToken);
-                RunAtmosphereAnimation(cancellationToken);
+                if (generation == _atmosphereAnimationGeneration)
+                    RunAtmosphereAnimation(cancellationToken);
             }
         }
 
