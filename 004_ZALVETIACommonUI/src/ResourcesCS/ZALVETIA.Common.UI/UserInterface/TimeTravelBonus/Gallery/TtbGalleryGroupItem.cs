@@ -28,6 +28,8 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 
         private readonly List<ControlNode> _galleryEventItems = new List<ControlNode>();
 
+        private bool _isBigEventLoading;
+
         public LinearLayout GalleryGroupLayout { get; private set; }
 
         public TtbBigIconUiControl CurrentBigEvent { get; set; }
@@ -134,7 +136,17 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 
         private async Task ShowBigEvent(GalleryEvent galleryEvent, string imageUrl)
         {
-            var uiControl = await _controlFactory.CreateAndInitializeAsync<TtbBigIconUiControl>();
+            if (_isBigEventLoading) return;
+            _isBigEventLoading = true;
+            TtbBigIconUiControl uiControl;
+            try
+            {
+                uiControl = await _controlFactory.CreateAndInitializeAsync<TtbBigIconUiControl>();
+            }
+            finally
+            {
+                _isBigEventLoading = false;
+            }
             CurrentBigEvent = uiControl;
 
             InitializeUiControl(uiControl, galleryEvent, imageUrl);
