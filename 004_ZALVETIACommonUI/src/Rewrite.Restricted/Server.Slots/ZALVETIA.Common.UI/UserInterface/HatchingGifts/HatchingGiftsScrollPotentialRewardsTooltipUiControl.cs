@@ -77,7 +77,7 @@ public class HatchingGiftsScrollPotentialRewardsTooltipUiControl : UiControl
     {
         _tooltipPositionStatesList =
         [
-            TooltipPositionStates_TooltipUp,
+            TooltipPositionStates_TooltipRight,
             TooltipPositionStates_TooltipUp,
             TooltipPositionStates_TooltipLeft
         ];
