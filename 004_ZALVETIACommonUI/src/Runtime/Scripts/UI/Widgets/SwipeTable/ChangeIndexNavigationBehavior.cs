@@ -9,12 +9,17 @@ namespace ZALVETIA.Common.UserInterface.Widgets.SwipeTable {
 
         public bool IsPaused { get; set; }
 
+        private IChangeIndexNavigationControl _navigationControl;
+
         public ChangeIndexNavigationBehavior(IChangeIndexNavigationControl navigationControl) {
-            navigationControl.PageIndexClicked += index => {
-                if (!IsPaused) {
-                    ChangeIndexClicked?.Invoke(index);
-                }
-            };
+            _navigationControl = navigationControl;
+            navigationControl.PageIndexClicked += OnPageIndexClicked;
+        }
+
+        private void OnPageIndexClicked(int index) {
+            if (!IsPaused) {
+                ChangeIndexClicked?.Invoke(index);
+            }
         }
 
         public void Update(int index) {
@@ -22,6 +27,10 @@ namespace ZALVETIA.Common.UserInterface.Widgets.SwipeTable {
         }
 
         public void Dispose() {
+            if (_navigationControl != null) {
+                _navigationControl.PageIndexClicked -= OnPageIndexClicked;
+                _navigationControl = null;
+            }
         }
     }
 }
