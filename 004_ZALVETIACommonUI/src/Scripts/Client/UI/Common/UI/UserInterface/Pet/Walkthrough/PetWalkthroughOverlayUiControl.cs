@@ -140,6 +140,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet.Walkthrough
             this._egg_Button.Clicked += () => { this.BonusClick?.Invoke(); };
             this._letsgo.Clicked += () => { this.LetsGoClick?.Invoke(); };
             this._letsgo0.Clicked += () => { this.LetsGo0Click?.Invoke(); };
+            this._tnxButton.Clicked += () => { this.WowClick?.Invoke(); };
 
             this.Name = this._name;
             this.Steps = this._steps;
