@@ -585,15 +585,14 @@ namespace ZALVETIA.Common.UI.UserInterface.SuperBonus
             return _ctaStates.PostStateMachineEventAsync("collect_disappear_new", disposeToken).WithCancellation(disposeToken);
         }
 
-        public Task GoldenWheelLogoNew(CancellationToken disposeToken)
+        public async Task GoldenWheelLogoNew(CancellationToken disposeToken)
         {
             try
             {
-                return _goldenWheelLogoNew.PostStateMachineEventAsync("intro", disposeToken).WithCancellation(disposeToken);
+                await _goldenWheelLogoNew.PostStateMachineEventAsync("intro", disposeToken).WithCancellation(disposeToken);
             }
             catch (OperationCanceledException)
             {
-                return Task.CompletedTask;
             }
         }
 
