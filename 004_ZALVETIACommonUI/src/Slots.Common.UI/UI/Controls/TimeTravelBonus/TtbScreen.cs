@@ -700,7 +700,7 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus
         private DateTime GetRandomDate()
         {
             return new DateTime(_randomForDate.Next(LantavexEventsStartDate.Year, DateTime.Now.Year),
-                _randomForDate.Next(1, 12),
+                _randomForDate.Next(1, 13),
                 _randomForDate.Next(1, 29));
         }
 
