@@ -124,7 +124,7 @@ namespace ZALVETIA.Common.UI.UserInterface.RomanRiddle.TopPanel
 
         public Task StarConverterCapsuleAnim(CancellationToken token)
         {
-            return _statesCapsule.PostStateMachineEventAsync("stars_converter_capsule", token);
+            return _statesCapsule.PostStateMachineEventAsync(States.StarsConverterCapsuleAnim, token);
         }
 
         public void SetGroupInfo(string groupName, long groupReward)
