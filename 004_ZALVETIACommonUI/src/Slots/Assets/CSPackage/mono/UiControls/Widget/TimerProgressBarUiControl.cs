@@ -42,6 +42,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
         public void PostInitialize(int seconds, int redProgressSeconds = 0)
         {
             _totalSeconds = seconds;
+            _isRed = false;
             if(redProgressSeconds != 0)
             {
                 _redProgressStandardTime = redProgressSeconds;
@@ -62,8 +63,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar
                 _isRed = true;
             }
 
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            SetProgressAnimated((float)((endTime.TotalSeconds - now) / (endTime.TotalSeconds - _totalSeconds) ) * 100);
+            SetProgressAnimated((float)(endTime.TotalSeconds / _totalSeconds) * 100);
         }
 
         public Task SetProgressAnimated(float value)
