@@ -322,7 +322,7 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.LuckyItem
         {
             CardStates_CardStatic();
             CardBackgroundStates_SimpleItem();
-            PlaceholderStates_SimpleItemState();
+            PlaceholderStates_PowerItemState();
             BackParticlesState_ParticlesOn();
         }
 
@@ -481,13 +481,13 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.LuckyItem
         public Task CardIntroAsync(
             CancellationToken cancellationToken)
         {
-            return _ribbonTxtStates.PostStateMachineEventAsync("cardIntro", cancellationToken);
+            return _cardStates.PostStateMachineEventAsync("cardIntro", cancellationToken);
         }
 
         public Task NewCardIntroAsync(
             CancellationToken cancellationToken)
         {
-            return _ribbonStates.PostStateMachineEventAsync("cardSpecialIntro", cancellationToken);
+            return _cardStates.PostStateMachineEventAsync("cardSpecialIntro", cancellationToken);
         }
 
         public Task ShowCongratsTxtAsync(
