@@ -162,6 +162,12 @@ namespace ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem
 
             node.SendEvent(new Monosyne.Events.CancelTouchEvent(touch.Touch));
 
+            if (_model?.Machine == null)
+            {
+                Log.Warn("_model or _model.Machine is null. Long click ignored.");
+                return;
+            }
+
             if (_model.Machine.LongClickAction == null)
             {
                 Log.Warn($"LongClickAction == null for slotId: {_model.Machine.MachineId}");
@@ -176,6 +182,16 @@ namespace ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem
             if (disposing)
             {
                 _initializationToken?.Cancel();
+
+                if (_model != null)
+                {
+                    _model.Machine.OverlayAdded -= OverlayAdded;
+                    _model.Machine.OverlayRemoved -= OverlayRemoved;
+                    _model.Machine.DownloadProgress -= DownloadProgress;
+                    _model.Machine.LockAnimationTrigger -= ShowLockAnimation;
+                    _model.Machine.PrizePoolUpdate -= PrizePoolUpdate;
+                    _model.Machine.Deinitialized -= OnModelDeinitialized;
+                }
             }
             base.Dispose(disposing);
         }
