@@ -141,13 +141,19 @@ namespace ZALVETIA.Common.UserInterface.Jackpot
                 AddRandomItemsToReel();
             }
 
-            var visibleSlotCounts = _slot.BoundingRect.Width / _reelItemSize;
-            int winItemIndex = _reel.Children.Count - visibleSlotCounts / 2;
-            InsertWinItem(winInfo, winItemIndex);
+            _dispatcher.ToGameThreadAsync(() =>
+            {
+                var visibleSlotCounts = _slot.BoundingRect.Width / _reelItemSize;
+                int winItemIndex = _reel.Children.Count - visibleSlotCounts / 2;
+                InsertWinItem(winInfo, winItemIndex);
 
-            _reel.Layout();
-            _winItemPosition = _reel.BoundingRect.Width - visibleSlotCounts * _reelItemSize;
-            _slot.AddChild(_reel);
+                _dispatcher.ToGameThreadAsync(() =>
+                {
+                    _reel.Layout();
+                    _winItemPosition = _reel.BoundingRect.Width - visibleSlotCounts * _reelItemSize;
+                    _slot.AddChild(_reel);
+                });
+            });
         }
 
         private void InsertWinItem(JackpotWinInfo winInfo, int winItemIndex)
