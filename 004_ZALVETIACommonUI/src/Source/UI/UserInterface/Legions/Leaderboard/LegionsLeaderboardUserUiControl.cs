@@ -179,6 +179,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions.Leaderboard
         {
             if (disposing)
             {
+                _userIconCancellationTokenSource.Cancel();
+                _userIconCancellationTokenSource.Dispose();
                 _iconFieldHolder.RemoveAllChildren();
                 _highlighterHolder.RemoveAllChildren();
                 _goldPositionHolder.RemoveAllChildren(ComponentRemoveMode.None);
