@@ -168,7 +168,8 @@ namespace ZALVETIA.Common.UI.UserInterface.GameRoom
 		public Task ShowFtueIntroAsync( CancellationToken token )
 		{
 			var introEndedTcs = new TaskCompletionSource();
-			using (token.Register(() => introEndedTcs.TrySetCanceled()))
+			var registration = token.Register(() => introEndedTcs.TrySetCanceled());
+			introEndedTcs.Task.ContinueWith( _ => registration.Dispose() );
 			{
 				_carouselStates
 					.AddFilterOnce( "IntroAnimationEnd", () => introEndedTcs.TrySetResult() );
@@ -180,7 +181,8 @@ namespace ZALVETIA.Common.UI.UserInterface.GameRoom
 		public Task IconAnimationEndedAsync( CancellationToken token )
 		{
 			var introEndedTcs = new TaskCompletionSource();
-			using (token.Register(() => introEndedTcs.TrySetCanceled()))
+			var registration = token.Register(() => introEndedTcs.TrySetCanceled());
+			introEndedTcs.Task.ContinueWith( _ => registration.Dispose() );
 			{
 				_carouselStates.AddFilterOnce( "IconAnimation", () => introEndedTcs.TrySetResult() );
 			}
