@@ -194,11 +194,21 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
             await _videoContent.ReplayVideoAsync();
         }
 
-        protected virtual void OnVideoEnded()
+        protected virtual async void OnVideoEnded()
         {
             if (_videoPlayerMode == VideoPlayerMode.Autoloop)
             {
-                ReplayVideoAsync();
+                try
+                {
+                    await ReplayVideoAsync();
+                }
+                catch (OperationCanceledException)
+                {
+                }
+                catch (Exception e)
+                {
+                    OnVideoFailed(e.Message);
+                }
             }
             else if (_videoPlayerMode == VideoPlayerMode.HideReplayBtn)
             {
