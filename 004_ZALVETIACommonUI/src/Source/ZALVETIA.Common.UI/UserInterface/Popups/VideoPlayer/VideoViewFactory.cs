@@ -101,7 +101,16 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
                 adaptiveBitRateVideoPlayer.SetCustomInitDelay(videoInitDelayMilliseconds);
             }
 
-            var initResult = await adaptiveBitRateVideoPlayer.LoadAsync(url, cancellationToken);
+            VideoPlayerInitResult initResult;
+            try
+            {
+                initResult = await adaptiveBitRateVideoPlayer.LoadAsync(url, cancellationToken);
+            }
+            catch
+            {
+                adaptiveBitRateVideoPlayer.Dispose();
+                throw;
+            }
 
             if (initResult == VideoPlayerInitResult.Successful)
             {
@@ -120,7 +129,16 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
             Log.Info("Start buffered regular video player initialization " + url);
 
             var regularVideoPlayer = new BikVideoView(game, webLoader, userSettings, _videoPlayerEventStream);
-            var initResult = await regularVideoPlayer.LoadAsync(url, cancellationToken);
+            VideoPlayerInitResult initResult;
+            try
+            {
+                initResult = await regularVideoPlayer.LoadAsync(url, cancellationToken);
+            }
+            catch
+            {
+                regularVideoPlayer.Dispose();
+                throw;
+            }
 
             if (initResult == VideoPlayerInitResult.Successful)
             {
