@@ -35,7 +35,7 @@ namespace ZALVETIA.Common.UI.UserInterface.RollingOfferPP
             if (days >= 2)
             {
                 TimerStates_ShowDays();
-                _timerNumbers.TextLineRenderer.Text = $"{days + 1} DAYS";
+                _timerNumbers.TextLineRenderer.Text = $"{(int) Math.Ceiling(timeLeft.TotalDays)} DAYS";
             }
             else
             {
