@@ -30,7 +30,7 @@ namespace ZALVETIA.Common.UserInterface.Challenges
 				rewardTexts.Add(GetTextWithOrder(LegacySymbol, legacyFormatStrategy.FormatCoins(legacyPoint, 3), symbolFirst));
 
 			if (treatPoints > 0)
-				rewardTexts.Add(coinsFormatStrategy.FormatCoins(treatPoints, 4));
+				rewardTexts.Add(coinsFormatStrategyFactory.CreateCoinsFormatStrategy(GetNumberFormat(treatPoints)).FormatCoins(treatPoints, 4));
 
 			return string.Join("+", rewardTexts);
 		}
