@@ -125,7 +125,7 @@ namespace ZALVETIA.Common.UI.UserInterface.QuestCenter.BingePage
                 HorizontalBar = scrollBar
             };
 
-            ContentPlaceholder.RemoveChild(ProgressBarHolder, ComponentRemoveMode.DestroyChild);
+            ContentPlaceholder.RemoveChild(ProgressBarHolder, default(ComponentRemoveMode));
             
             newScrollArea.AddContent(ProgressBarHolder);
             ContentPlaceholder.AddChild(newScrollArea);
