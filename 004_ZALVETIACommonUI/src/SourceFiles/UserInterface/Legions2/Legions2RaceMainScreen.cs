@@ -270,6 +270,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2
                 _holderRibbonRank.Visible = false;
                 return;
             }
+            _holderRibbonRank.Visible = true;
             _rankOfLegion.TextRenderer.Text = LegionsUiConverter.IntToOrdinal(rank);
         }
 
