@@ -475,6 +475,7 @@ namespace ZALVETIA.Common.UI.UserInterface.NewStore {
                 _coinValuePersonal.TextRenderer.Text = coins;
                 _topCoins.TextRenderer.Text = coins;
                 _coinValuePersonal.Visible = true;
+                _topCoins.Visible = true;
             }
         }
 
