@@ -34,21 +34,26 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
 
         public async Task ScrollToTopAsync(CancellationToken token)
         {
-            _scrollFinished = new TaskCompletionSource();
             _cancellationTokenSource?.Cancel();
             _cancellationTokenSource?.Dispose();
             _cancellationTokenSource = new CancellationTokenSource();
+            var scrollFinished = _scrollFinished = new TaskCompletionSource();
 
             using (var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationTokenSource.Token, token))
-            using (linkedCts.Token.Register(() => _scrollFinished.TrySetCanceled()))
+            using (linkedCts.Token.Register(() => scrollFinished.TrySetCanceled()))
             {
                 float durationMs = ((AbstractIntervalAction)((LootLiftCustomSpeedScrollToBehavior)ScrollToBehaviour).Action).DurationInMilliseconds;
                 ((AbstractIntervalAction)((LootLiftCustomSpeedScrollToBehavior)ScrollToBehaviour).Action).DurationInMilliseconds = 0f;
                 ScrollTo(new Vector2D(0f, 0f));
 
-                await _scrollFinished.Task.ContinueWith(
-                    _ => ((AbstractIntervalAction)((LootLiftCustomSpeedScrollToBehavior)ScrollToBehaviour).Action).DurationInMilliseconds = durationMs,
-                    linkedCts.Token);
+                try
+                {
+                    await scrollFinished.Task;
+                }
+                finally
+                {
+                    ((AbstractIntervalAction)((LootLiftCustomSpeedScrollToBehavior)ScrollToBehaviour).Action).DurationInMilliseconds = durationMs;
+                }
             }
         }
 
@@ -57,13 +62,13 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
             if (_skuPlaceholder.Children.Count == 0)
                 return;
 
-            _scrollFinished = new TaskCompletionSource();
             _cancellationTokenSource?.Cancel();
             _cancellationTokenSource?.Dispose();
             _cancellationTokenSource = new CancellationTokenSource();
+            var scrollFinished = _scrollFinished = new TaskCompletionSource();
 
             using (var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationTokenSource.Token, token))
-            using (linkedCts.Token.Register(() => _scrollFinished.TrySetCanceled()))
+            using (linkedCts.Token.Register(() => scrollFinished.TrySetCanceled()))
             {
                 _skuPlaceholder.AbstractLayoutGroup.GetElementInfo(out ElementInfo elementInfo);
 
@@ -88,7 +93,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LootLift
                     ScrollTo(new Vector2D(0f, Math.Max(itemTop + itemHeight - _skuPlaceholder.BoundingRect.Height + margin, 0f)));
                 }
 
-                await _scrollFinished.Task;
+                await scrollFinished.Task;
             }
         }
 
