@@ -141,6 +141,8 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
             BenefitsProvider?.RemoveBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
             BenefitsProvider?.RemoveBenefitListener<TrsOfferBenefit>(TrsBenefitUpdate);
             BenefitsProvider?.RemoveBenefitListener<ProgressiveChestBenefit>(ProgressiveChestBenefitUpdate);
+            if (BenefitsController != null)
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
         }
 
         private void BoostBenefitUpdate(BoostOfferBenefit boost)
@@ -215,7 +217,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
         private void SetCost(double cost)
         {
-            _txt_price.TextRenderer.Text = "$"+cost.ToString(CultureInfo.InvariantCulture);
+            _txt_price.TextRenderer.Text = "$"+cost.ToString("F2", CultureInfo.InvariantCulture);
         }
 
         public void BuyCoinsButtonNewLook_NoSoundHover()
