@@ -30,7 +30,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.Service
             {
                 if (_numMode)
                 {
-                    if (!int.TryParse(x, out var l) && !string.IsNullOrEmpty(x))
+                    if (!long.TryParse(x, out var l) && !string.IsNullOrEmpty(x))
                     {
                         _counter.TextLineRenderer.Text = _prevValue;
                         return;
