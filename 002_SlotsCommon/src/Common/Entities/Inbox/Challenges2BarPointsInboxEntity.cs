@@ -29,7 +29,7 @@ namespace Slots.Common.Entities.Inbox
 
 		public int CompareTo(IInboxEntity other)
 		{
-			return (int)(InboxId - other.InboxId);
+			return InboxId.CompareTo(other.InboxId);
 		}
 
 		public string GetAvatarUri(Size size)

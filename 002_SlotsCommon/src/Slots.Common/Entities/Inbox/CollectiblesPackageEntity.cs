@@ -108,7 +108,7 @@ namespace Slots.Common.Entities.Inbox
 
         private int CompareToInternal(CollectiblesPackageEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
     }
 }

@@ -98,7 +98,7 @@ namespace Slots.Common.Entities.Inbox
 
         private int CompareToInternal(CraftingBoxEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
     }
 }

@@ -107,7 +107,7 @@ namespace Slots.Common.Entities.Inbox
 
         private int CompareToInternal(CompensationBonusEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
 
         public override int GetHashCode()

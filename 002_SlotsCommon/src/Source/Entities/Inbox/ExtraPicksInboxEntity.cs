@@ -37,7 +37,7 @@ namespace Slots.Common.Entities.Inbox
 
         private int CompareToInternal(ExtraPicksInboxEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
 
         public bool Equals(IInboxEntity other)

@@ -29,7 +29,7 @@ namespace Slots.Common.Entities.Inbox
 
         private int CompareToInternal(InboxChallengeEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
 
         public int CompareTo(IInboxEntity other)

@@ -35,6 +35,6 @@ namespace Slots.Common.Entities.Inbox {
 			return -1;
 		}
 
-		private int CompareToInternal(SkinSpinInboxEntity other) => (int) (InboxId - other.InboxId);
+		private int CompareToInternal(SkinSpinInboxEntity other) => InboxId.CompareTo(other.InboxId);
 	}
 }

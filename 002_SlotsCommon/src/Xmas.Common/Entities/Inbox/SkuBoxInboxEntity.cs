@@ -30,7 +30,7 @@ namespace Slots.Common.Entities.Inbox
             return -1;
         }
 
-        private int CompareToInternal(SkuBoxInboxEntity other) => (int) (InboxId - other.InboxId);
+        private int CompareToInternal(SkuBoxInboxEntity other) => InboxId.CompareTo(other.InboxId);
 
         public bool Equals(IInboxEntity other)
         {

@@ -37,7 +37,7 @@ namespace Slots.Common.Entities.Inbox
 
 		public bool Equals(IInboxEntity other) =>
 				InboxId == other.InboxId && State == other.State;
-		public int CompareTo(IInboxEntity other) => (int) (InboxId - other.InboxId);
+		public int CompareTo(IInboxEntity other) => InboxId.CompareTo(other.InboxId);
 		public string GetAvatarUri(Size size) => null;
 	}
 }

@@ -44,7 +44,7 @@ namespace Slots.Common.Entities.Inbox
 
         public int CompareTo(ExtraWheelsInboxEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
 
         public bool Equals(IInboxEntity other)

@@ -52,7 +52,7 @@ namespace Slots.Common.Entities.Inbox
         }
         public int CompareTo(TicketsInboxEntity other)
         {
-            return (int)(InboxId - other.InboxId);
+            return InboxId.CompareTo(other.InboxId);
         }
 
         public bool Equals(IInboxEntity other)

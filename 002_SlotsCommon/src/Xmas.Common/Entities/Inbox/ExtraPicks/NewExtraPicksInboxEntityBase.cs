@@ -32,7 +32,7 @@ namespace Slots.Common.Entities.Inbox.ExtraPicks
             return -1;
         }
 
-        private int CompareToInternal(INewExtraPicksInboxEntity other) => (int)(InboxId - other.InboxId);
+        private int CompareToInternal(INewExtraPicksInboxEntity other) => InboxId.CompareTo(other.InboxId);
 
         public bool Equals(IInboxEntity other)
         {

@@ -26,7 +26,7 @@ namespace Slots.Common.Entities.Inbox.MachineFeatures {
 			return InboxId == other.InboxId && State == other.State;
 		}
 
-		public int CompareTo(IInboxEntity other) => (int) (InboxId - other.InboxId);
+		public int CompareTo(IInboxEntity other) => InboxId.CompareTo(other.InboxId);
 		public string GetAvatarUri(Size size) => null;
 	}
 }

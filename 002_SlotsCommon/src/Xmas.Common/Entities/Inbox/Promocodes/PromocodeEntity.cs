@@ -56,7 +56,7 @@ namespace Slots.Common.Entities.Inbox.Promocodes {
 			}
 			return -1;
 		}
-		private int CompareToInternal(PromocodeEntity other) => (int) (InboxId - other.InboxId);
+		private int CompareToInternal(PromocodeEntity other) => InboxId.CompareTo(other.InboxId);
 		public override int GetHashCode() {
 			var hash = ((int) InboxId) ^ State.GetHashCode() ^ Value.GetHashCode();
 			if (Name != null) {

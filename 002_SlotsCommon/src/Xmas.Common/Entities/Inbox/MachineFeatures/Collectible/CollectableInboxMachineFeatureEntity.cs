@@ -34,7 +34,7 @@ namespace Slots.Common.Entities.Inbox.MachineFeatures.Collectible
 			return -1;
 		}
 
-		private int CompareToInternal(ICollectableInboxMachineFeatureEntity other) => (int) (InboxId - other.InboxId);
+		private int CompareToInternal(ICollectableInboxMachineFeatureEntity other) => InboxId.CompareTo(other.InboxId);
 
 		private bool EqualsInternal(ICollectableInboxMachineFeatureEntity other) {
 			if (other == null) {

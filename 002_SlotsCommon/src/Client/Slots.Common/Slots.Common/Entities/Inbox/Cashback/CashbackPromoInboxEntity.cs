@@ -52,6 +52,6 @@ namespace Slots.Common.Entities.Inbox.Cashback
                 && CashbackType == other.CashbackType;
         }
         
-        private int CompareToInternal(CashbackPromoInboxEntity other) => (int)(InboxId - other.InboxId);
+        private int CompareToInternal(CashbackPromoInboxEntity other) => InboxId.CompareTo(other.InboxId);
     }
 }
