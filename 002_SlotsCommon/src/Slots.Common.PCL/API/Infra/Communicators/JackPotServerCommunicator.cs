@@ -36,7 +36,7 @@ namespace Slots.Common.API.Infra.Communicators
 			var jackPotServerErrorResponse =
 				(JackPotServerErrorResponseDto) responseDataDelegate(typeof(JackPotServerErrorResponseDto));
 
-			var errorCode = jackPotServerErrorResponse.service != null
+			var errorCode = jackPotServerErrorResponse?.service != null
 				? (jackPotServerErrorResponse.service.errorCode != 0
 					? jackPotServerErrorResponse.service.errorCode
 					: jackPotServerErrorResponse.service.code)
