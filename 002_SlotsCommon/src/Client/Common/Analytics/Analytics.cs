@@ -598,7 +598,7 @@ namespace Slots.Common.Analytics
         private static string WrapError(Exception error)
         {
             var exceptionErrorDescription = Core.Http.UriUtil.Encode(XLog.ExceptionUtil.CleanStackTrace(error.ToString()), false);
-            return "/n Error description =" + exceptionErrorDescription;
+            return "\n Error description =" + exceptionErrorDescription;
         }
 
         private static string GetPeymentInfoString(IPayment<PaymentExtra> payment)
