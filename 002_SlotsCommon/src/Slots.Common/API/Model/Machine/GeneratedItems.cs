@@ -741,7 +741,8 @@ namespace Slots.Common.API.Model.Machine
             get { return _status;}
 	        set
 	        {
-		        UserStatusEventModel.Aggregator.SendMessage(new UserStatusMessage(value.balanceInCoins));
+		        if (value != null)
+		            UserStatusEventModel.Aggregator.SendMessage(new UserStatusMessage(value.balanceInCoins));
 		        _status = value;
 			}
         }
