@@ -37,15 +37,20 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
 			
 			_footer.ToBusySpin();
 			
+			var acquired = false;
 			try
 			{
 				await _semaphore.WaitAsync(token);
+				acquired = true;
 				await _spinProgressController.SetBetStateAsync(_betManager.FeatureValue, token);
 			}
 			catch (Exception e) {}
 			finally
 			{
-				_semaphore?.Release();
+				if (acquired)
+				{
+					_semaphore?.Release();
+				}
 			}
 
 			if (!token.IsCancellationRequested)
@@ -56,11 +61,13 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
 
 		public async Task UpdateStateAsync()
 		{
+			var acquired = false;
 			try
 			{
 				var token = _stageHolder.CurrentStage.StageCancellationToken;
 
 				await _semaphore.WaitAsync(token).WithCancellation(token);
+				acquired = true;
 				await _spinProgressController.UpdateStateAsync(token, false).WithCancellation(token);
 			}
 			catch (Exception e) 
@@ -69,7 +76,10 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
 			}
 			finally
 			{
-				_semaphore?.Release();
+				if (acquired)
+				{
+					_semaphore?.Release();
+				}
 			}
 		}
 
