@@ -44,7 +44,7 @@ namespace Slots.Common.Network.PlaytikaHttp
 
         private async Task<HttpResponseWithStringContent> DecorateStringResponse(HttpRequest request, Func<Task<HttpResponseWithStringContent>> action)
         {
-            int requestId = _requestCounter++;
+            int requestId = Interlocked.Increment(ref _requestCounter) - 1;
             var response = await DecorateRequest(requestId, request, action);
             _logger.Log(LogLevel.Info, FormatStringResponse(requestId, response));
             return response;
@@ -52,7 +52,7 @@ namespace Slots.Common.Network.PlaytikaHttp
 
         private async Task<HttpContentResponse> DecorateHttpContentResponse(HttpRequest request, Func<Task<HttpContentResponse>> action)
         {
-            int requestId = _requestCounter++;
+            int requestId = Interlocked.Increment(ref _requestCounter) - 1;
             var response = await DecorateRequest(requestId, request, action);
             _logger.Log(LogLevel.Info, FormatHttpContentResponse(requestId, response));
             return response;
