@@ -230,7 +230,10 @@ namespace Slots.Common.Payments
                 if (string.IsNullOrEmpty(transactionResult.TransactionId))
                 {
                     paymentInfo.Error = PaymentsV2.PaymentError.CreateTransactionError;
-                    paymentInfo.ErrorDescription = "Unexpected create transaction result";
+                    paymentInfo.ErrorDescription = "Unexpected create transaction result: " + transactionResult.Error;
+                    _esWritersFactory.CreatePaymentsWriter(tranFunnelId).PostTransactionFailedEvent(paymentInfo.TransactionId);
+                    Log.Error("Failed to create transaction: " + transactionResult.Error);
+                    return paymentInfo;
                 }
 
                 paymentInfo.ProductType = productType;
