@@ -288,7 +288,7 @@ namespace ZALVETIA.Common.UI.UserInterface.LantavexAscension.TopPanel
 
 		public Task StarConverterCapsuleAnim(CancellationToken token)
 			{
-			return _statesCapsule.PostStateMachineEventAsync(States.StarsConverterCapsule, token);
+			return _statesCapsule.PostStateMachineEventAsync(States.StarsConverterCapsuleAnim, token);
 			}
 
 		public void SetGroupInfo(string groupName, Int64 groupReward)
