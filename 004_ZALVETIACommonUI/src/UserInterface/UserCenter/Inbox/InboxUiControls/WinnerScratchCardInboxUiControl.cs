@@ -92,6 +92,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls
         {
             if (time <= DateTime.UtcNow)
             {
+                _countDownWrapper?.Dispose();
                 RenderTime(TimeSpan.Zero);
                 return;
             }

@@ -129,6 +129,7 @@ namespace ZALVETIA.Common.UI.UserInterface.UserCenter.Inbox.InboxUiControls.Stor
         {
             if (time <= DateTime.UtcNow)
             {
+                _countDownWrapper?.Dispose();
                 RenderTime(TimeSpan.Zero);
                 return;
             }
