@@ -152,7 +152,14 @@ namespace ZALVETIA.Common.UserInterface.BenefitIcons.BenefitUiControls
         public void RenderBenefits(IList<IBenefitIconState> benefits, int iconsLimit, bool withTitle)
         {
             var numberOfIconsToShow = Math.Min(benefits.Count, Math.Min(SetIconsNumberStateActions.Count, iconsLimit));
-            SetIconsNumberStateActions[numberOfIconsToShow - 1].Invoke();
+            if (numberOfIconsToShow > 0)
+            {
+                SetIconsNumberStateActions[numberOfIconsToShow - 1].Invoke();
+            }
+            else
+            {
+                BenefitsIconsContainer_HideIcons();
+            }
             for (var i = 0; i < numberOfIconsToShow; i++)
                 benefits[i].Accept(Icons[i]);
 

@@ -134,7 +134,14 @@ namespace  ZALVETIA.Common.UserInterface.BenefitIcons.BenefitUiControls
         {
             int numberOfIcons = Math.Min(benefits.Count, Math.Min(SetIconsNumberStateActions.Count, iconsLimit));
 
-            SetIconsNumberStateActions[numberOfIcons - 1]();
+            if (numberOfIcons > 0)
+            {
+                SetIconsNumberStateActions[numberOfIcons - 1]();
+            }
+            else
+            {
+                BenefitsIconsPONewLookContainer_HideIcons();
+            }
 
             for (int i = 0; i < numberOfIcons; i++)
             {
