@@ -394,7 +394,7 @@ namespace ZALVETIA.Common.UserInterface.TopPanel
 
 			_saleCountdown = new Countdown(() => offerExpirationTime - DateTime.Now, t =>
 			{
-				_buyButton.SaleTimeText.TextRenderer.Text = $@"{t:hh\:mm\:ss}";
+				_buyButton.SaleTimeText.TextRenderer.Text = $@"{(int)t.TotalHours:00}:{t:mm\:ss}";
 			}, () => _buyButton.SaleTimeText.TextRenderer.Text = String.Empty);
 		}
 
