@@ -27,7 +27,8 @@ namespace ZALVETIA.Common.UI.UserInterface.LevelRush.LevelRushXpBar
         {
             {XpMode.Default, States.Default},
             {XpMode.Double, States.Double},
-            {XpMode.Triple, States.Triple}
+            {XpMode.Triple, States.Triple},
+            {XpMode.Quad, States.Quad}
         };
         private IGameSession _gameSession;
         private bool _buyXpButtonActivated;
