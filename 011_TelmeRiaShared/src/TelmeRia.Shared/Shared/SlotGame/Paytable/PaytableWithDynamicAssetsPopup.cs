@@ -85,6 +85,7 @@ namespace TelmeRia.Shared.SlotGame.Paytable
         {
             RemoveChild(CloseButtonClickSound);
             CloseButtonClickSound = soundNode;
+            AddChild(soundNode);
         }
 
         private void OnCloseButtonClicked()
