@@ -68,6 +68,7 @@ namespace ZALVETIA.Common.UI.UserInterface.BaseGameSku
                 return;
             }
 
+            _betRewardTxt.Active = true;
             _betRewardTxt.TextRenderer.Text = bet.ToCommaSeparatedString();
         }
 
