@@ -47,8 +47,14 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.BingoBoard
         public override async Task ExecuteActionWithCoinsFlyingSound(Task action)
         {
             CoinsFlyingSounds_SoundPlay();
-            await action;
-            CoinsFlyingSounds_SoundStop();
+            try
+            {
+                await action;
+            }
+            finally
+            {
+                CoinsFlyingSounds_SoundStop();
+            }
         }
 
         /// <inheritdoc />

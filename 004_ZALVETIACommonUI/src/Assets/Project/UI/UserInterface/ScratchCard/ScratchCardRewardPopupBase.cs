@@ -84,8 +84,14 @@ namespace ZALVETIA.Common.UI.UserInterface.ScratchCard
             {
                 CoinsFlyingSounds.StateMachine.SendEvent(RegularSoundPlayState);
             }
-            await action;
-            CoinsFlyingSounds.StateMachine.SendEvent(SoundStopState);
+            try
+            {
+                await action;
+            }
+            finally
+            {
+                CoinsFlyingSounds.StateMachine.SendEvent(SoundStopState);
+            }
         }
     }
 }
