@@ -232,6 +232,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2.Leaderboard
         {
             if (disposing)
             {
+                _userIconCancellationTokenSource.Cancel();
+                _userIconCancellationTokenSource.Dispose();
                 _prizeLine.RemoveAllChildren(default(ComponentRemoveMode));
             }
             
