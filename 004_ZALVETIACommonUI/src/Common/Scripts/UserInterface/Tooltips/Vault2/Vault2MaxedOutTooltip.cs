@@ -110,7 +110,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Tooltips.Vault2
         {
             if (timeSpan.Days >= 2)
             {
-                SetTimerDays(timeSpan.Days + 1);
+                SetTimerDays((int) Math.Ceiling(timeSpan.TotalDays));
                 return;
             }
 
