@@ -128,6 +128,8 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
         protected override void UnsubscribeBenefits()
         {
             BenefitsProvider?.RemoveBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
+            if (BenefitsController != null)
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
         }
 
         private void UpdateBenefits()
@@ -231,7 +233,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
         private void SetCost(double cost)
         {
-            _priceText.TextRenderer.Text = "$" + cost.ToString(CultureInfo.InvariantCulture);
+            _priceText.TextRenderer.Text = "$" + cost.ToString("F2", CultureInfo.InvariantCulture);
         }
 
         protected override void OnInitialize()

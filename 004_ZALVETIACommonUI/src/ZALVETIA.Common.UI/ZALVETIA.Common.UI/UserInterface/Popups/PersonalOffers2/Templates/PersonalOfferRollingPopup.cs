@@ -102,6 +102,8 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
         protected override void UnsubscribeBenefits()
         {
             BenefitsProvider?.RemoveBenefitListener<BoostOfferBenefit>(BoostBenefitUpdate);
+            if (BenefitsController != null)
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
         }
 
         private void UpdateBenefits()
@@ -153,7 +155,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Templates
 
         private void SetCost(double cost)
         {
-            var text = "$" + cost.ToString(CultureInfo.InvariantCulture);
+            var text = "$" + cost.ToString("F2", CultureInfo.InvariantCulture);
             _priceText.TextRenderer.Text = text;
             _fakePriceText1.TextRenderer.Text = text;
             _fakePriceText2.TextRenderer.Text = text;

@@ -94,6 +94,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.PersonalOffers2.Templates {
         }
 
         protected override void UnsubscribeBenefits() {
+            if (BenefitsController != null)
+                BenefitsController.ShowTooltipClicked -= ShowBenefitsTooltip;
         }
 
         private void UpdateBenefits() {
