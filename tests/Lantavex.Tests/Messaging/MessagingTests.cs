@@ -25,16 +25,9 @@ namespace Lantavex.Tests.Messaging
         [Fact]
         public async Task MessageOfTheNodeReachesTheSubscribedHandler()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var server = new StandInServer(port).Start();
-
+            using var server = StartServer();
             var formatter = new JsonDtoFormatter();
-            var client = new MessagingClientFactory(formatter).Create(
-                server.BaseUrl + "messaging/match",
-                () => Task.FromResult(new Dictionary<string, string> { ["userId"] = "42" }));
+            var client = CreateClient(server, formatter);
             var messenger = new MgpMessenger(formatter, TaskScheduler.Default);
             messenger.SetMessagingClient(client);
 
@@ -62,14 +55,8 @@ namespace Lantavex.Tests.Messaging
         [Fact]
         public async Task StopWhileConnectingLeavesTheClientDisconnected()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var server = new StandInServer(port).Start();
-            var client = new MessagingClientFactory(new JsonDtoFormatter()).Create(
-                server.BaseUrl + "messaging/match",
-                () => Task.FromResult(new Dictionary<string, string> { ["userId"] = "42" }));
+            using var server = StartServer();
+            var client = CreateClient(server, new JsonDtoFormatter());
 
             client.Start();
             await client.Stop();
@@ -77,5 +64,19 @@ namespace Lantavex.Tests.Messaging
 
             Assert.False(client.IsConnected);
         }
+
+        private static StandInServer StartServer()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return new StandInServer(port).Start();
+        }
+
+        private static MessagingClient CreateClient(StandInServer server, JsonDtoFormatter formatter) =>
+            new MessagingClientFactory(formatter).Create(
+                server.BaseUrl + "messaging/match",
+                () => Task.FromResult(new Dictionary<string, string> { ["userId"] = "42" }));
     }
 }

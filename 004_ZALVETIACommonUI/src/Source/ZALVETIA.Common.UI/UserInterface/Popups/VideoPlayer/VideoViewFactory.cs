@@ -101,16 +101,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
                 adaptiveBitRateVideoPlayer.SetCustomInitDelay(videoInitDelayMilliseconds);
             }
 
-            VideoPlayerInitResult initResult;
-            try
-            {
-                initResult = await adaptiveBitRateVideoPlayer.LoadAsync(url, cancellationToken);
-            }
-            catch
-            {
-                adaptiveBitRateVideoPlayer.Dispose();
-                throw;
-            }
+            var initResult = await LoadOrDisposeAsync(adaptiveBitRateVideoPlayer, url, cancellationToken);
 
             if (initResult == VideoPlayerInitResult.Successful)
             {
@@ -124,21 +115,25 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
             return null;
         }
 
+        private static async Task<VideoPlayerInitResult> LoadOrDisposeAsync(IVideoView player, string url, CancellationToken cancellationToken)
+        {
+            try
+            {
+                return await player.LoadAsync(url, cancellationToken);
+            }
+            catch
+            {
+                player.Dispose();
+                throw;
+            }
+        }
+
         private async Task<IVideoView> TryGetRegularVideoPlayer(Game game, UserSettings userSettings, string url, IWebLoader webLoader, CancellationToken cancellationToken)
         {
             Log.Info("Start buffered regular video player initialization " + url);
 
             var regularVideoPlayer = new BikVideoView(game, webLoader, userSettings, _videoPlayerEventStream);
-            VideoPlayerInitResult initResult;
-            try
-            {
-                initResult = await regularVideoPlayer.LoadAsync(url, cancellationToken);
-            }
-            catch
-            {
-                regularVideoPlayer.Dispose();
-                throw;
-            }
+            var initResult = await LoadOrDisposeAsync(regularVideoPlayer, url, cancellationToken);
 
             if (initResult == VideoPlayerInitResult.Successful)
             {

@@ -183,17 +183,22 @@ namespace ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem
             {
                 _initializationToken?.Cancel();
 
-                if (_model != null)
-                {
-                    _model.Machine.OverlayAdded -= OverlayAdded;
-                    _model.Machine.OverlayRemoved -= OverlayRemoved;
-                    _model.Machine.DownloadProgress -= DownloadProgress;
-                    _model.Machine.LockAnimationTrigger -= ShowLockAnimation;
-                    _model.Machine.PrizePoolUpdate -= PrizePoolUpdate;
-                    _model.Machine.Deinitialized -= OnModelDeinitialized;
-                }
+                UnsubscribeFromModel();
             }
             base.Dispose(disposing);
+        }
+
+        private void UnsubscribeFromModel()
+        {
+            if (_model != null)
+            {
+                _model.Machine.OverlayAdded -= OverlayAdded;
+                _model.Machine.OverlayRemoved -= OverlayRemoved;
+                _model.Machine.DownloadProgress -= DownloadProgress;
+                _model.Machine.LockAnimationTrigger -= ShowLockAnimation;
+                _model.Machine.PrizePoolUpdate -= PrizePoolUpdate;
+                _model.Machine.Deinitialized -= OnModelDeinitialized;
+            }
         }
 
         public void SetCompleteState()
@@ -217,15 +222,7 @@ namespace ZALVETIA.Common.UserInterface.Lobby.Items.GeneralBigButtonItem
 
             BackgroundHolder.RemoveAllChildren();
 
-            if (_model != null)
-            {
-                _model.Machine.OverlayAdded -= OverlayAdded;
-                _model.Machine.OverlayRemoved -= OverlayRemoved;
-                _model.Machine.DownloadProgress -= DownloadProgress;
-                _model.Machine.LockAnimationTrigger -= ShowLockAnimation;
-                _model.Machine.PrizePoolUpdate -= PrizePoolUpdate;
-                _model.Machine.Deinitialized -= OnModelDeinitialized;
-            }
+            UnsubscribeFromModel();
 
             _model = model;
 
