@@ -298,6 +298,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
 
 		private void SetLinkedCts(CancellationToken cancellationToken)
 		{
+			_linkedCts?.Dispose();
 			_linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _cts.Token);
 		}
 
@@ -305,6 +306,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
 		{
 			if (disposing)
 			{
+				StopTooltipTimer();
 				_cts.Cancel();
 				_cts.Dispose();
 			}
