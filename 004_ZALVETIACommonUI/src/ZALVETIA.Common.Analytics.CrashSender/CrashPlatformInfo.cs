@@ -34,7 +34,8 @@ namespace ZALVETIA.Common.Analytics.CrashSender
                 .AppendLine($"Manufacturer: {Manufacturer}")
                 .AppendLine($"Model: {Model}")
                 .AppendLine($"Architecture: {Architecture}")
-                .AppendLine($"Date: {ApplicationStartDate:O}");
+                .AppendLine($"Date: {ApplicationStartDate:O}")
+                .AppendLine($"Crash Date: {CrashOccuredDate:O}");
 
             if (!string.IsNullOrEmpty(StageName))
                 text.AppendLine($"Stage: {StageName}");
