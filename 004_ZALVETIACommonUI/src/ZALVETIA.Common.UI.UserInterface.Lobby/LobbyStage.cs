@@ -134,6 +134,11 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
         /// </summary>
         public async Task OpenGameAsync(int gameSubTypeId)
         {
+            if (SlotGame != null)
+            {
+                return;
+            }
+
             OpeningStep = "the machine's builder factory";
             Log.Info($"Opening machine {gameSubTypeId}");
             try
@@ -184,7 +189,20 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
             catch (Exception e)
             {
                 Log.Error($"slot open stopped at: {OpeningStep}: {e.GetType().Name}: {e.Message}", e);
+                ReleaseSlotGame();
             }
+        }
+
+        private void ReleaseSlotGame()
+        {
+            if (SlotGame == null)
+            {
+                return;
+            }
+
+            SlotGame.DeinitializeComponents();
+            _componentManager.Remove(SlotGame);
+            SlotGame = null;
         }
 
         /// <summary>
@@ -202,9 +220,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
                     return;
                 }
 
-                SlotGame.DeinitializeComponents();
-                _componentManager.Remove(SlotGame);
-                SlotGame = null;
+                ReleaseSlotGame();
                 OpeningStep = null;
                 LobbyScreen?.PlayMusic();
             });
@@ -282,6 +298,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Lobby
 
         public void Unload()
         {
+            ReleaseSlotGame();
             if (LobbyScreen != null)
             {
                 LobbyScreen.GameClicked -= OnGameClicked;
