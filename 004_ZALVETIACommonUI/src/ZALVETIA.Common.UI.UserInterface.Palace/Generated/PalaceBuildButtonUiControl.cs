@@ -74,6 +74,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
         _sideBarButton.Disabled = true;
         return;
       }
+      _sideBarButton.Disabled = true;
       SideBarButton_Disable();
     }
     
