@@ -157,6 +157,7 @@ namespace ZALVETIA.Common.UserInterface.GameIconFactory
             _tokenSource.Cancel();
             _tokenSource = new CancellationTokenSource();
             _iconRequestBatch.CancelLoading();
+            _featuredIconRequestBatch.CancelLoading();
             _customStampIconsRequestBatch.CancelLoading();
         }
     }
@@ -211,8 +212,12 @@ namespace ZALVETIA.Common.UserInterface.GameIconFactory
                     {
                         var actions = loadActions.GetWithDefault(assetLoadingTask.AssetId, null);
 
+                        if (actions == null)
+                            imageStream.Dispose();
                         actions?.ForEach(action => { action?.Invoke(imageStream); });
                     }
+                    else
+                        imageStream?.Dispose();
                 });
 
                 await Task.WhenAll(loadingTasks);
