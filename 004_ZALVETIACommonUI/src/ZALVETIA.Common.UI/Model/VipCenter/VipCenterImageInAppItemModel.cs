@@ -33,6 +33,8 @@ namespace ZALVETIA.Common.UI.Model.VipCenter
                 root.AttachedItem = null;
             }
 
+            if (root.AttachedItem != null)
+                root.AttachedItem._parentItem = null;
             root.AttachedItem = item;
 
             if (item != null)
