@@ -118,9 +118,9 @@ namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.ScrollArea
             var nodeWidth = node.BoundingRect.Width;
             var relativeNodeMaxX = relativeNodeMinX + nodeWidth;
 
-            if ((relativeNodeMinX > 0 && relativeNodeMinX < ViewportSize.Width)
+            if ((relativeNodeMinX >= 0 && relativeNodeMinX < ViewportSize.Width)
                 || (relativeNodeMaxX > 0 && relativeNodeMaxX < ViewportSize.Width)
-                || (relativeNodeMinX < 0 && relativeNodeMaxX > ViewportSize.Width))
+                || (relativeNodeMinX < 0 && relativeNodeMaxX >= ViewportSize.Width))
             {
                 return true;
             }
