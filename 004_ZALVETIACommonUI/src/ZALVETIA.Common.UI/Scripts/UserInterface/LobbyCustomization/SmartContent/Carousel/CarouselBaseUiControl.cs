@@ -136,6 +136,15 @@ namespace ZALVETIA.Common.UI.UserInterface.LobbyCustomization.SmartContent.Carou
 
             if (index == 0)
             {
+                _currentIndex = 0;
+            }
+            else if (index <= _currentIndex)
+            {
+                _currentIndex++;
+            }
+
+            if (index == 0)
+            {
                 OnShowPage?.Invoke(_itemList[_currentIndex]);
             }
 
