@@ -331,7 +331,7 @@ namespace ZALVETIA.Common.UserInterface.BenefitIcons
                 if (await TrySetIconAsync(BenefitIconType.ExpressSuperBonus, "ExpressSuperBonus"))
                 {
                     _bottomIcon.PostStateMachineEvent("txt");
-                    _text.TextRenderer.Text = $"{state.Duration.Hours} H";
+                    _text.TextRenderer.Text = $"{Math.Floor(state.Duration.TotalHours)} H";
                 }
             }
             catch (Exception ex)
