@@ -285,7 +285,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Challenges.Custom
 
 		private void InitializeAchievedToasterState(ChallengeMission missionInfo)
 		{
-			if ((_challengeInfo.Reward?.Coins ?? 0d) > 1d)
+			if ((_challengeInfo.Reward?.Coins ?? 0d) > 0d)
 			{
 				Content_MissionComplete();
 				_textMissionTitle.TextRenderer.Text = String.Format(_missionTitleText, _challengeInfo.Name);
