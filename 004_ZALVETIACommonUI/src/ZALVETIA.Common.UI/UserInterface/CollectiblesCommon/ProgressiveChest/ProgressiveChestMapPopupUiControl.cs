@@ -140,6 +140,12 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.ProgressiveChest
             if (!_chestHolderStates[index].IsInState(States.HideChest))
             {
                 onIntroFinished();
+                if (index == lastMilestoneIndex)
+                {
+                    onAllIntroFinished();
+                }
+
+                return;
             }
 
             _chestHolderStates[index].AddFilterOnce("introFinished", async () =>
