@@ -41,7 +41,7 @@ namespace ZALVETIA.Common.UI.UserInterface.CollectiblesCommon.RecompletionPopup
 
         public void SetVisibility(bool value)
         {
-            Hidden = value;
+            Hidden = !value;
         }
     }
 }
