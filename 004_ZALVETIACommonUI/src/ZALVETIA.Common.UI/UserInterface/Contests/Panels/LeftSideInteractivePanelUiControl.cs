@@ -256,7 +256,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels
 		/// </summary>
 		public void ShowPanel()
 		{
-			LeftSideInteractivePanelLeftSideInteractivePanel_Show();
+			LeftSideInteractivePanel_Show();
 		}
 
 		public void ShowSidebarWidget()
