@@ -286,11 +286,10 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.GroupPages
 			}
 			_idleTimer.Stop();
 			var randomIndex = RandomUtils.Next(0, _animIds.Count);
-			if (_animIds[randomIndex] >= _cardFrameAnimations.Count)
+			if (_animIds[randomIndex] < _cardFrameAnimations.Count)
 			{
-				return;
+				_cardFrameAnimations[_animIds[randomIndex]].Invoke();
 			}
-			_cardFrameAnimations[_animIds[randomIndex]].Invoke();
 			_idleTimer.ResetTo(RandomUtils.Next(IdleAnimationMinIntervalMs, IdleAnimationMaxIntervalMs));
 			_idleTimer.Start();
 		}
