@@ -319,6 +319,7 @@ namespace ZALVETIA.Common.UI.UserInterface.GenericAlbum.MainPage
                     await onMpIntroFinished();
                 }
                 flickWandTcs.TrySetResult();
+                cancellationTokenRegister.Dispose();
             });
             return flickWandTcs.Task;
         }
