@@ -227,7 +227,7 @@ namespace ZALVETIA.Common.UI.UserInterface.PersonalOffers
 
             _wasPriceCrossLine.Hidden = false;
             _wasPriceCrossLine.SpriteRenderer.Size = new Size((int) textWidth + 2, _wasPriceCrossLine.SpriteRenderer.Size.Height);
-            _wasPriceCrossLine.TransformModel.Origin = new Vector2D(amount.TextRenderer.Size.Width / 2, 0);
+            _wasPriceCrossLine.TransformModel.Origin = new Vector2D(textWidth / 2, 0);
             _wasPriceCrossLine.TransformModel.Position = new Vector2D(amount.TransformModel.Position.X + amount.TextRenderer.Size.Width / 2,
                                                                       _wasPriceCrossLine.TransformModel.Position.Y);
         }
