@@ -385,7 +385,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Pet.V2
 
         public void ResetRewardIconHolders()
         {
-            _containerControlMap.ForEach(m => m.Key.RemoveChild(m.Value));            
+            _containerControlMap.ForEach(m => m.Key.RemoveChild(m.Value));
+            _containerControlMap.Clear();
         }
 
         private void SetCollectButtonsState(bool hookAvailable, bool withUpdateAnimation)
