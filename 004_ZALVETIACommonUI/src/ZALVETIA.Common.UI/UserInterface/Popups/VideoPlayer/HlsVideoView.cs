@@ -176,6 +176,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
             {
                 var delayedTask = Task.Delay(InitDelay, _delayInitCancellationSource.Token);
                 var completedTask = await Task.WhenAny(_initTask, delayedTask);
+                if (completedTask == delayedTask)
+                    await delayedTask;
                 if (IsDisposed || completedTask == delayedTask)
                 {
                     IsVideoPlaying = false;
@@ -189,6 +191,11 @@ namespace ZALVETIA.Common.UI.UserInterface.Popups.VideoPlayer
             catch (Exception e)
             {
                 return VideoPlayerInitResult.Failed;
+            }
+            finally
+            {
+                _delayInitCancellationSource?.Dispose();
+                _delayInitCancellationSource = null;
             }
 
             return VideoPlayerInitResult.Successful;
