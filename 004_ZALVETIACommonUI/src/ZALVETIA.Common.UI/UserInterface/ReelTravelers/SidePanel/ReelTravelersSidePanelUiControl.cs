@@ -231,8 +231,8 @@ namespace ZALVETIA.Common.UI.UserInterface.ReelTravelers.SidePanel
 
         public void UpdateRemainingTime(TimeSpan time)
         {
-            if (time.TotalHours < 0 && _areaUnderLogo.IsInState(States.RouteButton))
-                AreaUnderLogo_Timer();
+            if (time.TotalHours < 0 && _areaUnderLogo.IsInState(States.Timer))
+                AreaUnderLogo_RouteButton();
             
             if (time.TotalDays > 2)
             {
