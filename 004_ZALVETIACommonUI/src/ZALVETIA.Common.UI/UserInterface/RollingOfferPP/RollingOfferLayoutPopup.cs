@@ -226,7 +226,7 @@ namespace ZALVETIA.Common.UI.UserInterface.RollingOfferPP
                     AddOption(option);
                     images = null;
                 }
-                catch (Exception e)
+                catch (Exception e) when (!(e is OperationCanceledException))
                 {
                     var errorMessage =
                         $"RO option initialization error, state: {state}, number of options: {_noOfOptions}, benefits count: {_benefitsControllers.Count}, tooltips count: {_tooltipControllers.Count}, quantities count: {_quantities.Count}, costs count: {_costs.Count}, lists index : {i}";
