@@ -47,6 +47,8 @@ namespace ZALVETIA.Common.UI.UserInterface.RomanRiddle.GroupCompletePopup
 
         private async void CollectPrizeBtnOnClicked()
         {
+            _collectPrizeBtn.Clicked -= CollectPrizeBtnOnClicked;
+
             await _coinBlast.PostStateMachineEventAsync("anim");
 
             await _content.PostStateMachineEventAsync("hide");
