@@ -56,8 +56,11 @@ namespace ZALVETIA.Common.UI.UserInterface.SuperBonus
                 new IntervalAction(CountingAnimation()),
             });
             _actionActivator.Start();
-            _actionActivator.Ended += () => tcs.TrySetResult(true);
-            return await tcs.Task;
+            _actionActivator.Ended += () => tcs.TrySetResult(!token.IsCancellationRequested);
+            using (token.Register(() => tcs.TrySetResult(false)))
+            {
+                return await tcs.Task;
+            }
         }
 
         void UpdateTime(TimeSpan time)
