@@ -12,7 +12,7 @@ namespace ZALVETIA.Common.UserInterface.Popups.PersonalOffers2.Model
         public static Option<object> GetDefault(IPersonalOffer offer)
         {
             var options = GetOptions(offer);
-            return options.FirstOrDefault(option => option.DefaultOption) ?? options.First();
+            return options?.FirstOrDefault(option => option.DefaultOption) ?? options?.First();
         }
 
         public static IList<Option<object>> GetOptions(IPersonalOffer offer)
