@@ -58,7 +58,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2
             else if (rank > 0)
             {
                 RankStates_Text();
-                _rankText.TextRenderer.Text = rank.ToString();
+                _rankText.TextRenderer.Text = (rank + 1).ToString();
             }
         }
 
