@@ -529,7 +529,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Snaps
                     _speedIndicatorLastRequestId, token);
             }
 
-            await Task.Delay(SpeedIndicatorDelayMs);
+            await Task.Delay(SpeedIndicatorDelayMs, token);
 
             if (speedIndicatorRequestId == _speedIndicatorLastRequestId)
             {
