@@ -82,28 +82,26 @@ namespace ZALVETIA.Common.UI.UserInterface.Crafting
 			StickyStates_Static();
 		}
 
-		internal Task PlayIntroAnimationAsync( bool playAnimation, bool isFadedEntrance, CancellationToken disposeToken )
+		internal async Task PlayIntroAnimationAsync( bool playAnimation, bool isFadedEntrance, CancellationToken disposeToken )
 		{
 			try
 			{
 				var stateToSet = playAnimation ? States.Intro : isFadedEntrance ? States.IntroFade : States.Static;
-				_stickyStates.PostStateMachineEventAsync(stateToSet, disposeToken);				
+				await _stickyStates.PostStateMachineEventAsync(stateToSet, disposeToken);				
 			}
 			catch( OperationCanceledException ) {}
-			return Task.CompletedTask;
 		}
 
-		internal Task PlayOutroAnimationAsync( bool goToCraft, CancellationToken disposeToken )
+		internal async Task PlayOutroAnimationAsync( bool goToCraft, CancellationToken disposeToken )
 		{
 			try
 			{
 				if( goToCraft )
 				{
-					_stickyStates.PostStateMachineEventAsync(States.Outro, disposeToken);
+					await _stickyStates.PostStateMachineEventAsync(States.Outro, disposeToken);
 				}
 			}
 			catch( OperationCanceledException ) {}
-			return Task.CompletedTask;
 		}
 
 		public			void	StickyStates_Empty()	{ _stickyStates.StateMachine.SendEvent( "empty"	); }
