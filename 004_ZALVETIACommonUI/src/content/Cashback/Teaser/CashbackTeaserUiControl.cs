@@ -138,7 +138,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Cashback
         private void SetProgress(double progress, double totalValue)
         {
             _progressbar.Numeric.SetValues(from: 0f, to: 0f, max: 1f);
-            double percent = GetProgressPercent(progress, totalValue);
+            double percent = totalValue > 0 ? GetProgressPercent(progress, totalValue) : 0;
             _progressbar.Numeric.Value = (float) percent;
         }
 
