@@ -61,6 +61,7 @@ namespace ZALVETIA.Common.UserInterface.Popups
 		{
 			if (disposing)
 			{
+				_soundManager.Unsubscribe(_fConnectBtn);
 				_sliderUiControl.Dispose();
 			}
 
