@@ -110,7 +110,7 @@ using static Slots.Common.API.Model.Crafting.CraftingTriggerType;
                     BoxType_Large();
                     break;
                 case CraftingBoxTypes.Small:
-                    BoxType_Large();
+                    BoxType_Small();
                     break;
                 case CraftingBoxTypes.Chunky:
                     BoxType_Chunky();
