@@ -246,6 +246,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Wheel
         {
             _stopInfo = null;
             _stopInfoTcs = new TaskCompletionSource<WheelStopInfo>();
+            _activator.Stop();
             _activator = new ActionActivator(_game.FramePulse);
             _sequence = new MutableSequenceAction();    
         }
