@@ -200,7 +200,8 @@ namespace ZALVETIA.Common.UI.UserInterface.TimeTravelBonus.Gallery
 				return;
 			}
 
-			await HideEventBigFormat();
+			_animationTask = HideEventBigFormat();
+			await _animationTask;
 			
 			if (_activeGroupBtn != null && _activeGroupBtn.Item2 != null)
 			{
