@@ -151,7 +151,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Contests.Panels.WidgetSidebar.Palace
 
             await UpdateCounterAsync((int)balance, disposeToken);
 
-            _counterTxt.TextRenderer.Text = string.Empty;
+            _counterTxt.TextRenderer.Text = balance.ToCommaSeparatedString();
         }
 
         public async Task UpdateCounterAsync(int to, CancellationToken cancellationToken)
