@@ -255,6 +255,8 @@ namespace TelmeRia.Slot.Slot.Slot111
     
         private Monosyne.Actions.Interval.AbstractIntervalAction CreateAnimationActions(SpinResult spinResult)
         {
+            RemoveRandomMultiplier();
+            RemoveFlyObject();
             CreateRandomMultiplier(spinResult.randomEventMultiplier, "default");
             CreateFlyObject(spinResult.randomEventMultiplier, "default");
 
