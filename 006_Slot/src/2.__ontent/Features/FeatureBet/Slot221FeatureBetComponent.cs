@@ -40,6 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot221.FeatureBet
     private readonly CancellationTokenSource _cancellationTokenSource;
     private int _reelId;
     private CancellationToken _linkedToken;
+    private CancellationTokenSource _linkedTokenSource;
 
     public Slot221FeatureBetComponent(IConditionProvider conditionProvider, SlotPopupController popupController,
       ISlotUiControlFactory uiControlFactory, ISlotSceneProvider sceneProvider, IStageHolder stageHolder, IMachineOpenPopupManager openPopupManager)
@@ -56,7 +57,8 @@ namespace TelmeRia.Slot.Slot.Slot221.FeatureBet
     public override void Initialize()
     {
       base.Initialize();
-      _linkedToken = CancellationTokenSource.CreateLinkedTokenSource(_stageHolder.CurrentStage.StageCancellationToken, _cancellationTokenSource.Token).Token;
+      _linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(_stageHolder.CurrentStage.StageCancellationToken, _cancellationTokenSource.Token);
+      _linkedToken = _linkedTokenSource.Token;
 
       if (OnStartCondition.IsSatisfied())
       {
@@ -171,6 +173,7 @@ namespace TelmeRia.Slot.Slot.Slot221.FeatureBet
       }
       if (_cancellationTokenSource.Token.CanBeCanceled)
         _cancellationTokenSource.Cancel();
+      _linkedTokenSource?.Dispose();
       _cancellationTokenSource.Dispose();
       base.Dispose();
     }
