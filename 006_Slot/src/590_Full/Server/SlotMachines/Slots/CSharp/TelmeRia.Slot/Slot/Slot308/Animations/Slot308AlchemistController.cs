@@ -34,6 +34,7 @@ internal class Slot308AlchemistController
         }
         catch (OperationCanceledException)
         {
+            _animation = null;
         }
     }
 
@@ -46,9 +47,15 @@ internal class Slot308AlchemistController
             return;
         }
 
-        await _animation.ShowAsync(token);
-        _animation.Hide();
+        try
+        {
+            await _animation.ShowAsync(token);
+        }
+        finally
+        {
+            _animation.Hide();
 
-        _holder.RemoveAllChildren();
+            _holder.RemoveAllChildren();
+        }
     }
 }
