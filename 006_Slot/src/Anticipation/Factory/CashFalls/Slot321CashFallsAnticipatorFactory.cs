@@ -54,15 +54,31 @@ namespace TelmeRia.Slot.Slot.Slot321.Anticipation.CashFalls
             if (!_cashFallAnticipationIconIds.HasIntersection(result.AnticipatedIcons))
                 return anticipators;
 
-            foreach (var line in result.AnticipatedLineIndexes)
+            var addedControls = new List<Slot256ScatterAnticipator>();
+            try
             {
-                var anticipier = await _controlFactory.CreateAndInitializeAsync<Slot256ScatterAnticipator>(token);
-                token.ThrowIfCancellationRequested();
-                var holder = _anticipationContainer.Value;
-                holder.AddChild(anticipier);
-                anticipier.TransformModel.Position = 
-                    _reelEngine.GetIconPositionOnReels(new Point(result.ReelIndex, line));
-                anticipators.Add(new DisposeReelAnticipator<Slot256ScatterAnticipator>(holder, anticipier));
+                foreach (var line in result.AnticipatedLineIndexes)
+                {
+                    var anticipier = await _controlFactory.CreateAndInitializeAsync<Slot256ScatterAnticipator>(token);
+                    if (token.IsCancellationRequested)
+                        anticipier.Dispose();
+                    token.ThrowIfCancellationRequested();
+                    var holder = _anticipationContainer.Value;
+                    holder.AddChild(anticipier);
+                    addedControls.Add(anticipier);
+                    anticipier.TransformModel.Position = 
+                        _reelEngine.GetIconPositionOnReels(new Point(result.ReelIndex, line));
+                    anticipators.Add(new DisposeReelAnticipator<Slot256ScatterAnticipator>(holder, anticipier));
+                }
+            }
+            catch (OperationCanceledException)
+            {
+                foreach (var control in addedControls)
+                {
+                    _anticipationContainer.Value.RemoveChild(control);
+                    control.Dispose();
+                }
+                throw;
             }
             return anticipators;
         }
