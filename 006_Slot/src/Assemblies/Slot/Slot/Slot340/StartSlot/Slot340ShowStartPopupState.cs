@@ -30,6 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot340.StartSlot
         private readonly Lazy<SoundPlayerNode> _closeSoundNode;
         private readonly AbstractTouchTranslator _touchTranslator;
         private readonly ISlot340ShowStartPopupState _startPopupState;
+        private CancellationTokenSource _linkedTokenSource;
 
         public Slot340ShowStartSlotPopupController(ISlotUiControlFactory slotUiControlFactory,
             IStageHolder stageHolder,
@@ -44,10 +45,10 @@ namespace TelmeRia.Slot.Slot.Slot340.StartSlot
                 slotSceneProvider.SlotScene.FindById<ControlNode>(CloseSoundId).GetSound());
         }
 
-        private CancellationToken LinkedToken => CancellationTokenSource
+        private CancellationToken LinkedToken => (_linkedTokenSource ?? (_linkedTokenSource = CancellationTokenSource
             .CreateLinkedTokenSource(
                 _stageHolder.CurrentStage.StageCancellationToken,
-                _cancellationTokenSource.Token).Token;
+                _cancellationTokenSource.Token))).Token;
 
         protected override async Task OnInitializeAsync()
         {
@@ -93,6 +94,7 @@ namespace TelmeRia.Slot.Slot.Slot340.StartSlot
         {
             _touchTranslator.TouchPanel.Up -= OnScreenClick;
             base.OnDispose();
+            _linkedTokenSource?.Dispose();
         }
     }
 }
