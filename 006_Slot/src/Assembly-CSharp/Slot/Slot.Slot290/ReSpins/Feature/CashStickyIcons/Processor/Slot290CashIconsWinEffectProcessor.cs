@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot290.ReSpins.Feature.CashStickyIcons
             }
 
             IEnumerable<Task> allAnimTasks = _iconHolder.GetIcons().Select(i => i.HideAsync(token))
-                .Concat(_jackpotIconHolder.GetIcons().Where(j => j.IsCashedIcon).Select(i => i.HideCashIconAsync(token)));
+                .Concat(_jackpotIconHolder.GetIcons().Where(j => j.IsCashedIcon).Select(i => i.HideCashIconAsync(token))).ToList();
 
             await Task.WhenAll(allAnimTasks).WithCancellation(token);
             _iconHolder.RemoveIcons();
