@@ -18,6 +18,7 @@ namespace TelmeRia.Slot.Slot.Slot221
     private readonly ContainerNode _nudgingHolder;
     private readonly ISlotUiControlFactory _uiControlFactory;
     private readonly IDynamicNudgingIconEnumerator _iconEnumerator;
+    private int _activeNudges;
 
     public Slot221NudgingController(ReelEngine engine, ContainerNode nudgingHolder, ISlotUiControlFactory uiControlFactory)
     {
@@ -34,21 +35,31 @@ namespace TelmeRia.Slot.Slot.Slot221
       Vector2D velocity,
       CancellationToken token = default (CancellationToken))
     {
-      Slot221NudgingAnimation animation = await this._uiControlFactory.CreateAndInitializeAsync<Slot221NudgingAnimation>(token: token);
-      this._nudgingHolder.AddChild((AbstractNode) animation);
-      animation.TransformModel.Position = new Vector2D((float) _engine.ReelConfig.SymbolSize.X * (float) reel, 0.0f);
-      _engine.NudgeReel(reel, (uint) offset, winTape, velocity);
-      AbstractIntervalAction action = animation.ShowAsync();
-      Monosyne.Ext.Utils.EventUtils.SubscribeFireOnceEvent(e => {
-          action.Done += e;
-      }, e => {
-          action.Done -= e;
-      }, () => {
-          _nudgingHolder.RemoveChild((AbstractNode) animation);
-      });
-      await _engine.WaitReelStoppedAsync(reel, token);
-      await animation.StartActionAsync((Monosyne.Actions.AbstractAction) action, token);
-      this._iconEnumerator.ClearNudgedWinIndexes();
+      Interlocked.Increment(ref this._activeNudges);
+      int remaining;
+      try
+      {
+        Slot221NudgingAnimation animation = await this._uiControlFactory.CreateAndInitializeAsync<Slot221NudgingAnimation>(token: token);
+        this._nudgingHolder.AddChild((AbstractNode) animation);
+        animation.TransformModel.Position = new Vector2D((float) _engine.ReelConfig.SymbolSize.X * (float) reel, 0.0f);
+        _engine.NudgeReel(reel, (uint) offset, winTape, velocity);
+        AbstractIntervalAction action = animation.ShowAsync();
+        Monosyne.Ext.Utils.EventUtils.SubscribeFireOnceEvent(e => {
+            action.Done += e;
+        }, e => {
+            action.Done -= e;
+        }, () => {
+            _nudgingHolder.RemoveChild((AbstractNode) animation);
+        });
+        await _engine.WaitReelStoppedAsync(reel, token);
+        await animation.StartActionAsync((Monosyne.Actions.AbstractAction) action, token);
+      }
+      finally
+      {
+        remaining = Interlocked.Decrement(ref this._activeNudges);
+      }
+      if (remaining == 0)
+        this._iconEnumerator.ClearNudgedWinIndexes();
     }
   }
 }
