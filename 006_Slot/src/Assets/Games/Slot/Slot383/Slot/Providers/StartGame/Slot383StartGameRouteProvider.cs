@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot383.Providers.StartGame
             }
             
             target.Wheel = _externalBonusConvertor.Convert(wheelStartDto);
-            var betMultiplier = source.BetMultiplier.Multiplier;
+            var betMultiplier = source.BetMultiplier?.Multiplier ?? 1;
             var bonusStartModel = new Bonus383StartWheelModel
             {
                 WheelModel = target.Wheel,
