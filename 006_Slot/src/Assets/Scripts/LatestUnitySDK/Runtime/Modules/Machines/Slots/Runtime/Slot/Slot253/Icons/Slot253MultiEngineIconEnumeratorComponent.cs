@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot253.Icons
         {
             if (index == _config.RegularEngineIndex)
             {
-                return i => Random.Next(_config.RegularIconIds.First(), _config.RegularIconIds.Last());
+                return i => Random.Next(_config.RegularIconIds.First(), _config.RegularIconIds.Last() + 1);
             }
 
             return i => _config.EmptyIconId;
