@@ -53,7 +53,7 @@ namespace TelmeRia.Slot.Slot.Slot361.ActionProviders
         {
             var actions = new List<AbstractIntervalAction>();
             actions.Add(new DelayAction(500f));
-            actions = CreateAllEnginesStart(_paramsConfig.RegularEnginesIndexes);
+            actions.AddRange(CreateAllEnginesStart(_paramsConfig.RegularEnginesIndexes));
             _cancellationToken.Cancel();
             _animationAggregatorController.ForceReplaceIcons();
             _animationAggregatorController.StopAll();
