@@ -101,7 +101,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Nudge
                         new LazyTaskAction((t) => ShakeScreenAction(token), token),
                         new FuncIntervalAction(() =>
                         {
-                            NudgeReel(reel, offset, GetWinTape(winTape[i]), velocity);
+                            NudgeReel(reel, offset, GetWinTape(winTape[i - 1]), velocity);
                         }, true)), token).WithCancellation(token);
                     
                     await GameTimer.Wait(delayBetweenNudge, _framePulse, token).WithCancellation(token);
