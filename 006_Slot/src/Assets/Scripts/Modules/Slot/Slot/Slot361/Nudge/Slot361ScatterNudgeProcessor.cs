@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Nudge
                 jackpotAnimController,
                 controlFactory,
                 fastSpinConditionProvider,
-                "anticipators")
+                AnimationHolder)
         {
         }
         public Task ProcessAsync(Slot361AnticipationData data, CancellationToken token)
