@@ -72,6 +72,8 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.FreeSpins
                 var releaseObjects = await Task.WhenAll(iconIndexes.Select(icon =>
                     _flyFactory.CreateReleaseAsync(icon, token))).WithCancellation(token);
                 releaseObjects.ForEach(obj => _holder.Value.AddChild(obj));
+                try
+                {
 
                 var releaseState = GetStateForIcon(replacedIconId);
 
@@ -103,8 +105,11 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.FreeSpins
                 }
 
                 await _framePulse.StartActionSafeAsync(new ParallelInterval(actions), token).WithCancellation(token);
-
+                }
+                finally
+                {
                 releaseObjects.ForEach(obj => _holder.Value.RemoveChild(obj, ComponentRemoveMode.Destroy));
+                }
             }
             catch (OperationCanceledException)
             {
