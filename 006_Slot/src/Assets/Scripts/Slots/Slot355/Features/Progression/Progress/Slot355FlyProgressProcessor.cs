@@ -48,20 +48,29 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.Progression.Progress
             var glowObject = await _flyControlFactory.CreateGlowAsync(icon, token).WithCancellation(token);
             token.ThrowIfCancellationRequested();
             _flyHolder.Value.AddChild(glowObject.Node);
-            
-            var flyObject = await _flyControlFactory.CreateFlyAsync(icon, token).WithCancellation(token);
-            _flyHolder.Value.AddChild(flyObject.Node);
+            try
+            {
+                var flyObject = await _flyControlFactory.CreateFlyAsync(icon, token).WithCancellation(token);
+                _flyHolder.Value.AddChild(flyObject.Node);
+                try
+                {
+                    AbstractIntervalAction parallelAction = new ParallelInterval(
+                        new FuncIntervalAction(() => flyObject.SetState(state), true),
+                        new FuncIntervalAction(() => glowObject.SetState(state), true),
+                        flyObject.GetFlyAction(target, _progressiveConfig.FlyDuration)
+                    );
 
-            AbstractIntervalAction parallelAction = new ParallelInterval(
-                new FuncIntervalAction(() => flyObject.SetState(state), true),
-                new FuncIntervalAction(() => glowObject.SetState(state), true),
-                flyObject.GetFlyAction(target, _progressiveConfig.FlyDuration)
-            );
-
-            await _pulse.StartActionSafeAsync(parallelAction, token).WithCancellation(token);
-
-            _flyHolder.Value.RemoveChild(flyObject.Node, ComponentRemoveMode.Destroy);
-            _flyHolder.Value.RemoveChild(glowObject.Node, ComponentRemoveMode.Destroy);
+                    await _pulse.StartActionSafeAsync(parallelAction, token).WithCancellation(token);
+                }
+                finally
+                {
+                    _flyHolder.Value.RemoveChild(flyObject.Node, ComponentRemoveMode.Destroy);
+                }
+            }
+            finally
+            {
+                _flyHolder.Value.RemoveChild(glowObject.Node, ComponentRemoveMode.Destroy);
+            }
         }
 
         private string GetStateForIcon(IconIndex icon)
