@@ -53,11 +53,17 @@ namespace TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.BonusReels
 
             await _winAnimationController.ShowWinAnimationAsync(token).WithCancellation(token);
             _megaJackpotAnticipator.Enable();
+            try
+            {
 
-            _bonusReelUiController.Win();
-            await _bonusReelStopActionController.StopAsync(_reelId.ToString(), token);
+                _bonusReelUiController.Win();
+                await _bonusReelStopActionController.StopAsync(_reelId.ToString(), token);
             
-            _megaJackpotAnticipator.Disable();
+            }
+            finally
+            {
+                _megaJackpotAnticipator.Disable();
+            }
         }
 
         public System.Threading.Tasks.Task ProcessWinAsync(CancellationToken token)
