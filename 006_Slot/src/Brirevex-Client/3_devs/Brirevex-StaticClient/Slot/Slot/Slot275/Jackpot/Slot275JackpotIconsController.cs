@@ -53,7 +53,7 @@ namespace TelmeRia.Slot.Slot.Slot275.Jackpot
         public void StopAnimations()
         {
             _engine.StopAllAnimations();
-            _token.Cancel();
+            _token?.Cancel();
         }
     }
 }
