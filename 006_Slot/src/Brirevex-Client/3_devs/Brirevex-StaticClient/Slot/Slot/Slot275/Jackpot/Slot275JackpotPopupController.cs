@@ -28,6 +28,13 @@ namespace TelmeRia.Slot.Slot.Slot275.Jackpot
         public async Task ShowJackpotPopupAsync(Slot275JackpotData data, CancellationToken token)
         {
             _item = await _factory.CreateAndInitializeAsync<Slot275JackpotItemUiControl>(token, data.JackpotId);
+            if (token.IsCancellationRequested && _item != null)
+            {
+                _holder.Value.AddChild(_item);
+                _holder.Value.RemoveAllChildren(ComponentRemoveMode.Dispose);
+                _item = null;
+                token.ThrowIfCancellationRequested();
+            }
             if (token.IsCancellationRequested || _item is null)
                 return;
 
