@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.Workers {
         _characterController.AnticipateFreeSpins();
       }
 
-      if (_hasAnyOverpayFrames.IsSatisfied()) {
+      else if (_hasAnyOverpayFrames.IsSatisfied()) {
         _characterController.AnticipateFreeSpins();
       }
 
