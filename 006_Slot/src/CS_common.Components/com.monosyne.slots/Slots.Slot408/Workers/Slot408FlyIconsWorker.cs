@@ -30,9 +30,12 @@ namespace TelmeRia.Slot.Slot.Slot408.Workers
 
         public async Task DoWorkAsync(CancellationToken token)
         {
+            var acquired = false;
             try
             {
-                await _semaphore.WaitAsync(_stageHolder.CurrentStage.StageCancellationToken).WithCancellation(_stageHolder.CurrentStage.StageCancellationToken);
+                await _semaphore.WaitAsync(_stageHolder.CurrentStage.StageCancellationToken);
+                acquired = true;
+                _stageHolder.CurrentStage.StageCancellationToken.ThrowIfCancellationRequested();
                 _progressionController.UpdateMilestonesCache();
                 await Task.WhenAll(_isFastSpin.IsSatisfied() ? Task.CompletedTask : _scatterCollectController.ShowScattersCollectAsync(_stageHolder.CurrentStage.StageCancellationToken) , 
                 _flyIconsController.FlyAsync(_stageHolder.CurrentStage.StageCancellationToken));
@@ -49,7 +52,8 @@ namespace TelmeRia.Slot.Slot.Slot408.Workers
             }
             finally
             {
-                _semaphore.Release();
+                if (acquired)
+                    _semaphore.Release();
             }
         }
     }
