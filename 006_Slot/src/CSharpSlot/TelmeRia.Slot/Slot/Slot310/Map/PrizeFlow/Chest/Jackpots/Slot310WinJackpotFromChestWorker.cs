@@ -69,7 +69,7 @@ public class Slot310WinJackpotFromChestWorker : IWorker
         JackpotDescription jackpotDescription = new JackpotDescription
         {
             JackpotId = prizeInfo.PrizeDescriptions.JackpotId.Value,
-            TotalWin = (long)(prizeInfo.PrizeDescriptions.Coins + (int)progressiveState.coinsPrizePool)
+            TotalWin = (long)prizeInfo.PrizeDescriptions.Coins + (long)progressiveState.coinsPrizePool
         };
 
         await _popupManager.OpenPopupAsync<Slot310JackpotPopupController, JackpotDescription, Unit>(jackpotDescription, token);
