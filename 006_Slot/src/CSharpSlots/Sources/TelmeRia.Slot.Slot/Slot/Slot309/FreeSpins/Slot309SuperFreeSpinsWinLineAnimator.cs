@@ -59,7 +59,7 @@ namespace TelmeRia.Slot.Slot.Slot309.FreeSpins
                         "scatter_win_sound")
                     .GetSound());
 
-            var all = Task.WhenAny(
+            var all = Task.WhenAll(
                     entities.Select(
                         i =>
                             engine.StartAnimationAsync(i, "anim",
