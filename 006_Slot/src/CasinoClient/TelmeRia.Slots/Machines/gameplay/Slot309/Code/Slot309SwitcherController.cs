@@ -90,6 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot309
             _switcher.Value.Switch(MachineType.Regular);
             _counterController.SetDefaultState();
             _panelController.SetJackpotPanelState("hide");
+            _footer.SetFreeSpinMode(false);
             _averageBetCorrector.ResetTotalBet();
         }
 
