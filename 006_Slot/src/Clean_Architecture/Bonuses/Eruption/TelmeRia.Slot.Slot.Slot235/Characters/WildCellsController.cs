@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot235.Characters
                 tasks.Add(_holders[icon.Position].PostStateMachineEventAsync("show"));
             }
 
-            return Task.WhenAny(tasks);
+            return Task.WhenAll(tasks);
         }
     }
 }
