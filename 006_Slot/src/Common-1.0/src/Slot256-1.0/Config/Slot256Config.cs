@@ -50,7 +50,7 @@ namespace TelmeRia.Slot.Slot.Slot256.Config
                 AnticipationCalculatorConfig);
 
             AnticipationConfig = NreJsonUtils.ReadObject(json, nameof(AnticipationConfig), () => AnticipationConfig);
-            WildIconsSubstituteMap = NreJsonUtils.ReadDictionary<int, int>(json, nameof(WildIconsSubstituteMap), null);
+            WildIconsSubstituteMap = NreJsonUtils.ReadDictionary<int, int>(json, nameof(WildIconsSubstituteMap), null) ?? WildIconsSubstituteMap;
             LastReelSpecialAnticipationDuration = NreJsonUtils.ReadInt(json, nameof(LastReelSpecialAnticipationDuration), 6000);
         }
     }
