@@ -96,12 +96,12 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation
 
         private int GetOtherRandom()
         {
-            return _random.Next(Slot178Constants.LowIconIds.First(), Slot178Constants.LowIconIds.Last());
+            return _random.Next(Slot178Constants.LowIconIds.First(), Slot178Constants.LowIconIds.Last() + 1);
         }
 
         private int GetFirstRandom()
         {
-            return _random.Next(Slot178Constants.FirstReelIconIds.First(), Slot178Constants.FirstReelIconIds.Last());
+            return _random.Next(Slot178Constants.FirstReelIconIds.First(), Slot178Constants.FirstReelIconIds.Last() + 1);
         }
     }
 }
