@@ -357,12 +357,14 @@ namespace TelmeRia.Slot.Slot.Slot379.Module
                    .WithParameter(ResolvedParameter.ForNamed<IStickyIconController>("FreeSpinStickyAnticipatorController"))
                    .WithParameter(ResolvedParameter.ForNamed<IIconMovementController>("FreeSpinAnticipatorMovement"))
                    .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("FreeSpinsSounds"))
+                   .PreserveExistingDefaults()
                    .InstancePerLifetimeScope();
 
             builder.RegisterType<Slot379RegularSlotStopActionProvider>()
                    .Named<ISlotActionProvider>(ActionProviders.RegularSlotStopActionProvider)
                    .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("FreeSpinsSounds"))
                    .Keyed<ISlotActionProvider>(SpinType.FreeSpins)
+                   .PreserveExistingDefaults()
                    .InstancePerLifetimeScope();
         }
 
