@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot333.FakeReels {
         /// </summary>
         /// <returns></returns>
         public List<List<int>> GetFakeReels() {
-            var reels = _decoreeProvider.GetFakeReels();
+            var reels = _decoreeProvider.GetFakeReels().ConvertAll(reel => new List<int>(reel));
             var reelsCount = reels.Count;
             
             for (var i = 0; i < reelsCount; i++) {
