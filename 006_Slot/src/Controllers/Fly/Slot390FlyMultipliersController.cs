@@ -101,6 +101,10 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins.Multipliers
             {
                 Log.Error("Slot390: Error creating multiplier objects" + ex.Message);
             }
+            finally
+            {
+                RemoveAllFlyingMultipliers();
+            }
         }
 
         private async Task FlySequenceAsync(Slot390FlyingMultiplier flyingMultiplier, CancellationToken token)
