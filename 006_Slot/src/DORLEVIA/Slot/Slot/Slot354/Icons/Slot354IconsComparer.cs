@@ -43,12 +43,12 @@ namespace TelmeRia.Slot.Slot.Slot354.Icons
                 return cmp;
             }
 
-            if (a.Id == _emptyIconId)
+            if (a.Id == _emptyIconId && b.Id != _emptyIconId)
             {
                 return 1;
             }
             
-            if (b.Id == _emptyIconId)
+            if (b.Id == _emptyIconId && a.Id != _emptyIconId)
             {
                 return -1;
             }
