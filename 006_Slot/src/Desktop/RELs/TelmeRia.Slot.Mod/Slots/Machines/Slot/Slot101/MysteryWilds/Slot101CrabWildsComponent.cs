@@ -137,7 +137,7 @@ namespace TelmeRia.Slot.Slot.Slot101.MysteryWilds
         /// </summary>
         private Tuple<Vector2D, int> GetNextMoveInformation(Position nextPosition)
         {
-            int moveAmount = (int)Math.Sqrt(Math.Pow(_currentPosition.ReelIndex - nextPosition.ReelIndex, 2) + Math.Pow(_currentPosition.RowIndex - nextPosition.RowIndex, 2)) * OffsetDuration;
+            int moveAmount = (int)(Math.Sqrt(Math.Pow(_currentPosition.ReelIndex - nextPosition.ReelIndex, 2) + Math.Pow(_currentPosition.RowIndex - nextPosition.RowIndex, 2)) * OffsetDuration);
 
             var position = IconsHolderPosition + PositionInReels(nextPosition.ReelIndex, nextPosition.RowIndex);
 
