@@ -77,8 +77,10 @@ namespace TelmeRia.Slot.Slot.Slot101.MysteryWilds
                         if (isAppliedDelayToShow)
                         {
                             isAppliedDelayToShow = false;
-
-                            await GameTimer.Wait(i*WildsDelay);
+                        }
+                        else
+                        {
+                            await GameTimer.Wait(WildsDelay);
                         }
 
                         if (CancellationTokenSource.IsCancellationRequested)
