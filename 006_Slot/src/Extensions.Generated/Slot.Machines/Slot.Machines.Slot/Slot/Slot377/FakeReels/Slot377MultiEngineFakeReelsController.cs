@@ -51,7 +51,7 @@ public class Slot377MultiEngineFakeReelsController : IFakeReelsController,
         {
             var iconEnumerator = _iconEnumerators.IconEnumerators[index];
             var fakeReels = scatterFoundOnTransition
-                ? _mainConfig.SpinScatFakeReels
+                ? _mainConfig.SpinScatFakeReels.Select(reel => reel.ToList()).ToList()
                 : _fakeReelsProvider.GetFakeReels(index);
             ReplaceMysteryIcon(fakeReels);
             var transposedFakeReel = fakeReels.Transpose();
