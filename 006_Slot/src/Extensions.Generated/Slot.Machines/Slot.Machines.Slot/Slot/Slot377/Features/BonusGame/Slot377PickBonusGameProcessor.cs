@@ -145,7 +145,8 @@ public class Slot377PickBonusGameProcessor
         var spinResponse = await _spinRequestor.DoRequest();
         _responseHolder.PushResponse(spinResponse);
         await ShowResultPick(pickItem, token);
-        ActivatePickItems(true);
+        if (!_bonusGameCompleted)
+            ActivatePickItems(true);
     }
 
     private Task ShowResultPick(ButtonNode pickItem, CancellationToken token)
