@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TelmeRia.Core;
 using TelmeRia.Core.BaseGame;
 using TelmeRia.Core.BaseGame.Config;
@@ -27,6 +28,12 @@ namespace TelmeRia.Slot.Slot.Slot74.Animation {
             _stateMachine = stateMachine;
             _wildOperations = wildOperations;
             _princessComponent = princessComponent;
+        }
+
+        public override void Initialize() {
+            base.Initialize();
+            _wildsIconsIndexes = MachineEnvironment.SlotParams.WildIcons?.Select(icon => icon.IconIndex).ToList() ?? new List<int>();
+            _scatterIconsIndexes = MachineEnvironment.SlotParams.ScatterIcons?.Select(icon => icon.IconIndex).ToList() ?? new List<int>();
         }
 
         private AbstractIntervalAction StartSpinAnimation(SpinResponse response) {
