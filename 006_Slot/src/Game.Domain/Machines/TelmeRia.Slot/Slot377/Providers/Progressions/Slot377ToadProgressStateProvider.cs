@@ -60,7 +60,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Providers.Progressions
 
         private int GetNextState()
         {
-            if (_responseProvider.Current is null && _startGameResponseProvider.Current.ProgressState.TryGet(BowlProgression, out MaasProgressStateItem pot))
+            if (_responseProvider.Current is null && _startGameResponseProvider.Current.ProgressState is not null && _startGameResponseProvider.Current.ProgressState.TryGet(BowlProgression, out MaasProgressStateItem pot))
             {
                 return pot.PassedCheckPoints.IsNullOrEmpty()
                     ? 0
@@ -89,7 +89,8 @@ namespace TelmeRia.Slot.Slot.Slot377.Providers.Progressions
                     : Convert.ToInt16(update.CheckPointsTotal.Max());
             }
 
-            if (_startGameResponseProvider.Current.ProgressState.TryGet(BowlProgression, out MaasProgressStateItem pot))
+            if (_startGameResponseProvider.Current.ProgressState is not null &&
+                _startGameResponseProvider.Current.ProgressState.TryGet(BowlProgression, out MaasProgressStateItem pot))
             {
                 return pot.PassedCheckPoints.IsNullOrEmpty()
                     ? 0
