@@ -83,7 +83,7 @@ namespace TelmeRia.Slot.Slot.Slot322.StickyIconsModule
             await GetIconPositionIndexes(token);
 
             var goldenKiteFeature = (GoldenKiteFeatureInfo)_startGameResponseProvider.Response.SpinResponse.Features
-                .Where(o => o.TriggerType == FeatureType).FirstOrDefault().Values.FirstOrDefault();
+                .Where(o => o.TriggerType == FeatureType).FirstOrDefault()?.Values.FirstOrDefault();
             if (goldenKiteFeature == null || goldenKiteFeature.BonusItems.IsNullOrEmpty())
             {
                 return;
