@@ -89,6 +89,8 @@ namespace TelmeRia.Slot.Slot.Slot235
         public override void Dispose()
         {
             _timer?.Stop();
+            if (_gsm != null)
+                _gsm.EventPosted -= OnEventPosted;
             base.Dispose();
         }
     }
