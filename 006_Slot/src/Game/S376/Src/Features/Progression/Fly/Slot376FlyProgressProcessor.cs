@@ -61,12 +61,17 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.Progression.Fly
 
             flyHolder.AddChild(flyObjectControl.Node);
 
-            await _pulse.StartActionSafeAsync(new ParallelInterval(
-                new FuncIntervalAction(() => flyObjectControl.SetState(flyState)),
-                flyObjectControl.GetFlyAction(target, _progressionConfig.FlyDuration)
-            ), token).WithCancellation(token);
-
-            flyHolder.RemoveChild(flyObjectControl.Node);
+            try
+            {
+                await _pulse.StartActionSafeAsync(new ParallelInterval(
+                    new FuncIntervalAction(() => flyObjectControl.SetState(flyState)),
+                    flyObjectControl.GetFlyAction(target, _progressionConfig.FlyDuration)
+                ), token).WithCancellation(token);
+            }
+            finally
+            {
+                flyHolder.RemoveChild(flyObjectControl.Node);
+            }
         }
     }
 }
