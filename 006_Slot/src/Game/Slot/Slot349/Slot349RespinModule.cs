@@ -55,8 +55,6 @@ namespace TelmeRia.Slot.Slot.Slot349.Module
 
             RegisterIndicator(builder);
 
-            RegisterRecovery(builder);
-
             RegisterAnticipation(builder);
 
             RegisterJackpotRespins(builder);
