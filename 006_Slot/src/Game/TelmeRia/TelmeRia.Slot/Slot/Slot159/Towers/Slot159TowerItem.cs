@@ -113,6 +113,11 @@ namespace TelmeRia.Slot.Slot.Slot159.Towers
                 _levels[_currentIndex].SetActive();
             }
 
+            for (int i = _currentIndex + 1; i < index; i++)
+            {
+                _levels[i].SetActive();
+            }
+
             _levels[index].SetCurrent();
         }
     }
