@@ -84,6 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Workers
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
