@@ -14,7 +14,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.Comparer
         {
             if (a.Position.X == b.Position.X)
             {
-                return a.Position.Y <= b.Position.Y ? -1 : 1;
+                return a.Position.Y == b.Position.Y ? 0 : (a.Position.Y < b.Position.Y ? -1 : 1);
             }
             return a.Position.X < b.Position.X ? 1 : -1;
         }
