@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.FreeSpins
             _winSound = new Lazy<SoundPlayerNode>(() => slotSceneProvider.SoundScene.FindById<ControlNode>(WinSoundId).GetSound());
         }
 
-        public Task GetTransitionAsync(CancellationToken token)
+        public async Task GetTransitionAsync(CancellationToken token)
         {
             try
             {
@@ -70,12 +70,12 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.FreeSpins
                     _animMultiReelEngine.DisableAnimEngine
                 );
 
-                return _framePulse.StartActionSafeAsync(sequence, token).WithCancellation(token);
+                await _framePulse.StartActionSafeAsync(sequence, token).WithCancellation(token);
 
             }
             catch (OperationCanceledException)
             {
-                return _framePulse.StartActionSafeAsync(_animMultiReelEngine.DisableAnimEngine, CancellationToken.None);
+                await _framePulse.StartActionSafeAsync(_animMultiReelEngine.DisableAnimEngine, CancellationToken.None);
             }
         }
 
