@@ -112,7 +112,10 @@ namespace TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers.Controller
                         new ParallelInterval(greenAction, redAction)), token)
                     .WithCancellation(token);
             }
-            catch (OperationCanceledException) { }
+            catch (OperationCanceledException)
+            {
+                _flyHolder.Value.RemoveAllChildren(ComponentRemoveMode.Detach);
+            }
             catch (Exception) { }
         }
 
@@ -156,6 +159,7 @@ namespace TelmeRia.Slot.Slot.Slot349.Features.BaseGame.FlyingPeppers.Controller
             }
             catch (Exception)
             {
+                AddWildIconsOnReels();
             }
             finally
             {
