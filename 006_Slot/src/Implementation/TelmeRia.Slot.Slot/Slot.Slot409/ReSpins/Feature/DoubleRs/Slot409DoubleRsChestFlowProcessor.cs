@@ -80,7 +80,7 @@ namespace TelmeRia.Slot.Slot.Slot409.ReSpins.Feature.DoubleRs
 
                 await Task.WhenAll(
                     UpdatePanelAsync(slotTag, brownChest.CoinsValue, Slot409ChestType.Black, token),
-                    UpdatePanelAsync("GRID_2", brownChest.CoinsValue, Slot409ChestType.White, token)).WithCancellation(token);
+                    UpdatePanelAsync("GRID_2", Slot409ChestType.White, brownChest.CoinsValue, token)).WithCancellation(token);
             }
 
             foreach (var blackChest in _stickyIconsProvider.GetNewBlackChests(slotTag))
@@ -97,7 +97,7 @@ namespace TelmeRia.Slot.Slot.Slot409.ReSpins.Feature.DoubleRs
 
                 await Task.WhenAll(
                     UpdatePanelAsync(slotTag, blackChest.CoinsValue, Slot409ChestType.Black, token),
-                    UpdatePanelAsync("GRID_2", blackChest.CoinsValue, Slot409ChestType.White, token)).WithCancellation(token);
+                    UpdatePanelAsync("GRID_2", Slot409ChestType.White, blackChest.CoinsValue, token)).WithCancellation(token);
             }
         }
 
