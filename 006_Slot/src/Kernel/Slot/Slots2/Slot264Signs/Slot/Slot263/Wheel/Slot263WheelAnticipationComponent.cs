@@ -62,6 +62,7 @@ namespace TelmeRia.Slot.Slot.Slot263.Wheel
         public override void Deinitialize()
         {
             _engine.ReelStoped -= OnReelStoped;
+            _engine.SlotsStoped -= OnSlotsStoped;
             base.Deinitialize();
         }
     }
