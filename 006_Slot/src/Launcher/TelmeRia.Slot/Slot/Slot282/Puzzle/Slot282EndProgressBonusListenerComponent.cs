@@ -41,18 +41,21 @@ namespace TelmeRia.Slot.Slot.Slot282.Puzzle
 
         public async void Handle(EndProgressBonus message)
         {
+            message.Awaiter.AddRef();
             try
             {
-                message.Awaiter.AddRef();
                 var cancellationToken = _stageHolder.CurrentStage.StageCancellationToken;
                 await _machineOpenPopupManager.OpenPopupAsync<Slot282EndProgressBonusPopupController, Slot282EndProgressBonusDto, Unit>(
                     new Slot282EndProgressBonusDto(message.ProgressivePrize), cancellationToken, BlockingActionCommandType.OpenProgress,
                     true, BlockingActionSource.Bonus);
-                message.Awaiter.Release();
-                _footer.ToIdleSpin();
             }
             catch (OperationCanceledException)
             {
+            }
+            finally
+            {
+                message.Awaiter.Release();
+                _footer.ToIdleSpin();
             }
         }
     }
