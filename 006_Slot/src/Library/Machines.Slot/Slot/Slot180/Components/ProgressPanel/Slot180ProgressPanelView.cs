@@ -195,7 +195,7 @@ namespace TelmeRia.Slot.Slot.Slot180.ProgressPanel
 		
 		private void ConditionalAddParticles(List<IconIndex> icons, RandomFeatureType lastFeature)
 		{
-			if (IsNeedAddParticles(lastFeature))
+			if (_lastTriggeredFeatureInfo != null && IsNeedAddParticles(lastFeature))
 			{
 				_particleViewIndex = (int) lastFeature;
 				icons.Add(new IconIndex(_lastTriggeredFeatureInfo.Reel, _lastTriggeredFeatureInfo.Line, 1));
