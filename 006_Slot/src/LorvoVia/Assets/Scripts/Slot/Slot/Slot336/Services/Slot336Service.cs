@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot336.Services
         {
             try
             {
-                var startGame = await _maasApi.GetStartGameAsync().ConfigureAwait(false);
+                var startGame = await _maasApi.GetStartGameAsync().ConfigureAwait(true);
                 var bets = await _betService.GetBetsWithCacheAsync(true);
                 startGame.Bets = bets;
                 return startGame;
