@@ -355,11 +355,13 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket
 
             if (response == null)
             {
+                _marketPage.SetTouchableForAllItems(true);
                 return;
             }
 
             if (!response.bonusWin)
             {
+                _marketPage.SetTouchableForAllItems(true);
                 return;
             }
 
