@@ -87,7 +87,7 @@ namespace TelmeRia.Slot.Slot.Slot307.Animations
                 if (!iconItem.IsAnimated)
                     continue;
                 AbstractNode startNode = Engine.IconModel.Icon(iconItem.DrawableIndex, true);
-                roundTimeInMilliseconds = startNode?.GetAnimation()?.DurationInMilliseconds ?? 0f;
+                roundTimeInMilliseconds = System.Math.Max(roundTimeInMilliseconds, startNode?.GetAnimation()?.DurationInMilliseconds ?? 0f);
                 winAnimationActions.Add(StartAnimationOnIcon(iconItem.Reel, iconItem.Line));
                 stopAnimationActions.Add(StopAnimationOnIcon(iconItem.Reel, iconItem.Line));
             }
