@@ -114,13 +114,13 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Respins
             if (respinMode == Slot367RespinMode.BothLions)
             {
                 leftTasks.Add(_winBoxController.ShowWinBoxAsync(Slot367RespinMode.LeftLion, token));
-                leftTasks.Add(AddTaskWithDelay(_lionsController.GetLionRoarActions(token, Slot367RespinMode.LeftLion), token));
+                leftTasks.Add(PlayLionRoarWithDelayAsync(Slot367RespinMode.LeftLion, token));
                 leftTasks.Add(AddRaysCompositeTasks(icons, Slot367RespinMode.LeftLion, token));
 
                 await Task.WhenAll(leftTasks);
                 
                 rightTasks.Add(_winBoxController.ShowWinBoxAsync(Slot367RespinMode.RightLion, token));
-                rightTasks.Add(AddTaskWithDelay(_lionsController.GetLionRoarActions(token, Slot367RespinMode.RightLion), token));
+                rightTasks.Add(PlayLionRoarWithDelayAsync(Slot367RespinMode.RightLion, token));
                 rightTasks.Add(AddRaysCompositeTasks(icons, Slot367RespinMode.RightLion, token));
                 
                 await Task.WhenAll(rightTasks);
@@ -128,7 +128,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Respins
             else
             {
                 leftTasks.Add(_winBoxController.ShowWinBoxAsync(respinMode, token));
-                leftTasks.Add(AddTaskWithDelay(_lionsController.GetLionRoarActions(token, respinMode), token));
+                leftTasks.Add(PlayLionRoarWithDelayAsync(respinMode, token));
                 leftTasks.Add(AddRaysCompositeTasks(icons, respinMode, token));
                 
                 await Task.WhenAll(leftTasks);
@@ -232,6 +232,12 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Respins
         {
             await GameTimer.Wait(StepFlowDelay, _framePulse, token);
             await t;
+        }
+
+        private async Task PlayLionRoarWithDelayAsync(Slot367RespinMode respinMode, CancellationToken token)
+        {
+            await GameTimer.Wait(StepFlowDelay, _framePulse, token);
+            await _lionsController.GetLionRoarActions(token, respinMode);
         }
 
         private List<IconIndex> GetIcons()
