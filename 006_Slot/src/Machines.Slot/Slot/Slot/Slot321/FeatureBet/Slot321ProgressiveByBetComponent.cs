@@ -143,12 +143,14 @@ namespace TelmeRia.Slot.Slot.Slot321.FeatureBet
                 await _progressiveByBetController.InvalidateViewAsync(token).WithCancellation(token);
             }
             catch (OperationCanceledException) { }
-           
-            if (acquired)
+            finally
             {
-                _semaphoreSlim.Release();
+                if (acquired)
+                {
+                    _semaphoreSlim.Release();
+                }
+                _spinStopFooter?.ToIdleSpin();
             }
-            _spinStopFooter?.ToIdleSpin();
         }
 
         private async void ChangeMode(Slot321ProgressiveByBetMode newMode)
