@@ -37,6 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket
             Vector2D endFlyPosition,
             Action onEndAction)
         {
+            FinishFlyAnimation();
             this.onEndAction = onEndAction;
             startFlyPosition = _flyingItem.Parent.TransformModel.InvertTransformVector(ref startFlyPosition);
             endFlyPosition = _flyingItem.Parent.TransformModel.InvertTransformVector(ref endFlyPosition);
