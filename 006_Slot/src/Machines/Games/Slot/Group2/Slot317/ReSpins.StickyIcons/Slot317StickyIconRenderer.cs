@@ -107,6 +107,7 @@ namespace TelmeRia.Slot.Slot.Slot317.ReSpins.StickyIcons
 
             var newIcons = _stickedIcons
                 .Except(oldIcons)
+                .Where(x => x.IconIndex.Reel == reelIndex)
                 .ToList();
 
             if (newIcons.Count > 0)
