@@ -197,8 +197,8 @@ namespace TelmeRia.Slot.Slot.Slot414.Module
         .InstancePerLifetimeScope()
         .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("RegularSounds"));
       builder.RegisterType<Slot414RegularSpinNoWinLineActionProvider>()
-        .Named<ISlotActionProvider>("RegularStopActionProvider")
-        .Keyed<ISlotActionProvider>(SpinType.FreeSpins)
+        .Named<ISlotActionProvider<WinLineActionType>>("RegularStopActionProvider")
+        .Keyed<ISlotActionProvider<WinLineActionType>>(SpinType.FreeSpins)
         .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("FreeSpinsSounds"));
 
       builder.RegisterType<Slot367StartRegularSpinActionProvider>()
