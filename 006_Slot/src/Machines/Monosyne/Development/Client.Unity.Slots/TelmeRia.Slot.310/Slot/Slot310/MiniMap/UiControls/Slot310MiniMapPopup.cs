@@ -65,6 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot310.MiniMap.UiControls
         public void Hide()
         {
             _node.PostStateMachineEvent("hide");
+            Close();
         }
 
         public void EnableStartPosition(bool enable)
@@ -94,6 +95,8 @@ namespace TelmeRia.Slot.Slot.Slot310.MiniMap.UiControls
             _progressBarNode = _sceneObject.FindById<ProgressBarNode>("scroll_slider");
             _gridBounds = _sceneObject.FindById<ContainerNode>("grid_bounds");
             _startPosition = _sceneObject.FindById<ControlNode>("start_position");
+            _node = (ControlNode)_sceneObject;
+            Subscribe();
         }
     }
 }
