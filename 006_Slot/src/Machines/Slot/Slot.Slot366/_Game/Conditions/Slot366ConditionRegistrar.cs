@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Conditions
 			conditionProvider.RegisterCondition("IsDoubleRespinsMode", isReSpinsDoubleModeCondition);
 			conditionProvider.RegisterCondition("IsReSpins", isReSpinsCondition.WrapWithProvider(_responseProvider));
 			conditionProvider.RegisterCondition("IsReSpinsStart", isReSpinsStartCondition.WrapWithProvider(_responseProvider));
-			conditionProvider.RegisterCondition("IsNotReSpinsStart", isReSpinsCondition.WrapWithProvider(_responseProvider).GetInverted());
+			conditionProvider.RegisterCondition("IsNotReSpinsStart", isReSpinsStartCondition.WrapWithProvider(_responseProvider).GetInverted());
 			conditionProvider.RegisterCondition("IsReSpinsEnd", isReSpinsEndCondition.WrapWithProvider(_responseProvider));
 			conditionProvider.RegisterCondition("IsReSpinsRecovery", isReSpinsRecovery.WrapWithProvider(_responseProvider));
 		}
