@@ -87,7 +87,7 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
                     .Select(engineIndex => new SingleLineSoundBlinkAction(
                         _engines[engineIndex],
                         _winLines[engineIndex],
-                        animationItems[engineIndex],
+                        animationItems[_engines.Take(engineIndex).Count(e => e.Active)],
                         new int[] { },
                         null,
                         _lineModels[engineIndex],
