@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot237
 
         protected void StartDigitAnimation(double winAmount)
         {
-            StartDigitAnimation((long)winAmount);
+            base.StartDigitAnimation((long)winAmount);
         }
     }
 }
