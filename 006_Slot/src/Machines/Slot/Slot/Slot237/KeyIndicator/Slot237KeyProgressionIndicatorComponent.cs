@@ -458,6 +458,17 @@ namespace TelmeRia.Slot.Slot.Slot237.KeyIndicator
 
         public override void Dispose()
         {
+            MachineEnvironment.Game.Platform.TouchPanel.Up -= OnTouchPanelUp;
+            if (_keyIdleTimer != null)
+            {
+                _keyIdleTimer.Elapsed -= OnIdleTimer;
+                _keyIdleTimer.Stop();
+            }
+            if (_bubbleHideTimer != null)
+            {
+                _bubbleHideTimer.Elapsed -= OnBubbleHideTimer;
+                _bubbleHideTimer.Stop();
+            }
             _keyProgressionIndicatorUi?.Dispose();
             base.Dispose();
         }
