@@ -24,6 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot333.Sticky
         private static readonly Logger Logger = LogManager.Default.GetLogger(nameof(Slot333StickyIconsControl), (LogConfig)null);
         private readonly IDictionary<int, Slot326ChipUiControlBase> _chips = (IDictionary<int, Slot326ChipUiControlBase>)new Dictionary<int, Slot326ChipUiControlBase>();
         private readonly CancellationTokenSource _disposeTokenSource = new CancellationTokenSource();
+        private CancellationTokenSource _resetTokenSource;
         private CancellationToken _sct;
         private const string Holder = "stickyicons_holder";
         private readonly ISlotSwitcherModesEngineConfig _slotSwitchEngineConfig;
@@ -49,6 +50,8 @@ namespace TelmeRia.Slot.Slot.Slot333.Sticky
             this._gameMusicController = gameMusicController;
             this._holder = new Lazy<ContainerNode>((Func<ContainerNode>)(() => scene.SlotScene.FindById<ContainerNode>("stickyicons_holder")));
             this._cancelationToken = this._disposeTokenSource.Token;
+            this._resetTokenSource = CancellationTokenSource.CreateLinkedTokenSource(this._cancelationToken);
+            this._sct = this._resetTokenSource.Token;
         }
 
         public async void SetStickyIcon(
@@ -60,9 +63,12 @@ namespace TelmeRia.Slot.Slot.Slot333.Sticky
         {
             try
             {
-                if (this._sct.IsCancellationRequested)
+                CancellationToken token = this._sct;
+                if (token.IsCancellationRequested)
                     return;
                 await this.CreateChipAsync<Slot326ChipUiControlBase>(position);
+                if (token.IsCancellationRequested || !this._chips.ContainsKey(position))
+                    return;
                 if (jackpotId < 0)
                     this.SetChipText(position, value);
                 this._chips[position].Show(animated, jackpotId, updated);
@@ -76,13 +82,22 @@ namespace TelmeRia.Slot.Slot.Slot333.Sticky
 
         public void ResetAll()
         {
+            this._resetTokenSource.Cancel();
+            this._resetTokenSource.Dispose();
+            this._resetTokenSource = CancellationTokenSource.CreateLinkedTokenSource(this._cancelationToken);
+            this._sct = this._resetTokenSource.Token;
             if (this._holder == null || this._holder.Value == null)
                 return;
             this._holder.Value.RemoveAllChildren((ComponentRemoveMode)2);
             this._chips.Clear();
         }
 
-        public void Dispose() => this.ResetAll();
+        public void Dispose()
+        {
+            if (!this._disposeTokenSource.IsCancellationRequested)
+                this._disposeTokenSource.Cancel();
+            this.ResetAll();
+        }
 
         public ContainerNode GetItem(int index) => this._chips.Values.FirstOrDefault<Slot326ChipUiControlBase>((Func<Slot326ChipUiControlBase, bool>)(x => x.Position == index));
 
@@ -95,7 +110,10 @@ namespace TelmeRia.Slot.Slot.Slot333.Sticky
             if (this._chips.ContainsKey(position))
                 return;
 
-            Slot326ChipUiControlBase chip = await this._factory.CreateAndInitializeAsync<T>(this._sct, (object)this._sct);
+            CancellationToken token = this._sct;
+            Slot326ChipUiControlBase chip = await this._factory.CreateAndInitializeAsync<T>(token, (object)token);
+            if (token.IsCancellationRequested)
+                return;
             TelmeRia.Core.ReelEngine engine = this._multiReelEngine.ReelEngines[this._slotSwitchEngineConfig.RespinSlotMode];
             Point point = Slot333StickyIconsControl.GetPoint(engine.InternalConfig.ReelCount, position);
             Vector2D iconPositionOnReel = engine.GetIconPositionOnReels(point);
