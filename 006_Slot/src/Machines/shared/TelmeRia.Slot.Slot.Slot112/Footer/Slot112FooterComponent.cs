@@ -160,7 +160,7 @@ namespace TelmeRia.Slot.Slot.Slot112.Footer
         public override void Handle(Decelerate message)
         {
             var currentResponseReSpinCount = GameStateMachine.Stop.CurrentResponse.ReSpinCount;
-            var previousResponseReSpinCount = GameStateMachine.Stop.PreviousResponse.ReSpinCount;
+            var previousResponseReSpinCount = GameStateMachine.Stop.PreviousResponse?.ReSpinCount ?? 0;
             if (currentResponseReSpinCount == 1 || (previousResponseReSpinCount == 0 && currentResponseReSpinCount == 0))
             {
                 base.Handle(message);
