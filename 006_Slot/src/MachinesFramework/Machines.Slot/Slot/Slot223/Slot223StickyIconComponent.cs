@@ -135,6 +135,8 @@ namespace TelmeRia.Slot.Slot.Slot223
         public override void Unload(LoadContext context)
         {
             UnStickIcons();
+            if (_reelEngine != null)
+                _reelEngine.ReelStoped -= OnReelStopped;
             base.Unload(context);
         }
     }
