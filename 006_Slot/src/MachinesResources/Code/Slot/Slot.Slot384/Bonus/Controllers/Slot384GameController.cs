@@ -137,6 +137,10 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Controllers
                 try
                 {
                     SetInitialData();
+                    if (_currentResult == ExternalBonusGameResult.Error)
+                    {
+                        return;
+                    }
                     _jackpotPanelController.Update();
                     _uiController.InitProgressNodes();
                     _uiController.ResetPickSelectionScreen();
@@ -199,7 +203,10 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Controllers
         {
             await _uiController.PickScreenAsync("show_items", DisposeToken);
 
-            await _uiController.RevealUnpickedAsync(_dataProvider.GetUnpickedArrowDirections(_lastPickBonusResponse.PickBonusUnpickedItems), DisposeToken);
+            if (_lastPickBonusResponse != null)
+            {
+                await _uiController.RevealUnpickedAsync(_dataProvider.GetUnpickedArrowDirections(_lastPickBonusResponse.PickBonusUnpickedItems), DisposeToken);
+            }
 
             _sharedDataStorage.Set(_config.HamsterManiaIntroAnimationTag, false);
 
@@ -280,12 +287,21 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Controllers
 
                 _bowlController.EmoteAsync(_tokenProvider.Token());
 
+                _cts?.Dispose();
                 _cts = new CancellationTokenSource();
 
                 var linkedTokenSourceSource = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken, _cts.Token);
                 _uiController.StartGlowAnimationOnButtonsAsync(linkedTokenSourceSource.Token);
-                var pickId = await WaitForPickAsync();
-                linkedTokenSourceSource.Cancel();
+                int pickId;
+                try
+                {
+                    pickId = await WaitForPickAsync();
+                }
+                finally
+                {
+                    linkedTokenSourceSource.Cancel();
+                    linkedTokenSourceSource.Dispose();
+                }
 
                 _lastPickBonusResponse = await _apiService.PlayBonusAsync(pickId);
                 _stateController.UpdatePickHistory(pickId, _lastPickBonusResponse);
