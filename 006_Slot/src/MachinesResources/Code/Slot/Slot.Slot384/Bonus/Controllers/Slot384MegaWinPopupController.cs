@@ -81,7 +81,13 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Controllers
             }
             finally
             {
-                await _popup.Hide(_stageHolder.CurrentStage.StageCancellationToken);
+                try
+                {
+                    await _popup.Hide(_stageHolder.CurrentStage.StageCancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                }
                 _popup.Close();
             }
         }
