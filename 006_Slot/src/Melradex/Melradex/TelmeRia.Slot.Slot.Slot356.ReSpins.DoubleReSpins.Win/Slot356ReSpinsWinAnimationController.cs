@@ -69,10 +69,16 @@ namespace TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Win
             token.ThrowIfCancellationRequested();
             var winAnimation = await _uiControlFactory.CreateAndInitializeAsync<Slot317WinAnimationUiControl>(token).WithCancellation(token);
             _holder.Value.AddChild(winAnimation);
-            token.ThrowIfCancellationRequested();
+            try
+            {
+                token.ThrowIfCancellationRequested();
 
-            await winAnimation.ShowAsync(token).WithCancellation(token);
-            _holder.Value.RemoveAllChildren();
+                await winAnimation.ShowAsync(token).WithCancellation(token);
+            }
+            finally
+            {
+                _holder.Value.RemoveAllChildren();
+            }
         }
 
         public Task ShowMultiplierWinAnimationAsync(int multiplier, CancellationToken token)
