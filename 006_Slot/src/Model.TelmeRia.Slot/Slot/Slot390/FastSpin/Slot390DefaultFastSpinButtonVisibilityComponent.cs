@@ -39,7 +39,8 @@ namespace TelmeRia.Slot.Slot.Slot390.FastSpin
 
         public override void Unsubscribe()
         {
-            RemoveHandlers(_miniGameState);
+            if (_miniGameState != null)
+                RemoveHandlers(_miniGameState);
             base.Unsubscribe();
         }
 
