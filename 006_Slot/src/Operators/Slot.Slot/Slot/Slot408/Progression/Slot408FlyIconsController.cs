@@ -52,6 +52,7 @@ public class Slot408FlyIconsController
             return;
         }
 
+        var addedControls = new List<Slot408FlyIconUiControl>();
         try
         {
             var flyActions = new List<AbstractIntervalAction>();
@@ -59,9 +60,14 @@ public class Slot408FlyIconsController
             {
                 var flyUiControl = await CreateUiControl(iconIndex, token);
                 _flyHolder.Value.AddChild(flyUiControl);
+                addedControls.Add(flyUiControl);
                 flyActions.Add(new SeriesAction(
                     flyUiControl.FlyAnimation(flyUiControl, _flyTarget.Value),
-                    new FuncIntervalAction(() => { _flyHolder.Value.RemoveChild(flyUiControl); })
+                    new FuncIntervalAction(() =>
+                    {
+                        _flyHolder.Value.RemoveChild(flyUiControl);
+                        addedControls.Remove(flyUiControl);
+                    })
                 ));
             }
 
@@ -76,6 +82,13 @@ public class Slot408FlyIconsController
         catch (Exception)
         {
             // Ignored.
+        }
+        finally
+        {
+            foreach (var control in addedControls.ToList())
+            {
+                _flyHolder.Value.RemoveChild(control);
+            }
         }
     }
 
