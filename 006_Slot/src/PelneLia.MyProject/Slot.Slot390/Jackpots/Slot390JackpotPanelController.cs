@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Jackpots
             {
                 var jackpotObject = mainNode?.FindById<ControlNode>("jackpot_" + id);
                 jackpotObject?.PostStateMachineEvent("default");
-                return jackpotObject?.PostStateMachineEventAsync("win", token).WithCancellation(token);
+                return jackpotObject?.PostStateMachineEventAsync("win", token).WithCancellation(token) ?? Task.CompletedTask;
             }
 
             return  Task.CompletedTask;
