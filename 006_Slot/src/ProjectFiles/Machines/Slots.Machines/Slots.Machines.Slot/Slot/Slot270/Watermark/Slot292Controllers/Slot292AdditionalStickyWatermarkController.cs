@@ -72,6 +72,8 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
                 return;
             }
 
+            _watermarkNodeList.AddRange(waterMarkObjectsList);
+
             for (int i = 0; i < waterMarkObjectsList.Count; i++)
             {
                 if (token.IsCancellationRequested)
@@ -87,10 +89,9 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
 
                 await _framePulse.StartActionSafeAsync(_flyActionProvider.GetSingleFlyAction(stickyWatermarkObject), token);
 
-                _indicatorController.AddIntoCurrentProgressAsync(orderedIcons[i].value, token);
+                await _indicatorController.AddIntoCurrentProgressAsync(orderedIcons[i].value, token);
             }
 
-            _watermarkNodeList.AddRange(waterMarkObjectsList);
             DisposeStickyObjects();
         }
 
