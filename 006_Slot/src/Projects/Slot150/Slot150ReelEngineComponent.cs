@@ -80,7 +80,9 @@ namespace TelmeRia.Slot.Slot.Slot150
         {
             if (_slot118MiniSlotsSwitcher.ActionActivator.Action.IsDone)
             {
+                _switchingInProgress = false;
                 GameStateMachine.Resume();
+                return;
             }
             
             EventUtils.SubscribeFireOnceEvent(b => _slot118MiniSlotsSwitcher.ActionActivator.Action.Done += b,
