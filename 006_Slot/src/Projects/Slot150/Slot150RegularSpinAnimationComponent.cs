@@ -102,10 +102,7 @@ namespace TelmeRia.Slot.Slot.Slot150
                 {
                     if (winType == MiniSlotWinType.ThreeFree)
                     {
-                        actions.Add(new FuncIntervalAction(() =>
-                        {
-                            _miniSlotWinManager.WinJackpot(activeGameZone);
-                        }));
+                        _miniSlotWinManager.WinJackpot(activeGameZone);
                     }
                 }));
             }
