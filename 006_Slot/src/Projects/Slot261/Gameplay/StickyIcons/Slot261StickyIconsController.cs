@@ -67,9 +67,26 @@ namespace TelmeRia.Slot.Slot.Slot261.StickyIcons
             }
         }
 
-        private Task<Slot261StickyIconController[]> CreateAsync(IEnumerable<IconIndex> indexes, CancellationToken token)
+        private async Task<Slot261StickyIconController[]> CreateAsync(IEnumerable<IconIndex> indexes, CancellationToken token)
         {
-            return Task.WhenAll(indexes.Select(i => _factory.CreateAsync(i.AsPoint(), token)));
+            var tasks = indexes.Select(i => _factory.CreateAsync(i.AsPoint(), token)).ToList();
+
+            try
+            {
+                return await Task.WhenAll(tasks);
+            }
+            catch
+            {
+                foreach (var task in tasks)
+                {
+                    if (task.Status == TaskStatus.RanToCompletion)
+                    {
+                        task.Result.Dispose();
+                    }
+                }
+
+                throw;
+            }
         }
 
         private void RemoveIcons()
