@@ -78,7 +78,7 @@ namespace TelmeRia.Slot.Slot.Slot261.WalkingIcons
                 return;
             }
 
-            for (var i = 0; i < indexes.Count; i++)
+            for (var i = 0; i < Math.Min(indexes.Count, currentPositions.Count); i++)
             {
                 Log.Info("Move icon from " + currentPositions[i] + " to " + indexes[i].AsPoint());
                 tasks.Add(_movementController.MoveAsync(currentPositions[i], indexes[i].AsPoint(), token));
