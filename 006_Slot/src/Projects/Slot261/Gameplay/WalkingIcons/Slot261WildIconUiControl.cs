@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Slot.Slot261.WalkingIcons
 
         public void Default()
         {
-            _node.PostStateMachineEvent("anticipation");
+            _node.PostStateMachineEvent("default");
         }
     }
 }
