@@ -72,6 +72,10 @@ namespace TelmeRia.Slot.Slot.Slot166.Progress
             var activeIds = ActiveBoosts
                 .Select(item => Slot166BoostsHelper.GetBoostId(item.BoostType, item.BoostValue));
             var items = _possibleBoosts.Except(activeIds).ToArray();
+            if (items.Length == 0)
+            {
+                items = _possibleBoosts.ToArray();
+            }
 
             var random = new Random();
 
