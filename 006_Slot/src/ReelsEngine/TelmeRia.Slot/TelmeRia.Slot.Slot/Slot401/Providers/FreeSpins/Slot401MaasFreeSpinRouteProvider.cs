@@ -55,7 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Providers.FreeSpins
             _splitIconFeatureProvider.CheckForFreeSpinSplitIconFeature(target);
             _scatIconFeatureProvider.CheckForScatIconFeature(target);
 
-            target.WinAmount = source.AccumulatedWin.Value;
+            target.WinAmount = source.AccumulatedWin?.Value ?? 0;
             target.WinType = source.WinType.WinType.ParseValuedEnum<ExtraWinType>();
             target.CurrentFreeSpinCount = source.FreeSpins?.CurrentFreeSpinAmount ?? 0;
             target.TotalFreeSpinCount = source.FreeSpins?.TotalFreeSpinAmount ?? 0;
