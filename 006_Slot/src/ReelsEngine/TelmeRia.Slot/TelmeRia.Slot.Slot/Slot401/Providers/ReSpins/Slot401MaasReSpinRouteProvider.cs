@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Providers.ReSpins
         {
             target.NextRoute = source.Route.Next;
             target.ViewReels = _reelsProvider.ConvertObject(source.GameField).Transpose();
-            target.WinAmount = source.AccumulatedWin.Value;
+            target.WinAmount = source.AccumulatedWin?.Value ?? 0;
             target.FreeSpinAccumulatedWin = source.AccumulatedWin?.Value ?? 0;
             target.WinType = source.WinType.WinType.ParseValuedEnum<ExtraWinType>();
             target.ReSpinStickyIconReplacements = new Dictionary<KeyValuePair<int, int>, int>();
