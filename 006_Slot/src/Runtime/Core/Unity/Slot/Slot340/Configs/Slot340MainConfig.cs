@@ -27,7 +27,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Configs
             BackgroundConfig = json.ReadObject("backgroundSwitcherConfig", () => new Slot340BackgroundConfig());
             MysteryReplacementConfig = json.ReadObject("replacements", () => new Slot340MysteryReplacementConfig());
 
-            LandingIconsConfig.LandingIcons = json.ReadDictionary<TelmeRia.Slot.Components.LandingAnimator.LandingIconType, System.Collections.Generic.IList<int>>("LandingIcons", null);
+            LandingIconsConfig.LandingIcons = json.ReadDictionary<TelmeRia.Slot.Components.LandingAnimator.LandingIconType, System.Collections.Generic.IList<int>>("LandingIcons") ?? LandingIconsConfig.LandingIcons;
         }
     }
 }
