@@ -149,9 +149,12 @@ namespace TelmeRia.Slot.Slot.Slot354.Features.ReSpin
         private void UpdateCoinPrizes(List<Slot354WheelPrizesModel> prizes)
         {
             var coinPrizes = prizes.Where(p => p.WheelPrizeType == WheelPrizeTypeEnum.Coins).ToList();
-            _wheelTxtItem0Duplicated.TextRenderer.Text = FormatPrize(prizes[0].Value *
-                                                                     _betManagerProvider.BetManager.FeatureValue /
-                                                                     _slotConfig.LinesCount);
+            if (coinPrizes.Count > 0)
+            {
+                _wheelTxtItem0Duplicated.TextRenderer.Text = FormatPrize(coinPrizes[0].Value *
+                                                                         _betManagerProvider.BetManager.FeatureValue /
+                                                                         _slotConfig.LinesCount);
+            }
             for (var i = 0; i < coinPrizes.Count; i++)
             {
                 if (i >= _wheelTxtItems.Count) continue;
