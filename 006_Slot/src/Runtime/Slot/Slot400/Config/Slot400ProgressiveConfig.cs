@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Config
     {
         public int ActivationDelay { get; set; } = 200;
         public string ChestHolderFormat { get; set; } = "coins_holder_{0}";
-        public List<int> ProgressiveIcons { get; set; } = Enumerable.Range(16, 123).ToList();
+        public List<int> ProgressiveIcons { get; set; } = Enumerable.Range(16, 124).ToList();
         public Dictionary<int, List<int>> IconsToChestMapping { get; set; } = new()
         {
             {
