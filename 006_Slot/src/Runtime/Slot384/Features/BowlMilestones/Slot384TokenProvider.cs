@@ -18,6 +18,11 @@ namespace TelmeRia.Slot.Slot.Slot384.Features.BowlMilestones
         public CancellationToken Token()
         {
             Cancel();
+            foreach (var s in _sources)
+            {
+                s?.Dispose();
+            }
+            _sources.Clear();
             var cancelSource = new CancellationTokenSource();
             var stageSource = CancellationTokenSource.CreateLinkedTokenSource(cancelSource.Token, _stageHolder.CurrentStage.StageCancellationToken);
             _sources.Add(cancelSource);
