@@ -81,7 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Providers
 				AddJackpotFeature(lastSpinResult, ConvertJackpotToFeature(source.Jackpots));
 			}
 
-			if (source.DynamicMaxBet != null)
+			if (source.DynamicMaxBet != null && lastSpinResult.features.All(f => f.triggerType != nameof(FeatureMessageType.DYNAMIC_MAX_BETS)))
 			{
 				lastSpinResult.features.Add(new FeatureMessage()
 				{
