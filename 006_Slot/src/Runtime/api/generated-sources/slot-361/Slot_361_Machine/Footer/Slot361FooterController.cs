@@ -31,10 +31,10 @@ namespace TelmeRia.Slot.Slot.Slot361.Footer
 
                 if (addToAmount)
                 {
-                    return _footerWinCalculatorController.AddAmountAsync(prize, animDuration: 500, token).WithCancellation(token);
+                    return AwaitOrSetAmountAsync(_footerWinCalculatorController.AddAmountAsync(prize, animDuration: 500, token).WithCancellation(token), prize);
                 }
                 
-                return _footerWinAmountController.SetAmountAsync(prize, animDuration: 500, token).WithCancellation(token);
+                return AwaitOrSetAmountAsync(_footerWinAmountController.SetAmountAsync(prize, animDuration: 500, token).WithCancellation(token), prize);
             }
             catch (OperationCanceledException)
             {
@@ -42,6 +42,18 @@ namespace TelmeRia.Slot.Slot.Slot361.Footer
             }
 
             return Task.CompletedTask;
+        }
+
+        private async Task AwaitOrSetAmountAsync(Task task, long prize)
+        {
+            try
+            {
+                await task;
+            }
+            catch (OperationCanceledException)
+            {
+                _footerWinAmountController.SetAmount(prize);
+            }
         }
     }
 }
