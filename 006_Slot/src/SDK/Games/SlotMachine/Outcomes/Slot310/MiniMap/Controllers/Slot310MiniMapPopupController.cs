@@ -125,8 +125,9 @@ namespace TelmeRia.Slot.Slot.Slot310.MiniMap.Controllers
                 var currentColumn = destination.Column;
                 if (Math.Abs(nextDestination.Column - currentColumn) > 1)
                 {
-                    var firstIsoDirection = GetFirstIsoDirection(destination.Row, completedMoves[index - 1].Destination.Row);
-                    var secondIsoDirection = GetSecondIsoDirection(destination.Row, completedMoves[index - 1].Destination.Row, nextDestination.Column, destination.Column);
+                    var previousRow = index > 0 ? completedMoves[index - 1].Destination.Row : completedMoves[index].Source.Row;
+                    var firstIsoDirection = GetFirstIsoDirection(destination.Row, previousRow);
+                    var secondIsoDirection = GetSecondIsoDirection(destination.Row, previousRow, nextDestination.Column, destination.Column);
                     
                     tasks.Add(_itemFactory.CreatePathAsync(tileHolder, 
                         _itemFactory.GetPositionOnMiniMap(_tileMapConfig.ConvertToMiniMapCoordinate(destination), MiniMapSizeData), firstIsoDirection, secondIsoDirection, token));
