@@ -259,7 +259,7 @@ namespace TelmeRia.Slot.Slot.Slot361.Progression
                     new SeriesAction(
                         new LazyTaskAction(t => _coinsComponent.PlayCoinAnimationAsync("right", _stageToken), _stageToken)
                     )
-                ));
+                ), token);
                 token.ThrowIfCancellationRequested();
                 _rightProgress = await UpdateChestAnimAsync(rightChestStatus, _rightChest.Value, _rightProgress, _stageToken);
                 token.ThrowIfCancellationRequested();
