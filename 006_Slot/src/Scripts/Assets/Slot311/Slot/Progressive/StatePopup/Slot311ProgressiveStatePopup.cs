@@ -26,14 +26,20 @@ namespace TelmeRia.Slot.Slot.Slot311.Progressive.StatePopup
 
         public async Task UpdatePuzzleWithBonusAsync(CancellationToken token)
         {
-            await GetItems()[_popupDto.CurrentPoint].PostStateMachineEventAsync("fill", _cancelationToken).WithCancellation(_cancelationToken);
+            using (var linked = CancellationTokenSource.CreateLinkedTokenSource(token, _cancelationToken))
+            {
+                await GetItems()[_popupDto.CurrentPoint].PostStateMachineEventAsync("fill", linked.Token).WithCancellation(linked.Token);
 
-            await _sceneObject.PostStateMachineEventAsync("anim_piramyde", _cancelationToken).WithCancellation(_cancelationToken);
+                await _sceneObject.PostStateMachineEventAsync("anim_piramyde", linked.Token).WithCancellation(linked.Token);
+            }
         }
 
         public async Task UpdatePuzzleAsync(Slot311ProgressiveStatePopupDto currentDto, CancellationToken token)
         {
-            await GetItems()[_popupDto.CurrentPoint].PostStateMachineEventAsync("fill", _cancelationToken).WithCancellation(_cancelationToken);
+            using (var linked = CancellationTokenSource.CreateLinkedTokenSource(token, _cancelationToken))
+            {
+                await GetItems()[_popupDto.CurrentPoint].PostStateMachineEventAsync("fill", linked.Token).WithCancellation(linked.Token);
+            }
 
             _popupDto = currentDto;
             SetupCurrentProgress();
