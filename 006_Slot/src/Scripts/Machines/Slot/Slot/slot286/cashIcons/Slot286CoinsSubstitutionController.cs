@@ -112,13 +112,18 @@ namespace TelmeRia.Slot.Slot.Slot286.CashIcons
 
             entity?.Set(drawableIndex, 0);
 
-            this._footerTotalWinCalculator.UpdateTotalWin(totalWin);
+            try
+            {
+                this._footerTotalWinCalculator.UpdateTotalWin(totalWin);
 
-            await transformIcon.AnimAsync(iconForAnim, token).WithCancellation(token);
+                await transformIcon.AnimAsync(iconForAnim, token).WithCancellation(token);
+            }
+            finally
+            {
+                entity?.Set(drawableIndex, iconForSub);
 
-            entity?.Set(drawableIndex, iconForSub);
-
-            cashIconHolder.RemoveChild(transformIcon.Node, ComponentRemoveMode.SingleLevel);
+                cashIconHolder.RemoveChild(transformIcon.Node, ComponentRemoveMode.SingleLevel);
+            }
         }
 
         private string Format(long value) => this._cashIconsConfig.PricePrefix + value.ToShortenedString(3, 1, "#.#", TypeExtensions.RoundingMode.Floor);
