@@ -39,9 +39,15 @@ namespace TelmeRia.Slot.Slot.Slot311.Progressive.Progress
 
             flyHolder.AddChild(flyObjectControl.Node);
             _flySound.PlaySound();
-            await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
-            flyObjectControl.PostEvent("empty");
-            flyHolder.RemoveChild(flyObjectControl.Node);
+            try
+            {
+                await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
+                flyObjectControl.PostEvent("empty");
+            }
+            finally
+            {
+                flyHolder.RemoveChild(flyObjectControl.Node);
+            }
         }
     }
 }
