@@ -17,7 +17,7 @@ namespace TelmeRia.Slot.Slot.Slot313.Config
                 () => new Slot313SlotConfig()
             );
 
-            Chest = JsonUtils.ReadObject(json, "Сhest",
+            Chest = JsonUtils.ReadObject(json, "Chest",
                 () => new Slot286ProgressiveConfig
                 {
                     ChestWildIds = new List<int>
