@@ -59,16 +59,16 @@ namespace TelmeRia.Slot.Slot.Slot409.Action.BaseGame
                 return new Slot409ScatterScaleAction(_multiReelEngine.ReelEngines[_enginesConfig.FreeSpinBigIconEngineId]);
             }
 
-            return MultiEngineUtils.CreateAllEnginesParallelAction(_multiReelEngine.ReelEngines, i => new ScatterScaleAction(
-                _multiReelEngine.ReelEngines[i],
-                _responseHolder.SubViewReels[i],
-                _responseHolder.SubWinLines[i],
-                MultiEngineUtils.GetSpinConfig(_slotStateProvider, _gameConfigs.GameConfigs[i]),
+            return new ScatterScaleAction(
+                _multiReelEngine.ReelEngines[engineIndex],
+                _responseHolder.SubViewReels[engineIndex],
+                _responseHolder.SubWinLines[engineIndex],
+                MultiEngineUtils.GetSpinConfig(_slotStateProvider, _gameConfigs.GameConfigs[engineIndex]),
                 "repeated",
                 _soundModel.GetWinSound(),
                 _soundModel.GetStartSpinSound(),
-                _slotParams.Params[i].ScatterIcons.Select(icon => icon.IconIndex),
-                GetObjectToScale(engineIndex)));
+                _slotParams.Params[engineIndex].ScatterIcons.Select(icon => icon.IconIndex),
+                GetObjectToScale(engineIndex));
         }
 
         private AbstractNode GetObjectToScale(int engineIndex)
