@@ -202,6 +202,7 @@ namespace ZALVETIA.Common.UI.UserInterface.Palace
             }
             else
             {
+                _xBtn.Disabled = true;
                 XBtn_Disable();
             }
         }
