@@ -663,6 +663,29 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // A machine's icon tapped twice opens the machine once: its start is asked once, and closing it shows the lobby.
+        [Fact]
+        public void MachineIconTappedTwiceOpensOneSlot()
+        {
+            Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
+            using var server = RunningGame.StartServers();
+            RunningGame.AfterFrames(LobbyWait, container =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
+                var icon = lobbyStage.LobbyScreen.Node.TryFindById<ButtonNode>("game59");
+                icon.Click();
+                icon.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", LobbyWait), $"stopped at {lobbyStage.OpeningStep}");
+                bool Started(Servers.RecordedRequest request) => request.Path.EndsWith("59/startGame", StringComparison.OrdinalIgnoreCase);
+                RunningGame.RunFramesUntil(() => server.Requests.Count(Started) > 1, SlotWait);
+                Assert.Single(server.Requests, Started);
+                lobbyStage.SlotGame.Close();
+                Assert.True(RunningGame.RunFramesUntil(() => lobbyStage.SlotGame == null, SlotWait), "the slot stays");
+                Assert.Same(lobbyStage.LobbyScreen, components.Top());
+            });
+        }
+
         // The machine of the id is clicked in the lobby; the job runs once it is opened and idle.
         // The click on the machine's icon: its builder factory (keyed by the id), its components builder and its reels game;
         // the slot loads (its start-game request), is shown and its state machine goes idle; then the job runs in it.
