@@ -20,6 +20,7 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Controllers
         
         protected readonly DynamicCloseStartPopupState StartPopupState;
         protected readonly AbstractTouchTranslator TouchTranslator;
+        private CancellationTokenSource _linkedTokenSource;
 
         public DynamicCloseStartSlotPopupControllerBase(
             ISlotUiControlFactory slotUiControlFactory,
@@ -75,8 +76,14 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Controllers
         protected abstract void RegisterCloseLogic();
         
         protected CancellationToken LinkedToken =>
-            CancellationTokenSource
-            .CreateLinkedTokenSource(_stageHolder.CurrentStage.StageCancellationToken, _cancellationTokenSource.Token).Token;
+            (_linkedTokenSource ?? (_linkedTokenSource = CancellationTokenSource
+            .CreateLinkedTokenSource(_stageHolder.CurrentStage.StageCancellationToken, _cancellationTokenSource.Token))).Token;
+        
+        protected override void OnDispose()
+        {
+            base.OnDispose();
+            _linkedTokenSource?.Dispose();
+        }
         
         private void OnScreenClick(Touch arg1, Touch arg2)
         {
