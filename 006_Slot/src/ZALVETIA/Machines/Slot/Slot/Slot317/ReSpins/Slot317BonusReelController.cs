@@ -124,8 +124,14 @@ namespace TelmeRia.Slot.Slot.Slot317.ReSpins
             await _winAnimationController.ShowWinAnimationAsync(token).WithCancellation(token);
             _bonusReelScene.Value.PostStateMachineEvent("win");
             _megaJackpotAnticipator.Enable();
-            await _framePulse.StartActionAsync(_stopActionProvider.GetAction(), token);
-            _megaJackpotAnticipator.Disable();
+            try
+            {
+                await _framePulse.StartActionAsync(_stopActionProvider.GetAction(), token);
+            }
+            finally
+            {
+                _megaJackpotAnticipator.Disable();
+            }
         }
 
         public Task<double> ProcessWinAsync(double rsWinAmount, double fsWinAmount, CancellationToken token)
