@@ -25,14 +25,18 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins
         {
             _effectController.Empty();
             tileView.AddChild(_effectController.View);
-
-            await Task.WhenAll(
-                _effectController.WinAsync(token),
-                chestView.WinAsync(token),
-                _soundController.PrizeEffectAsync(token));
-
-            _effectController.Empty();
-            tileView.RemoveChild(_effectController.View);
+            try
+            {
+                await Task.WhenAll(
+                    _effectController.WinAsync(token),
+                    chestView.WinAsync(token),
+                    _soundController.PrizeEffectAsync(token));
+            }
+            finally
+            {
+                _effectController.Empty();
+                tileView.RemoveChild(_effectController.View);
+            }
         }
     }
 }

@@ -60,19 +60,24 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.Coins
             tileView.AddChild(_effectController.View);
             tileView.AddChild(_textEffectController.View);
             _textEffectController.SetText(prizeInfo.PrizeDescriptions.Coins.Value.ToCommaSeparatedString());
-            await Task.WhenAll(
-                _effectController.WinAsync(token), 
-                chestView.WinAsync(token),
-                _soundController.PrizeEffectAsync(token));
-            
-            await Task.WhenAll(
-                _textEffectController.WinAsync(token), 
-                _effectController.IdleAsync(token),
-                _soundController.PrizeTextWinAsync(token));
-            
-            _effectController.Empty();
-            tileView.RemoveChild(_effectController.View);
-            tileView.RemoveChild(_textEffectController.View);
+            try
+            {
+                await Task.WhenAll(
+                    _effectController.WinAsync(token), 
+                    chestView.WinAsync(token),
+                    _soundController.PrizeEffectAsync(token));
+                
+                await Task.WhenAll(
+                    _textEffectController.WinAsync(token), 
+                    _effectController.IdleAsync(token),
+                    _soundController.PrizeTextWinAsync(token));
+            }
+            finally
+            {
+                _effectController.Empty();
+                tileView.RemoveChild(_effectController.View);
+                tileView.RemoveChild(_textEffectController.View);
+            }
         }
     }
 }
