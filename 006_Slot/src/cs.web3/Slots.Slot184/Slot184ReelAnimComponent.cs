@@ -373,7 +373,7 @@ namespace TelmeRia.Slot.Slot.Slot184
         {
             var multiplier =
                 _config.PrizeMultipliersIcons[
-                    RandomUtils.Next(_config.PrizeMultipliersIcons.First().Key, _config.PrizeMultipliersIcons.Last().Key)];
+                    RandomUtils.Next(_config.PrizeMultipliersIcons.First().Key, _config.PrizeMultipliersIcons.Last().Key + 1)];
             var betValue = (long)MachineEnvironment.BetManager.GetBetValue(MachineEnvironment.BetManager.BetId);
 
             if (iconId!=0)

@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
                     SubstituteIcon(_factory.Create(
                         col,
                         row,
-                        RandomUtils.Next(_iconsConfig.RegularIconIds.First(), _iconsConfig.RegularIconIds.Last())));
+                        RandomUtils.Next(_iconsConfig.RegularIconIds.First(), _iconsConfig.RegularIconIds.Last() + 1)));
                 }
             }
 

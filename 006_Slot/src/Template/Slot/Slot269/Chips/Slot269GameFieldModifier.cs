@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot269.Chips
             {
                 for (int j = 0; j < reelConfig.LineCount; j++)
                 {
-                    SubstituteIcon(_factory.Create(i, j, RandomUtils.Next(_commonConfig.RegularIconIds.First(), _commonConfig.RegularIconIds.Last())));
+                    SubstituteIcon(_factory.Create(i, j, RandomUtils.Next(_commonConfig.RegularIconIds.First(), _commonConfig.RegularIconIds.Last() + 1)));
                 }
             }
 
