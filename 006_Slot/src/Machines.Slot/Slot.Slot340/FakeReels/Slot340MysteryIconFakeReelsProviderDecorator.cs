@@ -19,7 +19,7 @@ namespace TelmeRia.Slot.Slot.Slot340.FakeReels
 
         public List<List<int>> GetFakeReels()
         {
-            var fakes = _decoreeProvider.GetFakeReels();
+            var fakes = _decoreeProvider.GetFakeReels().ConvertAll(reel => new List<int>(reel));
 
             for (var i = 0; i < fakes.Count; i++)
             {
