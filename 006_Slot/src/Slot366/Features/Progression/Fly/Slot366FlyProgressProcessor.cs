@@ -47,12 +47,18 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Progression.Fly
             
             var fly = await _flyControlFactory.CreateFlyAsync(icon, token).WithCancellation(token);
             holder.AddChild(fly.Node);
-            await _pulse.StartActionSafeAsync(
-                    new ParallelInterval(
-                        new FuncIntervalAction(() => fly.SetState(flyState), true), 
-                        fly.GetFlyAction(target,  _progressionConfig.FlyDuration)))
-                .WithCancellation(token);
-            holder.RemoveChild(fly.Node, ComponentRemoveMode.Simple);
+            try
+            {
+                await _pulse.StartActionSafeAsync(
+                        new ParallelInterval(
+                            new FuncIntervalAction(() => fly.SetState(flyState), true), 
+                            fly.GetFlyAction(target,  _progressionConfig.FlyDuration)))
+                    .WithCancellation(token);
+            }
+            finally
+            {
+                holder.RemoveChild(fly.Node, ComponentRemoveMode.Simple);
+            }
         }
     }
 }

@@ -58,12 +58,17 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.JackpotsProgression.Fly
             var fly = await _flyFactory.CreateFlyAsync(scatterIcon, flyHolder, token).WithCancellation(token);
             flyHolder.AddChild(fly.Node);
 
-            await _pulse.StartActionSafeAsync(new ParallelInterval(
-                new FuncIntervalAction(() => fly.SetState(flyState)),
-                fly.GetFlyAction(target, _progressionConfig.FlyDuration)
-            ), token).WithCancellation(token);
-
-            flyHolder.RemoveChild(fly.Node);
+            try
+            {
+                await _pulse.StartActionSafeAsync(new ParallelInterval(
+                    new FuncIntervalAction(() => fly.SetState(flyState)),
+                    fly.GetFlyAction(target, _progressionConfig.FlyDuration)
+                ), token).WithCancellation(token);
+            }
+            finally
+            {
+                flyHolder.RemoveChild(fly.Node);
+            }
         }
     }
 }
