@@ -51,8 +51,14 @@ namespace TelmeRia.Slot.Slot.Slot317.ReSpins
         {
             var ui = await _uiControlFactory.CreateAndInitializeAsync<Slot317WinAnimationUiControl>(token);
             _holder.Value.AddChild(ui);
-            await ui.ShowAsync(token);
-            _holder.Value.RemoveAllChildren();
+            try
+            {
+                await ui.ShowAsync(token);
+            }
+            finally
+            {
+                _holder.Value.RemoveAllChildren();
+            }
         }
 
         public Task ShowMultiplierWinAnimationAsync(int multiplier, CancellationToken token)
