@@ -49,7 +49,8 @@ namespace TelmeRia.Slot.Slot.Slot408.FastSpin
 
         public override void Unsubscribe()
         {
-            RemoveHandlers(_scatterState);
+            if (_scatterState != null)
+                RemoveHandlers(_scatterState);
             base.Unsubscribe();
         }
 

@@ -71,9 +71,12 @@ namespace TelmeRia.Slot.Slot.Slot384.FastSpin
 
         public override void Unsubscribe()
         {
-            RemoveHandlers(_bonusState);
-            RemoveHandlers(_restoreBonus);
-            _selectFreeSpinModeState.Entering -= HideButton;
+            if (_bonusState != null)
+                RemoveHandlers(_bonusState);
+            if (_restoreBonus != null)
+                RemoveHandlers(_restoreBonus);
+            if (_selectFreeSpinModeState != null)
+                _selectFreeSpinModeState.Entering -= HideButton;
             base.Unsubscribe();
         }
 
