@@ -106,6 +106,7 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
             }
 
             var watermarkObjectsList = await _watermarkLoader.LoadStickyObjectsAsync<Slot270StickyWatermarkUiControl>(filteredIcons).WithCancellation(token);
+            _watermarkNodeList.AddRange(watermarkObjectsList);
             _landingSoundProvider.GetSound(filteredIcons.First().id).Play();
 
             await SetAllObjectsState(watermarkObjectsList, token);
@@ -114,7 +115,6 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
 
             var amount = _iconIdsProvider.GetParallelAnimatedIconIds(filteredIcons).Sum(i => i.value);
             await _indicatorController.AddIntoCurrentProgressAsync(amount, token);
-            _watermarkNodeList.AddRange(watermarkObjectsList);
             DisposeStickyObjects();
         }
 
