@@ -180,11 +180,11 @@ namespace TelmeRia.Slot.Slot.Slot377.Module
                 .InstancePerLifetimeScope();
             
             builder.RegisterType<Slot377RegularSpinNoWinLineActionProvider>()
-                .Named<ISlotActionProvider>("RegularStopActionProvider")
+                .Named<ISlotActionProvider<WinLineActionType>>("RegularStopActionProvider")
                 .WithParameter(new ResolvedParameter(
                     (p, c) => p.ParameterType == typeof(IReelSoundModel),
                     (p, c) => c.ResolveNamed<IReelSoundModel>("FreeSpinsSounds")))
-                .Keyed<ISlotActionProvider>(SpinType.Free);
+                .Keyed<ISlotActionProvider<WinLineActionType>>(SpinType.Free);
             
             
             builder.RegisterType<Slot377StartRegularSpinActionProvider>()

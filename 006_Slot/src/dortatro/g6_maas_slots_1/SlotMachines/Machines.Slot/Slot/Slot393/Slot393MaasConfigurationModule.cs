@@ -132,9 +132,9 @@ namespace TelmeRia.Slot.Slot.Slot393
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("RegularSounds"))
                 .InstancePerLifetimeScope();
             builder.RegisterType<Slot.Slot367.ActionProviders.Slot367RegularSpinNoWinLineActionProvider>()
-                .Named<ISlotActionProvider>("RegularStopActionProvider")
+                .Named<ISlotActionProvider<WinLineActionType>>("RegularStopActionProvider")
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("FreeSpinsSounds"))
-                .Keyed<ISlotActionProvider>(Shared.Slot.Config.NRE.SpinType.FreeSpin);
+                .Keyed<ISlotActionProvider<WinLineActionType>>(Shared.Slot.Config.NRE.SpinType.FreeSpin);
             
             builder.RegisterType<Slot.Slot367.ActionProviders.Slot367StartRegularSpinActionProvider>()
                 .Named<ISlotActionProvider>("StartFreeSpin")

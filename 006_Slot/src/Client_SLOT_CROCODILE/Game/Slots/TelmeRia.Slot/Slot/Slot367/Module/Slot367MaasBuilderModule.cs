@@ -185,9 +185,9 @@ namespace TelmeRia.Slot.Slot.Slot367.Module
                 .InstancePerLifetimeScope()
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("RegularSounds"));
             builder.RegisterType<Slot367RegularSpinNoWinLineActionProvider>()
-                .Named<ISlotActionProvider>("RegularStopActionProvider")
+                .Named<ISlotActionProvider<WinLineActionType>>("RegularStopActionProvider")
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("FreeSpinsSounds"))
-                .Keyed<ISlotActionProvider>(SpinType.FreeSpins);
+                .Keyed<ISlotActionProvider<WinLineActionType>>(SpinType.FreeSpins);
             builder.RegisterType<Slot367StartRegularSpinActionProvider>()
                 .Named<ISlotActionProvider>("StartFreeSpin")
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("FreeSpinsSounds"))
