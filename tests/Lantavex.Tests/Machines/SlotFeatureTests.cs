@@ -509,6 +509,25 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // 310's mini map button shows its mini map popup over the slot; the popup's close button closes it.
+        [Fact]
+        public void MiniMapButtonOf310ShowsTheMiniMapAndItsCloseButtonClosesIt()
+        {
+            InOpenedSlot(310, (container, slot, _, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                TelmeRia.Slot.Slot.Slot310.MiniMap.UiControls.Slot310MiniMapPopup MiniMap() => Enumerable.Range(0, components.Count)
+                    .SelectMany(i => components[i].Descendants().Prepend(components[i]))
+                    .OfType<TelmeRia.Slot.Slot.Slot310.MiniMap.UiControls.Slot310MiniMapPopup>().FirstOrDefault();
+                slot.Descendants().OfType<ButtonNode>().First(button => button.Id == "miniMapBtn").Click();
+                Assert.True(RunningGame.RunFramesUntil(() => MiniMap() != null, SlotWait), "no mini map shown");
+
+                MiniMap().Descendants().OfType<ButtonNode>().First(button => button.Id == "closeBtn").Click();
+                Assert.True(RunningGame.RunFramesUntil(() => MiniMap() == null, SlotWait), "the mini map stays");
+                Assert.True(stateMachine.ActiveStateIs("Idle"));
+            });
+        }
+
         // 384's first spin on the stand-in wins free spins, whose start popup waits for the player's mode (btn_0 to btn_4): with
         // the first pressed, they are played to their end, each free spin's reels shown by an active engine of its size, and the
         // game is idle again. (The coins are checked by SlotRunTests' free spins theory.)
