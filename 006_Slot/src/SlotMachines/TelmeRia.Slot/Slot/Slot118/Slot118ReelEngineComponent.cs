@@ -106,7 +106,9 @@ internal class Slot118ReelEngineComponent : MultiEngineReelEngineComponent
     {
         if (_slot118MiniSlotsSwitcher.ActionActivator.Action.IsDone)
         {
+            _switchingInProgress = false;
             GameStateMachine.Resume();
+            return;
         }
 
         EventUtils.SubscribeFireOnceEvent(
