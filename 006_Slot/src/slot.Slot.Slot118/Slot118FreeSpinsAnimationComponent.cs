@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot118
                     {
                         if (winType == MiniSlotWinType.Jackpot)
                         {
-                            actions.Add(new FuncIntervalAction(() => _miniSlotWinManager.WinJackpot(activeGameZone)));
+                            _miniSlotWinManager.WinJackpot(activeGameZone);
                         }
                     }
                 ));

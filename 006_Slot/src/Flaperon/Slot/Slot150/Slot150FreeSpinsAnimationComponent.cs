@@ -72,7 +72,7 @@ namespace TelmeRia.Slot.Slot.Slot150
                 {
                     if (winType == MiniSlotWinType.Jackpot)
                     {
-                        actions.Add(new FuncIntervalAction(() => _miniSlotWinManager.WinJackpot(activeGameZone)));
+                        _miniSlotWinManager.WinJackpot(activeGameZone);
                     }
                 }));
             }

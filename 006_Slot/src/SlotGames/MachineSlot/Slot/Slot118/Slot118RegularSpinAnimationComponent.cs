@@ -95,7 +95,7 @@ namespace TelmeRia.Slot.Slot.Slot118
                 {
                     if (winType == MiniSlotWinType.S)
                     {
-                        actions.Add(new FuncIntervalAction(() => _miniSlotWinManager.WinJackpot(activeGameZone), true));
+                        _miniSlotWinManager.WinJackpot(activeGameZone);
                     }
                 }, true));
             }
