@@ -158,7 +158,10 @@ namespace TelmeRia.Slot.Slot.Slot354.Features.ReSpin.Sticky
         {
             var txtPrizes = prizes.Where(p => p.WheelPrizeType == WheelPrizeTypeEnum.Coins).ToList();
 
-            this._wheelTxtItem0Duplicated.TextRenderer.Text = this.FormatPrize(prizes[0].Value);
+            if (txtPrizes.Count > 0)
+            {
+                this._wheelTxtItem0Duplicated.TextRenderer.Text = this.FormatPrize(txtPrizes[0].Value);
+            }
 
             for (var i = 0; i < txtPrizes.Count; i++)
             {

@@ -221,7 +221,7 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins.Controllers
         private void UpdateCoinPrizes(List<Slot390PrizeDto> prizes)
         {
             var coinPrizes = prizes.Where(p => GetPrizeType(p.Type) == WheelPrizeTypeEnum.Coins).ToList();
-            _wheelTxtItem0Duplicated.TextRenderer.Text = FormatPrize(prizes[0].Value * _betManagerProvider.BetManager.FeatureValue / _slotConfig.LinesCount);
+            _wheelTxtItem0Duplicated.TextRenderer.Text = FormatPrize(coinPrizes[0].Value * _betManagerProvider.BetManager.FeatureValue / _slotConfig.LinesCount);
             for (var i = 0; i < _wheelTxtItems.Count; i++)
             {
                 var index = i < coinPrizes.Count ? i : _wheelTxtItems.Count - i - 1;
