@@ -13,7 +13,7 @@ public class Slot336ProgressiveConfig : ISlot237ChestConfig, ISlot336Progressive
 {
     public int ActivationDelay { get; set; } = 200;
     public string ChestHolderFormat { get; set; } = "coins_holder_{0}";
-    public List<int> ProgressiveIcons { get; set; } = Enumerable.Range(16, 123).ToList();
+    public List<int> ProgressiveIcons { get; set; } = Enumerable.Range(16, 124).ToList();
     public Dictionary<int, List<int>> IconsToChestMapping { get; set; } = new()
     {
         { 0, Enumerable.Range(34, 18).Concat(Enumerable.Range(70, 36)).Concat(Enumerable.Range(124, 16)).ToList() },

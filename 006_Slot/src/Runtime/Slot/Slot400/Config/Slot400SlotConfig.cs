@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Config
         public IDictionary<LandingIconType, IList<int>> LandingIcons { get; set; } = new Dictionary<LandingIconType, IList<int>>
         {
             [LandingIconType.Mystery] = new List<int>{14},
-            [LandingIconType.ProgressiveHolder] = Enumerable.Range(16, 123).ToList()
+            [LandingIconType.ProgressiveHolder] = Enumerable.Range(16, 124).ToList()
         };
         public IList<int> WildIcons { get; set; } = new List<int>{1};
 
