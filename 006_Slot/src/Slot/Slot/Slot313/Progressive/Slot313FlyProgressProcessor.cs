@@ -31,8 +31,14 @@ public class Slot313FlyProgressProcessor : ISlot237FlyProgressProcessor
         var flyObjectControl = await _flyControlFactory.CreateAsync(icon, origin, target.TransformModel, token);
         
         flyHolder.AddChild(flyObjectControl.Node);
-        await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
-        flyObjectControl.PostEvent("empty");
-        flyHolder.RemoveChild(flyObjectControl.Node);
+        try
+        {
+            await _pulse.StartActionAsync(flyObjectControl.GetFlyAction(target), token);
+            flyObjectControl.PostEvent("empty");
+        }
+        finally
+        {
+            flyHolder.RemoveChild(flyObjectControl.Node);
+        }
     }
 }

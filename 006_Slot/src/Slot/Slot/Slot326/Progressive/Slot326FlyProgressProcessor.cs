@@ -38,11 +38,16 @@ namespace TelmeRia.Slot.Slot.Slot326.Progressive
             
             var flyObjectControl = await _flyControlFactory.CreateAsync(icon, flyOrigin, target.TransformModel, token);
             _flyHolder.Value.AddChild(flyObjectControl.Node);
-            await _pulse.StartActionAsync(flyObjectControl.GetFlyActionWithState(target, $"show_{flyAnimationAction}"),
-                token);
-            flyObjectControl.PostEvent("empty");
-            
-            _flyHolder.Value.RemoveChild(flyObjectControl.Node);
+            try
+            {
+                await _pulse.StartActionAsync(flyObjectControl.GetFlyActionWithState(target, $"show_{flyAnimationAction}"),
+                    token);
+                flyObjectControl.PostEvent("empty");
+            }
+            finally
+            {
+                _flyHolder.Value.RemoveChild(flyObjectControl.Node);
+            }
         }
     }
 }
