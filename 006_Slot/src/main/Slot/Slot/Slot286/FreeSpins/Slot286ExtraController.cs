@@ -74,9 +74,15 @@ namespace TelmeRia.Slot.Slot.Slot286.FreeSpins
             holder.AddChild(transformIcon.Node);
             var entity = CurrentReelEngine.GetForceStopedEntity(icon.Reel, icon.Line);
             entity?.Set(DrawableIndex, 0);
-            await transformIcon.AnimAsync(icon.DrawableIndex, token).WithCancellation(token);
-            entity?.Set(DrawableIndex, iconForSub);
-            holder.RemoveChild(transformIcon.Node, ComponentRemoveMode.Unmapped);
+            try
+            {
+                await transformIcon.AnimAsync(icon.DrawableIndex, token).WithCancellation(token);
+            }
+            finally
+            {
+                entity?.Set(DrawableIndex, iconForSub);
+                holder.RemoveChild(transformIcon.Node, ComponentRemoveMode.Unmapped);
+            }
             await _freeSpinsCounterController.AddCurrentFreeSpinsAsync(_extraConfig.AdditionalFreeSpins[index], token)
                 .WithCancellation(token);
         }
