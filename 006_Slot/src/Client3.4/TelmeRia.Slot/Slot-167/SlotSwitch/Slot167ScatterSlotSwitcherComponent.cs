@@ -51,6 +51,14 @@ namespace TelmeRia.Slot.Slot.Slot167.SlotSwitch {
         }
 
 
+        public override void Initialize()
+        {
+            base.Initialize();
+            _actionLauncher = new ActionLauncher(MachineEnvironment.Game.FramePulse);
+            _slotSwitcher = CreateSlotSwitcher();
+            _fadeMask = MachineEnvironment.SlotScene.BfSearch<ControlNode>(FadeMaskObjectName);
+        }
+
         public override void Subscribe()
         {
             base.Subscribe();
