@@ -509,6 +509,25 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // 310's mini map button shows its mini map popup over the slot; the popup's close button closes it.
+        [Fact]
+        public void MiniMapButtonOf310ShowsTheMiniMapAndItsCloseButtonClosesIt()
+        {
+            InOpenedSlot(310, (container, slot, _, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                TelmeRia.Slot.Slot.Slot310.MiniMap.UiControls.Slot310MiniMapPopup MiniMap() => Enumerable.Range(0, components.Count)
+                    .SelectMany(i => components[i].Descendants().Prepend(components[i]))
+                    .OfType<TelmeRia.Slot.Slot.Slot310.MiniMap.UiControls.Slot310MiniMapPopup>().FirstOrDefault();
+                slot.Descendants().OfType<ButtonNode>().First(button => button.Id == "miniMapBtn").Click();
+                Assert.True(RunningGame.RunFramesUntil(() => MiniMap() != null, SlotWait), "no mini map shown");
+
+                MiniMap().Descendants().OfType<ButtonNode>().First(button => button.Id == "closeBtn").Click();
+                Assert.True(RunningGame.RunFramesUntil(() => MiniMap() == null, SlotWait), "the mini map stays");
+                Assert.True(stateMachine.ActiveStateIs("Idle"));
+            });
+        }
+
         // 384's first spin on the stand-in wins free spins, whose start popup waits for the player's mode (btn_0 to btn_4): with
         // the first pressed, they are played to their end, each free spin's reels shown by an active engine of its size, and the
         // game is idle again. (The coins are checked by SlotRunTests' free spins theory.)
@@ -660,6 +679,29 @@ namespace Lantavex.Tests.Machines
                 var won = second.ResponseWrapper.LastResponse.WinAmount;
                 Assert.True(won > 0, "the spin won nothing");
                 Assert.Equal(balance - bet + won, session.CurrentCoins);
+            });
+        }
+
+        // A machine's icon tapped twice opens the machine once: its start is asked once, and closing it shows the lobby.
+        [Fact]
+        public void MachineIconTappedTwiceOpensOneSlot()
+        {
+            Android.Content.Res.AssetManager.Root = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets");
+            using var server = RunningGame.StartServers();
+            RunningGame.AfterFrames(LobbyWait, container =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                var lobbyStage = Assert.IsType<LobbyStage>(container.Resolve<IStageHolder>().CurrentStage);
+                var icon = lobbyStage.LobbyScreen.Node.TryFindById<ButtonNode>("game59");
+                icon.Click();
+                icon.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => lobbyStage.OpeningStep == "the slot opened", LobbyWait), $"stopped at {lobbyStage.OpeningStep}");
+                bool Started(Servers.RecordedRequest request) => request.Path.EndsWith("59/startGame", StringComparison.OrdinalIgnoreCase);
+                RunningGame.RunFramesUntil(() => server.Requests.Count(Started) > 1, SlotWait);
+                Assert.Single(server.Requests, Started);
+                lobbyStage.SlotGame.Close();
+                Assert.True(RunningGame.RunFramesUntil(() => lobbyStage.SlotGame == null, SlotWait), "the slot stays");
+                Assert.Same(lobbyStage.LobbyScreen, components.Top());
             });
         }
 

@@ -72,6 +72,8 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
                 return;
             }
 
+            _watermarkNodeList.AddRange(waterMarkObjectsList);
+
             for (int i = 0; i < waterMarkObjectsList.Count; i++)
             {
                 if (token.IsCancellationRequested)
@@ -87,10 +89,9 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
 
                 await _framePulse.StartActionSafeAsync(_flyActionProvider.GetSingleFlyAction(stickyWatermarkObject), token);
 
-                _indicatorController.AddIntoCurrentProgressAsync(orderedIcons[i].value, token);
+                await _indicatorController.AddIntoCurrentProgressAsync(orderedIcons[i].value, token);
             }
 
-            _watermarkNodeList.AddRange(waterMarkObjectsList);
             DisposeStickyObjects();
         }
 
@@ -105,6 +106,7 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
             }
 
             var watermarkObjectsList = await _watermarkLoader.LoadStickyObjectsAsync<Slot270StickyWatermarkUiControl>(filteredIcons).WithCancellation(token);
+            _watermarkNodeList.AddRange(watermarkObjectsList);
             _landingSoundProvider.GetSound(filteredIcons.First().id).Play();
 
             await SetAllObjectsState(watermarkObjectsList, token);
@@ -113,7 +115,6 @@ namespace TelmeRia.Slot.Slot.Slot292.Watermark
 
             var amount = _iconIdsProvider.GetParallelAnimatedIconIds(filteredIcons).Sum(i => i.value);
             await _indicatorController.AddIntoCurrentProgressAsync(amount, token);
-            _watermarkNodeList.AddRange(watermarkObjectsList);
             DisposeStickyObjects();
         }
 
