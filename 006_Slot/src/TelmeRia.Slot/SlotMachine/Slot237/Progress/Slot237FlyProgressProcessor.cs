@@ -29,9 +29,15 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress
             var holderModel = _flyHolder.Value.TransformModel;
             var flyObject = await _flyControlFactory.CreateAsync(icon, holderModel, target.TransformModel, token);
             _flyHolder.Value.AddChild(flyObject.Node);
-            await _pulse.StartActionAsync(flyObject.GetFlyAction(target), token);
-            flyObject.PostEvent("empty");
-            _flyHolder.Value.RemoveChild(flyObject.Node, ComponentRemoveMode.Dispose);
+            try
+            {
+                await _pulse.StartActionAsync(flyObject.GetFlyAction(target), token);
+                flyObject.PostEvent("empty");
+            }
+            finally
+            {
+                _flyHolder.Value.RemoveChild(flyObject.Node, ComponentRemoveMode.Dispose);
+            }
         }
     }
 }
