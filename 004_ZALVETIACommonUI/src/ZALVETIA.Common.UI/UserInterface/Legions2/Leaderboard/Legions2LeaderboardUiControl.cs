@@ -175,5 +175,16 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2.Leaderboard
                 ScrollBtnStates_Up();
             }
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _userIconCancellationTokenSource.Cancel();
+                _userIconCancellationTokenSource.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
     }
 }

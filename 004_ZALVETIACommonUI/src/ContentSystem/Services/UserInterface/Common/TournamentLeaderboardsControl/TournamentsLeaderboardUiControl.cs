@@ -227,5 +227,16 @@ namespace ZALVETIA.Common.UI.UserInterface.Tournaments.Leaderboard
 
             base.InitializeComponents();
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _userIconCancellationTokenSource.Cancel();
+                _userIconCancellationTokenSource.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
     }
     }

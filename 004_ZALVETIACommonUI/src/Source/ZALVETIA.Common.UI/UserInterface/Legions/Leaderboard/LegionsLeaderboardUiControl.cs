@@ -322,5 +322,16 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions.Leaderboard
             public const string UserPosition = "userPosition";
             public const string Down = "down";
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _userIconCancellationTokenSource.Cancel();
+                _userIconCancellationTokenSource.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
     }
 }
