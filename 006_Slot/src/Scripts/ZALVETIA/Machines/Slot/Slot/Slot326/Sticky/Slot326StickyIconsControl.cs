@@ -49,6 +49,11 @@ namespace TelmeRia.Slot.Slot.Slot326.Sticky
             }
 
             await CreateChipAsync<Slot326ChipUiControlBase>(position, _chips);
+            if (!_chips.ContainsKey(position))
+            {
+                return;
+            }
+
             if (jackpotId < 0)
             {
                 SetChipText(position, value);
