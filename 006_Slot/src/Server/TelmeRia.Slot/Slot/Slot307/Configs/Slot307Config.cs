@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot307.Configs
 
         public void Load(JObject json)
         {
-            MiniGame = JsonUtils.ReadObject(json, "progress", () => new Slot307MiniGameConfig());
+            MiniGame = JsonUtils.ReadObject(json, "miniGame", () => new Slot307MiniGameConfig());
             Progress = JsonUtils.ReadObject(json, "progress", () => new Slot307ProgressConfig());
             CashIcons = JsonUtils.ReadObject(json, "cashIcons", () => new Slot307CashIconsConfig());
             SuperFreeSpins = JsonUtils.ReadObject(json, "superFreeSpins", () => new Slot307SuperFreeSpinsConfig());
