@@ -47,11 +47,19 @@ namespace TelmeRia.Slot.Slot.Slot231
             if(_responseProvider.Current.RespinsCount > 0 && _responseProvider.Previous?.RespinsCount == 0)
             {
                 awaiter.AddRef();
-                await PlayWinLinesAsync();
-                await PlayWinOnHammersAsync();
-                MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.Win(0L, 0D));
-
-                awaiter.Release();
+                try
+                {
+                    await PlayWinLinesAsync();
+                    await PlayWinOnHammersAsync();
+                    MachineEnvironment.EventAggregator.SendMessage(new SlotEvents.Win(0L, 0D));
+                }
+                catch (System.OperationCanceledException)
+                {
+                }
+                finally
+                {
+                    awaiter.Release();
+                }
             }
             else if (_responseProvider.Previous?.RespinsCount > 0 && _responseProvider.Current.RespinsCount == 0)
             {
