@@ -1,3 +1,4 @@
+using System;
 using TelmeRia.Core.Conditions;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.Slot.Slot270.Popups;
@@ -20,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot292
             _conditionProvider = conditionProvider;
         }
         
-        public void ShowMaxWatermarkLimitPopup()
+        public async void ShowMaxWatermarkLimitPopup()
         {
             if (IsFreeSpins)
             {
@@ -28,7 +29,13 @@ namespace TelmeRia.Slot.Slot.Slot292
             }
 
             _eventAggregator.SendMessage<SlotEvents.PopupIsOpened>();
-            _maxWatermarkPopupController.ShowPopupAsync("show");
+            try
+            {
+                await _maxWatermarkPopupController.ShowPopupAsync("show");
+            }
+            catch (OperationCanceledException)
+            {
+            }
             _eventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
         }
     }
