@@ -78,9 +78,9 @@ namespace TelmeRia.Slot.Slot.Slot236.RandomWild
             var tasks = new List<Task>();
             tasks.Add(_indicator.Value.PostStateMachineEventAsync("win", token));
 
+            _wildCounter.SetCount(totalWildCount);
             for (var counter = totalWildCount - 1; counter >= hiddenWildsCount; counter--)
             {
-                _wildCounter.SetCount(counter);
                 tasks.Add(PlaceSingleWildAsync(delay, counter, wildIndexes[index++], token));
                 delay += FlightInterval;
             }
