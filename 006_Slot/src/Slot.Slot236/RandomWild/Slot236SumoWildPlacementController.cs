@@ -132,8 +132,14 @@ namespace TelmeRia.Slot.Slot.Slot236.RandomWild
                 tasks.Add(_reelEngine.StartAnimationAsync(winner));
             }
             
-            await Task.WhenAll(tasks).WithCancellation(token);
-            sound.Stop();
+            try
+            {
+                await Task.WhenAll(tasks).WithCancellation(token);
+            }
+            finally
+            {
+                sound.Stop();
+            }
             
             tokenRegistration.Dispose();
         }
