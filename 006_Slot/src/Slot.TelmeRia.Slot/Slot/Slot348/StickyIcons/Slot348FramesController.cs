@@ -31,9 +31,14 @@ namespace TelmeRia.Slot.Slot.Slot348.StickyIcons
 
             _spinningSound.Value.Play();
 
-            await Task.WhenAll(tasks);
-
-            _spinningSound.Value.Stop();
+            try
+            {
+                await Task.WhenAll(tasks);
+            }
+            finally
+            {
+                _spinningSound.Value.Stop();
+            }
 
             _revealPrizeSound.Value.Play();
         }
