@@ -64,7 +64,9 @@ namespace TelmeRia.Slot.Slot.Slot348.StickyIcons
             var linked = CancellationTokenSource.CreateLinkedTokenSource(token);
             linked.CancelAfter(3000);
             _framedFakeReelsController.PrepareFakeReels(_icon);
-            return _icon.ToSpinTransitionAsync(linked.Token);
+            var task = _icon.ToSpinTransitionAsync(linked.Token);
+            task.ContinueWith(_ => linked.Dispose(), CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
+            return task;
         }
 
         public Task RevealPrizeAsync(CancellationToken token) => _framedFakeReelsController.RevealResultAsync(_icon, token);
