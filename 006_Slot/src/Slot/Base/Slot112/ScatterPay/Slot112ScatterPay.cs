@@ -37,7 +37,7 @@ namespace TelmeRia.Slot.Slot.Slot112.ScatterPay
 
             if (response == null)
             {
-                return new ProgressBonusResult { Win = 0  };
+                return new ProgressBonusResult { Win = spinResult.collapsingWinAmount };
             }
 
             long win = spinResult.collapsingWinAmount;
