@@ -55,6 +55,7 @@ namespace TelmeRia.Slot.Slot.Slot369.Features.BarnBonus.Popup
             catch (Exception exception)
             {
                 Log.Error(exception.Message);
+                Complete(Unit.Nothing);
             }
         }
 
