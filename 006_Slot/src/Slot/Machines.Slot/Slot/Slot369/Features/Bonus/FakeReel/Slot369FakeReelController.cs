@@ -57,10 +57,15 @@ namespace TelmeRia.Slot.Slot.Slot369.Features.Bonus.FakeReel
                     new FuncIntervalAction(() => control.PlayCombination(id), true),
                     new DelayAction(14000)));
 
-            await _framePulse.StartActionAsync(animationAction, token).WithCancellation(token);
-
-            _iconsController.ReplaceAllIcons();
-            _holder.RemoveItem(control);
+            try
+            {
+                await _framePulse.StartActionAsync(animationAction, token).WithCancellation(token);
+            }
+            finally
+            {
+                _iconsController.ReplaceAllIcons();
+                _holder.RemoveItem(control);
+            }
         }
 
         private Task<Slot369FakeReelUiControl> GetFakeReelsControlAsync(CancellationToken token)
