@@ -21,6 +21,9 @@ namespace TelmeRia.Slot.Slot.Slot409.ReSpins.Panel
             new Dictionary<Slot409ChestType, Lazy<BitmapTextNode>>();
 
         private double _coinsValue;
+
+        private readonly IDictionary<Slot409ChestType, double> _coinsValueByType =
+            new Dictionary<Slot409ChestType, double>();
         
         public string Tag { get; }
 
@@ -117,7 +120,9 @@ namespace TelmeRia.Slot.Slot.Slot409.ReSpins.Panel
             if (!_chestNodeByType.ContainsKey(chestType))
                 return;
 
-            _coinsValue += value;
+            _coinsValueByType.TryGetValue(chestType, out var current);
+            _coinsValue = current + value;
+            _coinsValueByType[chestType] = _coinsValue;
 
             _textNodeByType[chestType].Value.TextRenderer.Text = Format(_coinsValue);
         }
@@ -128,6 +133,7 @@ namespace TelmeRia.Slot.Slot.Slot409.ReSpins.Panel
                 return;
 
             _coinsValue = value;
+            _coinsValueByType[chestType] = value;
 
             _textNodeByType[chestType].Value.TextRenderer.Text = Format(value);
         }
