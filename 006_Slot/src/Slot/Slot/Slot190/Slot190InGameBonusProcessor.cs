@@ -225,7 +225,7 @@ namespace TelmeRia.Slot.Slot.Slot190
         {
             var result = new SelectionResult();
             var bonus = CurrentResponse ?? StartResponse;
-            int selection = (int)bonus.icons.Last();
+            int selection = (int)bonus.icons.ElementAt(bonus.icons.Count - 1 - _itemsSkip);
             var prizeMessage = bonus.bonusPrizeMessages.First(i => i.id == selection);
             result.IsJackpot = prizeMessage.type == BonusPrizeType.JACKPOT;
             result.WinAmount = (long)bonus.bonusGamePrizes[prizeMessage.id];
