@@ -65,7 +65,7 @@ namespace TelmeRia.Slot.Slot.Slot336.Features.Animations
         {
             BaseLandingAnimator.ProcessResponse(_gameStateMachine.GetStop(), _landingAnimators);
 
-            var engineIndex = 0;
+            var engineIndex = index;
             var builder = (new SlotStopActionBuilder(_multiReelEngine.ReelEngines[engineIndex],
                     GetRegularSoundModel()))
                 .AddReelStopSound()
