@@ -93,8 +93,8 @@ namespace TelmeRia.Slot.Slot.Slot355.ActionProviders
                 .AddSingleReelStart(0, (b, index) =>
                 {
                     b.AddStartSpin(
-                        _gameConfig.GameConfigs[index].RegularSpinConfig.AccelerationDuration,
-                        _gameConfig.GameConfigs[index].RegularSpinConfig.SpinSpeed,
+                        _gameConfig.GameConfigs[engineIndex].RegularSpinConfig.AccelerationDuration,
+                        _gameConfig.GameConfigs[engineIndex].RegularSpinConfig.SpinSpeed,
                         1);
                 }, BuildType.Regular)
                 .Build();
