@@ -87,6 +87,7 @@ namespace TelmeRia.Slot.Slot.Slot355.ActionProviders
                 actions.Add(new DelayAction(hasAnticipation ? _anticipationConfig.Duration : delayPerReelStop));
                 actions.Add(GetStopReelsAction(stopReels));
                 actions.AddRange(anticipatorStopActions);
+                anticipatorStopActions.Clear();
             }
             if (!_slotStateProvider.IsAutospins || !_slotStateProvider.IsFreespins ||
                 _isFreeSpinsStartCondition.IsSatisfied(_responseProvider.Current, _responseProvider.Previous))
