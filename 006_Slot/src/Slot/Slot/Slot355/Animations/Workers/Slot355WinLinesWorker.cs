@@ -52,7 +52,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Animations.Workers
             }
             catch (Exception e)
             {
-                string message = $"{nameof(Slot355WinLinesWorker)}. Error occur in ${_currentSlotIdStorage.CurrentSlotId} slot. Error message: ${e.Message}";
+                string message = $"{nameof(Slot355WinLinesWorker)}. Error occur in {_currentSlotIdStorage.CurrentSlotId} slot. Error message: {e.Message}";
                 _logger.Error(message, e);
             }
             finally
