@@ -109,7 +109,7 @@ namespace TelmeRia.Slot.Slot.Slot369.Config
                 { Slot369WheelSectorType.MINI_JACKPOT, 0 },
                 { Slot369WheelSectorType.MINOR_JACKPOT, 1 },
                 { Slot369WheelSectorType.MAJOR_JACKPOT, 2 },
-                { Slot369WheelSectorType.MEGA_SOCIAL_JACKPOT, 2 },
+                { Slot369WheelSectorType.MEGA_SOCIAL_JACKPOT, 3 },
             };
         }
         
