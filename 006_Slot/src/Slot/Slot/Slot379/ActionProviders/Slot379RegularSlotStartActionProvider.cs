@@ -131,11 +131,11 @@ namespace TelmeRia.Slot.Slot.Slot379.ActionProviders
                     {
                         b.AddStartSpin(
                             _isFreeSpins.IsSatisfied()
-                            ? _gameConfig.GameConfigs[index].FreeSpinConfig.AccelerationDuration
-                            : _gameConfig.GameConfigs[index].RegularSpinConfig.AccelerationDuration,
+                            ? _gameConfig.GameConfigs[engineIndex].FreeSpinConfig.AccelerationDuration
+                            : _gameConfig.GameConfigs[engineIndex].RegularSpinConfig.AccelerationDuration,
                             _isFreeSpins.IsSatisfied()
-                            ? _gameConfig.GameConfigs[index].FreeSpinConfig.SpinSpeed
-                            : _gameConfig.GameConfigs[index].RegularSpinConfig.SpinSpeed, 1);
+                            ? _gameConfig.GameConfigs[engineIndex].FreeSpinConfig.SpinSpeed
+                            : _gameConfig.GameConfigs[engineIndex].RegularSpinConfig.SpinSpeed, 1);
                     })
                     .AddCustomIf(new FuncIntervalAction(AddSocialJackpotReelAnticipation, true), () =>
                         GetViewReelsEmptyIcons().Count == 1 &&
