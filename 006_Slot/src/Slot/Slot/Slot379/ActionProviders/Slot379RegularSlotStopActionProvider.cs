@@ -111,6 +111,7 @@ namespace TelmeRia.Slot.Slot.Slot379.ActionProviders
                 actions.Add(new DelayAction(needAnticipation ? _anticipationConfig.Duration : delayPerReelStop));
                 actions.Add(GetStopReelsAction(subOrdering));
                 actions.AddRange(actionsAfterStop);
+                actionsAfterStop.Clear();
             }
 
             if ((!_slotStateProvider.IsAutospins && !_slotStateProvider.IsFreespins) || _isFreeSpinsStartCondition.IsSatisfied(_responseProvider.Current, _responseProvider.Previous))
