@@ -39,12 +39,13 @@ namespace TelmeRia.Slot.Slot.Slot108
                 Vector2D velocity = new Vector2D(0, config.AnticipatedSpinSpeed);
                 int anticipatedIcon = config.AnticipationIcons.First();
                 var stopReelSound = sounds.GetStopReelSound();
+                void OnReelDirectionChange<T>(T i)
+                {
+                    Shared.Utils.PlaySound(stopReelSound);
+                }
                 actions.Add(new FuncIntervalAction(() =>
                 {
-                    engine.ReelDirectionChange += (i =>
-                    {
-                        Shared.Utils.PlaySound(stopReelSound);
-                    });
+                    engine.ReelDirectionChange += OnReelDirectionChange;
                 }, true));
                 for (int reelIndex = 0; reelIndex < viewReels.Count; reelIndex++)
                 {
@@ -93,6 +94,7 @@ namespace TelmeRia.Slot.Slot.Slot108
                 actions.Add(BaseActionPlans.Spin.WaitForSlotStop(engine));
                 actions.Add(new FuncIntervalAction(() =>
                 {
+                    engine.ReelDirectionChange -= OnReelDirectionChange;
                     sounds.GetAnticipatorSound(config.AnticipationReels[0][engine.ReelConfig.ReelCount - 1], 0)?.Stop();
                     foreach (var anticipatedActivator in compositeActivator.WrapedActivators.Where(compActivator => !(compActivator is Slot94.Slot94AnticipateIconActivator)))
                     {
