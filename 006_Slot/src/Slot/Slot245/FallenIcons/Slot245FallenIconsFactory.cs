@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -26,7 +27,11 @@ namespace TelmeRia.Slot.Slot.Slot245.FallenIcons
         public async Task<Slot245FallenIconUiControl> CreateAsync(IconIndex index, CancellationToken token)
         {
             var icon = await _factory.CreateAndInitializeAsync<Slot245FallenIconUiControl>(token);
-            token.ThrowIfCancellationRequested();
+            if (token.IsCancellationRequested)
+            {
+                (icon as IDisposable)?.Dispose();
+                token.ThrowIfCancellationRequested();
+            }
 
             icon.IsSpecial = _config.SpecialFallenIconIds.Contains(index.DrawableIndex);
             icon.PrizeType = _config.FallenIconsStateIds.First(i => i.Value.Contains(index.DrawableIndex)).Key;
