@@ -37,7 +37,7 @@ public class Slot280GoodFortuneCondition<TResponse> : IResponseCondition<TRespon
     
     public bool IsSatisfied(TResponse current, TResponse previous)
     {
-        if (RandomUtils.Next(0, 100) > _goodFortuneConfig.Probability)
+        if (RandomUtils.Next(0, 100) >= _goodFortuneConfig.Probability)
         {
             return false;
         }
