@@ -38,9 +38,16 @@ internal class Slot280GoodFortuneController
         goodFortune.ThrowCanceledIfNull();
         _holder.Value.AddChild(goodFortune);
 
-        _musicController.StopAllMusic();
-        await goodFortune.ShowAsync(token).WithCancellation(token);
-        _holder.Value.RemoveChild(goodFortune, ComponentRemoveMode.Full);
+        try
+        {
+            _musicController.StopAllMusic();
+            await goodFortune.ShowAsync(token).WithCancellation(token);
+        }
+        finally
+        {
+            _holder.Value.RemoveChild(goodFortune, ComponentRemoveMode.Full);
+        }
+
         _musicController.PlayBaseGameMusic();
     }
 }
