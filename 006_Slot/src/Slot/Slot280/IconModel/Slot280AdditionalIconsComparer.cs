@@ -15,9 +15,9 @@ namespace TelmeRia.Slot.Slot.Slot280.IconModel
 		{
 			int hash = 1;
 
-			foreach (int iconId in obj.IconIds)
+			foreach (int iconId in obj.IconIds.Distinct())
 			{
-				hash *= hash * 397 ^ iconId;
+				hash ^= iconId;
 			}
 
 			return hash;
