@@ -31,7 +31,7 @@ namespace TelmeRia.Slot.Slot.Slot309.Progress
         {
             var items = _movementController.ExistingPositions.Select(p => _movementController.GetIcon(p).Node.Children.First()).ToList();
             var tasks = items
-                .Select(i => i.PostStateMachineEventAsync(animName, token));
+                .Select(i => i.PostStateMachineEventAsync(animName, token)).ToList();
 
             if (tasks.IsNullOrEmpty())
             {
