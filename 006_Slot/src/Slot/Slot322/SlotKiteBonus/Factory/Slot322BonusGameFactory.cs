@@ -21,7 +21,7 @@ namespace TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Factory
 
             var bonusGameUiScreen = await _uiControlFactory
                 .CreateAndInitializeAsync<Slot322BonusUiScreenUiControl>(token);
-            bonusGameUiScreen?.ThrowCanceledIfNull();
+            bonusGameUiScreen.ThrowCanceledIfNull();
 
             return bonusGameUiScreen;
         }
