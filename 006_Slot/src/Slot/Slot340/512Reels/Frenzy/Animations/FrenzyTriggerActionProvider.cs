@@ -61,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Animations
 
         private IEnumerable<Line> GetWinLines()
         {
-            var lines = _responseProvider.Current.WinLines;
+            var lines = _responseProvider.Current.WinLines?.ToList();
             var wilds = _responseProvider.Current.ViewReels.Find(_frenzyIconId);
             var wildIndices = wilds.Select(wild => _responseProvider.Current.ViewReels.GetIconPosition(wild));
             
