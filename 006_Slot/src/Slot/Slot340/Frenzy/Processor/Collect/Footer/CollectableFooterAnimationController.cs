@@ -39,9 +39,12 @@ namespace TelmeRia.Slot.Slot.Slot340.Frenzy.Processor.Collect.Footer {
 			var prevValue = _footerWinAmountController.CurrentWinAmount;
 			var finalValue = prevValue + _frenzyIconViewProvider.GetPrice(frenzyIcon.DrawableIndex);
 
-			await Task.WhenAll(animationNode.ShowAsync(token), _footerWinAmountController.SetAmountAsync(finalValue, _frenzyCollectConfig.FooterWinDuration, token));
+			try {
+				await Task.WhenAll(animationNode.ShowAsync(token), _footerWinAmountController.SetAmountAsync(finalValue, _frenzyCollectConfig.FooterWinDuration, token));
+			} finally {
 			
-			holder?.RemoveChild(animationNode, ComponentRemoveMode.Destroy);	
+				holder?.RemoveChild(animationNode, ComponentRemoveMode.Destroy);
+			}
 		}
 	}
 	
