@@ -145,7 +145,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Respins
             else
             {
                 await ShowIconsValueAsync(newLandedIcons, isRecovery, isRespinTrigger, token);
-                await _boostFlowController.BoostIconsAsync(Slot367ScatPrizeSide.LeftPrize, token);
+                await _boostFlowController.BoostIconsAsync(respinMode == Slot367RespinMode.RightLion ? Slot367ScatPrizeSide.RightPrize : Slot367ScatPrizeSide.LeftPrize, token);
 
                 if (respinMode == Slot367RespinMode.BothLions)
                 {
