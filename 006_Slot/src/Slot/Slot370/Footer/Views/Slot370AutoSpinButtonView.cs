@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot370.Footer
                 }
             }
 
-            base.ToEnabledStop();
+            base.ToDisabledStop();
         }
     }
 }
