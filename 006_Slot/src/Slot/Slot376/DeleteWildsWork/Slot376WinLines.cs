@@ -178,7 +178,7 @@ namespace TelmeRia.Slot.Slot.Slot376.WinLines
             {
                 if (item.IsAnimated && item.DrawableIndex != 1)
                 {
-                    animationDuration = Engine.IconModel.Icon(item.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds;
+                    animationDuration = Math.Max(animationDuration, Engine.IconModel.Icon(item.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds);
                     if (_wildReelIndexes != null && _wildReelIndexes.Any())
                     {
                         animationDuration = CalculateNewAnimationDuration();
@@ -321,7 +321,7 @@ namespace TelmeRia.Slot.Slot.Slot376.WinLines
             {
                 if (item.IsAnimated)
                 {
-                    animationDuration = Engine.IconModel.Icon(item.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds;
+                    animationDuration = Math.Max(animationDuration, Engine.IconModel.Icon(item.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds);
                     if (_wildReelIndexes != null && _wildReelIndexes.Any())
                     {
                         animationDuration = CalculateNewAnimationDuration();
