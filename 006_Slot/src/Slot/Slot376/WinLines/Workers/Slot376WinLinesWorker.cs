@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot376.WinLines.Workers
             }
             catch (Exception ex)
             {
-                var message = $"{nameof(Slot376WinLinesWorker)}. Error occur in ${_currentSlotIdStorage.CurrentSlotId} slot. Error message: ${ex.Message}";
+                var message = $"{nameof(Slot376WinLinesWorker)}. Error occur in {_currentSlotIdStorage.CurrentSlotId} slot. Error message: {ex.Message}";
                 _logger.Error(message, ex);
             }
             finally
