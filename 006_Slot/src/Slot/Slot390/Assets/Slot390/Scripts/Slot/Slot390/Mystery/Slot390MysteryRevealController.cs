@@ -49,14 +49,14 @@ namespace TelmeRia.Slot.Slot.Slot390.Mystery
             _mysterySound = new(() => sceneProvider.SoundScene.FindById<ControlNode>(MysterySoundId).ExtractSound());
         }
 
-        public Task RevealMysteryAsync(CancellationToken token)
+        public async Task RevealMysteryAsync(CancellationToken token)
         {
             try
             {
                 var viewReels = _responseProvider.Current?.ViewReels;
                 if (viewReels == null || viewReels.IsNullOrEmpty())
                 {
-                    return Task.CompletedTask;
+                    return;
                 }
 
                 var bottomReel = _multiReelEngine.ReelEngines[1];
@@ -72,32 +72,26 @@ namespace TelmeRia.Slot.Slot.Slot390.Mystery
 
                 if (actions.IsNullOrEmpty())
                 {
-                    return Task.CompletedTask;
+                    return;
                 }
 
                 actions.Add(new PlaySoundAction(_mysterySound.Value));
                 actions.Add(new DelayAction(AnimationRevealDuration));
                 var parAction = new ParallelInterval(actions);
-                return _framePulse.StartActionAsync(new SeriesAction(new DelayAction(AnimationDelayDuration), parAction),
+                await _framePulse.StartActionAsync(new SeriesAction(new DelayAction(AnimationDelayDuration), parAction),
                     token).WithCancellation(token);
-            }
-            catch (System.OperationCanceledException)
-            {
-                // cancelled
             }
             finally
             {
                 StopAnimations();
             }
-
-            return Task.CompletedTask;
         }
 
         public void StopAnimations()
         {
             var bottomReel = _multiReelEngine.ReelEngines[1];
 
-            _responseProvider.Current.ViewReels.For((reels, reel, line) =>
+            _responseProvider.Current?.ViewReels?.For((reels, reel, line) =>
             {
                 if (reels[reel][line] == _iconsConfig.MysteryIcons[0])
                 {
