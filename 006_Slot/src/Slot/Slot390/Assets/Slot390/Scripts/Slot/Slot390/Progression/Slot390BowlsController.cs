@@ -84,13 +84,13 @@ namespace TelmeRia.Slot.Slot.Slot390.Progression
             }
         }
 
-        public Task AwardAnimationAsync(int respinMode, CancellationToken token)
+        public async Task AwardAnimationAsync(int respinMode, CancellationToken token)
         {
             var bowls = _responseProvider.Current?.Milestones;
 
             if (bowls.IsNullOrEmpty())
             {
-                return Task.CompletedTask;
+                return;
             }
 
             try
@@ -106,7 +106,8 @@ namespace TelmeRia.Slot.Slot.Slot390.Progression
                         }
                     }
 
-                    return Task.WhenAll(awardAnimationTasks);
+                    await Task.WhenAll(awardAnimationTasks);
+                    return;
                 }
             }
             catch (System.OperationCanceledException)
@@ -114,7 +115,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Progression
                 // cancelled
             }
 
-            return Task.CompletedTask;
+            return;
         }
 
         private async Task PlayAwardBowlAnimationAsync(System.Lazy<ControlNode> bowl, CancellationToken token)
