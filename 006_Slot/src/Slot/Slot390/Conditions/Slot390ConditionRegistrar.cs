@@ -50,8 +50,8 @@ namespace TelmeRia.Slot.Slot.Slot390.Conditions
             conditionProvider.RegisterCondition("IsReSpinsEnd", rsEnd);
             conditionProvider.RegisterCondition("IsReSpinsStart", isReSpinsStart.WrapWithProvider(_responseProvider));
             conditionProvider.RegisterCondition(Slot390Constants.IsReSpinTriggeredFromMiniGame, new FuncCondition(() =>
-                _maasResponseProvider.Current?.NextRoute == "reSpin" && _maasResponseProvider.Previous != null &&
-                _maasResponseProvider.Previous.NextRoute == "miniGame" || _maasStartGameResponseProvider.Current.NextRoute == "miniGame"));
+                _maasResponseProvider.Current?.NextRoute == "reSpin" && ((_maasResponseProvider.Previous != null &&
+                _maasResponseProvider.Previous.NextRoute == "miniGame") || (_maasResponseProvider.Previous == null && _maasStartGameResponseProvider.Current?.NextRoute == "miniGame"))));
             conditionProvider.RegisterCondition(Slot390Constants.IsFsReTrigger, new FuncCondition(
                 () =>
                 {
