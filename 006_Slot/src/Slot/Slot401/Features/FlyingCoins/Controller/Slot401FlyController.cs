@@ -113,6 +113,8 @@ namespace TelmeRia.Slot.Slot.Slot401.Features.FlyingCoins.Controller
             }
             catch (Exception)
             {
+                await _framePulse.StartActionAsync(ClearHolder(), token).WithCancellation(token);
+                throw;
             }
         }
 
