@@ -239,7 +239,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Module
 
             builder.RegisterType<Slot409ReSpinsConfig>().InstancePerLifetimeScope();
 
-            builder.RegisterType<Slot409SwitcherConfig>().As<IDefaultSwitcherConfig>().As<ISlotSwitcherModesEngineConfig>().As<ISlotSwitcherEngineConfig>().AsSelf().InstancePerLifetimeScope();
+            builder.Register(c => c.Resolve<Slot409MainConfig>().SwitcherConfig).As<IDefaultSwitcherConfig>().As<ISlotSwitcherModesEngineConfig>().As<ISlotSwitcherEngineConfig>().AsSelf().InstancePerLifetimeScope();
 
             builder.RegisterType<Slot409PrecogConfig>().InstancePerLifetimeScope();
         }
