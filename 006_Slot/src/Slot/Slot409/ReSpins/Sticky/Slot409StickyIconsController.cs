@@ -61,6 +61,10 @@ namespace TelmeRia.Slot.Slot.Slot409.ReSpins.Sticky
                 
                 await Task.WhenAll(tasks);
             }
+            catch (OperationCanceledException) when (token.IsCancellationRequested)
+            {
+                throw;
+            }
             catch (Exception)
             {
                 await ShowSomethingWentWrongPopup(token);
