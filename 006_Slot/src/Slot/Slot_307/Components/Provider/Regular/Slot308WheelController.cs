@@ -38,6 +38,8 @@ namespace TelmeRia.Slot.Slot.Slot308
             }
             catch (System.OperationCanceledException)
             {
+                _animation = null;
+                throw;
             }
         }
 
@@ -45,8 +47,14 @@ namespace TelmeRia.Slot.Slot.Slot308
         {
             await LoadAsync(token);
             if (_animation == null) return;
-            await _animation.ShowAsync(mode, _pulse, token);
-            _holder.RemoveAllChildren();
+            try
+            {
+                await _animation.ShowAsync(mode, _pulse, token);
+            }
+            finally
+            {
+                _holder.RemoveAllChildren();
+            }
         }
     }
 
