@@ -44,14 +44,19 @@ namespace TelmeRia.Slot.Slot.Slot321.Wheel.Multiplier
         {
             await _particlesController.Create(token);
 
-            foreach (var position in positions)
+            try
             {
-                await Task.WhenAll(
-                    _particlesController.AnimAsync(position, token),
-                    _stickyIconsController.MultiplyIconPriceAsync(position, multiplier, token));
+                foreach (var position in positions)
+                {
+                    await Task.WhenAll(
+                        _particlesController.AnimAsync(position, token),
+                        _stickyIconsController.MultiplyIconPriceAsync(position, multiplier, token));
+                }
             }
-
-            _particlesController.Dispose();
+            finally
+            {
+                _particlesController.Dispose();
+            }
         }
     }
 }
