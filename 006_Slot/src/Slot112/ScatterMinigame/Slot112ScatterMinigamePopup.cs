@@ -98,9 +98,8 @@ namespace TelmeRia.Slot.Slot.Slot112.ScatterMinigame
                 {
                     PressedButton.PostStateMachineEvent(JackpotState);
                     pepperSound.PostStateMachineEvent(JackpotState);
-
-                    new EmptyIntervalAction(PressedButton.GetStateActionDuration("win"));
                 }),
+                new EmptyIntervalAction(PressedButton.GetStateActionDuration("win")),
                 new EmptyIntervalAction(FlyFromPepperDuration),
                 new MoveToObject(particle, PressedButton)
                          .WithDuration(FlyFromPepperDuration)
