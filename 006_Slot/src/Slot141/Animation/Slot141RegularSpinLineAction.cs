@@ -142,7 +142,7 @@ namespace TelmeRia.Slot.Slot.Slot141.Animation
 
         private IEnumerable<ColoringLine> GetColoringLines(int engineIndex)
         {
-            return _winLines[engineIndex].Where(line => !IsBonusOrScatterWinLine(line, engineIndex))
+            return (_winLines[engineIndex] ?? new List<Line>()).Where(line => !IsBonusOrScatterWinLine(line, engineIndex))
                 .Select(line => _lineModels[engineIndex].GetLine(line.LineIndex - 1)).ToList();
         }
 
