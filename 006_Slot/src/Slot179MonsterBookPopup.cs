@@ -289,11 +289,22 @@ namespace TelmeRia.Slot.Slot.Slot179.MonsterBook
 
             if (collectResult == null)
             {
+                _collectCounter--;
+
+                if (_collectCounter == 0 && !IsCanceled)
+                {
+                    StartIdleTimer();
+                    DisableCloseNavigationAndFeedButton(false);
+                }
+
+                _semaphore.Release();
                 return;
             }
 
             if (IsCanceled)
             {
+                _collectCounter--;
+                _semaphore.Release();
                 return;
             }
 
