@@ -124,12 +124,14 @@ internal class Slot94ActionPlanBuilder : BaseActionPlanBuilder
 
         var velocity = new Vector2D(0, config.AnticipatedSpinSpeed);
 
+        void OnReelDirectionChange<T>(T i)
+        {
+            Shared.Utils.PlaySound(stopReelSound);
+        }
+
         actions.Add(new FuncIntervalAction(() =>
         {
-            engine.ReelDirectionChange += i =>
-            {
-                Shared.Utils.PlaySound(stopReelSound);
-            };
+            engine.ReelDirectionChange += OnReelDirectionChange;
         }));
 
         for (var i = 0; i < viewReels.Count; i++)
@@ -222,7 +224,7 @@ internal class Slot94ActionPlanBuilder : BaseActionPlanBuilder
                                         config.AnticipationIcons[closureAnticipator], closureAnticipator);
                                 }
 
-                                sounds.GetAnticipatorSound(k, closureAnticipator)?.Stop();
+                                sounds.GetAnticipatorSound(config.AnticipationReels[closureAnticipator][k], closureAnticipator)?.Stop();
                             }
                         }));
                     }
@@ -236,6 +238,8 @@ internal class Slot94ActionPlanBuilder : BaseActionPlanBuilder
 
         actions.Add(new FuncIntervalAction(() =>
         {
+            engine.ReelDirectionChange -= OnReelDirectionChange;
+
             for (var i = 0; i < config.AnticipationIcons.Length; i++)
             {
                 for (var j = 0; j < config.AnticipationReels[i].Length; j++)
