@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot269.Respin
             {
                 if (values.ContainsKey(i) == false)
                 {
-                    values.Add(i, _random.Next(1, MaxFakeMultiplier) * _chipsConfig.MinBlueChipValue * _betManager.FeatureValue);
+                    values.Add(i, _random.Next(1, MaxFakeMultiplier + 1) * _chipsConfig.MinBlueChipValue * _betManager.FeatureValue);
                 }
             }
 
