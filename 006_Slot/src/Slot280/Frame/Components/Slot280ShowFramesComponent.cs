@@ -35,12 +35,12 @@ public class Slot280ShowFramesComponent : SlotComponent
         base.Unsubscribe();
     }
 
-    private void OnMakeRequestExited()
+    private async void OnMakeRequestExited()
     {
         try
         {
             var token = _stageHolder.CurrentStage.StageCancellationToken;
-            _positionedItemController.ShowAsync(token);
+            await _positionedItemController.ShowAsync(token);
         }
         catch (OperationCanceledException)
         {
