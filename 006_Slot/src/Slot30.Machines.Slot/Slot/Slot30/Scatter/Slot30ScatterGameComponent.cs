@@ -167,6 +167,7 @@ internal class Slot30ScatterGameComponent : SlotComponent
 		_holder.RemoveAllChildren(ComponentRemoveMode.Dispose);
 		_taskCompletionSource?.TrySetResult(result: true);
 		_eventAggregator.SendMessageAsync(new SlotEvents.Win(_coinsScatterWin));
+		_coinsScatterWin = 0L;
 		_eventAggregator.SendMessageAsync<SlotEvents.ScatterIsFinished>();
 		_scatterDark?.PostStateMachineEvent("default");
 		if (_waitAction != null)
