@@ -42,15 +42,21 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Garbage
             _coinsController.UpdateTotalWin(_responseProvider.Current.WinAmount);
             var tileMapHolder = _tileMapHolder.Value;
             tileMapHolder.AddChild(_petController.Node);
-            await _petController.MoveAsync(token);
-            var tileMapWithMovement = _tileMapDataProvider.GetTileMapWithMovement();
-            var prize = tileMapWithMovement.GetPrizeInfo();
-            var tilePrize = _mapContentProvider.GetPrizeById<Slot310GarbageUiControl>(tileMapWithMovement.Map.CurrentPosition,
-                $"{prize.Id}_{_garbageIdStorage.GarbageId}");
-            tilePrize.Visible = false;
-            _petController.SetPrize(_garbageIdStorage.GarbageId);
-            await _petController.GrabAsync(token);
-            tileMapHolder.RemoveChild(_petController.Node);
+            try
+            {
+                await _petController.MoveAsync(token);
+                var tileMapWithMovement = _tileMapDataProvider.GetTileMapWithMovement();
+                var prize = tileMapWithMovement.GetPrizeInfo();
+                var tilePrize = _mapContentProvider.GetPrizeById<Slot310GarbageUiControl>(tileMapWithMovement.Map.CurrentPosition,
+                    $"{prize.Id}_{_garbageIdStorage.GarbageId}");
+                tilePrize.Visible = false;
+                _petController.SetPrize(_garbageIdStorage.GarbageId);
+                await _petController.GrabAsync(token);
+            }
+            finally
+            {
+                tileMapHolder.RemoveChild(_petController.Node);
+            }
         }
     }
 }
