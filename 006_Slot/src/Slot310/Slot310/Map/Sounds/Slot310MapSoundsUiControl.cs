@@ -172,7 +172,7 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.Sounds
         {
             _character.PostStateMachineEvent($"{Reveal0}_{RandomUtils.Next(0, 1)}");
             await GameTimer.Wait((int) _character.GetAnimation($"Reveal_0_0").DurationInMilliseconds, FramePulse, token);
-            _character.PostStateMachineEvent($"{Reveal0}_{RandomUtils.Next(0, 1)}");
+            _character.PostStateMachineEvent($"Reveal_1");
             await GameTimer.Wait((int) _character.GetAnimation($"Reveal_1").DurationInMilliseconds, FramePulse, token);
         }
 
