@@ -23,10 +23,15 @@ namespace TelmeRia.Slot.Slot.Slot311.ExtraWin
             if(_spinStopFooter.SlotFooter != null)
                 _spinStopFooter.ToBusyStop();
             
-            await _extraWinController.ProcessExtraWinAsync(winType, token);
-
-            if(_spinStopFooter.SlotFooter != null)
-                _spinStopFooter.ToIdleSpin();
+            try
+            {
+                await _extraWinController.ProcessExtraWinAsync(winType, token);
+            }
+            finally
+            {
+                if(_spinStopFooter.SlotFooter != null)
+                    _spinStopFooter.ToIdleSpin();
+            }
         }
     }
 }
