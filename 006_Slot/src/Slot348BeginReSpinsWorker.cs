@@ -72,7 +72,7 @@ namespace TelmeRia.Slot.Slot.Slot348.ReSpins.Workers
                 _eventAggregator.SendMessageAsync(new Slot348ReSpinWinEvent(_responseProvider.Current.FreeSpinsAmount));
             }
 
-            _progressController.UpdateStateAsync(token, true);
+            await _progressController.UpdateStateAsync(token, true);
             _walkingIconsController.RemoveIcons();
             _switcherController.SwitchToReSpins();
             _reelsModifier.ClearReels();
