@@ -76,7 +76,8 @@ namespace TelmeRia.Slot.Slot.Slot356.ReSpins.WinAnimation
                 {
                     var iconAnimation = engine.IconModel.Icon(icon.DrawableIndex).GetAnimation("anim");
 
-                    maxDuration = iconAnimation.DurationInMilliseconds;
+                    if (iconAnimation.DurationInMilliseconds > maxDuration)
+                        maxDuration = iconAnimation.DurationInMilliseconds;
 
                     iconAnimation.TimeScale = 0.1f;
 
