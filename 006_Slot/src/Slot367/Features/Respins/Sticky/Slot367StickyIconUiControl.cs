@@ -117,7 +117,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Respins.Sticky
 
         public void SetCoinValue(Slot367ScatPrizeSide side, long value, IDictionary<NamedJackpot, int> typeToIdMappingConfig, bool iconHasBoost = false)
         {
-            var isJp = value < typeToIdMappingConfig[NamedJackpot.Progressive_6];
+            var isJp = value <= typeToIdMappingConfig[NamedJackpot.Progressive_6];
             if (iconHasBoost)
             {
                 SetBoostState(side);
