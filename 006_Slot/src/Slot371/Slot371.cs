@@ -25,19 +25,19 @@ namespace TelmeRia.Slot.Slot.Slot371.Modules
 
 			builder.RegisterType<Slot336GoodFortuneRegularController>()
 				.WithParameter(TypedParameter.From("good_fortune_animation"))
-				.Named<ISlot336GoodFortuneController>("good_fortune_regular")
+				.Named<ISlot336GoodFortuneController>("good_fortune_regular_base")
 				.InstancePerLifetimeScope();
 
 			builder.RegisterType<Slot336GoodFortuneRegularController>()
 				.WithParameter(TypedParameter.From("good_fortune_animation_respins"))
-				.Named<ISlot336GoodFortuneController>("good_fortune_regular")
+				.Named<ISlot336GoodFortuneController>("good_fortune_regular_respins")
 				.InstancePerLifetimeScope();
 
             builder.Register(c =>
                 new Slot371GoodFortuneConditionalController(
                     c.Resolve<IConditionProvider>(), 
-					c.ResolveNamed<ISlot336GoodFortuneController>("good_fortune_regular"),
-					c.ResolveNamed<ISlot336GoodFortuneController>("good_fortune_regular")
+					c.ResolveNamed<ISlot336GoodFortuneController>("good_fortune_regular_base"),
+					c.ResolveNamed<ISlot336GoodFortuneController>("good_fortune_regular_respins")
 				))
                 .Named<ISlot336GoodFortuneController>("good_fortune_regular")
                 .InstancePerLifetimeScope();
