@@ -73,6 +73,8 @@ namespace TelmeRia.Slot.Slot.Slot383.FreeSpins.Sticky
 					await _uiControlFactory.CreateAndInitializeAsync<Slot383FlyingParticleUiControl>(token)
 						.WithCancellation(token);
 				_holder.Value.AddChild(flyingParticleNode);
+				try
+				{
 				await flyingParticleNode.FlyAsync(model.PositionTag, token);
 
 				var icon = await _stickyIconController.StickAsync<Slot383StickyIcon>(model.PositionTag, model.Position, token);
@@ -81,7 +83,11 @@ namespace TelmeRia.Slot.Slot.Slot383.FreeSpins.Sticky
 				await icon.WinAsync(token);
 				accumulatedWin += amount;
 				_eventAggregator.SendMessage(new DefaultUpdateWinEvent(accumulatedWin));
-				_holder.Value.RemoveChild(flyingParticleNode);
+				}
+				finally
+				{
+					_holder.Value.RemoveChild(flyingParticleNode);
+				}
 			}
 
 			_eventAggregator.SendMessage(new DefaultUpdateWinEvent(_spinProvider.Current.FreeSpinsAmount));
