@@ -91,7 +91,7 @@ namespace TelmeRia.Slot.Slot.Slot390.ReSpins.BlueRespins.Processors
 					.ContinueWith(async t =>
 				{
 					await _jackpotCounterController.UpdateCountersAsync(_stageHolder.CurrentStage.StageCancellationToken, true);
-				}, _stageHolder.CurrentStage.StageCancellationToken),
+				}, _stageHolder.CurrentStage.StageCancellationToken).Unwrap(),
 				_respinsCounterController.UpdateReSpinsCounterAsync(_stageHolder.CurrentStage.StageCancellationToken, false),
 				_rowsController.UpdateLockedRowsAsync(_stageHolder.CurrentStage.StageCancellationToken, true)
 			);
