@@ -21,15 +21,15 @@ namespace TelmeRia.Slot.Slot.Slot390.Workers
             _stageHolder = stageHolder;
         }
 
-        public System.Threading.Tasks.Task DoWorkAsync(CancellationToken token)
+        public async System.Threading.Tasks.Task DoWorkAsync(CancellationToken token)
         {
             try
             {   
-                return _bowlsController.UpdateBowlsAsync(_stageHolder.CurrentStage.StageCancellationToken, false, true);
+                await _bowlsController.UpdateBowlsAsync(_stageHolder.CurrentStage.StageCancellationToken, false, true);
             }
             catch (System.OperationCanceledException e)
             {
-                return System.Threading.Tasks.Task.CompletedTask;
+                return;
             }
         }
     }
