@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Animations
 
         private AbstractIntervalAction CreateFastStopActionForReel(int index)
         {
-            var engineIndex = 0;
+            var engineIndex = index;
             var builder = new SlotStopActionBuilder(
                 _multiReelEngine.ReelEngines[engineIndex],
                 GetRegularSoundModel(),
@@ -110,7 +110,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Animations
         {
             BaseLandingAnimator.ProcessResponse(_gameStateMachine.GetStop(), _landingAnimators);
 
-            var engineIndex = 0;
+            var engineIndex = index;
             var builder = new SlotStopActionBuilder(
                 _multiReelEngine.ReelEngines[engineIndex],
                 GetRegularSoundModel(),
