@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot409.Footer
     public override void Unsubscribe()
     {
       base.Unsubscribe();
-      _stateMachine.GetEndOfReSpins().Exited -= SendStopMessage;
+      _stateMachine.GetEndOfReSpins().Entering -= SendStopMessage;
     }
 
     protected override void SendWinMessage(SpinResponse current, SpinResponse previous)
