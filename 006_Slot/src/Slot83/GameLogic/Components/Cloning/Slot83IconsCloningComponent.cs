@@ -260,6 +260,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                 }
 
                 _currentAnimation.Skip = true;
+                if (Respin == null) return;
                 
                 if (_utils.RecoveryReSpin == null)
                 {
@@ -316,6 +317,7 @@ namespace TelmeRia.Slot.Slot.Slot83
         public async Task RespinRequest()
         {
             var response = await _respinRequestor.DoRespinRequest();
+            Respin = response;
             if (response == null)
             {
                 _utils.IsRunCloning = false;
@@ -399,7 +401,7 @@ namespace TelmeRia.Slot.Slot.Slot83
                     {
                         if (_cancellationTokenSource.Token.IsCancellationRequested) return;
                         await RespinRequest();
-                        if (_cancellationTokenSource.Token.IsCancellationRequested) return;
+                        if (_cancellationTokenSource.Token.IsCancellationRequested || Respin == null) return;
                         UserStatusEventModel.Aggregator.SendMessageAsync(new UserStatusMessage(_gameSession.ServerBalance.Balance - Respin.WinAmount));
                         if (_cloningPositions.Count > 0)
                         {
