@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot305.StateMachine.Workers.Regular
                 {
                     rb.AddStartAnticipation(_anticipationProvider, _stageHolder.CurrentStage.StageCancellationToken)
                         .AddDelayIf(_anticipationConfig.Duration, () => _anticipationProvider.HasAnticipation(reelIndex))
-                        .AddDelay(_landingAnimators.Sum(l => l.GetDelayForReel(0, reelIndex)))
+                        .AddDelay(_landingAnimators.Sum(l => l.GetDelayForReel(engineIndex, reelIndex)))
                         .AddReelStop(_responseHolder.SubViewReels[engineIndex][reelIndex])
                         .AddLandingAnimation(_landingAnimators, engineIndex)
                         .AddDelayIf(_regularConfig.ReelStopDelay, () =>
