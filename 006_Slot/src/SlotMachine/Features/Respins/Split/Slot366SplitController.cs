@@ -116,8 +116,10 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Respins.Split
             );
 
             var alreadyShakenScats = new List<Slot366ScatterUiControl> { stickyIconToSplit };
+            var shakeCount = RandomUtils.Next(_splitConfig.BeforeSplitShakeCount.Min, _splitConfig.BeforeSplitShakeCount.Max);
+            var shakeTasks = new List<Task>();
             for (var i = 0;
-                i < RandomUtils.Next(_splitConfig.BeforeSplitShakeCount.Min, _splitConfig.BeforeSplitShakeCount.Max);
+                i < shakeCount;
                 i++)
             {
                 if (stickyIcons.Count == alreadyShakenScats.Count)
@@ -130,13 +132,15 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Respins.Split
 
                 AbstractIntervalAction animation = stickyIcon.GetAnimation(_splitConfig.ShakeState);
 
-                await _framePulse.StartActionSafeAsync(
+                shakeTasks.Add(_framePulse.StartActionSafeAsync(
                         new SeriesAction(
                             delay,
                             animation),
                         token)
-                    .WithCancellation(token);
+                    .WithCancellation(token));
             }
+
+            await Task.WhenAll(shakeTasks);
 
             var splitSeriesAction = new SeriesAction(
                 stickyIconToSplit.GetAnimation(_splitConfig.ShakeState),
