@@ -25,10 +25,16 @@ namespace TelmeRia.Slot.Slot.Slot290.ReSpins.Feature.TriggerIcon
                 icon.Hidden = true;
             }
 
-            await _decoreeIconProcessor.ProcessFeatureIconAsync(data, token);
-            if (icon != null)
+            try
             {
-                icon.Hidden = false;
+                await _decoreeIconProcessor.ProcessFeatureIconAsync(data, token);
+            }
+            finally
+            {
+                if (icon != null)
+                {
+                    icon.Hidden = false;
+                }
             }
         }
 
