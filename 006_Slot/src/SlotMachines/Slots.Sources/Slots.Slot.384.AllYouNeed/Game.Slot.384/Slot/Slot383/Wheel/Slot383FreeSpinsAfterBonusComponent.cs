@@ -58,10 +58,10 @@ namespace TelmeRia.Slot.Slot.Slot383.Wheel
             baseResponse.FreeSpins.Count += message.CurrentFreeSpins;
             baseResponse.freeSpinModeId = message.FreeSpinsModeId;
             
+            baseResponse.TotalFreeSpins += message.TotalFreeSpins;
             _spinStopFooter.SetFreeSpinsCounter(baseResponse.FreeSpins.Count, baseResponse.TotalFreeSpins, 1);
             _spinStopFooter.SetFreeSpinMode(false);
             
-            baseResponse.TotalFreeSpins += message.TotalFreeSpins;
             baseResponse.IsScatter = false;
             baseResponse.FreeSpins.IsBegin = message.CurrentFreeSpins == message.TotalFreeSpins;
             
@@ -75,7 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot383.Wheel
                 ? string.Empty
                 : bonusEndModel?.RepeatedPrizeValue.ToCommaSeparatedString());
             _startModel.Current.AccumulatedCoinsRepeatPrize = bonusEndModel.RepeatedPrizeValue;
-            _responseProvider.Current.FreeSpinsAmount = bonusEndModel.WinAmount;
+            baseResponse.FreeSpinsAmount = bonusEndModel.WinAmount;
             
             _eventAggregator.SendMessage(new Slot383FreeSpinsEvent.Started(bonusEndModel.WinAmount));
             _spinsCounterController.SetValue(message.CurrentFreeSpins);
