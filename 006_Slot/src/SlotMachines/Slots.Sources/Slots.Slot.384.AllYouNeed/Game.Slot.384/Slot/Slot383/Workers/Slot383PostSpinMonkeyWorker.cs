@@ -47,6 +47,10 @@ namespace TelmeRia.Slot.Slot.Slot383.Workers
                     await _repeatedPrizeFlowProcessor.ProcessAsync(token);
                 }
             }
+            catch (OperationCanceledException)
+            {
+                throw;
+            }
             catch (Exception e)
             {
                 await _machineOpenPopupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing, 
