@@ -174,10 +174,12 @@ namespace TelmeRia.Slot.Slot.Slot269.Sticky
 			var fireworkIcons = _responseProvider.Current.FindIcons(_chipsConfig.FireworkIcons.Keys.ToArray());
 			foreach (var icon in fireworkIcons)
 			{
+				token.ThrowIfCancellationRequested();
 				var level = _chipsConfig.FireworkIcons[icon.DrawableIndex];
 				var position = _calculator.GetPosition(icon.Reel, icon.Line);
 				_modifier.RemoveIcon(icon.Reel, icon.Line);
 				await _stickyControl.ExplodeAsync(position, level);
+				token.ThrowIfCancellationRequested();
 				if (level > 0)
 				{
 					UpdateChipValues(position, level);
