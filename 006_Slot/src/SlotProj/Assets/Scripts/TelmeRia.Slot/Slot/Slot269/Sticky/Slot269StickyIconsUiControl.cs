@@ -89,12 +89,22 @@ namespace TelmeRia.Slot.Slot.Slot269.Sticky
 			if (premium)
 			{
 				await CreateChipAsync<Slot269RedChipUiControl>(position, _redChips);
+				if (!_redChips.ContainsKey(position))
+				{
+					return;
+				}
+
 				SetRedChipText(position, value);
 				_redChips[position].Show(animated, jackpot, updated);
 			}
 			else
 			{
 				await CreateChipAsync<Slot269GreenChipUiControl>(position, _greenChips);
+				if (!_greenChips.ContainsKey(position))
+				{
+					return;
+				}
+
 				SetGreenChipText(position, value);
 				_greenChips[position].Show(animated, jackpot, updated);
 			}
