@@ -56,8 +56,9 @@ namespace TelmeRia.Slot.Slot.Slot269
 
         private bool IsGoodFortune()
         {
-            if (_responseProvider.Previous.ReSpinCount != 0) return false;
-            if (_responseProvider.Current.TotalFreeSpins > _responseProvider.Previous.TotalFreeSpins) return true;
+            var previous = _responseProvider.Previous ?? _startGameProvider.Response.SpinResponse;
+            if (previous.ReSpinCount != 0) return false;
+            if (_responseProvider.Current.TotalFreeSpins > previous.TotalFreeSpins) return true;
             if (_responseProvider.Current.ReSpinCount > 0) return true;
             if (ExtraWinHelper.IsAnyExtraWin(_responseProvider.Current.WinType)) return true;
             return false;
