@@ -49,8 +49,9 @@ namespace TelmeRia.Slot.Slot.Slot214.Features
 
             if (CurrentResponse.IsBonus)
             {
-                var leftStatus = IsProgressCompleted(PreviousResponse, _leftIds.Max());
-                var rightStatus = IsProgressCompleted(PreviousResponse, _rightIds.Max());
+                SpinResponse previous = PreviousResponse ?? (SpinResponse)StartGameResponse;
+                var leftStatus = IsProgressCompleted(previous, _leftIds.Max());
+                var rightStatus = IsProgressCompleted(previous, _rightIds.Max());
 
                 if (leftStatus && rightStatus)
                     await _indicator.SetBonusCenterLightAsync();
