@@ -34,7 +34,7 @@ namespace TelmeRia.Slot.Slot.Slot308.Popups
         {
             var modeId = _response.Current.freeSpinModeId;
 
-            if (modeId >= 0)
+            if (modeId >= SilverModeId)
             {
                 switch (modeId)
                 {
