@@ -38,10 +38,14 @@ namespace TelmeRia.Slot.Slot.Slot361.Popups
                 var count = _popupDto.CurrentFreeSpinsCount;
                 await (Popup?.ShowAsync(count, token)).WithCancellation(token);
 
-                await Task.WhenAny(
-                    Popup?.IdleAsync(count, token),
-                    TaskUtils.FromEvent(e => Popup.StartButtonPressed += e, e => Popup.StartButtonPressed -= e, token)
-                );
+                using (var waitCts = CancellationTokenSource.CreateLinkedTokenSource(token))
+                {
+                    await Task.WhenAny(
+                        Popup?.IdleAsync(count, token),
+                        TaskUtils.FromEvent(e => Popup.StartButtonPressed += e, e => Popup.StartButtonPressed -= e, waitCts.Token)
+                    );
+                    waitCts.Cancel();
+                }
 
                 await (Popup?.HideAsync(count, token)).WithCancellation(token);
             }
