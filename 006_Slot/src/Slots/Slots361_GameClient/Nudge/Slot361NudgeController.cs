@@ -26,8 +26,9 @@ namespace TelmeRia.Slot.Slot.Slot361.Nudge
 
         public async Task NudgeEngineAsync(int engineIndex, int offset, int winItem, Vector2D velocity, CancellationToken token)
         {
-            (_engines.ReelEngines[engineIndex] as Slot361ReelEngine).MultipleNudgeReel(0, 4, 500, (uint)offset, GetWinTapes(winItem), velocity, token).WithCancellation(token);
+            var nudgeTask = (_engines.ReelEngines[engineIndex] as Slot361ReelEngine).MultipleNudgeReel(0, 4, 500, (uint)offset, GetWinTapes(winItem), velocity, token).WithCancellation(token);
             await _engines.ReelEngines[engineIndex].WaitReelStoppedAsync(0, token).WithCancellation(token);
+            await nudgeTask;
 
             (_engines.ReelEngines[engineIndex].IconEnumerator as IDynamicNudgingIconEnumerator).ClearNudgedWinIndexes();
         }
