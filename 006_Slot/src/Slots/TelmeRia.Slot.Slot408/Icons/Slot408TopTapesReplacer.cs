@@ -48,7 +48,7 @@ namespace TelmeRia.Slot.Slot.Slot408.Icons
                 var engine = _engineProvider.GetEngine();
                 var drawableIndex = engine.EntitiesEngine.GetComponentIndex(ReelsEngine.Components.ComponentNames.DrawableIndex);
 
-                for (var slotId = 0; slotId < _paramsConfig.ReelCount; slotId++)
+                for (var slotId = 0; slotId < _reelsInFsToReplace.Count; slotId++)
                 {
                     var entity = engine.GetForceStopedEntity(_reelsInFsToReplace.ElementAt(slotId), LineIndex);
                     entity.Set(drawableIndex, _config.RegularIcons.RandomElement());
