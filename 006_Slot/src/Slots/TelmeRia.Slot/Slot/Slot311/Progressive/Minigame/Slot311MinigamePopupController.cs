@@ -67,6 +67,7 @@ namespace TelmeRia.Slot.Slot.Slot311.Progressive.Minigame
             _regularStateUpdateProgress.SetProgress(null);
             if (_popup == null)
             {
+                Cancel();
                 return;
             }
             var stage = _stageHolder.CurrentStage;
