@@ -137,7 +137,7 @@ namespace TelmeRia.Slot.Slot.Slot105
                                                 closureAnticipator);
                                         }
                                         var anticipatorSound =
-                                            sounds.GetAnticipatorSound(j, closureAnticipator);
+                                            sounds.GetAnticipatorSound(config.AnticipationReels[closureAnticipator][j], closureAnticipator);
                                         if (!ReferenceEquals(null, anticipatorSound))
                                         {
                                             anticipatorSound.Stop();
