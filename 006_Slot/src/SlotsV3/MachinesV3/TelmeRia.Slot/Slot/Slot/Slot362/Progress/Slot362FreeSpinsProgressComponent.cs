@@ -20,8 +20,10 @@ namespace TelmeRia.Slot.Slot.Slot362.Progress
                 await _progressFacade.SetCurrentBetStateAsync();
                 _progressFacade.SetEnabled(false);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                System.Diagnostics.Trace.TraceError(e.ToString());
+                _progressFacade.SetEnabled(false);
             }
         }
     }
