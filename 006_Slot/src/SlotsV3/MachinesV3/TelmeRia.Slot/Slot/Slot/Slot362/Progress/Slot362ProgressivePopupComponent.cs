@@ -53,6 +53,7 @@ namespace TelmeRia.Slot.Slot.Slot362.Progress
         {
             _stateMachine.GetMakeRequest().Entering -= OnMakeRequest;
             _stateMachine.GetIdle().Entering -= OnIdle;
+            _button.Clicked -= OnAreaClicked;
             base.Unsubscribe();
         }
 
