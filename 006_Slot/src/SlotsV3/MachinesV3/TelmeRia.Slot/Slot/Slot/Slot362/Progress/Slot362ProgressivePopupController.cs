@@ -1,5 +1,6 @@
 namespace TelmeRia.Slot.Slot.Slot362.Progress
 {
+    using System;
     using Monosyne;
     using TelmeRia.Slot.Slot.Slot309.Progress;
     using Slots.Common.Machines.Resources;
@@ -19,23 +20,29 @@ namespace TelmeRia.Slot.Slot.Slot362.Progress
             
             _popup.SetCloseButtonAppearance(_progressiveDto.IsUserRequest);
             
-            if (_progressiveDto.IsJackpot)
+            try
             {
-                await RunRandomCharacterAnimationAsync(_linkedToken);
-            }
+                if (_progressiveDto.IsJackpot)
+                {
+                    await RunRandomCharacterAnimationAsync(_linkedToken);
+                }
 
-            if (_progressiveDto.IsTopJackpotWin)
-            {
-                await ShowWinTopJackpotAnimationAsync(_linkedToken);
-            }
-            else if (!_progressiveDto.IsUserRequest)
-            {
-                await UpdateProgressiveStateAsync(_progressiveDto.WinItemId, _progressiveDto.StateName, _linkedToken);
-            }
+                if (_progressiveDto.IsTopJackpotWin)
+                {
+                    await ShowWinTopJackpotAnimationAsync(_linkedToken);
+                }
+                else if (!_progressiveDto.IsUserRequest)
+                {
+                    await UpdateProgressiveStateAsync(_progressiveDto.WinItemId, _progressiveDto.StateName, _linkedToken);
+                }
 
-            if (_progressiveDto.IsUserRequest)
+                if (_progressiveDto.IsUserRequest)
+                {
+                    await _popup.WaitCloseButtonPress(_linkedToken);
+                }
+            }
+            catch (OperationCanceledException)
             {
-                await _popup.WaitCloseButtonPress(_linkedToken);
             }
 
             Complete(Unit.Nothing);
