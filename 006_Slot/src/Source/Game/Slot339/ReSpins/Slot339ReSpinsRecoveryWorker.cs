@@ -83,7 +83,6 @@ namespace TelmeRia.Slot.Slot.Slot339.ReSpins
             _jackpotPanel.EnablePanel("ReSpins");
             await _stickyIconsController.RecoverStickyIcons(_startGameResponseProvider.Response.SpinResponse, token);
             _respinPanel.SetReSpinCounter(_startGameResponseProvider.Response.SpinResponse.ReSpinCount);
-            await _stickyIconsController.RecoverStickyIcons(_startGameResponseProvider.Response.SpinResponse, token);
             await GameTimer.Wait(1000, _framePulse, token);
         }
     }
