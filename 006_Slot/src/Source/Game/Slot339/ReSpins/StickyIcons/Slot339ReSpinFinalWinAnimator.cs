@@ -39,6 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot339.ReSpins.StickyIcons
         public async Task RunAllIconsWinAnimationAsync(CancellationToken token)
         {
             var actions = new List<AbstractIntervalAction>();
+            var shownCount = 0;
 
             _iconsHolder.StickedIcons
                 .OrderBy(icon => icon.Position.X)
@@ -56,7 +57,12 @@ namespace TelmeRia.Slot.Slot.Slot339.ReSpins.StickyIcons
 
                     actions.Add(new FuncIntervalAction(() =>
                     {
-                        _footer.SetTotalWin(icon.Icon.Price * _betManager.FeatureValue);
+                        shownCount++;
+                        _footer.SetTotalWin(_iconsHolder.StickedIcons
+                            .OrderBy(i => i.Position.X)
+                            .ThenBy(i => i.Position.Y)
+                            .Take(shownCount)
+                            .Sum(i => i.Icon.Price * _betManager.FeatureValue));
                     }, true));
                 });
 
