@@ -31,7 +31,7 @@ class Slot377SingleLineBlinkAction : SingleLineBlinkAction
         {
             if (icon.IsAnimated)
             {
-                durationMilliseconds = Engine.IconModel.Icon(icon.DrawableIndex, true, 0).GetAnimation(_singleAnimName).DurationInMilliseconds;
+                durationMilliseconds = System.Math.Max(durationMilliseconds, Engine.IconModel.Icon(icon.DrawableIndex, true, 0).GetAnimation(_singleAnimName).DurationInMilliseconds);
 
                 animAllIconsAction.Add(StartAnimationOnIcon(icon.Reel, icon.Line));
                 animStopIconsAction.Add(StopAnimationOnIcon(icon.Reel, icon.Line));
