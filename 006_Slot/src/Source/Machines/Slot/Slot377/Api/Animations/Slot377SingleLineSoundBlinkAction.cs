@@ -22,6 +22,9 @@ class Slot377SingleLineSoundBlinkAction : SingleLineSoundBlinkAction
 
     protected override AbstractIntervalAction Build()
     {
+        if (_noSoundAction == null)
+            return base.Build();
+
         return new SequenceInterval(
             new PlaySoundAction(Sound),
             _noSoundAction ?? new EmptyIntervalAction(0), 
