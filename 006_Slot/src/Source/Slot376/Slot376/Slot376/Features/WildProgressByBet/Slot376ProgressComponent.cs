@@ -120,7 +120,7 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
                 if (_responseProvider.Current.FreeSpins.Count > 0 || _responseProvider.Current.IsBonus)
                     return;
 
-                if (_totalFeatureValue == _featureManager.TotalFeatureValue)
+                if (_totalFeatureValue == message.TotalBet)
                     return;
 
                 _totalFeatureValue = message.TotalBet;
@@ -136,9 +136,12 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
 
                 EnableButton();
             }
-            catch (Exception)
+            catch (OperationCanceledException)
             {
-                // ignored
+            }
+            catch (Exception e)
+            {
+                Log.Error(e.Message);
             }
         }
 
