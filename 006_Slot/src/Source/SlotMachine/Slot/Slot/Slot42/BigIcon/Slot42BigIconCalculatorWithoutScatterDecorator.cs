@@ -24,7 +24,7 @@ namespace TelmeRia.Slot.Slot.Slot42.BigIcon
         
         public bool IsBigIcons()
         {
-            return GetIcons().All(i => !_graphicsSlotParams.ScatterIcons.Select(s=>s.IconIndex).Contains(i.Id));
+            return _decoreeCalculator.IsBigIcons() && GetIcons().All(i => !_graphicsSlotParams.ScatterIcons.Select(s=>s.IconIndex).Contains(i.Id));
         }
     }
 }
