@@ -106,6 +106,9 @@ namespace TelmeRia.Slot.Slot.Slot321.StickyIcons
 
         public void Dispose()
         {
+            if (_icon is null)
+                return;
+
             _container.Value.RemoveChild(_icon.Node, ComponentRemoveMode.Asynchronous);
             _icon.Dispose();
         }
