@@ -129,9 +129,13 @@ namespace TelmeRia.Slot.Slot.Slot364.Popups
 
 
             }
-            catch (Exception)
+            catch (OperationCanceledException)
             {
                 return;
+            }
+            catch (Exception e)
+            {
+                Log.Error(e.Message);
             }
             finally
             {
@@ -149,5 +153,7 @@ namespace TelmeRia.Slot.Slot.Slot364.Popups
         {
             (_endPopup as GameComponent)?.Dispose();
         }
+
+        private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger(nameof(Slot364EndFreeSpinsPopupController));
     }
 }
