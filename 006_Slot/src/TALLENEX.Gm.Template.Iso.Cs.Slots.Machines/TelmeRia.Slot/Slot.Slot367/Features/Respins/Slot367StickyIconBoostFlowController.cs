@@ -88,6 +88,12 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Respins
             await GameTimer.Wait(delayOffset, _framePulse, token);
         }
 
+        private async Task WaitAfterAsync(Task task, int delayOffset, CancellationToken token)
+        {
+            await task;
+            await GameTimer.Wait(delayOffset, _framePulse, token);
+        }
+
         private async Task UpgradeForSideAsync(Slot367ScatPrizeSide side, CancellationToken token)
         {
             var tasks = new List<Task>();
@@ -121,14 +127,7 @@ namespace TelmeRia.Slot.Slot.Slot367.Features.Respins
 
                     if (delayOffset != 0 && tasks.Count > 0)
                     {
-                        tasks.RemoveAt(tasks.Count - 1);
-                        tasks.Add(UpgradeIconBySideAsync(
-                            prev,
-                            side,
-                            ApplyMultiplier(upgradeStep.Value),
-                            delay * ShowIconBoostDelay,
-                            delayOffset,
-                            token));
+                        tasks[tasks.Count - 1] = WaitAfterAsync(tasks[tasks.Count - 1], delayOffset, token);
                     }
 
                     prev = stickyIcon;
