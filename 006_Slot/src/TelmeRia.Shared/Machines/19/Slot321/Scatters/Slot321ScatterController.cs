@@ -71,17 +71,22 @@ namespace TelmeRia.Slot.Slot.Slot321.Scatters
                 .Select(iconPosition => _responseProvider.Current.ViewReels.GetIndex(iconPosition))
                 .ToList();
 
-            await CreateScatters(iconIndexes, token);
-
-            var tasks = new List<Task>
+            try
             {
-                PlayScatterWonSound(token),
-                ShowScatterAnimation(iconIndexes, token)
-            };
+                await CreateScatters(iconIndexes, token);
 
-            await Task.WhenAll(tasks);
+                var tasks = new List<Task>
+                {
+                    PlayScatterWonSound(token),
+                    ShowScatterAnimation(iconIndexes, token)
+                };
 
-            DisposeScatters();
+                await Task.WhenAll(tasks);
+            }
+            finally
+            {
+                DisposeScatters();
+            }
         }
 
         private async Task ShowScatterAnimation(List<IconIndex> iconIndexes, CancellationToken token)
@@ -90,9 +95,14 @@ namespace TelmeRia.Slot.Slot.Slot321.Scatters
 
             var state = _inFreeSpins.IsSatisfied() ? "win" : "anim";
 
-            await Task.WhenAll(_scatterIcons.Select(scatter => scatter.ToStateAsync(state, token)));
-
-            ToggleIconsVisibility(iconIndexes, true);
+            try
+            {
+                await Task.WhenAll(_scatterIcons.Select(scatter => scatter.ToStateAsync(state, token)));
+            }
+            finally
+            {
+                ToggleIconsVisibility(iconIndexes, true);
+            }
         }
 
         private void ToggleIconsVisibility(List<IconIndex> iconIndexes, bool isVisible)
