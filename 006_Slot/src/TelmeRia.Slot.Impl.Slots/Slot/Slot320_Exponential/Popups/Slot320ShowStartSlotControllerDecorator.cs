@@ -27,9 +27,14 @@ namespace TelmeRia.Slot.Slot.Slot320.Popups
 
             _eventAggregator.SendMessage(new SlotEvents.StartSlotPopup(awaiter, "anim", true));
 
-            await _startSlotControllerDecoree.ShowPopupAsync(token);
-
-            awaiter.Release();
+            try
+            {
+                await _startSlotControllerDecoree.ShowPopupAsync(token);
+            }
+            finally
+            {
+                awaiter.Release();
+            }
         }
     }
 }
