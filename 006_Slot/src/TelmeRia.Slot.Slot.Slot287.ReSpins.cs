@@ -228,7 +228,10 @@ namespace TelmeRia.Slot.Slot.Slot287.ReSpins
                     }
                 }
             }
-            catch (OperationCanceledException) { }
+            catch (OperationCanceledException)
+            {
+                iconsToStick = iconsToStick.Where(x => x.IconScene != null).ToList();
+            }
 
             return iconsToStick;
         }
