@@ -18,18 +18,18 @@ namespace TelmeRia.Slot.Slot.Slot408.Workers
         _stageHolder = stageHolder;
     }
 
-    public Task DoWorkAsync(CancellationToken token)
+    public async Task DoWorkAsync(CancellationToken token)
     {
         try
         {
-            return _progressionController.UpdateProgressionsAsync(_stageHolder.CurrentStage.StageCancellationToken, true);
+            await _progressionController.UpdateProgressionsAsync(_stageHolder.CurrentStage.StageCancellationToken, true);
         }
         catch (System.OperationCanceledException)
         {
             // Ingore
         }
 
-        return Task.CompletedTask;
+        return;
     }
 }
 }
