@@ -49,8 +49,8 @@ namespace TelmeRia.Slot.Actions.Stop
 
         protected override AbstractIntervalAction Build()
         {
-            IsLocked = new bool[AnticipationConfig.AnticipationIcons.Length];
-            AllAttempts = new int[AnticipationConfig.AnticipationIcons.Length];
+            IsLocked = new bool[AnticipationConfig?.AnticipationIcons?.Length ?? 0];
+            AllAttempts = new int[AnticipationConfig?.AnticipationIcons?.Length ?? 0];
 
             var actions = new List<AbstractIntervalAction>();
             actions.Add(new ReelStopSoundAction(Engine, Sounds.GetStopReelSound()));
