@@ -82,7 +82,7 @@ namespace TelmeRia.Slot.MultiEngine.Actions.Lines
         {
             return MultiEngineUtils.CreateAllEnginesParallelAction(_reelEngines, i =>
                 new ScatterLineAction(_reelEngines[i], _responseHolder.SubViewReels[i], _responseHolder.SubWinLines[i],
-                    _slotParams.MultiLineModels?[i], _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, "repeated",
+                    _slotParams.MultiLineModels?.ElementAtOrDefault(i), _linesRenderObjects?[i], _gameConfigs[i].FreeSpinConfig, "repeated",
                     MachineEnvironment.FreeSpinSoundModel.GetWinSound(), MachineEnvironment.FreeSpinSoundModel.GetStartSpinSound(),
                     _slotParams.Params[i].ScatterIcons.Select(icon => icon.IconIndex)));
         }
