@@ -93,7 +93,7 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.FreeSpins.Shapes
             {
                 if (i >= ShapeFakeReels.Reels.Count)
                 {
-                    index = i - ShapeFakeReels.Reels.Count;
+                    index = i % ShapeFakeReels.Reels.Count;
                 }
                 else
                 {
