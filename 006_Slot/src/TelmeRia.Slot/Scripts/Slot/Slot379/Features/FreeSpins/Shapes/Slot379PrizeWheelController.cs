@@ -41,6 +41,8 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.FreeSpins.Shapes
 
         private Dictionary<string, Slot379FsShapeUiControl> _prizeWheels;
 
+        private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger(nameof(Slot379PrizeWheelController));
+
         public Slot379PrizeWheelController(
             IStickyIconController stickyIconController,
             IResponseProvider<Slot379MaasSpinModel> spinResponseProvider,
@@ -74,8 +76,13 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.FreeSpins.Shapes
                 await ShowShapeButtonAsync(token);
                 await _awaiter.Task;
             }
-            catch (Exception)
+            catch (OperationCanceledException)
             {
+                throw;
+            }
+            catch (Exception e)
+            {
+                Log.Error(e.Message);
             }
         }
 
