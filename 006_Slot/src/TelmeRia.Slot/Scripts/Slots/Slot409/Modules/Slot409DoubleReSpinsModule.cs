@@ -159,7 +159,8 @@ namespace TelmeRia.Slot.Slot.Slot409.Module
             }).InstancePerLifetimeScope();
 
             builder.RegisterType<Slot409DoubleReSpinsCounterController>()
-                .InstancePerLifetimeScope();
+                .InstancePerLifetimeScope()
+                .PreserveExistingDefaults();
 
             builder.RegisterType<Slot409DoubleRsCounterProvider>()
                 .InstancePerLifetimeScope();
