@@ -23,7 +23,7 @@ public class Slot349StickyIconsProvider(
   
   public IEnumerable<Slot336CashIconInfo> GetStickyIcons()
   {
-    var icons = _responseProvider.Current.ReSpinModeId <= _config.ParamsConfig.RegularReSpinModeId
+    var icons = GetReSpinModeId() <= _config.ParamsConfig.RegularReSpinModeId
         ? _config.Icons.RegularReSpinViewReelIcons
         : new List<int> { _config.Icons.JackpotReSpinIcon };
 
@@ -39,11 +39,16 @@ public class Slot349StickyIconsProvider(
         : _responseProvider.Current.ViewReels;
   }
 
+  private int GetReSpinModeId()
+  {
+    return _responseProvider.Current?.ReSpinModeId ?? _startGameResponseProvider.Current.ReSpinMode?.ReSpinModeId ?? 0;
+  }
+
   public IconIndex GetStickyIcon(int reelIndex, int lineIndex) => new(reelIndex, lineIndex, GetDrawIndex(reelIndex, lineIndex));
 
   private int GetDrawIndex(int reelIndex, int lineIndex)
   {
-    return _responseProvider.Current.ReSpinModeId <= _config.ParamsConfig.RegularReSpinModeId
+    return GetReSpinModeId() <= _config.ParamsConfig.RegularReSpinModeId
         ? _config.Icons.RegularReSpinsIconReplacementDictionary[
             GetViewReelsModel()[reelIndex][lineIndex]]
         : _config.Icons.JackpotReSpinIcon;
