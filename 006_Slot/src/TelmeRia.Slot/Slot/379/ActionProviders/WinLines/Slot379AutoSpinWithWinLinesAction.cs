@@ -148,7 +148,7 @@ namespace TelmeRia.Slot.Slot.Slot379.ActionProviders.WinLines
                     return;
                 }
 
-                Engine.StopAnimation(entity, "repeated");
+                _reelEngineHelper.GetEngine(reelIndex, lineIndex).StopAnimation(entity, "repeated");
             }, true);
         }
     }
