@@ -45,15 +45,17 @@ namespace TelmeRia.Slot.Slot.Slot367.Workers.Respins
         
         public Task DoWorkAsync(CancellationToken token)
         {
+            Task potHitTask = Task.CompletedTask;
             if(_responseProvider.Current.RespinMode != Slot367RespinMode.BothLions)
             {
                 _trailController.PlayTrailAnimations();
-                _potController.GetHitActionAsync(token);            
+                potHitTask = _potController.GetHitActionAsync(token);            
             }
 
             _reSpinCounterController.SetCounter(_responseProvider.Current.ReSpinCount);
 
             return Task.WhenAll(
+                potHitTask,
                 CleanReelsWithDelay(token),
                 _stickyIconProcessor.ProcessStickyIconsAsync(false, false, token)).WithCancellation(token);
         }
