@@ -514,7 +514,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Module
                 
             builder.RegisterType<Slot384RegularSpinNoWinLineActionProvider>()
                 .WithParameter(ResolvedParameter.ForNamed<IReelSoundModel>("FreeSpinsSounds"))
-                .As<ISlotActionProvider<WinLineActionType>>()
+                .Keyed<ISlotActionProvider<WinLineActionType>>(SpinType.FREE_SPINS)
                 .InstancePerLifetimeScope();
             
         }
