@@ -37,16 +37,14 @@ namespace TelmeRia.Slot.Slot.Slot414.FreeSpins.Workers
             _iconsReplacer = iconsReplacer;
         }
         
-        public Task DoWorkAsync(CancellationToken token)
+        public async Task DoWorkAsync(CancellationToken token)
         {
             var win = _responseProvider.Current.FreeSpinAccumulatedWin;
             _gameSession.AddToCoinsFromSlot(win);
             _eventAggregator.SendMessage(new Win(win, win));
 
-            _slotSwitcher.SwitchAsync(_switcherConfig.RegularEngineIndex, token);
+            await _slotSwitcher.SwitchAsync(_switcherConfig.RegularEngineIndex, token);
             _iconsReplacer.SetBaseGameIcons();
-
-            return Task.CompletedTask;
         }
         
     }
