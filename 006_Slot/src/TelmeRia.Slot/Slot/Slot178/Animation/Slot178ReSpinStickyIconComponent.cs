@@ -453,9 +453,9 @@ namespace TelmeRia.Slot.Slot.Slot178.Animation
                 }));
             }
 
+            animationIcons.Add(new EmptyIntervalAction(animationDuration));
             animationIcons.Add(new FuncIntervalAction(() => { _stickyIconsScene.Node.Active = true;
                 _stickyIconsScene.Node.Visible = true; }));
-            animationIcons.Add(new EmptyIntervalAction(animationDuration));
             return ActionLauncher.StartActionAsync(new SequenceInterval(animationIcons));
         }
 
