@@ -73,6 +73,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket
             }
 
             Currencies[FarmCurrencyType.Drop].Quantity = response.gemsCount;
+            UpdateCurrencies(response.CurrencyBalance);
             BuyItemWinAmount = response.collectWin;
 
             itemInfo.ItemState = StoreItemState.WasBought;
@@ -83,6 +84,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket
                 farmItem.CropAmount = (int)(response.CardMessage?.PrizeValue ?? farmItem.CropAmount);
             }
 
+            PagesInfosList[(int)Pages.Market].Where(item => item != itemInfo).ToList().ForEach(item => item.ItemState = GetMarketItemState(_marketCards.Find(card => card.CardId == item.ItemId)));
             UpdateFarmItemsState();
             UpdateCropState?.Invoke(CanCrop());
 
@@ -110,6 +112,7 @@ namespace TelmeRia.Slot.Slot.Slot185.FarmMarket
                 itemInfo.ProgressState = FarmPageItemProgress.Empty;
             }
 
+            UpdateFarmItemsState();
             PagesInfosList[(int)Pages.Market].ForEach(item => item.ItemState = GetMarketItemState(_marketCards.Find(card => card.CardId == item.ItemId)));
             UpdateCropState?.Invoke(CanCrop());
 
