@@ -206,6 +206,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Progress
         private readonly Slot214Config _slotConfig;
         
         private int _currentProgress;
+        private ProgressBarNode _valueChangeSubscribed;
         private ControlNode _particle;
         private AbstractNode _flyHolder;
         private List<AbstractNode> _startHolders;
@@ -283,7 +284,11 @@ namespace TelmeRia.Slot.Slot.Slot214.Progress
                 if (progressBar != null)
                 {
                     var animation = progressBar.GetAnimateProgressBarValueAction(startProgress, value, _slotConfig.ProgressAnimationDuration);
-                    progressBar.ValueChange += x => SetValueText((int)x, size);
+                    if (_valueChangeSubscribed != progressBar)
+                    {
+                        _valueChangeSubscribed = progressBar;
+                        progressBar.ValueChange += x => SetValueText((int)x, size);
+                    }
                     progressBar.StartAction(animation);
                 }
             }, true)
