@@ -54,9 +54,9 @@ namespace TelmeRia.Slot.Slot.Slot221
                 0,
                 MachineEnvironment.ReelEngine,
                 response.ViewReels,
-                GetRegularSpinConfig(),
+                spinConfig,
                 MachineEnvironment.GameConfig.AnticipationConfig,
-                GetRegularSoundModel(),
+                soundModel,
                 MachineEnvironment.AnticipatorActivator.FirstOrDefault(),
                 _landingAnimators
             );
