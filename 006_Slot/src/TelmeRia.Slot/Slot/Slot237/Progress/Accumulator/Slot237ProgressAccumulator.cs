@@ -70,7 +70,10 @@ namespace TelmeRia.Slot.Slot.Slot237.Progress.Accumulator
 
         protected virtual int ParseStep(Slot237ProgressData data)
         {
-            TryGetProgressiveState(data.ProgressiveStates, ProgressiveId, out var state);
+            if (!TryGetProgressiveState(data.ProgressiveStates, ProgressiveId, out var state))
+            {
+                return _currentStep;
+            }
             int currentProgress = state.currentProgress;
             if (IsWinState)
             {
