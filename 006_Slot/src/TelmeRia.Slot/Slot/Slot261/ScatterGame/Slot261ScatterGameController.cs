@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using TelmeRia.Shared.Slot.ScatterGameSelector.Popup;
@@ -20,6 +22,8 @@ namespace TelmeRia.Slot.Slot.Slot261.ScatterGame
 
         private ScatterGameSelectorPopup _popup;
         private CancellationToken _token;
+        private CancellationTokenSource _cts;
+        private Exception _error;
 
         public Slot261ScatterGameController(
             ISlotUiControlFactory factory,
@@ -36,26 +40,49 @@ namespace TelmeRia.Slot.Slot.Slot261.ScatterGame
         public async Task PlayAsync(CancellationToken token)
         {
             _token = token;
+            _error = null;
+            _cts = CancellationTokenSource.CreateLinkedTokenSource(token);
             _popup = _factory.CreateAndInitialize<ScatterGameSelectorPopup>();
             _popup.Configure(new ScatterPopupConfigurationDto { ButtonCount = _config.ButtonCount });
             _popup.ButtonSelected += OnButtonSelected;
 
             try
             {
-                await _stageHolder.CurrentStage.Screen.ShowPopupV3Async(_popup, token);
+                await _stageHolder.CurrentStage.Screen.ShowPopupV3Async(_popup, _cts.Token);
+            }
+            catch (OperationCanceledException) when (_error != null)
+            {
+                ExceptionDispatchInfo.Capture(_error).Throw();
             }
             finally
             {
                 _popup.ButtonSelected -= OnButtonSelected;
                 _popup = null;
+                _cts.Dispose();
+                _cts = null;
             }
         }
 
         private async void OnButtonSelected(int selectedId)
         {
             var popup = _popup;
-            var gameSelected = await _dataProvider.GetDataAsync(selectedId, _token);
-            popup.ShowFinalAnimation(gameSelected);
+            var cts = _cts;
+            try
+            {
+                var gameSelected = await _dataProvider.GetDataAsync(selectedId, _token);
+                popup.ShowFinalAnimation(gameSelected);
+            }
+            catch (OperationCanceledException) when (_token.IsCancellationRequested)
+            {
+            }
+            catch (Exception e)
+            {
+                if (cts != null && _cts == cts)
+                {
+                    _error = e;
+                    cts.Cancel();
+                }
+            }
         }
     }
 }
