@@ -38,7 +38,7 @@ namespace TelmeRia.Slot.Slot.Slot263.Animations
                         if (iconCounter[index] >= AnticipationConfig.MinIconsForWin[index])
                         {
                             _anticipationId = anticipations.IndexOf(iconId);
-                            break;
+                            return;
                         }
                     }
                 }
