@@ -87,19 +87,24 @@ public class Slot292StickyIconsLoader : ISlot292StickyIconsLoader
     public async Task<List<T>> LoadAdditionalStickyIconsAsync<T>(IList<IconIndex> iconDrawIndexList, CancellationToken token)
         where T : Slot292StickyIconUiControl
     {
+        var loadTasks = iconDrawIndexList
+            .OrderByDescending(i => i.Reel)
+            .ToList()
+            .Select(i => LoadAdditionalStickyObjectAsync<T>(i, token))
+            .ToList();
         try
         {
-            var stickyIconsObjects = (await Task.WhenAll(
-                iconDrawIndexList
-                    .OrderByDescending(i => i.Reel)
-                    .ToList()
-                    .Select(i => LoadAdditionalStickyObjectAsync<T>(i, token))))
+            var stickyIconsObjects = (await Task.WhenAll(loadTasks))
                 .ToList();
 
             return stickyIconsObjects;
         }
         catch (OperationCanceledException)
         {
+            loadTasks
+                .Where(t => t.Status == TaskStatus.RanToCompletion)
+                .ToList()
+                .ForEach(t => _holder.Value?.RemoveChild(t.Result));
             return new List<T>();
         }
     }
