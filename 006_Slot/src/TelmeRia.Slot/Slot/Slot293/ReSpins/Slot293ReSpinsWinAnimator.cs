@@ -40,8 +40,10 @@ namespace TelmeRia.Slot.Slot.Slot293.ReSpins
         
         public async Task ShowFinalAnimationsAsync(System.Threading.CancellationToken slotToken)
         {
+            _skipToken?.Dispose();
             _skipToken = new System.Threading.CancellationTokenSource();
-            var token = System.Threading.CancellationTokenSource.CreateLinkedTokenSource(slotToken, _skipToken.Token).Token;
+            var linkedSource = System.Threading.CancellationTokenSource.CreateLinkedTokenSource(slotToken, _skipToken.Token);
+            var token = linkedSource.Token;
             
             ToSkip();
             var stickyIcons = GetStickyIcons();
@@ -64,6 +66,10 @@ namespace TelmeRia.Slot.Slot.Slot293.ReSpins
             {
                 _footer.OnSkipPressed -= OnSkip;
                 slotToken.ThrowIfCancellationRequested();
+            }
+            finally
+            {
+                linkedSource.Dispose();
             }
             
             ToDisableSkip();
