@@ -44,10 +44,15 @@ public class Slot293ScatterGamePopup : PopupV3Layout<Unit>
 		_waitToken = new TaskCompletionSource<int>();
 		_button0.Clicked += Button0Clicked;
 		_button1.Clicked += Button1Clicked;
-		int choice = await _waitToken.Task;
-		_button0.Clicked -= Button0Clicked;
-		_button1.Clicked -= Button1Clicked;
-		return choice;
+		try
+		{
+			return await _waitToken.Task;
+		}
+		finally
+		{
+			_button0.Clicked -= Button0Clicked;
+			_button1.Clicked -= Button1Clicked;
+		}
 	}
 
 	private void Button0Clicked()
