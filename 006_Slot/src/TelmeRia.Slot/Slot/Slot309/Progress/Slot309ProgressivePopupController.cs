@@ -20,6 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot309.Progress
 
         protected Slot309ProgressivePopupUiControl _popup;
         protected CancellationToken _linkedToken;
+        private CancellationTokenSource _linkedTokenSource;
 
         private void SetAverageBet(double betValue)
         {
@@ -100,19 +101,25 @@ namespace TelmeRia.Slot.Slot.Slot309.Progress
 
         protected override async void OnStart()
         {
-            _stageHolder.CurrentStage.Screen.ShowModalPopupV3Async(_popup, _linkedToken);
+            try
+            {
+                _stageHolder.CurrentStage.Screen.ShowModalPopupV3Async(_popup, _linkedToken);
 
-            if (_progressiveDto.IsJackpot)
-            {
-                await RunRandomCharacterAnimationAsync(_linkedToken);
+                if (_progressiveDto.IsJackpot)
+                {
+                    await RunRandomCharacterAnimationAsync(_linkedToken);
+                }
+                if (_progressiveDto.IsTopJackpotWin)
+                {
+                    await ShowWinTopJackpotAnimationAsync(_linkedToken);
+                }
+                else
+                {
+                    await UpdateProgressiveStateAsync(_progressiveDto.WinItemId, _progressiveDto.StateName, _linkedToken);
+                }
             }
-            if (_progressiveDto.IsTopJackpotWin)
+            catch (OperationCanceledException)
             {
-                await ShowWinTopJackpotAnimationAsync(_linkedToken);
-            }
-            else
-            {
-                await UpdateProgressiveStateAsync(_progressiveDto.WinItemId, _progressiveDto.StateName, _linkedToken);
             }
             Complete(Monosyne.Unit.Nothing);
         }
@@ -159,6 +166,7 @@ namespace TelmeRia.Slot.Slot.Slot309.Progress
 
             var linkedCancellationToken = CancellationTokenSource.CreateLinkedTokenSource(token);
             SubscribeOnClose(linkedCancellationToken);
+            _linkedTokenSource = linkedCancellationToken;
 
             _linkedToken = linkedCancellationToken.Token;
         }
@@ -171,6 +179,7 @@ namespace TelmeRia.Slot.Slot.Slot309.Progress
         protected override void OnDispose()
         {
             _popup?.Dispose();
+            _linkedTokenSource?.Dispose();
         }
     }
 
