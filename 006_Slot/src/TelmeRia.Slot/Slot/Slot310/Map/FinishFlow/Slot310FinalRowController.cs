@@ -40,14 +40,23 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.FinishFlow
         {
             _completionSource = new TaskCompletionSource();
 
-            _openPopupManager.OpenPopupAsync<Slot310FinishPopupController, Unit, Unit>(
+            var popupTask = _openPopupManager.OpenPopupAsync<Slot310FinishPopupController, Unit, Unit>(
                 Unit.Nothing,
                 token,
                 BlockingActionCommandType.ShowFinishPopup,
                 true,
                 BlockingActionSource.FreeSpin);
 
-            await _completionSource.Task;
+            using (var waitCts = CancellationTokenSource.CreateLinkedTokenSource(token))
+            {
+                await Task.WhenAny(_completionSource.Task, popupTask, Task.Delay(Timeout.Infinite, waitCts.Token));
+                waitCts.Cancel();
+            }
+
+            token.ThrowIfCancellationRequested();
+
+            if (!_completionSource.Task.IsCompleted)
+                await popupTask;
 
             await _mapResetController.ResetFlowAsync(token);
         }
