@@ -51,7 +51,11 @@ namespace TelmeRia.Slot.Slot.Slot315.ScatterGame
 
             token.ThrowIfCancellationRequested();
 
-            var choice = await _waitToken.Task;
+            int choice;
+            using (token.Register(() => _waitToken.TrySetCanceled()))
+            {
+                choice = await _waitToken.Task;
+            }
 
             await ShowChoiceAsync(choice, token);
 
@@ -66,7 +70,7 @@ namespace TelmeRia.Slot.Slot.Slot315.ScatterGame
                 return;
             }
 
-            _waitToken.SetResult(id);
+            _waitToken.TrySetResult(id);
             _isSelected = true;
         }
 
