@@ -51,8 +51,8 @@ namespace TelmeRia.Slot.Slot.Slot315.ScatterGame
 
             try
             {
-                _linkedToken = new CancellationTokenSource();
-                _linkedToken = CancellationTokenSource.CreateLinkedTokenSource(_token, new CancellationTokenSource().Token);
+                _linkedToken.Dispose();
+                _linkedToken = CancellationTokenSource.CreateLinkedTokenSource(_token);
                 _popup = await _slotUiControlFactory.CreateAndInitializeAsync<Slot315ScatterGamePopup>(_linkedToken.Token);
                 _popup.Initialize(_scatterGamePopupDto);
                 _popup.OnNavigatedBack += CancelSlot;
@@ -119,6 +119,8 @@ namespace TelmeRia.Slot.Slot.Slot315.ScatterGame
             Complete(Unit.Nothing);
 
             _stageHolder.CurrentStage.StageClosed -= OnStageClosed;
+
+            _linkedToken.Dispose();
         }
     }
 }
