@@ -31,8 +31,14 @@ namespace TelmeRia.Slot.Slot.Slot320.BonusReel.Higlight
             border.TransformModel.Position = new Vector2D(_reelEngine.ReelConfig.SymbolSize.X * reel, border.TransformModel.Position.Y);
             
             _holder.Value.AddChild(border);
-            await border.ShowAsync(token);
-            _holder.Value.RemoveChild(border);
+            try
+            {
+                await border.ShowAsync(token);
+            }
+            finally
+            {
+                _holder.Value.RemoveChild(border);
+            }
         }
     }
 }
