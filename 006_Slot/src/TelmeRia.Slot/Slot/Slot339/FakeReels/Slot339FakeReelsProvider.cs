@@ -30,7 +30,7 @@ namespace TelmeRia.Slot.Slot.Slot339.FakeReels
 
         public List<List<int>> GetFakeReels()
         {
-            var reels = _gameConfig.RegularSpinConfig.SpinedReels;
+            var reels = _gameConfig.RegularSpinConfig.SpinedReels.Select(l => l.ToList()).ToList();
 
             for (int i = 0; i < reels.Count; i++)
             {
