@@ -92,7 +92,7 @@ namespace TelmeRia.Slot.Slot.Slot349.ReSpins.Workers
             // NOTE: update scatter and show anticipator only on regular re-spins (not Double Jackpot re-spins)
             if (reSpinModeId == _config.ParamsConfig.RegularReSpinModeId)
             {
-                _scatsController.UpdateScatterPotsAsync(token);
+                await _scatsController.UpdateScatterPotsAsync(token);
                 _anticipationController.ShowAnticipator();
             }
 
