@@ -70,24 +70,36 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.Album
             var cts = CancellationTokenSource.CreateLinkedTokenSource(token, _stageHolder.CurrentStage.StageCancellationToken);
             var linkedToken = cts.Token;
 
-            using (_overlayManager.ShowGlobalOverlay())
+            try
             {
-                await _albumPopupController.CreateAlbumAsync(linkedToken);
-                _albumPopupController.SubscribeOnClose(cts);
+                using (_overlayManager.ShowGlobalOverlay())
+                {
+                    await _albumPopupController.CreateAlbumAsync(linkedToken);
+                    _albumPopupController.SubscribeOnClose(cts);
 
-                await GetAlbumDataAsync(linkedToken);
-                InitializeCounters();
-                InitializeCurrentPage();
+                    await GetAlbumDataAsync(linkedToken);
+                    InitializeCounters();
+                    InitializeCurrentPage();
 
-                SubscribeNavigationButtons();
+                    SubscribeNavigationButtons();
 
-                _footer.ToBusySpin();
+                    _footer.ToBusySpin();
+                }
+                try
+                {
+                    await _albumPopupController.ShowBookPopup(linkedToken);
+                }
+                finally
+                {
+                    _footer.ToIdleSpin();
+
+                    UnSubscribeNavigationButtons();
+                }
             }
-            await _albumPopupController.ShowBookPopup(linkedToken);
-
-            _footer.ToIdleSpin();
-
-            UnSubscribeNavigationButtons();
+            finally
+            {
+                cts.Dispose();
+            }
         }
 
         private async Task GetAlbumDataAsync(CancellationToken token)
@@ -100,6 +112,7 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.Album
             {
                 Log.Error("Unable to get start game response: ", e);
                 await _popupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Unit, Unit>(Unit.Nothing, token, BlockingActionCommandType.State_ResumeMachine, true);
+                throw;
             }
         }
 
