@@ -89,7 +89,8 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.Album
             }
             catch
             {
-                // ignored
+                // propagate so the caller does not continue in a partial state
+                throw;
             }
         }
 
