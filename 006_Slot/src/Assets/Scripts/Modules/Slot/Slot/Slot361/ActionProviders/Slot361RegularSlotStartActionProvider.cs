@@ -85,7 +85,7 @@ namespace TelmeRia.Slot.Slot.Slot361.ActionProviders
                     _soundModel, _linesObject.MultiLinesRenderObjects[engineIndex], _gameConfig.GameConfigs[engineIndex].RegularSpinConfig, BuildType.ForceNoWin)
                 .AddSingleReelStart(0, (b, index) =>
                 {
-                    b.AddStartSpin(AccelerationDuration(index), SpinSpeed(index));
+                    b.AddStartSpin(AccelerationDuration(engineIndex), SpinSpeed(engineIndex));
                 }, BuildType.ForceNoWin).Build();
         }
 
