@@ -86,8 +86,14 @@ namespace TelmeRia.Slot.Slot.Slot236.RandomWild
             }
 
             _wildSound.Value.Play();
-            await Task.WhenAll(tasks).WithCancellation(token);
-            _wildSound.Value.Stop();
+            try
+            {
+                await Task.WhenAll(tasks).WithCancellation(token);
+            }
+            finally
+            {
+                _wildSound.Value.Stop();
+            }
             _wayPointController.Value.Reset();
             _indicator.Value.PostStateMachineEvent("anim");
         }
