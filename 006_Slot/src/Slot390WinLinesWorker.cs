@@ -66,7 +66,7 @@ namespace TelmeRia.Slot.Slot.Slot390.Workers
             }
             catch (Exception e)
             {
-                var logMessage = $"{nameof(Slot390WinLinesWorker)}. Error occur in ${_currentSlotIdStorage.CurrentSlotId} slot. Error message: ${e.Message}";
+                var logMessage = $"{nameof(Slot390WinLinesWorker)}. Error occur in {_currentSlotIdStorage.CurrentSlotId} slot. Error message: {e.Message}";
                 _logger.Error(logMessage, e);
             }
             finally

@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot408.Workers
             }
             catch (System.Exception ex)
             {
-                var message = $"{LoggerName}. Error occur in ${_currentSlotIdStorage.CurrentSlotId} slot. Error message: ${ex.Message}";
+                var message = $"{LoggerName}. Error occur in {_currentSlotIdStorage.CurrentSlotId} slot. Error message: {ex.Message}";
                 _logger.Error(message, ex);
                 return;
             }

@@ -23,7 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Wilds
             }
             catch (System.Exception e)
             {
-                var message = $"{nameof(Slot366WildsWorker)}. Error message: ${e.Message}";
+                var message = $"{nameof(Slot366WildsWorker)}. Error message: {e.Message}";
                 _logger.Error(message, e);
             }
         }
