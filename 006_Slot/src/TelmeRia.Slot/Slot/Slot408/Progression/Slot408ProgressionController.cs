@@ -155,11 +155,11 @@ namespace TelmeRia.Slot.Slot.Slot408.Progression
             }
         }
 
-        public virtual Task AwardAnimationAsync(CancellationToken token)
+        public virtual async Task AwardAnimationAsync(CancellationToken token)
         {
             if (_slot408ProgressionProvider.GetMilestones().IsNullOrEmpty())
             {
-                return Task.CompletedTask;
+                return;
             }
 
             try
@@ -175,13 +175,11 @@ namespace TelmeRia.Slot.Slot.Slot408.Progression
                     bowlAwardAnimationTasks.Add(PlayAwardAnimationAsync(progressionNode, token));
                 }
 
-                return Task.WhenAll(bowlAwardAnimationTasks);
+                await Task.WhenAll(bowlAwardAnimationTasks);
             }
             catch (OperationCanceledException)
             {
             }
-
-            return Task.CompletedTask;
         }
 
         public void UpdateMilestonesCache()
