@@ -80,6 +80,10 @@ namespace TelmeRia.Slot.Slot.Slot356.ReSpins.DoubleReSpins.Sticky
                 Utils.PlaySound(_landingSound.Value);
                 await Task.WhenAll(tasks);
             }
+            catch (OperationCanceledException) when (token.IsCancellationRequested)
+            {
+                throw;
+            }
             catch (Exception)
             {
                 await ShowSomethingWentWrongPopup(token);
