@@ -104,8 +104,14 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.Factory
             var tileMapHolder = _tileMapHolder.Value;
         
             tileMapHolder.AddChild(_petController.Node);
-            await _petController.TutorialAsync(token);
-            tileMapHolder.RemoveChild(_petController.Node, default(ComponentRemoveMode));
+            try
+            {
+                await _petController.TutorialAsync(token);
+            }
+            finally
+            {
+                tileMapHolder.RemoveChild(_petController.Node, default(ComponentRemoveMode));
+            }
         }
     }
 }
