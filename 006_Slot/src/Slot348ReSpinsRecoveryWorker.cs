@@ -44,16 +44,16 @@ namespace TelmeRia.Slot.Slot.Slot348.ReSpins.Workers
             _genieAnimController = genieAnimController;
         }
 
-        public Task DoWorkAsync(CancellationToken token)
+        public async Task DoWorkAsync(CancellationToken token)
         {
             _eventAggregator.SendMessageAsync(new Slot348ReSpinResetWinEvent());
             _eventAggregator.SendMessage<Start>();
-            _progressController.UpdateStateAsync(token, true);
+            await _progressController.UpdateStateAsync(token, true);
             _switcherController.SwitchToReSpins();
             _reelsModifier.ClearReels();
             InitIndicator();
             _genieAnimController.OnIdleGenie();
-            return _iconsController.RestoreIconsAsync(token);
+            await _iconsController.RestoreIconsAsync(token);
         }
 
         private void InitIndicator()
