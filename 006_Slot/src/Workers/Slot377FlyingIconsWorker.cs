@@ -24,19 +24,17 @@ namespace TelmeRia.Slot.Slot.Slot377.Workers
             _cashIconsProcessor = cashIconsProcessor;
         }
 
-        public Task DoWorkAsync(CancellationToken token)
+        public async Task DoWorkAsync(CancellationToken token)
         {
             try
             {
                 _cashIconsProcessor.RemoveIcons();
-                return _flyingCashIconsController.FlyIconsAsync(_stageHolder.CurrentStage.StageCancellationToken);
+                await _flyingCashIconsController.FlyIconsAsync(_stageHolder.CurrentStage.StageCancellationToken);
             }
             catch (OperationCanceledException)
             {
                 // ignored
             }
-
-            return Task.CompletedTask;
         }
     }
 }

@@ -32,13 +32,13 @@ namespace TelmeRia.Slot.Slot.Slot408.Workers
         _isJackpotWin = conditionProvider.GetCondition<ICondition>(Slot408ConditionConstants.IsJackpotWin);
     }
 
-    public Task DoWorkAsync(CancellationToken token)
+    public async Task DoWorkAsync(CancellationToken token)
     {
         try
         {
             if (_isJackpotWin.IsSatisfied())
             {
-                return _jackpotPopupController.AddJackpotPopupByIconAsync(GetWinIcon(), token);
+                await _jackpotPopupController.AddJackpotPopupByIconAsync(GetWinIcon(), token);
             }
         }
         catch (System.OperationCanceledException)
@@ -47,8 +47,6 @@ namespace TelmeRia.Slot.Slot.Slot408.Workers
         catch (System.Exception)
         {
         }
-
-        return Task.CompletedTask;
     }
 
     private IconIndex GetWinIcon()
