@@ -117,10 +117,16 @@ namespace TelmeRia.Slot.Slot.Slot125.Popups
             var awaiter = new Awaiter();
             awaiter.AddRef();
             MachineEnvironment.EventAggregator.SendMessage(new StartSlotPopup(awaiter, "start"));
-            var popup = await MachineEnvironment.SlotUiControlFactory.CreateAndInitializeAsync<ZALVETIA.Common.UI.UserInterface.Popups.StartSlot.V3.StartSlotPopup>(_cancellationTokenSource.Token);
-            popup.Init("start");
-            await _slotPopupController.ShowAsyncV3(popup);
-            awaiter.Release();
+            try
+            {
+                var popup = await MachineEnvironment.SlotUiControlFactory.CreateAndInitializeAsync<ZALVETIA.Common.UI.UserInterface.Popups.StartSlot.V3.StartSlotPopup>(_cancellationTokenSource.Token);
+                popup.Init("start");
+                await _slotPopupController.ShowAsyncV3(popup);
+            }
+            finally
+            {
+                awaiter.Release();
+            }
             await awaiter.Task;
         }
 
