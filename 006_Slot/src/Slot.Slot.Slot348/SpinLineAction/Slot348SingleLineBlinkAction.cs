@@ -64,8 +64,8 @@ namespace TelmeRia.Slot.Slot.Slot348.SpinLineAction
                 if (!index.IsAnimated)
                     continue;
 
-                iconAnimationDuration = Engine.IconModel.Icon(index.DrawableIndex).GetAnimation(_singleAnimName)
-                    .DurationInMilliseconds;
+                iconAnimationDuration = System.Math.Max(iconAnimationDuration, Engine.IconModel.Icon(index.DrawableIndex).GetAnimation(_singleAnimName)
+                    .DurationInMilliseconds);
                 animations.Add(StartAnimationOnIcon(index.Reel, index.Line));
                 stopAnimations.Add(StopAnimationOnIcon(index.Reel, index.Line));
             }

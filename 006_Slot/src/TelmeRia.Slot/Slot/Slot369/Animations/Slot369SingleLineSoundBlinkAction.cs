@@ -77,8 +77,8 @@ namespace TelmeRia.Slot.Slot.Slot369.Animations
             {
                 if (iconsBatch.IsAnimated)
                 {
-                    iconAnimationTime = Engine.IconModel.Icon(iconsBatch.DrawableIndex, true)
-                        .GetAnimation(_singleAnimName).DurationInMilliseconds;
+                    iconAnimationTime = System.Math.Max(iconAnimationTime, Engine.IconModel.Icon(iconsBatch.DrawableIndex, true)
+                        .GetAnimation(_singleAnimName).DurationInMilliseconds);
   
                     actions.Add(StartAnimationOnIcon(iconsBatch.Reel, iconsBatch.Line));
                     blinkActions.Add(StopAnimationOnIcon(iconsBatch.Reel, iconsBatch.Line));

@@ -29,7 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot414.Actions {
 					continue;
 				}
 
-				durationInMilliseconds = Engine.IconModel.Icon(icon.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds;
+				durationInMilliseconds = System.Math.Max(durationInMilliseconds, Engine.IconModel.Icon(icon.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds);
 				animations.Add(StartAnimationOnIcon(icon.Reel, icon.Line));
 				stopAnimations.Add(StopAnimationOnIcon(icon.Reel, icon.Line));
 			}

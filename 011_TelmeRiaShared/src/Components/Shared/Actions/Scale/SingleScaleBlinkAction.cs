@@ -40,7 +40,7 @@ namespace TelmeRia.Slot.Actions.Scale
                 var icon = _animationData.IconsBatch[i];
                 if (icon.IsAnimated)
                 {
-                    duration = Engine.IconModel.Icon(icon.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds;
+                    duration = System.Math.Max(duration, Engine.IconModel.Icon(icon.DrawableIndex, true).GetAnimation(_singleAnimName).DurationInMilliseconds);
 
                     actions.Add(StartAnimationOnIcon(icon.Reel, icon.Line));
                     lineEndActions.Add(StopAnimationOnIcon(icon.Reel, icon.Line));

@@ -119,7 +119,7 @@ namespace TelmeRia.Slot.Slot.Slot74.Animation.Action
             {
                 if (icon.IsAnimated)
                 {
-                    animDuration = Engine.IconModel.Icon(icon.DrawableIndex)?.GetAnimation(_singleAnimName)?.DurationInMilliseconds ?? 0;
+                    animDuration = System.Math.Max(animDuration, Engine.IconModel.Icon(icon.DrawableIndex)?.GetAnimation(_singleAnimName)?.DurationInMilliseconds ?? 0);
                     
                     singleLineActions.Add(StartAnimationOnIcon(icon.Reel, icon.Line));
                     singleLineEndActions.Add(StopAnimationOnIcon(icon.Reel, icon.Line));
