@@ -173,6 +173,7 @@ namespace TelmeRia.Slot.Slot.Slot242.Sticky
             }
             catch (OperationCanceledException)
             {
+                icons = icons.Where(x => x.IconScene != null).ToList();
             }
 
             return icons;
