@@ -44,12 +44,14 @@ namespace TelmeRia.Slot.Slot.Slot322.StickyIconsModule
 
         public async Task<List<T>> LoadStickyIconsAsync<T>(IList<int> iconDrawIndexList, CancellationToken token) where T : Slot322StickyIconUiControl
         {
+            var loadTasks = iconDrawIndexList.Select(i => LoadStickyObjectAsync<T>(i, token)).ToList();
             try
             {
-                return (await Task.WhenAll(iconDrawIndexList.Select(i => LoadStickyObjectAsync<T>(i, token))).WithCancellation(token)).ToList();
+                return (await Task.WhenAll(loadTasks).WithCancellation(token)).ToList();
             }
             catch (OperationCanceledException)
             {
+                loadTasks.Where(t => t.Status == TaskStatus.RanToCompletion).ToList().ForEach(t => _holder.Value.RemoveChild(t.Result));
                 return new List<T>();
             }
         }

@@ -56,13 +56,18 @@ public class Slot292StickyIconsLoader : ISlot292StickyIconsLoader
     public async Task<List<T>> LoadStickyIconsAsync<T>(IList<int> iconDrawIndexList, CancellationToken token)
         where T : Slot292StickyIconUiControl
     {
+        var loadTasks = iconDrawIndexList.Select(i => LoadStickyObjectAsync<T>(i, token)).ToList();
         try
         {
-            return (await Task.WhenAll(iconDrawIndexList.Select(i => LoadStickyObjectAsync<T>(i, token)))
+            return (await Task.WhenAll(loadTasks)
                 .WithCancellation(token)).ToList();
         }
         catch (OperationCanceledException)
         {
+            loadTasks
+                .Where(t => t.Status == TaskStatus.RanToCompletion)
+                .ToList()
+                .ForEach(t => _holder.Value?.RemoveChild(t.Result));
             return new List<T>();
         }
     }
