@@ -32,7 +32,10 @@ namespace TelmeRia.Slot.Slot.Slot286.Progressive
 
         protected override int ParseStep(Slot237ProgressData data)
         {
-            TryGetProgressiveState(data.ProgressiveStates, ProgressiveId, out ProgressiveState state);
+            if (!TryGetProgressiveState(data.ProgressiveStates, ProgressiveId, out ProgressiveState state))
+            {
+                return _currentStep;
+            }
             int currentProgress = state.currentProgress;
             IsWinState = currentProgress >= state.progressiveSize;
             return currentProgress;
