@@ -39,8 +39,8 @@ namespace TelmeRia.Slot.Slot.Slot205.Animations
 			var stopAction = new Slot205SlotStopActionWithManyScatters(
 				MachineEnvironment.ReelEngine,
 				response.ViewReels,
-				GetRegularSpinConfig(),
-				GetRegularSoundModel(),
+				spinConfig,
+				soundModel,
 				MachineEnvironment.GameConfig.AnticipationConfig,
 				MachineEnvironment.AnticipatorActivator.FirstOrDefault(),
 				_landingAnimators,
