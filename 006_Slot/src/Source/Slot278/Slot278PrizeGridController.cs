@@ -77,7 +77,8 @@ namespace TelmeRia.Slot.Slot.Slot278.ReSpinsLogic.Controllers
             CancellationToken slotToken)
         {
             _skipToken = new CancellationTokenSource();
-            CancellationToken token = CancellationTokenSource.CreateLinkedTokenSource(slotToken, _skipToken.Token).Token;
+            using var linkedSource = CancellationTokenSource.CreateLinkedTokenSource(slotToken, _skipToken.Token);
+            CancellationToken token = linkedSource.Token;
             ToSkip();
 
             _updater.Start(icons.Count(x => x.Gold));
