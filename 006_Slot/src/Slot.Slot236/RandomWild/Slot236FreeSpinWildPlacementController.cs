@@ -78,16 +78,22 @@ namespace TelmeRia.Slot.Slot.Slot236.RandomWild
             var tasks = new List<Task>();
             tasks.Add(_indicator.Value.PostStateMachineEventAsync("win", token));
 
+            _wildCounter.SetCount(totalWildCount);
             for (var counter = totalWildCount - 1; counter >= hiddenWildsCount; counter--)
             {
-                _wildCounter.SetCount(counter);
                 tasks.Add(PlaceSingleWildAsync(delay, counter, wildIndexes[index++], token));
                 delay += FlightInterval;
             }
 
             _wildSound.Value.Play();
-            await Task.WhenAll(tasks).WithCancellation(token);
-            _wildSound.Value.Stop();
+            try
+            {
+                await Task.WhenAll(tasks).WithCancellation(token);
+            }
+            finally
+            {
+                _wildSound.Value.Stop();
+            }
             _wayPointController.Value.Reset();
             _indicator.Value.PostStateMachineEvent("anim");
         }
