@@ -39,7 +39,7 @@ namespace TelmeRia.Slot.Slot.Slot38
 
         private void OnSpin()
         {
-            if (!_isIndicatorVisible)
+            if (!_footer.Footer.SlotFooter.BorderIndicator.Visible)
             {
                 _isIndicatorVisible = _footer.Footer.SlotFooter.BorderIndicator.Visible = true;
             }
