@@ -22,7 +22,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.DataProviders
                 Value = new Slot384GridPositionRewardValue()
                 {
                     Amount = _config.PickBonusConfig.
-                        FakeRewardSteps[_random.Next(0, _config.PickBonusConfig.FakeRewardSteps.Count-1)],
+                        FakeRewardSteps[_random.Next(0, _config.PickBonusConfig.FakeRewardSteps.Count)],
                     AdditionalMultiplier = 1
                 }
             };
