@@ -36,6 +36,11 @@ namespace TelmeRia.Slot.Slot.Slot401.Providers.Shared
 
             if (model.ScatIconsFeatureActive.Count < 6)
             {
+                foreach (var position in model.ScatIconsFeatureActive)
+                {
+                    model.ViewReels[position.Key][position.Value] = model.ReSpinStickyIconReplacements[position];
+                }
+
                 model.ScatIconsFeatureActive.Clear();
                 model.ReSpinStickyIconReplacements.Clear();
             }
