@@ -22,6 +22,8 @@ namespace TelmeRia.Slot.Slot.Slot401.Providers.Shared
         {
             if (_fastSpinConditionProvider.IsFastSpinEnabled()) return;
 
+            var splitPositions = new Dictionary<int, int>();
+
             for (var i = 0; i < model.ViewReels.Count; i++)
             {
                 for (var j = 0; j < model.ViewReels[i].Count; j++)
@@ -29,10 +31,8 @@ namespace TelmeRia.Slot.Slot.Slot401.Providers.Shared
                     if (model.ViewReels[i][j] == _mainConfig.Icons.FreeSpinSplitIconId)
                     {
                         model.ViewReels[i][j] = _mainConfig.Icons.FreeSpinSymbols[0];
-                        model.FreeSpinSymbolFeatureActive = new Dictionary<int, int>
-                        {
-                            { i, j }
-                        };
+                        splitPositions[i] = j;
+                        model.FreeSpinSymbolFeatureActive = splitPositions;
                         break;
                     }
                 }

@@ -58,9 +58,8 @@ public class Slot401SpecialSymbolsAnimationController
         var splitEntityPosition = _responseProvider.Current.FreeSpinSymbolFeatureActive;
         var reelEngine = _multiReelEngine.ReelEngines.First(x => x.Active);
 
-        if (splitEntityPosition != null)
+        foreach (var splitEntityPositionInfo in splitEntityPosition ?? new Dictionary<int, int>())
         {
-            var splitEntityPositionInfo = splitEntityPosition.First();
             var splitEntity = reelEngine.GetForceStopedEntity(splitEntityPositionInfo.Key, splitEntityPositionInfo.Value);
             var splitAnimationAction = new ParallelInterval(
                 new FuncIntervalAction(() => reelEngine.StartAnimation(splitEntity, "split")),
