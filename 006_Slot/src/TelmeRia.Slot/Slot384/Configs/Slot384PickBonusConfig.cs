@@ -19,10 +19,11 @@ namespace TelmeRia.Slot.Slot.Slot384.Configs
         public int WinBoxAnimationDuration => 500;
 
         public List<int> ButtonNodeCollection => new () {
-                0, 1, 2, 3,
-                4, 5, 6, 7,
-                8, 9, 10, 11,
-                12, 13, 14, 15
+                0, 1, 2, 3, 4,
+                5, 6, 7, 8, 9,
+                10, 11, 12, 13, 14,
+                15, 16, 17, 18, 19,
+                20, 21, 22, 23, 24
             };
 
         public int ParticleFlyDuration => 500;
