@@ -103,8 +103,10 @@ namespace TelmeRia.Slot
 
         public Task RollStartAsync(CancellationToken token)
         {
-            _tcs = new TaskCompletionSource<bool>();
-            token.Register(() => _tcs.TrySetCanceled());
+            var tcs = new TaskCompletionSource<bool>();
+            _tcs = tcs;
+            var registration = token.Register(() => tcs.TrySetCanceled());
+            tcs.Task.ContinueWith(_ => registration.Dispose(), TaskScheduler.Default);
             _currentSpeed = 0;
             _state = _winStartIndex < 0 ? TrainState.Steady : TrainState.Accelerating;
             if (_state == TrainState.Steady)
