@@ -74,9 +74,9 @@ namespace TelmeRia.Slot.Slot.Slot349.ReSpins.Workers
             _eventAggregator.SendMessage<Start>();
             _slotSwitcher.Switch(_responseProvider.Current.ReSpinModeId);
             _fakeReelsController.UpdateFakeReels();
-            _stickyIconProcessor.ProcessStickyIconsAsync(token);
-            _scatsController.InitReSpinsStartScatterPotsAsync(token);
-            return Task.CompletedTask;
+            return Task.WhenAll(
+                _stickyIconProcessor.ProcessStickyIconsAsync(token),
+                _scatsController.InitReSpinsStartScatterPotsAsync(token));
         }
     }
 }
