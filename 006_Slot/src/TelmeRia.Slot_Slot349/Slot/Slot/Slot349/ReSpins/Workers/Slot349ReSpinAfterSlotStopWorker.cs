@@ -64,7 +64,10 @@ namespace TelmeRia.Slot.Slot.Slot349.ReSpins.Workers
                 await EndSequence(token);
             }
             catch (OperationCanceledException) { }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Log.Error("ReSpin after slot stop sequence failed: " + ex);
+            }
         }
 
         private async Task EndSequence(CancellationToken token)
