@@ -59,13 +59,19 @@ namespace TelmeRia.Slot.Slot.Slot256.FeatureBet
             token.ThrowIfCancellationRequested();
             popup.SetFeatureBetValues(_betManager.FeatureBetValues.Select(i => i.BetValue).ToList());
             _popupController.ShowAsyncV3(popup);
-            var enableFeatureBet = await TaskHelpers.FromEvent<bool>(e => popup.Selected += e,
-                e => popup.Selected -= e,
-                token);
-            token.ThrowIfCancellationRequested();
-            popup.Close();
+            try
+            {
+                var enableFeatureBet = await TaskHelpers.FromEvent<bool>(e => popup.Selected += e,
+                    e => popup.Selected -= e,
+                    token);
+                token.ThrowIfCancellationRequested();
 
-            return enableFeatureBet;
+                return enableFeatureBet;
+            }
+            finally
+            {
+                popup.Close();
+            }
         }
 
         private Slot256FeatureBetIndicator CreateIndicator()
