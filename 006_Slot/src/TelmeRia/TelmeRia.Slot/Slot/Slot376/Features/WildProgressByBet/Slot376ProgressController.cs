@@ -160,8 +160,9 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
                     .WithCancellation(token);
                 UpdateProgress();
             }
-            catch (System.Exception)
+            catch (System.Exception e) when (e is not System.OperationCanceledException)
             {
+                Monosyne.Dev.Log.Error(e.Message);
             }
             finally
             {
