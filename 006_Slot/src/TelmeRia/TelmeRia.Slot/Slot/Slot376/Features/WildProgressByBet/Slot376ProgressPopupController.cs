@@ -78,11 +78,11 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
             }
             catch (OperationCanceledException)
             {
-                //ignored
+                _spinStopFooter?.ToIdleSpin();
             }
             catch (Exception)
             {
-                //ignored
+                _spinStopFooter?.ToIdleSpin();
             }
             finally
             {
