@@ -20,6 +20,7 @@ namespace TelmeRia.Slot.Slot.Slot401.Configs
             ["minor"] = 1,
             ["major"] = 2,
             ["maxi"] = 5,
+            ["mega"] = 4,
         };
 
         private readonly IDictionary<int, int> _iconToJackpotIdMapping = new Dictionary<int, int>
