@@ -73,8 +73,8 @@ namespace TelmeRia.Slot.Slot.Slot190
                 var drawableIndex = reelEngine.EntitiesEngine.GetComponentIndex(
                     ReelsEngine.Components.ComponentNames.DrawableIndex);
                 
-                MachineEnvironment.ReelEngine.GetStopedEntity(reel, 0)
-                    .Set(drawableIndex, _specialIcons.Contains(GetReplaceIcon(viewReels[reel][line])));
+                reelEngine.GetStopedEntity(reel, 0)
+                    .Set(drawableIndex, GetReplaceIcon(viewReels[reel][line]));
             });
         }
 
