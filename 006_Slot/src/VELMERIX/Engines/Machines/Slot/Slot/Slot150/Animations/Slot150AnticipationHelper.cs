@@ -113,7 +113,7 @@ namespace TelmeRia.Slot.Slot.Slot150
 
         private int GetMinIconsForWin(int setId)
         {
-            var minIconsForWin = _anticipationConfig.MinIconsForWin.First();
+            var minIconsForWin = int.MinValue;
             
             var icons = _mixedAnticipationIcons[setId];
             for (int i = 0; i < icons.Length; i++)
@@ -129,7 +129,7 @@ namespace TelmeRia.Slot.Slot.Slot150
                 }
             }
             
-            return minIconsForWin;
+            return minIconsForWin != int.MinValue ? minIconsForWin : _anticipationConfig.MinIconsForWin.First();
         }
 
         private List<int> GetListIconSetWithAnticipationIndex(int reel)
