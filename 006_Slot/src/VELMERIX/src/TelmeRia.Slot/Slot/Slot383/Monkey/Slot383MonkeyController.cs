@@ -103,7 +103,7 @@ namespace TelmeRia.Slot.Slot.Slot383.Monkey
 
         public void Dispose()
         {
-            if (_node.Value == null)
+            if (!_node.IsValueCreated || _node.Value == null)
             {
                 return;
             }
