@@ -112,6 +112,11 @@ namespace TelmeRia.Slot.Slot.Slot308.Frames
                     await PrepareFramesAsync(icon.position).WithCancellation(token);
                 }
 
+                if (icon.id > MaxFrameId)
+                {
+                    icon.id = MaxFrameId;
+                }
+
                 if (!token.IsCancellationRequested && _states[icon.position] != icon.id)
                 {
                     _frames[icon.position]?.Static(icon.id);
