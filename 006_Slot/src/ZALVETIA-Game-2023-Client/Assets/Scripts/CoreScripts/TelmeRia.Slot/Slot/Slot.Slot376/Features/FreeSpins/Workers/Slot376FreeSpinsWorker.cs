@@ -108,8 +108,9 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.FreeSpins.Workers
                 {
                     await _iconProcessors[scatData.Color].ProcessIconAsync(scatData, stickyIcons, token);
                 }
-                catch
+                catch (System.Exception e) when (e is not System.OperationCanceledException)
                 {
+                    Monosyne.Dev.Log.Error(e.Message);
                 }
             }
 
