@@ -16,7 +16,8 @@ namespace TelmeRia.Slot.Slot.Slot384.Providers.FreeSpinsSelection
         {
             target.NextRoute = source.Route.Next;
 
-            target.FreeSpinMode = source.FreeSpinSelectionReward.FreeSpinsModeId;
+            if (source.FreeSpinSelectionReward != null)
+                target.FreeSpinMode = source.FreeSpinSelectionReward.FreeSpinsModeId;
             target.CurrentFreeSpinCount = source.FreeSpinSelectionReward?.FreeSpinsWon ?? 0;
             target.TotalFreeSpinCount = source.FreeSpinSelectionReward?.FreeSpinsWon ?? 0;
             target.NewFreeSpinCount = source.FreeSpinSelectionReward?.FreeSpinsWon ?? 0;
