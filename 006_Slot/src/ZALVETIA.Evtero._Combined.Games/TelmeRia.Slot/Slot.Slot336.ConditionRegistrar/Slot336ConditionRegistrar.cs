@@ -116,7 +116,7 @@ namespace TelmeRia.Slot.Slot.Slot336.ConditionRegistrar
                 new ResponseFuncCondition<SpinResponse>((c, p) =>
                     !c.IsBonus && !c.IsScatter &&
                     c.FreeSpins.Count == 0 &&
-                    p.FreeSpins.Count > 0));
+                    p?.FreeSpins.Count > 0));
             
             conditionProvider.RegisterCondition(
                 "IsRedReSpin",
@@ -133,7 +133,7 @@ namespace TelmeRia.Slot.Slot.Slot336.ConditionRegistrar
             conditionProvider.RegisterCondition(
                 "IsRsTriggerInFs",
                 new ResponseFuncCondition<SpinResponse>((c, p) =>
-                    c.ReSpinCount > 0 && p.CurrentFreeSpins > 0
+                    c.ReSpinCount > 0 && p?.CurrentFreeSpins > 0
                 )
             );
             
