@@ -90,7 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot49
       
       private int GetWildIndex(System.Collections.Generic.List<System.Collections.Generic.List<int>> viewReels)
       {
-         for (int i = 0; i < viewReels.First().Count; i++)
+         for (int i = 0; i < viewReels.Count; i++)
          {
             if (viewReels[i].All(x => x == _wildId))
             {
