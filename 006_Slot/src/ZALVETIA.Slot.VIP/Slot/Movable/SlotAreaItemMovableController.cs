@@ -60,6 +60,9 @@ namespace TelmeRia.Slot.Slot.Slot276.Movable
             TryGetItem(source, out TItem icon);
             if (icon == null) throw new InvalidOperationException();
 
+            Items.Remove(source);
+            Items[target] = icon;
+
             InterpolateIntervalAction<Vector2D> moveAction =
                 new MoveToPosition(icon, target, duration).WithInterpolateFunction(interpolateFunction);
 
