@@ -63,6 +63,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Wilds
             }
             catch (System.Exception)
             {
+                throw;
             }
             finally
             {
@@ -80,6 +81,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Wilds
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
 
