@@ -25,7 +25,7 @@ namespace TelmeRia.Slot.Slot.Slot366.Features.Wilds
 
             if (icons.Count == 2 && Math.Abs(icons[0].Line - icons[1].Line) != 1)
             {
-                return icons;
+                return new List<IconIndex>();
             }
 
             if (icons.Count <= 3)
