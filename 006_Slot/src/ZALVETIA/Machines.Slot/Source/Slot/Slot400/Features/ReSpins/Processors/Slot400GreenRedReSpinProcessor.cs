@@ -91,7 +91,7 @@ namespace TelmeRia.Slot.Slot.Slot400.Features.ReSpins.Processors
 				{
 					var gameFieldId = socialJps.FirstOrDefault(x => x.Awarded)?.GameFieldId ?? 0;
 					
-					if (this._spinResponseProvider.Current.IsReSpinFromFreeSpin)
+					if (isRecovery ? this._startGameResponseProvider.Current.IsReSpinFromFreeSpin : this._spinResponseProvider.Current.IsReSpinFromFreeSpin)
 					{
 						_gameFieldController.ShowBigMeowJackpotWon(_reSpinConfig.GameFieldMap[gameFieldId]);
 					}
