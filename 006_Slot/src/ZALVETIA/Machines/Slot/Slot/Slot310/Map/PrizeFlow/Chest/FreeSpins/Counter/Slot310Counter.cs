@@ -23,6 +23,7 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.Counter
 
         public void DisconnectScene(ContainerNode scene)
         {
+            _fsPanel = null;
             _fsCounterNode = null;
         }
 
