@@ -12,7 +12,7 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.PrizeFlow.Chest.FreeSpins.FsScene
 
         public Task PlayWinLineAsync(CancellationToken token)
         {
-            return _lineNode?.PostStateMachineEventAsync("win", token);
+            return _lineNode?.PostStateMachineEventAsync("win", token) ?? Task.CompletedTask;
         }
 
         public void ConnectScene(ContainerNode scene)
