@@ -72,10 +72,10 @@ namespace TelmeRia.Slot.Slot.Slot336.CashIcons
 
             if (!isValueCollection)
             {
-                return (long)(scatterUpdateModel.TotalUpgradeValue - scatterUpdateModel.CurrentUpgradeValue) * chipValue;
+                return (long)((scatterUpdateModel.TotalUpgradeValue - scatterUpdateModel.CurrentUpgradeValue) * chipValue);
             }
 
-            return (long)scatterUpdateModel.TotalUpgradeValue * chipValue;
+            return (long)(scatterUpdateModel.TotalUpgradeValue * chipValue);
         }
     }
 }
