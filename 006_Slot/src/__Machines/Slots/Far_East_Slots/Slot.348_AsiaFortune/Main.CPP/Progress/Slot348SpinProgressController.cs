@@ -115,6 +115,9 @@ namespace TelmeRia.Slot.Slot.Slot348.Progress
             }
             catch (NullReferenceException)
             {
+                _stickyIconsController.ReplaceIconAndRemoveFrame();
+                _model.Remove(_currentBetValue);
+                _panelController.UpdateProgress(0);
             }
         }
 
