@@ -140,8 +140,9 @@ namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.WinFrames.Handler.Level
                     rewards.Add(reward);
                 }
                 
-                rewards.Sort((a, b) => a.positionParsed.X > b.positionParsed.X ? -1 : 1);
-                rewards.Sort((a, b) => a.positionParsed.Y > b.positionParsed.Y ? 1 : -1);
+                rewards.Sort((a, b) => a.positionParsed.Y != b.positionParsed.Y
+                    ? a.positionParsed.Y.CompareTo(b.positionParsed.Y)
+                    : b.positionParsed.X.CompareTo(a.positionParsed.X));
                 foreach (var reward in rewards) {
                     var control = await _frameControlProcessor.GetOrPlaceWinControlAsync(
                         reward.position,
