@@ -92,7 +92,7 @@ namespace TelmeRia.Slot.Slot.Slot409
             var isRegular = new ActivityConditionEngineAdapter(
                 _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsRegularSpins"));
 
-            var lineCount = Pow(_paramsConfig.ReelCount, _paramsConfig.LineCount);
+            var lineCount = Pow(_paramsConfig.LineCount, _paramsConfig.ReelCount);
             
             var isFreeSpin = new ActivityConditionEngineAdapter(
                 _conditionProvider.GetCondition<IResponseCondition<SpinResponse>>("IsFreeSpinMode"));
