@@ -125,23 +125,29 @@ namespace TelmeRia.Slot.Slot.Slot332.Wild.BetChange
         {
             if (this._previousBetIdValue != this._featureManager.TotalFeatureValue)
             {
+                bool acquired = false;
                 try
                 {
                     this._spinStopFooter.ToBusySpin();
                     CancellationToken token = this._stageHolder.CurrentStage.StageCancellationToken;
                     await this._semaphoreSlim.WaitAsync(token);
+                    acquired = true;
                     if (this._dataProvider.IsProgressByBetExist(this._previousBetIdValue))
                     {
                         await this._openPopupManager.OpenPopupAsync<Slot332BetChangePopupController, Unit, Unit>(Unit.Nothing, token, BlockingActionCommandType.ShowPopupExclusive, true, BlockingActionSource.SlotIcons);
                     }
                     this._progressionController.UpdateProgression(message.TotalBet);
                     this._highlightWildMeterController.HighlightIfNeed(message.TotalBet);
-                    this._semaphoreSlim.Release();
-                    this._spinStopFooter.ToIdleSpin();
                     this._previousBetIdValue = this._featureManager.TotalFeatureValue;
                 }
                 catch (OperationCanceledException)
                 {
+                }
+                finally
+                {
+                    if (acquired)
+                        this._semaphoreSlim.Release();
+                    this._spinStopFooter.ToIdleSpin();
                 }
             }
         }
