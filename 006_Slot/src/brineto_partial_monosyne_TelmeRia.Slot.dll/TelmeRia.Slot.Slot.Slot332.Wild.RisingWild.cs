@@ -375,14 +375,20 @@ namespace TelmeRia.Slot.Slot.Slot332.Wild.RisingWild
                 {
                     Slot332FlyingParticleUiControl node = await this._uiControlFactory.CreateAndInitializeAsync<Slot332FlyingParticleUiControl>(token, new object[0]).WithCancellation(token);
                     this._holder.Value.AddChild(node);
-                    this._meterController.Fly();
-                    Slot332WildCounter slot332WildCounter = counter;
-                    int counterValue = slot332WildCounter.CounterValue - 1;
-                    slot332WildCounter.CounterValue = counterValue;
-                    this._meterController.SetWildCounter(counterValue);
-                    await node.FlyAsync(wildModel.PositionTag, token);
-                    await this.CreateOrUpdateWildAsync(wildModel, token);
-                    this._holder.Value.RemoveChild(node, ComponentRemoveMode.CacheAllGeometryData);
+                    try
+                    {
+                        this._meterController.Fly();
+                        Slot332WildCounter slot332WildCounter = counter;
+                        int counterValue = slot332WildCounter.CounterValue - 1;
+                        slot332WildCounter.CounterValue = counterValue;
+                        this._meterController.SetWildCounter(counterValue);
+                        await node.FlyAsync(wildModel.PositionTag, token);
+                        await this.CreateOrUpdateWildAsync(wildModel, token);
+                    }
+                    finally
+                    {
+                        this._holder.Value.RemoveChild(node, ComponentRemoveMode.CacheAllGeometryData);
+                    }
                 }
             }
         }
