@@ -184,7 +184,7 @@ namespace TelmeRia.Slot.Slot.Slot74
             }
 
             FreeSpinsBgSound.Stop();
-            (FreeSpinsBgSound.Parent as ContainerNode)?.RemoveChild(FreeSpinsBgSound, ComponentRemoveMode.DefaultDispose);
+            (FreeSpinsBgSound.Parent as ContainerNode)?.RemoveChild(FreeSpinsBgSound, ComponentRemoveMode.ParentNull);
             _slotSceneProvider.GameScene.AddChild(FreeSpinsBgSound);
         }
     }
