@@ -77,6 +77,7 @@ namespace TelmeRia.Slot.Slot.Slot348.Progress
             _makeRequest.Exited -= UpdateModel;
             _makeRequest.Entering -= AnimateLamp;
             _scatter.Entering -= UpdateModel;
+            _initGame.Entered -= InitializeProgress;
             _idle.Entering -= OnIdle;
             _eventAggregator.RemoveListener(this);
             base.Unsubscribe();
@@ -99,7 +100,7 @@ namespace TelmeRia.Slot.Slot.Slot348.Progress
             {
                 return;
             }
-            _totalFeatureValue = message.TotalBet;
+            _totalFeatureValue = _featureManager.TotalFeatureValue;
             _progressFacade.SetCurrentBetStateAsync();
         }
 
