@@ -262,7 +262,7 @@ namespace TelmeRia.Slot.Slot.Slot184
                 var lineId = 0;
                 var prizeId = 0;
 
-                for (var i = 0; i < viewReels.Count; i++)
+                for (var i = 0; i < viewReels.Count && prizeId == 0; i++)
                 {
                     for (var j = 0; j < viewReels[i].Count; j++)
                     {
