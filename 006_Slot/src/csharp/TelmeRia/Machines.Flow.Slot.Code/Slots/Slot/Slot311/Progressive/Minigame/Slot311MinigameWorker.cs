@@ -38,13 +38,18 @@ namespace TelmeRia.Slot.Slot.Slot311.Progressive.Minigame
                 _spinStopFooter.ToBusySpin();
             }
 
-            //minigame
-            await OpenPuzzlePopupWithUpdateAsync(token);
-            await OpenMinigamePopupAsync(token);
-
-            if (_spinStopFooter.SlotFooter != null)
+            try
             {
-                _spinStopFooter.ToIdleSpin();
+                //minigame
+                await OpenPuzzlePopupWithUpdateAsync(token);
+                await OpenMinigamePopupAsync(token);
+            }
+            finally
+            {
+                if (_spinStopFooter.SlotFooter != null)
+                {
+                    _spinStopFooter.ToIdleSpin();
+                }
             }
         }
 
