@@ -41,17 +41,18 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.FreeSpins
             _footerWinAmountController = footerWinAmountController;
         }
 
-        public Task AwardPrizeAsync(Slot379ShapeReward shapeReward, CancellationToken token)
+        public async Task AwardPrizeAsync(Slot379ShapeReward shapeReward, CancellationToken token)
         {
             try
             {
                 if (shapeReward.RewardType == "COINS")
                 {
-                    return AwardCoinsAsync((long) shapeReward.Value, token);
+                    await AwardCoinsAsync((long) shapeReward.Value, token);
+                    return;
                 }
 
                 var jackpotId = _jackpotsConfig.GetJackpotId(shapeReward.RewardType);
-                return AwardJackpotAsync(jackpotId, (long) shapeReward.Value, token);
+                await AwardJackpotAsync(jackpotId, (long) shapeReward.Value, token);
             }
             catch (OperationCanceledException)
             {
@@ -60,8 +61,6 @@ namespace TelmeRia.Slot.Slot.Slot379.Features.FreeSpins
             {
                 Log.Error(ex.Message, ex);
             }
-
-            return Task.CompletedTask;
         }
 
         private Task AwardCoinsAsync(long winAmount, CancellationToken token)
