@@ -49,7 +49,14 @@ namespace TelmeRia.Slot.Slot.Slot240.FreeSpins
 
         public virtual async void TurnOnFreeSpins()
         {
-            await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            try
+            {
+                await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
             RecoverFreeSpinsScene();
         }
 
@@ -62,7 +69,14 @@ namespace TelmeRia.Slot.Slot.Slot240.FreeSpins
 
         public virtual async void TurnOffFreeSpins()
         {
-            await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            try
+            {
+                await GameTimer.Wait(PopupAppearDelay, null, MachineEnvironment.CancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
             _background.PostStateMachineEvent("default");
             _rapidPanel.PostStateMachineEvent("default");
             _fsIconsPanel.PostStateMachineEvent("default");
