@@ -36,7 +36,7 @@ namespace TelmeRia.Slot.Slot.Slot66
 
             for (var i = 0; i < ReelCount; i++)
             {
-                var randIndex = rand.Next(configReels[i].Count - lineCount);
+                var randIndex = rand.Next(configReels[i].Count - lineCount + 1);
                 for (int j = 0, n = randIndex; j < lineCount; j++, n++)
                 {
                     dest[j].Add(configReels[i][n]);
