@@ -33,7 +33,7 @@ namespace TelmeRia.Slot.Slot.Slot73.BigIcon
 
             if (response.WinLines.Count == 0)
             {
-                yield return null;
+                yield break;
             }
             
             var viewReels = _responseProvider.Current.ViewReels;
