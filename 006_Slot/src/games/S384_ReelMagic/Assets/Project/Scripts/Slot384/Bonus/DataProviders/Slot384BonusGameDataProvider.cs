@@ -133,7 +133,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.DataProviders
             var jackpots = _startGameResponseProvider.Current.Jackpots.JackpotsInfo;
             foreach (var jackpot in jackpots)
             {
-                var value = (int) jackpot.Multiplier * currBet;
+                var value = (long) (jackpot.Multiplier * currBet);
                 values.Add(jackpot.JackpotId, value);
             }
 
@@ -248,6 +248,8 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.DataProviders
         private Slot384PickDirection GetDirectionFromResponse(Slot384DirectionDto directionMove)
         {
             var sb = new StringBuilder();
+            if (directionMove.DeltaX == 0 && directionMove.DeltaY == 0)
+                return Slot384PickDirection.Static;
             if (directionMove.DeltaX == 0)
             {
                 //Move UP Or Down
@@ -390,7 +392,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.DataProviders
 
         public long GetRewardValue(Slot384GridPositionRewardValue reward)
         {
-            return (long) reward.Amount * reward.AdditionalMultiplier * _betManagerProvider.BetManager.TotalFeatureValue;
+            return (long) (reward.Amount * reward.AdditionalMultiplier * _betManagerProvider.BetManager.TotalFeatureValue);
         }
 
         public Dictionary<int, Slot384RewardTypes> GetRedJackpotNodes(Dictionary<int, Slot384GridPositionRewardDto> boardItems)
