@@ -25,12 +25,14 @@ namespace TelmeRia.Slot.Slot.Slot377.Components
                 StopAutoSpinSound();
 
             if (IsRespin)
-                StopRespinBgSound();
+                StopRespinSound();
         }
 
         public void Handle(Slot377Events.BonusEnd message)
         {
-            if (IsFreeSpins)
+            if (IsRespin)
+                PlayRespinSound();
+            else if (IsFreeSpins)
                 PlayFreeSpinsBgSound();
             else if (_stateListener.IsAutoSpins)
                 PlayAutoSpinSound();
