@@ -37,8 +37,14 @@ namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.Frames.Upgrade
             control.TransformModel.Position = start;
 
             _holder.AddItem(control);
-            await _pulse.StartActionAsync(control.GetFlyAction(flyingTarget), token).WithCancellation(token);
-            _holder.RemoveItem(control);
+            try
+            {
+                await _pulse.StartActionAsync(control.GetFlyAction(flyingTarget), token).WithCancellation(token);
+            }
+            finally
+            {
+                _holder.RemoveItem(control);
+            }
         }
 
         Task<Slot369RelativeUpgradeFlyControl> CreateFlyControl(CancellationToken token)
