@@ -61,7 +61,7 @@ namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.WindMill.Controller
                 setControls.Add(ShowWindMillControlsAsync(position,token));
                 foreach(var item in icon.Value)
                 {
-                    setControls.Add(_frameProcessor.GetOrPlaceControlAsync(position,token));
+                    setControls.Add(_frameProcessor.GetOrPlaceControlAsync(item.Point,token));
                 }
             }
 
@@ -88,7 +88,7 @@ namespace TelmeRia.Slot.Slot.Slot369.FreeSpins.WindMill.Controller
                 {
                     var moveAction = control.GetMoveAction(moveTarget, (int)moveDuration);
                     await _pulse.StartActionAsync(moveAction, token).WithCancellation(token);
-                });
+                }).Unwrap();
 
                 foreach (var item in dataSet)
                 {
