@@ -79,8 +79,9 @@ namespace TelmeRia.Slot.Slot.Slot409.Mystery
                     currentReelEngine.ForceSetIconId(iconIndex.Reel, iconIndex.Line, iconId);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Monosyne.Dev.Log.Error($"Slot409: mystery icon replacement failed at reel {iconIndex.Reel}, line {iconIndex.Line}", e);
             }
         }
     }
