@@ -47,7 +47,7 @@ namespace TelmeRia.Slot.Slot.Slot310.Map.Factory.ItemFactory.Prizes
                 var probability = RandomUtils.Next(_fullProbabilityRange.Min, _fullProbabilityRange.Max);
                 if (probability > RandomUtils.Next(_bottomProbabilityRange.Min, _bottomProbabilityRange.Max)
                     && probability < RandomUtils.Next(_topProbabilityRange.Min, _topProbabilityRange.Max))
-                    listForOverlay.Add(positionsForOverlap[RandomUtils.Next(0, allCount-1)]);
+                    listForOverlay.Add(prizePosition);
             }
             var bound = _optimizationBoundsController.NewPartOfMapBound;
             return Task.WhenAll(listForOverlay
