@@ -217,6 +217,7 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Controllers
         {
             if (Scene == null)
             {
+                _eventAggregator?.RemoveListener(this);
                 return;
             }
             
