@@ -6,6 +6,7 @@ using TelmeRia.Core.Lines;
 using TelmeRia.Core.ReelNetAPI.Model;
 using TelmeRia.Core.ReelsSceneObjects;
 using TelmeRia.Slot.Actions.Lines;
+using Monosyne.Polyline;
 using Monosyne.Scene.V3;
 
 namespace TelmeRia.Slot.Slot.Slot119.Animations
@@ -56,6 +57,8 @@ namespace TelmeRia.Slot.Slot.Slot119.Animations
                     new ColoringLine(lineColor, LineModel.GetSymbolBoundLine(index).Line)
                 );
             }
+
+            item.LinesBatch.Add(new ColoringLine(lineColor, new Polyline(lineData.Points, LineModel.GetLine(lineIndex).Line.Width, false)));
 
             return item;
         }
