@@ -90,7 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot273.Progress {
         public async Task SetProgressAsync(Slot237ProgressData data, CancellationToken token) {
             foreach(var accumulator in _accumulators) {
                 if(_minimumFeatureBetCondition.IsSatisfied()) {
-                    await _pulse.StartActionAsync(accumulator.GetDimmedAction());
+                    await _pulse.StartActionAsync(accumulator.GetDimmedAction(), token);
                 }
             }
         }
