@@ -53,11 +53,17 @@ namespace TelmeRia.Slot.Slot.Slot336.Features.FreeSpins.Panel.Fly
             var particle =
                 await _slotUiControlFactory.CreateAndInitializeAsync<Slot326FlyUiControl>(token);
             targetHolder.AddChild(particle);
-            Vector2D pos = GetReelEngine().GetIconMiddlePosition(position);
-            Vector2D a = _flyHolderLazy.Value.TransformModel.WorldTransform.Position;
-            particle.TransformModel.Position = particle.GetPositionRelativeToWorldPosition(a + pos);
-            await PerformAnimations(particle, token);
-            targetHolder.RemoveChild(particle, ComponentRemoveMode.CallOnRemoved);
+            try
+            {
+                Vector2D pos = GetReelEngine().GetIconMiddlePosition(position);
+                Vector2D a = _flyHolderLazy.Value.TransformModel.WorldTransform.Position;
+                particle.TransformModel.Position = particle.GetPositionRelativeToWorldPosition(a + pos);
+                await PerformAnimations(particle, token);
+            }
+            finally
+            {
+                targetHolder.RemoveChild(particle, ComponentRemoveMode.CallOnRemoved);
+            }
         }
 
         public async Task PerformAnimations(Slot326FlyUiControl control, CancellationToken token)
