@@ -58,9 +58,8 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
                 var selection = await TaskUtils.FromEvent<int>(e => popup.Selected += e, e => popup.Selected -= e, token);
                 await popup.HighlightSelectedItemAsync(selection, "win", token);
                 popup.Close();
-                _spinProgressController.ChangeProgressBarSizeAsync(selection, token);
+                await _spinProgressController.ChangeProgressBarSizeAsync(selection, token);
                 await popupTask;
-                _spinStopFooter?.ToIdleSpin();
                 return _size[selection];
             }
             catch (System.OperationCanceledException)
@@ -72,6 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
             }
             finally
             {
+                _spinStopFooter?.ToIdleSpin();
                 if (acquired)
                 {
                     _semaphoreSlim.Release();
