@@ -315,7 +315,11 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
             }
 
             CalculateActiveProgressOnBet();
-            _spinProgressController.ChangeProgressBarSizeAsync(_size[_progressBarSize], _stageHolder.CurrentStage.StageCancellationToken);
+            if (_size.TryGetValue(_progressBarSize, out var barIndex))
+            {
+                ChangeProgressBarSizeSafe(barIndex);
+            }
+
             if (_activeProgress)
             {
                 DisableButton();
@@ -323,6 +327,21 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
             }
 
             EnableButton();
+        }
+
+        private async void ChangeProgressBarSizeSafe(int index)
+        {
+            try
+            {
+                await _spinProgressController.ChangeProgressBarSizeAsync(index, _stageHolder.CurrentStage.StageCancellationToken);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex.Message);
+            }
         }
 
         public async void Run(Awaiter<bool> awaiter)
