@@ -56,7 +56,7 @@ namespace TelmeRia.Slot.Slot.Slot270.Book
 		public async Task ShowBookPopupAsync(CancellationToken token)
 		{
 			_stageCancellationToken = token;
-			var cts = CancellationTokenSource.CreateLinkedTokenSource(token);
+			using var cts = CancellationTokenSource.CreateLinkedTokenSource(token);
 			var mergedToken = cts.Token;
 			mergedToken.ThrowIfCancellationRequested();
 
@@ -68,6 +68,13 @@ namespace TelmeRia.Slot.Slot.Slot270.Book
 
 			await GetAndSaveBookDataAsync(token);
 			mergedToken.ThrowIfCancellationRequested();
+
+			if (_bookData == null)
+			{
+				UnSubscribeNavigationButtons();
+				registration.Dispose();
+				return;
+			}
 
 			InitializeCounters();
 			InitializeCurrentPage();
@@ -244,20 +251,25 @@ namespace TelmeRia.Slot.Slot.Slot270.Book
 			_bookPopupController.DisableItems();
 			_bookPopupController.DisableButtons();
 
-			var result = await _requestHelper.CollectItemOnPageAsync<BookItemCollectResponse>(selection, _currentPageIndex,
-				mergedToken);
-
-			if (result == null)
+			try
 			{
-				return;
+				var result = await _requestHelper.CollectItemOnPageAsync<BookItemCollectResponse>(selection, _currentPageIndex,
+					mergedToken);
+
+				if (result == null)
+				{
+					return;
+				}
+
+				mergedToken.ThrowIfCancellationRequested();
+
+				await ProcessWinActionAsync(selection, result, mergedToken);
 			}
-
-			mergedToken.ThrowIfCancellationRequested();
-
-			await ProcessWinActionAsync(selection, result, mergedToken);
-
-			_bookPopupController.EnableItems();
-			_bookPopupController.EnableButtons();
+			finally
+			{
+				_bookPopupController.EnableItems();
+				_bookPopupController.EnableButtons();
+			}
 		}
 
 		public virtual Task ProcessWinActionAsync(int selection, BookItemCollectResponse result, CancellationToken token)
