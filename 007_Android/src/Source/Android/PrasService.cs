@@ -109,7 +109,7 @@ namespace Pras
                         _auth.AppUserToken),
                     ClientType = extras.GetInt(
                         "CLIENT_TYPE",
-                        -1)
+                        _auth.ClientType)
                 });
             }
         }
@@ -285,6 +285,7 @@ namespace Pras
             if (_service != null)
             {
                 _service.Dispose();
+                _service = null;
             }
 
             _service = await CreateSdk(_activity, _config, _auth);
