@@ -44,12 +44,20 @@ namespace SmartContent.Common.Holders
             {
                 SmartContentItems.Add(item);
 
-                AddOwnership(item, token);
+                try
+                {
+                    AddOwnership(item, token);
 
-                SmartContentItems.Sort((x, y) => x.Order.CompareTo(y.Order));
-                index = SmartContentItems.FindIndex(s => s.Equals(item));
+                    SmartContentItems.Sort((x, y) => x.Order.CompareTo(y.Order));
+                    index = SmartContentItems.FindIndex(s => s.Equals(item));
 
-                await InsertContentInternalAsync(index, item.Node, token);
+                    await InsertContentInternalAsync(index, item.Node, token);
+                }
+                catch
+                {
+                    SmartContentItems.Remove(item);
+                    throw;
+                }
                 
                 if (item is SmartContentHolderBase holder)
                     holder.OnContentChanged += ContentChanged;
