@@ -180,22 +180,34 @@ namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 
         private void AddStartButtonHandlers()
         {
-            ButtonScene.FastSpinButtonClick += FastSpinButtonClicked;
+            if (ButtonScene != null)
+            {
+                ButtonScene.FastSpinButtonClick += FastSpinButtonClicked;
+            }
         }
 
         private void AddStopButtonHandlers()
         {
-            ButtonScene.StopSpinButtonClick += StopSpinButtonClicked;
+            if (ButtonScene != null)
+            {
+                ButtonScene.StopSpinButtonClick += StopSpinButtonClicked;
+            }
         }
 
         private void RemoveStartButtonHandlers()
         {
-            ButtonScene.FastSpinButtonClick -= FastSpinButtonClicked;
+            if (ButtonScene != null)
+            {
+                ButtonScene.FastSpinButtonClick -= FastSpinButtonClicked;
+            }
         }
 
         private void RemoveStopButtonHandlers()
         {
-            ButtonScene.StopSpinButtonClick -= StopSpinButtonClicked;
+            if (ButtonScene != null)
+            {
+                ButtonScene.StopSpinButtonClick -= StopSpinButtonClicked;
+            }
         }
 
         protected override void OnStop()
@@ -204,6 +216,11 @@ namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 
         public void Handle(AutoSpinEvents.Start message)
         {
+            if (ButtonScene == null)
+            {
+                return;
+            }
+
             GrayedOutSpinButton();
             GrayedOutStopButton();
 
@@ -212,6 +229,11 @@ namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 
         public void Handle(AutoSpinEvents.End message)
         {
+            if (ButtonScene == null)
+            {
+                return;
+            }
+
             UpSpinButton();
             UpStopButton();
 
@@ -220,7 +242,7 @@ namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 
         public void Handle(ReelsEvents.Accelerate message)
         {
-            if (_fastSpinDataProvider.IsFastSpinFeatureEnabled)
+            if (_fastSpinDataProvider.IsFastSpinFeatureEnabled || ButtonScene == null)
             {
                 return;
             }
@@ -230,7 +252,7 @@ namespace TelmeRia.Shared.Slot.FastSpin.Controllers
 
         public void Handle(ReelsEvents.Stop message)
         {
-            if (_fastSpinDataProvider.IsFastSpinFeatureEnabled)
+            if (_fastSpinDataProvider.IsFastSpinFeatureEnabled || ButtonScene == null)
             {
                 return;
             }
