@@ -59,6 +59,7 @@ namespace TelmeRia.Shared.Slot.FastSpin.Controllers
         {
             if (_confirmationPopup == null)
             {
+                Complete(false);
                 return;
             }
 
