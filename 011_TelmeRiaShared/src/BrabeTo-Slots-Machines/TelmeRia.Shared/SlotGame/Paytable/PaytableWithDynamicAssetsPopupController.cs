@@ -129,10 +129,20 @@ namespace TelmeRia.Shared.Popups.Paytable
 
         protected override async void OnStart()
         {
-            if (Popup is not null)
+            try
             {
-                var stage = StageHolder.CurrentStage;
-                await Popup.StartAsync(stage.Screen, stage.StageCancellationToken);
+                if (Popup is not null)
+                {
+                    var stage = StageHolder.CurrentStage;
+                    await Popup.StartAsync(stage.Screen, stage.StageCancellationToken);
+                }
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            catch (Exception e)
+            {
+                Log.Error($"{nameof(PaytableWithDynamicAssetsPopupController)}. Fail to show paytable with dynamic assets. ErrorMessage: {e.Message}");
             }
             Complete(Unit.Nothing);
         }
