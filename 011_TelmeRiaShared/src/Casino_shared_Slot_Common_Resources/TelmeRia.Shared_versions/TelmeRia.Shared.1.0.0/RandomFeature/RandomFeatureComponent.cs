@@ -126,6 +126,7 @@ namespace TelmeRia.Slot.Components.RandomFeature
             }
             catch ( OperationCanceledException )
             {
+                _currentSpinFeatureResults.Clear();
                 return;
             }
             finally
