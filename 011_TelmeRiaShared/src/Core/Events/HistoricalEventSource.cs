@@ -57,8 +57,12 @@ namespace Core.Events
         public override IDisposable Subscribe(Action<T> handler)
         {
             T[] history;
-            lock (Sync) history = _history.ToArray();
-            var subscription = base.Subscribe(handler);
+            IDisposable subscription;
+            lock (Sync)
+            {
+                history = _history.ToArray();
+                subscription = base.Subscribe(handler);
+            }
             foreach (var value in history) handler(value);
             return subscription;
         }
