@@ -33,6 +33,7 @@ namespace TelmeRia.Shared.Popups.StartSlot
 
         public override void Dispose()
         {
+            _cancellationTokenSource.Cancel();
             _cancellationTokenSource.Dispose();
             base.Dispose();
         }
