@@ -51,7 +51,7 @@ namespace TelmeRia.Shared.SharedSlot.Ticket.Service
 			_model = SharedSlotTicketModel.Empty;
 			
 			var sharedSlotTicket = await _ticketApi.GetTicket(gameId);
-			if(sharedSlotTicket != null && sharedSlotTicket.TicketId != "")
+			if(sharedSlotTicket != null && !string.IsNullOrEmpty(sharedSlotTicket.TicketId))
 			{
 				_model = new SharedSlotTicketModel(sharedSlotTicket.TicketId);
 			}
