@@ -118,7 +118,8 @@ namespace TelmeRia.Shared.SharedSlot.View
         {
             try
             {
-                var linkedToken = CancellationTokenSource.CreateLinkedTokenSource(token, _cts.Token).Token;
+                using var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(token, _cts.Token);
+                var linkedToken = linkedCts.Token;
                 
                 Log.Info("SHARED_SDK SharedSlotGame LoadAsync start");
                 await _sharedSlotLoadingController.ShowStudioPreloader(GameNode, linkedToken);
@@ -217,6 +218,7 @@ namespace TelmeRia.Shared.SharedSlot.View
         public void Dispose()
         {
             _sharedSlotSdkWrapper.MachineInitialized -= OnMachineInitialized;
+            _sharedSlotErrorHandlingController.ErrorReceived -= OnErrorReceived;
             _game.Paused -= OnPaused;
             _game.Resumed -= OnResumed;
 
