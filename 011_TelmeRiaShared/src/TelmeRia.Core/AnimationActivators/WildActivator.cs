@@ -48,11 +48,13 @@ namespace TelmeRia.Core.AnimationActivators
             return wild?.StateMachine.FindStateById(GetStateName(animationNumber))?.EnterAction?.DurationInMilliseconds ?? 0;
         }
 
+        /// <summary>Sends every wild back to its initial state, hidden (its node stays for the next start).</summary>
         public virtual void Deinitialize()
         {
             foreach (var wild in _wilds.Where(wild => wild != null))
             {
-                (wild.Parent as ContainerNode)?.RemoveChild(wild);
+                wild.PostStateMachineEvent(InitState);
+                wild.Visible = false;
             }
         }
 
