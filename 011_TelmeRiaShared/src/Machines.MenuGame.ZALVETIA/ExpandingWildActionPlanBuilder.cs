@@ -241,10 +241,10 @@ namespace TelmeRia.Slot.EnvironmentComponents
 
                                     foreach (var wildInfo in matchedIcons)
                                     {
-                                        int viewReelLen = viewReels[wildInfo.Line].Count;
-                                        int iconCount = viewReels[wildInfo.Line]
+                                        int viewReelLen = viewReels[wildInfo.Reel].Count;
+                                        int iconCount = viewReels[wildInfo.Reel]
                                             .GetRange(wildInfo.Line, viewReelLen - wildInfo.Line)
-                                            .TakeWhile(p => p == wild)
+                                            .TakeWhile(p => p == wildInfo.DrawableIndex)
                                             .ToList()
                                             .Count;
                                         int iconPosition = wildEnumerator.GetIconPosition(
@@ -281,7 +281,7 @@ namespace TelmeRia.Slot.EnvironmentComponents
                 HashSet<IconIndex> currentWilds = new HashSet<IconIndex>(animationData[i - 1].IconsBatch);
                 HashSet<IconIndex> nextWilds = new HashSet<IconIndex>(animationData[i].IconsBatch);
                 currentWilds.ExceptWith(nextWilds);
-                nextWilds.ExceptWith(currentWilds);
+                nextWilds.ExceptWith(animationData[i - 1].IconsBatch);
 
                 foreach (var wild in currentWilds)
                 {
@@ -399,7 +399,7 @@ namespace TelmeRia.Slot.EnvironmentComponents
                             if (animatedIcon != null)
                             {
                                 oldDuration = wildActivator.AnimationDuration(
-                                    icon.Reel,
+                                    animatedIcon.Reel,
                                     animatedIcon.Line,
                                     animatedIcon.DrawableIndex,
                                     WildActivator.CycleAnimation
