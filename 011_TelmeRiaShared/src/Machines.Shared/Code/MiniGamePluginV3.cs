@@ -373,6 +373,9 @@ namespace TelmeRia.Minigame.MiniGamePluginV3
             Unsubscribe();
             IsDisposed = true;
 
+            _cancelSource?.Cancel();
+            _cancelSource?.Dispose();
+
             MiniGameEngine?.Dispose();
             MiniGameEngine = null;
             Scene?.Dispose();
