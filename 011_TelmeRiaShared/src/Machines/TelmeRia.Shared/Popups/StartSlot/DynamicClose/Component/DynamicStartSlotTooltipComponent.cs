@@ -9,6 +9,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Slots.Common.StagesBase;
 using Slots.Common.Utils.Machines;
+using XLog;
 
 namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Component
 {
@@ -16,6 +17,7 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Component
     {
         private const string TooltipId = "tooltip_btn";
         private const string CloseSoundId = "sound_tooltip_close";
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(DynamicStartSlotTooltipComponent));
         
         private readonly IStartSlotPopupController _startSlotController;
         private readonly IGameStateMachine<SpinResponse> _stateMachine;
@@ -94,8 +96,9 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Component
                 
                 _closeSoundNode.Value?.Play();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Log.Error($"{nameof(DynamicStartSlotTooltipComponent)} | Start slot popup failed: {e}");
             }
         }
     }
