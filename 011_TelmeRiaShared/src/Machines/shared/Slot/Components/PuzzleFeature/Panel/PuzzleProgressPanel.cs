@@ -15,12 +15,14 @@ using ReelsEngine;
 using Slots.Common;
 using Slots.Common.Screen;
 using Slots.Common.API.Model.Machine;
+using XLog;
 
 namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
 {
     internal class PuzzleProgressPanel : ProgressPanel<PuzzleProgressPanelView>
     {
         public const string StartMiniGame = "START_MINI_GAME";
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(PuzzleProgressPanel));
         public PuzzleProgressFeatureStatus ProgressFeatureStatus { get; private set; } = PuzzleProgressFeatureStatus.NotAllowed;
         private readonly ISlotStateProvider _stateProvider;
         private readonly int _featureEngineIndex;
@@ -57,16 +59,27 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
             _featureTimer = new PuzzleProgressFeatureTimer(machineEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>(), machineEnvironment.EventAggregator);
             _parameters = new PuzzleProgressPanelViewParameters(machineEnvironment, _featureTimer, _featureEngineIndex);
             _view.Initialize(_parameters);
-            _view.InitProgress(_calculator.GetRelativeProgress(Current), _calculator.GetNextProgressiveSize(Current), 0);
+            if (_calculator != null)
+                _view.InitProgress(_calculator.GetRelativeProgress(Current), _calculator.GetNextProgressiveSize(Current), 0);
             _view.OpenMapRequested += OnOpenMapRequestedManual;
             _pictureIndex = (int)progressiveState.coinsPrizePool % _progressivePicturesCount;
             _isInitialized = true;
         }
 
-        private void OnOpenMapRequestedManual(bool _)
+        private async void OnOpenMapRequestedManual(bool _)
         {
-            if (!_stateProvider.IsAutospins && _stateProvider.IsIdle)
-                OnOpenMapRequested(false, null); 
+            try
+            {
+                if (!_stateProvider.IsAutospins && _stateProvider.IsIdle)
+                    await OnOpenMapRequested(false, null); 
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            catch (Exception e)
+            {
+                Log.Error($"{nameof(PuzzleProgressPanel)} | Puzzle map failed to open: {e}");
+            }
         }
 
         public override void Reset(int size)
