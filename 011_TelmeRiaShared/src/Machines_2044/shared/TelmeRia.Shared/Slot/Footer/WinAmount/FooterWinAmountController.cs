@@ -45,7 +45,7 @@ namespace TelmeRia.Shared.Slot.Footer.WinAmount
 
         public async Task AddAmountAsync(long winAmount, int animDuration, CancellationToken token)
         {
-            if (_currentWinAmount == winAmount)
+            if (winAmount == 0)
             {
                 return;
             }
