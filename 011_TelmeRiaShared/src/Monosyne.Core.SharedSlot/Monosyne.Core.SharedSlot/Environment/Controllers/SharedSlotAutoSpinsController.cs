@@ -91,14 +91,14 @@ namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
         private void OnPanelHide()
         {
             _eventAggregator.SendMessageAsync(new AutoSpinPanelShowEvent(false));
-            _autoSpinPanelView.Hide();
+            _autoSpinPanelView?.Hide();
         }
 
         private void OnAutoSpinsStarted(AutoSpinEvents.Start message)
         {
             _spinStateProvider.IsAutoSpins = true;
             _autoSpinCount = (int)message.Count;
-            _autoSpinPanelView.Hide();
+            _autoSpinPanelView?.Hide();
             OnReelsReadyToSpin();
         }
 
