@@ -91,7 +91,7 @@ namespace TelmeRia.Slot.ReferenceAnticipators
                     _render.Anticipators.Remove(indicator);
                 }
 
-                if (_anticipatorsByReels.All(a => a.HasValue && a.Value.ReelIndex != iconIndex))
+                if (_anticipatorsByReels.All(a => a.HasValue && a.Value.IconId != anticipator.Value.IconId))
                 {
                     anticipator.Value.Anticipator.Children[0].PostStateMachineEvent(_animationConvention.GetStopStateName());
                 }
