@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using ZALVETIA.Common.UI.UserInterface.Popups.ReSpin.SingleStructure.End;
 using ZALVETIA.Common.UserInterface.Popups;
 using TelmeRia.Shared.Popups.ReSpins.Data.End;
-using static TelmeRia.Shared.Popups.ReSpins.Events.StartReSpinsPopupEvents;
+using static TelmeRia.Shared.Popups.ReSpins.Events.EndReSpinsPopupEvents;
 using TelmeRia.Shared.Popups.ReSpins.Structures.SingleStructure.Base;
 using Slots.Common;
 using Slots.Common.Machines.Resources;
