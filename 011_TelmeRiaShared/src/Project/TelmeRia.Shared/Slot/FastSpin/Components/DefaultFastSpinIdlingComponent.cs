@@ -45,6 +45,12 @@ namespace TelmeRia.Shared.Slot.FastSpin.Components
 
         public void Handle(FastSpinEvents.Initialized message)
         {
+            if (_idleTimer != null)
+            {
+                _idleTimer.Stop();
+                _idleTimer.Elapsed -= IdleFastSpinButton;
+            }
+
             _idleTimer = new GameTimer(_configurationProvider.GetFastSpinConfig(_currentSlotIdStorage.CurrentSlotId).IdleAnimationInterval, _framePulse, GameTimer.TimerMode.Repeat);
             _idleTimer.Elapsed += IdleFastSpinButton;
             _idleTimer.Start();
@@ -68,6 +74,7 @@ namespace TelmeRia.Shared.Slot.FastSpin.Components
 
             if (_idleTimer != null)
             {
+                _idleTimer.Stop();
                 _idleTimer.Elapsed -= IdleFastSpinButton;
             }
 
