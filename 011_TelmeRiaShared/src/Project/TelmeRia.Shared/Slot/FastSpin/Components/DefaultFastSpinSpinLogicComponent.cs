@@ -110,8 +110,9 @@ namespace TelmeRia.Shared.Slot.FastSpin.Components
                     catch (OperationCanceledException)
                     {
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
+                        Log.Error($"{nameof(DefaultFastSpinSpinLogicComponent)} | FastSpin win box wait failed: {e}");
                     }
                 }
 
@@ -158,15 +159,18 @@ namespace TelmeRia.Shared.Slot.FastSpin.Components
 
         public override void Dispose()
         {
-            UnsubscribeSendSpinEvent();
-
-            _bonus.Entered -= UnsubscribeSendSpinEvent;
-            _scatter.Entered -= UnsubscribeSendSpinEvent;
-            _beginFreeSpins.Entered -= UnsubscribeSendSpinEvent;
-
-            if (_beginReSpins != null)
+            if (_beginFreeSpins != null)
             {
-                _beginReSpins.Entered -= UnsubscribeSendSpinEvent;
+                UnsubscribeSendSpinEvent();
+
+                _bonus.Entered -= UnsubscribeSendSpinEvent;
+                _scatter.Entered -= UnsubscribeSendSpinEvent;
+                _beginFreeSpins.Entered -= UnsubscribeSendSpinEvent;
+
+                if (_beginReSpins != null)
+                {
+                    _beginReSpins.Entered -= UnsubscribeSendSpinEvent;
+                }
             }
             _eventAggregator.RemoveListener(this);
 
