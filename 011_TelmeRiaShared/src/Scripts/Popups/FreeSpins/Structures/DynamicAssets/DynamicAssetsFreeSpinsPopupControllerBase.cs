@@ -69,10 +69,17 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Structures.DynamicAssets
 
         protected override async void OnStart()
         {
-            if (Popup is not null)
+            try
             {
-                var stage = _stageHolder.CurrentStage;
-                await stage.Screen.ShowModalPopupV3Async(Popup, stage.StageCancellationToken);
+                if (Popup is not null)
+                {
+                    var stage = _stageHolder.CurrentStage;
+                    await stage.Screen.ShowModalPopupV3Async(Popup, stage.StageCancellationToken);
+                }
+            }
+            catch (Exception e)
+            {
+                HandleException(e, $"{nameof(DynamicAssetsFreeSpinsPopupControllerBase<TPopup>)}. Fail to show fs popup with dynamic assets. ErrorMessage: {e.Message}");
             }
 
             Complete(Unit.Nothing);
