@@ -398,6 +398,7 @@ namespace TelmeRia.Slot.Footer
         {
             if (TakesNoSpin?.Invoke() == true)
             {
+                _idleSpinHeld = true;
                 return;
             }
 
@@ -647,14 +648,16 @@ namespace TelmeRia.Slot.Footer
         {
             _tooltipDisplayingCts?.Cancel();
             _tooltipDisplayingCts = new CancellationTokenSource();
+            var token = _tooltipDisplayingCts.Token;
             try
             {
-                await GameTimer.Wait(TimeSpan.FromMilliseconds(TooltipShowDelay), SlotFooter?.RootComponent.Game.FramePulse, _tooltipDisplayingCts.Token);
+                await GameTimer.Wait(TimeSpan.FromMilliseconds(TooltipShowDelay), SlotFooter?.RootComponent.Game.FramePulse, token);
             }
             catch (OperationCanceledException) { }
             finally
             {
-                SlotFooter?.HideMaxBetTooltip();
+                if (!token.IsCancellationRequested)
+                    SlotFooter?.HideMaxBetTooltip();
             }
         }
 
@@ -695,6 +698,7 @@ namespace TelmeRia.Slot.Footer
         public virtual void Dispose()
         {
             IsDisposed = true;
+            Disposing();
 
             _tooltipDisplayingCts?.Cancel();
             SlotFooter?.Dispose();
