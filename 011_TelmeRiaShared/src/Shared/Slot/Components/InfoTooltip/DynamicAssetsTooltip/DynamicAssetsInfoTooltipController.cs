@@ -71,7 +71,7 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip.DynamicAssetsTooltip
 
         public Task HideAsync()
         {
-            return _tooltip.HideTooltipAsync(DisposeToken);
+            return _tooltip?.HideTooltipAsync(DisposeToken) ?? Task.CompletedTask;
         }
 
         protected override void OnStop()
@@ -80,9 +80,11 @@ namespace TelmeRia.Shared.Slot.Components.InfoTooltip.DynamicAssetsTooltip
             Complete(Unit.Nothing);
         }
 
-        protected Task<DynamicAssetsInfoTooltipUiControlBase> CreateAndConfigureTooltipAsync()
+        protected async Task<DynamicAssetsInfoTooltipUiControlBase> CreateAndConfigureTooltipAsync()
         {
-            return _templatedContentFactory.CreateAsync<DynamicAssetsInfoTooltipUiControlBase>(AssetKey, "InfoTooltip", DisposeToken);
+            var tooltip = await _templatedContentFactory.CreateAsync<DynamicAssetsInfoTooltipUiControlBase>(AssetKey, "InfoTooltip", DisposeToken);
+            await CustomizePopupAsync(tooltip);
+            return tooltip;
         }
 
         private async Task CustomizePopupAsync(DynamicAssetsInfoTooltipUiControlBase uiControl)
