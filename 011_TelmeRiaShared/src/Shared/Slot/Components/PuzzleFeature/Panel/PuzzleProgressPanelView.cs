@@ -250,6 +250,11 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
                 LetsPlayButton.Clicked -= OnLetsPlayButtonTouch;
                 ProgressMapHolder.RemoveChild(ProgressMapScene, ComponentRemoveMode.Dispose);
                 ProgressMapScene = null;
+                if (LetsPlayEffect != null)
+                {
+                    MachineEnvironment.Footer.SlotFooter.RootComponent.RemoveChild(LetsPlayEffect, ComponentRemoveMode.Dispose);
+                    LetsPlayEffect = null;
+                }
                 ActionLauncher.Dispose();
             }
         }
