@@ -87,6 +87,11 @@ namespace TelmeRia.Slot.Wheel
 
         public void Start(IWheelSector stopSector)
         {
+            if (CurrentState != null)
+            {
+                CurrentState.AngleChanged -= OnAngleChanged;
+            }
+
             CurrentState = _initState;
             StopSector = stopSector;
             _stopTcs = new TaskCompletionSource<IWheelSector>();
