@@ -13,9 +13,9 @@ namespace TelmeRia.Slot.Wheel.WheelStates
 
         public override void PrepareAction(float currentAngle, IWheelSector stopSector)
         {
-            LastSpeed = 0;
             LastTime = 0f;
             VerifyState();
+            LastSpeed = Speed.AnglePerMillisecond;
             CurrentAngle = currentAngle;
             var duration = GetDuration();
             _action = new InterpolateIntervalAction<float>
