@@ -121,6 +121,7 @@ namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
         {
             _sharedSlotSdkWrapper.MachineInitialized -= OnMachineInitialized;
             _spinStateAggregator.ReelsReadyToSpin -= OnReelsReadyToSpin;
+            _spinStateProvider.SpinStateChanged -= OnSpinStateChanged;
         }
     }
 }
