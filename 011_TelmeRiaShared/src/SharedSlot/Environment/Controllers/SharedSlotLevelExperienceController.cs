@@ -66,6 +66,8 @@ namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
         private void RefreshToken()
         {
             _cts.Cancel();
+            _linkedCts?.Dispose();
+            _cts.Dispose();
             _cts = new CancellationTokenSource();
             _levelUpdateTask?.TrySetCanceled();
             _levelUpdateTask = new TaskCompletionSource<LevelUpdateModel>();
@@ -130,7 +132,7 @@ namespace TelmeRia.Shared.SharedSlot.Environment.Controllers
 
                 var reelsStoppedData = JsonConvert.DeserializeObject<SpinReelsStoppedDto>(jsonData);
 
-                _delayLevelUpShow = reelsStoppedData.result.win.special?.type != "" &&
+                _delayLevelUpShow = !string.IsNullOrEmpty(reelsStoppedData.result.win.special?.type) &&
                                     reelsStoppedData.result.win.special?.type != Win.NORMAL;
                 
                 if(!_delayLevelUpShow)
