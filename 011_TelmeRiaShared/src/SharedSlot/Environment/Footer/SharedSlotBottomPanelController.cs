@@ -86,6 +86,7 @@ namespace TelmeRia.Shared.SharedSlot.Environment.Footer
             catch (Exception)
             {
                 Unsubscribe();
+                throw;
             }
         }
 
