@@ -83,6 +83,11 @@ namespace TelmeRia.Shared.SharedSlot.Environment.Footer
 
         private void Unregister()
         {
+            if (_sounds == null)
+            {
+                return;
+            }
+            
             _bottomPanelController.SpinButtonPress -= _sounds.Spin;
             _bottomPanelController.SpinButtonHold -= _sounds.AutoSpinsMenu;
             _bottomPanelController.PaytableButtonPress -= _sounds.Paytable;
