@@ -214,7 +214,7 @@ namespace TelmeRia.Slot.SlotMarket
 			{
 				message?.Overlay.Dispose();
 				MachineEnvironment.GameScene.Active = true;
-				MarketButton.Disabled = false;
+				MarketButton.Disabled = _isMonsterBookButtonLocked;
 			}
 		}
 
