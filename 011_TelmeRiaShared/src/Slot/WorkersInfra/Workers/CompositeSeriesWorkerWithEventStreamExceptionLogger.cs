@@ -48,6 +48,7 @@ namespace TelmeRia.Shared.Slot.WorkersInfra.Workers
                     await _popupManager.OpenPopupAsync<SlotSomethingWentWrongPopupController, Monosyne.Unit, Monosyne.Unit>(
                         Monosyne.Unit.Nothing, CancellationToken.None, BlockingActionCommandType.Session, false);
                     _eventAggregator.SendMessageAsync<BackToLobbyEvent>();
+                    return;
                 }
             }
         }
