@@ -633,13 +633,17 @@ namespace TelmeRia.Slot.SlotCommon {
         }
 
         public void Handle(CoinsWon message) {
+            var paidBefore = _paidResponse != null
+                && _paidResponse == _gameEnviroment.GetGameStateMachine<IGameStateMachine<SpinResponse>>()?.Stop.CurrentResponse;
             _eventAggregator.SendMessage(new Win(message.WinAmount, 0));
             var stateMachine = ReelsGame.GameEnvironment.GetGameStateMachine<IGameStateMachine<SpinResponse>>();
             if (stateMachine != null) {
                 stateMachine.Stop.CurrentResponse.WinAmount = message.WinAmount;
             }
 
-            _balanceController.UpdateBalance(message.WinAmount);
+            if (paidBefore) {
+                _balanceController.UpdateBalance(message.WinAmount);
+            }
         }
 
         public AbstractNode GetFreeSpinsBackground() {
