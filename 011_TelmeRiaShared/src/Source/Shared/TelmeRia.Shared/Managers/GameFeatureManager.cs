@@ -144,7 +144,7 @@ namespace TelmeRia.Shared.Managers
 
         public int GetBetId(long betValue)
         {
-            return AvailableBets.FirstOrDefault(x => x.Value == betValue)?.Id ?? FeatureIndex;
+            return AvailableBets.FirstOrDefault(x => x.Value == betValue)?.Id ?? BetId;
         }
 
         public int GetFirstBetIndexAboveValue(double coinsAmount)
@@ -202,7 +202,10 @@ namespace TelmeRia.Shared.Managers
             if (LastBet.BetId == null)
                 return;
 
-            _featureIndex = (int) LastBet.BetId;
+            var lastBetIndex = AvailableBets.FindIndex(item => item.Id == LastBet.BetId.Value);
+
+            if (lastBetIndex != -1)
+                _featureIndex = lastBetIndex;
         }
 
         private bool HasTypedBetValue(StartGameResponse startConfig)
