@@ -230,7 +230,7 @@ namespace TelmeRia.Core.BaseGame
                         if (wild != null)
                         {
                             var wildIndex = wildEnumerator?.GetIconIndex(wild.DrawableIndex, wild.Reel, viewReels) ?? wild.DrawableIndex;
-                            duration = wildActivator.AnimationDuration(wild.Reel, wild.Line, wildIndex, WildActivator.CycleAnimation);
+                            duration = Math.Max(duration, wildActivator.AnimationDuration(wild.Reel, wild.Line, wildIndex, WildActivator.CycleAnimation));
                         }
                     }
 
@@ -238,7 +238,7 @@ namespace TelmeRia.Core.BaseGame
                     if (leading == null) continue;
                     var sound = engine.IconModel.GetIconSound(leading.DrawableIndex);
                     actions.Add(Play(sound));
-                    actions.Add(Delay(duration));
+                    actions.Add(Delay(duration > 0f ? duration : (float)blinkDuration * blinkIterations));
                     actions.Add(Stop(sound));
                 }
 
