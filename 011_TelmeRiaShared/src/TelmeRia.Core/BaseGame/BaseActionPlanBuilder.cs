@@ -382,7 +382,7 @@ namespace TelmeRia.Core.BaseGame
                 ActionPlans.Delay(wildActivator.AnimationDuration(closureReel, wildPosition, wildIndex, lineIndex)),
                 new FuncIntervalAction(() => StartAdditionalWildAnimation(viewReels), true)));
             stopWilds.Add(new FuncIntervalAction(() => wildActivator.Stop(closureReel, wildPosition, wildIndex, lineIndex), true));
-            item.IconsBatch.Add(new IconIndex(closureReel, lineIndex, viewReels[closureReel][lineIndex], true));
+            item.IconsBatch.Add(new IconIndex(closureReel, lineIndex, GetDrawableId(viewReels[closureReel][lineIndex]), true));
         }
 
         /// <summary>Whether a win line passes over that reel at one of those lines.</summary>
