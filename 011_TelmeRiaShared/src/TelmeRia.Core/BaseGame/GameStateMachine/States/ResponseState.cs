@@ -80,6 +80,7 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
     public class MakeRequest<TResponse> : ResponseState<TResponse>, IRequestState where TResponse : class
     {
         private readonly ISpinRequestor<TResponse> _requestor;
+        private int _requestId;
 
         public MakeRequest(string id, ResponseHolder<TResponse> responseHolder, ISpinRequestor<TResponse> requestor) : base(id, responseHolder)
         {
@@ -99,8 +100,9 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.States
 
         private async void RequestAsync()
         {
+            var requestId = ++_requestId;
             var response = await _requestor.DoRequest();
-            if (response == null || !IsActive) return;
+            if (response == null || !IsActive || requestId != _requestId) return;
             ResponseHolder.PushResponse(response);
             Answer = response;
             RaiseParamedEntered();
