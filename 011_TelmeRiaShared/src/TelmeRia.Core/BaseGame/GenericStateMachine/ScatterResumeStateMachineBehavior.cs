@@ -30,7 +30,8 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
         protected override void ConfigureTransitions(IStateMachineBehaviorBuilder builder)
         {
             builder.From("Scatter")
-                   .MakeTransitionTo("EndOfFreeSpins", t => new ScatterToEndFreespin<SpinResponse>(t, ResponseHolder));
+                   .MakeTransitionTo("EndOfFreeSpins", t => new ScatterToEndFreespin<SpinResponse>(t, ResponseHolder))
+                   .RefreshTransitionTo<ScatterToRegularSpin<SpinResponse>>("RegularSpin");
         }
     }
 }

@@ -250,9 +250,10 @@ namespace TelmeRia.Core.BaseGame.GameStateMachine.Transitions
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.IsBonus(re.Response);
     }
 
-    public class FreeSpinRecoveryToFreeSpin<TResponse> : ResponseTransition<TResponse> where TResponse : SpinResponse
+    public class FreeSpinRecoveryToFreeSpin<TResponse> : RepostResponseTransition<TResponse> where TResponse : SpinResponse
     {
         public FreeSpinRecoveryToFreeSpin(AbstractState t, ResponseHolder<TResponse> h) : base(t, h) { }
+        protected override void RepostEvent() => SourceState.Root.SendEvent(new SpinEvent());
         protected override bool ResponseEventTest(ResponseEvent<TResponse> re) => SpinOutcome.HasFreeSpins(re.Response);
     }
 
