@@ -260,6 +260,11 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature.Panel
                 }
                 catch (System.OperationCanceledException)
                 {
+                    if (!isActiveTemp)
+                    {
+                        Deinitialize();
+                        ProgressiveState.isActive = false;
+                    }
                 }
 
                 SendWinMessage();
