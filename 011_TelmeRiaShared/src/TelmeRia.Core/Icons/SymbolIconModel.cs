@@ -23,6 +23,7 @@ namespace TelmeRia.Core.Icons
         private readonly ContainerNode _iconsScene;
         private readonly IIconNameConvention _nameConvention;
         private readonly string[] _animationNames;
+        private readonly ContainerNode _soundsScene;
 
         public SymbolIconModel(ContainerNode iconsScene, ContainerNode soundsScene, IIconNameConvention nameConvention,
             IList<Symbol> superSymbols, params string[] animationNames)
@@ -30,6 +31,7 @@ namespace TelmeRia.Core.Icons
             _iconsScene = iconsScene;
             _nameConvention = nameConvention;
             _animationNames = animationNames;
+            _soundsScene = soundsScene;
             foreach (var symbol in superSymbols ?? new List<Symbol>())
             {
                 _superSymbols[symbol.ComplexIndex] = symbol;
@@ -103,6 +105,14 @@ namespace TelmeRia.Core.Icons
                 if (found != null)
                 {
                     CreateIcon(found, _nameConvention, _animationNames);
+                    if (!_sounds.ContainsKey(icon))
+                    {
+                        var sound = _soundsScene?.FindById<AbstractNode>(_nameConvention.GetSoundName(icon))?.ExtractSound();
+                        if (sound != null)
+                        {
+                            _sounds[icon] = sound;
+                        }
+                    }
                 }
 
                 (animated ? _animIcons : _staticIcons).TryGetValue(icon, out node);
