@@ -29,6 +29,7 @@ namespace TelmeRia.Slot.Components.Stack
             if (response != null)
             {
                 _viewReels = response.viewReels;
+                _winLines = null;
                 if (response.superStacks != null && response.winLines != null)
                 {
                     _winLines = response.winLines;
@@ -39,7 +40,7 @@ namespace TelmeRia.Slot.Components.Stack
 
         public void OnAnimStarted(Stack stack)
         {
-            if (_reelsEngine == null || _viewReels == null)
+            if (_reelsEngine == null || _viewReels == null || _winLines == null)
             {
                 return;
             }
