@@ -139,7 +139,7 @@ namespace TelmeRia.Slot.Components.Stack
 
             if (jumpIconIndex == 0)
             {
-                jumpIconIndex = _slotSize.Width;
+                jumpIconIndex = Math.Min(servStack.positions.Count, _slotSize.Width);
             }
 
             stack.Size = new Size(jumpIconIndex, servStack.positions.Count / jumpIconIndex);
@@ -163,6 +163,8 @@ namespace TelmeRia.Slot.Components.Stack
 
             foreach (var superStack in response.superStacks)
             {
+                if (_stackedAnimation == null)
+                    break;
                 var stack = CreateStack(superStack);
                 started |= _stackedAnimation.Start(stack);
             }
