@@ -8,7 +8,7 @@ namespace TelmeRia.Shared.Slot.SlotEventSenders
         {
             int prevFreeSpinsCount = previous?.FreeSpins.Count ?? 0;
             int fsCount = current.FreeSpins.Count - prevFreeSpinsCount;
-            fsCount = fsCount > 1 ? fsCount : 0;
+            fsCount = fsCount > 0 ? fsCount : 0;
             return fsCount;
         }
     }
