@@ -177,7 +177,7 @@ namespace TelmeRia.Slot.Actions
         {
             System.Threading.Tasks.Task NudgeReel(CancellationToken t)
             {
-                _reelEngine.NudgeReel(_reelIndex, (uint) offset, winTape, velocity);
+                _reelEngine.NudgeReel(reel, (uint) offset, winTape, velocity);
                 return _reelEngine.WaitReelStoppedAsync(reel, t);
             }
 
