@@ -56,17 +56,19 @@ namespace TelmeRia.Shared.Slot
                 _autoSpinCounter = message.Count;
                 await OnSpinAsync(StageHolder.CurrentStage.StageCancellationToken);
                 _gameStateMachine.Idle.ParamedEntered += AutoSpin;
-                _gameStateMachine.RegularSpin.Entered += () =>
-                {
-                    if (_autoSpinCounter == 1L)
-                    {
-                        _autoSpinCounter = 0L;
-                        StopAutoSpin();
-                    }
-                };
+                _gameStateMachine.RegularSpin.Entered += OnRegularSpinEntered;
             }
             catch (OperationCanceledException)
             {
+            }
+        }
+
+        private void OnRegularSpinEntered()
+        {
+            if (_autoSpinCounter == 1L)
+            {
+                _autoSpinCounter = 0L;
+                StopAutoSpin();
             }
         }
 
@@ -84,7 +86,7 @@ namespace TelmeRia.Shared.Slot
                 _autoSpinCounter = message.Count;
                 await OnSpinAsync(StageHolder.CurrentStage.StageCancellationToken);
             }
-            catch (Exception)
+            catch (OperationCanceledException)
             {
             }
 
@@ -138,6 +140,7 @@ namespace TelmeRia.Shared.Slot
             CreateRegularSpinAnimation();
             _gameStateMachine.Idle.ParamedEntered -= AutoSpin;
             _gameStateMachine.Idle.Entered -= UpdateCount;
+            _gameStateMachine.RegularSpin.Entered -= OnRegularSpinEntered;
         }
 
         protected virtual void CreateAutoSpinAnimation()
