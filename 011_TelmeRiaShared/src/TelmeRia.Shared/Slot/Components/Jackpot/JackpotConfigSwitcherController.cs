@@ -62,6 +62,13 @@ namespace TelmeRia.Shared.Slot.Components.Jackpot
             Replace(_typeToIdMappingConfig.TypeToIdMapping, typeToIdMapping);
             Replace(_typeToIntegrationMappingConfig.TypeToIdMapping, typeToIntegrationMapping);
 
+            foreach (var panelRoot in _switchedPanelRoots)
+            {
+                if (panelRoot != null)
+                {
+                    panelRoot.Visible = false;
+                }
+            }
             _switchedPanelRoots = panelRoots ?? new ContainerNode[0];
             foreach (var panelRoot in _switchedPanelRoots)
             {
