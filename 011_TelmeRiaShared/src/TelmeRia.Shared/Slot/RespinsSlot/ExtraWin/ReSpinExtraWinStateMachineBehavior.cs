@@ -45,8 +45,10 @@ namespace TelmeRia.Shared.Slot.RespinsSlot.ExtraWin
                 new IsFreeSpinsEnd<TResponse>().GetInverted());
 
             var isReSpinsEnd = new CompositeResponseCondition<TResponse>(
-                new IsFreeSpinsEnd<TResponse>(),
-                new IsScatter<TResponse>().GetInverted());
+                new IsReSpinsEnd<TResponse>(),
+                new CompositeResponseCondition<TResponse>(
+                    new IsFreeSpinsEnd<TResponse>(),
+                    new IsScatter<TResponse>().GetInverted()));
             var reSpinStartCondition = new IsReSpinsStart<TResponse>();
             var extraWinCondition = _conditionProvider.GetCondition<ICondition>("IsExtraWin");
 
