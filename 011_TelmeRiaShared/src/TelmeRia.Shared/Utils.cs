@@ -294,7 +294,11 @@ namespace TelmeRia.Shared
             var storage = GetStorage(game, zipName);
             var zipStorage = new ZipStorage(storage.CreateZipArchive(zipName), "");
             var provider = new ContentProvider(new ContentHierarchy(contentBuilder.Build(zipStorage), 
-                () => storage.Dispose(), false));
+                () =>
+                {
+                    zipStorage.Dispose();
+                    storage.Dispose();
+                }, false));
             return provider;
         }
         public static IStorage GetStorage(Monosyne.Game game, string zipName)
