@@ -122,7 +122,7 @@ namespace TelmeRia.Shared.Slot.ReelEngineInfra
 
         public static void SubstituteEntity(this IReelEngine engine, int reelIndex, int lineIndex, int drawableId, int substituteId, bool shouldRunAnimationAfterSubstitute = true, string animation = "")
         {
-            if (CheckEntity(engine, reelIndex, lineIndex, drawableId, SubstituteSystem.SubstituteMarker))
+            if (CheckEntity(engine, reelIndex, lineIndex, substituteId, SubstituteSystem.SubstituteMarker))
             {
                 var sub = GetEntity(engine,  reelIndex,  lineIndex,  substituteId, SubstituteSystem.SubstituteMarker);
                 sub.Register();
