@@ -61,7 +61,7 @@ namespace TelmeRia.Shared.Slot.Components.PuzzleFeature
         private PuzzleProgressMiniGamePopup CreateScatterPopup(SpinResult spinResult)
         {
             var popup = UiControlFactory.CreateAndInitialize<PuzzleProgressMiniGamePopup>(MiniGameScenePath);
-            popup.PostInitialize(MiniGameRequestor, spinResult);
+            popup?.PostInitialize(MiniGameRequestor, spinResult);
             return popup;
         }
 
