@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.EnvironmentComponents
                         return icon;
                     return -1;
 
-                }).FirstOrDefault();
+                }).Where(i => i != -1).DefaultIfEmpty(-1).First();
                 if (_bonusIcons.Contains(first))
                 {
                     bonus.AddRange(line.IconsIndexes);
