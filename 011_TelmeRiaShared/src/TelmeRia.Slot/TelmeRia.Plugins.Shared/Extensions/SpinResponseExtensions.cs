@@ -67,7 +67,7 @@ namespace TelmeRia.Slot
 
 		public static bool TryGetFeature(this TelmeRia.Core.ReelNetAPI.SpinResponse response, string featureType, out global::TelmeRia.Core.ReelNetAPI.Model.FeatureMessage message)
 		{
-			message = response.Features.FirstOrDefault((i) => i.TriggerType == featureType);
+			message = response.Features?.FirstOrDefault((i) => i.TriggerType == featureType);
 			return message != null;
 		}
 
