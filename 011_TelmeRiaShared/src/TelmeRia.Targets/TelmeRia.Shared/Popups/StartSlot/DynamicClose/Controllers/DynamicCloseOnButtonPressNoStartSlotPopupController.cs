@@ -42,7 +42,8 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Controllers
 
         protected override void OnDispose()
         {
-            _buttonCloseNode.Value.Clicked -= OnClose;
+            if (_buttonCloseNode.IsValueCreated)
+                _buttonCloseNode.Value.Clicked -= OnClose;
             base.OnDispose();
         }
 
