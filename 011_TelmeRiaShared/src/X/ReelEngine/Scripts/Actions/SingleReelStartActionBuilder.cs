@@ -86,7 +86,7 @@ namespace TelmeRia.Shared.Slot.Actions.ActionBuilders
         private readonly int _reelIndex;
         private readonly ISpinConfig _spinConfig;
 
-        public SingleReelStartActionBuilder(IReelEngine reelEngine, IReelSoundModel soundModel, int reelIndex, ISpinConfig spinConfig, BuildType buildType = BuildType.Series) : base(BuildType.Standalone)
+        public SingleReelStartActionBuilder(IReelEngine reelEngine, IReelSoundModel soundModel, int reelIndex, ISpinConfig spinConfig, BuildType buildType = BuildType.Series) : base(buildType)
         {
             _reelIndex = reelIndex;
             _spinConfig = spinConfig;
