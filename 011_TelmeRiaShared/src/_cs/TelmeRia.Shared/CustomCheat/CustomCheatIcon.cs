@@ -85,6 +85,7 @@ namespace TelmeRia.Slot.CustomCheat
             {
                 _iconsSceneObject.DrawableIcons.Remove(_iconInfo);
             }
+            IsSpritePresent = false;
         }
     }
 }
