@@ -62,10 +62,17 @@ namespace TelmeRia.Slot.Components
             }
         }
 
-        protected virtual void OnBonusRecovery()
+        protected virtual async void OnBonusRecovery()
         {
             MachineEnvironment.EventAggregator.SendMessage<SlotEvents.PopupIsOpened>();
-            StartBonusAsync(true);
+            try
+            {
+                await StartBonusAsync(true);
+            }
+            catch (System.OperationCanceledException)
+            {
+            }
+
             MachineEnvironment.EventAggregator.SendMessage<SlotEvents.PopupIsClosed>();
         }
 
