@@ -261,11 +261,10 @@ namespace TelmeRia.Slot.CustomCheat
             if (!_isActive)
             {
                 UpdateCheatConfig();
-                var allConfigs = _cheatConfigs.AllConfigs;
+                var allConfigs = new List<CheatConfigDto>(_cheatConfigs.AllConfigs);
                 if (_unSupportedConfigDtos.Count > 0)
                 {
                     allConfigs.AddRange(_unSupportedConfigDtos);
-                    _unSupportedConfigDtos.Clear();
                 }
                 _storage.Put(CUSTOM_CHEAT_INFO, allConfigs);
             }
@@ -280,6 +279,7 @@ namespace TelmeRia.Slot.CustomCheat
         private bool IsValidConfigForCurrentSlot(CheatConfigDto dto)
         {
             return dto.Type == ApiRequest.Cheat.CustomReelsCheat
+                   && dto.ViewReels != null
                    && dto.ViewReels.Count == _rowsCount
                    && dto.ViewReels[0].Count == _columnsCount;
         }
