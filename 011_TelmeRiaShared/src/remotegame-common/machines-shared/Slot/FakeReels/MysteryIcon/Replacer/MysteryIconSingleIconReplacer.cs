@@ -46,7 +46,7 @@ namespace TelmeRia.Shared.Slot.FakeReels.MysteryIcon.Replacer
                 return entry.IconId;
             }
 
-            return mysteryItem.Entries.RandomIndex();
+            return mysteryItem.Entries.ElementAt(mysteryItem.Entries.RandomIndex()).IconId;
         }
     }
 }
