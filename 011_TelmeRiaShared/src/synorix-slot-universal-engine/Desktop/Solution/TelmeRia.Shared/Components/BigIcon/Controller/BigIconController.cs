@@ -23,9 +23,14 @@ namespace TelmeRia.Slot.Components.BigIcon.Controller
             IBigIconUiControl newIcon = await _bigIconControlFactory.CreateAsync(bigIconDto, token);
             _bigIconHolder.AddIcon(newIcon.Node);
 
-            await newIcon.PlayAsync(token);
-
-            _bigIconHolder.RemoveAll();
+            try
+            {
+                await newIcon.PlayAsync(token);
+            }
+            finally
+            {
+                _bigIconHolder.RemoveAll();
+            }
         }
     }
 }
