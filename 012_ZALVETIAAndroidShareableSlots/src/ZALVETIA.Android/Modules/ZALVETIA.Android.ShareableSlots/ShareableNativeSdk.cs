@@ -136,6 +136,11 @@ namespace ZALVETIA.Android.ShareableSlots
          // create SDK instance
          var ok = NativeExecuteScript(
             "(function() {\r\n   if (window.sc_SDK) {\r\n      log(\"window already has sc_SDK\");\r\n   } else {\r\n      const canvas = __native.getGameView();\r\n      window.sc_SDK = new sdk.SDK(canvas);\r\n      if (window.sc_SDK) {\r\n         log(\"initialized sdk.\");\r\n      }\r\n      else {\r\n         log(\"failed to initialize sdk.\");\r\n      }\r\n   }\r\n})()");
+         if (!ok)
+         {
+            Log.Info("SHARED_SDK ShareableNativeSdk ERROR SDK instance creation failed.");
+            throw new Exception("SDK instance creation failed.");
+         }
       }
 
       public void NativeReloadApp()
