@@ -21,6 +21,8 @@ namespace ZALVETIA.Android.ShareableSlots
 
          List<TextureModel> textureUnits = new List<TextureModel>();
 
+         int activeTexture = GetGlInt(GetPName.ActiveTexture);
+
          // GL.ACTIVE_TEXTURE > GL.TEXTURE0
          for (int i = 0; i < 3; i++)
          {
@@ -32,11 +34,11 @@ namespace ZALVETIA.Android.ShareableSlots
             });
          }
 
-         GL.ActiveTexture((TextureUnit)GetPName.ActiveTexture);
+         GL.ActiveTexture((TextureUnit)activeTexture);
 
          result.blend = blenDescription.Enable;
          result.scissorTest = rendererDescription.ScissorTestEnable;
-         result.activeTexture = GetGlInt(GetPName.ActiveTexture);
+         result.activeTexture = activeTexture;
          result.textureUnits = textureUnits.ToArray();
          result.program = GetGlInt(GetPName.CurrentProgram);
          result.framebufferBinding = GetGlInt(GetPName.FramebufferBinding);
