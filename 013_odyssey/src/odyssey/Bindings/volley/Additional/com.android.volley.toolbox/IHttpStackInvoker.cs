@@ -45,13 +45,16 @@ namespace Volley.Toolbox
 			if (id_PerformRequest_Lcom_android_volley_Request_Ljava_util_Map_ == IntPtr.Zero)
 				id_PerformRequest_Lcom_android_volley_Request_Ljava_util_Map_ = JNIEnv.GetMethodID (class_ref, "performRequest", "(Lcom/android/volley/Request;Ljava/util/Map;)Lorg/apache/http/HttpResponse;");
 			IntPtr native_p1 = p1 == null ? IntPtr.Zero : Android.Runtime.JavaDictionary<string, string>.ToLocalJniHandle (p1);
-			var __args = stackalloc JValue [2];
-			__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((Java.Lang.Object) p0).Handle);
-			__args [1] = new JValue (native_p1);
-			IHttpResponse __ret = Java.Lang.Object.GetObject<IHttpResponse> (JNIEnv.CallObjectMethod (Handle, id_PerformRequest_Lcom_android_volley_Request_Ljava_util_Map_, __args), JniHandleOwnership.TransferLocalRef);
-			if (p1 != null)
-				JNIEnv.DeleteLocalRef (native_p1);
-			return __ret;
+			try {
+				var __args = stackalloc JValue [2];
+				__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((Java.Lang.Object) p0).Handle);
+				__args [1] = new JValue (native_p1);
+				IHttpResponse __ret = Java.Lang.Object.GetObject<IHttpResponse> (JNIEnv.CallObjectMethod (Handle, id_PerformRequest_Lcom_android_volley_Request_Ljava_util_Map_, __args), JniHandleOwnership.TransferLocalRef);
+				return __ret;
+			} finally {
+				if (p1 != null)
+					JNIEnv.DeleteLocalRef (native_p1);
+			}
 		}
 
 		static Delegate cb_performRequest_Lcom_android_volley_Request_Ljava_util_Map_;
