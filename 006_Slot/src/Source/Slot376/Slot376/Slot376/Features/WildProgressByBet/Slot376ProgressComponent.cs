@@ -126,7 +126,8 @@ namespace TelmeRia.Slot.Slot.Slot376.Features.WildProgressByBet
                 _totalFeatureValue = message.TotalBet;
                 await _progressFacade.SetCurrentBetStateAsync();
                 CalculateActiveProgressOnBet();
-                await _spinProgressController.ChangeProgressBarSizeAsync(Size[_progressBarSize], _stageHolder.CurrentStage.StageCancellationToken);
+                if (Size.TryGetValue(_progressBarSize, out var barIndex))
+                    await _spinProgressController.ChangeProgressBarSizeAsync(barIndex, _stageHolder.CurrentStage.StageCancellationToken);
 
                 if (_activeProgress)
                 {
