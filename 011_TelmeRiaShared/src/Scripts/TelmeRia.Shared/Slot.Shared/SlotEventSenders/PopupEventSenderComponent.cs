@@ -90,7 +90,7 @@ namespace TelmeRia.Shared.Slot.SlotEventSenders
             var fsCount = 0;
             int prevFreeSpinsCount = previous?.FreeSpins.Count ?? 0;
             int tempFSCount = current.FreeSpins.Count - prevFreeSpinsCount;
-            if (tempFSCount > 1)
+            if (tempFSCount > 0)
             {
                 fsCount = current.TotalFreeSpins > current.FreeSpins.Count
                     ? tempFSCount + 1
