@@ -51,7 +51,7 @@ namespace TelmeRia.Slot.Slot.Slot166.Progress
 
 		private Slot166ProgressMiniGamePopup CreateMiniGamePopup(SpinResult spinResult, bool isRestore) {
 			var popup = _uiFactory.CreateAndInitialize<Slot166ProgressMiniGamePopup>(MiniGameScenePath);
-			popup.PostInitialize(MiniGameRequestor, spinResult, _boostComponent, isRestore);
+			popup?.PostInitialize(MiniGameRequestor, spinResult, _boostComponent, isRestore);
 			return popup;
 		}
 	}
