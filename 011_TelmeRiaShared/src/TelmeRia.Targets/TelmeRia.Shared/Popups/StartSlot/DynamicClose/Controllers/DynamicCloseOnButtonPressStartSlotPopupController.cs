@@ -29,7 +29,7 @@ namespace TelmeRia.Shared.Popups.StartSlot.DynamicClose.Controllers
 
         protected override void OnDispose()
         {
-            if (_buttonCloseNode?.Value != null)
+            if (_buttonCloseNode.IsValueCreated && _buttonCloseNode.Value != null)
             {
                 _buttonCloseNode.Value.Clicked -= OnClose;
             }
