@@ -31,9 +31,14 @@ namespace TelmeRia.Slot.Slot.Slot167.BigIcon
             _bigIconHolder.AddIcon(controlBigIcon.Node);
 
             controlBigIcon.PlayAsync(token);
-            await GameTimer.Wait(controlBigIcon.PlayDuration(), null, token);
-
-            _bigIconHolder.RemoveAll();
+            try
+            {
+                await GameTimer.Wait(controlBigIcon.PlayDuration(), null, token);
+            }
+            finally
+            {
+                _bigIconHolder.RemoveAll();
+            }
         }
     }
 }
