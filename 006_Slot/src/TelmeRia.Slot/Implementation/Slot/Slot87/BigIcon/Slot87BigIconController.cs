@@ -28,8 +28,14 @@ namespace TelmeRia.Slot.Slot.Slot87.BigIcon
             this._bigIconHolder.AddIcon(bigIconControl.Node);
             var startAnimation = bigIconControl.Node.Children.First().GetStateMachineAction("play");
             bigIconControl.PlayAsync(token);
-            await GameTimer.Wait((int)startAnimation.DurationInMilliseconds, null, token);
-            _bigIconHolder.RemoveAll();
+            try
+            {
+                await GameTimer.Wait((int)startAnimation.DurationInMilliseconds, null, token);
+            }
+            finally
+            {
+                _bigIconHolder.RemoveAll();
+            }
         }
     }
 }
