@@ -3,12 +3,9 @@ using FluorineFx.IO;
 using FluorineFx.Mapping;
 namespace Slots.Common.Plugin.Model
 {
-   [RpcObject("com.telrania.casino.messages.helpers.don.GameDONInfo")]
-    public class GameDONInfo
+   [RpcObject("com.telrania.casino.messages.helpers.don.GameDONMessage")]
+    public class GameDonResponse : UserDonResponse
     {
-        public bool enabled { get; set; }
-        public int minLevel { get; set; }
-        public string name { get; set; }
-        public object multiplier { get; set; }
+        public GameDONInfo gameDonInfo { get; set; }
     }
 }
