@@ -1,6 +1,7 @@
 namespace Slots.Common.API.Model.Promocodes
 {
-    public class OldPromocodeRequest : AuthenticatedApiWithUnderlineRequest
+    public class GetPromocodeRequest : OldPromocodeRequest
     {
+        public string promocodeIds;
     }
 }

@@ -1,15 +1,12 @@
+using System;
 using Slots.Common.API.Model.MachineFeatures;
 
 namespace Slots.Common.API.Model.SkuData
 {
-    public interface IMaasMachineFeatureSkuData
+    public interface IMachineFeatureSkuData
     {
+        MachineFeatureType Type { get; }
         int MachineId { get; }
-        int BetBase { get; }
-        long AssetId { get; }
-        int BetMultiplier { get; }
-        int SpinAmount { get; }
-        long? DurationMs { get; }
-        string MathId { get; }
+        long BetBase { get; }
     }
 }

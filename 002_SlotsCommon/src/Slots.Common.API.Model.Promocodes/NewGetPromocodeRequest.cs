@@ -1,7 +1,0 @@
-namespace Slots.Common.API.Model.Promocodes
-{
-    public class GetPromocodeRequest : OldPromocodeRequest
-    {
-        public string promocodeIds;
-    }
-}

@@ -1,0 +1,6 @@
+namespace Slots.Common.API.Model.Promocodes
+{
+    public class OldPromocodeRequest : AuthenticatedApiWithUnderlineRequest
+    {
+    }
+}
