@@ -11,7 +11,7 @@ using Slots.Common.StagesBase;
 namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor
 {
     /// <summary>
-    /// The spin of a slot whose server response is mended before the game reads it: like <see cref="SpinRequestor"/>,
+    /// The spin of a slot whose server response is processed before the game reads it: like <see cref="SpinRequestor"/>,
     /// but the server's response is handed to the slot's <see cref="IResponseProcessor"/> before it is converted.
     /// </summary>
     public class ProcessableSpinRequestor : SpinRequestor
