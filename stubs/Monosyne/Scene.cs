@@ -159,8 +159,8 @@ namespace Monosyne.Components
         public TransformModel TransformModel { get; set; } = new TransformModel();
         public Rectangle BoundingRect { get; set; } = new Rectangle();
         /// <summary>The bounding rectangle's width and height in whole pixels.</summary>
-        public int WidthInPixels => (int)BoundingRect.Width;
-        public int HeightInPixels => (int)BoundingRect.Height;
+        public int WidthInPixels => BoundingRect.Width;
+        public int HeightInPixels => BoundingRect.Height;
         public int DrawOrder { get; set; }
         public object Tag { get; set; }
         public bool IsDisposed { get; private set; }

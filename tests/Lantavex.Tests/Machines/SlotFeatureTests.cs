@@ -334,13 +334,13 @@ namespace Lantavex.Tests.Machines
                 }
 
                 Assert.True(won.WinAmount > 0, "no win in 300 spins");
-                Assert.Equal(((long)won.WinAmount).ToCommaSeparatedString(), Shown());
+                Assert.Equal(won.WinAmount.ToCommaSeparatedString(), Shown());
 
                 var shown = new List<string>();
                 slot.Footer.SlotFooter.WinText.TextRenderer.TextChanged += shown.Add;
                 var next = Spin(container, slot, stateMachine);
                 Assert.Equal("0", shown.First());
-                Assert.Equal(((long)next.WinAmount).ToCommaSeparatedString(), Shown());
+                Assert.Equal(next.WinAmount.ToCommaSeparatedString(), Shown());
             });
         }
 

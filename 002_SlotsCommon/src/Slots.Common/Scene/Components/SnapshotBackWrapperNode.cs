@@ -22,7 +22,7 @@ namespace Slots.Common.Scene.Components
             TopScene = topScene;
             Id = string.IsNullOrWhiteSpace(TopScene.Id) ? $"Snapshot_{Guid.NewGuid()}" : $"Snapshot_{TopScene.Id}";
 
-            _snapshotNode = new SnapshotBackNode((Monosyne.Game)Game);
+            _snapshotNode = new SnapshotBackNode(Game);
             _snapshotNode.SetTopScene(TopScene);
 
             SnapshotScenesCollection = snapshotScenesCollection;

@@ -49,7 +49,7 @@ namespace TelmeRia.Slot.Slot.Slot214.Features
 
             if (CurrentResponse.IsBonus)
             {
-                SpinResponse previous = PreviousResponse ?? (SpinResponse)StartGameResponse;
+                SpinResponse previous = PreviousResponse ?? StartGameResponse;
                 var leftStatus = IsProgressCompleted(previous, _leftIds.Max());
                 var rightStatus = IsProgressCompleted(previous, _rightIds.Max());
 

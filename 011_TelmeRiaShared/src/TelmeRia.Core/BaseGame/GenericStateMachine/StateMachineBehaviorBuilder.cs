@@ -73,7 +73,7 @@ namespace TelmeRia.Core.BaseGame.GenericStateMachine
             var transition = factory(Get(to));
             transition.Source = Get(from);
             transition.Target = transition.Target ?? Get(to);
-            return ((transition.Source as AbstractState)?.Parent ?? _root).AddTransition(transition);
+            return (transition.Source?.Parent ?? _root).AddTransition(transition);
         }
 
         internal T FindTransition<T>(string from, string to) where T : AbstractTransition =>

@@ -27,7 +27,7 @@ namespace Slots.Common.Scene.Components
             TopScene = topScene;
             Id = string.IsNullOrWhiteSpace(TopScene.Id) ? $"Snapshot_{Guid.NewGuid()}" : $"Snapshot_{TopScene.Id}";
 
-            _snapshotNode = new StaticSnapshotNode((Monosyne.Game)Game);
+            _snapshotNode = new StaticSnapshotNode(Game);
             _snapshotNode.SetTopScene(TopScene);
 
             SnapshotScenesCollection = snapshotScenesCollection;

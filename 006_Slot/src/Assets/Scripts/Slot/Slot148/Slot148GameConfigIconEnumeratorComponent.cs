@@ -21,14 +21,14 @@ namespace TelmeRia.Slot.Slot.Slot148
 		public override void Subscribe()
 		{
 			base.Subscribe();
-			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpin).ParamedEntering += OnFreeSpinOnParamedEntering;
+			base.GameStateMachine.FreeSpin.ParamedEntering += OnFreeSpinOnParamedEntering;
 		}
 
 		public override void Unsubscribe()
 		{
 			if (base.GameStateMachine != null)
 			{
-				((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpin).ParamedEntering -= OnFreeSpinOnParamedEntering;
+				base.GameStateMachine.FreeSpin.ParamedEntering -= OnFreeSpinOnParamedEntering;
 			}
 			base.Unsubscribe();
 		}

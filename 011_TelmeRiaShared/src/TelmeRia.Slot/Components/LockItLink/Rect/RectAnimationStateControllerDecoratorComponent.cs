@@ -127,7 +127,6 @@ namespace TelmeRia.Slot.Components.LockItLink.Rect
         {
             return _controllers
                 .Where(c => c.Stack.Bounds.Width >= BonusCondition.Width && c.Stack.Bounds.Height >= BonusCondition.Height)
-                .Cast<IRectStackItemAnimationController>()
                 .ToList();
         }
 

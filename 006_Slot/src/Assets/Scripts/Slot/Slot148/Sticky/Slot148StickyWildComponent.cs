@@ -13,18 +13,18 @@ namespace TelmeRia.Slot.Slot.Slot148.Sticky
 
 		public override void Subscribe()
 		{
-			((IResponseState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered += MakeRequestOnParamedEntering;
-			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered += FreeSpinRecoveryParamedEntered;
-			((IResponseState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited += EndFreeSpin;
+			base.GameStateMachine.MakeRequest.ParamedEntered += MakeRequestOnParamedEntering;
+			base.GameStateMachine.FreeSpinRecovery.ParamedEntered += FreeSpinRecoveryParamedEntered;
+			base.GameStateMachine.EndOfFreeSpins.ParamedExited += EndFreeSpin;
 		}
 
 		public override void Unsubscribe()
 		{
 			if (base.GameStateMachine != null)
 			{
-				((IResponseState<SpinResponse>)base.GameStateMachine.MakeRequest).ParamedEntered -= MakeRequestOnParamedEntering;
-				((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).ParamedEntered -= FreeSpinRecoveryParamedEntered;
-				((IResponseState<SpinResponse>)base.GameStateMachine.EndOfFreeSpins).ParamedExited -= EndFreeSpin;
+				base.GameStateMachine.MakeRequest.ParamedEntered -= MakeRequestOnParamedEntering;
+				base.GameStateMachine.FreeSpinRecovery.ParamedEntered -= FreeSpinRecoveryParamedEntered;
+				base.GameStateMachine.EndOfFreeSpins.ParamedExited -= EndFreeSpin;
 			}
 		}
 

@@ -8,13 +8,13 @@ namespace TelmeRia.Slot.Slot.Slot149.Animations
 	{
 		public override void Subscribe()
 		{
-			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).Entering += ShowFreeSpinsBg;
+			base.GameStateMachine.FreeSpinRecovery.Entering += ShowFreeSpinsBg;
 		}
 
 		public override void Unsubscribe()
 		{
 			base.Unsubscribe();
-			((IResponseState<SpinResponse>)base.GameStateMachine.FreeSpinRecovery).Entering -= ShowFreeSpinsBg;
+			base.GameStateMachine.FreeSpinRecovery.Entering -= ShowFreeSpinsBg;
 		}
 	}
 }
