@@ -88,8 +88,7 @@ namespace ReelsEngine
         /// <summary>The icon wrapped in a reference node; the icon becomes the reference node's child.</summary>
         protected ReferenceNode WrapIcon(AbstractNode icon)
         {
-            var wrapper = new ReferenceNode(icon.Game, icon) { Id = icon.Id };
-            return wrapper;
+            return new ReferenceNode(icon.Game, icon) { Id = icon.Id };
         }
 
         /// <summary>Collects the icon's animation of that name (the animation of its state of that name), if it has one.</summary>

@@ -44,10 +44,9 @@ namespace TelmeRia.Slot.Slot.Slot277
         private int TypeOf(SpinResponse response)
         {
             if (response == null) return 0;
-            var type = _config.SuperFreeSpins.SuperFreeSpinTypes.Count > 0 && IsSuperMode(response)
+            return _config.SuperFreeSpins.SuperFreeSpinTypes.Count > 0 && IsSuperMode(response)
                 ? response.freeSpinModeId - _config.SuperFreeSpins.SuperFreeSpinTypes.Min(t => t.FreeSpinsType) + 1
                 : response.freeSpinModeId;
-            return type;
         }
 
         public void RegisterConditions(IConditionProvider conditionProvider)
