@@ -3,6 +3,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TelmeRia.Shared.Slot.Config;
+using TelmeRia.Slot.Slot.Slot248;
 
 namespace TelmeRia.Shared.Slot.SlotCommon.Slot248
 {
@@ -12,9 +13,9 @@ namespace TelmeRia.Shared.Slot.SlotCommon.Slot248
     /// </summary>
     public class Slot248Config : ICustomGameConfig, ITrainCarriages
     {
-        public List<int> FreeSpins { get; set; } = Enumerable.Range(0, 11).ToList();
+        public List<int> FreeSpins { get; set; } = Enumerable.Range(0, Slot248Constants.CarriagesCount).ToList();
 
-        public List<int> ReSpins { get; set; } = Enumerable.Range(0, 11).ToList();
+        public List<int> ReSpins { get; set; } = Enumerable.Range(0, Slot248Constants.CarriagesCount).ToList();
 
         IReadOnlyList<int> ITrainCarriages.FreeSpins => FreeSpins;
 
