@@ -11,20 +11,20 @@ namespace Org.Json
 
     public partial class JSONObject : Java.Lang.Object
     {
-        private readonly JObject _o;
+        private readonly JObject _json;
 
-        public JSONObject() { _o = new JObject(); }
-        internal JSONObject(JObject o) { _o = o; }
+        public JSONObject() { _json = new JObject(); }
+        internal JSONObject(JObject o) { _json = o; }
         public JSONObject(string json)
         {
-            try { _o = JObject.Parse(json); }
+            try { _json = JObject.Parse(json); }
             catch (Exception e) { throw new JSONException(e.Message); }
         }
 
-        private JToken Need(string name) => _o.TryGetValue(name, out var t) ? t : throw new JSONException($"No value for {name}");
+        private JToken Need(string name) => _json.TryGetValue(name, out var t) ? t : throw new JSONException($"No value for {name}");
 
-        public bool Has(string name) => _o.ContainsKey(name);
-        public bool IsNull(string name) => !_o.TryGetValue(name, out var t) || t.Type == JTokenType.Null;
+        public bool Has(string name) => _json.ContainsKey(name);
+        public bool IsNull(string name) => !_json.TryGetValue(name, out var t) || t.Type == JTokenType.Null;
         public string GetString(string name) => Need(name).Type == JTokenType.String ? (string)Need(name) : Need(name).ToString(Newtonsoft.Json.Formatting.None);
         public int GetInt(string name) => (int)Need(name);
         public long GetLong(string name) => (long)Need(name);
@@ -35,15 +35,15 @@ namespace Org.Json
         public string OptString(string name, string fallback = "") => Has(name) && !IsNull(name) ? GetString(name) : fallback;
         public int OptInt(string name, int fallback = 0) => Has(name) && !IsNull(name) ? GetInt(name) : fallback;
         public bool OptBoolean(string name, bool fallback = false) => Has(name) && !IsNull(name) ? GetBoolean(name) : fallback;
-        public JSONObject Put(string name, string value) { _o[name] = value; return this; }
-        public JSONObject Put(string name, int value) { _o[name] = value; return this; }
-        public JSONObject Put(string name, long value) { _o[name] = value; return this; }
-        public JSONObject Put(string name, bool value) { _o[name] = value; return this; }
-        public JSONObject Put(string name, double value) { _o[name] = value; return this; }
-        public JSONObject Put(string name, JSONObject value) { _o[name] = value?._o; return this; }
-        public JSONObject Put(string name, JSONArray value) { _o[name] = value?.Token; return this; }
-        public int Length() => _o.Count;
-        public override string ToString() => _o.ToString(Newtonsoft.Json.Formatting.None);
+        public JSONObject Put(string name, string value) { _json[name] = value; return this; }
+        public JSONObject Put(string name, int value) { _json[name] = value; return this; }
+        public JSONObject Put(string name, long value) { _json[name] = value; return this; }
+        public JSONObject Put(string name, bool value) { _json[name] = value; return this; }
+        public JSONObject Put(string name, double value) { _json[name] = value; return this; }
+        public JSONObject Put(string name, JSONObject value) { _json[name] = value?._json; return this; }
+        public JSONObject Put(string name, JSONArray value) { _json[name] = value?.Token; return this; }
+        public int Length() => _json.Count;
+        public override string ToString() => _json.ToString(Newtonsoft.Json.Formatting.None);
     }
 
     public partial class JSONArray : Java.Lang.Object
