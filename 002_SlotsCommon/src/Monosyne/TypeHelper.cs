@@ -9,18 +9,18 @@ namespace Slots.Common
 	{
 		internal static IEnumerable<Type> GetBaseInterfaceType(Type type)
 		{
-			bool flag = type == null;
+			bool isNullType = type == null;
 			IEnumerable<Type> result;
-			if (flag)
+			if (isNullType)
 			{
 				result = new Type[0];
 			}
 			else
 			{
 				List<Type> list = type.GetTypeInfo().ImplementedInterfaces.ToList<Type>();
-				foreach (Type type2 in list.ToArray())
+				foreach (Type implementedInterface in list.ToArray())
 				{
-					list.AddRange(TypeHelper.GetBaseInterfaceType(type2));
+					list.AddRange(TypeHelper.GetBaseInterfaceType(implementedInterface));
 				}
 				bool isInterface = type.GetTypeInfo().IsInterface;
 				if (isInterface)
@@ -34,9 +34,9 @@ namespace Slots.Common
 
 		internal static bool DirectlyClosesGeneric(Type type, Type openType)
 		{
-			bool flag = type == null;
+			bool isNullType = type == null;
 			bool result;
-			if (flag)
+			if (isNullType)
 			{
 				result = false;
 			}
@@ -45,8 +45,8 @@ namespace Slots.Common
 				bool isGenericType = type.GetTypeInfo().IsGenericType;
 				if (isGenericType)
 				{
-					bool flag2 = type.GetGenericTypeDefinition() == openType;
-					if (flag2)
+					bool closesOpenType = type.GetGenericTypeDefinition() == openType;
+					if (closesOpenType)
 					{
 						result = true;
 						return result;

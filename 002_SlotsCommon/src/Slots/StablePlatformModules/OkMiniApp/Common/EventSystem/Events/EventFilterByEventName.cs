@@ -19,9 +19,9 @@ namespace Slots.Common
 		public override bool FilterEvent(IEventListener listener, Event e)
 		{
 			ParamEvent<string> paramEvent = e as ParamEvent<string>;
-			bool flag = paramEvent != null && paramEvent.Param == this._eventName;
+			bool isMatchingEvent = paramEvent != null && paramEvent.Param == this._eventName;
 			bool result;
-			if (flag)
+			if (isMatchingEvent)
 			{
 				this.OnEvent();
 				result = true;
