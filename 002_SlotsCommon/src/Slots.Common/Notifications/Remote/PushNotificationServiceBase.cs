@@ -26,7 +26,7 @@ namespace Slots.Common.Notifications.Remote
       this._settings = settings;
       this._eventAggregator = eventAggregator;
       this._rootEventAggregator = rootEventAggregator;
-      this._eventAggregator.AddListener(this, new bool?());
+      this._eventAggregator.AddListener(this, null);
       this._rootEventAggregator.AppClosing.Subscribe(new System.Action(this.AppClosing));
       this._rootEventAggregator.Paused.Subscribe(new System.Action(this.Paused));
       this._rootEventAggregator.Resumed.Subscribe(new System.Action(this.Resumed));
