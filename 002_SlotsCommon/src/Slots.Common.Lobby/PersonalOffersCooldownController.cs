@@ -67,13 +67,13 @@ namespace Slots.Common.Lobby
 
         private DateTime? ToDateTime(string coolDownTs)
         {
-            double num;
+            double unixSeconds;
             if (!string.IsNullOrWhiteSpace(coolDownTs)
-                && double.TryParse(coolDownTs, out num)
-                && num >= 1)
+                && double.TryParse(coolDownTs, out unixSeconds)
+                && unixSeconds >= 1)
             {
                 var utcStart = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-                utcStart = utcStart.AddSeconds(num);
+                utcStart = utcStart.AddSeconds(unixSeconds);
                 var localDate = utcStart.ToLocalTime();
                 if (Debugger.IsAttached)
                 {
