@@ -62,8 +62,8 @@ namespace ZALVETIA.Common.UI.UserInterface.Legions2
 		private void UpdateScrollArea()
 		{
 			ContentHolder.AbstractLayoutGroup.GetElementInfo(out ElementInfo info);
-			int num = (info.Height.MinimumSize > ContentHolder.BoundingRect.Height) ? (info.Height.MinimumSize - ContentHolder.BoundingRect.Height) : 0;
-			_scrollArea.ContentSize = new Size(0, num);
+			int overflowHeight = (info.Height.MinimumSize > ContentHolder.BoundingRect.Height) ? (info.Height.MinimumSize - ContentHolder.BoundingRect.Height) : 0;
+			_scrollArea.ContentSize = new Size(0, overflowHeight);
 			_scrollArea.TouchableArea = new Rectangle(ContentHolder.BoundingRect.Size());
 		}
 
