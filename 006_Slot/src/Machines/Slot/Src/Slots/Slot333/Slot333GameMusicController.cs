@@ -64,7 +64,7 @@ namespace TelmeRia.Slot.Slot.Slot333
             this._eventAggregator = eventAggregator;
             this._responseProvider = responseProvider;
             this._stateListener = stateListener;
-            this._eventAggregator.AddListener((object)this, new bool?());
+            this._eventAggregator.AddListener(this, null);
             this._stickyIconSound = new Lazy<SoundPlayerNode>((Func<SoundPlayerNode>)(() => sceneProvider.SoundScene.FindById<AbstractNode>(this.StickyIconMusicName).GetSound()));
             this._flyParticleSound = new Lazy<SoundPlayerNode>((Func<SoundPlayerNode>)(() => sceneProvider.SoundScene.FindById<AbstractNode>(this.FlyParticleMusicName).GetSound()));
             this._baseGameMusic = new Lazy<SoundPlayerNode>((Func<SoundPlayerNode>)(() => sceneProvider.SoundScene.FindById<AbstractNode>(this.BaseGameMusicName).GetSound()));
@@ -110,7 +110,7 @@ namespace TelmeRia.Slot.Slot.Slot333
 
         public async Task<bool> PlayFlyParticleMusic(CancellationToken cancelationToken) => await this.PlayMusicNoLoopAsync(this._flyParticleSound.Value, cancelationToken);
 
-        public async Task<bool> StopFlyParticleMusic() => await this._framePulse.StartActionSafeAsync((AbstractAction)new ParallelInterval(new AbstractIntervalAction[1]
+        public async Task<bool> StopFlyParticleMusic() => await this._framePulse.StartActionSafeAsync(new ParallelInterval(new AbstractIntervalAction[1]
         {
             (AbstractIntervalAction) new StopSoundAction(this._flyParticleSound.Value)
         }));
@@ -129,13 +129,13 @@ namespace TelmeRia.Slot.Slot.Slot333
             this.PlayMusic(this._baseGameMusic.Value);
         }
 
-        private async Task<bool> PlayMusic(SoundPlayerNode sound) => await this._framePulse.StartActionSafeAsync((AbstractAction)new PlaySoundLoopedAction(sound));
+        private async Task<bool> PlayMusic(SoundPlayerNode sound) => await this._framePulse.StartActionSafeAsync(new PlaySoundLoopedAction(sound));
 
         private async Task<bool> PlayMusicNoLoopAsync(
       SoundPlayerNode sound,
       CancellationToken cancelationToken)
         {
-            return await this._framePulse.StartActionSafeAsync((AbstractAction)new PlaySoundAction(sound), cancelationToken);
+            return await this._framePulse.StartActionSafeAsync(new PlaySoundAction(sound), cancelationToken);
         }
 
         public async void StopAllMusic()
@@ -143,7 +143,7 @@ namespace TelmeRia.Slot.Slot.Slot333
             try
             {
                 List<StopSoundAction> stopSoundActions = this._allMusic.Value.Where<SoundPlayerNode>((Func<SoundPlayerNode, bool>)(x => x.Player.State == PlayerState.Playing || x.Player.State == PlayerState.SchedulingStart)).Select<SoundPlayerNode, StopSoundAction>((Func<SoundPlayerNode, StopSoundAction>)(x => new StopSoundAction(x))).ToList<StopSoundAction>();
-                int num = await this._framePulse.StartActionSafeAsync((AbstractAction)new ParallelInterval((IReadOnlyList<AbstractIntervalAction>)stopSoundActions)) ? 1 : 0;
+                int stopResult = await this._framePulse.StartActionSafeAsync(new ParallelInterval((IReadOnlyList<AbstractIntervalAction>)stopSoundActions)) ? 1 : 0;
             }
             catch (Exception ex)
             {
@@ -156,6 +156,6 @@ namespace TelmeRia.Slot.Slot.Slot333
 
         public async Task<bool> PlayStickyIconAsync(CancellationToken cancelationToken) => await this.PlayMusicNoLoopAsync(this._stickyIconSound.Value, cancelationToken);
 
-        public void Dispose() => this._eventAggregator.RemoveListener((object)this);
+        public void Dispose() => this._eventAggregator.RemoveListener(this);
     }
 }

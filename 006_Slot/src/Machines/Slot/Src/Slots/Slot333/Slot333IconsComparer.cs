@@ -11,18 +11,18 @@ namespace TelmeRia.Slot.Slot.Slot333
 
         public virtual int Compare(IconsInfo a, IconsInfo b)
         {
-            bool flag1 = this._upperDrawOrderIcons.Contains(a.Id);
-            bool flag2 = this._upperDrawOrderIcons.Contains(b.Id);
-            if (flag1 == flag2)
+            bool isUpperA = this._upperDrawOrderIcons.Contains(a.Id);
+            bool isUpperB = this._upperDrawOrderIcons.Contains(b.Id);
+            if (isUpperA == isUpperB)
                 return Slot333IconsComparer.CompareTo(a, b);
-            return flag1 ? 1 : -1;
+            return isUpperA ? 1 : -1;
         }
 
         protected static int CompareTo(IconsInfo a, IconsInfo b)
         {
-            int num = a.Position.X.CompareTo(b.Position.X);
-            if (num != 0)
-                return num;
+            int xComparison = a.Position.X.CompareTo(b.Position.X);
+            if (xComparison != 0)
+                return xComparison;
             return b.Position.Y.CompareTo(a.Position.Y);
         }
     }

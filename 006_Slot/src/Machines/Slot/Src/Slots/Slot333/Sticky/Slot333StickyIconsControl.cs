@@ -120,7 +120,7 @@ namespace TelmeRia.Slot.Slot.Slot333.Sticky
             chip.Position = position;
             ((AbstractNode)chip).TransformModel.Position = iconPositionOnReel;
             this.ClearIconPositionOnReel(point.X, point.Y);
-            this._holder.Value.AddChild((AbstractNode)chip);
+            this._holder.Value.AddChild(chip);
             this._chips[position] = chip;
         }
 
@@ -135,10 +135,10 @@ namespace TelmeRia.Slot.Slot.Slot333.Sticky
 
         private void ClearIconPositionOnReel(int reel, int line)
         {
-            int num = this._slotSwitchEngineConfig.RespinSlotMode + line;
-            if (num >= this._multiReelEngine.ReelEngines.Count)
+            int engineIndex = this._slotSwitchEngineConfig.RespinSlotMode + line;
+            if (engineIndex >= this._multiReelEngine.ReelEngines.Count)
                 return;
-            TelmeRia.Core.ReelEngine reelEngine = this._multiReelEngine.ReelEngines[num];
+            TelmeRia.Core.ReelEngine reelEngine = this._multiReelEngine.ReelEngines[engineIndex];
             reelEngine.ForceSetIconId(reel, 0, this._baseConfig.EmptyIconId);
             reelEngine.ForceSetIconId(reel, 1, this._baseConfig.EmptyIconId);
         }
