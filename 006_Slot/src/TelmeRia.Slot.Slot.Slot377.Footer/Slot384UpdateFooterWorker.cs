@@ -29,26 +29,26 @@ namespace TelmeRia.Slot.Slot.Slot377.Footer
 
         public async Task DoWorkAsync(CancellationToken token)
         {
-            int num = 0;
+            int freeSpinCount = 0;
             if (this._responseProvider.Current != null)
             {
-                num = this._responseProvider.Current.TotalFreeSpinCount;
+                freeSpinCount = this._responseProvider.Current.TotalFreeSpinCount;
             }
             else
             {
-                num = this._startGameResponseProvider.Current.TotalFreeSpinAmount;
+                freeSpinCount = this._startGameResponseProvider.Current.TotalFreeSpinAmount;
             }
-            long num2;
-            if (num <= 0 || this._isFreeSpinStart.IsSatisfied())
+            long resolvedWinAmount;
+            if (freeSpinCount <= 0 || this._isFreeSpinStart.IsSatisfied())
             {
                 Slot384MaasSpinModel current = this._responseProvider.Current;
                 if (current == null)
                 {
-                    num2 = 0L;
+                    resolvedWinAmount = 0L;
                 }
                 else
                 {
-                    num2 = current.WinAmount;
+                    resolvedWinAmount = current.WinAmount;
                 }
             }
             else
@@ -56,17 +56,17 @@ namespace TelmeRia.Slot.Slot.Slot377.Footer
                 Slot384MaasSpinModel current2 = this._responseProvider.Current;
                 if (current2 == null)
                 {
-                    num2 = this._startGameResponseProvider.Current.AccumulatedWin;
+                    resolvedWinAmount = this._startGameResponseProvider.Current.AccumulatedWin;
                 }
                 else
                 {
-                    num2 = current2.FreeSpinAccumulatedWin;
+                    resolvedWinAmount = current2.FreeSpinAccumulatedWin;
                 }
             }
-            long winAmount = num2;
+            long winAmount = resolvedWinAmount;
             if (!token.IsCancellationRequested)
             {
-                if (num > 0 && !this._isFreeSpinStart.IsSatisfied() && winAmount > 0L)
+                if (freeSpinCount > 0 && !this._isFreeSpinStart.IsSatisfied() && winAmount > 0L)
                 {
                     await this._totalWinController.StartDigitAnimationAsync(winAmount, token, 400);
                 }
@@ -79,7 +79,7 @@ namespace TelmeRia.Slot.Slot.Slot377.Footer
             {
                 this._footerWinAmountController.SetAmount(winAmount);
             }
-            if (num == 0 || this._isFreeSpinStart.IsSatisfied())
+            if (freeSpinCount == 0 || this._isFreeSpinStart.IsSatisfied())
             {
                 long? balanceInCoins = this._responseProvider.Current?.BalanceInCoins;
                 long currentCoins = this._gameSession.CurrentCoins;

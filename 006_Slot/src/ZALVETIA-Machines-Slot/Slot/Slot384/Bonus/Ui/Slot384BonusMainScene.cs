@@ -200,10 +200,10 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Ui
             foreach (KeyValuePair<int, int> pair in _config.PickBonusConfig.GreenIntroAnimationConfig)
             {
                 _boardNodes[pair.Key].FindById<BitmapTextNode>(PrizeMultiplierTextNodeId).TextLineRenderer.Text =
-                    "x" + data[pair.Key].Value.Amount.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+                    "x" + data[pair.Key].Value.Amount.ToString(CultureInfo.InvariantCulture);
                 _boardNodes[pair.Key].FindById<ContainerNode>(RewardNodeId).FindById<BitmapTextNode>(
                     "reward_multiplier_value_doubled").TextLineRenderer.Text =
-                    "x" + data[pair.Key].Value.Amount.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+                    "x" + data[pair.Key].Value.Amount.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -412,9 +412,9 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Ui
             Slot384GridPositionRewardValue value,
             CancellationToken token)
         {
-            var num = value.AdditionalMultiplier * value.Amount;
+            var totalMultiplier = value.AdditionalMultiplier * value.Amount;
             _hamster.FindById<BitmapTextNode>(PrizeMultiplierTextNodeId).TextLineRenderer.Text =
-                "x" + num.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+                "x" + totalMultiplier.ToString(CultureInfo.InvariantCulture);
             return _hamster.FindById<ControlNode>("multiplier_character")
                 .PostStateMachineEventAsync("show_multiplier", token).WithCancellation(token);
         }
@@ -507,15 +507,15 @@ namespace TelmeRia.Slot.Slot.Slot384.Bonus.Ui
                 new ParallelInterval(list1)
             };
             var list2 = new List<AbstractIntervalAction>();
-            int num = 0;
+            int delay = 0;
             while (seconds.Any())
             {
                 int index = seconds.RandomElement();
                 ControlNode node = _boardNodes[index];
-                list2.Add(new SeriesAction(new DelayAction(num), new ParallelInterval(node
+                list2.Add(new SeriesAction(new DelayAction(delay), new ParallelInterval(node
                         .PostStateMachineEventAndWait("static"),
                     new FuncIntervalAction(() => _blueLightSound.Play()))));
-                num += 250;
+                delay += 250;
                 seconds = seconds.Except(new List<int> {index}).ToList();
             }
 
