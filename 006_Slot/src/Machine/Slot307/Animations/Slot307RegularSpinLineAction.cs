@@ -108,11 +108,11 @@ namespace TelmeRia.Slot.Slot.Slot307.Animations
                 int[] iconsIndexes = winLine.IconsIndexes.ToArray();
                 for (int index = 0; index < iconsIndexes.Length; ++index)
                 {
-                    int num = iconsIndexes[index];
-                    if (result[num])
+                    int iconIndex = iconsIndexes[index];
+                    if (result[iconIndex])
                         continue;
-                    animationLinesDataItem.IconsBatch.Add(GetIconInfo(num));
-                    result[num] = true;
+                    animationLinesDataItem.IconsBatch.Add(GetIconInfo(iconIndex));
+                    result[iconIndex] = true;
                 }
             }
 

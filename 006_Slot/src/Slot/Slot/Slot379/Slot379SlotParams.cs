@@ -42,8 +42,8 @@ namespace TelmeRia.Slot.Slot.Slot379
 
 		protected override void DefineSlotParams()
 		{
-			int num = _config.ParamsConfig.ReelCount * _config.ParamsConfig.LineCount;
-			Enumerable.Range(0, num).ForEach(delegate(int index)
+			int cellCount = _config.ParamsConfig.ReelCount * _config.ParamsConfig.LineCount;
+			Enumerable.Range(0, cellCount).ForEach(delegate(int index)
 			{
 				Params.Add(CreateSingleEngine());
 			});
@@ -95,8 +95,8 @@ namespace TelmeRia.Slot.Slot.Slot379
 		protected override void DefineMapReels()
 		{
 			AlwaysActiveEngineDetector detector = new AlwaysActiveEngineDetector();
-			int num = _config.ParamsConfig.ReelCount * _config.ParamsConfig.LineCount;
-			Enumerable.Range(0, num).ForEach(delegate(int index)
+			int cellCount = _config.ParamsConfig.ReelCount * _config.ParamsConfig.LineCount;
+			Enumerable.Range(0, cellCount).ForEach(delegate(int index)
 			{
 				ReelMappings.Add(CreateSingleEngineMapping(index, detector));
 			});

@@ -401,21 +401,21 @@ namespace TelmeRia.Slot.Slot.Slot376.WinLines
             var mostFrequent = numbers[0];
             var maxCount = 0;
 
-            foreach (var num in numbers)
+            foreach (var icon in numbers)
             {
-                if (frequency.ContainsKey(num.DrawableIndex))
+                if (frequency.ContainsKey(icon.DrawableIndex))
                 {
-                    frequency[num.DrawableIndex]++;
+                    frequency[icon.DrawableIndex]++;
                 }
                 else
                 {
-                    frequency[num.DrawableIndex] = 1;
+                    frequency[icon.DrawableIndex] = 1;
                 }
 
-                if (frequency[num.DrawableIndex] > maxCount)
+                if (frequency[icon.DrawableIndex] > maxCount)
                 {
-                    mostFrequent = num;
-                    maxCount = frequency[num.DrawableIndex];
+                    mostFrequent = icon;
+                    maxCount = frequency[icon.DrawableIndex];
                 }
             }
             return mostFrequent.DrawableIndex;

@@ -356,12 +356,12 @@ namespace TelmeRia.Slot.Slot.Slot109 {
             }
 
             for (var i = 1; i < MachineEnvironment.ReelEngine.ReelConfig.LineCount; i++) {
-                var flag = false;
+                var hasZeusAtLastIndex = false;
                 var zeusIconIndexCounter = 0;
                 for (var j = 0; j < viewReels.Count; j++) {
                     if (_zeusIconIds.Contains(viewReels[j][i])) {
                         if (j == viewReels.Count - 1) {
-                            flag = true;
+                            hasZeusAtLastIndex = true;
                         }
 
                         zeusIconIndexCounter++;
@@ -380,7 +380,7 @@ namespace TelmeRia.Slot.Slot.Slot109 {
                 } else if (zeusIconIndexCounter != 0) {
                     var importIconsDifference =
                         MachineEnvironment.ReelEngine.ReelConfig.LineCount - zeusIconIndexCounter;
-                    if (flag) {
+                    if (hasZeusAtLastIndex) {
                         importIconsDifference *= -1;
                     }
 

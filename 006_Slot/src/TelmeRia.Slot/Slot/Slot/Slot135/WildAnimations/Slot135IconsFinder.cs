@@ -38,10 +38,10 @@ namespace TelmeRia.Slot.Slot.Slot135.WildAnimations
             {
                 for (int j = 0; j < ViewReels[i].Count; j++)
                 {
-                    int num = ViewReels[i][j];
-                    if (iconsForSubstitute.Contains(num))
+                    int iconId = ViewReels[i][j];
+                    if (iconsForSubstitute.Contains(iconId))
                     {
-                        list.Add(new IconIndex(i, j, num, true));
+                        list.Add(new IconIndex(i, j, iconId, true));
                     }
                 }
             }

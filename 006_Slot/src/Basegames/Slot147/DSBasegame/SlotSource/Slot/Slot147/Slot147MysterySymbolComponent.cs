@@ -86,9 +86,9 @@ internal class Slot147MysterySymbolComponent : SlotComponent, IRunnerComponent
             return 3;
         }
 
-        var num = id - 28;
+        var substituteOffset = id - 28;
 
-        return 3 + num;
+        return 3 + substituteOffset;
     }
 
     private List<IconIndex> GetMysteryIcons(List<List<int>> viewReels)
