@@ -51,9 +51,9 @@ namespace TelmeRia.Slot.MultiEngine
       this._responseHolder.Clear();
       for (int index = 0; index < this._multiReelEngines.ReelEngines.Count; ++index)
       {
-        bool flag = this.IsEngineActive(index, response.ViewReels, response, this._gameStateMachine.Stop.CurrentResponse);
-        this._responseHolder.IsActiveEngines[index] = flag;
-        if (flag)
+        bool isActive = this.IsEngineActive(index, response.ViewReels, response, this._gameStateMachine.Stop.CurrentResponse);
+        this._responseHolder.IsActiveEngines[index] = isActive;
+        if (isActive)
         {
           this._multiReelEngines.ReelEngines[index].Active = true;
           this._responseHolder.SubViewReels[index] = this.ExtractSubViewReels(index, response.ViewReels);

@@ -88,7 +88,7 @@ namespace TelmeRia.Slot.MultiEngine
           new DelayAction(delay * index1),
           (AbstractIntervalAction) new ParallelInterval((IReadOnlyList<AbstractIntervalAction>) intervalActionList)
         });
-        actions.Add((AbstractIntervalAction) sequenceInterval);
+        actions.Add(sequenceInterval);
       }
       return actions.Count > 0 ? (AbstractIntervalAction) new ParallelInterval((IReadOnlyList<AbstractIntervalAction>) actions) : (AbstractIntervalAction) new EmptyIntervalAction(0.0f);
     }
@@ -127,11 +127,11 @@ namespace TelmeRia.Slot.MultiEngine
       string holderNameTemplate,
       int index)
     {
-      AbstractNode byName1 = rootScene.BfSearch<AbstractNode>(string.Format(startNameTemplate, (object) index));
-      ContainerNode byName2 = rootScene.BfSearch<ContainerNode>(string.Format(holderNameTemplate, (object) index));
+      AbstractNode startNode = rootScene.BfSearch<AbstractNode>(string.Format(startNameTemplate, (object) index));
+      ContainerNode holderNode = rootScene.BfSearch<ContainerNode>(string.Format(holderNameTemplate, (object) index));
       IReelsIconsObject iconsSceneObject = renderObjFunc(index);
-      iconsSceneObject.Node.TransformModel.Position = byName1.TransformModel.Position;
-      byName2?.AddChild(iconsSceneObject.Node);
+      iconsSceneObject.Node.TransformModel.Position = startNode.TransformModel.Position;
+      holderNode?.AddChild(iconsSceneObject.Node);
       return iconsSceneObject;
     }
 
@@ -142,13 +142,13 @@ namespace TelmeRia.Slot.MultiEngine
 
     public static bool IsLastRotationEngine(IReadOnlyList<ReelEngine> reelEngines, int currentEngineIndex)
     {
-      int num = 0;
+      int lastActiveEngineIndex = 0;
       for (int index = 0; index < reelEngines.Count; ++index)
       {
         if (reelEngines[index].Active)
-          num = index;
+          lastActiveEngineIndex = index;
       }
-      return currentEngineIndex == num;
+      return currentEngineIndex == lastActiveEngineIndex;
     }
   }
 }
