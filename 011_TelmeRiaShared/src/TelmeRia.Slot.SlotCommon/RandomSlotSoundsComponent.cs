@@ -72,8 +72,8 @@ namespace TelmeRia.Slot.SlotCommon {
     }
 
     protected virtual bool CanRun(SpinResponse current, SpinResponse previous) {
-      long num = _isMultipler ? current.BetMultiplier.Value : (long) current.LinesCount;
-      return current.WinAmount > num * current.Bet.Value && !current.WinType.IsAnyExtraWin();
+      long betFactor = _isMultipler ? current.BetMultiplier.Value : (long) current.LinesCount;
+      return current.WinAmount > betFactor * current.Bet.Value && !current.WinType.IsAnyExtraWin();
     }
   }
 }

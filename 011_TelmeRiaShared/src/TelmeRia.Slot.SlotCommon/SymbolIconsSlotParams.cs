@@ -25,8 +25,8 @@ namespace TelmeRia.Slot.SlotCommon
     public override IReelsConfig CreateReelConfig(ContainerNode so)
     {
       var reelsConfig = (DefaultReelsConfig) base.CreateReelConfig(so);
-      int num = System.Linq.Enumerable.Max<Symbol>((IEnumerable<Symbol>) this.SuperSymbols, (System.Func<Symbol, int>) (symbol => symbol.Height)) - 1;
-      reelsConfig.Offset = new Vector2D(0.0f, (float) (-(double) reelsConfig.SymbolSize.Y * (double) num));
+      int extraSymbolRows = System.Linq.Enumerable.Max<Symbol>(this.SuperSymbols, (System.Func<Symbol, int>) (symbol => symbol.Height)) - 1;
+      reelsConfig.Offset = new Vector2D(0.0f, (float) (-(double) reelsConfig.SymbolSize.Y * (double) extraSymbolRows));
       return reelsConfig;
     }
   }

@@ -79,12 +79,12 @@ namespace TelmeRia.Slot.CustomCheat
 
             base.Create();
 
-            int num = 0;
+            int drawIndex = 0;
             for (int j = 0; j < _rowsCount; j++)
             {
                 for (int k = 0; k < _columnsCount; k++)
                 {
-                    CreateIcon(new CheatIconInfo(num++, k, j));
+                    CreateIcon(new CheatIconInfo(drawIndex++, k, j));
                 }
             }
         }

@@ -34,29 +34,29 @@ namespace TelmeRia.Slot.SlotCommon
         protected virtual IList<IReelAnimationActivator> CreateAnticipatorActivator()
         {
             List<IReelAnimationActivator> list = new List<IReelAnimationActivator>();
-            int num = 0;
-            int num2 = _anticipationIcons.Length;
-            while (num < num2)
+            int anticipationIconIndex = 0;
+            int anticipationIconCount = _anticipationIcons.Length;
+            while (anticipationIconIndex < anticipationIconCount)
             {
-                ControlNode[] array = new ControlNode[_slotColumns];
-                ControlNode[] array2 = new ControlNode[_slotColumns];
-                int num3 = _anticipationIcons[num];
-                int num4 = 0;
+                ControlNode[] videoNodes = new ControlNode[_slotColumns];
+                ControlNode[] anticipationNodes = new ControlNode[_slotColumns];
+                int anticipationIconId = _anticipationIcons[anticipationIconIndex];
+                int reelIndex = 0;
                 int slotColumns = _slotColumns;
-                while (num4 < slotColumns)
+                while (reelIndex < slotColumns)
                 {
-                    array[num4] = _slotScene.BfSearch<ControlNode>(string.Format("reel_{0}_anticipation_{1}_video", num4, num3));
-                    array2[num4] = _slotScene.BfSearch<ControlNode>(string.Format("reel_{0}_anticipation_{1}", num4, num3));
-                    _tickable.AddChild(array[num4]);
-                    _tickable.AddChild(array2[num4]);
-                    num4++;
+                    videoNodes[reelIndex] = _slotScene.BfSearch<ControlNode>(string.Format("reel_{0}_anticipation_{1}_video", reelIndex, anticipationIconId));
+                    anticipationNodes[reelIndex] = _slotScene.BfSearch<ControlNode>(string.Format("reel_{0}_anticipation_{1}", reelIndex, anticipationIconId));
+                    _tickable.AddChild(videoNodes[reelIndex]);
+                    _tickable.AddChild(anticipationNodes[reelIndex]);
+                    reelIndex++;
                 }
                 list.Add(new CompositeReelAnimationActivator(new List<IReelAnimationActivator>
                 {
-                    new AnticipatorActivator(array, null),
-                    new AnticipatorActivator(array2, null)
+                    new AnticipatorActivator(videoNodes, null),
+                    new AnticipatorActivator(anticipationNodes, null)
                 }));
-                num++;
+                anticipationIconIndex++;
             }
 
             return list;

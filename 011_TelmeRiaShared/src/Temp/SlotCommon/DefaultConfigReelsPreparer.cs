@@ -13,8 +13,8 @@ namespace TelmeRia.Slot.SlotCommon
         protected List<List<int>> TransformSpinnedReels(int[][] reels)
         {
             List<List<int>> list = new List<List<int>>();
-            int num = reels.Min((int[] x) => x.Length);
-            for (int i = 0; i < num; i++)
+            int minReelLength = reels.Min((int[] x) => x.Length);
+            for (int i = 0; i < minReelLength; i++)
             {
                 list.Add(reels.Select((int[] x) => x[i]).ToList());
             }

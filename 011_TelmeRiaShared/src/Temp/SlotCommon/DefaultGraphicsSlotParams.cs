@@ -100,9 +100,9 @@ namespace TelmeRia.Slot.SlotCommon
             TransformModel transformModel = abstractNode.BfSearch<ContainerNode>(ResourceConvention.SlotStartHolderName).TransformModel;
             TransformModel transformModel2 = abstractNode.BfSearch<ContainerNode>(ResourceConvention.SlotEndHolderName).TransformModel;
             Vector2D iconOffset = new Vector2D((transformModel2.Position.X - transformModel.Position.X) / (ReelCount - 1), (transformModel2.Position.Y - transformModel.Position.Y) / (LineCount - 1));
-            float num = iconOffset.X * ReelCount;
-            float num2 = iconOffset.Y * LineCount;
-            return new DefaultReelsConfig(new Vector2D(abstractNode.TransformModel.Position), new Vector2D(num, num2), iconOffset, ReelCount, LineCount);
+            float reelsWidth = iconOffset.X * ReelCount;
+            float reelsHeight = iconOffset.Y * LineCount;
+            return new DefaultReelsConfig(new Vector2D(abstractNode.TransformModel.Position), new Vector2D(reelsWidth, reelsHeight), iconOffset, ReelCount, LineCount);
         }
 
         public virtual void ValidateStartGameResponse(StartGameResponse gameResp, IGameConfig gameConfig)
