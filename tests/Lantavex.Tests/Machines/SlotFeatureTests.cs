@@ -414,7 +414,7 @@ namespace Lantavex.Tests.Machines
                 // the start popup is pressed and the queue of popups is done before the first free spin is played
                 Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && Slots.Common.BlockingAction.BlockingActionQueue.Instance.ActionList.Count == 0
                     && Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand == null, SlotWait), "the start popup stays");
-                Assert.True(RunningGame.RunFramesUntil(() => switcher.CurrentMode == mode, SlotWait), "the slot was not switched to the free spins' mode");
+                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && switcher.CurrentMode == mode, SlotWait), "the slot was not switched to the free spins' mode");
                 Assert.True(RunningGame.RunFramesUntil(() => slot.ResponseWrapper.LastResponse != trigger, SlotWait), "no free spin was played");
                 Assert.Equal(new[] { mode }, Active());
                 Assert.Null(Slots.Common.BlockingAction.BlockingActionQueue.Instance.CurrentCommand);
