@@ -49,11 +49,11 @@ namespace Slots.Common.Network.PlaytikaHttp
         {
             if (request.Headers.Any(h => h.Key.ToLowerInvariant() == "SessionToken".ToLowerInvariant()))
             {
-                return request.Headers.Any(h => h.Key.ToLowerInvariant() == "Session_Token".ToLowerInvariant());
+                return true;
             }
             else
             {
-                return true;
+                return request.Headers.Any(h => h.Key.ToLowerInvariant() == "Session_Token".ToLowerInvariant());
             }
         }
 
