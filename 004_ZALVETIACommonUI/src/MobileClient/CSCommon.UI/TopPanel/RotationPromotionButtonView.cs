@@ -233,6 +233,7 @@ namespace ZALVETIA.Common.UserInterface.TopPanel
         public void Hide()
         {
             _promotionsHidden = true;
+            StopRotation();
             SetNoPromotion();
         }
 
