@@ -2,6 +2,7 @@ using ZALVETIA.Common.UserInterface.Overlay;
 using Slots.Common;
 using Slots.Common.BlockingAction;
 using Slots.Common.Controllers;
+using System;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -33,10 +34,10 @@ namespace TelmeRia.Shared.Popups
             {
                 using (_overlayManager.ShowGlobalOverlay(null, OverlaySettings.InvisibleOverlay))
                 {
-                    var controller = await _controllerFactory.CreateEx<TController, TParameters>(parameters, null).BuildAsync();
-
+                    TController controller = null;
                     try
                     {
+                        controller = await _controllerFactory.CreateEx<TController, TParameters>(parameters, null).BuildAsync();
                         if (token.IsCancellationRequested)
                         {
                             tcs.SetResult(default(TResult));
@@ -46,6 +47,16 @@ namespace TelmeRia.Shared.Popups
                         controller.Start();
                         tcs.SetResult(await controller.Result);
                         return;
+                    }
+                    catch (OperationCanceledException)
+                    {
+                        tcs.TrySetResult(default(TResult));
+                        throw;
+                    }
+                    catch (Exception exception)
+                    {
+                        tcs.TrySetException(exception);
+                        throw;
                     }
                     finally
                     {
