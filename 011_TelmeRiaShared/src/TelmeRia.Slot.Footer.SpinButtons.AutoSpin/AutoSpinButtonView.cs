@@ -76,9 +76,9 @@ namespace TelmeRia.Slot.Footer.SpinButtons.AutoSpin
         public void Handle(AutoSpinEvents.End message)
         {
             StateIds = DisabledInRegular;
-            ToEnabledSpin();
-
             _isInAutoSpin = false;
+
+            ToEnabledSpin();
             _spinsCountText.TextRenderer.Text = string.Empty;
         }
 
