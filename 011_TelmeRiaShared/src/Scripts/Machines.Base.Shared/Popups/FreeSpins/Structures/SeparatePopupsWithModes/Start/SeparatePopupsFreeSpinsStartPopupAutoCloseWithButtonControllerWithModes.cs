@@ -40,9 +40,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopupsWithModes.St
             }
         }
 
-        protected override void OnStart()
+        protected override void OnStop()
         {
-            base.OnStart();
+            base.OnStop();
             _eventAggregator.SendMessage(new StartFreeSpinsPopupEvents.Closed());
         }
         protected override Task StartButtonPressedAsync(CancellationToken token) => Task.CompletedTask;

@@ -31,9 +31,9 @@ namespace TelmeRia.Shared.Popups.FreeSpins.Structures.SeparatePopupsWithModes.St
             catch (OperationCanceledException) { }
         }
 
-        protected override void OnStart()
+        protected override void OnStop()
         {
-            base.OnStart();
+            base.OnStop();
             _eventAggregator.SendMessage(new StartFreeSpinsPopupEvents.Closed());
         }
         
