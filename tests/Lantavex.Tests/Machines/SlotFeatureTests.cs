@@ -593,6 +593,52 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // 376's free spins start popup (a popup with a state per mode, closed by its start button) tells it is opened as it
+        // shows, and closed only once its start button, pressed as a player does, has closed it.
+        [Fact]
+        public void FreeSpinsStartPopupOf376IsToldClosedOnlyOnceItsStartButtonClosesIt()
+        {
+            InOpenedSlot(376, (container, slot, _, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                var listener = new StartPopupListener();
+                InSlotScope<IEventAggregator>(slot).AddListener(listener, true);
+                List<ButtonNode> StartButtons() => Enumerable.Range(0, components.Count).SelectMany(i => components[i].Descendants().OfType<ButtonNode>())
+                    .Where(button => button.Id == "start_button").ToList();
+                server.NextFirstRowIcons.Enqueue(10);
+                // what the opening shows is pressed on as a player does (its hive popup's first item, a start button)
+                for (var press = 0; press < 50 && !(stateMachine.ActiveStateIs("Idle") && !slot.Footer.SlotFooter.SpinButton.Disabled); press++)
+                {
+                    Enumerable.Range(0, components.Count).SelectMany(i => components[i].Descendants().OfType<ButtonNode>())
+                        .FirstOrDefault(button => button.Id == "item_0")?.Click();
+                    PressShown(container);
+                    RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
+                }
+                slot.Footer.SlotFooter.SpinButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => listener.Told.Contains("opened") && StartButtons().Any(), SlotWait), "no free spins start popup shown");
+                RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
+                var toldWhileShown = listener.Told.ToList();
+
+                StartButtons().ForEach(button => button.Click());
+                Assert.True(RunningGame.RunFramesUntil(() => listener.Told.Contains("closed"), SlotWait), "the start popup is not told closed");
+                // the free spins are played to their end
+                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"), TimeSpan.FromSeconds(60)),
+                    $"the free spins do not end (state {stateMachine.GetActiveState()?.Id})");
+                Assert.Equal(new[] { "opened" }, toldWhileShown);
+                Assert.Equal(new[] { "opened", "closed" }, listener.Told);
+            });
+        }
+
+        private class StartPopupListener : IListener<TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Opened>,
+            IListener<TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Closed>
+        {
+            public List<string> Told { get; } = new List<string>();
+
+            public void Handle(TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Opened message) => Told.Add("opened");
+
+            public void Handle(TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Closed message) => Told.Add("closed");
+        }
+
         private class ReelsComparer : IEqualityComparer<List<int>>
         {
             public bool Equals(List<int> x, List<int> y) => x.SequenceEqual(y);
