@@ -478,6 +478,28 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // A machine of re-spin slots (356, and 385 on its icon enumerator) opens with its re-spins' engines, not active, showing
+        // the empty icon, as Slot356IconEnumeratorComponent fills them.
+        [Theory]
+        [InlineData(356)]
+        [InlineData(385)]
+        public void ReSpinEnginesOpenEmpty(int id)
+        {
+            InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var environment = (TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment;
+                var empty = InSlotScope<TelmeRia.Slot.Slot.Slot356.Configs.Slot356Config>(slot).Icons.EmptyIconId;
+                var switcher = InSlotScope<TelmeRia.Slot.Slot.Slot356.Configs.Slot356SlotSwitcherConfig>(slot);
+                foreach (var engine in switcher.GetModeEngineIndexes(switcher.RegularReSpinsSlotMode))
+                {
+                    var mapping = environment.ReelMappings[engine];
+                    Assert.False(environment.MultiResponseHolder.IsActiveEngines[engine]);
+                    Assert.All(Enumerable.Range(0, mapping.Bounds.Width).SelectMany(reel => Enumerable.Range(0, mapping.Bounds.Height)
+                        .Select(line => environment.MultiReelEngines.ReelEngines[engine].GetStopedIconIndex(reel, line))), icon => Assert.Equal(empty, icon));
+                }
+            });
+        }
+
         // 185's market button (free once the puzzle tooltip's play is pressed) shows its farm market over the slot (the
         // global overlay answered meanwhile), the farm page holding the stand-in book's plot; the market button turns the
         // page and the close button closes it.

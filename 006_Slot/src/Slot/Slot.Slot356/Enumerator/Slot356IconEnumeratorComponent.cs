@@ -35,7 +35,7 @@ namespace TelmeRia.Slot.Slot.Slot356.Enumerator
             _config = config;
             _bonusReelConfig = bonusReelConfig;
          
-            _regularEngineIndexes = switcherConfig.GetModeEngineIndexes(reSpinsSlotMode);
+            _regularEngineIndexes = switcherConfig.GetModeEngineIndexes(_config.RegularSlotMode);
             _respinEngineIndexes = switcherConfig.GetModeEngineIndexes(reSpinsSlotMode);
             _bonusReelEngineIndexes = switcherConfig.GetModeEngineIndexes(reSpinsGiantReelSlotMode);
             _doubleRespinBonusEngineIndexes = switcherConfig.GetModeEngineIndexes(_config.DoubleReSpinsBonusReelLeftId)
