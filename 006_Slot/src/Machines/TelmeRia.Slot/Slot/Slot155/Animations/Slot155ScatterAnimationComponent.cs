@@ -26,6 +26,12 @@ namespace TelmeRia.Slot.Slot.Slot155.Animations
             _landingAnimators = landingAnimators;
         }
         
+        public override void Initialize()
+        {
+            base.Initialize();
+            _anticipationSound = MachineEnvironment.SoundsScene.FindById<AbstractNode>("anticipationStart").ExtractSound();
+        }
+        
         protected override AbstractIntervalAction BuildScatterLineAnimation(TelmeRia.Core.ReelNetAPI.SpinResponse response)
             => new SeriesAction(
                 _animMultiReelEngineComponent.EnableAnimEngine,
