@@ -26,7 +26,7 @@ namespace TelmeRia.Slot.Slot.Slot238
                             i,
                             _reelEngines[i],
                             _responseHolder.SubViewReels[i],
-                            _gameConfigs[i].FreeSpinConfig,
+                            MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
                             _gameConfigs[i].AnticipationConfig,
                             GetRegularSoundModel(),
                             MachineEnvironment.AnticipatorActivator[i],
