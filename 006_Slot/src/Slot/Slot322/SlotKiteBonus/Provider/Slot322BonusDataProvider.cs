@@ -10,7 +10,7 @@ namespace TelmeRia.Slot.Slot.Slot322.SlotKiteBonus.Provider
     public class Slot322BonusDataProvider
     {
         private const int BigThreshold = 3;
-        private const int MediumThreshold = 3;
+        private const int MediumThreshold = 2;
 
         public void CalculateRewardStepValues(Slot322BonusResponse bonusResponse)
         {
