@@ -395,9 +395,9 @@ namespace TelmeRia.Slot.Slot.Slot367.Features
                 return;
             }
 
+            nextState = 0;
             if (CurrentProgress.Items.TryGetValue(key, out var progress))
             {
-                nextState = 0;
                 if (!progress.CheckPointsDelta.IsNullOrEmpty())
                 {
                     nextState = Convert.ToInt16(progress.CheckPointsDelta.Max());
