@@ -32,6 +32,12 @@ namespace TelmeRia.Slot.Slot.Slot137.Animations
             _landingAnimators = landingAnimators;
         }
 
+        public override void Initialize()
+        {
+            base.Initialize();
+            _anticipationSound = MachineEnvironment.SoundsScene.FindById<AbstractNode>("anticipationStart").ExtractSound();
+        }
+
         protected override AbstractIntervalAction BuildScatterLineAnimation(SpinResponse response)
         {
             return new SeriesAction(
