@@ -71,7 +71,7 @@ namespace TelmeRia.Slot.Slot.Slot167.Animation
                 i => new SlotStopAction(
                     _reelEngines[i],
                     _responseHolder.SubViewReels[i],
-                    _gameConfigs[i].FreeSpinConfig,
+                    MultiEngineUtils.GetSpinConfig(_slotState, _gameConfigs[i]),
                     _gameConfigs[i].AnticipationConfig,
                     GetRegularSoundModel(),
                     MachineEnvironment.AnticipatorActivator[i]));
