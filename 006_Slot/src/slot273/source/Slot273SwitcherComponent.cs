@@ -2,6 +2,7 @@ using System;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
 using TelmeRia.Shared.Slot.MultiEngine.SlotSwitch;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.FreeSpins;
 using TelmeRia.Shared.Slot.SlotCommon.Slot273.Regular;
 using TelmeRia.Slot.Components;
@@ -43,6 +44,18 @@ namespace TelmeRia.Slot.Slot.Slot273.SlotSwitcher {
         public override void Initialize() {
             base.Initialize();
             _slotSwitcher = CreateSlotSwitcher();
+        }
+
+        public override void Subscribe() {
+            base.Subscribe();
+            _stateMachine.GetInitToFreeSpinRecovery().Triggered += OnInitFreeSpinsTriggered;
+            _stateMachine.GetStopToEndFreeSpin().Triggered += OnEndFreeSpins;
+        }
+
+        public override void Unsubscribe() {
+            _stateMachine.GetInitToFreeSpinRecovery().Triggered -= OnInitFreeSpinsTriggered;
+            _stateMachine.GetStopToEndFreeSpin().Triggered -= OnEndFreeSpins;
+            base.Unsubscribe();
         }
 
         private ISlotSwitcher CreateSlotSwitcher() {
