@@ -3,6 +3,7 @@ namespace TelmeRia.Slot.Slot.Slot354.Switcher
 	using TelmeRia.Core.BaseGame.GenericStateMachine;
 	using TelmeRia.Core.Conditions;
 	using TelmeRia.Core.ReelNetAPI;
+	using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 	using TelmeRia.Slot.Components;
 	using TelmeRia.Slot.Slot.Slot273.Icons;
 	using TelmeRia.Slot.Slot.Slot354.Configs;
@@ -43,6 +44,22 @@ namespace TelmeRia.Slot.Slot.Slot354.Switcher
 		{
 			base.Initialize();
 			_slotSwitcher.Initialize();
+		}
+
+		public override void Subscribe()
+		{
+			base.Subscribe();
+			_gameStateMachine.GetInitToFreeSpinRecovery().Triggered += ToFreeSpinModeRecovery;
+			_gameStateMachine.GetScatterToFreeSpin().Triggered += ToFreeSpinModeTriggered;
+			_gameStateMachine.GetStopToEndFreeSpin().Triggered += ToRegularModeEvent;
+		}
+
+		public override void Unsubscribe()
+		{
+			_gameStateMachine.GetInitToFreeSpinRecovery().Triggered -= ToFreeSpinModeRecovery;
+			_gameStateMachine.GetScatterToFreeSpin().Triggered -= ToFreeSpinModeTriggered;
+			_gameStateMachine.GetStopToEndFreeSpin().Triggered -= ToRegularModeEvent;
+			base.Unsubscribe();
 		}
 
 		private void ToFreeSpinModeRecovery(Event obj)
