@@ -478,6 +478,28 @@ namespace Lantavex.Tests.Machines
             });
         }
 
+        // A machine of re-spin slots (356, and 385 on its icon enumerator) opens with its re-spins' engines, not active, showing
+        // the empty icon, as Slot356IconEnumeratorComponent fills them.
+        [Theory]
+        [InlineData(356)]
+        [InlineData(385)]
+        public void ReSpinEnginesOpenEmpty(int id)
+        {
+            InOpenedSlot(id, (container, slot, reelsGame, stateMachine, server) =>
+            {
+                var environment = (TelmeRia.Shared.Slot.MultiEngine.MultiEngineMachineEnvironment)reelsGame.GameEnvironment;
+                var empty = InSlotScope<TelmeRia.Slot.Slot.Slot356.Configs.Slot356Config>(slot).Icons.EmptyIconId;
+                var switcher = InSlotScope<TelmeRia.Slot.Slot.Slot356.Configs.Slot356SlotSwitcherConfig>(slot);
+                foreach (var engine in switcher.GetModeEngineIndexes(switcher.RegularReSpinsSlotMode))
+                {
+                    var mapping = environment.ReelMappings[engine];
+                    Assert.False(environment.MultiResponseHolder.IsActiveEngines[engine]);
+                    Assert.All(Enumerable.Range(0, mapping.Bounds.Width).SelectMany(reel => Enumerable.Range(0, mapping.Bounds.Height)
+                        .Select(line => environment.MultiReelEngines.ReelEngines[engine].GetStopedIconIndex(reel, line))), icon => Assert.Equal(empty, icon));
+                }
+            });
+        }
+
         // 185's market button (free once the puzzle tooltip's play is pressed) shows its farm market over the slot (the
         // global overlay answered meanwhile), the farm page holding the stand-in book's plot; the market button turns the
         // page and the close button closes it.
@@ -591,6 +613,52 @@ namespace Lantavex.Tests.Machines
                 foreach (var (answer, reels) in freeSpins)
                     Assert.Contains(reels, r => r.Given.SequenceEqual(answer.ViewReels, new ReelsComparer()) && r.Shown.SequenceEqual(answer.ViewReels, new ReelsComparer()));
             });
+        }
+
+        // 376's free spins start popup (a popup with a state per mode, closed by its start button) tells it is opened as it
+        // shows, and closed only once its start button, pressed as a player does, has closed it.
+        [Fact]
+        public void FreeSpinsStartPopupOf376IsToldClosedOnlyOnceItsStartButtonClosesIt()
+        {
+            InOpenedSlot(376, (container, slot, _, stateMachine, server) =>
+            {
+                var components = container.Resolve<IComponentManager>();
+                var listener = new StartPopupListener();
+                InSlotScope<IEventAggregator>(slot).AddListener(listener, true);
+                List<ButtonNode> StartButtons() => Enumerable.Range(0, components.Count).SelectMany(i => components[i].Descendants().OfType<ButtonNode>())
+                    .Where(button => button.Id == "start_button").ToList();
+                server.NextFirstRowIcons.Enqueue(10);
+                // what the opening shows is pressed on as a player does (its hive popup's first item, a start button)
+                for (var press = 0; press < 50 && !(stateMachine.ActiveStateIs("Idle") && !slot.Footer.SlotFooter.SpinButton.Disabled); press++)
+                {
+                    Enumerable.Range(0, components.Count).SelectMany(i => components[i].Descendants().OfType<ButtonNode>())
+                        .FirstOrDefault(button => button.Id == "item_0")?.Click();
+                    PressShown(container);
+                    RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
+                }
+                slot.Footer.SlotFooter.SpinButton.Click();
+                Assert.True(RunningGame.RunFramesUntil(() => listener.Told.Contains("opened") && StartButtons().Any(), SlotWait), "no free spins start popup shown");
+                RunningGame.RunFramesUntil(() => false, TimeSpan.FromMilliseconds(200));
+                var toldWhileShown = listener.Told.ToList();
+
+                StartButtons().ForEach(button => button.Click());
+                Assert.True(RunningGame.RunFramesUntil(() => listener.Told.Contains("closed"), SlotWait), "the start popup is not told closed");
+                // the free spins are played to their end
+                Assert.True(RunningGame.RunFramesUntil(() => PressShown(container) && stateMachine.ActiveStateIs("Idle"), TimeSpan.FromSeconds(60)),
+                    $"the free spins do not end (state {stateMachine.GetActiveState()?.Id})");
+                Assert.Equal(new[] { "opened" }, toldWhileShown);
+                Assert.Equal(new[] { "opened", "closed" }, listener.Told);
+            });
+        }
+
+        private class StartPopupListener : IListener<TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Opened>,
+            IListener<TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Closed>
+        {
+            public List<string> Told { get; } = new List<string>();
+
+            public void Handle(TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Opened message) => Told.Add("opened");
+
+            public void Handle(TelmeRia.Shared.Popups.FreeSpins.Events.StartFreeSpinsPopupEvents.Closed message) => Told.Add("closed");
         }
 
         private class ReelsComparer : IEqualityComparer<List<int>>
