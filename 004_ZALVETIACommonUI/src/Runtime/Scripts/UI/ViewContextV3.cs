@@ -56,7 +56,7 @@ namespace ZALVETIA.Common.UserInterface {
             builder ??= new NodeShowingProcessorsBuilder(_framePulse).WithFade()
                 .WithScale(FaceLiftOpenAnimation).WithHideScale(FaceLiftCloseAnimation);
 
-            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.ModalSnapshot), cts.Token, builder.Get());
+            return await ShowWithCancellation(popup, Mode.Modal, cts.Token, builder.Get());
         }
 
         public async Task<T> ShowModalSnapshotPopupV3Async<T>(IContentViewWithResult<T> popup,
@@ -74,7 +74,7 @@ namespace ZALVETIA.Common.UserInterface {
             builder ??= new NodeShowingProcessorsBuilder(_framePulse).WithFade()
                 .WithScale(FaceLiftOpenAnimation).WithHideScale(FaceLiftCloseAnimation);
 
-            return await ShowWithCancellation(popup, Mode.Modal, cts.Token, builder.Get());
+            return await ShowWithCancellation(popup, PerformanceModeSelector(Mode.ModalSnapshot), cts.Token, builder.Get());
         }
 
         public async Task<T> ShowPopupV3Async<T>(IContentViewWithResult<T> popup,
