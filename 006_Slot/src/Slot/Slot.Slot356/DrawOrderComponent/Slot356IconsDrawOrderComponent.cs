@@ -43,7 +43,7 @@ namespace TelmeRia.Slot.Slot.Slot356.DrawOrderComponent
         {
             foreach (var index in _engineIndexes)
             {
-                _reelsIconsObject.IconRenderObjects[index].IconDrawOrderComparer =
+                _reelsIconsObject.AnimIconRenderObjects[index].IconDrawOrderComparer =
                     new DefaultIconsComparer(_upperAnimIcons);
             }
         }
