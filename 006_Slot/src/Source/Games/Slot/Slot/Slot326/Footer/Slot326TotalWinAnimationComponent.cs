@@ -15,7 +15,7 @@ namespace TelmeRia.Slot.Slot.Slot326.Footer
                                                  IFaceliftFeatureChecker faceliftFeatureChecker, 
                                                  IConditionProvider conditionProvider) : base(footerComponent, faceliftFeatureChecker)
         {
-            _isFreeSpinsWithWin = conditionProvider.GetCondition<ICondition>(Slot326ConditionConstants.IsReSpinFullBoard);
+            _isFreeSpinsWithWin = conditionProvider.GetCondition<ICondition>(Slot326ConditionConstants.IsFreeSpinsWithWin);
             _isOnReSpins = conditionProvider.GetCondition<ICondition>(Slot326ConditionConstants.IsOnReSpins);
         }
 
