@@ -29,6 +29,7 @@ namespace TelmeRia.Slot.Slot.Slot355.Features.ReelEngine
         protected override void CreateSystems()
         {
             base.CreateSystems();
+            this.entityCache = this.EntityCache;
             this.entityCacheMappingSystem = new EntityCacheMappingSystem(this.EntitiesEngine, this.entityCache,
                 this.EntityComponents);
             this.entityCacheMappingSystem.UpdateOrder = 1000;
