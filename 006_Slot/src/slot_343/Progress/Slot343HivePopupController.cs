@@ -64,10 +64,12 @@ namespace TelmeRia.Slot.Slot.Slot343.Progress
             }
             catch (System.OperationCanceledException)
             {
+                throw;
             }
             catch (System.Exception ex)
             {
                 Log.Error(ex.Message);
+                throw;
             }
             finally
             {
