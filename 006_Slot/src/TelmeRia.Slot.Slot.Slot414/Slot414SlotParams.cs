@@ -65,7 +65,8 @@ namespace TelmeRia.Slot.Slot.Slot414
 
          var baseGameDetector = new ActivityConditionEngineAdapter(baseGameCondition);
          var freeSpinDetector = new ActivityConditionEngineAdapter(freeSpinCondition);
-         var reSpinDetector = new ActivityConditionEngineAdapter(reSpinCondition);
+         var reSpinDetector = new ActivityConditionEngineAdapter(reSpinCondition.And(freeSpinCondition.GetInverted()));
+         var freeSpinReSpinDetector = new ActivityConditionEngineAdapter(reSpinCondition.And(freeSpinCondition));
 
          ReelMappings.Add(new MultiEngineReelMapping(new Rectangle(ViewReelsSize), 
             ViewReelsSize, 
@@ -89,7 +90,7 @@ namespace TelmeRia.Slot.Slot.Slot414
          {
             for (int r = 0; r < _extendedConfig.FreeSpinReSpinReelsHeight[engineIndex]; r++)
             {
-               ReelMappings.Add(CreateMapping(engineIndex + 1, r, reSpinDetector));
+               ReelMappings.Add(CreateMapping(engineIndex + 1, r, freeSpinReSpinDetector));
             }
          }
       }
