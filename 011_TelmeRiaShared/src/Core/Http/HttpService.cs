@@ -100,7 +100,7 @@ namespace Core.Http
                 url += (url.Contains("?") ? "&" : "?") + data;
             }
 
-            var message = new HttpRequestMessage(new System.Net.Http.HttpMethod(Method.ToString().ToUpperInvariant()), url);
+            var message = new HttpRequestMessage(new System.Net.Http.HttpMethod(Method == HttpMethod.Put ? "PUT" : Method.ToString().ToUpperInvariant()), url);
             if (!DataInQuery && data != null)
             {
                 var bytes = Encoding.UTF8.GetBytes(data);
