@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using MinigameEngine.Infrastructure.Messaging;
 using Monosyne.Scene.V3;
 using Slots.Common.Machines.Resources;
@@ -7,7 +8,7 @@ using Slots.Common.Machines.Resources;
 namespace TelmeRia.Shared.Slot.ScatterGame
 {
     /// <summary>Plays a scene's messages one after another: each message posted to the scene as its state machine
-    /// event (the message's name), and ends (OnMessageEnded) before the next one starts. The executor file
+    /// event (the message's name), and ends (OnMessageEnded) when that state's animation ends, before the next one starts. The executor file
     /// (executorPath) names the scene's message animations.</summary>
     public class QueueExecuterMessager
     {
@@ -22,7 +23,7 @@ namespace TelmeRia.Shared.Slot.ScatterGame
 
         public event Action<IMessageCore> OnMessageEnded;
 
-        public void Proceed(IMessageCore message)
+        public async void Proceed(IMessageCore message)
         {
             _queue.Enqueue(message);
             if (_running)
@@ -33,7 +34,7 @@ namespace TelmeRia.Shared.Slot.ScatterGame
             while (_queue.Count > 0)
             {
                 IMessageCore current = _queue.Dequeue();
-                _scene?.PostStateMachineEvent(current.Name);
+                await (_scene?.PostStateMachineEventAsync(current.Name) ?? Task.CompletedTask);
                 OnMessageEnded?.Invoke(current);
             }
             _running = false;
