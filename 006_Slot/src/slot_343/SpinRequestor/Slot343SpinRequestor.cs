@@ -75,6 +75,7 @@ namespace TelmeRia.Slot.Slot.Slot343.SpinRequestor
                 _multiplierDataProvider.GetMultiplier(),
                 extendedSpinData,
                 _stageHolder.CurrentStage.StageCancellationToken);
+            _requestGuidManager.Clear("spin");
 
             _touchAreaProvider.TouchArea.LastCheat = ApiRequest.Cheat.None.Value();
             if (response != null)

@@ -65,6 +65,7 @@ namespace TelmeRia.Shared.Slot.SpinRequestor.Spin
                 _multiplierDataProvider.GetMultiplier(),
                 _dataProvider.GetData(),
                 _stageHolder.CurrentStage.StageCancellationToken);
+            _requestGuidManager.Clear("spin");
             _touchAreaProvider.TouchArea.LastCheat = default(ApiRequest.Cheat).Value();
 
             if (response != null)

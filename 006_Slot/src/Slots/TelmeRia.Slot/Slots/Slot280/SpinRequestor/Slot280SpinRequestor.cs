@@ -68,6 +68,7 @@ namespace TelmeRia.Slot.Slot.Slot280.SpinRequestor
                     slotModeId = _slotModeHolder.CurrentServerMode,
                 } as IExtendedSpinData,
                 _stageHolder.CurrentStage.StageCancellationToken);
+            _requestGuidManager.Clear("spin");
             _touchAreaProvider.TouchArea.LastCheat = default(ApiRequest.Cheat).Value();
 
             if (response != null)

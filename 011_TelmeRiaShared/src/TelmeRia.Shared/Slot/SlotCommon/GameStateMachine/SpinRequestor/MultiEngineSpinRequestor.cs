@@ -65,6 +65,7 @@ namespace TelmeRia.Shared.Slot.SlotCommon.GameStateMachine.SpinRequestor
                 _touchAreaProvider.TouchArea,
                 _multiplierDataProvider.GetMultiplier(),
                 _stageHolder.CurrentStage.StageCancellationToken);
+            _requestGuidManager.Clear("spin");
 
             if (response != null)
             {
