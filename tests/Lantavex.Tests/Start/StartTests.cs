@@ -167,6 +167,17 @@ namespace Lantavex.Tests.Start
             Assert.Equal("the lobby shown", ((BrivaRix.BrivaRixGame)((Monosyne.Platform.Android.AndroidActivity)result.Activity).Game).LoadingStep);
         }
 
+        // The start's dynamic config (DynamicConfig over DynamicConfigJsonParser) reads a JSON array under a key as
+        // the list of its values.
+        [Fact]
+        public void DynamicConfigReadsAnArrayAsAList()
+        {
+            var config = new Slots.Common.Config.DynamicConfig(new Slots.Common.Config.DynamicConfigJsonParser(),
+                "{\"stage_specific\":{\"Prod\":{}},\"common\":{\"servers\":{},\"social\":{},\"other\":{},\"ids\":[3,5,8]}}");
+
+            Assert.Equal(new List<int> { 3, 5, 8 }, config.GetListOf<int>("ids"));
+        }
+
         private sealed class PauseListener : IListener<GamePausedEvent>
         {
             public int Paused;

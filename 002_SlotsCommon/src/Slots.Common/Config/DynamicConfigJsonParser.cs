@@ -51,6 +51,10 @@ namespace Slots.Common.Config
         public override object ReadJson(JsonReader reader, Type objectType,
             object existingValue, JsonSerializer serializer)
         {
+            // an array is read as a list of values, each converted the same way
+            if (reader.TokenType == JsonToken.StartArray)
+                return serializer.Deserialize<List<object>>(reader);
+
             // if the next token is not an object
             // then fall back on standard deserializer (strings, numbers etc.)
             if (reader.TokenType != JsonToken.StartObject
