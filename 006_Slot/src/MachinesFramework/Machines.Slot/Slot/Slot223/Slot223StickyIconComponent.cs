@@ -48,6 +48,22 @@ namespace TelmeRia.Slot.Slot.Slot223
             _reelEngine.ReelStoped += OnReelStopped;
         }
 
+        public override void Subscribe()
+        {
+            base.Subscribe();
+            _stateMachine.InitGame.Exited += InitGameOnExited;
+            _stateMachine.StopToBeginFreeSpin.Triggered += OnFreeSpinsStarted;
+            _stateMachine.EndOfFreeSpins.Exited += OnFreeSpinsEnded;
+        }
+
+        public override void Unsubscribe()
+        {
+            _stateMachine.InitGame.Exited -= InitGameOnExited;
+            _stateMachine.StopToBeginFreeSpin.Triggered -= OnFreeSpinsStarted;
+            _stateMachine.EndOfFreeSpins.Exited -= OnFreeSpinsEnded;
+            base.Unsubscribe();
+        }
+
         private AbstractNode LoadStickyObject(int iconId, int reelIndex, int lineIndex)
         {
             AbstractNode stickyObject = MachineEnvironment.ResourceFactory.Load<AbstractNode>(string.Format(WildFileTemplate, iconId));
