@@ -2,6 +2,7 @@ using Monosyne.Events;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.EventArgs.FreeSpins;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Slot.Footer;
 using TelmeRia.Slot.SlotCommon;
 using Slots.Common;
@@ -43,6 +44,20 @@ namespace TelmeRia.Slot.Slot.Slot223
         protected override SpinStopFooter CreateFooter(LoadContext context, ISlotFooter footerScene)
         {
             return _footerWithAverageBet = (Slot223Footer) base.CreateFooter(context, footerScene);
+        }
+
+        public override void Subscribe()
+        {
+            base.Subscribe();
+            _stateMachine.GetStopToBeginFreeSpin().Triggered += OnFreeSpinsStarted;
+            _stateMachine.GetEndOfFreeSpins().Exited += OnFreeSpinsEnded;
+        }
+
+        public override void Unsubscribe()
+        {
+            _stateMachine.GetStopToBeginFreeSpin().Triggered -= OnFreeSpinsStarted;
+            _stateMachine.GetEndOfFreeSpins().Exited -= OnFreeSpinsEnded;
+            base.Unsubscribe();
         }
 
         private void OnFreeSpinsStarted(Event e)

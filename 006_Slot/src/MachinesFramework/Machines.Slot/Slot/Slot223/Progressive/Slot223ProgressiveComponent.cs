@@ -4,6 +4,7 @@ using Monosyne.Scene.V3;
 using Slots.Common.Utils;
 using TelmeRia.Core.BaseGame.GenericStateMachine;
 using TelmeRia.Core.ReelNetAPI;
+using TelmeRia.Shared.Slot.SlotCommon.GameStateMachine;
 using TelmeRia.Shared.Slot.Events;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors;
 using TelmeRia.Slot.MultiEngine.ActivityDetectors.FreeSpins;
@@ -56,6 +57,20 @@ namespace TelmeRia.Slot.Slot.Slot223.Progressive
         {
             _questManager.UpdateQuestInfo(CurrentResponse);
             _questManager.Init(false);
+        }
+
+        public override void Subscribe()
+        {
+            base.Subscribe();
+            _stateMachine.GetStopToBeginFreeSpin().Triggered += OnFreeSpinsStarted;
+            _stateMachine.GetEndOfFreeSpins().Exited += OnFreeSpinsEnded;
+        }
+
+        public override void Unsubscribe()
+        {
+            _stateMachine.GetStopToBeginFreeSpin().Triggered -= OnFreeSpinsStarted;
+            _stateMachine.GetEndOfFreeSpins().Exited -= OnFreeSpinsEnded;
+            base.Unsubscribe();
         }
 
         private void OnFreeSpinsStarted(Monosyne.Events.Event e)
