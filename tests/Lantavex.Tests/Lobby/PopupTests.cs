@@ -37,6 +37,8 @@ namespace Lantavex.Tests.Lobby
                 var shown = container.Resolve<IOutOfCoinsController>().ShowOutOfCoinsPopupAsync(false);
 
                 var popup = WaitForShown(container, "Generic");
+                // A modal popup is shown over the lobby, which stays in the component manager (no snapshot of it).
+                Assert.True(container.Resolve<IComponentManager>().Contains(((LobbyStage)container.Resolve<IStageHolder>().CurrentStage).LobbyScreen));
                 Assert.Equal("OUT OF COINS", TextOf(popup, "Title"));
                 Assert.Equal("You have run out of coins.\nGet more coins to keep spinning!", TextOf(popup, "Text"));
                 Assert.Equal("OK", TextOf(Button(popup, "OkBtn"), "BtnName"));
