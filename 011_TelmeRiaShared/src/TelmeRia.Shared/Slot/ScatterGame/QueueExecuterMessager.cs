@@ -8,8 +8,8 @@ using Slots.Common.Machines.Resources;
 namespace TelmeRia.Shared.Slot.ScatterGame
 {
     /// <summary>Plays a scene's messages one after another: each message posted to the scene as its state machine
-    /// event (the message's name), and ends (OnMessageEnded) when that state's animation ends, before the next one starts. The executor file
-    /// (executorPath) names the scene's message animations.</summary>
+    /// event (the message's name), and ends (OnMessageEnded) when that state's animation ends, before the next one
+    /// starts. The executor file (executorPath) names the scene's message animations.</summary>
     public class QueueExecuterMessager
     {
         private readonly Queue<IMessageCore> _queue = new Queue<IMessageCore>();
