@@ -689,6 +689,11 @@ namespace Lantavex.Tests.Machines
                             button.Click();
                         else
                             widget.Touch(new Monosyne.Events.UpEvent(tap));
+                    // a popup that the machine shows in its own scene (293's jackpot popups, in jp_popups_holder) waits for its back
+                    // button too
+                    foreach (var back in slot.Descendants().Where(node => node.Id == "jp_popups_holder").SelectMany(holder => holder.Descendants()
+                        .OfType<Monosyne.Scene.V3.Widgets.ButtonNode>()).Where(button => button.Id == "back_button").ToList())
+                        back.Click();
                     // a bet choice that waits for the player's bet (178's choose-bet popup: its bets' buttons, play0, play1..., in
                     // buttons_plays) is pressed on its first bet
                     foreach (var plays in popups.Where(components.Contains).SelectMany(component => component.Descendants()).Where(node => node.Id == "buttons_plays").ToList())
